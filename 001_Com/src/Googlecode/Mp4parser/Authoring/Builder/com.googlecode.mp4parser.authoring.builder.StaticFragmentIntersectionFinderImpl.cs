@@ -1,0 +1,71 @@
+#pragma warning disable 1591
+using System;
+using Android.Runtime;
+
+namespace Com.Googlecode.Mp4parser.Authoring.Builder {
+	// Metadata.xml XPath class reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.builder']/class[@name='StaticFragmentIntersectionFinderImpl']"
+	[global::Android.Runtime.Register ("com/googlecode/mp4parser/authoring/builder/StaticFragmentIntersectionFinderImpl", DoNotGenerateAcw=true)]
+	public partial class StaticFragmentIntersectionFinderImpl : global::Java.Lang.Object, global::Com.Googlecode.Mp4parser.Authoring.Builder.IFragmentIntersectionFinder {
+		internal static new IntPtr java_class_handle;
+		/// <summary>
+		/// FindClass with a ref field looks the class up on first access and then returns the
+		/// cached handle.
+		/// </summary>
+		internal static new IntPtr class_ref {
+			get {
+				return JNIEnv.FindClass ("com/googlecode/mp4parser/authoring/builder/StaticFragmentIntersectionFinderImpl", ref java_class_handle);
+			}
+		}
+
+		/// <summary>
+		/// Used to wrap a Java object that already exists. Ownership of the reference follows the
+		/// transfer argument.
+		/// </summary>
+		protected StaticFragmentIntersectionFinderImpl (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+
+		/// <summary>
+		/// ThresholdClass and ThresholdType tell the binding where Java dispatch stops and managed
+		/// overrides begin.
+		/// </summary>
+		protected override IntPtr ThresholdClass {
+			get { return class_ref; }
+		}
+
+		protected override global::System.Type ThresholdType {
+			get { return typeof (StaticFragmentIntersectionFinderImpl); }
+		}
+
+		static IntPtr id_ctor_Ljava_util_Map_;
+
+		static Delegate cb_sampleNumbers_Lcom_googlecode_mp4parser_authoring_Track_;
+#pragma warning disable 0169
+		/// <summary>
+		/// The callback delegate is created once and held statically, so Java calls always reach a
+		/// live delegate.
+		/// </summary>
+		static Delegate GetSampleNumbers_Lcom_googlecode_mp4parser_authoring_Track_Handler ()
+		{
+			if (cb_sampleNumbers_Lcom_googlecode_mp4parser_authoring_Track_ == null)
+				cb_sampleNumbers_Lcom_googlecode_mp4parser_authoring_Track_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr>) n_SampleNumbers_Lcom_googlecode_mp4parser_authoring_Track_);
+			return cb_sampleNumbers_Lcom_googlecode_mp4parser_authoring_Track_;
+		}
+
+		/// <summary>
+		/// Java passes a borrowed track handle (DoNotTransfer). The long array returned is a fresh
+		/// Java array created from the managed result.
+		/// </summary>
+		static IntPtr n_SampleNumbers_Lcom_googlecode_mp4parser_authoring_Track_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+		{
+			global::Com.Googlecode.Mp4parser.Authoring.Builder.StaticFragmentIntersectionFinderImpl __this = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Builder.StaticFragmentIntersectionFinderImpl> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::Com.Googlecode.Mp4parser.Authoring.ITrack p0 = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.ITrack> (native_p0, JniHandleOwnership.DoNotTransfer);
+			long[] __ret = __this.SampleNumbers (p0);
+			var __rsval = JNIEnv.NewArray (__ret);
+			return __rsval;
+		}
+#pragma warning restore 0169
+
+		static IntPtr id_sampleNumbers_Lcom_googlecode_mp4parser_authoring_Track_;
+	}
+}

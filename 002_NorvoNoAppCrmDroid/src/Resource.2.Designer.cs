@@ -1,0 +1,18 @@
+#pragma warning disable 1591
+
+namespace NorvoNo.App.Crm.Droid {
+	[System.CodeDom.Compiler.GeneratedCodeAttribute ("Xamarin.Android.Build.Tasks", "13.2.2.120")]
+	public partial class Resource {
+		public partial class String {
+			static String ()
+			{
+				Android.Runtime.ResourceIdManager.UpdateIdValues ();
+			}
+
+			private String ()
+			{
+			}
+		}
+	}
+}
+#pragma warning restore 1591

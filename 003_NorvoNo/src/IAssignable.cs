@@ -1,0 +1,10 @@
+namespace NorvoNo
+{
+    /// <summary>
+    /// Null means no user is responsible.
+    /// </summary>
+    public interface IAssignable
+    {
+        int? RESPONSIBLE_USER_ID { get; set; }
+    }
+}

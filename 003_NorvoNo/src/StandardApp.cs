@@ -1,0 +1,18 @@
+namespace NorvoNo
+{
+    /// <summary>
+    /// Values are explicit, and CRM = 0 is the default.
+    /// </summary>
+    public enum StandardApp
+    {
+        /// <summary>
+        /// The CRM app.
+        /// </summary>
+        CRM = 0,
+
+        /// <summary>
+        /// The Service app.
+        /// </summary>
+        Service = 1
+    }
+}

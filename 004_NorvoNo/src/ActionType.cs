@@ -1,0 +1,15 @@
+namespace NorvoNo
+{
+    public enum ActionType
+    {
+        NotAvailable,
+        Save,
+        Delete,
+        Sync,
+
+        SaveNew,
+        SaveQueued,
+
+        Import
+    }
+}

@@ -1,0 +1,12 @@
+namespace NorvoNo
+{
+    public enum AuthMode
+    {
+        ResetPassword,
+        ResetPasswordInvalidAccount,
+        ResetPasswordLinkExpired,
+        GoogleAppsAccount,
+        GoogleAppsAndStandardAccount,
+        Login
+    }
+}

@@ -1,0 +1,10 @@
+namespace NorvoNo.Backgrounding
+{
+    /// <summary>
+    /// Resumes background actions that were paused.
+    /// </summary>
+    public interface IBackgroundActionService
+    {
+        void Resume();
+    }
+}

@@ -1,0 +1,8 @@
+namespace NorvoNo
+{
+    public enum CalendarEntryDisplayMode
+    {
+        SearchResults,
+        SameDayEntries
+    }
+}

@@ -1,0 +1,9 @@
+namespace NorvoNo
+{
+    public enum EmailActionType
+    {
+        SendEmailViaAlrivan,
+        Email,
+        Copy
+    }
+}

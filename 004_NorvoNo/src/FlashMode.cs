@@ -1,0 +1,10 @@
+namespace NorvoNo
+{
+	public enum FlashMode
+	{
+        Auto,
+        On,
+        Off,
+        Torch
+	}
+}

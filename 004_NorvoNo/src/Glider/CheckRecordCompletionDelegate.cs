@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using NorvoNo.ObjectModel;
+
+namespace NorvoNo.Glider
+{
+    /// <summary>
+    /// Called with the ids reported back from a records existence check.
+    /// </summary>
+    public delegate void CheckRecordCompletionDelegate<T, TParameters>(
+        TParameters parameters,
+        IEnumerable<long> records,
+        APIResponseHeaders headers
+    );
+}

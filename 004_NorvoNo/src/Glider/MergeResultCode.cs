@@ -1,0 +1,12 @@
+namespace NorvoNo.Glider
+{
+    /// <summary>
+    /// Unchanged is 0, the default.
+    /// </summary>
+    public enum MergeResultCode
+    {
+        Unchanged,
+        Merged,
+        Conflict
+    }
+}

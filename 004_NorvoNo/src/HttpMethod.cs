@@ -1,0 +1,7 @@
+namespace NorvoNo
+{
+    public enum HttpMethod
+    {
+        Get, Post, Put, Delete
+    }
+}

@@ -1,0 +1,9 @@
+using NorvoNo.BL;
+
+namespace NorvoNo
+{
+    public interface IAddressBookHandler
+    {
+	    void AddEmail(string email);
+    }
+}

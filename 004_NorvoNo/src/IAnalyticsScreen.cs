@@ -1,0 +1,7 @@
+namespace NorvoNo
+{
+    public interface IAnalyticsScreen
+    {
+        string AnalyticsScreenName { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace NorvoNo
+{
+    public interface IAnimationBasePath
+    {
+        string BasePath { get; }
+    }
+}

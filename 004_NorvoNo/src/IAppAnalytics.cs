@@ -1,0 +1,9 @@
+namespace NorvoNo
+{
+    public interface IAppAnalytics
+    {
+        void TrackScreen(string screenName);
+
+        void TrackEvent(string category, string action);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace NorvoNo
+{
+	public interface IAppStoreCommunicator
+    {
+        Task<string> GetAppStoreVersionString();
+    }
+}

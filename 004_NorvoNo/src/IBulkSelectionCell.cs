@@ -1,0 +1,7 @@
+namespace NorvoNo
+{
+    public interface IBulkSelectionCell
+    {
+        bool IsSelected { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace NorvoNo.Notifications
+{
+    public enum NotificationStyle
+    {
+        /// <summary>
+        /// Default is 0.
+        /// </summary>
+        Default,
+        SingleTaskReminder,
+        Summary,
+        Undo,
+        TaskAssignment
+    }
+}

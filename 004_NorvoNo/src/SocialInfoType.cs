@@ -1,0 +1,12 @@
+namespace NorvoNo
+{
+    /// <summary>
+    /// Social networks a record can link to.
+    /// </summary>
+    public enum SocialInfoType
+    {
+        LinkedIn,
+        Facebook,
+        Twitter
+    }
+}

@@ -1,0 +1,12 @@
+namespace NorvoNo
+{
+	/// <summary>
+	/// iOS folder a file is stored in.
+	/// </summary>
+	public enum SpecialIosFolder 
+	{
+		Document,
+		Library,
+		Caches
+	}
+}

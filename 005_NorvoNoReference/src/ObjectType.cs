@@ -1,0 +1,36 @@
+namespace NorvoNo.Reference
+{
+	/// <summary>
+	/// NotAvailable is 0, so a default ObjectType value means no type.
+	/// </summary>
+	public enum ObjectType
+	{
+		NotAvailable,
+		ActivitySet,
+		Contact,
+		Organisation,
+		Opportunity,
+		Project,
+		Lead,
+		Link,
+		ContactLink,
+		OrganisationLink,
+		Email,
+		EmailLink,
+		Event,
+		EventLink,
+		Note,
+		NoteLink,
+		Task,
+		TaskLink,
+		Comment,
+		User,
+		Team,
+		TeamMember,
+		FileAttachment,
+		CloudFileAttachment,
+		GoogleDriveFileAttachment,
+		Milestone,
+		Entity
+	}
+}
