@@ -31,6 +31,8 @@ namespace NorvoNo.Reference
 		CloudFileAttachment,
 		GoogleDriveFileAttachment,
 		Milestone,
-		Entity
+		Entity,
+		File,
+		XeroDocument
 	}
 }

@@ -4,13 +4,13 @@ namespace NorvoNo.Reference
 {
 	public class UITestUserInfo
 	{
-		public UITestUserInfo(string guid, int userId, int instanceId, string fullName)
+		public UITestUserInfo(string apiKey, int userId, int organisationId, string name)
 		{
-			// Throws when guid is not a valid GUID string, so a bad value fails at construction.
-			this.Guid = new Guid(guid);
+			// Throws when apiKey is not a valid GUID string, so a bad value fails at construction.
+			this.Guid = new Guid(apiKey);
 			this.UserId = userId;
-			this.InstanceId = instanceId;
-			this.FullName = fullName;
+			this.InstanceId = organisationId;
+			this.FullName = name;
 		}
 
 		public Guid Guid { get; private set; }
