@@ -4,6 +4,13 @@ using ProtoBuf;
 namespace NorvoNo
 {
     /// <summary>
+    /// Untyped base of the result wrappers.
+    /// </summary>
+    public interface IResult
+    {
+    }
+
+    /// <summary>
     /// Typed result wrapper that extends IResult.
     /// </summary>
     public interface IResult<T> : IResult

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CSharpForMarkup;
 using NorvoNo.BL;
-using NorvoNo.DataAccess;
 using NorvoNo.Presentation;
 using Xamarin.Forms;
 

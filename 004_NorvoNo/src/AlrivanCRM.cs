@@ -4,17 +4,13 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using NorvoNo.BL;
 using NorvoNo.Glider;
 using NorvoNo.SAL;
 using System.Net.Http;
 using Newtonsoft.Json;
-using NorvoNo.Advanced;
-using NorvoNo.IOC;
 using Xamarin.Essentials;
-using NorvoNo.Common;
-using NorvoNo.Properties;
-using NorvoNo.Reference.Extensions;
 
 namespace NorvoNo
 {

@@ -68,6 +68,7 @@ namespace NorvoNo
 			get { return ServiceContainer.Resolve<PendingFileAttachmentsRegistry> (); }
 		}
 		public static IPlatformResolver PlatformResolver { get { return ServiceContainer.Resolve<IPlatformResolver> (); } }
+		public static IResourceProvider ResourceProvider { get { return ServiceContainer.Resolve<IResourceProvider> (); } }
 		public static IPushNotificationPresenter PushNotificationPresenter {
 			get { return ServiceContainer.Resolve<IPushNotificationPresenter> (); }
 		}

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NorvoNo.Core.ViewModels;
 using NorvoNo.ViewModels;
 
 namespace NorvoNo

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using NorvoNo.Localization;
 using NorvoNo.Reference;
 using Xamarin.Forms;
 using Color = Xamarin.Forms.Color;

@@ -3,16 +3,15 @@ using NorvoNo.Glider;
 using NorvoNo.Reference;
 using NorvoNo.Screens;
 using NorvoNo.SAL.Managers;
-using NorvoNo.Support;
 using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using NorvoNo.Notifications;
-using NorvoNo.Models;
 using static NorvoNo.SAL.Managers.LoggingManager;
 using OS = System.OperatingSystem;
 

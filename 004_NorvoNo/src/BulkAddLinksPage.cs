@@ -6,7 +6,6 @@ using NorvoNo.Presentation;
 using NorvoNo.Reference;
 using NorvoNo.SAL;
 using Xamarin.Forms;
-using Xamarin.Forms.CSharpForMarkup;
 
 namespace NorvoNo
 {

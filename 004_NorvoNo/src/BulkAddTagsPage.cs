@@ -6,7 +6,6 @@ using NorvoNo.Glider;
 using NorvoNo.Presentation;
 using NorvoNo.SAL;
 using Xamarin.Forms;
-using Xamarin.Forms.CSharpForMarkup;
 
 namespace NorvoNo
 {

@@ -4,8 +4,6 @@ using System.Linq;
 using CSharpForMarkup;
 using NorvoNo.BL;
 using NorvoNo.BL.Contracts;
-using NorvoNo.Connection;
-using NorvoNo.Resources;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 

@@ -3,6 +3,7 @@ using NorvoNo.BL;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using Xamarin.Forms;
 
 namespace NorvoNo

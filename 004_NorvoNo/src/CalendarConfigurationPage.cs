@@ -1,11 +1,6 @@
 using NorvoNo.BL;
 using NorvoNo.Calendar;
-using NorvoNo.Extensions;
 using NorvoNo.Reference;
-using NorvoNo.Reference.Extensions;
-using NorvoNo.Services.Types;
-using NorvoNo.Services.Types.Analytics;
-using NorvoNo.Utils;
 using NorvoNo.ViewModels;
 using Xamarin.Forms;
 using System;

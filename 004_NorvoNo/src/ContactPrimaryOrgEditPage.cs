@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CSharpForMarkup;
-using NorvoNo.Forms;
 using NorvoNo.Presentation;
 using NorvoNo.Reference;
 using NorvoNo.SAL.RecordEditors;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using NorvoNo.Backgrounding;
 using NorvoNo.BL;
-using NorvoNo.LIB;
 
 namespace NorvoNo
 {

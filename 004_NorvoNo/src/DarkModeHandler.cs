@@ -1,5 +1,4 @@
 using System;
-using NorvoNo.Core.Unity;
 using NorvoNo.Utility;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using CSharpForMarkup;
-using Microsoft.AspNet.SignalR.Client;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 using ICommand = System.Windows.Input.ICommand;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using CSharpForMarkup;
 using NorvoNo.BL;
 using NorvoNo.SAL;

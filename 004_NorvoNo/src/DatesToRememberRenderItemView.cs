@@ -1,7 +1,6 @@
 using NorvoNo.BL;
 using NorvoNo.Reference;
-using AlrivanServices;
-using AlrivanServices.Cross;
+using static NorvoNo.AlrivanServices;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using NorvoNo.Core.Models;
 using NorvoNo.Notifications;
 using NorvoNo.Reference;
 using NorvoNo.SAL.Managers;

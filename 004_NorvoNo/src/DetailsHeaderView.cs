@@ -2,6 +2,7 @@ using System;
 using CSharpForMarkup;
 using System.Linq;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using ImageCircle.Forms.Plugin.Abstractions;
 using NorvoNo.BL;
 using NorvoNo.Reference;

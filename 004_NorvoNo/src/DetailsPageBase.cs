@@ -2,29 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using CSharpForMarkup;
-using FreshMvvm;
 using NorvoNo.BL;
-using NorvoNo.CloudConnector;
-using NorvoNo.LeadsConvert;
-using NorvoNo.Localization;
 using NorvoNo.Reference;
-using NorvoNo.SDKConnectors;
-using NorvoNo.Styles;
-using NorvoNo.UI.FormViews;
 using System.Runtime.CompilerServices;
-using NorvoNo.Reference.Models.Users;
-using NLog;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using NorvoNo.Reference.Models.Dto.Queries;
 
 namespace NorvoNo
 {
     using static CSharpForMarkup.XamarinFormsMarkupExtensions;
-    using static ColorResources;
-    using static ImageResources;
-    using static MetricResources;
     public abstract class DetailsPageBase : TransparentToolbarContentPage, ICleanable, IAnalyticsScreen, IReloadable
     {
         // On iOS, setting a title view seems to set the NavigationPage title as well.

@@ -4,6 +4,7 @@ namespace NorvoNo
 	using System.Linq;
 	using System.Collections.Generic;
 	using System.Threading.Tasks;
+	using Task = System.Threading.Tasks.Task;
 	
 	using Xamarin.Forms;
 	using CSharpForMarkup;

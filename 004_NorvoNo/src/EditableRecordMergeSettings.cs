@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Collections;
+using NorvoNo.Glider;
 
 namespace NorvoNo
 {

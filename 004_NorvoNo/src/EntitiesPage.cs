@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using static CSharpForMarkup.XamarinFormsMarkupExtensions;

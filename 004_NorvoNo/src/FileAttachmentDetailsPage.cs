@@ -1,5 +1,4 @@
 using CSharpForMarkup;
-using CSharpForMarkup.Abstractions;
 using NorvoNo.Reference;
 using NorvoNo.ViewModels;
 using System;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using NorvoNo.BL;
 using NorvoNo.Utility;
 using Xamarin.Essentials;

@@ -1,5 +1,4 @@
 using NorvoNo.Backgrounding;
-using NorvoNo.Models;
 using NorvoNo.Utility;
 
 namespace NorvoNo

@@ -1,6 +1,5 @@
 using System;
 using ImageCircle.Forms.Plugin.Abstractions;
-using NorvoNo.ServiceProxy.Proxies;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using NorvoNo;
 using Newtonsoft.Json;
+using NorvoNo.Glider;
 
 namespace NorvoNo
 {

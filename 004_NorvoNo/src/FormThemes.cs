@@ -1,6 +1,5 @@
 using CSharpForMarkup;
 using NorvoNo.BL;
-using NorvoNo.Helpers;
 using NorvoNo.Reference;
 using System;
 using System.Linq;

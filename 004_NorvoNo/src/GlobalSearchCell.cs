@@ -1,7 +1,6 @@
 using System;
 using NorvoNo.ORM;
 using CSharpForMarkup;
-using NorvoNo.Utils;
 using Xamarin.Forms;
 
 namespace NorvoNo

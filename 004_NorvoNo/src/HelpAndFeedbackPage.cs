@@ -1,6 +1,4 @@
 using CSharpForMarkup;
-using Alrivan.ViewModels;
-using NorvoNo.Pages;
 using NorvoNo.Reference;
 using NorvoNo.ViewModels;
 using System;

@@ -1,5 +1,4 @@
 using System;
-using NorvoNo.LIB;
 
 namespace NorvoNo
 {

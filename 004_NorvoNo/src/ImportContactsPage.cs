@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using CSharpForMarkup;
-using NorvoNo.Extensions;
 using Xamarin.Forms;
-using ImportContactViewCell = NorvoNo.Pages.ImportContactViewCell;
+using ImportContactViewCell = NorvoNo.ImportContactViewCell;
 using NorvoNo.Reference;
 using System.Linq;
 using System;

@@ -1,6 +1,7 @@
 using System;
 using Xamarin.Forms;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using System.Linq;
 
 using CSharpForMarkup;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Collections.Generic;
 using static NorvoNo.AlrivanServices;
 
 namespace NorvoNo

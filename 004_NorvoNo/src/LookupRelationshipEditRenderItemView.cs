@@ -2,7 +2,6 @@ using NorvoNo.Screens;
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
-using APP = Resources.AppResources;
 using CSharpForMarkup;
 
 namespace NorvoNo

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using CSharpForMarkup;
 using NorvoNo.BL;
-using NorvoNo.GUI.Views;
 using NorvoNo.Screens;
 using Xamarin.Forms;
 

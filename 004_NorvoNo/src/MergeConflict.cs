@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using Xamarin.Forms;
+using NorvoNo.Glider;
 
 namespace NorvoNo
 {

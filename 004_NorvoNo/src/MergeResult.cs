@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using Xamarin.Forms;
 using System.Collections.Generic;
 using System.Collections;
+using NorvoNo.Glider;
 
 namespace NorvoNo
 {

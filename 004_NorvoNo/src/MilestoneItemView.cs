@@ -1,7 +1,6 @@
 using CSharpForMarkup;
 using System.Collections.Generic;
 using Xamarin.Forms;
-using APP = Resources.AppResources;
 
 namespace NorvoNo
 {

@@ -5,8 +5,6 @@ using NorvoNo.BL;
 using NorvoNo.UI;
 using NorvoNo.ViewModels;
 using Xamarin.Forms;
-using static CSharpForMarkup.Markup;
-using static NorvoNo.UI.UIHelpers;
 
 namespace NorvoNo
 {

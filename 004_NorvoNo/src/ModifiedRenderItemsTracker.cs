@@ -4,7 +4,6 @@ namespace NorvoNo
     using System.Collections.Generic;
     using System.Linq;
     using BL;
-    using BL.Enums;
 
     /// <summary>
     /// Collects the render items and standalone fields a user changed on one record's edit layout,

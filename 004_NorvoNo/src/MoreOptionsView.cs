@@ -3,7 +3,6 @@ using System.Windows.Input;
 using CSharpForMarkup;
 using NorvoNo.ViewModels;
 using Xamarin.Forms;
-using APP = Resources.AppResources;
 
 namespace NorvoNo
 {

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using Xamarin.Forms;
 using NorvoNo.BL;
 using NorvoNo.Reference;

@@ -1,4 +1,3 @@
-using NorvoNo.Parsers;
 using System;
 using Xamarin.Forms;
 

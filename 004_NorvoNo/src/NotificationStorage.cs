@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NorvoNo.BL;
-using NorvoNo.Core.Standard;
 using NorvoNo.Glider;
 using NorvoNo.Notifications;
-using NorvoNo.PersistedSettings;
 using NorvoNo.Reference;
 
 namespace NorvoNo

@@ -5,7 +5,6 @@ using static CSharpForMarkup.XamarinFormsMarkupExtensions;
 
 using NorvoNo.Presentation;
 using NorvoNo.BL;
-using NorvoNo.Reference.Services.BL.Common;
 using static CSharpForMarkup.DictRowHelpers;
 
 namespace NorvoNo

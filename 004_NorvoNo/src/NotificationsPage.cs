@@ -26,6 +26,8 @@ namespace NorvoNo
         ListView listView;
         bool loaded;
 
+        public Color ToolbarItemTintColor { get; set; }
+
         public NotificationsPage()
         {
             this.SetSafeAreas();

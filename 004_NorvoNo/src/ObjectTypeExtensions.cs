@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using NorvoNo.Presentation;
 using static NorvoNo.Reference.ObjectType;
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using NorvoNo.Reference;
 using NorvoNo.SAL.Managers;
 

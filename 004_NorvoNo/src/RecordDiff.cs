@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using Xamarin.Forms;
 using System.Collections.Generic;
+using NorvoNo.Glider;
 
 namespace NorvoNo
 {

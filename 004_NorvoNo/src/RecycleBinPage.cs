@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using CSharpForMarkup;
 using NorvoNo.BL;
 using NorvoNo.Glider;
 using NorvoNo.Screens;
 using Xamarin.Forms;
-using Xamarin.Forms.Markup;
 
 namespace NorvoNo
 {

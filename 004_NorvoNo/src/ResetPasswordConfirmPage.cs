@@ -1,5 +1,4 @@
 using CSharpForMarkup;
-using Scaffold;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -1,4 +1,3 @@
-using Scaffold;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Essentials;

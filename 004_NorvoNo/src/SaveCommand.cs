@@ -1,7 +1,6 @@
 using NorvoNo.BL;
 using NorvoNo.BL.Contracts;
 using NorvoNo.Glider;
-using Logging;
 
 namespace NorvoNo
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using NorvoNo.BL;
-using NorvoNo.Core.Standard.Resources;
-using NorvoNo.Extensions;
 using NorvoNo.Reference;
 using NorvoNo.Utility;
 using Xamarin.Forms;

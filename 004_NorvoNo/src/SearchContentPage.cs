@@ -17,6 +17,8 @@ namespace NorvoNo
 
 		public ActionModeToolbar ActionModeToolbar { get; set; }
 
+		public Color ToolbarItemTintColor { get; set; }
+
 		/// <summary>
 		/// The state is always recorded, but listeners are told only when this page is at the top
 		/// of the navigation stack, which keeps background pages quiet.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NorvoNo.BL;
-using NorvoNo.LocalizationManager;
 using Xamarin.Forms;
 
 namespace NorvoNo

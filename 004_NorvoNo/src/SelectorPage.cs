@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using CSharpForMarkup;
-using NorvoNo.LocalizationManager;
 using Xamarin.Forms;
 
 namespace NorvoNo

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using NorvoNo.Core.Standard.Resources;
-using NorvoNo.Extensions;
 using Xamarin.Forms;
 
 namespace NorvoNo

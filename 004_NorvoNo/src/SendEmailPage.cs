@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using CSharpForMarkup;
-using NorvoNo.Reference.Analytics;
 using Xamarin.Forms;
 
 namespace NorvoNo

@@ -58,4 +58,37 @@ namespace NorvoNo
 		}
 	}
 
+	/// <summary>
+	/// Type which contains the service container instance for this library.
+	/// </summary>
+	public static class ModelServiceContainer
+	{
+		/// <summary>
+		/// Has to be assigned during bootstrapping before any model service is used; setting null
+		/// makes the next read throw again.
+		/// </summary>
+		private static IServiceContainer instance;
+
+		/// <summary>
+		/// Gets the container instance for the library or, if <see cref="Instance"/> has not
+		/// been set prior to the call, will raise an exception.  It is up to the bootstrapping code 
+		/// function and the underlying implementation to work out "caching" this instance.
+		/// </summary>
+		public static IServiceContainer Instance
+		{
+			get
+			{
+				// Reads fail loudly rather than returning null, so an unbootstrapped library shows
+				// up at its first service lookup.
+				if (instance == null)
+					throw new Exception("The IServiceContainer instance for the Models library has not been bootstrapped.");
+
+				return instance;
+			}
+			set
+			{
+				instance = value;
+			}
+		}
+	}
 }

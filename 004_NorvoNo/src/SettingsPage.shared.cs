@@ -4,8 +4,6 @@ using NorvoNo.Notifications;
 using NorvoNo.Presentation;
 using NorvoNo.Reference;
 using NorvoNo.SAL.Managers;
-using NorvoNo.SAL.Notifications;
-using NorvoNo.SAL.Services;
 using NorvoNo.ViewModels;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System;
-using NorvoNo.Model;
 using NorvoNo.SAL;
 using Newtonsoft.Json;
 using System.Xml.Serialization;

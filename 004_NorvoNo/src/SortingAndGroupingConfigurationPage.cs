@@ -2,15 +2,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using System;
 using System.Collections.Generic;
-using CSharpForMarkup.ColumnLengthHelpers;
-using CSharpForMarkup.FontHelpers;
 using NorvoNo.BL;
 using NorvoNo.Reference;
-using NorvoNo.Xamarin;
-using NorvoNo.Xamarin.Extensions;
 using CSharpForMarkup;
-using NorvoNo.Xamarin.Standard.Contracts;
-using NorvoNo.Xamarin.Standard.ViewModels;
 using Xamarin.Forms;
 
 namespace NorvoNo

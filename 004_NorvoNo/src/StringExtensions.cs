@@ -1,9 +1,8 @@
 using HtmlAgilityPack;
 using NorvoNo.BL;
-using NorvoNo.Plugin.Abstractions;
 using NorvoNo.Presentation;
 using NorvoNo.Reference;
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
-using NorvoNo.Xamarin.Standard.ViewModels;
 using CSharpForMarkup;
-using NorvoNo.Xamarin.Standard;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;

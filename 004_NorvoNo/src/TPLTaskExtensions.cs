@@ -1,4 +1,4 @@
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using System;
 using System.Threading.Tasks;
 

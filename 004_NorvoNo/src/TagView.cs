@@ -1,6 +1,5 @@
 using CSharpForMarkup;
 using Xamarin.Forms;
-using static CSharpForMarkup.CreationMethods;
 
 namespace NorvoNo
 {

@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using CSharpForMarkup;
 using NorvoNo.SAL;
 using NorvoNo.SAL.RecordEditors;
-using Alrivan.ServiceModel;
 
 
 namespace NorvoNo

@@ -160,7 +160,7 @@ namespace NorvoNo
                         new Label
                         {
                             Text = emailFileAttachment.ToString(),
-                            TextColor = Themes.PresentationTheme.CustomAppTheme.TextColorPrimary,
+                            TextColor = PresentationTheme.CustomAppTheme.TextColorPrimary,
                             LineBreakMode = LineBreakMode.TailTruncation,
                             HorizontalOptions = LayoutOptions.FillAndExpand,
                             VerticalOptions = LayoutOptions.Center,

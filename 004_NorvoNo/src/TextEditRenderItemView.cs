@@ -1,7 +1,6 @@
 using CSharpForMarkup;
 using System;
 using System.Collections.Generic;
-using Themes;
 using Xamarin.Forms;
 
 namespace NorvoNo
@@ -45,7 +44,7 @@ namespace NorvoNo
                 Children = {
                     new Label
                     {
-                        TextColor = Themes.PresentationTheme.CustomAppTheme.TextColorSecondary
+                        TextColor = PresentationTheme.CustomAppTheme.TextColorSecondary
                     }.Margin(0)
                     .Font(size: FormThemes.EditTitleTextSize)
                     .FillExpandH()
@@ -54,8 +53,8 @@ namespace NorvoNo
 
                     new Entry
                     {
-                        TextColor = Themes.PresentationTheme.CustomAppTheme.TextColorPrimary,
-                        PlaceholderColor = Themes.PresentationTheme.CustomAppTheme.TextColorTertiary,
+                        TextColor = PresentationTheme.CustomAppTheme.TextColorPrimary,
+                        PlaceholderColor = PresentationTheme.CustomAppTheme.TextColorTertiary,
                         Keyboard = Keyboard.Plain,
                         HorizontalOptions = LayoutOptions.FillAndExpand
                     }.Margin(0)
@@ -81,7 +80,7 @@ namespace NorvoNo
             if (Device.RuntimePlatform == Device.iOS)
             {
                 valueView.FontAttributes = FontAttributes.Bold;
-                valueView.PlaceholderColor = Themes.PresentationTheme.CustomAppTheme.TextColorTertiary;
+                valueView.PlaceholderColor = PresentationTheme.CustomAppTheme.TextColorTertiary;
                 editFieldErrorView.Row(Row.Title, 2);
             }
             else

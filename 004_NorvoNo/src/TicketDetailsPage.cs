@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using Xamarin.Forms;
 using Xamarin.Forms.Shapes;
 using ImageCircle.Forms.Plugin.Abstractions;

@@ -10,6 +10,7 @@ using NorvoNo.SAL;
 
 using static CSharpForMarkup.XamarinFormsMarkupExtensions;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using Newtonsoft.Json;
 using System.Linq;
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Threading.Tasks;
-using Themes;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 

@@ -1,5 +1,4 @@
 using CSharpForMarkup;
-using Themes;
 
 namespace NorvoNo
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using NorvoNo.BL;
 using NorvoNo.Reference;
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using Newtonsoft.Json;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -4,8 +4,6 @@ using System.Linq;
 using CSharpForMarkup;
 using NorvoNo.BL;
 using NorvoNo.Reference;
-using NorvoNo.RelBarsProtoDefs;
-using NorvoNo.SAL.API.Messages;
 using Xamarin.Forms;
 
 namespace NorvoNo

@@ -1,4 +1,5 @@
 using System;
+using NorvoNo.Glider;
 
 namespace NorvoNo
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Input;
 using CSharpForMarkup;
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using Xamarin.Forms;
 
 namespace NorvoNo

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using CSharpForMarkup;
 using NorvoNo.Notifications;
 using NorvoNo.Reference;
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

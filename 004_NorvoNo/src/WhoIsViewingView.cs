@@ -4,7 +4,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using CSharpForMarkup;
 using NorvoNo.Reference;
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Shapes;
 

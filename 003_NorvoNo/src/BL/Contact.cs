@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using NorvoNo.BL.Contracts;
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using Newtonsoft.Json;
 using ProtoBuf;
 using NorvoNo.Glider;

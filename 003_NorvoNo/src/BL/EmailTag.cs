@@ -1,6 +1,5 @@
 using System;
 using NorvoNo.Glider;
-using NorvoNo.Web.Json;
 using Newtonsoft.Json;
 using ProtoBuf;
 using NorvoNo.BL.Contracts;

@@ -1,6 +1,5 @@
 using NorvoNo.Glider;
 using NorvoNo.Tracking;
-using NorvoNo.Web.Json;
 using Newtonsoft.Json;
 using ProtoBuf;
 using System;

@@ -1,4 +1,3 @@
-using Alrivan;
 using Newtonsoft.Json;
 using ProtoBuf;
 using System;

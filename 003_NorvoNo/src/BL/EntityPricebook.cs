@@ -1,5 +1,4 @@
 using NorvoNo.Glider;
-using NorvoNo.Web.Json;
 using Newtonsoft.Json;
 using ProtoBuf;
 using System;

@@ -5,7 +5,6 @@ using NorvoNo.BL.Contracts;
 using NorvoNo.Glider;
 using Newtonsoft.Json;
 using NorvoNo.Tracking;
-using NorvoNo.Localization;
 
 namespace NorvoNo.BL
 {

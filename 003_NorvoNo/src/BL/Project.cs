@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NorvoNo.Glider;
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using NorvoNo.BL.Contracts;
 using Newtonsoft.Json;
 using NorvoNo.Tracking;

@@ -2,7 +2,7 @@ using ProtoBuf;
 using System;
 using NorvoNo.BL.Contracts;
 using NorvoNo.Glider;
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using Newtonsoft.Json;
 
 namespace NorvoNo.BL

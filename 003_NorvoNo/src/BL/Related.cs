@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using ProtoBuf;
 using System.Threading.Tasks;
 using NorvoNo.Reference;

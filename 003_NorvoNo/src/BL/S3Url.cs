@@ -4,7 +4,6 @@ namespace NorvoNo.BL
     using NorvoNo.BL.Contracts;
     using NorvoNo.Glider;
     using ProtoBuf;
-    using Serializer = NorvoNo.Glider.Serializer;
 
     /// <summary>
     /// Storage location given as bucket and key, with a presigned URL that lets a client reach the

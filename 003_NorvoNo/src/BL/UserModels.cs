@@ -2,7 +2,6 @@ using ProtoBuf;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BL.Resources;
 using NorvoNo.BL.Contracts;
 using NorvoNo.Glider;
 using NorvoNo.Reference;

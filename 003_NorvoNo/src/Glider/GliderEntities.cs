@@ -19,6 +19,12 @@ namespace NorvoNo.Glider
     {
         Create = 0,
         Update = 1,
-        CreateAndUpdate = 2
+        CreateAndUpdate = 2,
+
+        // The request forms the API sends each method as: Post creates, Put updates, and Execute
+        // runs an operation that does both (POST).
+        Post = Create,
+        Put = Update,
+        Execute = CreateAndUpdate
     }
 }

@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using NorvoNo.BL.Contracts;
-using Logging;
 
 namespace NorvoNo.BL
 {

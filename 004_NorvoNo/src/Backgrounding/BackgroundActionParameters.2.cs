@@ -5,7 +5,6 @@ using NorvoNo.BL;
 using NorvoNo.Glider;
 using NorvoNo.Reference;
 using NorvoNo.SAL;
-using NorvoNo.Utilities;
 
 using System.IO;
 

@@ -5,12 +5,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using NorvoNo.BL;
 using NorvoNo.BL.Contracts;
-using NorvoNo.BL.Extensions;
 using NorvoNo.Glider;
 using NorvoNo.SAL;
-using NorvoNo.Storage;
-using NorvoNo.Storage.Contracts;
-using NorvoNo.Utilities;
 using Xamarin.Essentials;
 
 namespace NorvoNo.Backgrounding

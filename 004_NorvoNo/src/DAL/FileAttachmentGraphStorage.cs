@@ -4,7 +4,6 @@ using System.Linq;
 using NorvoNo.Backgrounding;
 using NorvoNo.BL.Contracts;
 using NorvoNo.ViewModels;
-using NorvoNo.Wrappers;
 
 namespace NorvoNo.DAL
 {

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Globalization;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using NorvoNo.Data;
 using System.Security.Cryptography;
 namespace NorvoNo.Glider
 {

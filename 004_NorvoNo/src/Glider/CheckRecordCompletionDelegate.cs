@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NorvoNo.ObjectModel;
 
 namespace NorvoNo.Glider
 {

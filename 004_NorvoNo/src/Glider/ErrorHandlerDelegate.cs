@@ -1,5 +1,4 @@
 using System;
-using NorvoNo.ObjectModel;
 
 namespace NorvoNo.Glider
 {

@@ -7,15 +7,8 @@ using System.Collections.Specialized;
 
 using NorvoNo.SAL;
 using NorvoNo.BL;
-using NorvoNo.Connectivity;
 using NorvoNo.Reference;
-using NorvoNo.DL;
-using NorvoNo.Controls;
-using Resources;
-using NorvoNo.Messages;
-using NorvoNo.FilterOptions;
 using Xamarin.Forms;
-using NorvoNo.Helpers;
 using Newtonsoft.Json;
 
 #if __IOS__

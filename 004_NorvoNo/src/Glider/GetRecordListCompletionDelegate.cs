@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using NorvoNo.BL.Contracts;
-using NorvoNo.ObjectModel;
 
 namespace NorvoNo.Glider
 {

@@ -1,5 +1,4 @@
 using System.Threading;
-using NorvoNo.ObjectModel;
 using System.Collections.Specialized;
 using NorvoNo.BL;
 using NorvoNo.BL.Contracts;

@@ -1,4 +1,3 @@
-using NorvoNo.ObjectModel;
 
 namespace NorvoNo.Glider
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using NorvoNo.SAL;
-using NorvoNo.Connectivity;
 
 namespace NorvoNo.Glider
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 
-using NorvoNo.AlrivanServices;
+using static NorvoNo.AlrivanServices;
 
 namespace NorvoNo.Notifications
 {

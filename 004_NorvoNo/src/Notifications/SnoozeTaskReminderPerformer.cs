@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using NorvoNo.AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using NorvoNo.SAL.RecordEditors;
 
 namespace NorvoNo.Notifications

@@ -5,7 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using NorvoNo.BL;
 using NorvoNo.Utility;
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 
 namespace NorvoNo.Presentation
 {

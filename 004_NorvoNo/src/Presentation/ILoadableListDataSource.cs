@@ -1,4 +1,3 @@
-using NorvoNo.ObjectModel;
 using NorvoNo.Glider;
 
 namespace NorvoNo.Presentation

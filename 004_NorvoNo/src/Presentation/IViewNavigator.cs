@@ -5,8 +5,6 @@ using NorvoNo.Reference;
 using NorvoNo.Utility;
 using NorvoNo.Core;
 using NorvoNo.BL;
-using NorvoNo.Data.Settings;
-using NorvoNo.Utility.Storage;
 using NorvoNo.Presentation;
 using NorvoNo.ViewModels;
 

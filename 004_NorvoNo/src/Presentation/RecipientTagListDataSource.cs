@@ -1,7 +1,6 @@
 using NorvoNo.BL;
 using NorvoNo.Glider;
 using NorvoNo.Reference;
-using NorvoNo.Static.Glider;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using NorvoNo.BL;
 using CSharpForMarkup;
 using Xamarin.Essentials;

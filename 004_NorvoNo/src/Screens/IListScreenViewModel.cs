@@ -1,6 +1,5 @@
 using System;
 using NorvoNo.BL;
-using NorvoNo.Data.Settings;
 using NorvoNo.SAL;
 using NorvoNo.Glider;
 using NorvoNo.ViewModels;

@@ -7,7 +7,6 @@ using NorvoNo.BL;
 using NorvoNo.BL.Contracts;
 using NorvoNo.Reference;
 using Newtonsoft.Json;
-using NorvoNo.ServiceLayer;
 using NorvoNo.UI;
 using System.Runtime.CompilerServices;
 using NorvoNo.Utility;

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using NorvoNo.BL;
 using NorvoNo.Presentation;
-using NorvoNo.Theme;
 using NorvoNo.Utility;
 using static NorvoNo.ServiceContainer;
-using static NorvoNo.Utility.AccessCheckUtility;
 
 namespace NorvoNo.ViewModels
 {

@@ -7,7 +7,6 @@ using NorvoNo.BL.Contracts;
 using NorvoNo.Calendar;
 using NorvoNo.Glider;
 using static NorvoNo.ServiceContainer;
-using static NorvoNo.Utility.AccessCheckUtility;
 
 namespace NorvoNo.ViewModels
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using Xamarin.Forms;
 using NorvoNo.BL.Contracts;
 using NorvoNo.Glider;
-using NorvoNo.KondoDotNet;
 using NorvoNo.Notifications;
 using NorvoNo.Presentation;
 using NorvoNo.Reference;

@@ -7,10 +7,11 @@ using NorvoNo.BL;
 using NorvoNo.Glider;
 using NorvoNo.Reference;
 using NorvoNo.SAL;
-using TplTask = System.Threading.Tasks.Task;
 
 namespace NorvoNo.ViewModels
 {
+	using TplTask = System.Threading.Tasks.Task;
+
 	/// <summary>
 	/// Encapsulates a view model for displaying a welcome back screen
 	/// </summary>

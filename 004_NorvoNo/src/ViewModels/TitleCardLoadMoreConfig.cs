@@ -1,7 +1,5 @@
 using System;
 using NorvoNo.BL;
-using NorvoNo.Services;
-using NorvoNo.Localisation;
 
 namespace NorvoNo.ViewModels
 {

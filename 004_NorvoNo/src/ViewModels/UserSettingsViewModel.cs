@@ -1,7 +1,7 @@
 using System;
 using NorvoNo.BL;
-using NorvoNo.IOC;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using NorvoNo.Notifications;
 using NorvoNo.UI;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using NorvoNo.IOC;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using NorvoNo.Reference;
-using NorvoNo.SAL.Entities;
 
 namespace NorvoNo.ViewModels
 {

@@ -1,8 +1,7 @@
 using System;
 using NorvoNo.BL;
-using NorvoNo.AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using NorvoNo.Presentation;
-using NorvoNo.Presentation.Extensions;
 using NorvoNo.Reference;
 
 namespace NorvoNo.Notifications.Schedulers

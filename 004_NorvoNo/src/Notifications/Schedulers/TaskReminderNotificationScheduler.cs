@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NorvoNo.BL;
 using NorvoNo.Presentation;
-using NorvoNo.Presentation.Extensions;
 using NorvoNo.Reference;
 
 namespace NorvoNo.Notifications.Schedulers

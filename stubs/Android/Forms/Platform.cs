@@ -1,0 +1,147 @@
+// Stand-in of Xamarin.Forms.Platform.Android (Platform): keeps the page on show and the modal stack, and sends
+// Appearing/Disappearing to the pages on show as their renderers would when they are attached/detached.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.Content;
+
+namespace Xamarin.Forms.Platform.Android
+{
+	public class Platform : INavigation
+	{
+		public static readonly BindableProperty RendererProperty = BindableProperty.CreateAttached ("Renderer", typeof (IVisualElementRenderer), typeof (Platform), null);
+
+		public static IVisualElementRenderer GetRenderer (VisualElement bindable) => (IVisualElementRenderer) bindable?.GetValue (RendererProperty);
+		public static void SetRenderer (VisualElement bindable, IVisualElementRenderer value) => bindable.SetValue (RendererProperty, value);
+
+		/// <summary>The platform of the activity that loaded the application last.</summary>
+		public static Platform Current { get; private set; }
+
+		readonly List<Page> modals = new List<Page> ();
+		List<Page> shown = new List<Page> ();
+		bool refreshPosted;
+
+		public Platform (Context context)
+		{
+			Context = context;
+			Current = this;
+		}
+
+		public Context Context { get; }
+		public Page Page { get; private set; }
+
+		/// <summary>The page on top: the last modal page, else the main page.</summary>
+		public Page TopPage => modals.Count > 0 ? modals[modals.Count - 1] : Page;
+
+		/// <summary>The innermost page on show (down through navigation, tabbed and flyout detail pages).</summary>
+		public Page CurrentPage
+		{
+			get {
+				var page = TopPage;
+				while (true) {
+					var inner = page is FlyoutPage flyout ? (flyout.IsPresented ? flyout.Flyout : flyout.Detail) : (page as IPageContainer<Page>)?.CurrentPage;
+					if (inner == null)
+						return page;
+					page = inner;
+				}
+			}
+		}
+
+		/// <summary>Every page on show now, outer pages first (flyout pages show their flyout and their detail).</summary>
+		public IReadOnlyList<Page> ShownPages => shown;
+
+		public void SetPage (Page page)
+		{
+			if (Page == page)
+				return;
+			Page = page;
+			modals.Clear ();
+			if (page?.RealParent is Application application)
+				application.NavigationProxy.Inner = this;
+			PostRefresh ();
+		}
+
+		/// <summary>Sends the back button to the page on top as the activity does; false when nothing took it.</summary>
+		public bool SendBackButtonPressed () => TopPage?.SendBackButtonPressed () ?? false;
+
+		void PostRefresh ()
+		{
+			if (refreshPosted)
+				return;
+			refreshPosted = true;
+			UiThread.Post (Refresh);
+		}
+
+		/// <summary>Works out the pages on show and sends Disappearing to those gone and Appearing to those new.</summary>
+		public void Refresh ()
+		{
+			refreshPosted = false;
+			var now = new List<Page> ();
+			Collect (TopPage, now);
+			for (int i = shown.Count - 1; i >= 0; i--)
+				if (!now.Contains (shown[i])) {
+					shown[i].PropertyChanged -= OnPagePropertyChanged;
+					((IPageController) shown[i]).SendDisappearing ();
+				}
+			var before = shown;
+			shown = now;
+			foreach (var page in now)
+				if (!before.Contains (page)) {
+					page.PropertyChanged += OnPagePropertyChanged;
+					((IPageController) page).SendAppearing ();
+				}
+		}
+
+		static void Collect (Page page, List<Page> list)
+		{
+			if (page == null || list.Contains (page))
+				return;
+			list.Add (page);
+			if (page is FlyoutPage flyout) {
+				Collect (flyout.Flyout, list);
+				Collect (flyout.Detail, list);
+			} else if (page is IPageContainer<Page> container)
+				Collect (container.CurrentPage, list);
+		}
+
+		void OnPagePropertyChanged (object sender, PropertyChangedEventArgs e)
+		{
+			if (e.PropertyName == "CurrentPage" || e.PropertyName == nameof (FlyoutPage.Detail) || e.PropertyName == nameof (FlyoutPage.Flyout))
+				PostRefresh ();
+		}
+
+		public IReadOnlyList<Page> ModalStack => modals.ToList ();
+		public IReadOnlyList<Page> NavigationStack => new List<Page> ();
+
+		public async Task PushModalAsync (Page modal, bool animated)
+		{
+			modals.Add (modal);
+			await UiThread.InvokeAsync (Refresh);
+		}
+
+		public async Task<Page> PopModalAsync (bool animated)
+		{
+			if (modals.Count == 0)
+				throw new InvalidOperationException ("The modal stack is empty.");
+			var modal = modals[modals.Count - 1];
+			modals.RemoveAt (modals.Count - 1);
+			await UiThread.InvokeAsync (Refresh);
+			return modal;
+		}
+
+		public Task PushModalAsync (Page modal) => PushModalAsync (modal, true);
+		public Task<Page> PopModalAsync () => PopModalAsync (true);
+
+		static Exception NeedsNavigationPage (string name) => new InvalidOperationException (name + " is not supported globally on Android, please use a NavigationPage.");
+		public void InsertPageBefore (Page page, Page before) => throw NeedsNavigationPage ("InsertPageBefore");
+		public void RemovePage (Page page) => throw NeedsNavigationPage ("RemovePage");
+		public Task<Page> PopAsync () => throw NeedsNavigationPage ("PopAsync");
+		public Task<Page> PopAsync (bool animated) => throw NeedsNavigationPage ("PopAsync");
+		public Task PopToRootAsync () => throw NeedsNavigationPage ("PopToRootAsync");
+		public Task PopToRootAsync (bool animated) => throw NeedsNavigationPage ("PopToRootAsync");
+		public Task PushAsync (Page root) => throw NeedsNavigationPage ("PushAsync");
+		public Task PushAsync (Page root, bool animated) => throw NeedsNavigationPage ("PushAsync");
+	}
+}
