@@ -44,6 +44,21 @@ namespace NorvoNo
         /// The file / attachment is stored in some other cloud provider that we don't know about.
         /// </summary>
         /// <remarks>If this provider is used it means there's an update in the app or the backend. It may also indicate an error.</remarks>
-        Generic
+        Generic,
+
+        /// <summary>
+        /// Not known yet; the provider is taken from the record when it is loaded.
+        /// </summary>
+        DeviceFile,
+
+        // Other names used for the providers above.
+        Local = Alrivan,
+        AlrivanCrm = Alrivan,
+        Document = Alrivan,
+        None = Alrivan,
+        DropBox = Dropbox,
+        Google = GoogleDrive,
+        Microsoft = OneDrive,
+        Other = Generic
     }
 }

@@ -6,7 +6,9 @@ namespace NorvoNo
     public enum AppPlatform
     {
         Android,
-        iOS
+        iOS,
+        IOS = iOS,
+        Ios = iOS
     }
 
     /// <summary>

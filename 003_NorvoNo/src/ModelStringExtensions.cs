@@ -143,7 +143,7 @@ namespace NorvoNo
             }
         }
 
-        public static string GetTableNamePrefix(string objectName)
+        public static string GetTableNamePrefix(this string objectName)
         {
             return objectName.IsCustomObjectName() ? CustomObjectTableNamePrefix : StandardObjectTableNamePrefix;
         }

@@ -13,6 +13,10 @@ namespace NorvoNo
         /// <summary>
         /// The Service app.
         /// </summary>
-        Service = 1
+        Service = 1,
+
+        // Other spellings; ToStandardAppString lower-cases the name, so they give the same text.
+        Crm = CRM,
+        SERVICE = Service
     }
 }

@@ -11,5 +11,9 @@ namespace NorvoNo
         NotificationType,
         RecordCount,
         SharedVia,
+        Action,
+        RecordKey,
+        Count = RecordCount,
+        ReferFriendShareMethod = SharedVia,
     }
 }

@@ -8,12 +8,12 @@ using System.Net.Http.Headers;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using ImageCircle.Forms.Plugin.Abstractions;
 using NorvoNo.BL;
 using NorvoNo.Glider;
 using NorvoNo.Reference;
 using NorvoNo.SAL;
-using Xamarin.CommunityToolkit.Helpers;
 using Xamarin.Forms;
 
 namespace NorvoNo

@@ -9,7 +9,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using Xamarin.Forms;
+using CSharpForMarkup;
 
 namespace NorvoNo
 {
@@ -66,7 +68,7 @@ namespace NorvoNo
 
         void InitializePage()
         {
-            activitySetElement = SelectionInputEditRenderItemView<long?, ActivitySet>.CreateDataRing(ResourceName.ActivitySet.ToLocalized(), null, OnActivitySetChanged, WhereActivitySetPredicate);
+            activitySetElement = SelectionInputEditRenderItemView<long?, ActivitySet>.CreateDataRing<ActivitySet>(ResourceName.ActivitySet.ToLocalized(), null, OnActivitySetChanged, WhereActivitySetPredicate);
             // In pipeline mode the set comes from the chosen stage, so the set picker is hidden.
             activitySetElement.IsVisible = !ViewModel.IsPipeline;
             activitySetElement.AutomationId = AutomationIds.ActivitySetApply_ActivitySet;
@@ -89,11 +91,11 @@ namespace NorvoNo
 
             Content = new StackLayout()
                         .Assign(out stackLayout)
-                        .Add(activitySetElement);
+                        .AddChild(activitySetElement);
 
             if (ViewModel?.CanEditPipelineStage ?? false)
             {
-                pipelineStageElement = SelectionInputEditRenderItemView<long?, string>.Create(
+                pipelineStageElement = SelectionInputEditRenderItemView<long?, string>.Create<long?, string>(
                                                 string.Format(ResourceName.PatternRequired.ToLocalized(), ResourceName.Stage.ToLocalized()),
                                                 ViewModel.StageId, null, OnStageChanged);
                 pipelineStageElement.ItemsSourceFactory = CreatePipelineStageItemsSource;

@@ -163,7 +163,7 @@ namespace NorvoNo
 			}
 			this.userOrTeamListDataSource = DataRing.CreateUserOrTeamDataRingListDataSourceFactory();
 			// The key is built after the source so that the setter can resolve its display text.
-			this.SelectedKey = new UserOrTeamId(this.ViewModel.RESPONSIBLE_USER_ID, this.ViewModel.ASSIGNED_TEAM_ID);
+			this.SelectedKey = new UserOrTeamId(this.ViewModel.RESPONSIBLE_USER_ID, this.ViewModel.ASSIGNED_TEAM_ID, null);
 		}
 
 		public ActivitySetTask ViewModel { get; private set; }

@@ -19,7 +19,7 @@ namespace NorvoNo
         public abstract void ShowActionPicker(string title, ToolbarItem[] options);
         public abstract void ShowActionPicker(string title, Func<Task<ToolbarItem[]>> createOptions);
         public abstract void Show(string title, string message, Action onDismiss = null);
-        public abstract void ShowOkCancel(string title, string message, string okText, string cancelText, Action okAction, Action cancelAction);
+        public abstract void ShowOkCancel(string title, string message, string okText, string cancelText, Action okAction, Action cancelAction = null);
         public abstract void Show(DialogConfiguration configuration);
         public abstract void SetDialogHandler(DialogId dialogId, Action<DialogConfiguration> handler);
         public abstract Task<bool> ExecuteWithRetry(string title, Action actionToExecute);

@@ -50,9 +50,9 @@ namespace NorvoNo
 
         public async Task ShowResetPasswordLinkExpired(string email, System.Action<string> loginGoogleApps)
         {
-            // The reset dialog allows skipping without a password, and passes loginGoogleApps
-            // through unchanged.
-            await dialogPresenter.ShowFormsPageDialogAsync(new ResetPasswordDialogPage(new ResetPasswordViewModel { Email = email }, loginGoogleApps, allowsSkipWithoutPassword: true));
+            // The reset dialog opens in its link-expired form, and passes loginGoogleApps through
+            // unchanged.
+            await dialogPresenter.ShowFormsPageDialogAsync(new ResetPasswordDialogPage(new ResetPasswordViewModel { Email = email }, loginGoogleApps, linkExpired: true));
         }
 
         async void OpenAppStore()

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 
 namespace NorvoNo

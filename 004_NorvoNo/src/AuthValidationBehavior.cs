@@ -33,10 +33,10 @@ namespace NorvoNo
                 await AlrivanServices.UserSettings.LogoutAsync();
 				AlrivanApplication.Current.LogOut();
 
-				var errorMessage = response.message;
+				var errorMessage = response.errorCode;
 				// A trial-expired message is replaced by the localized text; an empty message
 				// falls back to a generic login error.
-				if (response.message.HasTrialExpired())
+				if (response.errorCode.HasTrialExpired())
 				{
 					errorMessage = ResourceName.TrialExpired.ToLocalized();
 				}

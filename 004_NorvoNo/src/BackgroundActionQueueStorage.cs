@@ -6,7 +6,7 @@ namespace NorvoNo {
         public JsonStorage<BackgroundActionBatch> BackgroundActionBatches { get; }
         public JsonStorage<PendingFileAttachment> PendingFileAttachments { get; }
 
-        public BackgroundActionQueueStorage() : this(ServiceContainer.Resolve<LocalDataFileCache>(optional: true)) { }
+        public BackgroundActionQueueStorage() : this(ServiceContainer.Resolve<LocalDataFileCache>(throwIfNotFound: false)) { }
 
         /// <summary>
         /// All three share one prefix, but file names add the type name, e.g.

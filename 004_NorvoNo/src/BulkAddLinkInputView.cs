@@ -149,7 +149,7 @@ namespace NorvoNo
                 if (fot.ObjectType == Reference.ObjectType.Contact || fot.ObjectType == Reference.ObjectType.Organization)
                 {
                     await AlrivanServices.DialogPresenter.ExecuteWithRetry(
-                    action: () =>
+                    null, () =>
                     {
                         // Blocks on the async fetch inside the retry action; the retry wrapper
                         // decides what happens when this throws.

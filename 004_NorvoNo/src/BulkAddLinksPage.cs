@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using CSharpForMarkup;
 using NorvoNo.BL;
 using NorvoNo.Presentation;
@@ -73,7 +74,7 @@ namespace NorvoNo
         {
             RequestResult requestResult = null;
 
-            bool success = await AlrivanServices.DialogPresenter.ExecuteWithRetry(AppResources.SavingPleaseWait, () =>
+            bool success = await AlrivanServices.DialogPresenter.ExecuteWithRetry(ResourceName.SavingPleaseWait.ToLocalized(), () =>
             {
                 try
                 {

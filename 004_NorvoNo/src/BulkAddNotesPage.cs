@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using NorvoNo.BL;
 using NorvoNo.Glider;
 using NorvoNo.Reference;
@@ -15,7 +16,7 @@ namespace NorvoNo
         private TaskCompletionSource<bool> addNotesTcs = new TaskCompletionSource<bool>();
 
         public BulkAddNotesPage(BulkAddNotesViewModel viewModel) :
-            base(new EditOptions(new FullObjectType(ObjectType.NOTE)))
+            base(new EditOptions(new FullObjectType(ObjectType.NOTE), 0))
         {
             this.viewModel = viewModel;
         }

@@ -23,7 +23,7 @@ namespace NorvoNo
             {
                 Margin = new Thickness(10, 0),
                 HorizontalOptions = LayoutOptions.Start,
-                Source = SvgImageSource.FromSvgFile("add_black_24dp.svg", new Size(24, 24), false, texture: PresentationTheme.CustomAppTheme.TextColorSecondary),
+                Source = SvgImageSource.FromSvgFile("add_black_24dp.svg", new Size(24, 24), false, tint: PresentationTheme.CustomAppTheme.TextColorSecondary),
                 Command = new Command(OnAddTapped),
                 IsVisible = false
             });

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using CSharpForMarkup;
 using NorvoNo.BL;
 using NorvoNo.Glider;
@@ -27,7 +28,7 @@ namespace NorvoNo
 
             this.SetSafeAreas();
 
-            Title = AppResources.Tags;
+            Title = ResourceName.Tags.ToLocalized();
 
             ToolbarItems.Add(FormThemes.DoneToolbarItem(new Command(OnDoneTapped))
                                         .Assign(out doneToolbarItem));
@@ -62,7 +63,7 @@ namespace NorvoNo
         {
             RequestResult requestResult = null;
 
-            bool success = await AlrivanServices.DialogPresenter.ExecuteWithRetry(AppResources.SavingPleaseWait, () =>
+            bool success = await AlrivanServices.DialogPresenter.ExecuteWithRetry(ResourceName.SavingPleaseWait.ToLocalized(), () =>
             {
                 try
                 {

@@ -144,7 +144,7 @@ namespace NorvoNo
                     }.Margins(10, 0, 0, 0));
 
                 this.rootGrid.Children.Add(
-                    SelectionInputEditRenderItemView<long, UserLite>.Create(
+                    SelectionInputEditRenderItemView<long, UserLite>.Create<long, UserLite>(
                         this.viewModel.SelectionInputTitle,
                         viewModel.NewUserId,
                         viewModel.UsersOptions,

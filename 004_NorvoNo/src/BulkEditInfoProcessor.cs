@@ -267,7 +267,7 @@ namespace NorvoNo
             // The initial selection comes from the field's current dropdown value, not from
             // NEW_VALUE in the stored JSON. After a rebuild, the picker can show a different
             // option than the one the JSON holds.
-            var view = SelectionInputEditRenderItemView<FieldDropdownOptionWrapper, string>.Create(
+            var view = SelectionInputEditRenderItemView<FieldDropdownOptionWrapper, string>.Create<FieldDropdownOptionWrapper, string>(
                LocalizationExtensions.ToLocalized(ResourceName.Label_Title),
                new FieldDropdownOptionWrapper
                {
@@ -795,7 +795,7 @@ namespace NorvoNo
             if (!bulkEditFieldChangeValue.NEW_VALUE.BOOLEAN_VALUE.HasValue)
                 bulkEditFieldChangeValue.NEW_VALUE.BOOLEAN_VALUE = true;
 
-            var view = SelectionInputEditRenderItemView<bool, string>.Create(
+            var view = SelectionInputEditRenderItemView<bool, string>.Create<bool, string>(
                 LocalizationExtensions.ToLocalized(ResourceName.Label_Title),
                 bulkEditFieldChangeValue.NEW_VALUE.BOOLEAN_VALUE.Value,
                 options,

@@ -83,13 +83,13 @@ namespace NorvoNo
                     }.RowCol(1, 0, 1, 3),
 
                     new ImageButton {
-                        Source = SvgImageSource.FromSvgIcon("delete", new Size(buttonImageSize, buttonImageSize), useColors:true),
+                        Source = SvgImageSource.FromSvgIcon("delete", new Size(buttonImageSize, buttonImageSize)),
                         Padding = buttonImagePadding,
                         Command = new Command(OnDelete),
                     }.RowCol(2, 0, 1, 1),
 
                     new ImageButton {
-                        Source = SvgImageSource.FromSvgIcon("crop-rotate", new Size(buttonImageSize, buttonImageSize), useColors:true),
+                        Source = SvgImageSource.FromSvgIcon("crop-rotate", new Size(buttonImageSize, buttonImageSize)),
                         Padding = buttonImagePadding,
                         Command = new Command(OnRotateImage),
                     }.Assign(out rotateButton).RowCol(2, 2, 1, 1),

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CSharpForMarkup;
 using Xamarin.Essentials;
+using Permissions = Xamarin.Essentials.Permissions;
 
 namespace NorvoNo {
     public class CalendarConfigurationPage : CancelableContentPage {
@@ -109,7 +110,7 @@ namespace NorvoNo {
             // The section is shown while access is missing so the user can request it, and hidden
             // when access exists but the phone has no accounts.
             if (!ViewModel.HasCalendarPermission () || CalendarProvider.GetAccounts ().Any ()) {
-                AddHeader (Resource.Calendar_Config_Header_DeviceCalendarAccounts, isBoldAndSmall: true);
+                AddHeader (ResourceName.Calendar_Config_Header_DeviceCalendarAccounts, isBoldAndSmall: true);
 
                 if (ViewModel.HasCalendarPermission ()) {
                     var accounts = CalendarProvider.GetAccounts ();
@@ -210,7 +211,7 @@ namespace NorvoNo {
 
         void LoadUserCalendarElements ()
         {
-            AddHeader (Resource.Calendar_Config_Header_DeviceCalendarUsers);
+            AddHeader (ResourceName.Calendar_Config_Header_DeviceCalendarUsers);
             AddSelectedUsersStringElement ();
             AddSelectUsersButton ();
             AddSeparator ();
@@ -303,7 +304,7 @@ namespace NorvoNo {
 
         void AddClearAllButton ()
         {
-            AddButton (Resource.EmailTemplateEditPageClearAll.ToLocalized (), ClearAllSelections, AutomationIds.Calendar_Config_ClearAllButton);
+            AddButton (ResourceName.EmailTemplateEditPageClearAll.ToLocalized (), ClearAllSelections, AutomationIds.Calendar_Config_ClearAllButton);
         }
 
         void AddEnablePermissionsElement ()
@@ -316,14 +317,14 @@ namespace NorvoNo {
 
             stack.Children.Add (
             new Label () {
-                Text = Resource.Calendar_Config_EnableCalendarAccess.ToLocalized ().AppendDots (),
+                Text = ResourceName.Calendar_Config_EnableCalendarAccess.ToLocalized ().AppendDots (),
                 TextColor = PresentationTheme.CustomAppTheme.TextColorPrimary,
                 FontSize = 16
             }.MarginsForDetailView ());
 
             stack.Children.Add (
             new Label () {
-                Text = Resource.Calendar_Config_Manage.ToLocalized (),
+                Text = ResourceName.Calendar_Config_Manage.ToLocalized (),
                 TextColor = PresentationTheme.CustomAppTheme.TextColorSecondary,
                 FontSize = 16
             }.MarginsForDetailView ());
@@ -345,8 +346,8 @@ namespace NorvoNo {
                 // denial just sets the flag below.
                 if (ViewModel.DidDeclineCalendarPermission) {
                     var enableSettingsPage = new EnableSettingInstructionsPage () {
-                        Header = Resource.Permissions_NeedAccessTo_Calendar_Header.ToLocalized (),
-                        EnableInstructions = Resource.Calendar_Settings_EnableAccess.ToLocalized ()
+                        Header = ResourceName.Permissions_NeedAccessTo_Calendar_Header.ToLocalized (),
+                        EnableInstructions = ResourceName.Calendar_Settings_EnableAccess.ToLocalized ()
                     };
 
                     enableSettingsPage.OkTapped += async () => {
@@ -416,7 +417,7 @@ namespace NorvoNo {
                 })
                 .ToList ();
 
-                page = new SelectorPage<ItemHolder<int>> (Resource.Calendar_Config_SelectUsers_Title.ToLocalized (), DialogValueSelected) {
+                page = new SelectorPage<ItemHolder<int>> (ResourceName.Calendar_Config_SelectUsers_Title.ToLocalized (), DialogValueSelected) {
                     CanSearch = true,
                     WrapContentHeight = false,
                     ItemTemplate = new DataTemplate (typeof (SelectorViewCell)),
@@ -463,7 +464,7 @@ namespace NorvoNo {
         void UpdateSelectUsersButtonElement ()
         {
             if (selectUsersButtonElement != null) {
-                selectUsersButtonElement.Text = (ViewModel.UserCalendarSelection.Count > 0 ? Resource.Calendar_Config_EditUsers : Resource.Calendar_Config_SelectUsers_Title)
+                selectUsersButtonElement.Text = (ViewModel.UserCalendarSelection.Count > 0 ? ResourceName.Calendar_Config_EditUsers : ResourceName.Calendar_Config_SelectUsers_Title)
                     .ToLocalized ()
                     .AppendDots ();
             }

@@ -270,7 +270,7 @@ namespace NorvoNo
                         new FloatingActionButtonView
                         {
                             AutomationId = AutomationIds.MainAddNewButton,
-                            IconImageSource = SvgImageSource.FromSvgFile("add_black_24dp.svg", size: new Size(24, 24), tintColor: PresentationTheme.CustomAppTheme.ToolbarItemColor),
+                            IconImageSource = SvgImageSource.FromSvgFile("add_black_24dp.svg", renderSize: new Size(24, 24), tint: PresentationTheme.CustomAppTheme.ToolbarItemColor),
                             ToolbarItems = CreateAddNewToolbarItems()
                         });
                 }

@@ -18,7 +18,7 @@ namespace NorvoNo
             // the parent.
             Content = new Xamarin.Forms.Image
             {
-                Source = SvgImageSource.FromSvgIcon("check", new Size(24, 24), tintColor: Xamarin.Forms.Color.White)
+                Source = SvgImageSource.FromSvgIcon("check", new Size(24, 24), tint: Xamarin.Forms.Color.White)
             };
 
         }

@@ -103,12 +103,12 @@ namespace NorvoNo
                 RowDefinitions = new Dictionary<int, GridLength> { { 0, GridLength.Star } }.ToRowDefinitions(),
                 Children =
                 {
-                    (fromDropdown = SelectionInputEditRenderItemView<string, string>.Create(
+                    (fromDropdown = SelectionInputEditRenderItemView<string, string>.Create<string, string>(
                                            "SendEmail_Compose_FromTitle".ToLocalized(),
                                            viewModel!.EmailCompose!.FROM_EMAIL ??= viewModel.EmailCompose.FROM_EMAIL_OPTIONS.FirstOrDefault(),
                                            viewModel.FromEmailOptions,
                                            value => viewModel.EmailCompose.FROM_EMAIL = value,
-                                           automationIds: AutomationIds.SendEmail_ComposeFromField))
+                                           automationId: AutomationIds.SendEmail_ComposeFromField))
                     .Col(0),
 
                     new Button()
@@ -177,17 +177,18 @@ namespace NorvoNo
             // The template type starts with no selection.
             // InitializeTemplateOptionsWithDefaultRecipient may preselect it once the whole form
             // exists.
-            contentView.Add(templateTypeDropdown = SelectionInputEditRenderItemView<string, string>.Create(
+            contentView.Add(templateTypeDropdown = SelectionInputEditRenderItemView<string, string>.Create<string, string>(
                 "SendEmail_Compose_TemplateTypeTitle".ToLocalized(),
                 null,
                 viewModel.TemplateTypeOptions,
                 value => TemplateTypeSelected(value),
-                automationIds: AutomationIds.SendEmail_ComposeTemplateTypeField));
-            contentView.Add(templateDropdown = SelectionInputEditRenderItemView<long?, string>.Create(
+                automationId: AutomationIds.SendEmail_ComposeTemplateTypeField));
+            contentView.Add(templateDropdown = SelectionInputEditRenderItemView<long?, string>.Create<long?, string>(
                 "SendEmail_Compose_TemplateTitle".ToLocalized(),
                 null,
-                itemSelectedCallback: value => TemplateSelected(value),
-                automationIds: AutomationIds.SendEmail_ComposeTemplateField));
+                null,
+                selectionChanged: value => TemplateSelected(value),
+                automationId: AutomationIds.SendEmail_ComposeTemplateField));
             // The template list stays hidden until a template type is chosen, because its items
             // depend on that type.
             templateDropdown.IsVisible = false;
@@ -214,7 +215,7 @@ namespace NorvoNo
             emailBodyText.TextChanged += EmailBodyChanged;
             contentView.Add(emailBodyText);
 
-            sendEmailAttachmentEditView = new SendEmailAttachmentView(viewModel, isEditing: true);
+            sendEmailAttachmentEditView = new SendEmailAttachmentView(viewModel, isEditMode: true);
             contentView.Add(sendEmailAttachmentEditView);
 
             // The spacer is exposed through RichTextScrollSpacer so the base page can use it for

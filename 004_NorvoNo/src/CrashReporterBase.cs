@@ -43,7 +43,7 @@ namespace NorvoNo
             if (!string.IsNullOrWhiteSpace(userId))
             {
                 // Trim the string to avoid hitting HockeyApp field limits (256 chars max).
-                var trimmed = userId.FirstXCharacters(256, trimFromFront: false);
+                var trimmed = userId.FirstXCharacters(256);
                 SetProactiveUserId(trimmed);
             }
         }
@@ -176,6 +176,11 @@ namespace NorvoNo
             Report(ex, key, value);
         }
         
+        public void ReportError(Exception exception)
+        {
+            Report(exception, null);
+        }
+
         protected void Report(Exception ex, string key, string value)
         {
             // Builds a single-entry dictionary. A null key makes the Dictionary initializer throw.

@@ -44,7 +44,7 @@ namespace NorvoNo
                         }
                         // The icon is tinted with the secondary text colour when created, so a
                         // theme change only applies when the binding reevaluates.
-                        return SvgImageSource.FromSvgIcon(x, new Size(24, 24), color: PresentationTheme.CustomAppTheme.TextColorSecondary);
+                        return SvgImageSource.FromSvgIcon(x, new Size(24, 24), tint: PresentationTheme.CustomAppTheme.TextColorSecondary);
                     }),
 
                     new Label()

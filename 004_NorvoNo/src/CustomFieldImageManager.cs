@@ -167,7 +167,7 @@ namespace NorvoNo
 			this.CachedFiles = cachedFiles;
 
 			// Post the action to the Queue:
-			Int64 actionId = AlrivanServices.BackgroundActionQueue.Post<FieldImageParameters>(batchID: newBatchId, action: CoreBackgroundActions.UploadFieldImage, parameters: parameters, inUI: true, title: "Upload Field Images");
+			Int64 actionId = AlrivanServices.BackgroundActionQueue.Post<FieldImageParameters>(batchID: newBatchId, method: CoreBackgroundActions.UploadFieldImage, parameters: parameters, needsNetwork: true, info: "Upload Field Images");
 
             // The pending row stores the action id so progress events can find the matching views
             // and row.

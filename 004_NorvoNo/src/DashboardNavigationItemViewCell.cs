@@ -60,14 +60,14 @@ namespace NorvoNo
                     new RelativeLayout { WidthRequest = 24, HeightRequest = 24, Padding = 0, Margin = 0 }
                         .Col(NavigationDrawerItemDataTemplate.ItemCol.Action)
                         .AddChild (
-                            new ImageButton { Source = SvgImageSource.FromSvgFile("notifications_black_24dp.svg", new Size(24, 24), fillColor: PresentationTheme.CustomAppTheme.DrawerItemColor), WidthRequest = 24, HeightRequest = 24, BackgroundColor = Color.Transparent, AutomationId = AutomationIds.NavigationElement_NotificationsIcon }
+                            new ImageButton { Source = SvgImageSource.FromSvgFile("notifications_black_24dp.svg", new Size(24, 24), tint: PresentationTheme.CustomAppTheme.DrawerItemColor), WidthRequest = 24, HeightRequest = 24, BackgroundColor = Color.Transparent, AutomationId = AutomationIds.NavigationElement_NotificationsIcon }
                                 .Assign(out notificationsButton)
                                 .Bind(VisualElement.IsVisibleProperty, nameof(NavigationDrawerItemViewModel.ShowRightActionButton))
                                 .Bind(ImageButton.CommandProperty, nameof(NavigationDrawerItemViewModel.RightActionCommand))
                             )
                         .AddChild(
                             new Ellipse { WidthRequest = 10, HeightRequest = 10, Fill = new SolidColorBrush(PresentationTheme.CustomAppTheme.AccentColor) }
-                                .Bind(VisualElement.IsVisibleProperty, nameof(NavigationDrawerItemViewModel.HasNewNotifications)),
+                                .Bind(VisualElement.IsVisibleProperty, nameof(NavigationDrawerDashboardItemViewModel.HasNewNotifications)),
                             Constraint.RelativeToParent(p => p.Width - 12),
                             Constraint.Constant(2),
                             Constraint.Constant(10),
@@ -87,7 +87,7 @@ namespace NorvoNo
             // Android gets a bare resource name while other platforms get a file name with a .png
             // extension, because the platforms look up bundled images differently.
             homeIcon.Source = TintedImageSource.FromFile(Device.RuntimePlatform == Device.Android ? "ic_home_white_24dp" : "ic_home_white.png", PresentationTheme.CustomAppTheme.DrawerItemColor);
-            notificationsButton.Source = SvgImageSource.FromSvgFile("notifications_black_24dp.svg", new Size(24, 24), fillColor: PresentationTheme.CustomAppTheme.DrawerItemColor);
+            notificationsButton.Source = SvgImageSource.FromSvgFile("notifications_black_24dp.svg", new Size(24, 24), tint: PresentationTheme.CustomAppTheme.DrawerItemColor);
         }
 
     }

@@ -65,7 +65,7 @@ namespace NorvoNo
         {
             this.SetSafeAreas();
 
-            Title = AppResources.Dashboard.ToLocalized();
+            Title = ResourceName.Dashboard.ToLocalized();
 
             cancellationTokenSource = new CancellationTokenSource();
 
@@ -100,7 +100,7 @@ namespace NorvoNo
                                 {
                                     Content = new Label
                                     {
-                                        Text = AppResources.OopsShouldBeAbleToAccessDashboard.ToLocalized(),
+                                        Text = ResourceName.OopsShouldBeAbleToAccessDashboard.ToLocalized(),
                                         HorizontalTextAlignment = TextAlignment.Center,
                                         TextColor = PresentationTheme.CustomAppTheme.TextColorSecondary
                                     }.Margin(new Thickness(20))
@@ -122,7 +122,7 @@ namespace NorvoNo
 
             if (Device.RuntimePlatform == Device.iOS)
             {
-                ToolbarItems.Add(FormThemes.AddNewToolbarItem(AppResources.AddAction.ToLocalized(), new Command(async () => await ShowAddNewOptions()), false, Reference.AutomationIds.MainAddNewButton));
+                ToolbarItems.Add(FormThemes.AddNewToolbarItem(ResourceName.AddAction.ToLocalized(), new Command(async () => await ShowAddNewOptions()), false, Reference.AutomationIds.MainAddNewButton));
             }
             else
             {
@@ -193,7 +193,7 @@ namespace NorvoNo
                     Title = SelectedHomeViewName;
                     var cardPage = new DashboardCardPage(
                         lastSegment,
-                        dashboardId: dashboardId)
+                        dashboardId, null, null)
                     {
                         Title = panelName
                     };
@@ -228,7 +228,7 @@ namespace NorvoNo
                 .SelectMany(x => x.ITEMS)
                 .FirstOrDefault(x => x.VIEW_ID == options.VIEW_ID) : null;
 
-            await AlrivanServices.DialogPresenter.ShowFormsPageDialogAsync(new SelectorPage<FilterView>(AppResources.DashboardsPanelTitle.ToLocalized(), async x =>
+            await AlrivanServices.DialogPresenter.ShowFormsPageDialogAsync(new SelectorPage<FilterView>(ResourceName.DashboardsPanelTitle.ToLocalized(), async x =>
             {
                 await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
 
@@ -439,7 +439,7 @@ namespace NorvoNo
         void UpdateHomeViewLabel()
         {
             selectedHomeViewLabel.Text = SelectedHomeViewName;
-            Title = AppResources.Dashboard.ToLocalized();
+            Title = ResourceName.Dashboard.ToLocalized();
         }
 
         void LoadHomeView()
@@ -543,7 +543,7 @@ namespace NorvoNo
             if (items != null)
             {
                 var optionsList = items.Where(x => x.CAN_ADD_FROM_MENU_ITEM).Select(x => new KeyValuePair<string, string>(x.OBJECT_NAME, x.OBJECT_NAME.ToFullObjectType().ToSingularLabel())).ToList();
-                await AlrivanServices.DialogPresenter.ShowFormsPageDialogAsync(new SelectorPage<KeyValuePair<string, string>>(AppResources.AddNew.ToLocalized(), async x =>
+                await AlrivanServices.DialogPresenter.ShowFormsPageDialogAsync(new SelectorPage<KeyValuePair<string, string>>(ResourceName.AddNew.ToLocalized(), async x =>
                 {
                     await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
                     var type = x.Key.ToFullObjectType();

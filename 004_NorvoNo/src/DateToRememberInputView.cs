@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using NorvoNo.BL;
 using System.Collections.Generic;
 using System.Windows.Input;
-using Xamarin.CommunityToolkit.UI.Views;
 
 namespace NorvoNo
 {
@@ -78,14 +77,13 @@ namespace NorvoNo
 				Children.Add(new Image
 				{
 					Source = SvgImageSource.FromSvgFile("chevron_right_black_24dp.svg",
-						size: new Size(24, 24),
-						useRenderedSize: false,
-						color: (Color)PresentationTheme.CustomAppTheme.TextColorSecondary),
+						renderSize: new Size(24, 24),
+						tint: (Color)PresentationTheme.CustomAppTheme.TextColorSecondary),
 					VerticalOptions = LayoutOptions.Center,
 					Margin = 10
 				}.RowCol(row: 0, column: 2, rowSpan: 3));
 				occasionNameEntry.Margin = FormThemes.EditItemViewThicknessRightOnly;
-				Children.Add(occasionNameEntry.RowCol(row: 0, column: 3, columnSpan: 2));
+				Children.Add(occasionNameEntry.RowCol(row: 0, column: 3, colSpan: 2));
 				Children.Add(new ImageButton
 				{
 					Margin = new Thickness(0, 2, 5, 2),
@@ -137,7 +135,7 @@ namespace NorvoNo
 				Padding = FormThemes.DetailViewThickness;
 				removeButton.WidthRequest = 30;
 				removeButton.HeightRequest = 30;
-				removeButton.Source = Device.RuntimePlatform == Device.iOS ? ImageSource.FromFile("deleteCircle.png") : SvgImageSource.FromSvgIcon("close", new Size(24, 24), useRenderedSize: false, color: (Color)PresentationTheme.CustomAppTheme.TextColorSecondary);
+				removeButton.Source = Device.RuntimePlatform == Device.iOS ? ImageSource.FromFile("deleteCircle.png") : SvgImageSource.FromSvgIcon("close", new Size(24, 24), tint: (Color)PresentationTheme.CustomAppTheme.TextColorSecondary);
 				// Content rows alternate with fixed-height rows that hold separator lines.
 				RowDefinitions = new Dictionary<int, GridLength>
 				{
@@ -156,7 +154,7 @@ namespace NorvoNo
 					{1, GridLength.Auto},
 					{2, GridLength.Auto },
 				}.ToColumnDefinitions();
-				Children.Add(occasionNameEntry.RowCol(row: 0, column: 0, columnSpan: 2));
+				Children.Add(occasionNameEntry.RowCol(row: 0, column: 0, colSpan: 2));
 				Children.Add(removeButton.RowCol(row: 0, column: 2));
 
 				Children.Add(new Label

@@ -22,7 +22,7 @@ namespace NorvoNo
 			}
 		}
 
-		public static bool IsSameDay(DateTime date1, DateTime date2)
+		public static bool IsSameDay(this DateTime date1, DateTime date2)
 		{
 			return date1.Year == date2.Year && date1.Month == date2.Month && date1.Day == date2.Day;
 		}
@@ -32,7 +32,7 @@ namespace NorvoNo
             return date1.Year == date2.Year && date1.Month == date2.Month;
         }
 
-        public static bool IsSameYear(DateTime date1, DateTime date2)
+        public static bool IsSameYear(this DateTime date1, DateTime date2)
         {
             return date1.Year == date2.Year;
         }

@@ -629,7 +629,7 @@ namespace NorvoNo
 
             // Marking as read runs in the background so navigation is not held up, and it also
             // covers notifications up to this one.
-            System.Threading.Tasks.Task.Run(() => PushNotificationCenter.MarkRead(notificationId, markUpToDate: true));
+            System.Threading.Tasks.Task.Run(() => PushNotificationCenter.MarkRead(notificationId, isFromNotification: true));
             PushNotificationCenter.OnNotificationTapped(notification.NotificationType);
         }
 

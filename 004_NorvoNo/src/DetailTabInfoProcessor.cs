@@ -548,7 +548,7 @@ namespace NorvoNo
                         else
                         {
                             // Crop the svg file to the size of the icon itself, without the paddings.
-                            socialTitleView.ImageSource = SvgImageSource.FromSvgFile("x_logo.svg", new Size(24, 24), crop: true, targetSize: new Size(10, 10), tintColor: DarkModeHandler.DarkModeEnabled ? Color.White : Color.Black);
+                            socialTitleView.ImageSource = SvgImageSource.FromSvgFile("x_logo.svg", new Size(24, 24), crop: true, targetSize: new Size(10, 10), tint: DarkModeHandler.DarkModeEnabled ? Color.White : Color.Black);
                         }
                         break;
                     default:
@@ -659,7 +659,7 @@ namespace NorvoNo
                 // matches, the tap does nothing.
                 bool success = await AlrivanServices.DialogPresenter.ExecuteWithRetry(null, () =>
                 {
-                    var usersResult = AlrivanServices.DataRing.GetAll<User>(allowOutOfDateData: true).GetAwaiter().GetResult();
+                    var usersResult = AlrivanServices.DataRing.GetAll<User>().GetAwaiter().GetResult();
                     if (usersResult.Success)
                     {
                         user = usersResult.Data.FirstOrDefault(x => x.USER_ID == recordValue.RECORD_ID);
@@ -683,7 +683,7 @@ namespace NorvoNo
             // field or a missing definition both leave it editable.
             bool isLeadStatusEditable = entityFields?.FIELD_DEFINITION?.EDITABLE != false;
 
-            var result = new TitleLeadStatusView(isEditable: isLeadStatusEditable)
+            var result = new TitleLeadStatusView(isEnabled: isLeadStatusEditable)
             {
                 Title = entityRenderItem.RENDER_ITEM_LABEL,
                 Value = entityFields?.STRING_VALUE,

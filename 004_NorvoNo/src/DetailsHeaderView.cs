@@ -358,7 +358,7 @@ namespace NorvoNo
                             Source = SvgImageSource.FromSvgIcon(
                                 headerMessage.ICON,
                                 new Size(18, 18),
-                                tintColor: Color.FromHex(headerMessage.TEXT_COLOR))
+                                tint: Color.FromHex(headerMessage.TEXT_COLOR))
                         },
                         displayView
                     }

@@ -255,7 +255,7 @@ namespace NorvoNo
 								 // A null response leaves DETAIL_TAB_INFO null but still reports
 								 // success. RenderContents then lands back in this branch and
 								 // fetches again.
-								 Model.DETAIL_TAB_INFO = API.GetDetails(AlrivanServices.UserSettings.ApiKey, FullObjectType, ObjectId, includeDetailTabInfo: true)?.DETAIL_TAB_INFO;
+								 Model.DETAIL_TAB_INFO = API.GetDetails(AlrivanServices.UserSettings.ApiKey, FullObjectType, ObjectId, withDetailTab: true)?.DETAIL_TAB_INFO;
 								 return true;
 							}
 							catch (Exception)
@@ -295,7 +295,7 @@ namespace NorvoNo
 						{
 							try
 							{
-								 Model.RELATED_TAB_INFO = API.GetDetails(AlrivanServices.UserSettings.ApiKey, FullObjectType, ObjectId, includeRelated: true)?.RELATED_TAB_INFO;
+								 Model.RELATED_TAB_INFO = API.GetDetails(AlrivanServices.UserSettings.ApiKey, FullObjectType, ObjectId, withRelatedTab: true)?.RELATED_TAB_INFO;
 								 return true;
 							}
 							catch (Exception)
@@ -327,7 +327,7 @@ namespace NorvoNo
 						{
 							try
 							{
-								 Model.MILESTONE_TAB_INFO = API.GetDetails(AlrivanServices.UserSettings.ApiKey, FullObjectType, ObjectId, includeMilestone: true)?.MILESTONE_TAB_INFO;
+								 Model.MILESTONE_TAB_INFO = API.GetDetails(AlrivanServices.UserSettings.ApiKey, FullObjectType, ObjectId, withMilestoneTab: true)?.MILESTONE_TAB_INFO;
 								 return true;
 							}
 							catch (Exception)
@@ -359,7 +359,7 @@ namespace NorvoNo
 						{
 							try
 							{
-                                Model.ACTIVITY_TAB_INFO = API.GetDetails(AlrivanServices.UserSettings.ApiKey, FullObjectType, ObjectId, includeActivityTabInfo: true)?.ACTIVITY_TAB_INFO;
+                                Model.ACTIVITY_TAB_INFO = API.GetDetails(AlrivanServices.UserSettings.ApiKey, FullObjectType, ObjectId, withActivityTab: true)?.ACTIVITY_TAB_INFO;
 								 return true;
 							}
 							catch (Exception)
@@ -391,7 +391,7 @@ namespace NorvoNo
 				ToolbarItems.Add(new ToolbarItem
 				{
 					AutomationId = AutomationIds.Details_EditButton,
-					IconImageSource = SvgImageSource.FromSvgFile("edit_black_24dp.svg", new Size(24, 24), false, activeOpaque: PresentationTheme.CustomAppTheme.TransparentToolbarItemColor),
+					IconImageSource = SvgImageSource.FromSvgFile("edit_black_24dp.svg", new Size(24, 24), false, tint: PresentationTheme.CustomAppTheme.TransparentToolbarItemColor),
 					Text = ResourceName.Alrivan_Edit.ToLocalized(),
 					Command = new Command(OnEdit)
 				});
@@ -418,7 +418,7 @@ namespace NorvoNo
                 ToolbarItems.Add(new ToolbarItem
                 {
                     Text = ResourceName.OpportunityConvert_ConvertButtonText.ToLocalized(),
-                    IconImageSource = SvgImageSource.FromSvgFile("ConvertOppToProject.svg", new Size(24, 24), false, activeOpaque: PresentationTheme.CustomAppTheme.TransparentToolbarItemColor),
+                    IconImageSource = SvgImageSource.FromSvgFile("ConvertOppToProject.svg", new Size(24, 24), false, tint: PresentationTheme.CustomAppTheme.TransparentToolbarItemColor),
                     Command = new Command(async () =>
                     {
                         // RECORD_ID must be positive; a model that is not yet loaded (null) or a
@@ -466,7 +466,7 @@ namespace NorvoNo
 
 			    EntityValidation validation = null;
 
-				if (await AlrivanServices.DialogPresenter.ExecuteWithRetry(action: () =>
+				if (await AlrivanServices.DialogPresenter.ExecuteWithRetry(null, () =>
 				{
 				    validation = API.ValidateEntity(AlrivanServices.UserSettings.ApiKey,
 				        new FullObjectType(ObjectType.Lead), Model.RECORD_ID);
@@ -818,7 +818,7 @@ namespace NorvoNo
 					        }))
 					{
 					    await Navigation.PopAsync();
-					    MessagingCenter.Send(ReloadOptions.Create(FullObjectType), Messages.ScreenChanged);
+					    MessagingCenter.Send(ReloadOptions.Create(FullObjectType), Constants.Messaging_ScreenChanged);
 					}
 				});
 		}
@@ -983,7 +983,7 @@ namespace NorvoNo
 
             if (setPricebookOnly)
             {
-                MessagingCenter.Send(ReloadOptions.Any, Messages.ScreenChanged);
+                MessagingCenter.Send(ReloadOptions.Any, Constants.Messaging_ScreenChanged);
             }
             else
             {
@@ -1034,7 +1034,7 @@ namespace NorvoNo
                 pricebookEntryListScreenViewModel.SearchListModel.APICollectionParameters = apiCollectionParameters;
             }
 
-	        pricebookEntryListScreenViewModel.SetFeatures(fullObjectType.ToPickerListScreenFeature());
+	        pricebookEntryListScreenViewModel.SetFeatures(fullObjectType.ToPickerListScreenFeature(false, false, true));
 	        var lookupSelectorPage = new LookupSelectorPage(pricebookEntryListScreenViewModel)
 	        {
 	            CanSearch = true
@@ -1089,7 +1089,7 @@ namespace NorvoNo
 				await Task.Delay(300);//Some droids overlap spinner actions, so we delay just a bit
 			}
 
-			await AlrivanServices.DialogPresenter.ExecuteWithRetry(action: () =>
+			await AlrivanServices.DialogPresenter.ExecuteWithRetry(null, () =>
 			{
 				IEntityWithAvatar entityImage;
 				if (data == null)
@@ -1109,7 +1109,7 @@ namespace NorvoNo
 
 				Device.BeginInvokeOnMainThread(() =>
 				{
-					MessagingCenter.Send(ReloadOptions.Create(FullObjectType, ObjectId), Messages.ScreenChanged);
+					MessagingCenter.Send(ReloadOptions.Create(FullObjectType, ObjectId), Constants.Messaging_ScreenChanged);
 				});
 			});
 		}
@@ -1353,20 +1353,20 @@ namespace NorvoNo
 
 		public async Task<bool> SetTaskCompletion(long taskId, bool completed)
 		{
-			var isSuccess = await AlrivanServices.DialogPresenter.ExecuteWithRetry(action: () =>
+			var isSuccess = await AlrivanServices.DialogPresenter.ExecuteWithRetry(null, () =>
 			{
 				TaskRecordEditor.SetTaskCompletedOnline(taskId, completed);
 			});
 			if (isSuccess)
 			{
-				MessagingCenter.Send(ReloadOptions.Create(FullObjectType, ObjectId), Messages.ScreenChanged);
+				MessagingCenter.Send(ReloadOptions.Create(FullObjectType, ObjectId), Constants.Messaging_ScreenChanged);
 			}
 			return isSuccess;
 		}
 
 		public async Task<bool> ReloadModel()
 		{
-			return await AlrivanServices.DialogPresenter.ExecuteWithRetry(action: () =>
+			return await AlrivanServices.DialogPresenter.ExecuteWithRetry(null, () =>
 			{
 				LoadModel(SegmentsView?.SelectedSegment);
 			});
@@ -1459,7 +1459,7 @@ namespace NorvoNo
 							StageNameWithActivitiesCount = pipelineStageDetailViewModel.StageNameWithActivitiesCount,
 							CanEditPipelineStage = true
 						};
-						if (await AlrivanServices.DialogPresenter.ExecuteWithRetry(action: () =>
+						if (await AlrivanServices.DialogPresenter.ExecuteWithRetry(null, () =>
 						{
 							if (pipelineStageDetailViewModel.ActivitySetId.HasValue)
 							{
@@ -1514,7 +1514,7 @@ namespace NorvoNo
 					});
 			}))
 			{
-				MessagingCenter.Send(ReloadOptions.Create(FullObjectType, ObjectId, detail), Messages.ScreenChanged);
+				MessagingCenter.Send(ReloadOptions.Create(FullObjectType, ObjectId, detail), Constants.Messaging_ScreenChanged);
 			}
 		}
 
@@ -1532,7 +1532,7 @@ namespace NorvoNo
 					});
 			}))
 			{
-                MessagingCenter.Send(ReloadOptions.Create(FullObjectType, ObjectId, detail), Messages.ScreenChanged);
+                MessagingCenter.Send(ReloadOptions.Create(FullObjectType, ObjectId, detail), Constants.Messaging_ScreenChanged);
 			}
 		}
 
@@ -1568,7 +1568,7 @@ namespace NorvoNo
 
 			if (succeeded)
 			{
-				MessagingCenter.Send(ReloadOptions.Create(FullObjectType, ObjectId, detail), Messages.ScreenChanged);
+				MessagingCenter.Send(ReloadOptions.Create(FullObjectType, ObjectId, detail), Constants.Messaging_ScreenChanged);
 			}
 		}
 

@@ -71,15 +71,15 @@ namespace NorvoNo
                           }),
                         Children =
                              {
-                                  segmentContent = new ContentView{ }
+                                  (segmentContent = new ContentView{ }
                                     .Top()
-                                    .Row(Row.MainContent),
-                                  detailsHeaderView = new DetailsHeaderView(fullObjectType, objectId)
-                                      .Row(Row.HeaderAndTabs),
-                                  this.SegmentsView = (new SegmentsView<DetailTabType?>(3){AutomationId = AutomationIds.Details_Tab})
+                                    .Row(Row.MainContent)),
+                                  (detailsHeaderView = new DetailsHeaderView(fullObjectType, objectId)
+                                      .Row(Row.HeaderAndTabs)),
+                                  (this.SegmentsView = (new SegmentsView<DetailTabType?>(3){AutomationId = AutomationIds.Details_Tab})
                                       .Top()
                                       .FillExpandH()
-                                      .Row(Row.HeaderAndTabs)
+                                      .Row(Row.HeaderAndTabs))
                              }
                     }
                 }

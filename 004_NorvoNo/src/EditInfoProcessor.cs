@@ -42,8 +42,8 @@ namespace NorvoNo
 
         public bool HasModifiedFields => modifiedRenderItemsTracker.HasModifiedFields;
 
-        public EditInfoProcessor(FullObjectType fullObjectType, long objectId, INavigation navigation, bool applyDefaultValues, 
-                                 List<EntityField> preloadedFields, bool isClone, IWebviewEditorController webviewEditorController = null) : base(fullObjectType, objectId, navigation)
+        public EditInfoProcessor(FullObjectType fullObjectType, long objectId, INavigation navigation, bool applyDefaultValues = false, 
+                                 List<EntityField> preloadedFields = null, bool isClone = false, IWebviewEditorController webviewEditorController = null) : base(fullObjectType, objectId, navigation)
         {
             // A clone never applies layout defaults. It keeps the source record's values, and
             // MarkAllModified flags them for saving instead.
@@ -734,7 +734,7 @@ namespace NorvoNo
         /// Validation runs after the special-case fields are appended, so it sees the full list
         /// that is about to be saved.
         /// </summary>
-        public List<EditField> GetModifiedEditFields(Edit edit)
+        public List<EditField> GetModifiedEditFields(Edit edit = null)
         {
             var result = modifiedRenderItemsTracker.GetModifiedAsEditFields();
 
@@ -1331,8 +1331,7 @@ namespace NorvoNo
                     allDayDateFieldsCoordinator?.DateFieldUpdated(field.FIELD_ID);
 				}
 			},
-            isEditable: true,
-            isEditTime: isEditable,
+            isTimeEditable: isEditable,
             roundTime: true,
             automationId: AutomationIds.EditField(field.FIELD_ID));
 
@@ -1706,7 +1705,7 @@ namespace NorvoNo
 						fieldDropdownOptions.Insert(0, new KeyValuePair<FieldDropdownOptionWrapper, string>(new FieldDropdownOptionWrapper(), string.Empty));
 					}
 
-                    var renderView = SelectionInputEditRenderItemView<FieldDropdownOptionWrapper, string>.Create(entityRenderItem.RENDER_ITEM_LABEL, 
+                    var renderView = SelectionInputEditRenderItemView<FieldDropdownOptionWrapper, string>.Create<FieldDropdownOptionWrapper, string>(entityRenderItem.RENDER_ITEM_LABEL, 
                                        new FieldDropdownOptionWrapper { Option = field.DROPDOWN_OPTION_VALUE?.OPTION_VALUE }, fieldDropdownOptions, 
                                        (option) => {
 

@@ -242,7 +242,7 @@ namespace NorvoNo
                         }
                     };
 
-                    Glider.API.SaveLinkEdit(AlrivanServices.UserSettings.ApiKey, parent, child, customFields: customFields);
+                    Glider.API.SaveLinkEdit(AlrivanServices.UserSettings.ApiKey, parent, child, 0, customFields);
                     
                     if(parent.ObjectType == ObjectType.Opportunity){ AlrivanServices.UserAnalytics.PostAction(UserAction.OpportunityAssignedContact); }
                     else if(FullObjectType.ObjectType == ObjectType.Task){AlrivanServices.UserAnalytics.PostAction(UserAction.TaskAssigned);}
@@ -417,7 +417,7 @@ namespace NorvoNo
             string singularLabel = FullObjectType.ToSingularLabel();
             // Falls back to the generic new or current title when the type has no singular label.
             // Otherwise the label is inserted into the format string.
-            return singularLabel == null ? (IsNew ? ResourceName.cEditTitleNewDefault : ResourceName.cEditTitleCurrentDefault).ToLocalized() : (IsNew ? ResourceName.cEditTitleNew : ResourceName.cEditTitleCurrent).ToLocalized().Format(singularLabel);
+            return singularLabel == null ? (IsNew ? ResourceName.cEditTitleNewDefault : ResourceName.cEditTitleCurrentDefault).ToLocalized() : string.Format((IsNew ? ResourceName.cEditTitleNew : ResourceName.cEditTitleCurrent).ToLocalized(), singularLabel);
         }
 
         /// <summary>

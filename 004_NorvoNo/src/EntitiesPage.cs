@@ -168,7 +168,7 @@ namespace NorvoNo
 
                 ToolbarItems.Add(new ToolbarItem
                 {
-                    Text = Localization.Render.Compact.ToLocalized(),
+                    Text = ResourceName.Compact.ToLocalized(),
                     Command = new Command(ShowListScreenModePicker),
                     IconImageSource = SvgImageSource.FromSvgFile("view_list-white-24dp", new Size(24, 24))
                 });
@@ -178,7 +178,7 @@ namespace NorvoNo
             ToolbarItems.AddOverflowToolbarItems(
                 new ToolbarItem
                 {
-                    Text = Localization.Render.RecycleBin.ToLocalized(),
+                    Text = ResourceName.RecycleBin.ToLocalized(),
                     Command = new Command(() => Navigation?.PushAsync(new RecycleBinPage(new RecycleBinListScreenViewModel())))
                 });
 
@@ -257,7 +257,7 @@ namespace NorvoNo
                 else if (result > 1)
                 {
                     ClearBulkSelectionIds();
-                    AlrivanServices.ToastProvider.ShowToast(Localization.Render.InvalidTaskWarning.ToLocalized());
+                    AlrivanServices.ToastProvider.ShowToast(ResourceName.InvalidTaskWarning.ToLocalized());
                 }
             }
             catch (Exception)
@@ -280,7 +280,7 @@ namespace NorvoNo
                 {
                     ClearBulkSelectionIds();
                     MessagingCenter.Send(ReloadOptions.Create(listScreenViewModel.FullObjectType, 0, null), "Messaging_ScreenChanged");
-                    AlrivanServices.ToastProvider.ShowToast(Localization.Render.NoteSaveSuccessful.ToLocalized());
+                    AlrivanServices.ToastProvider.ShowToast(ResourceName.NoteSaveSuccessful.ToLocalized());
                 }
             }
             catch (Exception)
@@ -369,7 +369,7 @@ namespace NorvoNo
         {
             string result = null;
             await AlrivanServices.DialogPresenter.ExecuteWithRetry(
-                Localization.Render.LoadingBulkAccept.ToLocalized(),
+                ResourceName.LoadingBulkAccept.ToLocalized(),
                 () =>
                 {
                     var requestResult = Glider.API.BulkAcceptQueue(
@@ -406,7 +406,7 @@ namespace NorvoNo
                 if (result > 0)
                 {
                     ClearBulkSelectionIds();
-                    AlrivanServices.ToastProvider.ShowToast(string.Format(Localization.Render.EntityAssignment.ToLocalized(), AlrivanServices.UserSettings.UserEmail));
+                    AlrivanServices.ToastProvider.ShowToast(string.Format(ResourceName.EntityAssignment.ToLocalized(), AlrivanServices.UserSettings.UserEmail));
                 }
             }
             catch (Exception)
@@ -417,10 +417,10 @@ namespace NorvoNo
         void OnBulkDelete()
         {
             AlrivanServices.DialogPresenter.ShowOkCancel(
-                Localization.Render.DeleteEntityTitle.ToLocalized(),
-                Localization.Render.DeleteEntityConfirmation.ToLocalized() + Environment.NewLine + Localization.Render.ContinueQuestion.ToLocalized(),
-                Localization.Render.OK.ToLocalized(),
-                Localization.Render.Cancel.ToLocalized(),
+                ResourceName.DeleteEntityTitle.ToLocalized(),
+                ResourceName.DeleteEntityConfirmation.ToLocalized() + Environment.NewLine + ResourceName.ContinueQuestion.ToLocalized(),
+                ResourceName.OK.ToLocalized(),
+                ResourceName.Cancel.ToLocalized(),
                 async () =>
                 {
                     // Selection is cleared as soon as the user confirms, before the request is
@@ -432,7 +432,7 @@ namespace NorvoNo
                     if (selectedIds.Count == 1)
                     {
                         var result = await AlrivanServices.DialogPresenter.ExecuteWithRetry(
-                            Localization.Render.LoadingDelete.ToLocalized(),
+                            ResourceName.LoadingDelete.ToLocalized(),
                             () => Glider.API.DeleteRecord(AlrivanServices.UserSettings.ApiKey, listScreenViewModel.FullObjectType, selectedIds[0]));
 
                         if (result)
@@ -443,12 +443,12 @@ namespace NorvoNo
                     else if (selectedIds.Count > 1)
                     {
                         var result = await AlrivanServices.DialogPresenter.ExecuteWithRetry(
-                            Localization.Render.LoadingDelete.ToLocalized(),
+                            ResourceName.LoadingDelete.ToLocalized(),
                             () => Glider.API.BulkDelete(AlrivanServices.UserSettings.ApiKey, listScreenViewModel.FullObjectType, selectedIds));
 
                         if (result)
                         {
-                            AlrivanServices.ToastProvider.ShowToast(string.Format(Localization.Render.EntitiesDeletedToast.ToLocalized(), listScreenViewModel.FullObjectType.ToPluralLabel()));
+                            AlrivanServices.ToastProvider.ShowToast(string.Format(ResourceName.EntitiesDeletedToast.ToLocalized(), listScreenViewModel.FullObjectType.ToPluralLabel()));
                         }
                     }
                 }, null);
@@ -478,7 +478,7 @@ namespace NorvoNo
                 else if (result > 1)
                 {
                     ClearBulkSelectionIds();
-                    AlrivanServices.ToastProvider.ShowToast(string.Format(Localization.Render.ResponsibleUserChanged.ToLocalized(), AlrivanServices.UserSettings.UserEmail));
+                    AlrivanServices.ToastProvider.ShowToast(string.Format(ResourceName.ResponsibleUserChanged.ToLocalized(), AlrivanServices.UserSettings.UserEmail));
                 }
             }
             catch (Exception)
@@ -736,14 +736,14 @@ namespace NorvoNo
             if (listScreenViewModel.FullObjectType.ObjectType == Reference.ObjectType.LEAD ||
                 listScreenViewModel.FullObjectType.ObjectType == Reference.ObjectType.CONTACT)
             {
-                if (AlrivanServices.PlatformResolver.StandardApp == Reference.StandardApp.Mobile)
+                if (AlrivanServices.PlatformResolver.StandardApp == StandardApp.Mobile)
                 {
                     if (IsCaptureSupported && AlrivanServices.UserSettings.IsPaidCustomer)
                     {
                         items.Add(new ToolbarItem()
                         {
                             IconImageSource = SvgImageSource.FromSvgIcon("camera", new Size(24, 24), false, null, Color.White),
-                            Text = Reference.Localization.Render.BusinessCardScanner.ToLocalized(),
+                            Text = ResourceName.BusinessCardScanner.ToLocalized(),
                             Command = new Command(NavigateToBusinessCardScanner)
                         });
                     }
@@ -751,7 +751,7 @@ namespace NorvoNo
                     items.Add(new ToolbarItem()
                     {
                         IconImageSource = SvgImageSource.FromSvgFile("import_contacts_black_24dp.svg", new Size(24, 24), false, null, Color.White),
-                        Text = Reference.Localization.Render.ImportContact.ToLocalized(),
+                        Text = ResourceName.ImportContact.ToLocalized(),
                         Command = new Command(NavigateToImportContact)
                     });
                 }
@@ -874,15 +874,15 @@ namespace NorvoNo
         /// </summary>
         public async void ShowListScreenModePicker()
         {
-            var items = new List<ItemHolder> { new ItemHolder { Label = Localization.Render.List.ToLocalized(), Item = ListScreenMode.List } };
+            var items = new List<ItemHolder> { new ItemHolder { Label = ResourceName.List.ToLocalized(), Item = ListScreenMode.List } };
 
             if (CanSetScreenMode)
             {
-                items.Add(new ItemHolder { Label = Localization.Render.Compact.ToLocalized(), Item = ListScreenMode.Compact });
+                items.Add(new ItemHolder { Label = ResourceName.Compact.ToLocalized(), Item = ListScreenMode.Compact });
             }
 
             var page = new SelectorPage<ItemHolder>(
-                Localization.Render.ChooseListView.ToLocalized(),
+                ResourceName.ChooseListView.ToLocalized(),
                 async (x) =>
                 {
                     await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
@@ -958,7 +958,7 @@ namespace NorvoNo
             if (e?.SelectedItem is ListHeader header)
             {
                 var placeholderDetailHeaderInfo = header.ToPlaceholderDetailHeaderInfo(listScreenViewModel.ObjectName);
-                await Navigation.NavigateToDetails(new FullObjectType(listScreenViewModel.ObjectName), header.ID, detailHeaderInfo: placeholderDetailHeaderInfo);
+                await Navigation.NavigateToDetails(new FullObjectType(listScreenViewModel.ObjectName), header.ID, placeholderDetailHeaderInfo: placeholderDetailHeaderInfo);
             }
             else if (e?.SelectedItem is LoadAllHolder loadAllHolder)
             {
@@ -1338,7 +1338,7 @@ namespace NorvoNo
             var list = listScreenViewModel.FilterViewGroups;
 
             await AlrivanServices.DialogPresenter.ShowFormsPageDialogAsync(new SelectorPage<FilterView>(
-                Localization.Render.Filters.ToLocalized(),
+                ResourceName.Filters.ToLocalized(),
                 async (x) =>
                 {
                     await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
@@ -1417,7 +1417,7 @@ namespace NorvoNo
                     // display text and joins the tags with a comma, e.g. "Tags: vip,new".
                     var filter = new FilterView
                     {
-                        NAME = string.Format("{0}: {1}", Localization.Render.Tags.ToLocalized(), string.Join(",", tagsSelected)),
+                        NAME = string.Format("{0}: {1}", ResourceName.Tags.ToLocalized(), string.Join(",", tagsSelected)),
                         VIEW_ID = "TAGS" + string.Join("||", tagsSelected)
                     };
 

@@ -138,7 +138,7 @@ namespace NorvoNo
                                 .Bind(Label.TextProperty,
                                     "TITLE",
                                     converter: new FieldValueToStringConverter())
-                                .Bind(IsVisibleProperty,
+                                .Bind(VisualElement.IsVisibleProperty,
                                     "TITLE",
                                     converter: new FieldValueIsVisibleConverter()),
                                 new Label
@@ -150,7 +150,7 @@ namespace NorvoNo
                                 .Bind(Label.TextProperty,
                                     "SUBTITLE",
                                     converter: new FieldValueToStringConverter())
-                                .Bind(IsVisibleProperty,
+                                .Bind(VisualElement.IsVisibleProperty,
                                     "SUBTITLE",
                                     converter: new FieldValueIsVisibleConverter()),
                                 new Label
@@ -162,7 +162,7 @@ namespace NorvoNo
                                 .Bind(Label.TextProperty,
                                     "SUBSUBTITLE",
                                     converter: new FieldValueToStringConverter())
-                                .Bind(IsVisibleProperty,
+                                .Bind(VisualElement.IsVisibleProperty,
                                     "SUBSUBTITLE",
                                     converter: new FieldValueIsVisibleConverter()),
                                 new Label
@@ -175,7 +175,7 @@ namespace NorvoNo
                                 .Bind(Label.TextProperty,
                                     "SIDE_DETAIL",
                                     converter: new FieldValueToStringConverter())
-                                .Bind(IsVisibleProperty,
+                                .Bind(VisualElement.IsVisibleProperty,
                                     "SIDE_DETAIL",
                                     converter: new FieldValueIsVisibleConverter())
                             }
@@ -272,7 +272,7 @@ namespace NorvoNo
             }.Bind(Label.TextProperty,
                 "TITLE",
                 converter: (FieldValue x) => x?.STRING_VALUE?.ToUpper().FirstOrDefault().ToString())
-            .Bind(BackgroundColorProperty,
+            .Bind(VisualElement.BackgroundColorProperty,
                 "TITLE",
                 converter: (FieldValue x) => FormThemes.LetterColor(x?.STRING_VALUE?.FirstOrDefault()));
         }

@@ -83,8 +83,8 @@ namespace NorvoNo
                             .Command(new Command(OnDelete))
                             .Text(ResourceName.DELETE.ToLocalized())
                             .IconImageSource(SvgImageSource.FromSvgIcon("delete",
-                                        iconSize: new Size(24, 24),
-                                        iconColor: PresentationTheme.CustomAppTheme.ToolbarItemColor
+                                        renderSize: new Size(24, 24),
+                                        tint: PresentationTheme.CustomAppTheme.ToolbarItemColor
                                     ))
                     );
 
@@ -102,13 +102,13 @@ namespace NorvoNo
             // Android uses the share-variant icon; every other platform uses export-variant.
             if (Device.RuntimePlatform == Device.Android)
                 return SvgImageSource.FromSvgIcon("share-variant",
-                                    iconSize: new Size(24, 24),
-                                    iconColor: PresentationTheme.CustomAppTheme.ToolbarItemColor
+                                    renderSize: new Size(24, 24),
+                                    tint: PresentationTheme.CustomAppTheme.ToolbarItemColor
                                );
 
             return SvgImageSource.FromSvgIcon("export-variant",
-                    iconSize: new Size(24, 24),
-                    iconColor: PresentationTheme.CustomAppTheme.ToolbarItemColor
+                    renderSize: new Size(24, 24),
+                    tint: PresentationTheme.CustomAppTheme.ToolbarItemColor
                 );
         }
 

@@ -183,7 +183,7 @@ namespace NorvoNo
             {
                 target.Add(new ToolbarItem
                 {
-                    IconImageSource = SvgImageSource.FromSvgFile("more_horiz_black_24dp.svg", size: new Size(24, 24), tintColor: Color.White),
+                    IconImageSource = SvgImageSource.FromSvgFile("more_horiz_black_24dp.svg", renderSize: new Size(24, 24), tint: Color.White),
                     Command = new Command(() =>
                     {
                         // The items are reversed before being handed to the action picker.

@@ -4,8 +4,6 @@ using NorvoNo.Reference;
 using System;
 using System.Linq;
 using System.Windows.Input;
-using Xamarin.CommunityToolkit.Behaviors;
-using Xamarin.CommunityToolkit.UI.Views.Options;
 using Xamarin.Forms;
 using Xamarin.Forms.Shapes;
 
@@ -21,6 +19,7 @@ namespace NorvoNo
 		public static double EditTitleTextSize = Device.RuntimePlatform == Device.iOS ? 13 : 14;
 
 		public const double EditValueTextSize = 16;
+		public const double EntryFieldTextSize = EditValueTextSize;
 		public const double DetailHeaderTextSize = 16;
 		public const double FollowingIconTextSize = 18;
 		public const double DetailSubheaderTextSize = 12;
@@ -39,6 +38,10 @@ namespace NorvoNo
 		public static double PageTitleSize = Device.RuntimePlatform == Device.iOS ? 18 : 20;
 		public static double ListItemTitleSize = FormThemes.DetailFieldTextSize;
 		public static double ListItemSubTitleSize = 12;
+		/// <summary>
+		/// Column widths of a title view: the title column [0] takes the rest, the icon column [1] is fixed.
+		/// </summary>
+		public static double[] TitleViewLayoutDefinitionFields = { 0, 30 };
 		/// <summary>
 		/// On iOS the right padding is 20 and the other sides are 10. Elsewhere all sides are 10.
 		/// </summary>
@@ -419,7 +422,7 @@ namespace NorvoNo
 				: Color.FromHex("#005BBE");
 		}
 
-		public static Label CreateTitleLabel(string title)
+		public static Label CreateTitleLabel(string title = null)
 		{
 			return new Label
 			{
@@ -451,8 +454,8 @@ namespace NorvoNo
 			return CreateToolbarItem(
 				SvgImageSource.FromSvgFile(
 					"add_black_24dp.svg",
-					color: Device.RuntimePlatform == Device.Android ? Color.White : PresentationTheme.CustomAppTheme.AccentColor,
-					size: new Size(MenuIconSize, MenuIconSize)),
+					tint: Device.RuntimePlatform == Device.Android ? Color.White : PresentationTheme.CustomAppTheme.AccentColor,
+					renderSize: new Size(MenuIconSize, MenuIconSize)),
 				text, command, toolbarItemOrder: ToolbarItemOrder.Default, ignorePlatformSpecific: ignorePlatformSpecific, automationId: automationId);
 		}
 

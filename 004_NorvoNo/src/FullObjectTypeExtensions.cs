@@ -132,7 +132,7 @@ namespace NorvoNo
                 case ObjectType.Comment:
                     // The comment icon ignores the tint and has no shadow, so it keeps its own
                     // colour.
-                    return SvgImageSource.FromSvgIcon("comment-text-outline", Constants.ObjectIconSize, shadow: false, padding: Constants.ObjectIconPadding);
+                    return SvgImageSource.FromSvgIcon("comment-text-outline", Constants.ObjectIconSize, padding: Constants.ObjectIconPadding);
                 default:
                     return null;
             }
@@ -159,8 +159,7 @@ namespace NorvoNo
                     return SvgImageSource.FromSvgFile(
                         "detail_task_unchecked.svg",
                         tint: tint,
-                        size: new Size(40, 40),
-                        shadow: false);
+                        renderSize: new Size(40, 40));
 
                 case ObjectType.Project:
                     return TintedImageSource.FromFile(IsAndroid ? "projects" : "ProjectLogo.png", tint);
@@ -169,8 +168,7 @@ namespace NorvoNo
                     return SvgImageSource.FromSvgFile(
                         "detail_email.svg",
                         tint: tint,
-                        size: new Size(50, 40),
-                        shadow: false);
+                        renderSize: new Size(50, 40));
 
                 case ObjectType.Organisation:
                     return TintedImageSource.FromFile(IsAndroid ? "organisation" : "OrgLogo.png", tint);
@@ -185,8 +183,7 @@ namespace NorvoNo
                     return SvgImageSource.FromSvgFile(
                         "detail_note.svg",
                         tint: tint,
-                        size: new Size(40, 50),
-                        shadow: false);
+                        renderSize: new Size(40, 50));
 
                 case ObjectType.Comment:
                     return TintedImageSource.FromFile(IsAndroid ? "ic_grey_chat" : "Commentblue.png", tint);
@@ -293,7 +290,7 @@ namespace NorvoNo
             // Falls back from the permissions label to the built-in type name, and finally to an
             // empty string, so the result is never null.
             return PermissionsManager.GetObjectPermissions(fullObjectType.ObjectName)?.OBJECT_SINGULAR_LABEL
-                ?? fullObjectType.ObjectType.ObjectTypeToString() ?? String.Empty;
+                ?? fullObjectType.ObjectType.ObjectTypeToString(false) ?? String.Empty;
         }
 
         public static string ToPluralLabel(this FullObjectType fullObjectType)

@@ -88,10 +88,10 @@ namespace NorvoNo
                 // content type.
                 if (!string.IsNullOrEmpty(globalSearchListHeader.ICON?.ICON_NAME))
                 {
-                    return SvgImageSource.FromSvgIcon(IconName: globalSearchListHeader.ICON.ICON_NAME,
-                        aspectRatio: false,
-                        size: new Size(24, 24),
-                        color: PresentationTheme.CustomAppTheme.TextColorSecondary);
+                    return SvgImageSource.FromSvgIcon(materialIcon: globalSearchListHeader.ICON.ICON_NAME,
+                        retainAspectRatio: false,
+                        renderSize: new Size(24, 24),
+                        tint: PresentationTheme.CustomAppTheme.TextColorSecondary);
                 }
                 return globalSearchListHeader.ContentType.ToFullObjectType().ToIconImageSource(PresentationTheme.CustomAppTheme.TextColorSecondary);
             }

@@ -6,7 +6,6 @@ using NorvoNo.ORM;
 using NorvoNo.Reference;
 using NorvoNo.Screens;
 using Newtonsoft.Json;
-using Xamarin.CommunityToolkit.Helpers;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -159,7 +158,7 @@ namespace NorvoNo
                 if (AvailableSearchableMenuItems?.Any() ?? false)
                 {
                     objectName = SearchableObjectNames[0];
-                    var navItem = AvailableSearchableMenuItems.FirstOrDefault(x => SearchableObjectNames[0].EqualsIgnoreCase(x?.OBJECT_NAME));
+                    var navItem = AvailableSearchableMenuItems.FirstOrDefault(x => SearchableObjectNames[0].Matches(x?.OBJECT_NAME, true));
                     if(navItem != null)
                     {
                         pluralLabel = navItem.OBJECT_NAME.ToFullObjectType().ToPluralLabel();

@@ -22,8 +22,8 @@ namespace NorvoNo
         {
             // The grid is inset 10 on the left and 20 narrower than the parent, and its Y is
             // recomputed from its own measured height so it stays vertically centred.
-            Content = Assign(new RelativeLayout(), out tapArea)
-                .AddChild(Assign(new Grid{
+            Content = XamarinFormsMarkupExtensions.Assign(new RelativeLayout(), out tapArea)
+                .AddChild(XamarinFormsMarkupExtensions.Assign(new Grid{
                     VerticalOptions = LayoutOptions.Center,
                     Padding = 0,
                     ColumnSpacing = 0,
@@ -82,7 +82,7 @@ namespace NorvoNo
                         // though only two row definitions are declared.
                         for (int i = 0; i < data.Count(); i++)
                         {
-                            var value = (new Label
+                            (Label label, Label value) pair = (new Label
                             {
                                 TextColor = PresentationTheme.CustomAppTheme.TextColorPrimary,
                                 FontSize = 12,
@@ -95,10 +95,10 @@ namespace NorvoNo
                                 LineBreakMode = LineBreakMode.MiddleTruncation,
                             });
                         
-                            labels.Add(value);
+                            labels.Add(pair);
                             
-                            labelsGrid.Children.Add(value.label, 0, i);
-                            labelsGrid.Children.Add(value.value, 1, i);
+                            labelsGrid.Children.Add(pair.label, 0, i);
+                            labelsGrid.Children.Add(pair.value, 1, i);
                         }
                         
                         // New rows change the grid's height, so layout must run again for the

@@ -29,52 +29,52 @@ namespace NorvoNo
                 new Command (() => Navigation.PopModalAsync ())));
 
             this.dialogPresenter = dialogPresenter;
-            Title = MobileResources.TX_HELP_AND_FEEDBACK_TITLE.ToLocalized();
+            Title = ResourceName.TX_HELP_AND_FEEDBACK_TITLE.ToLocalized();
 
             Content = new ScrollView {
                 Content = new StackLayout {
                     Spacing = 0,
                     Orientation = StackOrientation.Vertical,
                     Children = {
-                        CreateHeader (MobileResources.TX_HELP_AND_FEEDBACK_FEEDBACK.ToLocalized ()),
+                        CreateHeader (ResourceName.TX_HELP_AND_FEEDBACK_FEEDBACK.ToLocalized ()),
                         CreateSeparator (),
                         CreateButton (IsAndroid ? "search" : "feedback_search.png",
-                            MobileResources.TX_HELP_AND_FEEDBACK_SEARCH_HEADER,
+                            ResourceName.TX_HELP_AND_FEEDBACK_SEARCH_HEADER,
                             AutomationIds.HelpAndFeedback_SearchHelp,
                             () => {
                                 NavigateToUrl (CoreURLs.FeedbackSearchHelpArticles);
                             }),
                         CreateSeparator (),
-                        CreateHeader (MobileResources.TX_HELP_AND_FEEDBACK_GETTING_STARTED.ToLocalized ()),
+                        CreateHeader (ResourceName.TX_HELP_AND_FEEDBACK_GETTING_STARTED.ToLocalized ()),
                         CreateSeparator (),
                         CreateButton (IsAndroid ? "review" : "feedback_review.png",
-                            MobileResources.TX_HELP_AND_FEEDBACK_REVIEW_HEADER, AutomationIds.HelpAndFeedback_Review,
+                            ResourceName.TX_HELP_AND_FEEDBACK_REVIEW_HEADER, AutomationIds.HelpAndFeedback_Review,
                             AppRatingManager.LaunchFeedback),
                         CreateSeparator(),
                         CreateButton (IsAndroid ? "suggestion" : "feedback_suggestion.png",
-                            MobileResources.TX_HELP_AND_FEEDBACK_SUGGESTION_HEADER,
+                            ResourceName.TX_HELP_AND_FEEDBACK_SUGGESTION_HEADER,
                             AutomationIds.HelpAndFeedback_Suggestions,
                             () => AppRatingManager.ShowFeedbackInputPage (Navigation, "Help and Feedback Screen")),
                         CreateSeparator (),
                         // legal
-                        CreateHeader (MobileResources.TX_HELP_AND_FEEDBACK_LEGAL_HEADER.ToLocalized ()),
+                        CreateHeader (ResourceName.TX_HELP_AND_FEEDBACK_LEGAL_HEADER.ToLocalized ()),
                         CreateSeparator (),
                         CreateButton ("terms",
-                            MobileResources.TX_HELP_AND_FEEDBACK_TERMS_HEADER,
+                            ResourceName.TX_HELP_AND_FEEDBACK_TERMS_HEADER,
                             AutomationIds.HelpAndFeedback_TermsOfService,
                             () => {
                                 NavigateToUrl("https://www.crmvendor.example/terms-of-service");
                             }),
                         CreateSeparator (),
                         CreateButton ("privacy",
-                            MobileResources.TX_HELP_AND_FEEDBACK_PRIVACY_HEADER,
+                            ResourceName.TX_HELP_AND_FEEDBACK_PRIVACY_HEADER,
                             AutomationIds.HelpAndFeedback_PrivacyPolicy,
                             () => {
                                 NavigateToUrl ("https://www.crmvendor.example/privacy-policy");
                             }),
                         CreateSeparator (),
                         CreateButton ("privacy",
-                            MobileResources.TX_HELP_AND_FEEDBACK_GDPR_HEADER,
+                            ResourceName.TX_HELP_AND_FEEDBACK_GDPR_HEADER,
                             AutomationIds.HelpAndFeedback_GDPR,
                             () => {
                                 NavigateToUrl ("https://www.crmvendor.example/gdpr");
@@ -84,14 +84,14 @@ namespace NorvoNo
                         new StackLayout {
                             Children = {
                                 new Label {
-                                    Text = string.Format (MobileResources.TX_HELP_AND_FEEDBACK_VERSION.ToLocalized (), AlrivanServices.PlatformResolver.VersionInfo.ToPrettyVersionFull(true)),
+                                    Text = string.Format (ResourceName.TX_HELP_AND_FEEDBACK_VERSION.ToLocalized (), AlrivanServices.PlatformResolver.VersionInfo.ToPrettyVersionFull(true)),
                                     TextColor = PresentationTheme.CustomAppTheme.TextColorSecondary,
                                     AutomationId = AutomationIds.HelpAndFeedback_Version,
                                     HorizontalTextAlignment = TextAlignment.Center,
                                     FontSize = 10
                                 },
                                 new Label {
-                                    Text = MobileResources.TX_COMMON_DOWNLOAD_LATEST.ToLocalized(),
+                                    Text = ResourceName.TX_COMMON_DOWNLOAD_LATEST.ToLocalized(),
                                     TextColor = PresentationTheme.CustomAppTheme.AccentColor,
                                     HorizontalTextAlignment = TextAlignment.Center,
                                     FontSize = 10
@@ -113,7 +113,7 @@ namespace NorvoNo
                 // adding rows above index 4 shifts where this lands.
                 stackLayout.Children.Insert (4, CreateSeparator ());
                 stackLayout.Children.Insert (4, CreateButton (IsAndroid ? "email" : "feedback_email.png",
-                    MobileResources.TX_HELP_AND_FEEDBACK_EMAIL_HEADER, // send email
+                    ResourceName.TX_HELP_AND_FEEDBACK_EMAIL_HEADER, // send email
                     AutomationIds.HelpAndFeedback_Email,
                     () => SendEmail ("support@crmvendor.example")));
             }
@@ -197,7 +197,7 @@ namespace NorvoNo
             // Only iOS gets a trailing chevron in the Auto third column. On other platforms that
             // column stays empty and takes no width.
             if (Device.RuntimePlatform == Device.iOS) {
-                returnView.Children.Add (new Image().Source (SvgImageSource.FromSvgFile ("chevron_right_black_24dp.svg", new Size (24, 24), false, tintColor: PresentationTheme.CustomAppTheme.TextColorSecondary)).Row (0).Col (2));
+                returnView.Children.Add (new Image().Source (SvgImageSource.FromSvgFile ("chevron_right_black_24dp.svg", new Size (24, 24), false, tint: PresentationTheme.CustomAppTheme.TextColorSecondary)).Row (0).Col (2));
             }
 
             return returnView;
@@ -217,7 +217,7 @@ namespace NorvoNo
             var shouldShowDownloadMessage = await new VersionViewModel ().GetShowDownloadMessageAsync();
             if(shouldShowDownloadMessage == true)
             {
-                downloadLatestLabel.Text = MobileResources.TX_COMMON_NEW_VERSION_AVAILABLE.ToLocalized();
+                downloadLatestLabel.Text = ResourceName.TX_COMMON_NEW_VERSION_AVAILABLE.ToLocalized();
             }
         }
     }

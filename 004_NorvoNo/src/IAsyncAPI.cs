@@ -15,7 +15,7 @@ namespace NorvoNo
         /// <summary>
         /// Retry counts work as in IAPIRequestHandler.APIRequest.
         /// </summary>
-        Task<APIResponse<T>> APIRequestAsync<T> (Guid apiKey, string requestUrl, HttpMethod method, T postData, long maxRetries, long currentRetries);
+        Task<APIResponse<T>> APIRequestAsync<T> (Guid apiKey, string requestUrl, HttpMethod method, T postData = default, long maxRetries = 0, long currentRetries = 0);
 
         Task<APIResponse<TResponse>> APIRequestAsync<TRequest, TResponse>(Guid apiKey, string requestUrl, HttpMethod method, TRequest postData, long maxRetries, long currentRetries);
     }

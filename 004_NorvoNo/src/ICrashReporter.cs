@@ -23,5 +23,7 @@ namespace NorvoNo
         void ReportWarning(Exception error, string message);
         void ReportWarning(Exception error, Dictionary<string, string> parameters);
         void ReportWarning(Exception error, string key, string value);
+
+        void ReportError(Exception exception);
     }
 }

@@ -20,7 +20,7 @@ namespace NorvoNo
         /// </summary>
         void Show(string title, string message, Action onDismiss = null);
         Task ShowFormsPageDialogAsync(DialogPage page);
-        void ShowOkCancel(string title, string message, string okText, string cancelText, Action okAction, Action cancelAction);
+        void ShowOkCancel(string title, string message, string okText, string cancelText, Action okAction, Action cancelAction = null);
         void Show(DialogConfiguration configuration);
         /// <summary>
         /// Lets a caller take over how a given dialog id is displayed.

@@ -2,6 +2,7 @@ using CSharpForMarkup;
 using NorvoNo.BL;
 using System;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using Xamarin.Forms;
 
 namespace NorvoNo

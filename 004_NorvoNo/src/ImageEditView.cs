@@ -131,7 +131,7 @@ namespace NorvoNo
             titleView.AutomationId = AutomationIds.EditDetails_CustomField_Image;
             editFieldHelpView.HelpText = entityRenderItem.FIELDS[0].FIELD_DEFINITION.HELP_TEXT;
             
-            rightView.Children.Add(Assign(
+            rightView.Children.Add(XamarinFormsMarkupExtensions.Assign(
                 new ImageButton
                 {
                     WidthRequest = 20,

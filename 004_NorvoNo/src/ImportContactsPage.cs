@@ -35,7 +35,7 @@ namespace NorvoNo
                     // The editor is dismissed before importing, so the result dialog appears over
                     // the previous page. ExecuteWithRetry re-runs Import, and every retry reads
                     // the current selection.
-                    await AlrivanServices.DialogPresenter.ExecuteWithRetry (MobileResources.TX_COMMON_IMPORTING.ToLocalized (), () => Import ()); // importing
+                    await AlrivanServices.DialogPresenter.ExecuteWithRetry (ResourceName.TX_COMMON_IMPORTING.ToLocalized (), () => Import ()); // importing
                 })));
 
             BackgroundColor = PresentationTheme.CustomAppTheme.ContentBackgroundColor;
@@ -191,23 +191,23 @@ namespace NorvoNo
 
             switch (status) {
                 case ImportStatus.Success:
-                    title = string.Format (MobileResources.TX_IMPORT_SUCCESS_TITLE.ToLocalized (), objectLabel);
-                    message = string.Format (MobileResources.TX_IMPORT_SUCCESS_MESSAGE.ToLocalized (), objectLabel);
+                    title = string.Format (ResourceName.TX_IMPORT_SUCCESS_TITLE.ToLocalized (), objectLabel);
+                    message = string.Format (ResourceName.TX_IMPORT_SUCCESS_MESSAGE.ToLocalized (), objectLabel);
                     break;
 
                 case ImportStatus.OverLimitReached:
-                    title = MobileResources.TX_IMPORT_OVER_LIMIT_TITLE.ToLocalized ();
-                    message = string.Format (MobileResources.TX_IMPORT_OVER_LIMIT_MESSAGE.ToLocalized (), objectLabel, recordLimit);
+                    title = ResourceName.TX_IMPORT_OVER_LIMIT_TITLE.ToLocalized ();
+                    message = string.Format (ResourceName.TX_IMPORT_OVER_LIMIT_MESSAGE.ToLocalized (), objectLabel, recordLimit);
                     break;
 
                 case ImportStatus.LimitReached:
-                    message = string.Format (MobileResources.TX_IMPORT_LIMIT_REACHED_MESSAGE.ToLocalized (), objectLabel);
+                    message = string.Format (ResourceName.TX_IMPORT_LIMIT_REACHED_MESSAGE.ToLocalized (), objectLabel);
                     break;
 
                 case ImportStatus.None:
                 case ImportStatus.Error:
-                    title = MobileResources.TX_IMPORT_ERROR_TITLE.ToLocalized ();
-                    message = MobileResources.TX_IMPORT_ERROR_MESSAGE.ToLocalized ();
+                    title = ResourceName.TX_IMPORT_ERROR_TITLE.ToLocalized ();
+                    message = ResourceName.TX_IMPORT_ERROR_MESSAGE.ToLocalized ();
                     break;
             }
 
@@ -219,7 +219,7 @@ namespace NorvoNo
             // toast for one import contact, like it was in Android
             if (status == ImportStatus.Success && importCount == 1) {
                 onDialogDismissed?.Invoke ();
-                AlrivanServices.ToastProvider.ShowToast (string.Format (MobileResources.TX_IMPORT_SINGLE_SUCCESS.ToLocalized (), new FullObjectType(objectType).ToSingularLabel()));
+                AlrivanServices.ToastProvider.ShowToast (string.Format (ResourceName.TX_IMPORT_SINGLE_SUCCESS.ToLocalized (), new FullObjectType(objectType).ToSingularLabel()));
             }
             else {
                 AlrivanServices.DialogPresenter.Show (title, message, onDialogDismissed);

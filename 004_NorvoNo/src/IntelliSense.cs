@@ -135,7 +135,7 @@ namespace NorvoNo
             {
                 Source = Device.RuntimePlatform == Device.iOS
                          ? ImageSource.FromFile("deleteCircle.png")
-                         : SvgImageSource.FromSvgIcon("close", new Size(24, 24), tintColor: PresentationTheme.CustomAppTheme.TextColorSecondary)
+                         : SvgImageSource.FromSvgIcon("close", new Size(24, 24), tint: PresentationTheme.CustomAppTheme.TextColorSecondary)
             };
             // iOS puts a delete button on the left followed by a fixed-width caption, a chevron
             // and the entry; other platforms show only the entry with a trailing clear button.
@@ -169,7 +169,7 @@ namespace NorvoNo
                     {
                         Margin = 10,
                         VerticalOptions = LayoutOptions.Center,
-                        Source = SvgImageSource.FromSvgFile("chevron_right_black_24dp.svg", new Size(24, 24), tintColor: PresentationTheme.CustomAppTheme.TextColorSecondary)
+                        Source = SvgImageSource.FromSvgFile("chevron_right_black_24dp.svg", new Size(24, 24), tint: PresentationTheme.CustomAppTheme.TextColorSecondary)
                     },
                     2, 0);
 

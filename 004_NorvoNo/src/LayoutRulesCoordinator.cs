@@ -80,7 +80,7 @@ namespace NorvoNo
 
       foreach (var rule in layoutRules)
       {
-        if (rule.FILTER.Assert(fieldValues))
+        if (AssertionService.Assert(rule.FILTER, fieldValues))
         {
           foreach (var pageAction in rule.PAGE_ACTIONS)
           {

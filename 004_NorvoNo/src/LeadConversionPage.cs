@@ -94,7 +94,7 @@ namespace NorvoNo
             }
 
             // Assigned To
-            userSelectionInputElement = SelectionInputEditRenderItemView<long?, UserLite>.CreateDataRing(ResourceName.FieldAssignedTo.ToLocalized(), AlrivanServices.UserSettings.UserID, (items, x) => ViewModel.Object.RESPONSIBLE_USER_ID = (int)x.Value, null, true, AutomationIds.EditDetails_AssignedTo);
+            userSelectionInputElement = SelectionInputEditRenderItemView<long?, UserLite>.CreateDataRing<UserLite>(ResourceName.FieldAssignedTo.ToLocalized(), AlrivanServices.UserSettings.UserID, (items, x) => ViewModel.Object.RESPONSIBLE_USER_ID = (int)x.Value, null, true, AutomationIds.EditDetails_AssignedTo);
             userSelectionInputElement.Value = AlrivanServices.UserSettings.UserName;
             result.Children.Add(userSelectionInputElement);
 
@@ -143,32 +143,32 @@ namespace NorvoNo
                 followUpTaskElements = new List<View>
                 {
                     followUpTaskName,
-                    SelectionInputEditRenderItemView<long, TaskCategory>.Create(ResourceName.FieldTaskCategory.ToLocalized(), ViewModel.Object.TASK_CATEGORY_ID ?? 0, ViewModel.CategoriesWithEmpty,
+                    SelectionInputEditRenderItemView<long, TaskCategory>.Create<long, TaskCategory>(ResourceName.FieldTaskCategory.ToLocalized(), ViewModel.Object.TASK_CATEGORY_ID ?? 0, ViewModel.CategoriesWithEmpty,
                         (value) => ViewModel.SetTaskCategoryId(value), 
                         AutomationIds.LeadConvert_TaskCategory,
                         null),
                     DateEditRenderItemView.CreateDate(
                         ResourceName.FieldTaskDueDate.ToLocalized(), ViewModel.Object.TASK_DUE_DATE, 
                         (value) => ViewModel.Object.TASK_DUE_DATE = value.HasValue ? (DateTime?)value.Value.Date : null,
-                        showClear: true, minimumToToday: false, withTime: true, 
-                        AutomationId: AutomationIds.LeadConvert_TaskDueDate),
+                        allowNullDate: true, isTimeEditable: true, 
+                        automationId: AutomationIds.LeadConvert_TaskDueDate),
                     DateEditRenderItemView.CreateDate(
                         ResourceName.FieldTaskStartDate.ToLocalized(), ViewModel.Object.TASK_START_DATE, 
                         (value) => ViewModel.Object.TASK_START_DATE = value.HasValue ? (DateTime?)value.Value.Date : null,
-                        showClear: true, minimumToToday: false, withTime: true,
-                        AutomationId: AutomationIds.LeadConvert_TaskStartDate),
+                        allowNullDate: true, isTimeEditable: true,
+                        automationId: AutomationIds.LeadConvert_TaskStartDate),
                     DateEditRenderItemView.CreateDate(
                         ResourceName.FieldTaskReminderDate.ToLocalized(),
                         ViewModel.Object.REMINDER_DATE_UTC,
                         (value) => ViewModel.Object.REMINDER_DATE_UTC = value,
-                        showClear: true, minimumToToday: true, withTime: true,
-                        AutomationId: AutomationIds.LeadConvert_TaskReminderDate),
+                        allowNullDate: true, minimumToToday: true, isTimeEditable: true,
+                        automationId: AutomationIds.LeadConvert_TaskReminderDate),
                     percentCompleteElement,
-                    SelectionInputEditRenderItemView<short, string>.Create(ResourceName.FieldTaskPriority.ToLocalized(), ViewModel.Object.PRIORITY ?? (short)2, ViewModel.TaskPriority,
+                    SelectionInputEditRenderItemView<short, string>.Create<short, string>(ResourceName.FieldTaskPriority.ToLocalized(), ViewModel.Object.PRIORITY ?? (short)2, ViewModel.TaskPriority,
                         value => ViewModel.Object.PRIORITY = value,
                         AutomationIds.LeadConvert_TaskPriority,
                         null),                    
-                    SelectionInputEditRenderItemView<string, string>.Create(ResourceName.FieldTaskStatus.ToLocalized(), ViewModel.Object.STATUS, ViewModel.TaskStatus,
+                    SelectionInputEditRenderItemView<string, string>.Create<string, string>(ResourceName.FieldTaskStatus.ToLocalized(), ViewModel.Object.STATUS, ViewModel.TaskStatus,
                         value => ViewModel.Object.STATUS = value,
                         AutomationIds.LeadConvert_TaskStatus,
                         null)

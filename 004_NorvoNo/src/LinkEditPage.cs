@@ -41,7 +41,7 @@ namespace NorvoNo
 
 		#endregion
 		
-        public LinkEditPage(RelatedObject parentRelatedObject, RelatedObject childRelatedObject, long linkId, Edit editModel = null)
+        public LinkEditPage(RelatedObject parentRelatedObject, RelatedObject childRelatedObject, long linkId = 0, Edit editModel = null)
         {
             this.SetSafeAreas();
 

@@ -27,7 +27,7 @@ namespace NorvoNo
 				// An explicit icon name wins; otherwise the icon comes from the record's object
 				// type.
 				if (!string.IsNullOrEmpty(listHeader.ICON?.ICON_NAME))
-					return SvgImageSource.FromSvgIcon(listHeader.ICON.ICON_NAME, new Size(24, 24), color: PresentationTheme.CustomAppTheme.TextColorSecondary);
+					return SvgImageSource.FromSvgIcon(listHeader.ICON.ICON_NAME, new Size(24, 24), tint: PresentationTheme.CustomAppTheme.TextColorSecondary);
 				else
 					return listHeader.OBJECT_NAME.ToFullObjectType().ToIconImageSource(PresentationTheme.CustomAppTheme.TextColorSecondary);
 			}

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using NorvoNo.BL;
 using NorvoNo.BL.Contracts;
 using NorvoNo.Glider;
-using Xamarin.CommunityToolkit.Helpers;
 using Xamarin.Forms;
 
 namespace NorvoNo

@@ -191,7 +191,7 @@ namespace NorvoNo
             };
             // The search scope is set on both the screen model and its default list model so
             // either path searches only the lookup type.
-            globalSearchListScreenViewModel.DefaultListModel.SearchableObjectNames = new string[] { LookupFullObjectType.ObjectName };
+            ((GlobalSearchListViewModel)globalSearchListScreenViewModel.DefaultListModel).SearchableObjectNames = new string[] { LookupFullObjectType.ObjectName };
 
             // Each tap builds a new page and replaces the field; only the last one is cleaned up
             // in Cleanup.

@@ -1,7 +1,9 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using CSharpForMarkup;
+using static CSharpForMarkup.EnumsForGridRowsAndColumns;
 using NorvoNo.BL;
 using NorvoNo.Screens;
 using Xamarin.Forms;
@@ -35,12 +37,12 @@ namespace NorvoNo
 			this.Content = new Grid {
 				Padding = 0,
 				Margin = 0,
-				RowDefinitions = Row.Define(
+				RowDefinitions = Rows.Define(
 					(0, Auto),
 					(1, Auto),
 					(2, Star),
 					(3, Auto)),
-				ColumnDefinitions = Column.Define((0, Star)),
+				ColumnDefinitions = Columns.Define((0, Star)),
 
 				Children = {
 					FormThemes.CreateDialogTitle(listScreenViewModel.UseFullObjectTypeForTitle ? listScreenViewModel.FullObjectType.ToSingularLabel() : listScreenViewModel.Title)

@@ -33,7 +33,7 @@ namespace NorvoNo
 
             this.ToolbarItems.Add(FormThemes.DoneToolbarItem(new Command(OnDone)));
 
-			this.documentTemplateElement = SelectionInputEditRenderItemView<long?, DocumentTemplate>.CreateDataRing("Document Template".ToLocalized(), this.viewModel.SelectedTemplateId,
+			this.documentTemplateElement = SelectionInputEditRenderItemView<long?, DocumentTemplate>.CreateDataRing<DocumentTemplate>("Document Template".ToLocalized(), this.viewModel.SelectedTemplateId,
 				(items, x) => {
                 if (x != null)
                 {

@@ -43,17 +43,19 @@ namespace NorvoNo
 
         private void InitializePage()
         {
-            dueDateEditRenderItemView = DateEditRenderItemView.CreateDate("DUE_DATE_TITLE".ToLocalized(), viewModel.DueDate, x => viewModel.DueDate = x, isRequired: false,
+            dueDateEditRenderItemView = DateEditRenderItemView.CreateDate("DUE_DATE_TITLE".ToLocalized(), viewModel.DueDate, x => viewModel.DueDate = x,
                 automationId: AutomationIds.EditMilestone_DueDate);
+            dueDateEditRenderItemView.IsRequired = false;
 
             responsibleUserElement = SelectionInputEditRenderItemView<long?, NorvoNo.BL.UserLite>
-                .CreateDataRing("OWNER_USER_TITLE".ToLocalized(), (long?)viewModel.UserId, (items, x) =>
+                .CreateDataRing<NorvoNo.BL.UserLite>("OWNER_USER_TITLE".ToLocalized(), (long?)viewModel.UserId, (items, x) =>
                     {
                         viewModel.User = items[x].NAME;
                         // x is the selected key; it must be non-null here because .Value is read,
                         // and it is narrowed from long to int.
                         viewModel.UserId = (int)x.Value;
-                    }, isRequired: true);
+                    });
+            responsibleUserElement.IsRequired = true;
             // Sets the displayed name, since the control is created only with the user id.
             responsibleUserElement.Value = viewModel.User;
             responsibleUserElement.AutomationId = AutomationIds.EditMilestone_ResponsibleUser;
@@ -83,11 +85,11 @@ namespace NorvoNo
             if (!viewModel.IsNew)
             {
                 moveFowardElement = BooleanEditRenderItemView.Create("MOVE_FOWARD_QUESTION_TITLE".ToLocalized(), viewModel.MoveForward,
-                    x => viewModel.MoveForward = x, AutomationIds.EditMilestone_MoveFoward, enabled:true);
+                    x => viewModel.MoveForward = x, AutomationIds.EditMilestone_MoveFoward);
                 moveTasksElement = BooleanEditRenderItemView.Create("MOVE_TASKS_QUESTION_TITLE".ToLocalized(), viewModel.MoveTasks, 
-                    x => viewModel.MoveTasks = x, AutomationIds.EditMilestone_MoveTasks, enabled:true);
+                    x => viewModel.MoveTasks = x, AutomationIds.EditMilestone_MoveTasks);
                 skipWeekendsElement = BooleanEditRenderItemView.Create("MOVE_WEEKENDS_QUESTION_TITLE".ToLocalized(), viewModel.SkipWeekends, 
-                    x => viewModel.SkipWeekends = x, AutomationIds.EditMilestone_SkipWeekends, enabled:true);
+                    x => viewModel.SkipWeekends = x, AutomationIds.EditMilestone_SkipWeekends);
 
                 inputFields.Children.Add(new Frame
                 {
@@ -143,7 +145,7 @@ namespace NorvoNo
             return await AlrivanServices.DialogPresenter.ExecuteWithRetry("SAVING".ToLocalized(), () =>
             {
                 // POST creates a new milestone and PUT updates an existing one, chosen by IsNew.
-                Glider.API.SaveMilestone(AlrivanServices.UserSettings.ApiKey, viewModel.IsNew ? HttpMethod.POST : HttpMethod.PUT, viewModel.CreateObject());
+                Glider.API.SaveMilestone(AlrivanServices.UserSettings.ApiKey, viewModel.IsNew ? HttpMethod.Post : HttpMethod.Put, viewModel.CreateObject());
                 // Sent only after SaveMilestone returns without throwing; record id 0 with the
                 // Milestone type lets pages whose ShouldReload matches that type refresh.
                 Xamarin.Forms.MessagingCenter.Send(ReloadOptions.Create(new FullObjectType(ObjectType.Milestone), 0L, null), "Messaging_ScreenChanged");

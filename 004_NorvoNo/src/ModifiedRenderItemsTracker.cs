@@ -525,7 +525,7 @@ namespace NorvoNo
             // rather than the display string.
             if (field.FIELD_TYPE.ToFieldType() == FieldType.LOOKUP_SMALL)
             {
-                return this.CreateLookupFieldEditField(field.FIELD_ID, field.RECORD_VALUE?.RECORD_ID, field.RECORD_VALUE?.TEXT_RECORD_ID);
+                return CreateLookupFieldEditField(field.FIELD_ID, field.RECORD_VALUE?.RECORD_ID, field.RECORD_VALUE?.TEXT_RECORD_ID);
             }
 
             return new EditField

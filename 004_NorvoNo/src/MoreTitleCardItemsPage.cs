@@ -96,7 +96,7 @@ namespace NorvoNo
         {
             try
             {
-                await ReloadAsync(token => config.ListModel.Reload(token, skipLoadingIndicator: true, forceReload: true));
+                await ReloadAsync(token => config.ListModel.Reload(token, true, true));
             }
             finally
             {
@@ -132,7 +132,7 @@ namespace NorvoNo
 
             try
             {
-                await ReloadAsync(token => config.ListModel.Reload(token, skipLoadingIndicator: true, forceReload: true));
+                await ReloadAsync(token => config.ListModel.Reload(token, true, true));
             }
             finally
             {
@@ -170,7 +170,7 @@ namespace NorvoNo
             {
                 await ReloadAsync(token =>
                 {
-                    config.ListModel.Reload(token, skipLoadingIndicator: true, forceReload: true);
+                    config.ListModel.Reload(token, true, true);
                 });
             }
             finally

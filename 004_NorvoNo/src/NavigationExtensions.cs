@@ -4,9 +4,9 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Task = System.Threading.Tasks.Task;
-using Xamarin.CommunityToolkit.Extensions;
-using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Essentials;
+using Email = Xamarin.Essentials.Email;
+using Permissions = Xamarin.Essentials.Permissions;
 using Xamarin.Forms;
 using ImageCircle.Forms.Plugin.Abstractions;
 using NorvoNo.Presentation;
@@ -293,7 +293,7 @@ namespace NorvoNo
             await navigation.NavigateToEditorPage(new LinkEditPage(parentObject, childObject, linkId));
         }
 
-        public static async Task AddAudioRecording(this INavigation navigation, FullObjectType recordingFullObjectType, RelatedObject relatedObject)
+        public static async Task AddAudioRecording(this INavigation navigation, FullObjectType recordingFullObjectType = null, RelatedObject relatedObject = null)
         {
             // If the microphone is refused, the user is shown how to turn it back on in system
             // settings.
@@ -337,7 +337,7 @@ namespace NorvoNo
             // opens.
             if (!AlrivanServices.UserSettings.IsSendEmailEnabled)
             {
-                AlrivanServices.DialogPresenter.Show(message: ResourceName.SendEmailDisabledForLocalAccounts.ToLocalized());
+                AlrivanServices.DialogPresenter.Show(null, ResourceName.SendEmailDisabledForLocalAccounts.ToLocalized());
                 return;
             }
 
@@ -745,7 +745,7 @@ namespace NorvoNo
                         // The result stays null if ExecuteWithRetry never completes the call. Then
                         // nothing is shown, as it is when a failure has no message.
                         RequestResult requestResult = null;
-                        await AlrivanServices.DialogPresenter.ExecuteWithRetry(action: () =>
+                        await AlrivanServices.DialogPresenter.ExecuteWithRetry(null, () =>
                         {
                             requestResult = NorvoNo.Glider.API.ExecuteCustomButtonAction(AlrivanServices.UserSettings.ApiKey, fullObjectType, objectId, cb);
                         });

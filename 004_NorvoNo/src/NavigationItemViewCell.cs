@@ -65,7 +65,7 @@ namespace NorvoNo
 			base.OnBindingContextChanged();
 			// The add icon is rebuilt on every context change so it picks up the current toolbar
 			// colour of the theme.
-			addButton.Source = SvgImageSource.FromSvgFile("add_black_24dp.svg", new Size(24, 24), color: PresentationTheme.CustomAppTheme.ToolbarItemColor);
+			addButton.Source = SvgImageSource.FromSvgFile("add_black_24dp.svg", new Size(24, 24), tint: PresentationTheme.CustomAppTheme.ToolbarItemColor);
 		}
 
 		/// <summary>
@@ -81,7 +81,7 @@ namespace NorvoNo
 				if (viewModel.ObjectName != null)
 					return new FullObjectType(viewModel.ObjectName).ToIconImageSource(color);
 				if (viewModel.Icon != null)
-					return SvgImageSource.FromSvgIcon(viewModel.Icon, new Size(24, 24), color: color);
+					return SvgImageSource.FromSvgIcon(viewModel.Icon, new Size(24, 24), tint: color);
 			}
 			return null;
 		}

@@ -30,7 +30,7 @@ namespace NorvoNo
         public const string LOCAL_DATE_CREATED_UTC = "LOCAL_DATE_CREATED_UTC";
         private const string NOTIFICATIONS_LAST_SYNC_DATE_KEY = "NOTIFICATIONS_LAST_SYNC_DATE_KEY";
 
-        public NotificationStorage() : this(ServiceContainer.Resolve<LocalDataFileCache>(throwExceptions: true))
+        public NotificationStorage() : this(ServiceContainer.Resolve<LocalDataFileCache>(throwIfNotFound: true))
         {
         }
 
@@ -69,7 +69,7 @@ namespace NorvoNo
         /// </summary>
         public virtual GetNotificationsResponse GetNotificationsFromApi(long? pushRegistrationId = null, DateTime? updatedAfterUtc = null)
         {
-            var httpParameters = new HTTPRequestParameters(suppressErrors: false)
+            var httpParameters = new HTTPRequestParameters()
             {
                 UseProtocolBuffers = true,
                 Timeout = 120000
@@ -109,7 +109,7 @@ namespace NorvoNo
             // dropped.
             var entitiesObjectsToCleanup = Entities.GetAll().Where(x => x.ENTITY_FIELDS?.GetFieldDateValue(LOCAL_DATE_CREATED_UTC) >= expirationDate).ToList();
             // Replacing the whole store with the kept list is what deletes the older records.
-            Entities.Save(entitiesObjectsToCleanup, replaceTransaction: true);
+            Entities.Save(entitiesObjectsToCleanup, overwriteExisting: true);
         }
 
         public void Sync(long? pushRegistrationId = null)
@@ -147,7 +147,7 @@ namespace NorvoNo
                 }
                 // Fresh records come first and are followed by the kept ones, and the result
                 // replaces the store.
-                Entities.Save(response.RELATED.Concat(notInResponse).ToList(), replaceTransaction: true);
+                Entities.Save(response.RELATED.Concat(notInResponse).ToList(), overwriteExisting: true);
             }
         }
 

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
+using CSharpForMarkup;
 using static CSharpForMarkup.XamarinFormsMarkupExtensions;
 
 using NorvoNo.Presentation;
 using NorvoNo.BL;
+using NorvoNo.ViewModels;
 using static CSharpForMarkup.DictRowHelpers;
 
 namespace NorvoNo
@@ -27,13 +29,13 @@ namespace NorvoNo
                 VerticalOptions = LayoutOptions.Center,
                 Padding = 10,
                 RowSpacing = 0,
-                RowDefinitions = ToRowDefinitions(new Dictionary<int, GridLength>
+                RowDefinitions = DictRowHelpers.ToRowDefinitions(new Dictionary<int, GridLength>
                 {
                     { 0, GridLength.Auto },
                     { 1, GridLength.Auto },
                     { 2, GridLength.Auto }
                 }),
-                ColumnDefinitions = ToColumnDefinitions(new Dictionary<int, GridLength>
+                ColumnDefinitions = DictRowHelpers.ToColumnDefinitions(new Dictionary<int, GridLength>
                 {
                     { 0, GridLength.Auto },
                     { 1, GridLength.Star },
@@ -51,19 +53,19 @@ namespace NorvoNo
                         VerticalOptions = LayoutOptions.Center,
                     }
                         .RowCol(row: 0, column: 0, rowSpan: 3)
-                        .Bind(Image.SourceProperty, nameof(NotificationRow.Icon), BindingMode.OneWay),
+                        .Bind(Image.SourceProperty, nameof(NotificationListHeaderViewModel.Icon), BindingMode.OneWay),
                     new Label { FontSize = 14 }
                         .RowCol(row: 0, column: 1, rowSpan: 1, colSpan: 2)
-                        .Bind(Label.FormattedTextProperty, nameof(NotificationRow.Content), BindingMode.Default, convert: (StyledText x) => ConvertStyledText(x) ),
+                        .Bind(Label.FormattedTextProperty, nameof(NotificationListHeaderViewModel.Content), BindingMode.Default, convert: (StyledText x) => ConvertStyledText(x) ),
                     new Label
                     {
                         FontSize = 14,
                         FontAttributes = FontAttributes.Italic,
                     }
                         .RowCol(row: 1, column: 1, rowSpan: 1)
-                        .Bind<Label, StyledText, FormattedString>(Label.TextProperty, nameof(NotificationRow.Details),
+                        .Bind<Label, StyledText, FormattedString>(Label.TextProperty, nameof(NotificationListHeaderViewModel.Details),
                             BindingMode.Default, convert: (StyledText x) => ConvertStyledText(x)) 
-                        .Bind(VisualElement.IsVisibleProperty, nameof(NotificationRow.Details), BindingMode.Default, 
+                        .Bind(VisualElement.IsVisibleProperty, nameof(NotificationListHeaderViewModel.Details), BindingMode.Default, 
                             convert: (StyledText x)=> !string.IsNullOrEmpty(x?.Text)),
                     new Label
                     {
@@ -73,11 +75,11 @@ namespace NorvoNo
                         TextColor = PresentationTheme.CustomAppTheme.TextColorSecondary,
                     }
                         .RowCol(row: 1, column: 2, rowSpan: 2)
-                        .Bind(Label.TextProperty, nameof(NotificationRow.Date), BindingMode.Default)
-                        .Bind(VisualElement.IsVisibleProperty, nameof(NotificationRow.Date), BindingMode.Default, convert: (string x)=> !string.IsNullOrEmpty(x)),
+                        .Bind(Label.TextProperty, nameof(NotificationListHeaderViewModel.Date), BindingMode.Default)
+                        .Bind(VisualElement.IsVisibleProperty, nameof(NotificationListHeaderViewModel.Date), BindingMode.Default, convert: (string x)=> !string.IsNullOrEmpty(x)),
                 }
             }
-            .Bind(VisualElement.BackgroundColorProperty, nameof(NotificationRow.IsRead), BindingMode.Default, convert: (bool x) => x ? PresentationTheme.CustomAppTheme.NotificationReadColor : Color.Default);
+            .Bind(VisualElement.BackgroundColorProperty, nameof(NotificationListHeaderViewModel.IsRead), BindingMode.Default, convert: (bool x) => x ? PresentationTheme.CustomAppTheme.NotificationReadColor : Color.Default);
             this.View = grid;
         }
 

@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using Xamarin.Forms;
 
 namespace NorvoNo
@@ -32,9 +33,9 @@ namespace NorvoNo
         {
             this.SetSafeAreas();
             ToolbarItemTintColor = Color.White;
-            Title = LOC.NOTIFICATIONS.ToLocalized();
+            Title = ResourceName.NOTIFICATIONS.ToLocalized();
             ToolbarItems.Add(new ToolbarItem { IconImageSource = ImageSource.FromFile("mark_all.png"), Command = new Command(OnMarkAll) }.Assign(out markAllToolbarItem));
-            this.AddOverflowToolbarItems(new ToolbarItem { Text = LOC.NOTIFICATION_SETTINGS.ToLocalized(), Command = new Command(OnSettings) });
+            this.AddOverflowToolbarItems(new ToolbarItem { Text = ResourceName.NOTIFICATION_SETTINGS.ToLocalized(), Command = new Command(OnSettings) });
             Content = new Grid
             {
                 Padding = 0,
@@ -109,9 +110,9 @@ namespace NorvoNo
         private void OnMarkAll()
         {
             AlrivanServices.DialogPresenter.ShowOkCancel(null,
-                LOC.MARK_ALL.ToLocalized(),
-                LOC.MARK_ALL_AS_READ_QUESTION.ToLocalized(),
-                LOC.YES.ToLocalized(),
+                ResourceName.MARK_ALL.ToLocalized(),
+                ResourceName.MARK_ALL_AS_READ_QUESTION.ToLocalized(),
+                ResourceName.YES.ToLocalized(),
                 async () =>
                 {
                     markAllToolbarItem.IsEnabled = false;

@@ -84,7 +84,7 @@ namespace NorvoNo {
         /// apiAuthUrl is set by the static constructor and nothing here resets it, so the
         /// APIEndpoint fallback is reached only if it becomes null.
         /// </summary>
-        public static string APILoginMobileEndpoint => Active?.AuthBaseUrl ?? apiAuthUrl ?? APIEndpoint;
+        public static string APILoginMobileEndpoint => Active?.AuthBaseUrl ?? GetFromEnvironment() ?? apiAuthUrl ?? APIEndpoint;
 
         /// <summary>
         /// Not affected by Active, so switching environments leaves this endpoint on its default

@@ -36,8 +36,8 @@ namespace NorvoNo
 
             projectName = new TextEditRenderItemView
             {
-                Title = LOC.PROJECT_NAME.ToLocalized(),
-                Placeholder = LOC.PROJECT_NAME.ToLocalized(),
+                Title = ResourceName.PROJECT_NAME.ToLocalized(),
+                Placeholder = ResourceName.PROJECT_NAME.ToLocalized(),
                 Value = ViewModel.Object.PROJECT_NAME,
                 MaxLength = 255,
                 AutomationId = AutomationIds.OpportunityConvert_ProjectName,
@@ -46,8 +46,8 @@ namespace NorvoNo
 
             // The selector uses 0 to mean no reason. 0 is mapped back to null when stored, so a
             // null reason id shows as unselected.
-            stateReason = SelectionInputEditRenderItemView<long, string>.Create(
-                LOC.STATE_REASON.ToLocalized(),
+            stateReason = SelectionInputEditRenderItemView<long, string>.Create<long, string>(
+                ResourceName.STATE_REASON.ToLocalized(),
                 ViewModel.Object.OPPORTUNITY_STATE_REASON_ID ?? 0,
                 ViewModel.WonStateReasons,
                 (x) => ViewModel.Object.OPPORTUNITY_STATE_REASON_ID = x == 0 ? null : (long?)x,
@@ -55,8 +55,8 @@ namespace NorvoNo
                 null
             );
 
-            projectOwner = SelectionInputEditRenderItemView<long, BL.UserLite>.Create(
-                LOC.PROJECT_OWNER.ToLocalized(),
+            projectOwner = SelectionInputEditRenderItemView<long, BL.UserLite>.Create<long, BL.UserLite>(
+                ResourceName.PROJECT_OWNER.ToLocalized(),
                 ViewModel.ProjectOwnerId,
                 ViewModel.UsersOptions,
                 (x) => { ViewModel.ProjectOwnerId = x; },
@@ -67,7 +67,7 @@ namespace NorvoNo
             projectOwner.ValueConverter = new SelectorViewCellValueConverter();
 
             copyItems = BooleanEditRenderItemView.Create(
-                LOC.COPY_ITEMS_TO_PROJECT.ToLocalized(),
+                ResourceName.COPY_ITEMS_TO_PROJECT.ToLocalized(),
                 ViewModel.CopyItemsToProject,
                 (x) => { ViewModel.CopyItemsToProject = x; },
                 AutomationIds.OpportunityConvert_CopyItems,
@@ -91,7 +91,7 @@ namespace NorvoNo
             var retVal = new List<ValidationError>();
             if (projectName != null && string.IsNullOrEmpty(projectName.Value))
             {
-                projectName.ErrorMessage = string.Format(LOC.REQUIRED_MESSAGE.ToLocalized(), LOC.PROJECT_NAME.ToLocalized());
+                projectName.ErrorMessage = string.Format(ResourceName.REQUIRED_MESSAGE.ToLocalized(), ResourceName.PROJECT_NAME.ToLocalized());
             }
             retVal.AddRange(ViewModel.Validate());
             return retVal.ToList();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using CSharpForMarkup;
 using NorvoNo.BL;
 using NorvoNo.Validation;
 using NorvoNo.Glider;
@@ -29,15 +30,15 @@ namespace NorvoNo
         {
             this.SetSafeAreas();
             this.viewModel = viewModel;
-            Title = LOC.CHANGE_STATE.ToLocalized();
+            Title = ResourceName.CHANGE_STATE.ToLocalized();
             BackgroundColor = PresentationTheme.CustomAppTheme.ContentBackgroundColor;
             ToolbarItems.Add(FormThemes.DoneToolbarItem(new Command(OnDone), false));
             var stateItems = AlrivanServices.CustomResources.OpportunityState.ToList();
             // An empty key stands for "none" at the top of the list; validation treats it as no
             // state chosen.
-            stateItems.Insert(0, new KeyValuePair<string, string>(string.Empty, LOC.NONE.ToLocalized()));
-            stateInputElement = SelectionInputEditRenderItemView<string, string>.Create(
-                LOC.STATE.ToLocalized(),
+            stateItems.Insert(0, new KeyValuePair<string, string>(string.Empty, ResourceName.NONE.ToLocalized()));
+            stateInputElement = SelectionInputEditRenderItemView<string, string>.Create<string, string>(
+                ResourceName.STATE.ToLocalized(),
                 "",
                 stateItems,
                 x =>
@@ -50,8 +51,8 @@ namespace NorvoNo
                 null,
                 null
             );
-            reasonInputElement = SelectionInputEditRenderItemView<long?, OpportunityStateReason>.Create(
-                LOC.STATE_REASON.ToLocalized(),
+            reasonInputElement = SelectionInputEditRenderItemView<long?, OpportunityStateReason>.Create<long?, OpportunityStateReason>(
+                ResourceName.STATE_REASON.ToLocalized(),
                 null,
                 emptyReasonItemsSource,
                 x => { },
@@ -68,7 +69,7 @@ namespace NorvoNo
                     stateInputElement,
                     reasonInputElement,
                     new Xamarin.Forms.ActivityIndicator { IsRunning = true, IsVisible = false, Scale = FormThemes.ActivityIndicatorFieldScale }.Assign(out activityIndicator),
-                    new ErrorView { Error = LOC.NETWORK_ERROR.ToLocalized() + Environment.NewLine + LOC.RETRY_LATER.ToLocalized(), IsVisible = false }.Assign(out errorView),
+                    new ErrorView { Error = ResourceName.NETWORK_ERROR.ToLocalized() + Environment.NewLine + ResourceName.RETRY_LATER.ToLocalized(), IsVisible = false }.Assign(out errorView),
                 },
             };
             // Tapping the network error retries the reason download for the current state.
@@ -147,7 +148,7 @@ namespace NorvoNo
                 return (false, null);
             }
             Detail updatedDetail = null;
-            var successful = await AlrivanServices.DialogPresenter.ExecuteWithRetry(LOC.SAVING_WITH_DOTS.ToLocalized(),
+            var successful = await AlrivanServices.DialogPresenter.ExecuteWithRetry(ResourceName.SAVING_WITH_DOTS.ToLocalized(),
                 () => { updatedDetail = API.ChangeOpportunityState(AlrivanServices.UserSettings.ApiKey, new OpportunityState { OPPORTUNITY_ID = viewModel.OpportunityId, FOR_OPPORTUNITY_STATE = stateInputElement.SelectedKey, STATE_REASON_ID = reasonInputElement.SelectedKey }); }
             );
             if (successful)
@@ -162,7 +163,7 @@ namespace NorvoNo
             var result = true;
             if (stateInputElement != null && string.IsNullOrEmpty(stateInputElement.SelectedKey))
             {
-                stateInputElement.ErrorMessage = string.Format(LOC.REQUIRED_MESSAGE.ToLocalized(), LOC.STATE.ToLocalized());
+                stateInputElement.ErrorMessage = string.Format(ResourceName.REQUIRED_MESSAGE.ToLocalized(), ResourceName.STATE.ToLocalized());
                 result = false;
             }
             // A reason is required only while its field is visible, that is, when the chosen state
@@ -171,7 +172,7 @@ namespace NorvoNo
             {
                 if (!reasonInputElement.SelectedKey.HasValue)
                 {
-                    reasonInputElement.ErrorMessage = string.Format(LOC.REQUIRED_MESSAGE.ToLocalized(), LOC.STATE_REASON.ToLocalized());
+                    reasonInputElement.ErrorMessage = string.Format(ResourceName.REQUIRED_MESSAGE.ToLocalized(), ResourceName.STATE_REASON.ToLocalized());
                     result = false;
                 }
             }

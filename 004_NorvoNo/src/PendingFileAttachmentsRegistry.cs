@@ -118,7 +118,7 @@ namespace NorvoNo
 			}
 		}
 
-		public virtual List<PendingFileAttachmentViewModel> GetPendingFileAttachments(RelatedObject relatedObject)
+		public virtual List<PendingFileAttachmentViewModel> GetPendingFileAttachments(RelatedObject relatedObject = null)
 		{
 			return DAL.FileAttachmentGraphStorage.GetPendingFileAttachments(relatedObject);
 		}

@@ -200,9 +200,9 @@ namespace NorvoNo
 		{
 			if (this.teams == null)
 			{
-				await this.AlrivanServices.DialogPresenter.ExecuteWithRetry(ResourceName.Shared_PrivacyTitle.ToLocalized(), () =>
+				await AlrivanServices.DialogPresenter.ExecuteWithRetry(ResourceName.Shared_PrivacyTitle.ToLocalized(), () =>
 				{
-					var task = this.AlrivanServices.DataRing.GetAll<TeamLite>(true);
+					var task = AlrivanServices.DataRing.GetAll<TeamLite>(true);
 					// Blocks inside the retry callback until the fetch completes, so the result
 					// can be read synchronously.
 					task.GetAwaiter().GetResult();
@@ -220,7 +220,7 @@ namespace NorvoNo
 			// Still null here means the load did not succeed, so no selector is shown.
 			if (this.teams != null)
 			{
-				await this.AlrivanServices.DialogPresenter.ShowFormsPageDialogAsync(new SelectorPage<KeyValuePair<string, string>>(ResourceName.Shared_PrivacyTitle.ToLocalized(), OnPermissionsTypeSelected)
+				await AlrivanServices.DialogPresenter.ShowFormsPageDialogAsync(new SelectorPage<KeyValuePair<string, string>>(ResourceName.Shared_PrivacyTitle.ToLocalized(), OnPermissionsTypeSelected)
 				{
 					SelectedItem = simplePermissionsOptions.FirstOrDefault(x => x.Key == this.permissions.VISIBLE_TO),
 					ItemsSource = simplePermissionsOptions,
@@ -235,13 +235,13 @@ namespace NorvoNo
 			// Kept so the later team or user callbacks can write the chosen kind into VISIBLE_TO.
 			currentSelection = selection.Key;
 
-			await this.AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
+			await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
 
 			if (string.Equals(selection.Key, "TEAM", StringComparison.OrdinalIgnoreCase))
 			{
 				// -1 stands for no current team, so a null team id selects nothing in the list.
 				var selectedTeam = this.permissions.VISIBLE_TEAM_ID ?? -1;
-				await this.AlrivanServices.DialogPresenter.ShowFormsPageDialogAsync(new SelectorPage<KeyValuePair<long, TeamLite>>(ResourceName.Dialogs_SelectTeam_Title.ToLocalized(), OnTeamSelected)
+				await AlrivanServices.DialogPresenter.ShowFormsPageDialogAsync(new SelectorPage<KeyValuePair<long, TeamLite>>(ResourceName.Dialogs_SelectTeam_Title.ToLocalized(), OnTeamSelected)
 				{
 					CanSearch = true,
 					WrapContentHeight = false,
@@ -255,9 +255,9 @@ namespace NorvoNo
 			{
 				if (this.users == null)
 				{
-					await this.AlrivanServices.DialogPresenter.ExecuteWithRetry(ResourceName.Dialogs_MarkComplete_Users.ToLocalized(), () =>
+					await AlrivanServices.DialogPresenter.ExecuteWithRetry(ResourceName.Dialogs_MarkComplete_Users.ToLocalized(), () =>
 					{
-						var task = this.AlrivanServices.DataRing.GetAll<UserLite>(true);
+						var task = AlrivanServices.DataRing.GetAll<UserLite>(true);
 						task.GetAwaiter().GetResult();
 						if (task.Result.Success)
 							this.users = task.Result.Data.ToActiveUsers(null, null, false)
@@ -319,7 +319,7 @@ namespace NorvoNo
 					// the previous values.
 					page.OkTapped += OnUserSelectionConfirmed;
 
-					await this.AlrivanServices.DialogPresenter.ShowFormsPageDialogAsync(page);
+					await AlrivanServices.DialogPresenter.ShowFormsPageDialogAsync(page);
 				}
 			}
 			else
@@ -337,7 +337,7 @@ namespace NorvoNo
 
 		async void OnTeamSelected(KeyValuePair<long, TeamLite> item)
 		{
-			await this.AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
+			await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
 
 			// Choosing a team clears the user fields, so only one kind of target is ever stored.
 			this.permissions.VISIBLE_TO = currentSelection;
@@ -350,7 +350,7 @@ namespace NorvoNo
 
 		async void OnUserSelectionConfirmed()
 		{
-			await this.AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
+			await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
 
 			var selectedIds = pendingSelectedItems.Select(x => x.Item).ToList();
 			this.permissions.VISIBLE_TO = currentSelection;

@@ -23,7 +23,7 @@ namespace NorvoNo
 				HorizontalOptions = LayoutOptions.Center,
 				HorizontalTextAlignment = TextAlignment.Center,
 				VerticalTextAlignment = TextAlignment.Center,
-			}.Bind(Label.TextProperty, nameof(PipelineStageDetailItemView.StageLabel)));
+			}.Bind(Label.TextProperty, nameof(PipelineStageDetailViewModel.StageLabel)));
 
 			this.Children.Add(
 				new Frame
@@ -45,9 +45,9 @@ namespace NorvoNo
 							HorizontalTextAlignment = TextAlignment.Center,
 							VerticalTextAlignment = TextAlignment.Center,
 						}
-						.Bind(Label.TextProperty, nameof(PipelineStageDetailItemView.ActivitiesCount), BindingMode.Default, (int x) => x.ToString()),
+						.Bind(Label.TextProperty, nameof(PipelineStageDetailViewModel.ActivitiesCount), BindingMode.Default, (int x) => x.ToString()),
 				}
-				.Bind(Frame.IsVisibleProperty, nameof(PipelineStageDetailItemView.ActivitiesCount), BindingMode.Default, (int x) => x > 0));
+				.Bind(Frame.IsVisibleProperty, nameof(PipelineStageDetailViewModel.ActivitiesCount), BindingMode.Default, (int x) => x > 0));
 		}
 	}
 }

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using Xamarin.Forms;
 
 namespace NorvoNo
@@ -164,7 +165,7 @@ namespace NorvoNo
             emailBodyText.TextChanged += EmailBodyChanged;
             contentView.Add(emailBodyText);
 
-            sendEmailAttachmentEditView = new SendEmailAttachmentView(viewModel, disableInteractions: false);
+            sendEmailAttachmentEditView = new SendEmailAttachmentView(viewModel, isEditMode: true);
             contentView.Add(sendEmailAttachmentEditView);
 
             this.contentView.Add(FormThemes.RichTextScrollSpacer().Assign(out this.richTextScrollSpacer));

@@ -59,13 +59,13 @@ namespace NorvoNo
 
 			ToolbarItems.Add(new ToolbarItem()
 			{
-				IconImageSource = SvgImageSource.FromSvgFile("delete-restore.svg", new Size(24, 24), tintColor: PresentationTheme.CustomAppTheme.ToolbarItemColor),
+				IconImageSource = SvgImageSource.FromSvgFile("delete-restore.svg", new Size(24, 24), tint: PresentationTheme.CustomAppTheme.ToolbarItemColor),
 				Command = new Command(OnRestoreTapped)
 			}.Assign(out restoreToolbarItem));
 
 			ToolbarItems.Add(new ToolbarItem()
 			{
-				IconImageSource = SvgImageSource.FromSvgFile("delete-forever-outline.svg", new Size(24, 24), tintColor: PresentationTheme.CustomAppTheme.ToolbarItemColor),
+				IconImageSource = SvgImageSource.FromSvgFile("delete-forever-outline.svg", new Size(24, 24), tint: PresentationTheme.CustomAppTheme.ToolbarItemColor),
 				Command = new Command(OnDeleteTapped)
 			}.Assign(out deleteToolbarItem));
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Xamarin.Forms;
+using CSharpForMarkup;
 using Xamarin.Forms.Shapes;
 using NorvoNo.BL;
 using static CSharpForMarkup.XamarinFormsMarkupExtensions;
@@ -28,12 +29,12 @@ namespace NorvoNo
                 Padding = FormThemes.ListItemPadding,
                 ColumnSpacing = 0,
                 RowSpacing = 0,
-                RowDefinitions = ToRowDefinitions(new Dictionary<int, GridLength>
+                RowDefinitions = DictRowHelpers.ToRowDefinitions(new Dictionary<int, GridLength>
                 {
                     { 0, GridLength.Auto },
                     { 1, GridLength.Auto }
                 }),
-                ColumnDefinitions = ToColumnDefinitions(new Dictionary<int, GridLength>
+                ColumnDefinitions = DictRowHelpers.ToColumnDefinitions(new Dictionary<int, GridLength>
                 {
                     { 0, GridLength.Auto },
                     { 1, GridLength.Star },
@@ -61,7 +62,7 @@ namespace NorvoNo
                             {
                                 VerticalOptions = LayoutOptions.Center,
                                 HorizontalOptions = LayoutOptions.Center,
-                                Source = SvgImageSource.FromSvgIcon("check", new Size(20, 20), condense:false, color:Color.White)
+                                Source = SvgImageSource.FromSvgIcon("check", new Size(20, 20), tint: Color.White)
                             }.Assign(out selectedImage),
                         }
                     }

@@ -4,7 +4,6 @@ using System.Net;
 using NorvoNo.BL;
 using NorvoNo.BL.Contracts;
 using NorvoNo.Glider;
-using Xamarin.CommunityToolkit.Helpers;
 using Xamarin.Forms;
 namespace NorvoNo
 {

@@ -9,8 +9,6 @@ namespace NorvoNo
 
     using BusinessLogic = NorvoNo.BL;
     using BusinessModels = NorvoNo.BL;
-    using Reference = NorvoNo.Reference;
-    using ViewModels = NorvoNo.ViewModels;
 
     /// <summary>
     /// This renders the related tab of one record. The record's type, id and navigation come from
@@ -61,7 +59,7 @@ namespace NorvoNo
                 stackLayout.Children.Add(new Label
                 {
                     AutomationId = Reference.AutomationIds.RelatedTab_NoItemsMessage,
-                    Text = Reference.Title.NoRelatedItems.ToLocalized(),
+                    Text = ResourceName.NoRelatedItems.ToLocalized(),
                     LineBreakMode = LineBreakMode.WordWrap,
                     HorizontalTextAlignment = TextAlignment.Center
                 }.Margins(NoRelatedItems_HorizontalMargin, NoRelatedItems_TopMargin, NoRelatedItems_HorizontalMargin, 0)
@@ -70,7 +68,7 @@ namespace NorvoNo
                 stackLayout.Children.Add(new Label
                 {
                     AutomationId = Reference.AutomationIds.RelatedTab_NoItemsLink,
-                    Text = Reference.Title.RelatedItemsLink.ToLocalized(),
+                    Text = ResourceName.RelatedItemsLink.ToLocalized(),
                     LineBreakMode = LineBreakMode.WordWrap,
                     HorizontalTextAlignment = TextAlignment.Center,
                     TextColor = PresentationTheme.CustomAppTheme.AccentColor
@@ -260,9 +258,9 @@ namespace NorvoNo
                 foreach (var relatedItem in relatedLinks)
                 {
                     // A null related entity means the card is built from the related item alone.
-                    entityRenderItemViews.Add(GetRelatedLinkView(relatedEntity: null,
-                        objectType: fullObjectType, // Set the object type for the EntityRenderItemView Card
-                        relatedItem: relatedItem));
+                    entityRenderItemViews.Add(GetRelatedLinkView(null,
+                        fullObjectType, // Set the object type for the EntityRenderItemView Card
+                        relatedItem));
                 }
             }
 
@@ -300,8 +298,8 @@ namespace NorvoNo
             {
                 foreach (var relatedItem in section.NOTES)
                 {
-                    entityRenderItemViews.Add(GetRelatedNoteView(relatedEntity: null,
-                        relatedItem: relatedItem));
+                    entityRenderItemViews.Add(GetRelatedNoteView(null,
+                        relatedItem));
                 }
             }
 
@@ -316,8 +314,8 @@ namespace NorvoNo
             {
                 foreach (var relatedItem in section.COMMENTS)
                 {
-                    entityRenderItemViews.Add(GetRelatedCommentView(relatedEntity: null,
-                        relatedItem: relatedItem));
+                    entityRenderItemViews.Add(GetRelatedCommentView(null,
+                        relatedItem));
                 }
             }
 
@@ -332,8 +330,8 @@ namespace NorvoNo
             {
                 foreach (var relatedItem in section.FILE_ATTACHMENTS)
                 {
-                    entityRenderItemViews.Add(GetRelatedFileAttachmentView(relatedEntity: null,
-                        relatedItem: relatedItem));
+                    entityRenderItemViews.Add(GetRelatedFileAttachmentView(null,
+                        relatedItem));
                 }
             }
 
@@ -357,9 +355,9 @@ namespace NorvoNo
 
                 foreach (var relatedItem in section.ENTITIES)
                 {
-                    entityRenderItemViews.Add(GetRelatedLookupView(relatedEntity: null,
-                        objectType: fullObjectType, // Set the object type for the EntityRenderItemView Card
-                        relatedItem: relatedItem));
+                    entityRenderItemViews.Add(GetRelatedLookupView(null,
+                        fullObjectType, // Set the object type for the EntityRenderItemView Card
+                        relatedItem));
                 }
             }
 
@@ -374,8 +372,8 @@ namespace NorvoNo
             {
                 foreach (var relatedItem in section.QUOTE_LINE_ITEMS)
                 {
-                    entityRenderItemViews.Add(GetRelatedQuotationLineItemView(relatedEntity: null,
-                        relatedItem: relatedItem));
+                    entityRenderItemViews.Add(GetRelatedQuotationLineItemView(null,
+                        relatedItem));
                 }
             }
 
@@ -390,8 +388,8 @@ namespace NorvoNo
             {
                 foreach (var relatedItem in section.OPPORTUNITY_LINE_ITEMS)
                 {
-                    entityRenderItemViews.Add(GetRelatedOpportunityLineItemView(relatedEntity: null,
-                        relatedItem: relatedItem));
+                    entityRenderItemViews.Add(GetRelatedOpportunityLineItemView(null,
+                        relatedItem));
                 }
             }
 
@@ -406,8 +404,8 @@ namespace NorvoNo
             {
                 foreach (var relatedItem in section.STAGE_HISTORY_ITEMS)
                 {
-                    entityRenderItemViews.Add(GetRelatedStageHistoryItemView(relatedEntity: null,
-                        relatedItem: relatedItem));
+                    entityRenderItemViews.Add(GetRelatedStageHistoryItemView(null,
+                        relatedItem));
                 }
             }
 
@@ -422,8 +420,8 @@ namespace NorvoNo
             {
                 foreach (var relatedItem in section.STAGE_DURATION_ITEMS)
                 {
-                    entityRenderItemViews.Add(GetRelatedStageDurationItemView(relatedEntity: null,
-                        relatedItem: relatedItem));
+                    entityRenderItemViews.Add(GetRelatedStageDurationItemView(null,
+                        relatedItem));
                 }
             }
 
@@ -438,8 +436,8 @@ namespace NorvoNo
             {
                 foreach (var relatedItem in section.AUDIT_LOGS)
                 {
-                    entityRenderItemViews.Add(GetRelatedSystemAuditLogItemView(relatedEntity: null,
-                        relatedItem: relatedItem));
+                    entityRenderItemViews.Add(GetRelatedSystemAuditLogItemView(null,
+                        relatedItem));
                 }
             }
 
@@ -454,8 +452,8 @@ namespace NorvoNo
             {
                 foreach (var relatedItem in section.TICKETS)
                 {
-                    entityRenderItemViews.Add(GetRelatedTicketItemView(relatedEntity: null,
-                        relatedItem: relatedItem));
+                    entityRenderItemViews.Add(GetRelatedTicketItemView(null,
+                        relatedItem));
                 }
             }
 

@@ -35,7 +35,7 @@ namespace NorvoNo
 				BackgroundColor = Color.LightGray,
 				Content = new Image
 				{
-					Source = SvgImageSource.FromSvgIcon("ticket-account", new Size(24, 24), tintColor: PresentationTheme.CustomAppTheme.ContentBackgroundColor),
+					Source = SvgImageSource.FromSvgIcon("ticket-account", new Size(24, 24), tint: PresentationTheme.CustomAppTheme.ContentBackgroundColor),
 				}.Center().Assign(out image)
 			};
 

@@ -22,5 +22,6 @@ namespace NorvoNo
 		New,
 		Update,
         BulkObjectOnly,
+        Insert = New,
 	}
 }

@@ -1,9 +1,11 @@
 using System;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using NorvoNo.BL;
 using NorvoNo.Reference;
 using NorvoNo.Utility;
 using Xamarin.Forms;
+using CSharpForMarkup;
 
 namespace NorvoNo
 {
@@ -18,7 +20,7 @@ namespace NorvoNo
 
 		public override string PageTitle
 		{
-			get { return AppResources.ScheduleEmail.ToLocalized(); }
+			get { return ResourceName.ScheduleEmail.ToLocalized(); }
 		}
 
 		public override LockableScrollView ScrollView
@@ -70,7 +72,7 @@ namespace NorvoNo
 			// Clearing first lets a forced reload rebuild the page without duplicate fields.
 			contentView.Children.Clear();
 
-			contentView.Add(SelectionInputEditRenderItemView<EmailScheduleType, string>.Create(AppResources.ChooseScheduleType.ToLocalized(),
+			contentView.Add(SelectionInputEditRenderItemView<EmailScheduleType, string>.Create<EmailScheduleType, string>(ResourceName.ChooseScheduleType.ToLocalized(),
 				viewModel.EmailSchedule.EmailScheduleType, viewModel.EmailScheduleTypeOptions, ScheduleTypeSelected,
 				AutomationIds.SendEmail_ScheduleTypeField));
 
@@ -78,7 +80,7 @@ namespace NorvoNo
 			// stays null until the user changes the date.
 			var scheduleDate = viewModel.EmailSchedule.SCHEDULE_DATE_UTC ?? DateTime.UtcNow;
 
-			contentView.Add(DateEditRenderItemView.CreateDate(AppResources.ScheduleDate.ToLocalized(),
+			contentView.Add(DateEditRenderItemView.CreateDate(ResourceName.ScheduleDate.ToLocalized(),
 														  scheduleDate,
 														  ScheduleDateUpdated,
 														  true,

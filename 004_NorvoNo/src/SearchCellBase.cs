@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Xamarin.Forms;
+using CSharpForMarkup;
 using static CSharpForMarkup.DictRowHelpers;
 using static CSharpForMarkup.XamarinFormsMarkupExtensions;
 
@@ -19,7 +20,7 @@ namespace NorvoNo
             var grid = new Grid
             {
                 Margin = FormThemes.ListItemPadding,
-                ColumnDefinitions = ToColumnDefinitions(new Dictionary<int, GridLength>
+                ColumnDefinitions = DictRowHelpers.ToColumnDefinitions(new Dictionary<int, GridLength>
                 {
                     { 0, GridLength.Auto },
                     { 1, GridLength.Star }

@@ -101,7 +101,7 @@ namespace NorvoNo
 				{
 					var isSelected = kvp.Key.Equals(SelectedItem);
 
-					img.Source = SvgImageSource.FromSvgIcon(kvp.Value, new Size(16, 16), tintColor: isSelected ? Color.White : PresentationTheme.CustomAppTheme.AccentColor);
+					img.Source = SvgImageSource.FromSvgIcon(kvp.Value, new Size(16, 16), tint: isSelected ? Color.White : PresentationTheme.CustomAppTheme.AccentColor);
 					cont.BackgroundColor = isSelected ? PresentationTheme.CustomAppTheme.AccentColor : Color.Default;
 				}
 			}

@@ -36,7 +36,7 @@ namespace NorvoNo
                             VerticalOptions = LayoutOptions.Start,
                             ColumnSpacing = 0,
                             RowSpacing = 0,
-                            RowDefinitions = ToRowDefinitions<Row>(new Dictionary<Row, GridLength>()
+                            RowDefinitions = DictRowHelpers.ToRowDefinitions<Row>(new Dictionary<Row, GridLength>()
                             {
                                 [Row.Segments] = GridLength.Auto,
                                 [Row.Shadow] = new GridLength(1, GridUnitType.Absolute),

@@ -357,7 +357,7 @@ namespace NorvoNo
                 // Search turns on automatically at 20 or more top-level entries, counted before
                 // VisibleKeys filtering; in grouped sources that counts groups.
                 var canSearch = ItemsSource.Cast<object>().Count() >= 20 || CanSearch;
-                var itemsSource = ItemsSource.Filter(VisibleKeys);
+                var itemsSource = ItemsSource.Filter<TKey, TValue>(VisibleKeys);
                 // Matching against the filtered list means a selected key hidden by VisibleKeys is
                 // not preselected.
                 var selectedItem = FindMatch(SelectedKey, itemsSource);

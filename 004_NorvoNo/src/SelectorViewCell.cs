@@ -26,7 +26,7 @@ namespace NorvoNo
                 VerticalTextAlignment = TextAlignment.Center
             }
             .Bind(Label.TextProperty, ".", converter: valueConverter)
-            .Bind(VisualElement.BackgroundColorProperty, nameof(IsSelected), converter: new FuncConverter<bool, Color>(x => x ? PresentationTheme.CustomAppTheme.TouchEffectColor : Color.Transparent));
+            .Bind(VisualElement.BackgroundColorProperty, nameof(ItemHolder.IsSelected), converter: new FuncConverter<bool, Color>(x => x ? PresentationTheme.CustomAppTheme.TouchEffectColor : Color.Transparent));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
+using CSharpForMarkup;
 
 namespace NorvoNo
 {
@@ -19,7 +20,7 @@ namespace NorvoNo
 			// base view has already added. Only one of them is visible, depending on edit mode.
 			contentStackLayout.Children.Insert(0,new Button
 			{
-				Text = Device.RuntimePlatform == Device.iOS ? AppResources.AddAttachment.ToLocalized() : $"   {AppResources.AddAttachment.ToLocalized()}   ",
+				Text = Device.RuntimePlatform == Device.iOS ? ResourceName.AddAttachment.ToLocalized() : $"   {ResourceName.AddAttachment.ToLocalized()}   ",
 				Command = new Command(async () => await AsyncAddAttachment()),
 				HorizontalOptions = LayoutOptions.StartAndExpand,
 				IsVisible = isEditMode,
@@ -28,7 +29,7 @@ namespace NorvoNo
 
 			contentStackLayout.Children.Insert(1,new Label
 			{
-				Text = AppResources.YouCanAttachFilesBelow.ToLocalized(),
+				Text = ResourceName.YouCanAttachFilesBelow.ToLocalized(),
 				TextColor = PresentationTheme.CustomAppTheme.TextColorSecondary,
 				FontSize = PresentationTheme.CustomAppTheme.FontSizeMicro,
 				HorizontalOptions = LayoutOptions.Start,
@@ -53,7 +54,7 @@ namespace NorvoNo
 			return (viewModel.SelectedFileAttachments.Sum(x => x.FileSizeBytes) + newFileSize) / (1024 * 1024) > fileAttachmentsLimitMb;
 		}
 		
-		protected override string ExceedsLimitMessage => string.Format(AppResources.AttachmentTotalSizeLimitReached.ToLocalized(), fileAttachmentsLimitMb);
+		protected override string ExceedsLimitMessage => string.Format(ResourceName.AttachmentTotalSizeLimitReached.ToLocalized(), fileAttachmentsLimitMb);
 
 		protected override void OnDeleteFileAttachment(EmailFileAttachment remove)
 		{

@@ -16,7 +16,7 @@ namespace NorvoNo
         /// Convert an object to JSON string
         /// </summary>
         /// <typeparam name="T">Record type</typeparam>
-        public static string ObjectToJson<T>(T entity)
+        public static string ObjectToJson<T>(this T entity)
         {
             // Compact output with dates written as "yyyy-MM-dd HH:mm:ss" and decimals passed
             // through DecimalFormatConverter.
@@ -37,7 +37,7 @@ namespace NorvoNo
         /// Converts JSON string into a C# entity, Use when backend does not return Alrivan API compatible structures
         /// </summary>
         /// <typeparam name="T">Record type</typeparam>
-        public static T JsonToObject<T>(string json)
+        public static T JsonToObject<T>(this string json)
         {
             // Parse failures are not caught here; JsonToAuthEligibility and JsonToSignupResult
             // wrap this call to return null instead.
@@ -59,7 +59,7 @@ namespace NorvoNo
 
             try
             {
-                var result = json.ReadList<T>();
+                var result = AlrivanJsonParsers.ReadList<T>(json);
 
                 return result;
             }
@@ -83,7 +83,7 @@ namespace NorvoNo
             // ReadSingle, and any exception it throws is reported and turns into null.
             try
             {
-                return json.ReadSingle<T>();
+                return AlrivanJsonParsers.ReadSingle<T>(json);
             }
             catch (Exception ex)
             {
@@ -98,7 +98,7 @@ namespace NorvoNo
         /// <typeparam name="T">Record type</typeparam>
         public static void PostProcessRecord<T>(T record)
         {
-            record.InitializeApiResponse();
+            AlrivanJsonParsers.InitializeApiResponse(record);
         }
 
         static bool ValidateListFromJson<T>(List<T> list, string json, Action<List<T>> postProcessAction = null)

@@ -1,6 +1,7 @@
 using NorvoNo.Reference;
 using System.Collections.Generic;
 using Xamarin.Forms;
+using CSharpForMarkup;
 using System;
 
 namespace NorvoNo

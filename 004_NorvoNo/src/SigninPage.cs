@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using CSharpForMarkup;
 using NorvoNo.Reference;
-using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -73,7 +72,7 @@ namespace NorvoNo
             if (IsIOS)
             {
                 signInGrid.Children.Add(AuthPageControlFactory.CreateLoginOptionView(
-                                            SvgImageSource.FromSvgFile("apple_icon.svg", new Size(44,44), tintColor: PresentationTheme.CustomAppTheme.TextColorPrimary),
+                                            SvgImageSource.FromSvgFile("apple_icon.svg", new Size(44,44), tint: PresentationTheme.CustomAppTheme.TextColorPrimary),
                                             ResourceName.Login_AppleLoginButtonTitle.ToLocalized())
                                         .Assign(out signinAppleButton)
                                         .Row(Row.Apple)
@@ -337,7 +336,7 @@ namespace NorvoNo
                                      HorizontalOptions = LayoutOptions.End,
                                      VerticalOptions = LayoutOptions.Center,
                                      Command = new Command(() => passwordEntry.IsPassword = !passwordEntry.IsPassword)
-                                 }.Bind<ImageButton, bool, ImageSource>(ImageButton.SourceProperty, nameof(passwordEntry.IsPassword), x => x ? SvgImageSource.FromSvgIcon("eye-off", new Size(24, 24), tintColor: PresentationTheme.CustomAppTheme.TextColorSecondary) : SvgImageSource.FromSvgIcon("eye", new Size(24, 24), tintColor: PresentationTheme.CustomAppTheme.TextColorSecondary))
+                                 }.Bind<ImageButton, bool, ImageSource>(ImageButton.SourceProperty, nameof(passwordEntry.IsPassword), x => x ? SvgImageSource.FromSvgIcon("eye-off", new Size(24, 24), tint: PresentationTheme.CustomAppTheme.TextColorSecondary) : SvgImageSource.FromSvgIcon("eye", new Size(24, 24), tint: PresentationTheme.CustomAppTheme.TextColorSecondary))
                             },
                         }.Row(Row.Password)
                          .Col(0, 3),

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using System;
 using System.Collections.Generic;
 using NorvoNo.BL;

@@ -727,6 +727,14 @@ namespace NorvoNo
         }
 
         /// <summary>
+        /// string.Format with this text as the format, so it reads after ToLocalized.
+        /// </summary>
+        public static string XStringFormat(this string format, params object[] args)
+        {
+            return string.Format(format, args);
+        }
+
+        /// <summary>
         /// Ordinal equality; two nulls match.
         /// </summary>
         public static bool Matches(this string value, string toMatch, bool ignoreCase = false)

@@ -1,7 +1,5 @@
 using System;
 using NorvoNo.Presentation;
-using Xamarin.CommunityToolkit.Converters;
-using Xamarin.CommunityToolkit.Extensions;
 
 namespace NorvoNo
 {

@@ -33,7 +33,7 @@ namespace NorvoNo
                             // matches the label.
                             VerticalOptions = LayoutOptions.Center,
                             HorizontalOptions = LayoutOptions.Start,
-                            Source = SvgImageSource.FromSvgIcon("tag-outline", new Size(24, 24), tintColor: PresentationTheme.CustomAppTheme.TextColorPrimary)
+                            Source = SvgImageSource.FromSvgIcon("tag-outline", new Size(24, 24), tint: PresentationTheme.CustomAppTheme.TextColorPrimary)
                         },
                         new Label()
                         {

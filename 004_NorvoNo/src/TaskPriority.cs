@@ -8,6 +8,7 @@ namespace NorvoNo
     {
         Low = 1,
         Medium = 2,
-        High = 3
+        High = 3,
+        Normal = Medium
     }
 }

@@ -140,12 +140,12 @@ namespace NorvoNo
 				UpdateChildVisiblity();
 				OnModified?.Invoke();
 			});
-			stageElement = SelectionInputEditRenderItemView<long?, PipelineStage>.Create(ResourceName.PIPELINE.ToLocalized(), null, null, x =>
+			stageElement = SelectionInputEditRenderItemView<long?, PipelineStage>.Create<long?, PipelineStage>(ResourceName.PIPELINE.ToLocalized(), null, null, x =>
 			{
 				UpdateChildVisiblity();
 				OnModified?.Invoke();
 			});
-			milestoneElement = SelectionInputEditRenderItemView<long?, Milestone>.Create(ResourceName.MILESTONE.ToLocalized(), null, null, x =>
+			milestoneElement = SelectionInputEditRenderItemView<long?, Milestone>.Create<long?, Milestone>(ResourceName.MILESTONE.ToLocalized(), null, null, x =>
 			{
 				UpdateChildVisiblity();
 				OnModified?.Invoke();

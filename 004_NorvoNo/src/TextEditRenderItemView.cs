@@ -35,12 +35,11 @@ namespace NorvoNo
             {
                 RowSpacing = 0,
                 ColumnSpacing = 0,
-                RowDefinitions = {
+                RowDefinitions =
                     new Dictionary<Row, GridLength>{
                         { Row.Title, GridLength.Auto},
                         { Row.Value, GridLength.Auto},
                     }.ToRowDefinitions<Row>(),
-                },
                 Children = {
                     new Label
                     {
@@ -51,7 +50,7 @@ namespace NorvoNo
                     .Assign(out titleView)
                     .Row(Row.Title),
 
-                    new Entry
+                    CreateValueRow(new Entry
                     {
                         TextColor = PresentationTheme.CustomAppTheme.TextColorPrimary,
                         PlaceholderColor = PresentationTheme.CustomAppTheme.TextColorTertiary,
@@ -60,8 +59,8 @@ namespace NorvoNo
                     }.Margin(0)
                     .Font(size: FormThemes.EntryFieldTextSize)
                     .FillExpandH()
-                    .Assign(out valueView)
-                    .CreateValueRow(out editFieldHelpView, out helpIconStackLayout, out editFieldRequiredView)
+                    .Assign(out valueView),
+                    out editFieldHelpView, out helpIconStackLayout, out editFieldRequiredView)
                     .Row(Row.Value),
 
                     new EditFieldErrorView

@@ -54,7 +54,7 @@ namespace NorvoNo
 		public event Action ModelLoaded;
 		public event Action MoreConversationsLoaded;
 
-		public TicketDetailsPage(TicketDetailsViewModel viewModel, DetailHeaderInfo placeholderHeaderInfo) : base()
+		public TicketDetailsPage(TicketDetailsViewModel viewModel, DetailHeaderInfo placeholderHeaderInfo = null) : base()
 		{
 			this.SetSafeAreas();
 
@@ -374,7 +374,7 @@ namespace NorvoNo
 			{
 				ToolbarItems.Add(new ToolbarItem
 				{
-					IconImageSource = SvgImageSource.FromSvgFile("edit_black_24dp.svg", new Size(24, 24), tintColor: PresentationTheme.CustomAppTheme.AccentColor),
+					IconImageSource = SvgImageSource.FromSvgFile("edit_black_24dp.svg", new Size(24, 24), tint: PresentationTheme.CustomAppTheme.AccentColor),
 					Text = ResourceName.Edit.ToLocalized(),
 					Command = new Command(OnEdit),
 					AutomationId = AutomationIds.Details_EditButton
@@ -615,7 +615,7 @@ namespace NorvoNo
 					HeightRequest = 18,
 					Content = new Image
 					{
-						Source = SvgImageSource.FromSvgIcon(ViewModel.IconName, new Size(18, 18), tintColor: PresentationTheme.CustomAppTheme.TextColorSecondary)
+						Source = SvgImageSource.FromSvgIcon(ViewModel.IconName, new Size(18, 18), tint: PresentationTheme.CustomAppTheme.TextColorSecondary)
 					}
 				},
 				Constraint.RelativeToParent(p => p.Width - 20),
@@ -1348,7 +1348,7 @@ namespace NorvoNo
 						{
 							Margin = new Thickness(0, 0, FormThemes.FroalaToolbarHorizontalPadding, 0),
 							Padding = FormThemes.FroalaToolbarButtonPadding,
-							Source = SvgImageSource.FromSvgIcon("flash-auto", new Size(24, 24), tintColor: PresentationTheme.CustomAppTheme.RichTextToolbarIconColor),
+							Source = SvgImageSource.FromSvgIcon("flash-auto", new Size(24, 24), tint: PresentationTheme.CustomAppTheme.RichTextToolbarIconColor),
 							Command = new Command(() =>
 							{
 								// The macro picker is opened after the reply pane exists, because

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BL = NorvoNo.BL;
+using NorvoNo.BL;
 using NorvoNo.ViewModels;
 
 namespace NorvoNo
@@ -399,7 +400,7 @@ namespace NorvoNo
 
         public virtual void SaveEdit(List<BL.EditField> fields)
         {
-            Glider.API.SaveEdit(AlrivanServices.UserSettings.ApiKey, this.FullObjectType, Glider.HttpMethod.Put, fields);
+            Glider.API.SaveEdit(AlrivanServices.UserSettings.ApiKey, this.FullObjectType, HttpMethod.Put, fields);
         }
 
         public ReplyViewModel Reply { get; set; }

@@ -73,7 +73,7 @@ namespace NorvoNo
             whoIsViewingSection = new ToggleStateView
             {
                 Padding = 0,
-                Header = "label_detail_title_is_currently_viewing".ToLocalized(FullObjectType.ToSingularLabel()).ToUpperInvariant(),
+                Header = string.Format("label_detail_title_is_currently_viewing".ToLocalized(), FullObjectType.ToSingularLabel()).ToUpperInvariant(),
                 IsVisible = false,
                 Content = new StackLayout
                 {

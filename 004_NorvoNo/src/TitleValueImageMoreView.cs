@@ -118,7 +118,7 @@ namespace NorvoNo
 			{
 				// HTML is stripped and surrounding whitespace trimmed, so a value that is only
 				// markup or spaces counts as empty.
-				titleLabel.Text = value?.StripHTML(keepWhiteSpaces: true)?.Trim();
+				titleLabel.Text = value?.StripHTML(removeLineBreaks: false)?.Trim();
 				UpdateValueVisibility();
 			}
 
@@ -129,7 +129,7 @@ namespace NorvoNo
 			get => valueLabel.Text;
 			set
 			{
-				valueLabel.Text = value?.StripHTML(keepWhiteSpaces: true)?.Trim();
+				valueLabel.Text = value?.StripHTML(removeLineBreaks: false)?.Trim();
 				UpdateValueVisibility();
 			}
 		}

@@ -7,6 +7,7 @@ using System.Net.Http.Headers;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using Task = System.Threading.Tasks.Task;
 using NorvoNo.BL;
 using NorvoNo.Glider;
 using Newtonsoft.Json;
@@ -54,7 +55,7 @@ namespace NorvoNo
                 // The header is set on the shared client's defaults, so concurrent calls with
                 // different keys would overwrite each other.
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic",
-                    batch.EVENTS.First().ApiKey.ToBase64EncodedAuthString());
+                    batch.EVENTS.First().ApiKey.ToBase64EncodedAuthString(true));
 
                 var currentTimeoutMilliseconds = UserAnalyticsDefaults.StartingBackoffMilliseconds;
                 var statusCode = -1;

@@ -54,10 +54,10 @@ namespace NorvoNo
 			ImageSource iconSource = null;
 
 			if (!string.IsNullOrEmpty(svgFileName)) {
-				iconSource = SvgImageSource.FromSvgFile (svgFileName, size: new Size(24, 24), color: PresentationTheme.CustomAppTheme.RichTextToolbarIconColor);
+				iconSource = SvgImageSource.FromSvgFile (svgFileName, renderSize: new Size(24, 24), tint: PresentationTheme.CustomAppTheme.RichTextToolbarIconColor);
 			}
 			if (!string.IsNullOrWhiteSpace (iconName)) {
-				iconSource = SvgImageSource.FromSvgIcon (iconName, iconSize: new Size(24, 24), color: PresentationTheme.CustomAppTheme.RichTextToolbarIconColor);
+				iconSource = SvgImageSource.FromSvgIcon (iconName, renderSize: new Size(24, 24), tint: PresentationTheme.CustomAppTheme.RichTextToolbarIconColor);
 			}
 			if (!string.IsNullOrEmpty (fileName))
 			{

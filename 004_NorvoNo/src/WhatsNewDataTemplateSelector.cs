@@ -194,7 +194,7 @@ namespace NorvoNo
 			{
 				result.Children.Add(new Button
 				{
-					Text = LocalizedResources.WhatsNewAllowScheduleExactAlarmCta.ToLocalized(),
+					Text = ResourceName.WhatsNewAllowScheduleExactAlarmCta.ToLocalized(),
 					TextColor = PresentationTheme.CustomAppTheme.AccentColor,
 					HorizontalOptions = LayoutOptions.Center,
 					FontSize = 20,
@@ -211,7 +211,7 @@ namespace NorvoNo
 				result.Children.Add(new Button
 				{
 					AutomationId = AutomationIds.EnableNotifications_NotNow,
-					Text = LocalizedResources.NotNow.ToLocalized(),
+					Text = ResourceName.NotNow.ToLocalized(),
 					TextColor = PresentationTheme.CustomAppTheme.TextColorSecondary,
 					FontSize = 20,
 					FontAttributes = FontAttributes.Bold,
@@ -254,8 +254,8 @@ namespace NorvoNo
 		{
 			var instructionsPage = new EnableSettingInstructionsPage
 			{
-				Header = LocalizedResources.NoWhatsNewNotificationsSettingsHeader.ToLocalized(),
-				EnableInstructions = LocalizedResources.NoWhatsNewNotificationsSettingsText.ToLocalized(),
+				Header = ResourceName.NoWhatsNewNotificationsSettingsHeader.ToLocalized(),
+				EnableInstructions = ResourceName.NoWhatsNewNotificationsSettingsText.ToLocalized(),
 			};
 
 			instructionsPage.OkTapped += async () =>
@@ -280,10 +280,10 @@ namespace NorvoNo
 		{
             if (!registrationService.CanConfigure)
             {
-                return LocalizedResources.OpenAppSettings.ToLocalized().ToUpperInvariant();
+                return ResourceName.OpenAppSettings.ToLocalized().ToUpperInvariant();
             }
 
-			return LocalizedResources.EnableNotifications.ToLocalized().ToUpperInvariant();
+			return ResourceName.EnableNotifications.ToLocalized().ToUpperInvariant();
 		}
 
 		private void ShowRegistrationErrorsIfAny(PushRegistrationService registrationService)
@@ -298,7 +298,7 @@ namespace NorvoNo
                 // The dialog is skipped under UI tests, but the message is still cleared.
                 if (!PlatformResolver.IsUITest)
                 {
-                    DialogPresenter.Show(LocalizedResources.Error.ToLocalized(), message);
+                    DialogPresenter.Show(ResourceName.Error.ToLocalized(), message);
                 }
             }
 		}
@@ -310,7 +310,7 @@ namespace NorvoNo
 
 			result.Children.Add(new Label
 			{
-				Text = LocalizedResources.LearnMore.ToLocalized().ToUpperInvariant(),
+				Text = ResourceName.LearnMore.ToLocalized().ToUpperInvariant(),
 				TextColor = PresentationTheme.CustomAppTheme.AccentColor,
 				HorizontalTextAlignment = TextAlignment.Center,
 				HorizontalOptions = LayoutOptions.Center,

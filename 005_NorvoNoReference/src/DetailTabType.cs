@@ -8,6 +8,18 @@ namespace NorvoNo.Reference
 		Detail,
 		Related,
 		Milestone,
-		Activity
+		Activity,
+		Unknown,
+		// Other names the app uses for the tabs above.
+		Details = Detail,
+		Data = Detail,
+		Summary = Detail,
+		Default = Detail,
+		RelatedItems = Related,
+		LinkedObjects = Related,
+		Milestones = Milestone,
+		Overview = Milestone,
+		Activities = Activity,
+		Messages = Activity
 	}
 }

@@ -33,6 +33,22 @@ namespace NorvoNo.Reference
 		Milestone,
 		Entity,
 		File,
-		XeroDocument
+		XeroDocument,
+		All,
+		Appointment,
+		BusinessCard,
+		Calendar,
+		CalendarSubscription,
+		DeviceEvent,
+		Insights,
+		List,
+		ObjectDefinitionRecord,
+		PendingFileAttachment,
+		Process,
+		Product,
+		Quotation,
+		Relationship,
+		Workflow,
+		Notification
 	}
 }

@@ -7,6 +7,8 @@ namespace NorvoNo.Reference
 	{
 		Default,
 		Ascending,
-		Descending
+		Descending,
+		None = Default,
+		Unspecified = Default
 	}
 }

@@ -14,6 +14,16 @@ namespace NorvoNo.Reference
 		TestPassed,
 		TestFailed,
 		TestIgnoredViaAttribute,
-		TestIgnoredViaException
+		TestIgnoredViaException,
+		// The names the in-app test runner uses for the results above.
+		ErrorsInTestFixture = UnableToCreateTestFixture,
+		FailedToFindTestMethod = UnableToFindTest,
+		FailureInTestFixtureSetup = TestFixtureSetupFailed,
+		FailureInTestFixtureTearDown = TestFixtureTearDownFailed,
+		SetUptFailed = TestSetupFailed,
+		Passed = TestPassed,
+		Failed = TestFailed,
+		Ignored = TestIgnoredViaAttribute,
+		Skipped = TestIgnoredViaException
 	}
 }

@@ -14,7 +14,7 @@ namespace NorvoNo.BL
     [EndPoint("CloudFileAttachments")]
     [ProtoContract]
 	[JsonObject(MemberSerialization.OptOut)]
-	public class CloudFileAttachment : BusinessEntityBase, IAttachment
+	public class CloudFileAttachment : BusinessEntityBase, IAttachment, IAdvancedSecurable
     {
         [ProtoMember(1)]
         [MasterKey]

@@ -10,7 +10,7 @@ namespace NorvoNo.BL
 	[Serializable]
 	 [NorvoNo.Glider.EndPoint("Currencies")]
 	 [NorvoNo.Glider.Parser(AutoGenerateID = true)]
-   	public class Currency : NorvoNo.BL.Contracts.BusinessEntityBase
+   	public class Currency : NorvoNo.BL.Contracts.BusinessEntityBase, NorvoNo.BL.Contracts.IEntityId
 	{
 		#region Properties
 
@@ -44,6 +44,15 @@ namespace NorvoNo.BL
 			{
 				CURRENCY_CODE = value;
 			}
+		}
+
+		/// <summary>
+		/// Currencies are told apart by their code; the numeric id is the generated ID.
+		/// </summary>
+		public long EntityId
+		{
+			get { return ID; }
+			set { ID = value; }
 		}
 
 		#endregion

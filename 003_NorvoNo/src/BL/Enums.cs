@@ -88,7 +88,17 @@ namespace NorvoNo.BL
         RunAppConnectRecipe,
         UnmarkAsSpam,
         Approve,
-        MarkAsSpam
+        MarkAsSpam,
+        // Action types as the server names them in BULK_OPTIONS.
+        EDIT,
+        APPLY_MACRO,
+        RECORD_OWNER,
+        DELETE,
+        ADD_TAGS,
+        ADD_LINKS,
+        ADD_NOTES,
+        OWNER,
+        ACCEPT_QUEUE_LEADS
     }
 
     /// <summary>
@@ -109,7 +119,12 @@ namespace NorvoNo.BL
     {
         Now = 0,
         In3Hours = 1,
-        Custom = 2
+        Custom = 2,
+        // The names the send-email options use for the same three choices.
+        None = Now,
+        Delay = In3Hours,
+        Specific = Custom,
+        ScheduleDate = Custom
     }
 
     /// <summary>
@@ -152,7 +167,22 @@ namespace NorvoNo.BL
         MULTISELECT,
         PERCENT,
         IMAGE,
-        CURRENCYCODE
+        CURRENCYCODE,
+        AVATAR,
+        CHECKBOX,
+        COLOR_HEX,
+        CURRENCY,
+        LINK_EMAIL,
+        LOOKUP_SMALL,
+        MULTILINE_TEXT,
+        NUMBER,
+        PERCENTAGE,
+        STANDARD_ENTITY_LOOKUP,
+        STANDARD_LOOKUP,
+        TEXTAREA,
+        UNHANDLED,
+        YEAR,
+        YES_NO
     }
 
     /// <summary>
@@ -179,7 +209,23 @@ namespace NorvoNo.BL
         BeforeOrOn,
         AfterOrOn,
         IsChecked,
-        IsNotChecked
+        IsNotChecked,
+        // Other spellings of the operators above; the parse ignores case, so they share values.
+        NotEqual = NotEquals,
+        LessThan = SmallerThan,
+        GreaterThanOrEquals = GreaterOrEqualTo,
+        LessThanOrEquals = SmallerOrEqualTo,
+        DoesNotContain = NotContaining,
+        Startswith = StartsWith,
+        Endswith = EndsWith,
+        Isempty = Empty,
+        Notempty = HasValue,
+        IsTrue = IsChecked,
+        IsFalse = IsNotChecked,
+        Hasselections,
+        IncludesAnyOf,
+        NotGreaterThan,
+        NotLessThan
     }
 
     /// <summary>
@@ -200,7 +246,16 @@ namespace NorvoNo.BL
         DATETIME,
         LOOKUPRELATIONSHIP,
         PERCENT,
-        MULTISELECT
+        MULTISELECT,
+        Number,
+        Double,
+        CheckBox,
+        Time,
+        MultiCheckBox,
+        // The parse ignores case, so these share the values of the same names above.
+        Text = TEXT,
+        Dropdown = DROPDOWN,
+        DateTime = DATETIME
     }
 
     public interface ICategory
@@ -304,7 +359,14 @@ namespace NorvoNo.BL
         NoRecords,
         Success,
         RecordLimitReached,
-        Error
+        Error,
+        OverLimitReached,
+        // Other names the import screen and its view model use for the statuses above.
+        None = NotAvailable,
+        NothingToImport = NoRecords,
+        LimitReached = RecordLimitReached,
+        ImportFailure = Error,
+        MaxLimitReached = OverLimitReached
     }
 
     /// <summary>
@@ -332,7 +394,17 @@ namespace NorvoNo.BL
         ChangeToContact,
         ConvertLead,
         MoveTicketToSpam,
-        AddTicket
+        AddTicket,
+        AddNew_Contact,
+        AddNew_Opportunity,
+        AddNew_Project,
+        AddNew_Ticket,
+        AddNewCase,
+        AddNewOpportunity,
+        ChangeTo_Contact,
+        ChangeTo_Lead,
+        ManageDocumentEmail,
+        MarkTask
     }
 
     /// <summary>
@@ -347,7 +419,14 @@ namespace NorvoNo.BL
         HideField,
         HideSection,
         MarkAsRequired,
-        MarkAsNotRequired
+        MarkAsNotRequired,
+        // Action types as the server names them in layout rules.
+        SHOW,
+        HIDE,
+        COLLAPSE_SECTION,
+        UNCOLLAPSE_SECTION,
+        SET_REQUIRED,
+        UNSET_REQUIRED
     }
 
     /// <summary>
@@ -357,7 +436,8 @@ namespace NorvoNo.BL
     {
         Open = 0,
         Closed = 1,
-        Unknown = -1
+        Unknown = -1,
+        Converted = 2
     }
 
     /// <summary>
@@ -387,7 +467,8 @@ namespace NorvoNo.BL
     {
         LOGIN = 0,
         PASSWORD_CHANGE_REQUEST = 1,
-        PASSWORD_CHANGE = 2
+        PASSWORD_CHANGE = 2,
+        USER_SIGNIN = 3
     }
 
     /// <summary>
@@ -405,6 +486,7 @@ namespace NorvoNo.BL
         Bimonthly = 6,
         Quarterly = 7,
         Sixmonthly = 8,
-        Yearly = 9
+        Yearly = 9,
+        NONREPEATING = None
     }
 }

@@ -86,7 +86,7 @@ namespace NorvoNo.BL
     [ProtoContract]
     [JsonObject(MemberSerialization.OptOut)]
     [EndPoint("GoogleDriveFileAttachments")]
-    public class GoogleDriveFileAttachment : BusinessEntityBase, IAttachment
+    public class GoogleDriveFileAttachment : BusinessEntityBase, IAttachment, IAdvancedSecurable
     {
         [ProtoMember(1)]
         [MasterKey]

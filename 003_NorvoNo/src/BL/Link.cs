@@ -22,7 +22,7 @@ namespace NorvoNo.BL
     [Serializable]
     [ProtoContract]
     [JsonObject( MemberSerialization.OptIn )]
-    public class Link : BusinessEntityBase, ILink
+    public class Link : BusinessEntityBase, ILink, IGenericLink
     {
         [ProtoMember( 1 )]
         [MasterKey]

@@ -16,7 +16,7 @@ namespace NorvoNo.BL
     [EndPoint( "Milestones" )]
     [Serializable]
     [ProtoContract]
-    public class Milestone : BusinessEntityBase, IVersionedEntity
+    public class Milestone : BusinessEntityBase, IVersionedEntity, IEntityId
     {
         [ProtoMember( 1 )]
         [MasterKey]

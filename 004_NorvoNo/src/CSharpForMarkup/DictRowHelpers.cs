@@ -10,7 +10,7 @@ namespace CSharpForMarkup {
         /// Rows follow enum order, not insertion order; gaps in enum values are not filled, so
         /// {Header=0, Body=2} gives two rows with Body at index 1.
         /// </summary>
-        public static RowDefinitionCollection ToRowDefinitions<TEnum>(this Dictionary<TEnum, GridLength> dict) where TEnum : IConvertible {
+        public static RowDefinitionCollection ToRowDefinitions<TEnum>(Dictionary<TEnum, GridLength> dict) where TEnum : IConvertible {
             var rowDefinitions = new RowDefinitionCollection();
 
             foreach (var kv in dict.OrderBy(x => x.Key)) {
@@ -20,7 +20,7 @@ namespace CSharpForMarkup {
             return rowDefinitions;
         }
 
-        public static ColumnDefinitionCollection ToColumnDefinitions<TEnum>(this Dictionary<TEnum, GridLength> dict) where TEnum : IConvertible {
+        public static ColumnDefinitionCollection ToColumnDefinitions<TEnum>(Dictionary<TEnum, GridLength> dict) where TEnum : IConvertible {
             var columnDefinitions = new ColumnDefinitionCollection();
 
             foreach (var kv in dict.OrderBy(x => x.Key)) {

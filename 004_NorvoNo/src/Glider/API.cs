@@ -3249,7 +3249,7 @@ namespace NorvoNo.Glider
             // continuation off the captured context, so a caller on the UI thread does not
             // deadlock waiting for it. The call still blocks that thread until the request
             // completes.
-            return APIRequestHandler.APIRequest<TRequest, TResponse>(
+            return AlrivanServices.APIRequestHandler.APIRequest<TRequest, TResponse>(
                 apiKey,
                 requestUrl, 
                 method,

@@ -7,6 +7,7 @@ namespace NorvoNo.Glider
     {
         Manual,
         UseMine,
-        UseTheirs
+        UseTheirs,
+        CreateConflict = Manual
     }
 }

@@ -276,7 +276,7 @@ namespace NorvoNo.Glider
 			ForegroundRunner.Post (() => AlrivanServices.ToastProvider.ShowToast (ResourceName.FetchingDataFromInternetError.ToLocalized ()));
 		}
 
-		protected readonly static HTTPRequestParameters fetchDataRequestParameters = new HTTPRequestParameters (allowRetry: false) { Timeout = 100000 };
+		protected readonly static HTTPRequestParameters fetchDataRequestParameters = new HTTPRequestParameters () { Timeout = 100000 };
 
 		protected virtual IList<T> GetItems (APICollectionParameters collectionParameters, APIResponseHeaders responseHeaders)
 		{

@@ -62,7 +62,7 @@ namespace NorvoNo.Glider
 
     public static class ORMUtilities
     {
-        public static bool IsForeignKeyProperty<TForeign>(PropertyInfo property)
+        public static bool IsForeignKeyProperty<TForeign>(this PropertyInfo property)
         {
             return property.GetCustomAttributes<ForeignKeyAttribute>().FirstOrDefault(item => item.TableType == typeof(TForeign)) != null;
         }

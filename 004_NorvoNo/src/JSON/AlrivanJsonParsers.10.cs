@@ -39,7 +39,7 @@ namespace NorvoNo.JSON
 
 		public List<OrganisationEmailDomain> ReadListOfOrganisationEmailDomain()
 		{
-			return ReadList(ReadFieldOfOrganisationEmailDomain);
+			return ReadList<OrganisationEmailDomain>(ReadFieldOfOrganisationEmailDomain);
 		}
 
 		private bool ReadFieldOfOrganisationLink(string field, OrganisationLink x)
@@ -78,7 +78,7 @@ namespace NorvoNo.JSON
 
 		public List<OrganisationLink> ReadListOfOrganisationLink()
 		{
-			return ReadList(ReadFieldOfOrganisationLink);
+			return ReadList<OrganisationLink>(ReadFieldOfOrganisationLink);
 		}
 
 		private bool ReadFieldOfOrganisationTag(string field, OrganisationTag x)
@@ -102,7 +102,7 @@ namespace NorvoNo.JSON
 
 		public List<OrganisationTag> ReadListOfOrganisationTag()
 		{
-			return ReadList(ReadFieldOfOrganisationTag);
+			return ReadList<OrganisationTag>(ReadFieldOfOrganisationTag);
 		}
 
 		private bool ReadFieldOfPermissions(string field, Permissions x)
@@ -132,7 +132,7 @@ namespace NorvoNo.JSON
 
 		public List<Permissions> ReadListOfPermissions()
 		{
-			var x = ReadList(ReadFieldOfPermissions);
+			var x = ReadList<Permissions>(ReadFieldOfPermissions);
 			// ReadList may return null, as the check shows, so the null case is passed straight
 			// back to the caller.
 			if (x != null)
@@ -193,7 +193,7 @@ namespace NorvoNo.JSON
 
 		public List<Pipeline> ReadListOfPipeline()
 		{
-			return ReadList(ReadFieldOfPipeline);
+			return ReadList<Pipeline>(ReadFieldOfPipeline);
 		}
 
 		private bool ReadFieldOfPipelineStage(string field, PipelineStage x)
@@ -236,7 +236,7 @@ namespace NorvoNo.JSON
 
 		public List<PipelineStage> ReadListOfPipelineStage()
 		{
-			return ReadList(ReadFieldOfPipelineStage);
+			return ReadList<PipelineStage>(ReadFieldOfPipelineStage);
 		}
 
 		private bool ReadFieldOfProject(string field, Project x)
@@ -364,7 +364,7 @@ namespace NorvoNo.JSON
 
 		public List<Project> ReadListOfProject()
 		{
-			var x = ReadList(ReadFieldOfProject);
+			var x = ReadList<Project>(ReadFieldOfProject);
 			if (x != null)
 			{
 				foreach (var itemOfX in x)
@@ -453,7 +453,7 @@ namespace NorvoNo.JSON
 
 		public List<ProjectCategory> ReadListOfProjectCategory()
 		{
-			return ReadList(ReadFieldOfProjectCategory);
+			return ReadList<ProjectCategory>(ReadFieldOfProjectCategory);
 		}
 
 		/// <summary>
@@ -481,7 +481,7 @@ namespace NorvoNo.JSON
 
 		public List<ProjectTag> ReadListOfProjectTag()
 		{
-			return ReadList(ReadFieldOfProjectTag);
+			return ReadList<ProjectTag>(ReadFieldOfProjectTag);
 		}
 
 		private bool ReadFieldOfProjectWithBulkObject(string field, ProjectWithBulkObject x)
@@ -511,7 +511,7 @@ namespace NorvoNo.JSON
 
 		public List<ProjectWithBulkObject> ReadListOfProjectWithBulkObject()
 		{
-			var x = ReadList(ReadFieldOfProjectWithBulkObject);
+			var x = ReadList<ProjectWithBulkObject>(ReadFieldOfProjectWithBulkObject);
 			if (x != null)
 			{
 				foreach (var itemOfX in x)
@@ -563,7 +563,7 @@ namespace NorvoNo.JSON
 
 		public List<PushNotificationDeviceSettings> ReadListOfPushNotificationDeviceSettings()
 		{
-			return ReadList(ReadFieldOfPushNotificationDeviceSettings);
+			return ReadList<PushNotificationDeviceSettings>(ReadFieldOfPushNotificationDeviceSettings);
 		}
 
 		private bool ReadFieldOfPushNotificationEnabledFlags(string field, PushNotificationEnabledFlags x)
@@ -608,7 +608,7 @@ namespace NorvoNo.JSON
 
 		public List<PushNotificationEnabledFlags> ReadListOfPushNotificationEnabledFlags()
 		{
-			return ReadList(ReadFieldOfPushNotificationEnabledFlags);
+			return ReadList<PushNotificationEnabledFlags>(ReadFieldOfPushNotificationEnabledFlags);
 		}
 
 		private bool ReadFieldOfPushNotificationSettings(string field, PushNotificationSettings x)
@@ -639,7 +639,7 @@ namespace NorvoNo.JSON
 
 		public List<PushNotificationSettings> ReadListOfPushNotificationSettings()
 		{
-			var x = ReadList(ReadFieldOfPushNotificationSettings);
+			var x = ReadList<PushNotificationSettings>(ReadFieldOfPushNotificationSettings);
 			if (x != null)
 			{
 				foreach (var itemOfX in x)
@@ -689,7 +689,7 @@ namespace NorvoNo.JSON
 
 		public List<PushRegistration> ReadListOfPushRegistration()
 		{
-			var x = ReadList(ReadFieldOfPushRegistration);
+			var x = ReadList<PushRegistration>(ReadFieldOfPushRegistration);
 			if (x != null)
 			{
 				foreach (var itemOfX in x)
@@ -740,7 +740,7 @@ namespace NorvoNo.JSON
 
 		public List<PushRegistrationNotificationTypeSettings> ReadListOfPushRegistrationNotificationTypeSettings()
 		{
-			return ReadList(ReadFieldOfPushRegistrationNotificationTypeSettings);
+			return ReadList<PushRegistrationNotificationTypeSettings>(ReadFieldOfPushRegistrationNotificationTypeSettings);
 		}
 
 		private bool ReadFieldOfReferral(string field, Referral x)
@@ -778,7 +778,7 @@ namespace NorvoNo.JSON
 
 		public List<Referral> ReadListOfReferral()
 		{
-			return ReadList(ReadFieldOfReferral);
+			return ReadList<Referral>(ReadFieldOfReferral);
 		}
 
 		/// <summary>

@@ -1,11 +1,5 @@
 using System.Collections.Generic;
-using Collections.Generic;
-using NorvoNo.DataModels;
-using NorvoNo.DataProtocols;
-using NorvoNo.Json;
-using NorvoNo.TS;
 using NorvoNo.BL;
-using NorvoNo.BL.Model;
 namespace NorvoNo.JSON
 {
 	public partial class AlrivanJsonParsers : JsonParserBase

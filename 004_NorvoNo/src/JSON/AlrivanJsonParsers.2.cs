@@ -1,5 +1,6 @@
 using NorvoNo.Reference;
 using NorvoNo;
+using NorvoNo.BL;
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 
 using System.Net.Http;
-using System.Web.Services.Protocols;
 using System.Xml.Serialization;
 
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NorvoNo.Core.Models;
 using NorvoNo.BL;
 using NorvoNo.BL.Contracts;
 

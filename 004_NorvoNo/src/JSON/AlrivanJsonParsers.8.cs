@@ -57,7 +57,7 @@ namespace NorvoNo.JSON
 		{
 			// ReadList may return null, so each list is initialized only when one was actually
 			// read.
-			var list = ReadList(ReadFieldOfLeadStatus);
+			var list = ReadList<LeadStatus>(ReadFieldOfLeadStatus);
 			if (list != null)
 				foreach (var x in list)
 					InitializeApiResponse(x);
@@ -98,7 +98,7 @@ namespace NorvoNo.JSON
 
 		public List<LeadTag> ReadListOfLeadTag()
 		{
-			return ReadList(ReadFieldOfLeadTag);
+			return ReadList<LeadTag>(ReadFieldOfLeadTag);
 		}
 		#endregion
 
@@ -151,7 +151,7 @@ namespace NorvoNo.JSON
 
 		public List<Link> ReadListOfLink()
 		{
-			return ReadList(ReadFieldOfLink);
+			return ReadList<Link>(ReadFieldOfLink);
 		}
 		#endregion
 
@@ -206,7 +206,7 @@ namespace NorvoNo.JSON
 
 		public List<ListHeader> ReadListOfListHeader()
 		{
-			var list = ReadList(ReadFieldOfListHeader);
+			var list = ReadList<ListHeader>(ReadFieldOfListHeader);
 			if (list != null)
 				foreach (var x in list)
 					InitializeApiResponse(x);
@@ -260,7 +260,7 @@ namespace NorvoNo.JSON
 
 		public List<ListHeaderGroup> ReadListOfListHeaderGroup()
 		{
-			var list = ReadList(ReadFieldOfListHeaderGroup);
+			var list = ReadList<ListHeaderGroup>(ReadFieldOfListHeaderGroup);
 			if (list != null)
 				foreach (var x in list)
 					InitializeApiResponse(x);
@@ -350,7 +350,7 @@ namespace NorvoNo.JSON
 		public List<LookupEntityFieldDefinition> ReadListOfLookupEntityFieldDefinition()
 		{
 			// Nothing is read from the reply into ID for field definitions; it is assigned below.
-			var list = ReadList(ReadFieldOfLookupEntityFieldDefinition);
+			var list = ReadList<LookupEntityFieldDefinition>(ReadFieldOfLookupEntityFieldDefinition);
 			if (list != null)
 				foreach (var x in list)
 					InitializeApiResponse(x);
@@ -409,7 +409,7 @@ namespace NorvoNo.JSON
 
 		public List<MacroFields> ReadListOfMacroFields()
 		{
-			var list = ReadList(ReadFieldOfMacroFields);
+			var list = ReadList<MacroFields>(ReadFieldOfMacroFields);
 			if (list != null)
 				foreach (var x in list)
 					InitializeApiResponse(x);
@@ -486,7 +486,7 @@ namespace NorvoNo.JSON
 
 		public List<Milestone> ReadListOfMilestone()
 		{
-			return ReadList(ReadFieldOfMilestone);
+			return ReadList<Milestone>(ReadFieldOfMilestone);
 		}
 		#endregion
 
@@ -516,7 +516,7 @@ namespace NorvoNo.JSON
 
 		public List<MilestoneAddOption> ReadListOfMilestoneAddOption()
 		{
-			return ReadList(ReadFieldOfMilestoneAddOption);
+			return ReadList<MilestoneAddOption>(ReadFieldOfMilestoneAddOption);
 		}
 		#endregion
 
@@ -570,7 +570,7 @@ namespace NorvoNo.JSON
 
 		public List<MilestoneItem> ReadListOfMilestoneItem()
 		{
-			return ReadList(ReadFieldOfMilestoneItem);
+			return ReadList<MilestoneItem>(ReadFieldOfMilestoneItem);
 		}
 		#endregion
 
@@ -600,7 +600,7 @@ namespace NorvoNo.JSON
 
 		public List<MilestoneTabInfo> ReadListOfMilestoneTabInfo()
 		{
-			var list = ReadList(ReadFieldOfMilestoneTabInfo);
+			var list = ReadList<MilestoneTabInfo>(ReadFieldOfMilestoneTabInfo);
 			if (list != null)
 				foreach (var x in list)
 					InitializeApiResponse(x);
@@ -648,7 +648,7 @@ namespace NorvoNo.JSON
 
 		public List<MilestoneTabSection> ReadListOfMilestoneTabSection()
 		{
-			var list = ReadList(ReadFieldOfMilestoneTabSection);
+			var list = ReadList<MilestoneTabSection>(ReadFieldOfMilestoneTabSection);
 			if (list != null)
 				foreach (var x in list)
 					InitializeApiResponse(x);
@@ -693,7 +693,7 @@ namespace NorvoNo.JSON
 
 		public List<NavigationMenuItem> ReadListOfNavigationMenuItem()
 		{
-			return ReadList(ReadFieldOfNavigationMenuItem);
+			return ReadList<NavigationMenuItem>(ReadFieldOfNavigationMenuItem);
 		}
 		#endregion
 
@@ -784,7 +784,7 @@ namespace NorvoNo.JSON
 
 		public List<Note> ReadListOfNote()
 		{
-			var list = ReadList(ReadFieldOfNote);
+			var list = ReadList<Note>(ReadFieldOfNote);
 			if (list != null)
 				foreach (var x in list)
 					InitializeApiResponse(x);

@@ -22,7 +22,7 @@ namespace NorvoNo.JSON
 		{
 			// The list may come back null; the null check keeps a missing list as null rather than
 			// turning it into an empty one.
-			List<EmailPreviewMessage> lst = this.ReadList(ReadFieldOfEmailPreviewMessage);
+			List<EmailPreviewMessage> lst = this.ReadList<EmailPreviewMessage>(ReadFieldOfEmailPreviewMessage);
 			if (lst != null)
 				foreach (EmailPreviewMessage x in lst)
 					InitializeApiResponse(x);
@@ -76,7 +76,7 @@ namespace NorvoNo.JSON
 
 		public List<EmailRecipient> ReadListOfEmailRecipient()
 		{
-			return this.ReadList(ReadFieldOfEmailRecipient);
+			return this.ReadList<EmailRecipient>(ReadFieldOfEmailRecipient);
 		}
 
 		private bool ReadFieldOfEmailSchedule(string field, EmailSchedule x)
@@ -105,7 +105,7 @@ namespace NorvoNo.JSON
 
 		public List<EmailSchedule> ReadListOfEmailSchedule()
 		{
-			return this.ReadList(ReadFieldOfEmailSchedule);
+			return this.ReadList<EmailSchedule>(ReadFieldOfEmailSchedule);
 		}
 
 		private bool ReadFieldOfEmailTag(string field, EmailTag x)
@@ -130,7 +130,7 @@ namespace NorvoNo.JSON
 
 		public List<EmailTag> ReadListOfEmailTag()
 		{
-			return this.ReadList(ReadFieldOfEmailTag);
+			return this.ReadList<EmailTag>(ReadFieldOfEmailTag);
 		}
 
 		private bool ReadFieldOfEmailTemplate(string field, EmailTemplate x)
@@ -174,7 +174,7 @@ namespace NorvoNo.JSON
 
 		public List<EmailTemplate> ReadListOfEmailTemplate()
 		{
-			List<EmailTemplate> lst = this.ReadList(ReadFieldOfEmailTemplate);
+			List<EmailTemplate> lst = this.ReadList<EmailTemplate>(ReadFieldOfEmailTemplate);
 			if (lst != null)
 				foreach (EmailTemplate x in lst)
 					InitializeApiResponse(x);
@@ -224,7 +224,7 @@ namespace NorvoNo.JSON
 
 		public List<EmailTemplateFileAttachment> ReadListOfEmailTemplateFileAttachment()
 		{
-			return this.ReadList(ReadFieldOfEmailTemplateFileAttachment);
+			return this.ReadList<EmailTemplateFileAttachment>(ReadFieldOfEmailTemplateFileAttachment);
 		}
 
 		private bool ReadFieldOfEmailTemplateGroup(string field, EmailTemplateGroup x)
@@ -261,7 +261,7 @@ namespace NorvoNo.JSON
 
 		public List<EmailTemplateGroup> ReadListOfEmailTemplateGroup()
 		{
-			List<EmailTemplateGroup> lst = this.ReadList(ReadFieldOfEmailTemplateGroup);
+			List<EmailTemplateGroup> lst = this.ReadList<EmailTemplateGroup>(ReadFieldOfEmailTemplateGroup);
 			if (lst != null)
 				foreach (EmailTemplateGroup x in lst)
 					InitializeApiResponse(x);

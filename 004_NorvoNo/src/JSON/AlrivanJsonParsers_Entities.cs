@@ -111,7 +111,7 @@ namespace NorvoNo.JSON
 
 		public List<Entity> ReadListOfEntity()
 		{
-			List<Entity> lst = this.ReadList(ReadFieldOfEntity);
+			List<Entity> lst = this.ReadList<Entity>(ReadFieldOfEntity);
 			if (lst != null)
 				foreach (Entity x in lst)
 					InitializeApiResponse(x);
@@ -165,7 +165,7 @@ namespace NorvoNo.JSON
 
 		public List<EntityActionMenuItem> ReadListOfEntityActionMenuItem()
 		{
-			return this.ReadList(ReadFieldOfEntityActionMenuItem);
+			return this.ReadList<EntityActionMenuItem>(ReadFieldOfEntityActionMenuItem);
 		}
 
 		/// <summary>
@@ -245,7 +245,7 @@ namespace NorvoNo.JSON
 
 		public List<EntityField> ReadListOfEntityField()
 		{
-			List<EntityField> lst = this.ReadList(ReadFieldOfEntityField);
+			List<EntityField> lst = this.ReadList<EntityField>(ReadFieldOfEntityField);
 			if (lst != null)
 				foreach (EntityField x in lst)
 					InitializeApiResponse(x);
@@ -349,7 +349,7 @@ namespace NorvoNo.JSON
 
 		public List<EntityFieldDefinition> ReadListOfEntityFieldDefinition()
 		{
-			List<EntityFieldDefinition> lst = this.ReadList(ReadFieldOfEntityFieldDefinition);
+			List<EntityFieldDefinition> lst = this.ReadList<EntityFieldDefinition>(ReadFieldOfEntityFieldDefinition);
 			if (lst != null)
 				foreach (EntityFieldDefinition x in lst)
 					InitializeApiResponse(x);
@@ -396,7 +396,7 @@ namespace NorvoNo.JSON
 
 		public List<EntityFieldDependency> ReadListOfEntityFieldDependency()
 		{
-			List<EntityFieldDependency> lst = this.ReadList(ReadFieldOfEntityFieldDependency);
+			List<EntityFieldDependency> lst = this.ReadList<EntityFieldDependency>(ReadFieldOfEntityFieldDependency);
 			if (lst != null)
 				foreach (EntityFieldDependency x in lst)
 					InitializeApiResponse(x);
@@ -437,7 +437,7 @@ namespace NorvoNo.JSON
 
 		public List<EntityFieldOptionsFilter> ReadListOfEntityFieldOptionsFilter()
 		{
-			return this.ReadList(ReadFieldOfEntityFieldOptionsFilter);
+			return this.ReadList<EntityFieldOptionsFilter>(ReadFieldOfEntityFieldOptionsFilter);
 		}
 
 		/// <summary>
@@ -482,7 +482,7 @@ namespace NorvoNo.JSON
 
 		public List<EntityFieldSubvalue> ReadListOfEntityFieldSubvalue()
 		{
-			return this.ReadList(ReadFieldOfEntityFieldSubvalue);
+			return this.ReadList<EntityFieldSubvalue>(ReadFieldOfEntityFieldSubvalue);
 		}
 
 		private bool ReadFieldOfEntityPricebook(string field, EntityPricebook x)
@@ -513,7 +513,7 @@ namespace NorvoNo.JSON
 
 		public List<EntityPricebook> ReadListOfEntityPricebook()
 		{
-			return this.ReadList(ReadFieldOfEntityPricebook);
+			return this.ReadList<EntityPricebook>(ReadFieldOfEntityPricebook);
 		}
 
 		private bool ReadFieldOfEntityRenderItem(string field, EntityRenderItem x)
@@ -557,7 +557,7 @@ namespace NorvoNo.JSON
 
 		public List<EntityRenderItem> ReadListOfEntityRenderItem()
 		{
-			List<EntityRenderItem> lst = this.ReadList(ReadFieldOfEntityRenderItem);
+			List<EntityRenderItem> lst = this.ReadList<EntityRenderItem>(ReadFieldOfEntityRenderItem);
 			if (lst != null)
 				foreach (EntityRenderItem x in lst)
 					InitializeApiResponse(x);
@@ -603,7 +603,7 @@ namespace NorvoNo.JSON
 
 		public List<EntityRenderItemDefinition> ReadListOfEntityRenderItemDefinition()
 		{
-			return this.ReadList(ReadFieldOfEntityRenderItemDefinition);
+			return this.ReadList<EntityRenderItemDefinition>(ReadFieldOfEntityRenderItemDefinition);
 		}
 	}
 }

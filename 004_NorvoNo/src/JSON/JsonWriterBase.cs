@@ -104,12 +104,12 @@ namespace NorvoNo.JSON
     }
 
     /// <summary>
-    /// The caller passes isLast for the final property, otherwise a trailing comma is left before
+    /// The caller passes last for the final property, otherwise a trailing comma is left before
     /// '}'.
     /// </summary>
-    public JsonWriterBase EndProperty(bool isLast = false)
+    public JsonWriterBase EndProperty(bool last = false)
     {
-      if (!isLast)
+      if (!last)
         Write(',');
       return this;
     }

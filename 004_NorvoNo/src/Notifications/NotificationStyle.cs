@@ -9,6 +9,10 @@ namespace NorvoNo.Notifications
         SingleTaskReminder,
         Summary,
         Undo,
-        TaskAssignment
+        TaskAssignment,
+        TaskReminderWithoutSnooze,
+        Info = Default,
+        NewTask = TaskAssignment,
+        TaskReminder = SingleTaskReminder
     }
 }

@@ -487,9 +487,8 @@ namespace NorvoNo.Notifications
 
             try
             {
-                // addToLocalIfFails is false, so a failed upload is reported and not queued for
-                // retry.
-                API.UpdateRecord(ServiceContainer.Resolve<IUserSettings>(true).ApiKey, new MarkNotificationsRead { NOTIFICATION_ID_LIST = notificationIds }, addToLocalIfFails: false);
+                // A failed upload is reported and not queued for retry.
+                API.UpdateRecord(ServiceContainer.Resolve<IUserSettings>(true).ApiKey, new MarkNotificationsRead { NOTIFICATION_ID_LIST = notificationIds });
             }
             catch(Exception exception)
             {
@@ -517,6 +516,8 @@ namespace NorvoNo.Notifications
             Hidden = 0,
             Push = 1,
             Badge = 2,
+            None = Hidden,
+            Scheduled = Push,
         }
     }
 }

@@ -136,7 +136,7 @@ namespace NorvoNo.Notifications
 
             var summary = new PushNotification
             {
-                PresenterId = (int)PushPresenterType.Summary,
+                PresenterId = NotificationId.Summary,
                 Title = string.Format( ResourceName.task_reminders_notification_title.ToLocalized(), total ),
                 FireDate = DateTime.Now,
                 DeepLink = DeepLinkResolver.NotificationListDeepLink,

@@ -5,6 +5,7 @@ using Task = System.Threading.Tasks.Task;
 using NorvoNo.BL;
 using CSharpForMarkup;
 using Xamarin.Essentials;
+using Email = Xamarin.Essentials.Email;
 using Xamarin.Forms;
 
 namespace NorvoNo.Presentation

@@ -20,6 +20,17 @@ namespace NorvoNo.Presentation
         /// Highlighted variant of the description, used for parts that match a search.
         /// </summary>
         TitleCardDescriptionHighlighted,
-        TitleCardTopCaption
+        TitleCardTopCaption,
+        Quote,
+        Quoted,
+        Icon,
+        Bold,
+        Heading,
+        HeadingBold,
+        Italics,
+        Timestamp,
+        Mention,
+        NormalText = None,
+        SingleQuotes = Quoted
     }
 }

@@ -460,12 +460,9 @@ namespace NorvoNo.ProtocolBuffers
             return target;
         }
 
-        /// <summary>
-        /// This type lives in the Glider namespace, unlike the BL record types around it.
-        /// </summary>
         public static object ReadSingleIncrementalUpdateStats(ProtoBuf.ProtoReader protoReader) 
         {
-            var target = new global::NorvoNo.Glider.IncrementalUpdateStats();
+            var target = new global::NorvoNo.BL.IncrementalUpdateStats();
             AlrivanProtoBufSerializer.Read(target, IncrementalUpdateStatsFields.Value, protoReader); 
             return target;
         }

@@ -16,6 +16,7 @@ namespace NorvoNo.Screens
         Settings = 1 << 3,
         Delete = 1 << 4,
         NewViaListCell = 1 << 5,
-        CompactList = 1 << 6
+        CompactList = 1 << 6,
+        SingleLabelValueFocus = 1 << 7
     }
 }

@@ -369,7 +369,7 @@ namespace NorvoNo.Screens
 			{
 				// Only a non-null filter is saved, so clearing the selection never erases the
 				// stored default.
-				AlrivanServices.Settings.PutAndSave(DefaultFilterKey, JsonConvert.SerializeObject(SelectedFilter), synchronizeOnline: false);
+				AlrivanServices.Settings.PutAndSave(DefaultFilterKey, JsonConvert.SerializeObject(SelectedFilter));
 			}
 		}
 
@@ -382,11 +382,11 @@ namespace NorvoNo.Screens
 		{
 			// An empty string is written for "no field". Restore skips empty values, so the field
 			// stays unset.
-			AlrivanServices.Settings.PutAndSave(DefaultSortFieldKey, SelectedSortField != null ? JsonConvert.SerializeObject(SelectedSortField) : String.Empty, synchronizeOnline: false);
-			AlrivanServices.Settings.PutAndSave(DefaultSortOrderKey, SelectedSortOrder.ToString(), synchronizeOnline: false);
+			AlrivanServices.Settings.PutAndSave(DefaultSortFieldKey, SelectedSortField != null ? JsonConvert.SerializeObject(SelectedSortField) : String.Empty);
+			AlrivanServices.Settings.PutAndSave(DefaultSortOrderKey, SelectedSortOrder.ToString());
 			
-			AlrivanServices.Settings.PutAndSave(DefaultGroupByFieldKey, SelectedGroupByField != null ? JsonConvert.SerializeObject(SelectedGroupByField) : String.Empty, synchronizeOnline: false);
-			AlrivanServices.Settings.PutAndSave(DefaultGroupByOrderKey, SelectedGroupByOrder.ToString(), synchronizeOnline: false);
+			AlrivanServices.Settings.PutAndSave(DefaultGroupByFieldKey, SelectedGroupByField != null ? JsonConvert.SerializeObject(SelectedGroupByField) : String.Empty);
+			AlrivanServices.Settings.PutAndSave(DefaultGroupByOrderKey, SelectedGroupByOrder.ToString());
 		}
 
 		public void LoadMore(CancellationToken token)

@@ -317,7 +317,7 @@ namespace NorvoNo.Testing
 			return Glider.API.SaveEdit(
 				AlrivanServices.UserSettings.ApiKey,
 				fot,
-				Reference.HttpMethod.Post,
+				HttpMethod.Post,
 				GetEditFields(fot, parameters));
 		}
 
@@ -387,7 +387,7 @@ namespace NorvoNo.Testing
 		{
 			var binder = new Newtonsoft.Json.Serialization.DefaultSerializationBinder();
 			// Checks every $type at any depth, not just the top level.
-			var typeProperties = Newtonsoft.Json.Linq.JToken.Parse(json)
+			var typeProperties = Newtonsoft.Json.Linq.JObject.Parse(json)
 				.Descendants()
 				.OfType<Newtonsoft.Json.Linq.JProperty>()
 				.Where(p => p.Name == "$type");

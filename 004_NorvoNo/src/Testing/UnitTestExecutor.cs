@@ -33,7 +33,7 @@ namespace NorvoNo.Testing
 		{
 			// The flag is cleared and cached fixtures are dropped in the finally block, even if a
 			// test run throws.
-			AlrivanServices.PlatformResolver.IsUnitTest = true;
+			((IPartTimeTestable)AlrivanServices.PlatformResolver).IsUnitTest = true;
 			try
 			{
 				var unitTestResultInfos = new List<UnitTestResultInfo>();
@@ -99,7 +99,7 @@ namespace NorvoNo.Testing
 			}
 			finally
 			{
-				AlrivanServices.PlatformResolver.IsUnitTest = false;
+				((IPartTimeTestable)AlrivanServices.PlatformResolver).IsUnitTest = false;
 				// Fixture instances are rebuilt on the next run, and the saved user settings are
 				// cleared.
 				Reset();

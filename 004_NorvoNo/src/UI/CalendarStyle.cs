@@ -28,6 +28,19 @@ namespace NorvoNo.UI
         public int TodaySelectionIndicatorAppearance { get; set; }
 
         public int DefaultSelectionIndicatorAppearance { get; set; }
+
+        /// <summary>
+        /// Text colours of the calendar labels, handed to ICalendarPlatformConfig.SetTextAppearance.
+        /// </summary>
+        public Xamarin.Forms.Color WeekDayTextAppearance { get; set; }
+
+        public Xamarin.Forms.Color DateTextAppearance { get; set; }
+
+        public Xamarin.Forms.Color WeekendDateTextAppearance { get; set; }
+
+        public Xamarin.Forms.Color SelectedDateTextAppearance { get; set; }
+
+        public Xamarin.Forms.Color TodayDateTextAppearance { get; set; }
         
         public float HorizontalGap { get; set; }
 

@@ -24,6 +24,7 @@ namespace NorvoNo.UI
         void SetSelectionIndicatorAppearance(IGenericView selectionIndicator, int selectionIndicatorAppearance);
 
         ITextLabel CreateLabel();
+        void SetTextAppearance(ITextLabel label, Xamarin.Forms.Color textColor);
 
         /// <summary>
         /// Creates an animator for any value type, for example float positions.

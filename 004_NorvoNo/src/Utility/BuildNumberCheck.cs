@@ -6,6 +6,7 @@ namespace NorvoNo.Utility
     public enum BuildNumberCheck
     {
         AllBuilds,
-        LessEqualThan
+        LessEqualThan,
+        LessThan
     }
 }

@@ -8,6 +8,14 @@ namespace NorvoNo.Validation
 	public static class ValidationErrorExtensions
 	{
 		/// <summary>
+		/// The text kept under the error type's name, the same key its ResourceName member has.
+		/// </summary>
+		public static string ToLocalized(this ValidationErrorType errorType)
+		{
+			return errorType.ToString().ToLocalized();
+		}
+
+		/// <summary>
 		/// An empty sequence yields the general error text. Otherwise each error is on its own line
 		/// and the result ends with a newline.
 		/// </summary>

@@ -105,12 +105,12 @@ namespace NorvoNo.ViewModels
             // Add Alrivan stuff
             var result = API.GetCalendarItems(
                 apiKey: AlrivanServices.UserSettings.ApiKey,
-                startDate: startOfDate,
-                endDate: startOfDate.AddDays(1).AddSeconds(-1),
-                localTimeOffsetInTicks: localTimeOffsetInTicks,
-                showCompletedTasks: settings.ShowTasks,
-                showMilestones: settings.ShowMilestones,
-                usersToFilter: settings.VisibleUserCalendars);
+                startDateUtc: startOfDate,
+                endDateUtc: startOfDate.AddDays(1).AddSeconds(-1),
+                utcOffset: localTimeOffsetInTicks,
+                includeTasks: settings.ShowTasks,
+                includeMilestones: settings.ShowMilestones,
+                userIds: settings.VisibleUserCalendars);
 
             if (result?.EVENTS?.Any() == true)
             {

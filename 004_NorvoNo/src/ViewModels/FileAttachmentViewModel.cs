@@ -52,7 +52,7 @@ namespace NorvoNo.ViewModels
 		    author = userSettings.UserName;
 
 			this.rawBytes = rawBytes;
-		    fileSize = rawBytes.Length.ToFileSizeLabel();
+		    fileSize = rawBytes.LongLength.ToFileSizeLabel();
 		    this.fileName = fileName;
 		    this.contentType = contentType;
 

@@ -75,7 +75,7 @@ namespace NorvoNo.ViewModels
 				return false;
 			}
 
-			var detail = EntityManager.GetDetails(new FullObjectType(Reference.ObjectType.Opportunity), ObjectID);
+			var detail = API.GetDetails(AlrivanServices.UserSettings.ApiKey, new FullObjectType(Reference.ObjectType.Opportunity), ObjectID, withHeader: true);
 			if (detail == null) return false;
 
 			// The project name defaults to the opportunity's RECORD_NAME header field, or null if
@@ -103,7 +103,7 @@ namespace NorvoNo.ViewModels
 		public IEnumerable<ValidationError> Validate()
 		{
 			var result = new List<ValidationError>();
-			var nameErrors = Validator.Validate(Object.PROJECT_NAME, ValidationType.None, ResourceName.Req_Name);
+			var nameErrors = Validator.Validate(Object.PROJECT_NAME, ValidationType.None, ResourceName.Req_Name, true);
 			if (nameErrors.Any())
 				result.AddRange(nameErrors);
 

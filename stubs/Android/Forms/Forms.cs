@@ -22,8 +22,8 @@ namespace Xamarin.Forms
 		public static bool IsInitialized { get; private set; }
 		public static Context Context { get; private set; }
 
-		/// <summary>Device data folder for what Forms itself keeps (application properties, image cache).</summary>
-		public static string DataFolder { get; set; } = System.IO.Path.Combine (System.IO.Path.GetTempPath (), "norvono-device");
+		/// <summary>Folder for what Forms itself keeps (application properties, image cache): the app's files folder.</summary>
+		public static string DataFolder => (Context ?? global::Android.App.Application.Context)?.FilesDir?.AbsolutePath;
 
 		public static void Init (Context activity, Bundle bundle)
 		{
@@ -49,7 +49,7 @@ namespace Xamarin.Forms.Platform.Android
 
 		public bool IsInvokeRequired => !UiThread.IsCurrent;
 		public string RuntimePlatform => Device.Android;
-		public OSAppTheme RequestedTheme => OSAppTheme.Light;
+		public OSAppTheme RequestedTheme => AndroidX.AppCompat.App.AppCompatDelegate.DefaultNightMode == AndroidX.AppCompat.App.AppCompatDelegate.ModeNightYes ? OSAppTheme.Dark : OSAppTheme.Light;
 
 		public void BeginInvokeOnMainThread (Action action) => UiThread.Post (action);
 		public Ticker CreateTicker () => new UiTicker ();
@@ -104,9 +104,9 @@ namespace Xamarin.Forms.Platform.Android
 				if (enabled)
 					return;
 				enabled = true;
-				long start = Environment.TickCount64;
+				long start = System.Environment.TickCount64;
 				Action frame = null;
-				frame = () => { if (!enabled) return; SendSignals ((int) (Environment.TickCount64 - start)); UiThread.PostDelayed (frame, 16); };
+				frame = () => { if (!enabled) return; SendSignals ((int) (System.Environment.TickCount64 - start)); UiThread.PostDelayed (frame, 16); };
 				UiThread.PostDelayed (frame, 16);
 			}
 			protected override void DisableTimer () => enabled = false;

@@ -90,8 +90,16 @@ namespace Xamarin.Forms.Platform.Android
 			foreach (var page in now)
 				if (!before.Contains (page)) {
 					page.PropertyChanged += OnPagePropertyChanged;
-					((IPageController) page).SendAppearing ();
+					// A page's Appearing may already have navigated away from the pages after it.
+					var current = new List<Page> ();
+					Collect (TopPage, current);
+					if (current.Contains (page))
+						((IPageController) page).SendAppearing ();
 				}
+			var after = new List<Page> ();
+			Collect (TopPage, after);
+			if (!after.SequenceEqual (shown))
+				PostRefresh ();
 		}
 
 		static void Collect (Page page, List<Page> list)
@@ -115,21 +123,19 @@ namespace Xamarin.Forms.Platform.Android
 		public IReadOnlyList<Page> ModalStack => modals.ToList ();
 		public IReadOnlyList<Page> NavigationStack => new List<Page> ();
 
-		public async Task PushModalAsync (Page modal, bool animated)
-		{
+		public Task PushModalAsync (Page modal, bool animated) => UiThread.InvokeAsync (() => {
 			modals.Add (modal);
-			await UiThread.InvokeAsync (Refresh);
-		}
+			Refresh ();
+		});
 
-		public async Task<Page> PopModalAsync (bool animated)
-		{
+		public Task<Page> PopModalAsync (bool animated) => UiThread.InvokeAsync (() => {
 			if (modals.Count == 0)
 				throw new InvalidOperationException ("The modal stack is empty.");
 			var modal = modals[modals.Count - 1];
 			modals.RemoveAt (modals.Count - 1);
-			await UiThread.InvokeAsync (Refresh);
+			Refresh ();
 			return modal;
-		}
+		});
 
 		public Task PushModalAsync (Page modal) => PushModalAsync (modal, true);
 		public Task<Page> PopModalAsync () => PopModalAsync (true);

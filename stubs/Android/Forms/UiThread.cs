@@ -11,7 +11,7 @@ namespace Xamarin.Forms.Platform.Android
 	{
 		static readonly object gate = new object ();
 		static Thread thread;
-		static long lastBusy = Environment.TickCount64;
+		static long lastBusy = System.Environment.TickCount64;
 
 		/// <summary>Raised on the UI thread when posted work throws; unhandled, the exception is written to stderr.</summary>
 		public static event Action<Exception> UnhandledException;
@@ -62,7 +62,7 @@ namespace Xamarin.Forms.Platform.Android
 			}, delayMillis);
 		}
 
-		static void Touch () => Interlocked.Exchange (ref lastBusy, Environment.TickCount64);
+		static void Touch () => Interlocked.Exchange (ref lastBusy, System.Environment.TickCount64);
 
 		/// <summary>Runs the action on the UI thread and waits for it (at once when called on the UI thread).</summary>
 		public static void Invoke (Action action)
@@ -90,14 +90,14 @@ namespace Xamarin.Forms.Platform.Android
 		/// (timers waiting longer than that do not count); false when the timeout came first.</summary>
 		public static bool WaitForIdle (TimeSpan settle, TimeSpan timeout)
 		{
-			long end = Environment.TickCount64 + (long) timeout.TotalMilliseconds;
-			while (Environment.TickCount64 < end) {
+			long end = System.Environment.TickCount64 + (long) timeout.TotalMilliseconds;
+			while (System.Environment.TickCount64 < end) {
 				var probe = new ManualResetEventSlim ();
 				Start ();
 				Looper.MainLooper.Post (probe.Set);
-				if (!probe.Wait (TimeSpan.FromMilliseconds (Math.Max (1, end - Environment.TickCount64))))
+				if (!probe.Wait (TimeSpan.FromMilliseconds (Math.Max (1, end - System.Environment.TickCount64))))
 					return false;
-				long quiet = Environment.TickCount64 - Interlocked.Read (ref lastBusy);
+				long quiet = System.Environment.TickCount64 - Interlocked.Read (ref lastBusy);
 				if (quiet >= settle.TotalMilliseconds)
 					return true;
 				Thread.Sleep ((int) Math.Max (5, Math.Min (settle.TotalMilliseconds - quiet, 50)));

@@ -115,6 +115,9 @@ namespace Android.Content
 	{
 		public Display DefaultDisplay { get; } = new Display ();
 		public WindowMetrics CurrentWindowMetrics => new WindowMetrics ();
+		public void AddView (View view, ViewGroup.LayoutParams @params) { }
+		public void RemoveView (View view) { }
+		public void UpdateViewLayout (View view, ViewGroup.LayoutParams @params) { }
 	}
 
 	public class ContextWrapper : Context

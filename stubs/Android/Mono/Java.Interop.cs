@@ -14,18 +14,18 @@ namespace Java.Interop
 
 	public struct JniArgumentValue
 	{
-		readonly object value;
-		public JniArgumentValue (bool v) { value = v; }
+		readonly long value;
+		public JniArgumentValue (bool v) { value = v ? 1 : 0; }
 		public JniArgumentValue (sbyte v) { value = v; }
 		public JniArgumentValue (char v) { value = v; }
 		public JniArgumentValue (short v) { value = v; }
 		public JniArgumentValue (int v) { value = v; }
 		public JniArgumentValue (long v) { value = v; }
-		public JniArgumentValue (float v) { value = v; }
-		public JniArgumentValue (double v) { value = v; }
-		public JniArgumentValue (IntPtr v) { value = v; }
-		public JniArgumentValue (JniObjectReference v) { value = v.Handle; }
-		public JniArgumentValue (IJavaPeerable v) { value = v?.PeerReference.Handle ?? IntPtr.Zero; }
+		public JniArgumentValue (float v) { value = BitConverter.SingleToInt32Bits (v); }
+		public JniArgumentValue (double v) { value = BitConverter.DoubleToInt64Bits (v); }
+		public JniArgumentValue (IntPtr v) { value = (long) v; }
+		public JniArgumentValue (JniObjectReference v) { value = (long) v.Handle; }
+		public JniArgumentValue (IJavaPeerable v) { value = (long) (v?.PeerReference.Handle ?? IntPtr.Zero); }
 	}
 
 	public interface IJavaPeerable : IDisposable

@@ -268,6 +268,32 @@ namespace Java.Lang
 		public double DoubleValue () => (double) managedValue;
 	}
 
+	/// <summary>Java-style format strings (%s, %d, %1$s, %%) applied with .NET formatting.</summary>
+	public static class JavaFormat
+	{
+		public static string Format (string format, params object [] args)
+		{
+			if (format == null || args == null || args.Length == 0) return format;
+			var sb = new System.Text.StringBuilder ();
+			int next = 0;
+			for (int i = 0; i < format.Length; i++) {
+				char c = format [i];
+				if (c != '%' || i + 1 >= format.Length) { sb.Append (c); continue; }
+				int j = i + 1, index = -1, num = 0; bool digits = false;
+				while (j < format.Length && char.IsDigit (format [j])) { num = num * 10 + (format [j] - '0'); j++; digits = true; }
+				if (digits && j < format.Length && format [j] == '$') { index = num - 1; j++; } else j = i + 1;
+				while (j < format.Length && ".0123456789-+, ".IndexOf (format [j]) >= 0) j++;
+				if (j >= format.Length) { sb.Append (format, i, format.Length - i); break; }
+				char conv = format [j];
+				if (conv == '%') sb.Append ('%');
+				else if (conv == 'n') sb.Append ('\n');
+				else { int k = index >= 0 ? index : next++; sb.Append (k < args.Length ? Convert.ToString (args [k], System.Globalization.CultureInfo.CurrentCulture) : ""); }
+				i = j;
+			}
+			return sb.ToString ();
+		}
+	}
+
 	public static class JavaSystem
 	{
 		public static long CurrentTimeMillis () => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds ();

@@ -237,7 +237,7 @@ namespace Com.Coremedia.Iso
 		static IntPtr id_ctor_Lcom_googlecode_mp4parser_DataSource_;
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.coremedia.iso']/class[@name='IsoFile']/constructor[@name='IsoFile' and count(parameter)=1 and parameter[1][@type='com.googlecode.mp4parser.DataSource']]"
 		[Register (".ctor", "(Lcom/googlecode/mp4parser/DataSource;)V", "")]
-		public unsafe IsoFile (global::Com.Googlecode.Mp4parser.IDataSource p0)
+		public unsafe IsoFile (global::Com.Googlecode.Mp4parser.DataSource p0)
 			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			if (Handle != IntPtr.Zero)
@@ -272,7 +272,7 @@ namespace Com.Coremedia.Iso
 		static IntPtr id_ctor_Lcom_googlecode_mp4parser_DataSource_Lcom_coremedia_iso_BoxParser_;
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.coremedia.iso']/class[@name='IsoFile']/constructor[@name='IsoFile' and count(parameter)=2 and parameter[1][@type='com.googlecode.mp4parser.DataSource'] and parameter[2][@type='com.coremedia.iso.BoxParser']]"
 		[Register (".ctor", "(Lcom/googlecode/mp4parser/DataSource;Lcom/coremedia/iso/BoxParser;)V", "")]
-		public unsafe IsoFile (global::Com.Googlecode.Mp4parser.IDataSource p0, global::Com.Coremedia.Iso.IBoxParser p1)
+		public unsafe IsoFile (global::Com.Googlecode.Mp4parser.DataSource p0, global::Com.Coremedia.Iso.BoxParser p1)
 			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			if (Handle != IntPtr.Zero)

@@ -6,7 +6,6 @@ using Com.Coremedia.Iso.Boxes;
 using Java.Lang;
 using Java.Nio;
 using Java.Nio.Channels;
-using Java.Util.Concurrent;
 
 namespace Com.Googlecode.Mp4parser
 {
@@ -112,14 +111,33 @@ namespace Com.Googlecode.Mp4parser
         private static Action<IntPtr, IntPtr, IntPtr> setDeadBytesCallback;
 
 
+        private static IntPtr id_getContentSize;
+
+        private static IntPtr id__parseDetails_Ljava_nio_ByteBuffer_;
+
+        private static IntPtr id_getContent_Ljava_nio_ByteBuffer_;
+
         /// <summary>
-        /// Java calls getContentSize through the registered handler, so every managed subclass must
-        /// return the content length in bytes from this property.
+        /// Java calls getContentSize through the registered handler; a managed subclass returns the
+        /// content length in bytes from this property, the bound Java subclasses answer themselves.
         /// </summary>
-        protected abstract long ContentSize
+        protected virtual long ContentSize
         {
             [Register("getContentSize", "()J", "GetGetContentSizeHandler")]
-            get;
+            get
+            {
+                if (id_getContentSize == IntPtr.Zero)
+                {
+                    id_getContentSize = JNIEnv.GetMethodID(class_ref, "getContentSize", "()J");
+                }
+
+                if (GetType() == ThresholdType)
+                {
+                    return JNIEnv.CallLongMethod(base.Handle, id_getContentSize);
+                }
+
+                return JNIEnv.CallNonvirtualLongMethod(base.Handle, ThresholdClass, JNIEnv.GetMethodID(ThresholdClass, "getContentSize", "()J"));
+            }
         }
 
         /// <summary>
@@ -127,14 +145,44 @@ namespace Com.Googlecode.Mp4parser
         /// dispose the wrapped ByteBuffer or keep it past the call.
         /// </summary>
         [Register("_parseDetails", "(Ljava/nio/ByteBuffer;)V", "Get_parseDetails_Ljava_nio_ByteBuffer_Handler")]
-        public abstract void _parseDetails(ByteBuffer p0);
+        public virtual void _parseDetails(ByteBuffer p0)
+        {
+            if (id__parseDetails_Ljava_nio_ByteBuffer_ == IntPtr.Zero)
+            {
+                id__parseDetails_Ljava_nio_ByteBuffer_ = JNIEnv.GetMethodID(class_ref, "_parseDetails", "(Ljava/nio/ByteBuffer;)V");
+            }
+
+            if (GetType() == ThresholdType)
+            {
+                JNIEnv.CallVoidMethod(base.Handle, id__parseDetails_Ljava_nio_ByteBuffer_, new JValue(p0));
+            }
+            else
+            {
+                JNIEnv.CallNonvirtualVoidMethod(base.Handle, ThresholdClass, JNIEnv.GetMethodID(ThresholdClass, "_parseDetails", "(Ljava/nio/ByteBuffer;)V"), new JValue(p0));
+            }
+        }
 
         /// <summary>
-        /// Invoked from Java when the box is written; the override writes the content bytes into
+        /// Invoked from Java when the box is written; an override writes the content bytes into
         /// the supplied buffer.
         /// </summary>
         [Register("getContent", "(Ljava/nio/ByteBuffer;)V", "GetGetContent_Ljava_nio_ByteBuffer_Handler")]
-        protected abstract void GetContent(ByteBuffer p0);
+        protected virtual void GetContent(ByteBuffer p0)
+        {
+            if (id_getContent_Ljava_nio_ByteBuffer_ == IntPtr.Zero)
+            {
+                id_getContent_Ljava_nio_ByteBuffer_ = JNIEnv.GetMethodID(class_ref, "getContent", "(Ljava/nio/ByteBuffer;)V");
+            }
+
+            if (GetType() == ThresholdType)
+            {
+                JNIEnv.CallVoidMethod(base.Handle, id_getContent_Ljava_nio_ByteBuffer_, new JValue(p0));
+            }
+            else
+            {
+                JNIEnv.CallNonvirtualVoidMethod(base.Handle, ThresholdClass, JNIEnv.GetMethodID(ThresholdClass, "getContent", "(Ljava/nio/ByteBuffer;)V"), new JValue(p0));
+            }
+        }
 
         /// <summary>
         /// Used by the runtime to wrap an existing Java object; transfer states whether this
@@ -348,6 +396,60 @@ namespace Com.Googlecode.Mp4parser
                 finally
                 {
                 }
+            }
+            [Register("setParent", "(Lcom/coremedia/iso/boxes/Container;)V", "GetSetParent_Lcom_coremedia_iso_boxes_Container_Handler")]
+            set
+            {
+                if (id_setParent_Lcom_coremedia_iso_boxes_Container_ == IntPtr.Zero)
+                {
+                    id_setParent_Lcom_coremedia_iso_boxes_Container_ = JNIEnv.GetMethodID(class_ref, "setParent", "(Lcom/coremedia/iso/boxes/Container;)V");
+                }
+
+                if (GetType() == ThresholdType)
+                {
+                    JNIEnv.CallVoidMethod(base.Handle, id_setParent_Lcom_coremedia_iso_boxes_Container_, new JValue(value));
+                }
+                else
+                {
+                    JNIEnv.CallNonvirtualVoidMethod(base.Handle, ThresholdClass, JNIEnv.GetMethodID(ThresholdClass, "setParent", "(Lcom/coremedia/iso/boxes/Container;)V"), new JValue(value));
+                }
+            }
+        }
+
+        [Register("getBox", "(Ljava/nio/channels/WritableByteChannel;)V", "GetGetBox_Ljava_nio_channels_WritableByteChannel_Handler")]
+        public virtual void GetBox(IWritableByteChannel p0)
+        {
+            if (id_getBox_Ljava_nio_channels_WritableByteChannel_ == IntPtr.Zero)
+            {
+                id_getBox_Ljava_nio_channels_WritableByteChannel_ = JNIEnv.GetMethodID(class_ref, "getBox", "(Ljava/nio/channels/WritableByteChannel;)V");
+            }
+
+            if (GetType() == ThresholdType)
+            {
+                JNIEnv.CallVoidMethod(base.Handle, id_getBox_Ljava_nio_channels_WritableByteChannel_, new JValue(p0));
+            }
+            else
+            {
+                JNIEnv.CallNonvirtualVoidMethod(base.Handle, ThresholdClass, JNIEnv.GetMethodID(ThresholdClass, "getBox", "(Ljava/nio/channels/WritableByteChannel;)V"), new JValue(p0));
+            }
+        }
+
+        [Register("parse", "(Lcom/googlecode/mp4parser/DataSource;Ljava/nio/ByteBuffer;JLcom/coremedia/iso/BoxParser;)V", "GetParse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_Handler")]
+        public virtual void Parse(DataSource p0, ByteBuffer p1, long p2, BoxParser p3)
+        {
+            const string sig = "(Lcom/googlecode/mp4parser/DataSource;Ljava/nio/ByteBuffer;JLcom/coremedia/iso/BoxParser;)V";
+            if (id_parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_ == IntPtr.Zero)
+            {
+                id_parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_ = JNIEnv.GetMethodID(class_ref, "parse", sig);
+            }
+
+            if (GetType() == ThresholdType)
+            {
+                JNIEnv.CallVoidMethod(base.Handle, id_parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_, new JValue(p0), new JValue(p1), new JValue(p2), new JValue(p3));
+            }
+            else
+            {
+                JNIEnv.CallNonvirtualVoidMethod(base.Handle, ThresholdClass, JNIEnv.GetMethodID(ThresholdClass, "parse", sig), new JValue(p0), new JValue(p1), new JValue(p2), new JValue(p3));
             }
         }
 

@@ -43,7 +43,7 @@ namespace NorvoNo.Notifications.Schedulers
             return title;
         }
 
-        protected static RecordNotificationText GetSubjectRecordText( Notification notification, bool isLowerCaseType )
+        protected static RecordNotificationText GetSubjectRecordText( Notification notification, bool isLowerCaseType = false )
         {
             // Returns null when the subject is missing, so callers skip the alert instead of
             // showing empty text.
@@ -55,7 +55,7 @@ namespace NorvoNo.Notifications.Schedulers
                 notification.SUBJECT_ID.Value, isLowerCaseType, true );
         }
 
-        protected static RecordNotificationText GetRecordText( FullObjectType fullObjectType, long entityId, bool isLowerCaseType, bool isNameHighlighted )
+        protected static RecordNotificationText GetRecordText( FullObjectType fullObjectType, long entityId, bool isLowerCaseType, bool isNameHighlighted = true )
         {
             // Only records already present in notification storage are found. A missing record or
             // title gives null.

@@ -38,6 +38,7 @@ namespace NorvoNo.Utility.VCard
         DOM, //domestic
         INTL, //international
         POSTAL, //postal delivery
-        PARCEL //parcel delivery
+        PARCEL, //parcel delivery
+        NONE
     }
 }

@@ -188,6 +188,26 @@ namespace Com.Coremedia.Iso.Boxes
 			// virtually to the Java implementation.
 			return global::Android.Runtime.JavaList<Com.Coremedia.Iso.Boxes.Box>.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_getBoxes), JniHandleOwnership.TransferLocalRef);
 		}
+		set {
+			if (id_setBoxes_Ljava_util_List_ == IntPtr.Zero)
+				id_setBoxes_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setBoxes", "(Ljava/util/List;)V");
+			IntPtr native_value = global::Android.Runtime.JavaList<Com.Coremedia.Iso.Boxes.Box>.ToLocalJniHandle (value);
+			try {
+				JNIEnv.CallVoidMethod (Handle, id_setBoxes_Ljava_util_List_, new JValue (native_value));
+			} finally {
+				JNIEnv.DeleteLocalRef (native_value);
+			}
+		}
+	}
+
+	global::System.Collections.IList global::Com.Coremedia.Iso.Boxes.Container.GetBoxes (global::Java.Lang.Class p0)
+	{
+		return GetBoxes (p0) as global::System.Collections.IList;
+	}
+
+	global::System.Collections.IList global::Com.Coremedia.Iso.Boxes.Container.GetBoxes (global::Java.Lang.Class p0, bool p1)
+	{
+		return GetBoxes<global::Com.Coremedia.Iso.Boxes.Box> (p0, p1) as global::System.Collections.IList;
 	}
 
 	IntPtr id_getBoxes_Ljava_lang_Class_;

@@ -118,6 +118,15 @@ namespace Com.Coremedia.Iso.Boxes
 				} finally {
 				}
 			}
+			[Register ("setFlags", "(I)V", "GetSetFlags_IHandler")]
+			set {
+				if (id_setFlags_I == IntPtr.Zero)
+					id_setFlags_I = JNIEnv.GetMethodID (class_ref, "setFlags", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setFlags_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setFlags", "(I)V"), new JValue (value));
+			}
 		}
 
 		static Delegate GetGetItemProtectionSchemeHandler ()
@@ -192,6 +201,15 @@ namespace Com.Coremedia.Iso.Boxes
 					return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getVersion", "()I"));
 				} finally {
 				}
+			}
+			[Register ("setVersion", "(I)V", "GetSetVersion_IHandler")]
+			set {
+				if (id_setVersion_I == IntPtr.Zero)
+					id_setVersion_I = JNIEnv.GetMethodID (class_ref, "setVersion", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setVersion_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setVersion", "(I)V"), new JValue (value));
 			}
 		}
 	}

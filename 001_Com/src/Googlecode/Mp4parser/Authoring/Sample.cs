@@ -8,7 +8,7 @@ using Java.Nio.Channels;
 namespace Com.Googlecode.Mp4parser.Authoring {
 	// This interface and ISampleInvoker were generated from 'com/googlecode/mp4parser/authoring/Sample'
 	[global::Android.Runtime.Register ("com/googlecode/mp4parser/authoring/Sample", DoNotGenerateAcw=true)]
-	interface ISample : global::Java.Lang.IObject {
+	public interface ISample : global::Java.Lang.IObject {
 
 		/// <summary>
 		/// The third Register argument names the handler method and the invoker type that supplies
@@ -161,6 +161,13 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 			// passed in.
 			global::Java.Nio.Channels.IWritableByteChannel p0 = global::Java.Lang.Object.GetObject<global::Java.Nio.Channels.IWritableByteChannel> (native_p0, JniHandleOwnership.DoNotTransfer);
 			__this.WriteTo (p0);
+		}
+
+		public void WriteTo (Java.Nio.Channels.IWritableByteChannel p0)
+		{
+			if (id_writeTo_Ljava_nio_channels_WritableByteChannel_ == IntPtr.Zero)
+				id_writeTo_Ljava_nio_channels_WritableByteChannel_ = JNIEnv.GetMethodID (class_ref, "writeTo", "(Ljava/nio/channels/WritableByteChannel;)V");
+			JNIEnv.CallVoidMethod (((global::Java.Lang.Object) this).Handle, id_writeTo_Ljava_nio_channels_WritableByteChannel_, new JValue (p0));
 		}
 	}
 	

@@ -123,6 +123,11 @@ namespace Com.Coremedia.Iso.Boxes.Sampleentry{
 					id_getDataReferenceIndex = JNIEnv.GetMethodID (class_ref, "getDataReferenceIndex", "()I");
 				return JNIEnv.CallIntMethod (Handle, id_getDataReferenceIndex);
 			}
+			set {
+				if (id_setDataReferenceIndex_I == IntPtr.Zero)
+					id_setDataReferenceIndex_I = JNIEnv.GetMethodID (class_ref, "setDataReferenceIndex", "(I)V");
+				JNIEnv.CallVoidMethod (Handle, id_setDataReferenceIndex_I, new JValue (value));
+			}
 		}
 
 		static Delegate cb_getOffset;
@@ -190,6 +195,11 @@ namespace Com.Coremedia.Iso.Boxes.Sampleentry{
 				// TransferLocalRef hands the returned local reference to the wrapper, which then
 				// owns and releases it.
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Container> (JNIEnv.CallObjectMethod (Handle, id_getParent), JniHandleOwnership.TransferLocalRef);
+			}
+			set {
+				if (id_setParent_Lcom_coremedia_iso_boxes_Container_ == IntPtr.Zero)
+					id_setParent_Lcom_coremedia_iso_boxes_Container_ = JNIEnv.GetMethodID (class_ref, "setParent", "(Lcom/coremedia/iso/boxes/Container;)V");
+				JNIEnv.CallVoidMethod (Handle, id_setParent_Lcom_coremedia_iso_boxes_Container_, new JValue (value));
 			}
 		}
 
@@ -260,6 +270,12 @@ namespace Com.Coremedia.Iso.Boxes.Sampleentry{
 		}
 
 		IntPtr id_getBox_Ljava_nio_channels_WritableByteChannel_;
+		public unsafe void GetBox (global::Java.Nio.Channels.IWritableByteChannel p0)
+		{
+			if (id_getBox_Ljava_nio_channels_WritableByteChannel_ == IntPtr.Zero)
+				id_getBox_Ljava_nio_channels_WritableByteChannel_ = JNIEnv.GetMethodID (class_ref, "getBox", "(Ljava/nio/channels/WritableByteChannel;)V");
+			JNIEnv.CallVoidMethod (Handle, id_getBox_Ljava_nio_channels_WritableByteChannel_, new JValue (p0));
+		}
 
 		static Delegate cb_parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_;
 		static Delegate GetParse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_Handler ()
@@ -283,5 +299,11 @@ namespace Com.Coremedia.Iso.Boxes.Sampleentry{
 		}
 
 		IntPtr id_parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_;
+		public unsafe void Parse (global::Com.Googlecode.Mp4parser.DataSource p0, global::Java.Nio.ByteBuffer p1, long p2, global::Com.Coremedia.Iso.BoxParser p3)
+		{
+			if (id_parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_ == IntPtr.Zero)
+				id_parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_ = JNIEnv.GetMethodID (class_ref, "parse", "(Lcom/googlecode/mp4parser/DataSource;Ljava/nio/ByteBuffer;JLcom/coremedia/iso/BoxParser;)V");
+			JNIEnv.CallVoidMethod (Handle, id_parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_, new JValue (p0), new JValue (p1), new JValue (p2), new JValue (p3));
+		}
 	}
 }

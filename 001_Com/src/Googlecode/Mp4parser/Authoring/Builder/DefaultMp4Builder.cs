@@ -124,6 +124,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 		/// Method ID cache for the managed-to-Java call of build; it stays zero until first use.
 		/// </summary>
 		static IntPtr id_build_Lcom_googlecode_mp4parser_authoring_Movie_;
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.builder']/class[@name='DefaultMp4Builder']/method[@name='build' and count(parameter)=1 and parameter[1][@type='com.googlecode.mp4parser.authoring.Movie']]"
+		[Register ("build", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/googlecode/mp4parser/BasicContainer;", "GetBuild_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::Com.Googlecode.Mp4parser.BasicContainer Build (global::Com.Googlecode.Mp4parser.Authoring.Movie p0)
+		{
+			const string sig = "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/googlecode/mp4parser/BasicContainer;";
+			if (id_build_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_build_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "build", sig);
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.BasicContainer> (JNIEnv.CallObjectMethod (Handle, id_build_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+			return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.BasicContainer> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "build", sig), new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+		}
 
 		static Delegate cb_createCtts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_;
 #pragma warning disable 0169
@@ -708,6 +719,15 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 					} finally {
 					}
 				}
+				[Register ("setParent", "(Lcom/coremedia/iso/boxes/Container;)V", "GetSetParent_Lcom_coremedia_iso_boxes_Container_Handler")]
+				set {
+					if (id_setParent_Lcom_coremedia_iso_boxes_Container_ == IntPtr.Zero)
+						id_setParent_Lcom_coremedia_iso_boxes_Container_ = JNIEnv.GetMethodID (class_ref, "setParent", "(Lcom/coremedia/iso/boxes/Container;)V");
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setParent_Lcom_coremedia_iso_boxes_Container_, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setParent", "(Lcom/coremedia/iso/boxes/Container;)V"), new JValue (value));
+				}
 			}
 
 			static Delegate cb_getSize;
@@ -806,6 +826,16 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 #pragma warning restore 0169
 
 			static IntPtr id_getBox_Ljava_nio_channels_WritableByteChannel_;
+			[Register ("getBox", "(Ljava/nio/channels/WritableByteChannel;)V", "GetGetBox_Ljava_nio_channels_WritableByteChannel_Handler")]
+			public virtual unsafe void GetBox (global::Java.Nio.Channels.IWritableByteChannel p0)
+			{
+				if (id_getBox_Ljava_nio_channels_WritableByteChannel_ == IntPtr.Zero)
+					id_getBox_Ljava_nio_channels_WritableByteChannel_ = JNIEnv.GetMethodID (class_ref, "getBox", "(Ljava/nio/channels/WritableByteChannel;)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_getBox_Ljava_nio_channels_WritableByteChannel_, new JValue (p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getBox", "(Ljava/nio/channels/WritableByteChannel;)V"), new JValue (p0));
+			}
 
 			static Delegate cb_parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_;
 #pragma warning disable 0169
@@ -831,6 +861,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 #pragma warning restore 0169
 
 			static IntPtr id_parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_;
+			[Register ("parse", "(Lcom/googlecode/mp4parser/DataSource;Ljava/nio/ByteBuffer;JLcom/coremedia/iso/BoxParser;)V", "GetParse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_Handler")]
+			public virtual unsafe void Parse (global::Com.Googlecode.Mp4parser.DataSource p0, global::Java.Nio.ByteBuffer p1, long p2, global::Com.Coremedia.Iso.BoxParser p3)
+			{
+				const string sig = "(Lcom/googlecode/mp4parser/DataSource;Ljava/nio/ByteBuffer;JLcom/coremedia/iso/BoxParser;)V";
+				if (id_parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_ == IntPtr.Zero)
+					id_parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_ = JNIEnv.GetMethodID (class_ref, "parse", sig);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_, new JValue (p0), new JValue (p1), new JValue (p2), new JValue (p3));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "parse", sig), new JValue (p0), new JValue (p1), new JValue (p2), new JValue (p3));
+			}
 		}
 	}
 }

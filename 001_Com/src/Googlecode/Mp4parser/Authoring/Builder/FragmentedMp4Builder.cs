@@ -197,6 +197,16 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 		#pragma warning restore 0169
 
 		static IntPtr id_build_Lcom_googlecode_mp4parser_authoring_Movie_;
+		[Register ("build", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/googlecode/mp4parser/BasicContainer;", "GetBuild_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::Com.Googlecode.Mp4parser.BasicContainer Build (global::Com.Googlecode.Mp4parser.Authoring.Movie movie)
+		{
+			const string sig = "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/googlecode/mp4parser/BasicContainer;";
+			if (id_build_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_build_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "build", sig);
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.BasicContainer> (JNIEnv.CallObjectMethod (Handle, id_build_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+			return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.BasicContainer> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "build", sig), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+		}
 
 		static Delegate cb_createDinf_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_;
 		#pragma warning disable 0169

@@ -76,22 +76,22 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 		{
 			global::Com.Googlecode.Mp4parser.Authoring.Builder.IMp4Builder __this = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Builder.IMp4Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Com.Googlecode.Mp4parser.Authoring.Movie p0 = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Movie> (native_p0, JniHandleOwnership.DoNotTransfer);
-			global::Com.Coremedia.Iso.BasicContainer __ret = __this.Build (p0);
+			global::Com.Googlecode.Mp4parser.BasicContainer __ret = __this.Build (p0);
 			return JNIEnv.ToLocalJniHandle (__ret);
 		}
 #pragma warning restore 0169
 
 		IntPtr id_build_Lcom_googlecode_mp4parser_authoring_Movie_;
-		public global::Com.Coremedia.Iso.BasicContainer Build (global::Com.Googlecode.Mp4parser.Authoring.Movie p0)
+		public global::Com.Googlecode.Mp4parser.BasicContainer Build (global::Com.Googlecode.Mp4parser.Authoring.Movie p0)
 		{
 			try {
 				// The build method ID is resolved lazily against class_ref, which must still be
 				// live, so this must not run after Dispose.
 				if (id_build_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
-					id_build_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "build", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/BasicContainer;");
+					id_build_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "build", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/googlecode/mp4parser/BasicContainer;");
 				// The returned container reference is transferred into the managed wrapper, which
 				// then releases the local reference.
-				return global::Java.Lang.Object.GetObject<Com.Coremedia.Iso.BasicContainer> (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_build_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<Com.Googlecode.Mp4parser.BasicContainer> (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_build_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
 			} finally {
 			}
 		}

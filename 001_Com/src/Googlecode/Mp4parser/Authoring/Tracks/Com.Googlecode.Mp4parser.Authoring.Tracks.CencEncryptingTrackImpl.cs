@@ -192,7 +192,7 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 		static IntPtr id_getEdits;
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.tracks']/class[@name='CencEncryptingTrackImpl']/method[@name='getEdits' and count(parameter)=0]"
-		public virtual unsafe global::System.Collections.Generic.IList<global::Com.Googlecode.Mp4parser.Authoring.Tracks.Edit> Edits {
+		public virtual unsafe global::System.Collections.Generic.IList<global::Com.Googlecode.Mp4parser.Authoring.Edit> Edits {
 			[Register ("getEdits", "()Ljava/util/List;", "GetGetEditsHandler")]
 			get {
 				if (id_getEdits == IntPtr.Zero)
@@ -202,9 +202,9 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 					// The list wrapper takes ownership of the local reference through
 					// TransferLocalRef.
 					if (GetType () == ThresholdType)
-						return global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Authoring.Tracks.Edit>.FromJniHandle (JNIEnv.CallObjectMethod  (Handle, id_getEdits), JniHandleOwnership.TransferLocalRef);
+						return global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Authoring.Edit>.FromJniHandle (JNIEnv.CallObjectMethod  (Handle, id_getEdits), JniHandleOwnership.TransferLocalRef);
 					else
-						return global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Authoring.Tracks.Edit>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getEdits", "()Ljava/util/List;")), JniHandleOwnership.TransferLocalRef);
+						return global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Authoring.Edit>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getEdits", "()Ljava/util/List;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
 			}
@@ -225,7 +225,7 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 		static IntPtr n_GetEdits (IntPtr jnienv, IntPtr native__this)
 		{
 			global::Com.Googlecode.Mp4parser.Authoring.Tracks.CencEncryptingTrackImpl __this = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Tracks.CencEncryptingTrackImpl> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			return global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Authoring.Tracks.Edit>.ToLocalJniHandle (__this.Edits);
+			return global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Authoring.Edit>.ToLocalJniHandle (__this.Edits);
 		}
 #pragma warning restore 0169
 		static IntPtr id_getHandler;

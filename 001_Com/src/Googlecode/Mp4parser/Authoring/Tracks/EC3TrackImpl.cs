@@ -5,7 +5,7 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks
 {
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.tracks']/class[@name='EC3TrackImpl']"
 	[global::Android.Runtime.Register ("com/googlecode/mp4parser/authoring/tracks/EC3TrackImpl", DoNotGenerateAcw=true)]
-	public class EC3TrackImpl : global::Com.Googlecode.Mp4parser.Authoring.Tracks.AbstractTrack {
+	public class EC3TrackImpl : global::Com.Googlecode.Mp4parser.Authoring.AbstractTrack {
 		/// <summary>
 		/// Filled lazily by FindClass through the ref argument; zero means the class has not been
 		/// looked up yet.
@@ -34,7 +34,7 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks
 		static IntPtr id_ctor_Lcom_googlecode_mp4parser_DataSource_;
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.tracks']/class[@name='EC3TrackImpl']/constructor[@name='EC3TrackImpl' and count(parameter)=1 and parameter[1][@type='com.googlecode.mp4parser.DataSource']]"
 		[global::Android.Runtime.Register (".ctor", "(Lcom/googlecode/mp4parser/DataSource;)V", "")]
-		public EC3TrackImpl (global::Com.Googlecode.Mp4parser.IDataSource p0)
+		public EC3TrackImpl (global::Com.Googlecode.Mp4parser.DataSource p0)
 			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// A non-zero Handle means a peer already exists, for instance when the runtime

@@ -98,7 +98,7 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks
 		static IntPtr id_ctor_Lcom_googlecode_mp4parser_DataSource_;
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.tracks']/class[@name='H265TrackImpl']/constructor[@name='H265TrackImpl' and count(parameter)=1 and parameter[1][@type='com.googlecode.mp4parser.DataSource']]"
 		[Register (".ctor", "(Lcom/googlecode/mp4parser/DataSource;)V", "")]
-		public unsafe H265TrackImpl (global::Com.Googlecode.Mp4parser.IDataSource p0)
+		public unsafe H265TrackImpl (global::Com.Googlecode.Mp4parser.DataSource p0)
 			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// A non-zero Handle means the instance is being created from an existing Java object,

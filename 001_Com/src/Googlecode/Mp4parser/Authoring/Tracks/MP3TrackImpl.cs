@@ -141,12 +141,12 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 		{
 			global::Com.Googlecode.Mp4parser.Authoring.Tracks.MP3TrackImpl __this = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Tracks.MP3TrackImpl> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// The managed list is turned into a local Java list handle for the Java caller.
-			return JavaList<global::Com.Coremedia.Iso.ISample>.ToLocalJniHandle (__this.Samples);
+			return JavaList<global::Com.Googlecode.Mp4parser.Authoring.ISample>.ToLocalJniHandle (__this.Samples);
 		}
 #pragma warning restore 0169
 
 		static IntPtr id_getSamples;
-		public override unsafe IList<global::Com.Coremedia.Iso.ISample> Samples {
+		public override unsafe IList<global::Com.Googlecode.Mp4parser.Authoring.ISample> Samples {
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.tracks']/class[@name='MP3TrackImpl']/method[@name='getSamples' and count(parameter)=0]"
 			[Register ("getSamples", "()Ljava/util/List;", "GetGetSamplesHandler")]
 			get {
@@ -157,9 +157,9 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 					// The Java list is wrapped in place and not copied, so changes through the
 					// returned IList reach the Java list.
 					if (GetType () == ThresholdType)
-						return JavaList<global::Com.Coremedia.Iso.ISample>.FromJniHandle (JNIEnv.CallObjectMethod  (Handle, id_getSamples), JniHandleOwnership.TransferLocalRef);
+						return JavaList<global::Com.Googlecode.Mp4parser.Authoring.ISample>.FromJniHandle (JNIEnv.CallObjectMethod  (Handle, id_getSamples), JniHandleOwnership.TransferLocalRef);
 					else
-						return JavaList<global::Com.Coremedia.Iso.ISample>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getSamples", "()Ljava/util/List;")), JniHandleOwnership.TransferLocalRef);
+						return JavaList<global::Com.Googlecode.Mp4parser.Authoring.ISample>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getSamples", "()Ljava/util/List;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
 			}

@@ -4,7 +4,7 @@ using Android.Runtime;
 namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
     // Metadata.xml XPath class reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.tracks']/class[@name='MultiplyTimeScaleTrack']"
     [global::Android.Runtime.Register ("com/googlecode/mp4parser/authoring/tracks/MultiplyTimeScaleTrack", DoNotGenerateAcw=true)]
-    public class MultiplyTimeScaleTrack : global::Java.Lang.Object, global::Com.Googlecode.Mp4parser.Authoring.Tracks.ITrack, global::Java.IO.ICloseable {
+    public class MultiplyTimeScaleTrack : global::Java.Lang.Object, global::Com.Googlecode.Mp4parser.Authoring.ITrack, global::Java.IO.ICloseable {
         internal static IntPtr java_class_handle;
         internal static IntPtr class_ref {
             get {
@@ -146,12 +146,12 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
         static IntPtr n_GetEdits (IntPtr jnienv, IntPtr native__this)
         {
             global::Com.Googlecode.Mp4parser.Authoring.Tracks.MultiplyTimeScaleTrack __this = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Tracks.MultiplyTimeScaleTrack> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            return JavaList<global::Com.Googlecode.Mp4parser.Authoring.Tracks.Edit>.ToLocalJniHandle (__this.Edits);
+            return JavaList<global::Com.Googlecode.Mp4parser.Authoring.Edit>.ToLocalJniHandle (__this.Edits);
         }
         
 #pragma warning restore 0169
         
-        public virtual unsafe global::System.Collections.Generic.IList<global::Com.Googlecode.Mp4parser.Authoring.Tracks.Edit> Edits {
+        public virtual unsafe global::System.Collections.Generic.IList<global::Com.Googlecode.Mp4parser.Authoring.Edit> Edits {
             // Metadata.xml XPath method reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.tracks']/class[@name='MultiplyTimeScaleTrack']/method[@name='getEdits' and count(parameter)=0]"
             [Register ("getEdits", "()Ljava/util/List;", "GetGetEditsHandler")]
             get {
@@ -160,9 +160,9 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
                 try {
                     
                     if (GetType () == ThresholdType)
-                        return JavaList<global::Com.Googlecode.Mp4parser.Authoring.Tracks.Edit>.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_getEdits), JniHandleOwnership.TransferLocalRef);
+                        return JavaList<global::Com.Googlecode.Mp4parser.Authoring.Edit>.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_getEdits), JniHandleOwnership.TransferLocalRef);
                     else
-                        return JavaList<global::Com.Googlecode.Mp4parser.Authoring.Tracks.Edit>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getEdits", "()Ljava/util/List;")), JniHandleOwnership.TransferLocalRef);
+                        return JavaList<global::Com.Googlecode.Mp4parser.Authoring.Edit>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getEdits", "()Ljava/util/List;")), JniHandleOwnership.TransferLocalRef);
                 } finally {
                 }
             }

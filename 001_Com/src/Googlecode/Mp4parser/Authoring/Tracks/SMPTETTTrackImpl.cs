@@ -7,7 +7,6 @@ using Java.IO;
 using Java.Interop;
 using Java.Lang;
 using Java.Util;
-using Org.W3c.Dom;
 
 namespace Com.Googlecode.Mp4parser.Authoring.Tracks
 {
@@ -419,6 +418,45 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks
 #pragma warning restore 0169
 
 			static IntPtr id_getPrefixes_Ljava_lang_String_;
+
+			[Register ("getNamespaceURI", "(Ljava/lang/String;)Ljava/lang/String;", "GetGetNamespaceURI_Ljava_lang_String_Handler")]
+			public virtual unsafe string GetNamespaceURI (string p0)
+			{
+				if (id_getNamespaceURI_Ljava_lang_String_ == IntPtr.Zero)
+					id_getNamespaceURI_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "getNamespaceURI", "(Ljava/lang/String;)Ljava/lang/String;");
+				IntPtr native_p0 = JNIEnv.NewString (p0);
+				try {
+					return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getNamespaceURI_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+				} finally {
+					JNIEnv.DeleteLocalRef (native_p0);
+				}
+			}
+
+			[Register ("getPrefix", "(Ljava/lang/String;)Ljava/lang/String;", "GetGetPrefix_Ljava_lang_String_Handler")]
+			public virtual unsafe string GetPrefix (string p0)
+			{
+				if (id_getPrefix_Ljava_lang_String_ == IntPtr.Zero)
+					id_getPrefix_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "getPrefix", "(Ljava/lang/String;)Ljava/lang/String;");
+				IntPtr native_p0 = JNIEnv.NewString (p0);
+				try {
+					return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getPrefix_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+				} finally {
+					JNIEnv.DeleteLocalRef (native_p0);
+				}
+			}
+
+			[Register ("getPrefixes", "(Ljava/lang/String;)Ljava/util/Iterator;", "GetGetPrefixes_Ljava_lang_String_Handler")]
+			public virtual unsafe global::Java.Util.IIterator GetPrefixes (string p0)
+			{
+				if (id_getPrefixes_Ljava_lang_String_ == IntPtr.Zero)
+					id_getPrefixes_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "getPrefixes", "(Ljava/lang/String;)Ljava/util/Iterator;");
+				IntPtr native_p0 = JNIEnv.NewString (p0);
+				try {
+					return global::Java.Lang.Object.GetObject<global::Java.Util.IIterator> (JNIEnv.CallObjectMethod (Handle, id_getPrefixes_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+				} finally {
+					JNIEnv.DeleteLocalRef (native_p0);
+				}
+			}
 
 			}
     }

@@ -5,7 +5,7 @@ using Android.Runtime ;
 namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.tracks']/class[@name='TextTrackImpl']"
 	[global::Android.Runtime.Register ("com/googlecode/mp4parser/authoring/tracks/TextTrackImpl", DoNotGenerateAcw=true)]
-	public class TextTrackImpl : global::Com.Googlecode.Mp4parser.Authoring.Tracks.AbstractTrack {
+	public class TextTrackImpl : global::Com.Googlecode.Mp4parser.Authoring.AbstractTrack {
 		/// <summary>
 		/// Filled lazily by FindClass through class_ref; shared by every instance, and hidden with
 		/// new so it does not reuse the handle of the base class.

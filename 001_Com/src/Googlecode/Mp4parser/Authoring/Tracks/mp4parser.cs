@@ -7,7 +7,7 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.tracks']/class[@name='Amf0Track']"
 	[global::Android.Runtime.Register ("com/googlecode/mp4parser/authoring/tracks/Amf0Track", DoNotGenerateAcw=true)]
-	public class Amf0Track : global::Com.Googlecode.Mp4parser.Authoring.Tracks.AbstractTrack {
+	public class Amf0Track : global::Com.Googlecode.Mp4parser.Authoring.AbstractTrack {
 		internal static new IntPtr java_class_handle;
 		new internal static IntPtr class_ref {
 			get {
@@ -284,7 +284,7 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.tracks']/class[@name='AppendTrack']"
 	[global::Android.Runtime.Register ("com/googlecode/mp4parser/authoring/tracks/AppendTrack", DoNotGenerateAcw=true)]
-	public class AppendTrack : global::Com.Googlecode.Mp4parser.Authoring.Tracks.AbstractTrack {
+	public class AppendTrack : global::Com.Googlecode.Mp4parser.Authoring.AbstractTrack {
 		internal static new IntPtr java_class_handle;
 		new internal static IntPtr class_ref {
 			get {

@@ -1,0 +1,70 @@
+using System;
+using System.Text;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json;
+
+namespace NorvoNo
+{
+    public static class UtilityFunctions
+    {
+        static readonly Regex EmailRegex = new Regex(@"^[^@\s]+@[^@\s]+\.[^@\s]+$", RegexOptions.Compiled);
+
+        /// <summary>
+        /// Base64 of the UTF-8 bytes of the text.
+        /// </summary>
+        public static string EncodeTo64(string toEncode)
+        {
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(toEncode));
+        }
+
+        public static bool IsValidEmailAddress(string value)
+        {
+            return !string.IsNullOrWhiteSpace(value) && EmailRegex.IsMatch(value.Trim());
+        }
+
+        /// <summary>
+        /// An http(s) address with a dotted host; the scheme may be left out, as users type sites.
+        /// </summary>
+        public static bool IsValidURL(string value)
+        {
+            if (string.IsNullOrWhiteSpace(value))
+                return false;
+
+            var text = value.Trim();
+            if (!text.Contains("://"))
+                text = "http://" + text;
+
+            return Uri.TryCreate(text, UriKind.Absolute, out var uri)
+                && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps)
+                && uri.Host.Contains(".");
+        }
+
+        /// <summary>
+        /// The JSON of the object, so two objects with the same values give the same text.
+        /// </summary>
+        public static string SerializeForChangeTracking(this object value)
+        {
+            return JsonConvert.SerializeObject(value);
+        }
+
+        /// <summary>
+        /// A hash of the text that stays the same across runs (FNV-1a), unlike string.GetHashCode;
+        /// null gives 0.
+        /// </summary>
+        public static int GetHashCodeFromSerializedObject(this string serializedObject)
+        {
+            if (serializedObject == null)
+                return 0;
+
+            unchecked
+            {
+                uint hash = 2166136261;
+                foreach (var c in serializedObject)
+                {
+                    hash = (hash ^ c) * 16777619;
+                }
+                return (int)hash;
+            }
+        }
+    }
+}

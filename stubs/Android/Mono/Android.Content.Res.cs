@@ -1,0 +1,320 @@
+// Stand-in of the Android host (Android.Content.Res, Android.Content.PM): resources are read from the app's own
+// Resources/values/*.xml (folder in Resources.ResourcesDirectory, which the launcher sets); ids are those of the
+// loaded Resource designer classes.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.Runtime;
+using Android.Util;
+
+namespace Android.Content.Res
+{
+	public class Resources : Java.Lang.Object
+	{
+		internal static readonly Resources Shared = new Resources ();
+		static readonly object gate = new object ();
+		static Dictionary<int, (string type, string name)> byId;
+		static Dictionary<(string, string), int> byName;
+		static Dictionary<(string, string), string> values;
+		static int nextId = 0x7f990000;
+
+		/// <summary>The app's Resources folder (holding values/*.xml); the launcher sets it.</summary>
+		public static string ResourcesDirectory { get; set; }
+
+		public static Resources System => Shared;
+		public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics ();
+		public Configuration Configuration { get; } = new Configuration ();
+
+		static void Load ()
+		{
+			if (values != null) return;
+			lock (gate) {
+				if (values != null) return;
+				var ids = new Dictionary<int, (string, string)> ();
+				var names = new Dictionary<(string, string), int> ();
+				foreach (var asm in AppDomain.CurrentDomain.GetAssemblies ()) {
+					Type [] types;
+					try { types = asm.GetTypes (); } catch (ReflectionTypeLoadException e) { types = e.Types.Where (t => t != null).ToArray (); }
+					foreach (var t in types) {
+						if (t.Name != "Resource" || t.DeclaringType != null) continue;
+						foreach (var nested in t.GetNestedTypes ()) {
+							var kind = KindOf (nested.Name);
+							foreach (var f in nested.GetFields (BindingFlags.Public | BindingFlags.Static).Where (f => f.FieldType == typeof (int))) {
+								int id = (int) f.GetValue (null);
+								names.TryAdd ((kind, f.Name), id);
+								ids.TryAdd (id, (kind, f.Name));
+							}
+						}
+					}
+				}
+				var vals = new Dictionary<(string, string), string> ();
+				var dir = ResourcesDirectory ?? global::System.Environment.GetEnvironmentVariable ("NORVONO_RESOURCES");
+				if (dir != null && Directory.Exists (global::System.IO.Path.Combine (dir, "values"))) {
+					foreach (var file in Directory.GetFiles (global::System.IO.Path.Combine (dir, "values"), "*.xml").OrderBy (f => f, StringComparer.Ordinal)) {
+						foreach (var e in XDocument.Load (file).Root.Elements ()) {
+							var name = (string) e.Attribute ("name");
+							if (name == null) continue;
+							var kind = e.Name.LocalName == "item" ? (string) e.Attribute ("type") ?? "item" : e.Name.LocalName;
+							vals [(kind, name)] = kind == "string" ? Unescape (string.Concat (e.Nodes ())) : e.Value.Trim ();
+						}
+					}
+				}
+				byId = ids;
+				byName = names;
+				values = vals;
+			}
+		}
+
+		static string KindOf (string designerClass) => designerClass switch {
+			"String" => "string", "Dimension" => "dimen", "Integer" => "integer", "Boolean" => "bool", "Color" => "color",
+			"Drawable" => "drawable", "Layout" => "layout", "Id" => "id", "Style" => "style", "Attribute" => "attr",
+			"Array" => "array", "Xml" => "xml", "Raw" => "raw", "Mipmap" => "mipmap", "Menu" => "menu", "Font" => "font",
+			"Animation" => "anim", "Animator" => "animator", "Plurals" => "plurals", "Styleable" => "styleable",
+			_ => designerClass.ToLowerInvariant (),
+		};
+
+		static string Unescape (string s)
+		{
+			s = s.Trim ();
+			if (s.Length >= 2 && s [0] == '"' && s [s.Length - 1] == '"') s = s.Substring (1, s.Length - 2);
+			return s.Replace ("\\n", "\n").Replace ("\\'", "'").Replace ("\\\"", "\"").Replace ("\\t", "\t").Replace ("&lt;", "<").Replace ("&gt;", ">").Replace ("&amp;", "&");
+		}
+
+		string Value (int id, string kind)
+		{
+			Load ();
+			if (!byId.TryGetValue (id, out var key) || !values.TryGetValue ((key.type, key.name), out var v))
+				throw new NotFoundException ("Resource ID #0x" + id.ToString ("x"));
+			return Resolve (v, kind);
+		}
+
+		string Resolve (string v, string kind)
+		{
+			for (int guard = 0; guard < 8 && v != null && v.StartsWith ("@"); guard++) {
+				var parts = v.Substring (1).Split ('/');
+				if (parts.Length != 2 || !values.TryGetValue ((parts [0], parts [1]), out v))
+					throw new NotFoundException (v);
+			}
+			return v;
+		}
+
+		public int GetIdentifier (string name, string defType, string defPackage)
+		{
+			if (string.IsNullOrEmpty (name) || defPackage == "android") return 0;
+			Load ();
+			int slash = name.IndexOf ('/');
+			if (slash > 0) { defType = name.Substring (0, slash).TrimStart ('@'); name = name.Substring (slash + 1); }
+			lock (gate) {
+				if (byName.TryGetValue ((defType, name), out var id)) return id;
+				if (!values.ContainsKey ((defType, name))) return 0;
+				id = nextId++;
+				byName [(defType, name)] = id;
+				byId [id] = (defType, name);
+				return id;
+			}
+		}
+
+		public string GetResourceName (int resid) { Load (); return byId.TryGetValue (resid, out var k) ? Android.App.Application.StandInPackageName + ":" + k.type + "/" + k.name : throw new NotFoundException (); }
+		public string GetResourceEntryName (int resid) { Load (); return byId.TryGetValue (resid, out var k) ? k.name : throw new NotFoundException (); }
+		public string GetResourceTypeName (int resid) { Load (); return byId.TryGetValue (resid, out var k) ? k.type : throw new NotFoundException (); }
+
+		public string GetString (int id) => Value (id, "string");
+		public string GetString (int id, params Java.Lang.Object [] formatArgs) => Java.Lang.JavaFormat.Format (GetString (id), formatArgs);
+		public string GetText (int id) => GetString (id);
+		public string GetText (int id, string def) { try { return GetString (id); } catch (NotFoundException) { return def; } }
+		public Java.Lang.ICharSequence GetTextFormatted (int id) => new Java.Lang.String (GetString (id));
+		public string [] GetStringArray (int id) => Array.Empty<string> ();
+		public string GetQuantityString (int id, int quantity) => GetString (id);
+		public string GetQuantityString (int id, int quantity, params Java.Lang.Object [] formatArgs) => GetString (id, formatArgs);
+		public int GetInteger (int id) => int.Parse (Value (id, "integer"), CultureInfo.InvariantCulture);
+		public bool GetBoolean (int id) => bool.Parse (Value (id, "bool"));
+		public float GetDimension (int id) => ParseDimension (Value (id, "dimen"));
+		public int GetDimensionPixelSize (int id) { var f = GetDimension (id); int r = (int) (f + 0.5f); return r == 0 && f > 0 ? 1 : r; }
+		public int GetDimensionPixelOffset (int id) => (int) GetDimension (id);
+		public int GetColor (int id) => Color.ParseColor (Value (id, "color")).ToArgb ();
+		public int GetColor (int id, Theme theme) => GetColor (id);
+		public ColorStateList GetColorStateList (int id) => ColorStateList.ValueOf (new Color (GetColor (id)));
+		public Drawable GetDrawable (int id) => new Drawable ();
+		public Drawable GetDrawable (int id, Theme theme) => new Drawable ();
+		public System.IO.Stream OpenRawResource (int id) => Stream.Null;
+		public Theme NewTheme () => new Theme ();
+
+		float ParseDimension (string v)
+		{
+			v = v.Trim ();
+			int i = 0;
+			while (i < v.Length && (char.IsDigit (v [i]) || v [i] == '.' || v [i] == '-')) i++;
+			float n = float.Parse (v.Substring (0, i), CultureInfo.InvariantCulture);
+			var unit = v.Substring (i) switch { "dp" or "dip" => ComplexUnitType.Dip, "sp" => ComplexUnitType.Sp, "pt" => ComplexUnitType.Pt, "in" => ComplexUnitType.In, "mm" => ComplexUnitType.Mm, _ => ComplexUnitType.Px };
+			return TypedValue.ApplyDimension (unit, n, DisplayMetrics);
+		}
+
+		public class NotFoundException : Java.Lang.RuntimeException
+		{
+			public NotFoundException () { }
+			public NotFoundException (string name) : base (name) { }
+		}
+
+		public sealed class Theme : Java.Lang.Object
+		{
+			public bool ResolveAttribute (int resid, TypedValue outValue, bool resolveRefs) => false;
+			public TypedArray ObtainStyledAttributes (int [] attrs) => new TypedArray ();
+			public TypedArray ObtainStyledAttributes (int resid, int [] attrs) => new TypedArray ();
+			public void ApplyStyle (int resId, bool force) { }
+		}
+	}
+
+	public enum Orientation { Landscape = 2, Portrait = 1, Square = 3, Undefined = 0 }
+	[Flags]
+	public enum ScreenLayout { SizeMask = 15, SizeSmall = 1, SizeNormal = 2, SizeLarge = 3, SizeXlarge = 4, SizeUndefined = 0 }
+	[Flags]
+	public enum UiMode { NightMask = 48, NightNo = 16, NightYes = 32, NightUndefined = 0, TypeMask = 15, TypeNormal = 1 }
+
+	public class Configuration : Java.Lang.Object
+	{
+		public Orientation Orientation = Orientation.Portrait;
+		public ScreenLayout ScreenLayout = ScreenLayout.SizeNormal;
+		public UiMode UiMode = UiMode.NightNo | UiMode.TypeNormal;
+		public float FontScale = 1;
+		public int DensityDpi = 160;
+		public int ScreenWidthDp = 411;
+		public int ScreenHeightDp = 823;
+		public int SmallestScreenWidthDp = 411;
+		public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;
+		public LocaleList Locales => new LocaleList (Locale);
+	}
+
+	public class LocaleList : Java.Lang.Object
+	{
+		readonly Java.Util.Locale [] list;
+		public LocaleList (params Java.Util.Locale [] list) { this.list = list; }
+		public Java.Util.Locale Get (int index) => list [index];
+		public int Size () => list.Length;
+		public bool IsEmpty => list.Length == 0;
+	}
+
+	public class ColorStateList : Java.Lang.Object
+	{
+		public ColorStateList (int [] [] states, int [] colors) { DefaultColor = colors?.Length > 0 ? colors [colors.Length - 1] : 0; }
+		public int DefaultColor { get; }
+		public static ColorStateList ValueOf (Color color) => new ColorStateList (new [] { new int [0] }, new [] { color.ToArgb () });
+		public int GetColorForState (int [] stateSet, Color defaultColor) => DefaultColor;
+	}
+
+	public sealed class TypedArray : Java.Lang.Object
+	{
+		public int Length () => 0;
+		public int IndexCount => 0;
+		public bool GetBoolean (int index, bool defValue) => defValue;
+		public int GetColor (int index, int defValue) => defValue;
+		public float GetDimension (int index, float defValue) => defValue;
+		public int GetDimensionPixelSize (int index, int defValue) => defValue;
+		public int GetDimensionPixelOffset (int index, int defValue) => defValue;
+		public int GetInt (int index, int defValue) => defValue;
+		public int GetInteger (int index, int defValue) => defValue;
+		public float GetFloat (int index, float defValue) => defValue;
+		public int GetResourceId (int index, int defValue) => defValue;
+		public string GetString (int index) => null;
+		public Drawable GetDrawable (int index) => null;
+		public ColorStateList GetColorStateList (int index) => null;
+		public bool HasValue (int index) => false;
+		public void Recycle () { }
+	}
+
+	/// <summary>Assets are files under &lt;Resources.ResourcesDirectory&gt;/../Assets.</summary>
+	public sealed class AssetManager : Java.Lang.Object
+	{
+		internal static readonly AssetManager Shared = new AssetManager ();
+		static string Root => global::System.IO.Path.Combine (Resources.ResourcesDirectory ?? ".", "..", "Assets");
+		public Stream Open (string fileName) => File.OpenRead (global::System.IO.Path.Combine (Root, fileName));
+		public Stream Open (string fileName, Access accessMode) => Open (fileName);
+		public string [] List (string path) { var d = global::System.IO.Path.Combine (Root, path ?? ""); return Directory.Exists (d) ? Directory.GetFileSystemEntries (d).Select (global::System.IO.Path.GetFileName).ToArray () : Array.Empty<string> (); }
+		public enum Access { Buffer = 3, Random = 1, Streaming = 2, Unknown = 0 }
+	}
+}
+
+namespace Android.Content.PM
+{
+	public enum Permission { Denied = -1, Granted = 0 }
+	public enum LaunchMode { Multiple = 0, SingleInstance = 3, SingleTask = 2, SingleTop = 1 }
+	public enum ScreenOrientation { Behind = 3, FullSensor = 10, FullUser = 13, Landscape = 0, Locked = 14, Nosensor = 5, Portrait = 1, ReverseLandscape = 8, ReversePortrait = 9, Sensor = 4, SensorLandscape = 6, SensorPortrait = 7, Unspecified = -1, User = 2, UserLandscape = 11, UserPortrait = 12 }
+	[Flags]
+	public enum ConfigChanges { Density = 4096, FontScale = 1073741824, Keyboard = 16, KeyboardHidden = 32, LayoutDirection = 8192, Locale = 4, Mcc = 1, Mnc = 2, Navigation = 64, Orientation = 128, ScreenLayout = 256, ScreenSize = 1024, SmallestScreenSize = 2048, Touchscreen = 8, UiMode = 512 }
+	[Flags]
+	public enum PackageInfoFlags { Activities = 1, MetaData = 128, Permissions = 4096, Signatures = 64, SigningCertificates = 134217728 }
+	[Flags]
+	public enum ForegroundService { TypeNone = 0, TypeDataSync = 1, TypeMediaPlayback = 2, TypeMicrophone = 128, TypeManifest = -1 }
+
+	public class PackageItemInfo : Java.Lang.Object
+	{
+		public string Name;
+		public string PackageName;
+		public Android.OS.Bundle MetaData = new Android.OS.Bundle ();
+	}
+
+	public class ApplicationInfo : PackageItemInfo
+	{
+		public ApplicationInfo () { PackageName = Android.App.Application.StandInPackageName; }
+		public string DataDir => Android.OS.Environment.DeviceDataRoot;
+		public int TargetSdkVersion = 33;
+		public ApplicationInfoFlags Flags;
+	}
+
+	[Flags]
+	public enum ApplicationInfoFlags { Debuggable = 2, System = 1 }
+
+	public class PackageInfo : Java.Lang.Object
+	{
+		public string PackageName;
+		public string VersionName;
+		public int VersionCode;
+		public long LongVersionCode => VersionCode;
+		public ApplicationInfo ApplicationInfo = new ApplicationInfo ();
+		public long FirstInstallTime;
+		public long LastUpdateTime;
+	}
+
+	/// <summary>Only the app itself is installed on the stand-in device; its version comes from the entry assembly.</summary>
+	public class PackageManager : Java.Lang.Object
+	{
+		internal static readonly PackageManager Shared = new PackageManager ();
+		public const string FeatureCamera = "android.hardware.camera";
+		public const string FeatureTelephony = "android.hardware.telephony";
+		public PackageInfo GetPackageInfo (string packageName, PackageInfoFlags flags) => GetPackageInfo (packageName, (int) flags);
+		public PackageInfo GetPackageInfo (string packageName, int flags)
+		{
+			if (packageName != Android.App.Application.StandInPackageName)
+				throw new NameNotFoundException (packageName);
+			var v = (Assembly.GetEntryAssembly () ?? typeof (PackageManager).Assembly).GetName ().Version ?? new Version (1, 0);
+			return new PackageInfo { PackageName = packageName, VersionName = v.ToString (v.Build >= 0 ? 3 : 2), VersionCode = v.Major * 10000 + v.Minor * 100 + Math.Max (0, v.Build) };
+		}
+		public ApplicationInfo GetApplicationInfo (string packageName, PackageInfoFlags flags) => new ApplicationInfo ();
+		public IList<ResolveInfo> QueryIntentActivities (Intent intent, PackageInfoFlags flags) => new List<ResolveInfo> ();
+		public ResolveInfo ResolveActivity (Intent intent, PackageInfoFlags flags) => null;
+		public bool HasSystemFeature (string name) => false;
+		public Intent GetLaunchIntentForPackage (string packageName) => packageName == Android.App.Application.StandInPackageName ? new Intent (Intent.ActionMain) : null;
+		public void SetComponentEnabledSetting (ComponentName componentName, ComponentEnabledState newState, ComponentEnableOption flags) { }
+		public class NameNotFoundException : Android.Util.AndroidException
+		{
+			public NameNotFoundException () { }
+			public NameNotFoundException (string name) : base (name) { }
+		}
+	}
+
+	public enum ComponentEnabledState { Default = 0, Enabled = 1, Disabled = 2 }
+	[Flags]
+	public enum ComponentEnableOption { DontKillApp = 1 }
+
+	public class ResolveInfo : Java.Lang.Object
+	{
+		public ActivityInfo ActivityInfo;
+	}
+
+	public class ActivityInfo : PackageItemInfo { }
+}

@@ -1,0 +1,171 @@
+// Working replacement of the CRM web API: builds list rows, detail and edit layouts and filter
+// options from a stored record and its object's field definitions, as the app's BL classes.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using NorvoNo.BL;
+
+namespace CrmServer
+{
+    public static class Layouts
+    {
+        // Field type -> (FIELD_TYPE, detail RENDER_ITEM_TYPE, edit RENDER_ITEM_TYPE), in the names the
+        // app's detail and edit processors switch on.
+        static readonly Dictionary<string, (string Field, string Detail, string Edit)> Types = new Dictionary<string, (string, string, string)>
+        {
+            ["text"] = ("TEXT", "TEXT", "TEXT"),
+            ["email"] = ("EMAIL", "EMAIL", "EMAIL"),
+            ["phone"] = ("PHONE", "PHONE_WITH_ACTIONS", "PHONE"),
+            ["url"] = ("URL", "WEBSITE", "WEBSITE"),
+            ["multiline"] = ("MULTILINETEXT", "LONG_TEXT", "MULTILINE_TEXT"),
+            ["date"] = ("DATE", "DATE", "DATE"),
+            ["datetime"] = ("DATETIME", "DATE_TIME", "DATETIME"),
+            ["bool"] = ("BIT", "CHECKBOX", "BIT"),
+            ["number"] = ("NUMERIC", "NUMERIC", "INTEGER"),
+            ["dropdown"] = ("DROPDOWN", "DROPDOWN", "DROPDOWN"),
+            ["lookup"] = ("LOOKUP", "LINK", "LOOKUP"),
+            ["user"] = ("LOOKUP", "LINKED_USER", "LOOKUP"),
+            ["name"] = ("TEXT", "FULL_NAME", "FULL_NAME"),
+        };
+
+        static readonly string[] NameParts = { "SALUTATION", "FIRST_NAME", "LAST_NAME" };
+
+        public static EntityField Field(Store s, FieldDef f, object v, UserAccount me = null, bool isNew = false)
+        {
+            var ef = new EntityField
+            {
+                FIELD_ID = f.Id,
+                FIELD_LABEL = f.Label,
+                FIELD_TYPE = Types[f.Type].Field,
+                FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true, REQUIRED = f.Required }
+            };
+            var def = ef.FIELD_DEFINITION;
+            switch (f.Type)
+            {
+                case "number":
+                    ef.DECIMAL_VALUE = (decimal?)v;
+                    ef.STRING_VALUE = s.Display(f, v);
+                    break;
+                case "bool": ef.BOOLEAN_VALUE = (bool?)v; break;
+                case "date": case "datetime": ef.DATE_VALUE = (DateTime?)v; break;
+                case "lookup": case "user":
+                    var type = f.Type == "user" ? "USER" : f.Object;
+                    if (v is long id) { ef.RECORD_VALUE = new CompositeRecordKey { RECORD_TYPE = type, RECORD_ID = id }; ef.STRING_VALUE = s.Display(f, v); }
+                    def.DEFAULT_RECORD_VALUE = new CompositeRecordKey { RECORD_TYPE = type };
+                    if (isNew && f.Type == "user" && me != null) { def.DEFAULT_RECORD_VALUE.RECORD_ID = me.Id; def.DEFAULT_STRING_VALUE = me.Name; }
+                    break;
+                case "dropdown":
+                    ef.STRING_VALUE = v as string;
+                    def.OPTIONS = f.Options.Select(o => o.Key).ToList();
+                    def.DROPDOWN_OPTIONS = f.Options.Select(o => new DropdownOption { OPTION_VALUE = o.Key, OPTION_DISPLAY = o.Value }).ToList();
+                    if (v is string key) ef.DROPDOWN_OPTION_VALUE = new DropdownOption { OPTION_VALUE = key, OPTION_DISPLAY = s.Display(f, v) };
+                    if (isNew) def.DEFAULT_STRING_VALUE = f.Default;
+                    break;
+                default: ef.STRING_VALUE = v as string; break;
+            }
+            return ef;
+        }
+
+        static FieldValue Value(Store s, FieldDef f, object v) =>
+            v == null ? null : v is DateTime d ? new FieldValue { DATE_VALUE = d } : v is bool b ? new FieldValue { BOOLEAN_VALUE = b, STRING_VALUE = f.Label }
+            : new FieldValue { STRING_VALUE = s.Display(f, v), DECIMAL_VALUE = v as decimal? };
+
+        public static ListHeader Row(Store s, ObjectDef o, Dictionary<string, object> r, string groupField = null)
+        {
+            FieldValue Slot(int i) => i < o.List.Count && o.Field(o.List[i]) is FieldDef f ? Value(s, f, Store.Get(r, f.Id)) : null;
+            var group = o.Field(groupField ?? "");
+            return new ListHeader
+            {
+                ID = (long)r["ID"],
+                OBJECT_NAME = o.Name,
+                TITLE = new FieldValue { STRING_VALUE = s.RecordName(o, r) },
+                SUBTITLE = Slot(0),
+                SUBSUBTITLE = o.List.Count > 2 ? Slot(1) : null,
+                SIDE_DETAIL = Slot(o.List.Count > 2 ? 2 : 1),
+                ICON = new IconValue { ICON_NAME = o.Name.ToLowerInvariant(), ACTIVITY_COMPLETED = Store.Get(r, "COMPLETED") as bool? },
+                GROUP_BY = group == null ? null : new FieldValue { STRING_VALUE = s.Display(group, Store.Get(r, group.Id)) ?? "" }
+            };
+        }
+
+        static EntityRenderItem Item(FieldDef f, string type, List<EntityField> fields) => new EntityRenderItem
+        {
+            RENDER_ITEM_ID = f.Type == "name" ? "FULL_NAME" : f.Id,
+            RENDER_ITEM_LABEL = f.Type == "name" ? "Name" : f.Label,
+            RENDER_ITEM_TYPE = type,
+            FIELDS = fields,
+            RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition { REQUIRED = fields.Any(x => x.FIELD_DEFINITION.REQUIRED) }
+        };
+
+        /// <summary>
+        /// One section per distinct section name, in field order; the person-name parts form one
+        /// FULL_NAME item (with SALUTATION, which the edit form needs). Detail skips empty values.
+        /// </summary>
+        static List<EntitySection> Sections(Store s, ObjectDef o, Dictionary<string, object> r, bool edit, UserAccount me, bool isNew)
+        {
+            var sections = new List<EntitySection>();
+            foreach (var name in o.Fields.Select(f => f.Section ?? o.Label).Distinct())
+            {
+                var items = new List<EntityRenderItem>();
+                foreach (var f in o.Fields.Where(x => (x.Section ?? o.Label) == name))
+                {
+                    if (f.Type == "name")
+                    {
+                        if (items.Any(x => x.RENDER_ITEM_ID == "FULL_NAME")) continue;
+                        var parts = NameParts.Select(id => Field(s, o.Field(id) ?? new FieldDef { Id = id, Label = "Salutation", Type = "name" }, Store.Get(r, id))).ToList();
+                        if (edit || parts.Any(x => x.STRING_VALUE != null))
+                            items.Add(Item(f, edit ? Types[f.Type].Edit : Types[f.Type].Detail, parts));
+                        continue;
+                    }
+                    var v = Store.Get(r, f.Id);
+                    if (!edit && v == null) continue;
+                    items.Add(Item(f, edit ? Types[f.Type].Edit : Types[f.Type].Detail, new List<EntityField> { Field(s, f, v, me, isNew) }));
+                }
+                if (items.Count > 0)
+                    sections.Add(new EntitySection { SECTION_ID = name.ToUpperInvariant().Replace(' ', '_'), SECTION_LABEL = name, RENDER_ITEMS = items, SECTION_DEFINITION = new EntitySectionDefinition { SECTION_VISIBLE = true } });
+            }
+            if (sections.Count == 0)
+                sections.Add(new EntitySection { SECTION_ID = "MAIN", SECTION_LABEL = o.Label, RENDER_ITEMS = new List<EntityRenderItem>(), SECTION_DEFINITION = new EntitySectionDefinition { SECTION_VISIBLE = true } });
+            return sections;
+        }
+
+        public static Detail Detail(Store s, ObjectDef o, Dictionary<string, object> r, bool header, bool detail)
+        {
+            var result = new Detail { RECORD_TYPE = o.Name, RECORD_ID = (long)r["ID"], TAB_OPTIONS = new List<string> { "Details" } };
+            if (header)
+            {
+                var fields = new List<EntityField> { new EntityField { FIELD_ID = "RECORD_NAME", FIELD_TYPE = "TEXT", STRING_VALUE = s.RecordName(o, r) } };
+                fields.AddRange(o.Fields.Where(f => f.Header).Select(f => Field(s, f, Store.Get(r, f.Id))));
+                result.HEADER_INFO = new DetailHeaderInfo { CAN_EDIT = true, CAN_DELETE = true, FIELDS = fields };
+            }
+            if (detail)
+                result.DETAIL_TAB_INFO = new DetailTabInfo { SECTIONS = Sections(s, o, r, false, null, false) };
+            return result;
+        }
+
+        /// <summary>
+        /// The edit layout of a record, or of a new one (record null) whose fields may be preset from
+        /// the query, e.g. ORGANISATION_ID=3 when a contact is added from an organisation.
+        /// </summary>
+        public static Edit Edit(Store s, ObjectDef o, Dictionary<string, object> r, long recordId, UserAccount me, IEnumerable<KeyValuePair<string, string>> preset)
+        {
+            var isNew = recordId == 0;
+            var values = r == null ? new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase) : new Dictionary<string, object>(r, StringComparer.OrdinalIgnoreCase);
+            foreach (var p in preset ?? Enumerable.Empty<KeyValuePair<string, string>>())
+                if (isNew && o.Field(p.Key) is FieldDef f)
+                    Store.Set(o, values, new[] { new EditField { FIELD_ID = f.Id, STRING_VALUE = p.Value } });
+            return new Edit { RECORD_TYPE = o.Name, RECORD_ID = recordId, SECTIONS = Sections(s, o, values, true, me, isNew) };
+        }
+
+        public static FilterViewOptions Filters(ObjectDef o) => new FilterViewOptions
+        {
+            SORT_FIELDS = o.Sort.Select(id => new SortField { FIELD_NAME = id, FIELD_LABEL = o.Field(id)?.Label ?? id }).ToList(),
+            FILTER_VIEW_GROUPS = new List<FilterViewGroup>
+            {
+                new FilterViewGroup { GROUP_NAME = o.Plural, ITEMS = o.Views.Select(v => new FilterView { VIEW_ID = v.Id, NAME = v.Name, IS_DEFAULT = v.Default }).ToList() }
+            },
+            CAN_FILTER_BY_TAGS = false,
+            BULK_OPTIONS = new List<BulkActionMenuItem> { new BulkActionMenuItem { ACTION_TYPE = "DELETE", ACTION_LABEL = "Delete" } }
+        };
+    }
+}

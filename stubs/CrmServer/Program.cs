@@ -1,0 +1,299 @@
+// Working replacement of the CRM web API: an ASP.NET Core minimal API on 127.0.0.1 (port from
+// CRMSERVER_PORT, default 5080, or --urls) that keeps its records in memory, seeded from
+// seed.json, and answers in protobuf written by protobuf-net from the app's own BL classes, or in
+// JSON where the app asks for JSON.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using CrmServer;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Logging;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using NorvoNo.BL;
+
+var builder = WebApplication.CreateBuilder(args);
+if (string.IsNullOrEmpty(builder.Configuration["urls"]))
+    builder.WebHost.UseUrls("http://127.0.0.1:" + (Environment.GetEnvironmentVariable("CRMSERVER_PORT") ?? "5080"));
+builder.Logging.SetMinimumLevel(LogLevel.Warning);
+var app = builder.Build();
+var store = Store.Load(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+var json = new JsonSerializerSettings { DateFormatString = "yyyy-MM-ddTHH:mm:ss", NullValueHandling = NullValueHandling.Ignore };
+var created = new DateTime(2026, 1, 5, 9, 0, 0, DateTimeKind.Utc);
+
+// Basic auth with the API key as user name; the sign-in host's routes need none. No
+// WWW-Authenticate is ever sent, so the app reads a 401 as "not authorised".
+app.Use(async (ctx, next) =>
+{
+    var path = ctx.Request.Path.Value ?? "";
+    if (path.StartsWith("/mobile/", StringComparison.OrdinalIgnoreCase) || path.StartsWith("/auth/", StringComparison.OrdinalIgnoreCase))
+    {
+        await next();
+        return;
+    }
+    UserAccount user = null;
+    var header = ctx.Request.Headers.Authorization.ToString();
+    if (header.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase))
+    {
+        try
+        {
+            var name = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(header.Substring(6).Trim())).Split(':')[0];
+            if (Guid.TryParse(name, out var key)) user = store.UserByKey(key);
+        }
+        catch (FormatException) { }
+    }
+    if (user == null)
+    {
+        ctx.Response.StatusCode = 401;
+        await ctx.Response.WriteAsync("invalid_api_key");
+        return;
+    }
+    ctx.Items["user"] = user;
+    await next();
+});
+
+UserAccount Me(HttpContext ctx) => (UserAccount)ctx.Items["user"];
+
+IResult Reply(HttpContext ctx, object value)
+{
+    var accept = ctx.Request.Headers.Accept.ToString();
+    if (accept.Contains("json", StringComparison.OrdinalIgnoreCase) && !accept.Contains("protobuf", StringComparison.OrdinalIgnoreCase))
+        return Results.Text(JsonConvert.SerializeObject(value, json), "application/json");
+    using var ms = new MemoryStream();
+    ProtoBuf.Serializer.NonGeneric.Serialize(ms, value);
+    return Results.Bytes(ms.ToArray(), "application/x-protobuf");
+}
+
+IResult Page<T>(HttpContext ctx, List<T> all)
+{
+    var q = ctx.Request.Query;
+    var skip = int.TryParse(q["skip"], out var s) ? s : 0;
+    var top = int.TryParse(q["top"], out var t) ? t : int.MaxValue;
+    if (string.Equals(q["count_total"], "True", StringComparison.OrdinalIgnoreCase))
+        ctx.Response.Headers["X-Total-Count"] = all.Count.ToString();
+    return Reply(ctx, all.Skip(skip).Take(top).ToList());
+}
+
+async Task<T> ReadBody<T>(HttpContext ctx)
+{
+    using var ms = new MemoryStream();
+    await ctx.Request.Body.CopyToAsync(ms);
+    ms.Position = 0;
+    if (ctx.Request.ContentType?.Contains("json", StringComparison.OrdinalIgnoreCase) == true)
+        return JsonConvert.DeserializeObject<T>(new StreamReader(ms).ReadToEnd());
+    return ProtoBuf.Serializer.Deserialize<T>(ms);
+}
+
+// Sign-in host (APILoginMobileEndpoint, e.g. http://127.0.0.1:5080/mobile)
+foreach (var auth in new[] { "/mobile/auth", "/auth" })
+{
+    app.MapPost(auth + "/signin", async (HttpContext ctx) =>
+    {
+        var body = JObject.Parse(await new StreamReader(ctx.Request.Body).ReadToEndAsync());
+        string email = (string)body.GetValue("Email", StringComparison.OrdinalIgnoreCase), password = (string)body.GetValue("Password", StringComparison.OrdinalIgnoreCase);
+        object result;
+        if (string.IsNullOrWhiteSpace(email) || string.IsNullOrEmpty(password))
+            result = new { Status = "required_fields_missing", ValidationErrors = new[] { new { FieldName = string.IsNullOrWhiteSpace(email) ? "Email" : "Password", Errors = new[] { "Required" } } } };
+        else if (store.Users.FirstOrDefault(u => string.Equals(u.Email, email.Trim(), StringComparison.OrdinalIgnoreCase)) is UserAccount user && user.Password == password)
+            result = new AuthResult { Status = "success", UserInfos = new List<AuthUserInfo> { new AuthUserInfo { InstanceId = store.InstanceId, InstanceName = store.InstanceName, UserId = user.Id, ApiKey = user.ApiKey.ToString() } } };
+        else
+            result = new { Status = "invalid_credentials" };
+        return Results.Text(JsonConvert.SerializeObject(result), "application/json");
+    });
+    app.MapGet(auth + "/eligibility", () => Results.Text("{\"IsEligible\":true,\"MinimumAppVersion\":0}", "application/json"));
+    app.MapPost(auth + "/resetpassword", () => Results.Text("{\"Status\":\"success\"}", "application/json"));
+}
+
+// Session and app shell
+app.MapGet("/Accounts", (HttpContext ctx) =>
+{
+    var me = Me(ctx);
+    return Reply(ctx, new AccountInfo
+    {
+        USER_ID = me.Id, INSTANCE_ID = store.InstanceId, INSTANCE_NAME = store.InstanceName, PLAN = "Professional",
+        NUM_USERS = store.Users.Count, NUM_ADMINS = store.Users.Count(u => u.Admin), IS_ADMIN = me.Admin, IS_OWNER = me.Admin,
+        ACCOUNT_CREATED_UTC = created,
+        USER = new User
+        {
+            USER_ID = me.Id, FIRST_NAME = me.First, LAST_NAME = me.Last, EMAIL_ADDRESS = me.Email, ADMINISTRATOR = me.Admin, ACCOUNT_OWNER = me.Admin,
+            ACTIVE = true, TIMEZONE_ID = "UTC", USER_CURRENCY = "USD", DATE_CREATED_UTC = created, DATE_UPDATED_UTC = created
+        }
+    });
+});
+app.MapPost("/accounts/securitylog", () => Results.Ok());
+app.MapPost("/Analytics/UserAnalytics", () => Results.Ok());
+List<NavigationMenuItem> Menu() => store.Objects.Values.Select(o => new NavigationMenuItem { OBJECT_NAME = o.Name, LABEL = o.Plural, CAN_ADD_FROM_MENU_ITEM = true }).ToList();
+app.MapGet("/menu/navigation", (HttpContext ctx) => Page(ctx, Menu()));
+app.MapGet("/menu/search", (HttpContext ctx) => Reply(ctx, Menu()));
+app.MapGet("/menu/appmetadata", (HttpContext ctx) => Reply(ctx, new List<AppMetadata>()));
+app.MapGet("/dashboards/homeviews", (HttpContext ctx) => Reply(ctx, new List<FilterViewGroup>
+{
+    new FilterViewGroup { GROUP_NAME = "Dashboards", ITEMS = new List<FilterView> { new FilterView { VIEW_ID = "overview", NAME = "Overview", IS_DEFAULT = true } } }
+}));
+// The dashboard web view: record counts and the user's open tasks, from the store.
+app.MapGet("/dashboards/{id}", (HttpContext ctx, string id) =>
+{
+    var me = Me(ctx);
+    var enc = (Func<string, string>)System.Net.WebUtility.HtmlEncode;
+    var html = new System.Text.StringBuilder($"<html><body><h2>{enc(store.InstanceName)}: overview for {enc(me.Name)}</h2><ul>");
+    lock (store.Lock)
+    {
+        foreach (var o in store.Objects.Values)
+            html.Append($"<li>{enc(o.Plural)}: {o.Records.Count}</li>");
+        html.Append("</ul><h3>My open tasks</h3><ul>");
+        if (store.Obj("TASK") is ObjectDef tasks)
+            foreach (var r in store.Query(tasks, me, "MY", null, "DUE_DATE", false, null, false).Where(r => Store.Get(r, "COMPLETED") as bool? != true))
+                html.Append($"<li>{enc(store.RecordName(tasks, r))}</li>");
+    }
+    return Results.Content(html.Append("</ul></body></html>").ToString(), "text/html");
+});
+
+// Reference lists (DataRing)
+app.MapGet("/Users/Lite", (HttpContext ctx) => Page(ctx, store.Users.Select(u => new UserLite
+{
+    USER_ID = u.Id, NAME = u.Name, EMAIL_ADDRESS = u.Email, ACTIVE = true, PRODUCT_TYPES = new List<string> { "CRM_SUBSCRIPTION" }
+}).ToList()));
+app.MapGet("/Teams/Lite", (HttpContext ctx) => Page(ctx, store.Teams.Select(t => new TeamLite { TEAM_ID = t.Key, TEAM_NAME = t.Value }).ToList()));
+app.MapGet("/Users", (HttpContext ctx) => Page(ctx, store.Users.Select(u => new User
+{
+    USER_ID = u.Id, FIRST_NAME = u.First, LAST_NAME = u.Last, EMAIL_ADDRESS = u.Email, ADMINISTRATOR = u.Admin, ACTIVE = true, TIMEZONE_ID = "UTC", DATE_CREATED_UTC = created, DATE_UPDATED_UTC = created
+}).ToList()));
+app.MapGet("/{resource}", (HttpContext ctx, string resource) =>
+{
+    if (!store.Reference.TryGetValue(resource, out var list)) return Results.NotFound();
+    var type = typeof(AccountInfo).Assembly.GetType("NorvoNo.BL." + list.Key, true);
+    var items = (System.Collections.IList)JsonConvert.DeserializeObject(list.Value, typeof(List<>).MakeGenericType(type));
+    if (string.Equals(ctx.Request.Query["count_total"], "True", StringComparison.OrdinalIgnoreCase))
+        ctx.Response.Headers["X-Total-Count"] = items.Count.ToString();
+    return Reply(ctx, items);
+});
+
+// Record lists, search, details and edits
+IResult List(HttpContext ctx, string name)
+{
+    var o = store.Obj(name);
+    if (o == null) return Results.NotFound();
+    var q = ctx.Request.Query;
+    string group = q["group_field_name"];
+    lock (store.Lock)
+    {
+        var rows = store.Query(o, Me(ctx), q["view_id"], q["query"], q["sort_field_name"], string.Equals(q["sort_direction"], "desc", StringComparison.OrdinalIgnoreCase),
+            group, string.Equals(q["group_direction"], "desc", StringComparison.OrdinalIgnoreCase));
+        return Page(ctx, rows.Select(r => Layouts.Row(store, o, r, group)).ToList());
+    }
+}
+app.MapGet("/Entities/{o}/FilterViewOptions", (HttpContext ctx, string o) => store.Obj(o) is ObjectDef def ? Reply(ctx, Layouts.Filters(def)) : Results.NotFound());
+app.MapGet("/Entities/{o}/List", (HttpContext ctx, string o) => List(ctx, o));
+app.MapGet("/Entities/{o}/Search", (HttpContext ctx, string o) => List(ctx, o));
+app.MapGet("/Entities/{o}/Compact", (HttpContext ctx, string o) =>
+{
+    var def = store.Obj(o);
+    if (def == null) return Results.NotFound();
+    var q = ctx.Request.Query;
+    var by = def.Field(q["sort_field_name"].ToString());
+    lock (store.Lock)
+        return Reply(ctx, store.Query(def, Me(ctx), q["view_id"], null, by?.Id, string.Equals(q["sort_direction"], "desc", StringComparison.OrdinalIgnoreCase), null, false)
+            .GroupBy(r => by == null ? store.RecordName(def, r)?.Substring(0, 1).ToUpperInvariant() ?? "" : store.Display(by, Store.Get(r, by.Id)) ?? "")
+            .Select(g => new ListHeaderGroup { GROUP_ID = g.Key, GROUP_NAME = g.Key, TOTAL_COUNT = g.Count(), ITEMS = g.Select(r => Layouts.Row(store, def, r)).ToList() }).ToList());
+});
+app.MapGet("/Entities/{o}/Tags", (HttpContext ctx, string o) => Reply(ctx, new Tags { TAGS = new List<string>() }));
+app.MapGet("/Entities/{o}/{id:long}/Validate", (HttpContext ctx, string o, long id) =>
+{
+    var def = store.Obj(o);
+    lock (store.Lock)
+    {
+        var rec = def == null ? null : store.Find(def, id);
+        if (rec == null) return Results.NotFound();
+        var errors = store.Apply(def, new Dictionary<string, object>(rec, StringComparer.OrdinalIgnoreCase), null);
+        return Reply(ctx, new EntityValidation { IS_VALID = errors.Count == 0, VALIDATION_RESULTS = errors });
+    }
+});
+app.MapGet("/Entities/GlobalSearch", (HttpContext ctx) =>
+{
+    var q = ctx.Request.Query;
+    lock (store.Lock)
+        return Page(ctx, store.Objects.Values.Where(o => string.IsNullOrEmpty(q["object_name"]) || string.Equals(o.Name, q["object_name"], StringComparison.OrdinalIgnoreCase))
+            .SelectMany(o => store.Query(o, Me(ctx), null, q["query"], null, false, null, false).Select(r => Layouts.Row(store, o, r))).ToList());
+});
+app.MapGet("/links/{o}/search", (HttpContext ctx, string o) =>
+{
+    var def = store.Obj(o);
+    if (def == null) return Results.NotFound();
+    lock (store.Lock)
+        return Reply(ctx, store.Query(def, Me(ctx), null, ctx.Request.Query["query"], null, false, null, false).Take(50).Select(r => Layouts.Row(store, def, r)).ToList());
+});
+app.MapGet("/Entities/{o}/{id:long}/Detail", (HttpContext ctx, string o, long id) =>
+{
+    var def = store.Obj(o);
+    lock (store.Lock)
+    {
+        var rec = def == null ? null : store.Find(def, id);
+        if (rec == null) return Results.NotFound();
+        var q = ctx.Request.Query;
+        bool header = q["header"] == "true", detail = q["detail"] == "true", none = q.Count == 0;
+        return Reply(ctx, Layouts.Detail(store, def, rec, header || none, detail || none));
+    }
+});
+IResult EditLayout(HttpContext ctx, string o, long id, bool clone)
+{
+    var def = store.Obj(o);
+    if (def == null) return Results.NotFound();
+    lock (store.Lock)
+    {
+        var rec = id == 0 ? null : store.Find(def, id);
+        if (id != 0 && rec == null) return Results.NotFound();
+        var preset = ctx.Request.Query.Select(p => new KeyValuePair<string, string>(p.Key, p.Value.ToString()));
+        return Reply(ctx, Layouts.Edit(store, def, rec, clone ? 0 : id, Me(ctx), preset));
+    }
+}
+app.MapGet("/Entities/{o}/Edit", (HttpContext ctx, string o) => EditLayout(ctx, o, 0, false));
+app.MapGet("/Entities/{o}/{id:long}/Edit", (HttpContext ctx, string o, long id) => EditLayout(ctx, o, id, false));
+app.MapGet("/Entities/{o}/{id:long}/Edit/Clone", (HttpContext ctx, string o, long id) => EditLayout(ctx, o, id, true));
+async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
+{
+    var def = store.Obj(o);
+    if (def == null) return Results.NotFound();
+    var fields = await ReadBody<List<EditField>>(ctx) ?? new List<EditField>();
+    lock (store.Lock)
+    {
+        Dictionary<string, object> rec;
+        if (isNew)
+        {
+            rec = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase) { ["ID"] = 0L };
+            if (def.Field("OWNER_USER_ID") != null) rec["OWNER_USER_ID"] = (long)Me(ctx).Id;
+        }
+        else
+        {
+            var idField = fields.FirstOrDefault(f => string.Equals(f.FIELD_ID, "RECORD_ID", StringComparison.OrdinalIgnoreCase));
+            rec = idField?.DECIMAL_VALUE == null ? null : store.Find(def, (long)idField.DECIMAL_VALUE.Value);
+            if (rec == null) return Results.NotFound();
+        }
+        var errors = store.Apply(def, rec, fields);
+        if (errors.Count > 0) return Results.Text(JsonConvert.SerializeObject(errors), "application/json", statusCode: 400);
+        if (isNew)
+        {
+            rec["ID"] = def.NextId++;
+            def.Records.Add(rec);
+        }
+        return Reply(ctx, Layouts.Detail(store, def, rec, true, true));
+    }
+}
+app.MapPost("/Entities/{o}/Edit", (HttpContext ctx, string o) => Save(ctx, o, true));
+app.MapPut("/Entities/{o}/Edit", (HttpContext ctx, string o) => Save(ctx, o, false));
+
+// Deletes: {resource}/{id} (Contacts/5) and Entities/{O}/{id}; 202 is the app's success.
+IResult Delete(ObjectDef def, IEnumerable<long> ids)
+{
+    if (def == null) return Results.NotFound();
+    lock (store.Lock)
+        return def.Records.RemoveAll(r => ids.Contains((long)r["ID"])) > 0 ? Results.StatusCode(202) : Results.NotFound();
+}
+app.MapDelete("/Entities/{o}/{id:long}", (string o, long id) => Delete(store.Obj(o), new[] { id }));
+app.MapDelete("/{resource}/{id:long}", (string resource, long id) => Delete(store.ByResource(resource), new[] { id }));
+app.MapPost("/BulkActions/{o}/BulkDelete", async (HttpContext ctx, string o) => Delete(store.Obj(o), (await ReadBody<BulkObject>(ctx))?.IDS ?? new List<long>()));
+
+app.Run();

@@ -1,0 +1,247 @@
+// Working replacement of the CRM web API: the in-memory store, seeded from seed.json, with its
+// queries (filter view, search, sort, group) and the application of edits.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using NorvoNo.BL;
+
+namespace CrmServer
+{
+    public sealed class UserAccount
+    {
+        public int Id; public string First, Last, Email, Password; public Guid ApiKey; public bool Admin;
+        public string Name => $"{First} {Last}".Trim();
+    }
+
+    public sealed class FieldDef
+    {
+        public string Id, Label, Type, Section, Object, Default;
+        public bool Required, Title, Header;
+        public List<KeyValuePair<string, string>> Options;
+    }
+
+    public sealed class ViewDef { public string Id, Name, Field, Value; public bool Default; }
+
+    public sealed class ObjectDef
+    {
+        public string Name, Resource, Label, Plural;
+        public List<FieldDef> Fields;
+        public List<string> List, Sort;
+        public List<ViewDef> Views;
+        public List<Dictionary<string, object>> Records = new List<Dictionary<string, object>>();
+        public long NextId;
+        public FieldDef Field(string id) => Fields.FirstOrDefault(f => string.Equals(f.Id, id, StringComparison.OrdinalIgnoreCase));
+        public bool PersonName => Fields.Any(f => f.Type == "name");
+    }
+
+    public sealed class Store
+    {
+        public readonly object Lock = new object();
+        public int InstanceId;
+        public string InstanceName;
+        public List<UserAccount> Users = new List<UserAccount>();
+        public List<KeyValuePair<long, string>> Teams = new List<KeyValuePair<long, string>>();
+        public Dictionary<string, ObjectDef> Objects = new Dictionary<string, ObjectDef>(StringComparer.OrdinalIgnoreCase);
+        public Dictionary<string, KeyValuePair<string, string>> Reference = new Dictionary<string, KeyValuePair<string, string>>(StringComparer.OrdinalIgnoreCase);
+
+        public static Store Load(string path)
+        {
+            using var doc = JsonDocument.Parse(File.ReadAllText(path));
+            var root = doc.RootElement;
+            var s = new Store
+            {
+                InstanceId = root.GetProperty("instance").GetProperty("id").GetInt32(),
+                InstanceName = root.GetProperty("instance").GetProperty("name").GetString()
+            };
+            foreach (var u in root.GetProperty("users").EnumerateArray())
+                s.Users.Add(new UserAccount
+                {
+                    Id = u.GetProperty("id").GetInt32(), First = Str(u, "first"), Last = Str(u, "last"), Email = Str(u, "email"),
+                    Password = Str(u, "password"), ApiKey = Guid.Parse(Str(u, "apiKey")), Admin = u.TryGetProperty("admin", out var a) && a.GetBoolean()
+                });
+            foreach (var t in root.GetProperty("teams").EnumerateArray())
+                s.Teams.Add(new KeyValuePair<long, string>(t.GetProperty("id").GetInt64(), Str(t, "name")));
+            foreach (var r in root.GetProperty("reference").EnumerateObject())
+                s.Reference[r.Name] = new KeyValuePair<string, string>(Str(r.Value, "type"), r.Value.GetProperty("items").GetRawText());
+            foreach (var o in root.GetProperty("objects").EnumerateObject())
+            {
+                var e = o.Value;
+                var def = new ObjectDef
+                {
+                    Name = o.Name.ToUpperInvariant(), Resource = Str(e, "resource"), Label = Str(e, "label"), Plural = Str(e, "plural"),
+                    List = e.GetProperty("list").EnumerateArray().Select(x => x.GetString()).ToList(),
+                    Sort = e.GetProperty("sort").EnumerateArray().Select(x => x.GetString()).ToList(),
+                    Views = e.GetProperty("views").EnumerateArray().Select(v => new ViewDef
+                    {
+                        Id = Str(v, "id"), Name = Str(v, "name"), Field = Str(v, "field"), Value = Str(v, "value"),
+                        Default = v.TryGetProperty("default", out var d) && d.GetBoolean()
+                    }).ToList(),
+                    Fields = e.GetProperty("fields").EnumerateArray().Select(f => new FieldDef
+                    {
+                        Id = Str(f, "id"), Label = Str(f, "label"), Type = Str(f, "type"), Section = Str(f, "section"), Object = Str(f, "object"), Default = Str(f, "default"),
+                        Required = Bool(f, "required"), Title = Bool(f, "title"), Header = Bool(f, "header"),
+                        Options = f.TryGetProperty("options", out var op) ? op.EnumerateObject().Select(x => new KeyValuePair<string, string>(x.Name, x.Value.GetString())).ToList() : null
+                    }).ToList()
+                };
+                foreach (var rec in e.GetProperty("records").EnumerateArray())
+                {
+                    var r = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase) { ["ID"] = rec.GetProperty("ID").GetInt64() };
+                    foreach (var p in rec.EnumerateObject())
+                        if (def.Field(p.Name) is FieldDef f)
+                            r[f.Id] = Parse(f, p.Value);
+                    def.Records.Add(r);
+                }
+                def.NextId = def.Records.Select(x => (long)x["ID"]).DefaultIfEmpty(0).Max() + 1;
+                s.Objects[def.Name] = def;
+            }
+            return s;
+        }
+
+        static string Str(JsonElement e, string name) => e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : null;
+        static bool Bool(JsonElement e, string name) => e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.True;
+
+        static object Parse(FieldDef f, JsonElement v)
+        {
+            if (v.ValueKind == JsonValueKind.Null) return null;
+            switch (f.Type)
+            {
+                case "number": return v.GetDecimal();
+                case "bool": return v.GetBoolean();
+                case "lookup": case "user": return v.GetInt64();
+                case "date": case "datetime": return DateTime.Parse(v.GetString(), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
+                default: return v.GetString();
+            }
+        }
+
+        public ObjectDef Obj(string name) => name != null && Objects.TryGetValue(name, out var o) ? o : null;
+        public ObjectDef ByResource(string resource) => Objects.Values.FirstOrDefault(o => string.Equals(o.Resource, resource, StringComparison.OrdinalIgnoreCase));
+        public UserAccount UserByKey(Guid key) => Users.FirstOrDefault(u => u.ApiKey == key);
+        public UserAccount UserById(long id) => Users.FirstOrDefault(u => u.Id == id);
+        public Dictionary<string, object> Find(ObjectDef o, long id) => o.Records.FirstOrDefault(r => (long)r["ID"] == id);
+
+        public static object Get(Dictionary<string, object> r, string id) => r != null && r.TryGetValue(id, out var v) ? v : null;
+
+        public string RecordName(ObjectDef o, Dictionary<string, object> r)
+        {
+            if (o.PersonName)
+                return string.Join(" ", new[] { "SALUTATION", "FIRST_NAME", "LAST_NAME" }.Select(x => Get(r, x) as string).Where(x => !string.IsNullOrEmpty(x)));
+            var title = o.Fields.FirstOrDefault(f => f.Title) ?? o.Fields.First();
+            return Display(title, Get(r, title.Id));
+        }
+
+        /// <summary>The text a user sees for a value: names for lookups, labels for options.</summary>
+        public string Display(FieldDef f, object v)
+        {
+            switch (v)
+            {
+                case null: return null;
+                case DateTime d: return f.Type == "date" ? d.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : d.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture);
+                case decimal n: return n.ToString(CultureInfo.InvariantCulture);
+                case bool b: return b ? "Yes" : "No";
+                case long id when f.Type == "user": return UserById(id)?.Name;
+                case long id when f.Type == "lookup": var t = Obj(f.Object); var rec = t == null ? null : Find(t, id); return rec == null ? null : RecordName(t, rec);
+                case string s when f.Options != null: return f.Options.FirstOrDefault(x => x.Key == s).Value ?? s;
+                default: return Convert.ToString(v, CultureInfo.InvariantCulture);
+            }
+        }
+
+        public bool Matches(ObjectDef o, Dictionary<string, object> r, string query)
+        {
+            if (string.IsNullOrWhiteSpace(query)) return true;
+            return (RecordName(o, r) ?? "").Contains(query.Trim(), StringComparison.OrdinalIgnoreCase)
+                || o.Fields.Where(f => f.Type != "name").Any(f => (Display(f, Get(r, f.Id)) ?? "").Contains(query.Trim(), StringComparison.OrdinalIgnoreCase));
+        }
+
+        bool InView(ObjectDef o, Dictionary<string, object> r, string viewId, UserAccount me)
+        {
+            var view = o.Views.FirstOrDefault(v => string.Equals(v.Id, viewId, StringComparison.OrdinalIgnoreCase));
+            if (view?.Field == null) return true;
+            var value = Get(r, view.Field);
+            if (view.Value == "@me") return value is long id && id == me.Id;
+            var text = value is bool b ? (b ? "true" : "false") : Convert.ToString(value, CultureInfo.InvariantCulture) ?? (o.Field(view.Field)?.Type == "bool" ? "false" : "");
+            return string.Equals(text, view.Value, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>Sort key of a field: the raw value for numbers, dates and flags, the shown text otherwise.</summary>
+        object SortKey(ObjectDef o, Dictionary<string, object> r, string fieldId)
+        {
+            var f = o.Field(fieldId);
+            if (f == null) return RecordName(o, r)?.ToUpperInvariant();
+            var v = Get(r, f.Id);
+            return v is decimal || v is DateTime || v is bool ? v : Display(f, v)?.ToUpperInvariant();
+        }
+
+        static int CompareKeys(object a, object b) => a == null ? (b == null ? 0 : 1) : b == null ? -1 : Comparer<object>.Default.Compare(a, b);
+
+        public List<Dictionary<string, object>> Query(ObjectDef o, UserAccount me, string viewId, string query, string sortField, bool sortDesc, string groupField, bool groupDesc)
+        {
+            var rows = o.Records.Where(r => InView(o, r, viewId, me) && Matches(o, r, query)).ToList();
+            Comparison<Dictionary<string, object>> bySort = (a, b) =>
+            {
+                var c = CompareKeys(SortKey(o, a, sortField), SortKey(o, b, sortField));
+                return sortDesc ? -c : c;
+            };
+            Comparison<Dictionary<string, object>> cmp = bySort;
+            if (!string.IsNullOrEmpty(groupField))
+                cmp = (a, b) =>
+                {
+                    var c = CompareKeys(SortKey(o, a, groupField), SortKey(o, b, groupField));
+                    return c != 0 ? (groupDesc ? -c : c) : bySort(a, b);
+                };
+            var indexed = rows.Select((r, i) => (r, i)).ToList();
+            indexed.Sort((x, y) => { var c = cmp(x.r, y.r); return c != 0 ? c : x.i.CompareTo(y.i); });
+            return indexed.Select(x => x.r).ToList();
+        }
+
+        /// <summary>
+        /// Applies the client's edit fields to a copy of the record and checks required fields; the
+        /// record is only changed when nothing is missing.
+        /// </summary>
+        public List<ValidationResult> Apply(ObjectDef o, Dictionary<string, object> target, List<EditField> fields)
+        {
+            var r = new Dictionary<string, object>(target, StringComparer.OrdinalIgnoreCase);
+            Set(o, r, fields);
+            var errors = o.Fields.Where(f => f.Required && IsEmpty(Get(r, f.Id)))
+                .Select(f => new ValidationResult { FIELD_NAME = f.Id, MESSAGE = $"{f.Label} is required." }).ToList();
+            if (errors.Count == 0)
+                foreach (var p in r) target[p.Key] = p.Value;
+            return errors;
+        }
+
+        public static void Set(ObjectDef o, Dictionary<string, object> r, IEnumerable<EditField> fields)
+        {
+            foreach (var ef in fields ?? Enumerable.Empty<EditField>())
+            {
+                var f = o.Field(ef.FIELD_ID);
+                if (f == null && o.PersonName && string.Equals(ef.FIELD_ID, "SALUTATION", StringComparison.OrdinalIgnoreCase))
+                    f = new FieldDef { Id = "SALUTATION", Type = "name" };
+                if (f != null)
+                    r[f.Id] = Value(f, ef);
+            }
+        }
+
+        static bool IsEmpty(object v) => v == null || v is string s && string.IsNullOrWhiteSpace(s);
+
+        static object Value(FieldDef f, EditField ef)
+        {
+            var text = string.IsNullOrWhiteSpace(ef.STRING_VALUE) ? null : ef.STRING_VALUE.Trim();
+            switch (f.Type)
+            {
+                case "number":
+                    return ef.DECIMAL_VALUE ?? (decimal.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out var n) ? n : (decimal?)null);
+                case "bool":
+                    return ef.BOOLEAN_VALUE ?? (bool.TryParse(text, out var b) ? b : (bool?)null);
+                case "date": case "datetime":
+                    return ef.DATE_VALUE.HasValue ? DateTime.SpecifyKind(ef.DATE_VALUE.Value, DateTimeKind.Utc) : (DateTime?)null;
+                case "lookup": case "user":
+                    var id = ef.DECIMAL_VALUE.HasValue ? (long)ef.DECIMAL_VALUE.Value : long.TryParse(text, out var l) ? l : 0;
+                    return id == 0 ? null : (object)id;
+                default:
+                    return text;
+            }
+        }
+    }
+}
