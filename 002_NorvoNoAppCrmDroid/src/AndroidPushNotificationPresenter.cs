@@ -384,25 +384,25 @@ namespace NorvoNo.App.Crm.Droid
             switch (notificationIcon)
             {
                 case NotificationIcon.Task:
-                    return GetBitmap(new FullObjectType(ObjectType.TASK));
+                    return GetBitmap(new FullObjectType(ObjectType.Task));
                 case NotificationIcon.Contact:
-                    return GetBitmap(new FullObjectType(ObjectType.CONTACT));
+                    return GetBitmap(new FullObjectType(ObjectType.Contact));
                 case NotificationIcon.Organization:
-                    return GetBitmap(new FullObjectType(ObjectType.ORGANISATION));
+                    return GetBitmap(new FullObjectType(ObjectType.Organisation));
                 case NotificationIcon.Lead:
-                    return GetBitmap(new FullObjectType(ObjectType.LEAD));
+                    return GetBitmap(new FullObjectType(ObjectType.Lead));
                 case NotificationIcon.Opportunity:
-                    return GetBitmap(new FullObjectType(ObjectType.OPPORTUNITY));
+                    return GetBitmap(new FullObjectType(ObjectType.Opportunity));
                 case NotificationIcon.Project:
-                    return GetBitmap(new FullObjectType(ObjectType.PROJECT));
+                    return GetBitmap(new FullObjectType(ObjectType.Project));
                 case NotificationIcon.Event:
-                    return GetBitmap(new FullObjectType(ObjectType.EVENT));
+                    return GetBitmap(new FullObjectType(ObjectType.Event));
                 case NotificationIcon.Email:
-                    return GetBitmap(new FullObjectType(ObjectType.EMAIL));
+                    return GetBitmap(new FullObjectType(ObjectType.Email));
                 case NotificationIcon.Note:
-                    return GetBitmap(new FullObjectType(ObjectType.NOTE));
+                    return GetBitmap(new FullObjectType(ObjectType.Note));
                 case NotificationIcon.Notification:
-                    return GetBitmap(new FullObjectType(ObjectType.NOTIFICATION));
+                    return GetBitmap(new FullObjectType(ObjectType.Notification));
                 default:
                     return null;
             }

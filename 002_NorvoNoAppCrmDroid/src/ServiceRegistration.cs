@@ -37,7 +37,7 @@ namespace NorvoNo.App.Crm.Droid
 				// Runs only after the crash reporter is registered, since it is reached through
 				// the container.
 				AlrivanServices.CrashReporter.Initialize();
-				ServiceContainer.Register<IPlatformResolver>(new NorvoNo.Shared.Droid.AndroidPlatformResolver(StandardApp.Alrivan));
+				ServiceContainer.Register<IPlatformResolver>(new NorvoNo.Shared.Droid.AndroidPlatformResolver(StandardApp.CRM));
 				ServiceContainer.Register(CreateAppColorTheme());
 
 				// One file cache instance is shared by the factory below and by the notification

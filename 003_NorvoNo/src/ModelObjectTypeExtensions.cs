@@ -40,40 +40,40 @@ namespace NorvoNo
             {
                 switch (objectType)
                 {
-                    case ObjectType.ORGANISATION:
+                    case ObjectType.Organisation:
                         res = ResourceName.Organizations;
                         break;
-                    case ObjectType.CONTACT:
+                    case ObjectType.Contact:
                         res = ResourceName.Contacts;
                         break;
-                    case ObjectType.LEAD:
+                    case ObjectType.Lead:
                         res = ResourceName.Leads;
                         break;
-                    case ObjectType.PROJECT:
+                    case ObjectType.Project:
                         res = ResourceName.Projects;
                         break;
-                    case ObjectType.OPPORTUNITY:
+                    case ObjectType.Opportunity:
                         res = ResourceName.Opportunities;
                         break;
-                    case ObjectType.TASK:
+                    case ObjectType.Task:
                         res = ResourceName.Tasks;
                         break;
-                    case ObjectType.EMAIL:
+                    case ObjectType.Email:
                         res = ResourceName.Emails;
                         break;
-                    case ObjectType.COMMENT:
+                    case ObjectType.Comment:
                         res = ResourceName.Comments;
                         break;
-                    case ObjectType.NOTE:
+                    case ObjectType.Note:
                         res = ResourceName.Notes;
                         break;
-                    case ObjectType.FILEATTACHMENT:
+                    case ObjectType.FileAttachment:
                         res = ResourceName.Attachments;
                         break;
-                    case ObjectType.EVENT:
+                    case ObjectType.Event:
                         res = ResourceName.Events;
                         break;
-                    case ObjectType.USER:
+                    case ObjectType.User:
                         res = ResourceName.Users;
                         break;
                     case ObjectType.Entity:
@@ -87,37 +87,37 @@ namespace NorvoNo
             {
                 switch (objectType)
                 {
-                    case ObjectType.ORGANISATION:
+                    case ObjectType.Organisation:
                         res = ResourceName.Organization;
                         break;
-                    case ObjectType.CONTACT:
+                    case ObjectType.Contact:
                         res = ResourceName.Contact;
                         break;
-                    case ObjectType.LEAD:
+                    case ObjectType.Lead:
                         res = ResourceName.Lead;
                         break;
-                    case ObjectType.PROJECT:
+                    case ObjectType.Project:
                         res = ResourceName.Project;
                         break;
-                    case ObjectType.OPPORTUNITY:
+                    case ObjectType.Opportunity:
                         res = ResourceName.Opportunity;
                         break;
-                    case ObjectType.TASK:
+                    case ObjectType.Task:
                         res = ResourceName.Task;
                         break;
-                    case ObjectType.EMAIL:
+                    case ObjectType.Email:
                         res = ResourceName.Email;
                         break;
-                    case ObjectType.COMMENT:
+                    case ObjectType.Comment:
                         res = ResourceName.Comment;
                         break;
-                    case ObjectType.NOTE:
+                    case ObjectType.Note:
                         res = ResourceName.Note;
                         break;
-                    case ObjectType.EVENT:
+                    case ObjectType.Event:
                         res = ResourceName.Event;
                         break;
-                    case ObjectType.USER:
+                    case ObjectType.User:
                         res = ResourceName.User;
                         break;
                     case ObjectType.Entity:
@@ -139,15 +139,15 @@ namespace NorvoNo
         {
             switch (objectType)
             {
-                case ObjectType.CONTACT:
+                case ObjectType.Contact:
                     return "CONTACT";
-                case ObjectType.LEAD:
+                case ObjectType.Lead:
                     return "LEAD";
-                case ObjectType.ORGANISATION:
+                case ObjectType.Organisation:
                     return "ORGANISATION";
-                case ObjectType.OPPORTUNITY:
+                case ObjectType.Opportunity:
                     return "OPPORTUNITY";
-                case ObjectType.PROJECT:
+                case ObjectType.Project:
                     return "PROJECT";
                 default:
                     throw new System.NotImplementedException();
@@ -164,55 +164,55 @@ namespace NorvoNo
         {
             switch (objectType)
             {
-                case ObjectType.ORGANISATION:
+                case ObjectType.Organisation:
                     return typeof(Organisation);
 
-                case ObjectType.CONTACT:
+                case ObjectType.Contact:
                     return typeof(Contact);
 
-                case ObjectType.LEAD:
+                case ObjectType.Lead:
                     return typeof(Lead);
 
-                case ObjectType.PROJECT:
+                case ObjectType.Project:
                     return typeof(NorvoNo.BL.Project);
 
-                case ObjectType.OPPORTUNITY:
+                case ObjectType.Opportunity:
                     return typeof(Opportunity);
 
-                case ObjectType.TASK:
+                case ObjectType.Task:
                     return typeof(NorvoNo.BL.Task);
 
-                case ObjectType.EMAIL:
+                case ObjectType.Email:
                     return typeof(Email);
 
-                case ObjectType.COMMENT:
+                case ObjectType.Comment:
                     return typeof(Comment);
 
-                case ObjectType.NOTE:
+                case ObjectType.Note:
                     return typeof(Note);
 
-                case ObjectType.FILEATTACHMENT:
+                case ObjectType.FileAttachment:
                     return typeof(FileAttachment);
 
-                case ObjectType.EVENT:
+                case ObjectType.Event:
                     return typeof(Event);
 
-                case ObjectType.FILECLOUDHOSTED:
+                case ObjectType.CloudFileAttachment:
                     return typeof(CloudFileAttachment);
 
-                case ObjectType.CLOUDFILEATTACHMENT:
+                case ObjectType.GoogleDriveFileAttachment:
                     return typeof(GoogleDriveFileAttachment);
 
-                case ObjectType.USER:
+                case ObjectType.User:
                     return typeof(User);
 
-                case ObjectType.MILESTONE:
+                case ObjectType.Milestone:
                     return typeof(Milestone);
 
                 case ObjectType.Entity:
                     return typeof(Entity);
 
-                case ObjectType.LINK:
+                case ObjectType.Link:
                     return typeof(Link);
 
                 default:

@@ -31,67 +31,67 @@ namespace NorvoNo
         public static ObjectType ToObjectType(this string objectType)
         {
             if (string.IsNullOrWhiteSpace(objectType))
-                return ObjectType.UNKNOWN;
+                return ObjectType.NotAvailable;
 
             switch (objectType.ToUpperInvariant())
             {
                 case "ACTIVITYSET":
-                    return ObjectType.ACTIVITYSET;
+                    return ObjectType.ActivitySet;
                 case "CONTACT":
-                    return ObjectType.CONTACT;
+                    return ObjectType.Contact;
                 case "ORGANISATION":
                 case "ORGANIZATION":
-                    return ObjectType.ORGANISATION;
+                    return ObjectType.Organisation;
                 case "OPPORTUNITY":
-                    return ObjectType.OPPORTUNITY;
+                    return ObjectType.Opportunity;
                 case "PROJECT":
-                    return ObjectType.PROJECT;
+                    return ObjectType.Project;
                 case "LEAD":
-                    return ObjectType.LEAD;
+                    return ObjectType.Lead;
                 case "LINK":
-                    return ObjectType.LINK;
+                    return ObjectType.Link;
                 case "CONTACTLINK":
-                    return ObjectType.CONTACTLINK;
+                    return ObjectType.ContactLink;
                 case "ORGANISATIONLINK":
                 case "ORGANIZATIONLINK":
-                    return ObjectType.ORGANISATIONLINK;
+                    return ObjectType.OrganisationLink;
                 case "EMAIL":
-                    return ObjectType.EMAIL;
+                    return ObjectType.Email;
                 case "EMAILLINK":
-                    return ObjectType.EMAILLINK;
+                    return ObjectType.EmailLink;
                 case "EVENT":
-                    return ObjectType.EVENT;
+                    return ObjectType.Event;
                 case "EVENTLINK":
-                    return ObjectType.EVENTLINK;
+                    return ObjectType.EventLink;
                 case "NOTE":
-                    return ObjectType.NOTE;
+                    return ObjectType.Note;
                 case "NOTELINK":
-                    return ObjectType.NOTELINK;
+                    return ObjectType.NoteLink;
                 case "TASK":
-                    return ObjectType.TASK;
+                    return ObjectType.Task;
                 case "TASKLINK":
-                    return ObjectType.TASKLINK;
+                    return ObjectType.TaskLink;
                 case "COMMENT":
-                    return ObjectType.COMMENT;
+                    return ObjectType.Comment;
                 case "USER":
-                    return ObjectType.USER;
+                    return ObjectType.User;
                 case "TEAM":
-                    return ObjectType.TEAM;
+                    return ObjectType.Team;
                 case "TEAMMEMBER":
-                    return ObjectType.TEAMMEMBER;
+                    return ObjectType.TeamMember;
                 case "FILEATTACHMENT":
                 // Note that FILECLOUDHOSTED and CLOUDFILEATTACHMENT parse to different kinds than
                 // their names suggest, and GOOGLEDOC parses to CLOUDFILEATTACHMENT.
                 case "FILEATTACHMENTANDCLOUDHOSTED":
-                    return ObjectType.FILEATTACHMENT;
+                    return ObjectType.FileAttachment;
                 case "FILECLOUDHOSTED":
                 case "CLOUDFILEATTACHMENT":
-                    return ObjectType.FILECLOUDHOSTED;
+                    return ObjectType.CloudFileAttachment;
                 case "GOOGLEDOC":
                 case "GOOGLEDRIVEFILEATTACHMENT":
-                    return ObjectType.CLOUDFILEATTACHMENT;
+                    return ObjectType.GoogleDriveFileAttachment;
                 case "MILESTONE":
-                    return ObjectType.MILESTONE;
+                    return ObjectType.Milestone;
                 case "OPPORTUNITYLINEITEM":
                 case "PRODUCT":
                 case "PRICEBOOK":
@@ -114,7 +114,7 @@ namespace NorvoNo
                     if (objectType.IsCustomObjectName())
                         return ObjectType.Entity;
 
-                    return ObjectType.UNKNOWN;
+                    return ObjectType.NotAvailable;
             }
         }
 

@@ -16,6 +16,10 @@ namespace NorvoNo
         Service = 1,
 
         // Other spellings; ToStandardAppString lower-cases the name, so they give the same text.
+        Business = 2,
+
+        Threads = 3,
+
         Crm = CRM,
         SERVICE = Service
     }

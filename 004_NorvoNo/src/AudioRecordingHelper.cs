@@ -11,7 +11,7 @@ namespace NorvoNo
             switch (related.ObjectType)
             {
                 case Reference.ObjectType.Opportunity:
-                case Reference.ObjectType.Organization:
+                case Reference.ObjectType.Organisation:
                 case Reference.ObjectType.Contact:
                 case Reference.ObjectType.Lead:
                 case Reference.ObjectType.Project:

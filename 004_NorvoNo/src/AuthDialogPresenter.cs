@@ -68,9 +68,9 @@ namespace NorvoNo
         }
 
         /// <summary>
-        /// Only StandardApp.CrmService counts as the service app. Every other value gets the CRM
+        /// Only StandardApp.Service counts as the service app. Every other value gets the CRM
         /// links.
         /// </summary>
-        bool IsServiceApp => standardApp == StandardApp.CrmService;
+        bool IsServiceApp => standardApp == StandardApp.Service;
     }
 }

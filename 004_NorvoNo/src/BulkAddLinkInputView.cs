@@ -146,7 +146,7 @@ namespace NorvoNo
                 var fot = new FullObjectType(x.OBJECT_NAME);
 
                 List<KeyValuePair<RelationshipItemViewModel, string>> relationships = new List<KeyValuePair<RelationshipItemViewModel, string>>();
-                if (fot.ObjectType == Reference.ObjectType.Contact || fot.ObjectType == Reference.ObjectType.Organization)
+                if (fot.ObjectType == Reference.ObjectType.Contact || fot.ObjectType == Reference.ObjectType.Organisation)
                 {
                     await AlrivanServices.DialogPresenter.ExecuteWithRetry(
                     null, () =>
@@ -165,7 +165,7 @@ namespace NorvoNo
                                     relationshipList = relationshipsResult.Data.Where(p => p.FOR_CONTACTS).ToList();
                                     break;
 
-                                case Reference.ObjectType.Organization:
+                                case Reference.ObjectType.Organisation:
                                     relationshipList = relationshipsResult.Data.Where(r => r.FOR_ORGANISATIONS).ToList();
                                     break;
                             }

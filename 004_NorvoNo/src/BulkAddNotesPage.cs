@@ -16,7 +16,7 @@ namespace NorvoNo
         private TaskCompletionSource<bool> addNotesTcs = new TaskCompletionSource<bool>();
 
         public BulkAddNotesPage(BulkAddNotesViewModel viewModel) :
-            base(new EditOptions(new FullObjectType(ObjectType.NOTE), 0))
+            base(new EditOptions(new FullObjectType(ObjectType.Note), 0))
         {
             this.viewModel = viewModel;
         }

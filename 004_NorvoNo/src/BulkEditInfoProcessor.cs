@@ -333,7 +333,7 @@ namespace NorvoNo
             if (baseType?.ObjectType == Reference.ObjectType.User)
                 return CreateUserDropdownInputView(entityField);
 
-            if (baseType != null && baseType.ObjectType != Reference.ObjectType.Unknown)
+            if (baseType != null && baseType.ObjectType != Reference.ObjectType.NotAvailable)
                 return CreateEntityLookupFieldTypeView(entityField);
 
             // A lookup whose default record type is missing or Unknown gets an inline error view

@@ -52,7 +52,7 @@ namespace NorvoNo
 
 		public CalendarPage()
 		{
-			this.fullObjectType = new FullObjectType(ObjectType.EVENT);
+			this.fullObjectType = new FullObjectType(ObjectType.Event);
 
 			this.SetSafeAreas();
 
@@ -321,7 +321,7 @@ namespace NorvoNo
 			var list = new List<ToolbarItem>();
 			if (PermissionsManager.CanCreateEvents)
 			{
-				var item = new FullObjectType(ObjectType.EVENT);
+				var item = new FullObjectType(ObjectType.Event);
 				list.Add(new ToolbarItem
 				{
 					IconImageSource = item.ToIconImageSource(PresentationTheme.CustomAppTheme.ToolbarItemColor),
@@ -332,7 +332,7 @@ namespace NorvoNo
 
 			if (PermissionsManager.CanCreateTasks)
 			{
-				var item = new FullObjectType(ObjectType.TASK);
+				var item = new FullObjectType(ObjectType.Task);
 				list.Add(new ToolbarItem
 				{
 					IconImageSource = item.ToIconImageSource(PresentationTheme.CustomAppTheme.ToolbarItemColor),
@@ -407,18 +407,18 @@ namespace NorvoNo
 						}
 						else
 						{
-							await Navigation.NavigateToDetails(new FullObjectType(ObjectType.EVENT), item.ObjectID);
+							await Navigation.NavigateToDetails(new FullObjectType(ObjectType.Event), item.ObjectID);
 						}
 						break;
 					case CalendarEntryKind.Task:
-						await Navigation.NavigateToDetails(new FullObjectType(ObjectType.TASK), item.ObjectID);
+						await Navigation.NavigateToDetails(new FullObjectType(ObjectType.Task), item.ObjectID);
 						break;
 					case CalendarEntryKind.Milestone:
 						// A milestone opens its project on the Milestones tab; without a second
 						// object ID, the tap does nothing.
 						if (item.SecondObjectID.HasValue)
 						{
-							await Navigation.NavigateToDetails(new FullObjectType(ObjectType.PROJECT), item.SecondObjectID.Value, DetailTabType.Milestones);
+							await Navigation.NavigateToDetails(new FullObjectType(ObjectType.Project), item.SecondObjectID.Value, DetailTabType.Milestones);
 						}
 						break;
 				}
@@ -779,7 +779,7 @@ namespace NorvoNo
             RequestPreserveSearchQuery();
             await this.Navigation.NavigateToEdit(new NavigateToEditOptions() 
 			{ 
-				NavigateToObject = new RelatedObject(new FullObjectType(ObjectType.TASK), 0),
+				NavigateToObject = new RelatedObject(new FullObjectType(ObjectType.Task), 0),
 				NavigateToDetailsWhenDone = true,
 				PreloadedFields = CalendarViewModel.GetAddNewTaskForDatePreloadedFields(SelectedDate)
 			});
@@ -790,7 +790,7 @@ namespace NorvoNo
             RequestPreserveSearchQuery();
             await this.Navigation.NavigateToEdit(new NavigateToEditOptions() 
 			{ 
-				NavigateToObject = new RelatedObject(new FullObjectType(ObjectType.EVENT), 0),
+				NavigateToObject = new RelatedObject(new FullObjectType(ObjectType.Event), 0),
 				NavigateToDetailsWhenDone = true,
 				PreloadedFields = CalendarViewModel.GetAddNewEventForDatePreloadedFields(SelectedDate, false)
 			});

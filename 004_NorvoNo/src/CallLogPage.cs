@@ -220,12 +220,12 @@ namespace NorvoNo
                 editData.Add(new EditField { FIELD_ID = "PUBLICLY_VISIBLE", STRING_VALUE = visibilityPublic.ToString() });
             }
 
-            var taskResult = API.SaveEdit(AlrivanServices.UserSettings.ApiKey, new FullObjectType(ObjectType.TASKS), HttpMethod.Post, editData);
+            var taskResult = API.SaveEdit(AlrivanServices.UserSettings.ApiKey, new FullObjectType(ObjectType.Task), HttpMethod.Post, editData);
 
             var linkData = new List<EditField> { new EditField { FIELD_ID = "LINK_CHILD_ID", DECIMAL_VALUE = calledEntityId } };
             // The link uses the id from the task save; its outcome is not checked and does not
             // change the returned id.
-            API.SaveLinkEdit(AlrivanServices.UserSettings.ApiKey, new RelatedObject(ObjectType.TASKS, taskResult.RECORD_ID), new RelatedObject(calledEntityTypeName, calledEntityId), 0, linkData);
+            API.SaveLinkEdit(AlrivanServices.UserSettings.ApiKey, new RelatedObject(ObjectType.Task, taskResult.RECORD_ID), new RelatedObject(calledEntityTypeName, calledEntityId), 0, linkData);
 
             return taskResult.RECORD_ID;
         }

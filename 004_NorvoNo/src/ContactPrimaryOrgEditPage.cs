@@ -32,7 +32,7 @@ namespace NorvoNo
                 {
                     new TitleValueImageView 
                     { 
-                        ImageSource = new FullObjectType(ObjectType.ORGANIZATIONS).ToIconImageSource(PresentationTheme.CustomAppTheme.TextColorSecondary),
+                        ImageSource = new FullObjectType(ObjectType.Organisation).ToIconImageSource(PresentationTheme.CustomAppTheme.TextColorSecondary),
                         Title = organizationName,
                         Value = title,
                     }.Row(0).Col(0, 1),
@@ -113,7 +113,7 @@ namespace NorvoNo
             public StyledText DescriptionStyled { get; set; }
 
             public long HeaderID { get; set; }
-            public ObjectType ObjectType => ObjectType.ORGANIZATIONS;
+            public ObjectType ObjectType => ObjectType.Organisation;
 
             public bool CanViewDetails => false;
 

@@ -128,17 +128,17 @@ namespace NorvoNo
                 // result: an opportunity opens a project, a lead opens an opportunity.
                 switch (ViewModel.RelatedObject.ObjectType)
                 {
-                    case ObjectType.OPPORTUNITY:
+                    case ObjectType.Opportunity:
                         {
                             AlrivanServices.ToastProvider.ShowToast(result.Item2.SaveMessage);
-                            await Navigation.DismissAndNavigateDetails(this, new FullObjectType(ObjectType.PROJECT), result.Item2.ConversionResultEntity.ID);
+                            await Navigation.DismissAndNavigateDetails(this, new FullObjectType(ObjectType.Project), result.Item2.ConversionResultEntity.ID);
                             break;
                         }
 
-                    case ObjectType.LEAD:
+                    case ObjectType.Lead:
                         {
                             AlrivanServices.ToastProvider.ShowToast(result.Item2.SaveMessage);
-                            await Navigation.DismissAndNavigateDetails(this, new FullObjectType(ObjectType.OPPORTUNITY), result.Item2.ConversionResultEntity.ID);
+                            await Navigation.DismissAndNavigateDetails(this, new FullObjectType(ObjectType.Opportunity), result.Item2.ConversionResultEntity.ID);
                             break;
                         }
 

@@ -129,7 +129,7 @@ namespace NorvoNo
             var result = new DateToRememberInputView()
             {
                 AutomationId = AutomationIds.EditDetails_Date,
-                MaxLength = parentFullObjectType?.ObjectType == ObjectType.LEAD ? 255 : 128,
+                MaxLength = parentFullObjectType?.ObjectType == ObjectType.Lead ? 255 : 128,
                 ModifiedCommand = new Command(() => OnModified?.Invoke())
             };
 

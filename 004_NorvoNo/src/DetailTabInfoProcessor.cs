@@ -257,7 +257,7 @@ namespace NorvoNo
 
             // The state view opens an editor only on opportunity records and only when editing is
             // allowed. Elsewhere it is display only.
-            if (fullObjectType.ObjectType == ObjectType.OPPORTUNITY && CanEdit)
+            if (fullObjectType.ObjectType == ObjectType.Opportunity && CanEdit)
             {
                 result.Tap(new Command(async () => await navigation.NavigateToEditOpportunityState(new OpportunityStateEditViewModel { OpportunityId = objectId })));
             }
@@ -378,7 +378,7 @@ namespace NorvoNo
             // missing avatar falls back to the tinted contact icon.
             if (imageUrl == null)
             {
-                result.ImageSource = new FullObjectType(ObjectType.CONTACT).ToIconImageSource(PresentationTheme.CustomAppTheme.TextColorSecondary);
+                result.ImageSource = new FullObjectType(ObjectType.Contact).ToIconImageSource(PresentationTheme.CustomAppTheme.TextColorSecondary);
             }
             else
             {
@@ -427,7 +427,7 @@ namespace NorvoNo
                 Title = entityRenderItem.RENDER_ITEM_LABEL,
                 Value = entityField?.STRING_VALUE,
                 Bcc = AlrivanServices.UserSettings.BCCEmail,
-                ImageSource = new FullObjectType(ObjectType.EMAIL).ToIconImageSource(PresentationTheme.CustomAppTheme.TextColorSecondary)
+                ImageSource = new FullObjectType(ObjectType.Email).ToIconImageSource(PresentationTheme.CustomAppTheme.TextColorSecondary)
             };
 
             if (entityField != null)
@@ -668,7 +668,7 @@ namespace NorvoNo
 
                 if (success && user != null)
                 {
-                    await navigation.NavigateToDetails(new FullObjectType(ObjectType.CONTACT), user.CONTACT_ID);
+                    await navigation.NavigateToDetails(new FullObjectType(ObjectType.Contact), user.CONTACT_ID);
                 }
             }));
 
@@ -717,7 +717,7 @@ namespace NorvoNo
             // User lookups are routed to the user-contact view, so tapping opens the contact.
             // Other types are tappable only when an icon exists for them; types without an icon
             // become plain text.
-            if (lookupFullObjectType.ObjectType == ObjectType.USER)
+            if (lookupFullObjectType.ObjectType == ObjectType.User)
             {
                 return CreateUserContactRenderType(entityRenderItem.RENDER_ITEM_LABEL, entityField);
             }

@@ -120,8 +120,8 @@ namespace NorvoNo
         /// </summary>
         private Color GetImageTintColor()
         {
-            if (fullObjectType.ObjectType == ObjectType.Contacts ||
-                fullObjectType.ObjectType == ObjectType.Users)
+            if (fullObjectType.ObjectType == ObjectType.Contact ||
+                fullObjectType.ObjectType == ObjectType.User)
             {
                 return FormThemes.DetailsAvatarTintColor;
             }

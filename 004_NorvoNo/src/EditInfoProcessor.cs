@@ -480,7 +480,7 @@ namespace NorvoNo
                 {
                     opportunityIdField.STRING_VALUE = renderItemView.SelectedOpportunityDisplayValue;
                     opportunityIdField.RECORD_VALUE = new CompositeRecordKey 
-                            { RECORD_TYPE = ObjectType.OPPORTUNITY.ToString(), RECORD_ID = (long)renderItemView.SelectedOpportunityId };
+                            { RECORD_TYPE = ObjectType.Opportunity.ToString(), RECORD_ID = (long)renderItemView.SelectedOpportunityId };
                 }
                 else
                 {
@@ -492,7 +492,7 @@ namespace NorvoNo
                 {
                     projectIdField.STRING_VALUE = renderItemView.SelectedProjectDisplayValue;
                     projectIdField.RECORD_VALUE = new CompositeRecordKey 
-                            { RECORD_TYPE = ObjectType.PROJECT.ToString(), RECORD_ID = (long)renderItemView.SelectedProjectId };
+                            { RECORD_TYPE = ObjectType.Project.ToString(), RECORD_ID = (long)renderItemView.SelectedProjectId };
                 }
                 else
                 {
@@ -564,7 +564,7 @@ namespace NorvoNo
                 return null;
             }
 
-            if (fullObjectType.ObjectType == ObjectType.TASK && copyToTeamField == null)
+            if (fullObjectType.ObjectType == ObjectType.Task && copyToTeamField == null)
             {
                 entityRenderItem.FIELDS.Add(new EntityField { FIELD_ID = "COPY_TO_TEAM", FIELD_TYPE = BL.FieldType.BIT.ToString().ToUpperInvariant() });
             }
@@ -749,7 +749,7 @@ namespace NorvoNo
         {
             // Calendar saves add their dates only when something else changed. An empty list stays
             // empty.
-            if (fullObjectType.ObjectType == ObjectType.CALENDAR && editFields != null && editFields.Any())
+            if (fullObjectType.ObjectType == ObjectType.Calendar && editFields != null && editFields.Any())
             {
                 AppendStartOrEndDatesIfNotPresent(editFields, edit);
             }
@@ -1406,8 +1406,8 @@ namespace NorvoNo
 			var objectType = field.FIELD_DEFINITION.DEFAULT_RECORD_VALUE.RECORD_TYPE.ToFullObjectType();
 			switch (objectType.ObjectType)
 			{
-				case ObjectType.USER: return CreateUserDropdownInputView(entityRenderItem, field);
-				case ObjectType.UNKNOWN: return CreateErrorView(entityRenderItem);
+				case ObjectType.User: return CreateUserDropdownInputView(entityRenderItem, field);
+				case ObjectType.NotAvailable: return CreateErrorView(entityRenderItem);
 				default: return CreateEntityLookupInputView(entityRenderItem, field);
 			}
 		}
@@ -1426,15 +1426,15 @@ namespace NorvoNo
 			{
 				entityRenderItemView = CreateReferenceLookupInputView<LeadSource>(entityRenderItem, field);
 			}
-			else if (fullObjectType.ObjectType == ObjectType.TASK && string.Equals(field.FIELD_ID, "CATEGORY_ID", StringComparison.OrdinalIgnoreCase))
+			else if (fullObjectType.ObjectType == ObjectType.Task && string.Equals(field.FIELD_ID, "CATEGORY_ID", StringComparison.OrdinalIgnoreCase))
 			{
 				entityRenderItemView = CreateReferenceLookupInputView<TaskCategory>(entityRenderItem, field);
 			}
-            else if (fullObjectType.ObjectType == ObjectType.OPPORTUNITY && string.Equals(field.FIELD_ID, "CATEGORY_ID", StringComparison.OrdinalIgnoreCase))
+            else if (fullObjectType.ObjectType == ObjectType.Opportunity && string.Equals(field.FIELD_ID, "CATEGORY_ID", StringComparison.OrdinalIgnoreCase))
             {
                 entityRenderItemView = CreateReferenceLookupInputView<OpportunityCategory>(entityRenderItem, field);
             }
-            else if (fullObjectType.ObjectType == ObjectType.PROJECT && string.Equals(field.FIELD_ID, "CATEGORY_ID", StringComparison.OrdinalIgnoreCase))
+            else if (fullObjectType.ObjectType == ObjectType.Project && string.Equals(field.FIELD_ID, "CATEGORY_ID", StringComparison.OrdinalIgnoreCase))
             {
                 entityRenderItemView = CreateReferenceLookupInputView<ProjectCategory>(entityRenderItem, field);
             }

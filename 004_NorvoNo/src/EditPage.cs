@@ -267,7 +267,7 @@ namespace NorvoNo
                 {
                     if (FullObjectType.ObjectType == ObjectType.Contact){
                         AlrivanServices.UserAnalytics.PostAction(UserAction.ContactCreated);
-                    } else if (FullObjectType.ObjectType == ObjectType.Organization){
+                    } else if (FullObjectType.ObjectType == ObjectType.Organisation){
                         AlrivanServices.UserAnalytics.PostAction(UserAction.OrgnizationCreated);
                     } 
                 }

@@ -733,10 +733,10 @@ namespace NorvoNo
         {
             var items = new List<ToolbarItem> { FormThemes.AddNewToolbarItem(listScreenViewModel.NewEntityCaption, new Command(NavigateToAddNew), true, null) };
 
-            if (listScreenViewModel.FullObjectType.ObjectType == Reference.ObjectType.LEAD ||
-                listScreenViewModel.FullObjectType.ObjectType == Reference.ObjectType.CONTACT)
+            if (listScreenViewModel.FullObjectType.ObjectType == Reference.ObjectType.Lead ||
+                listScreenViewModel.FullObjectType.ObjectType == Reference.ObjectType.Contact)
             {
-                if (AlrivanServices.PlatformResolver.StandardApp == StandardApp.Mobile)
+                if (AlrivanServices.PlatformResolver.StandardApp == StandardApp.CRM)
                 {
                     if (IsCaptureSupported && AlrivanServices.UserSettings.IsPaidCustomer)
                     {
@@ -1499,7 +1499,7 @@ namespace NorvoNo
         {
             // Emails open the send screen with no attachments. Other types open the editor for a
             // new record, with id 0, and then go to its details.
-            if (listScreenViewModel.FullObjectType.ObjectType == Reference.ObjectType.EMAIL)
+            if (listScreenViewModel.FullObjectType.ObjectType == Reference.ObjectType.Email)
             {
                 await Navigation.NavigateToSendEmail(null, new EmailFileAttachment[] { });
             }

@@ -17,7 +17,7 @@ namespace NorvoNo{
 
 				case FileCloudProvider.GoogleDrive:
 				case FileCloudProvider.GoogleDoc:
-					return Reference.ObjectType.GoogleDriveFile;
+					return Reference.ObjectType.GoogleDriveFileAttachment;
 
 				default:
 					return Reference.ObjectType.File;

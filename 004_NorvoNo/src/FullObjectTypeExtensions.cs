@@ -125,8 +125,8 @@ namespace NorvoNo
                 case ObjectType.FileAttachment:
                     return TintedImageSource.FromFile(IsAndroid ? "files" : "file.png", tint);
 
-                case ObjectType.GoogleDriveFile:
-                case ObjectType.OneDriveFile:
+                case ObjectType.GoogleDriveFileAttachment:
+                case ObjectType.CloudFileAttachment:
                     return SvgImageSource.FromSvgIcon("file", Constants.ObjectIconSize, padding: Constants.ObjectIconPadding, tint: tint);
 
                 case ObjectType.Comment:

@@ -71,18 +71,18 @@ namespace NorvoNo
             var automationId = objectType switch
             {
                 ObjectType.All => AutomationIds.GlobalSearch_All,
-                ObjectType.Tasks => AutomationIds.GlobalSearch_Tasks,
-                ObjectType.Contacts => AutomationIds.GlobalSearch_Contacts,
-                ObjectType.Organisations => AutomationIds.GlobalSearch_Organisations,
-                ObjectType.Leads => AutomationIds.GlobalSearch_Leads,
-                ObjectType.Opportunities => AutomationIds.GlobalSearch_Opportunities,
-                ObjectType.Projects => AutomationIds.GlobalSearch_Projects,
-                ObjectType.Emails => AutomationIds.GlobalSearch_Emails,
-                ObjectType.Events => AutomationIds.GlobalSearch_Events,
-                ObjectType.Notes => AutomationIds.GlobalSearch_Notes,
-                ObjectType.Files => AutomationIds.GlobalSearch_Attachments,
-                ObjectType.CustomObjects => AutomationIds.GlobalSearch_CustomObjects,
-                ObjectType.Comments => AutomationIds.GlobalSearch_Comments,
+                ObjectType.Task => AutomationIds.GlobalSearch_Tasks,
+                ObjectType.Contact => AutomationIds.GlobalSearch_Contacts,
+                ObjectType.Organisation => AutomationIds.GlobalSearch_Organisations,
+                ObjectType.Lead => AutomationIds.GlobalSearch_Leads,
+                ObjectType.Opportunity => AutomationIds.GlobalSearch_Opportunities,
+                ObjectType.Project => AutomationIds.GlobalSearch_Projects,
+                ObjectType.Email => AutomationIds.GlobalSearch_Emails,
+                ObjectType.Event => AutomationIds.GlobalSearch_Events,
+                ObjectType.Note => AutomationIds.GlobalSearch_Notes,
+                ObjectType.FileAttachment => AutomationIds.GlobalSearch_Attachments,
+                ObjectType.Entity => AutomationIds.GlobalSearch_CustomObjects,
+                ObjectType.Comment => AutomationIds.GlobalSearch_Comments,
                 _ => throw new System.ArgumentOutOfRangeException(nameof(objectType))
             };
 

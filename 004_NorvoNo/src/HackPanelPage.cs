@@ -89,7 +89,7 @@ namespace NorvoNo
                         // backs this dialog.
                         var page = new CallLogPage(new BL.CallLogData
                         {
-                            EntityType = NorvoNo.Reference.ObjectType.TASK,
+                            EntityType = NorvoNo.Reference.ObjectType.Task,
                             EntityId = -1,
                             EntityName = "Alrivan",
                             PhoneNumber = "555-010-0199",

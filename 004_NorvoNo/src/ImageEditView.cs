@@ -214,7 +214,7 @@ namespace NorvoNo
                 entityRenderItem.FIELDS[0].RECORD_VALUE = new CompositeRecordKey
                 { 
                     RECORD_ID = fileAttachment.FILE_ID,
-                    RECORD_TYPE = ObjectType.FILE_ATTACHMENT.ToString(),
+                    RECORD_TYPE = ObjectType.FileAttachment.ToString(),
                 };
             }
             else

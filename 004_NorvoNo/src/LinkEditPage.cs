@@ -195,7 +195,7 @@ namespace NorvoNo
 								modifiedEditFields
 							);
 							AlrivanServices.UserAnalytics.PostAction(UserAction.CONTACT_ORGANIZATION_LINK_CREATED,
-								parentRelatedObject.ObjectType == Reference.ObjectType.ORGANIZATION
+								parentRelatedObject.ObjectType == Reference.ObjectType.Organisation
 									? "organization"
 									: parentRelatedObject.ObjectType.ToString().ToLower());
 						}

@@ -18,7 +18,7 @@ namespace NorvoNo
         {
             // Only TASK object types are supported; any other type throws NotImplementedException
             // during construction.
-            if (fullObjectType.ObjectType == ObjectType.TASK)
+            if (fullObjectType.ObjectType == ObjectType.Task)
             {
                 this.defaultTemplate = new DataTemplate(typeof(TaskEntityItemViewCell));
             }

@@ -185,12 +185,12 @@ namespace NorvoNo
         /// </summary>
         private static List<EmailRecipient> MockRecipients = new List<EmailRecipient>
         {
-            new EmailRecipient { ID = 1, OBJECT_NAME = Reference.ObjectType.Contacts.ToString(), DISPLAY_NAME = "Contact <contact1@example.com>", EMAIL = "recipient1@example.com" },
-            new EmailRecipient { ID = 2, OBJECT_NAME = Reference.ObjectType.Contacts.ToString(), DISPLAY_NAME = "Contact 2 <contact2@example.com>", EMAIL = "contact2@example.com" },
-            new EmailRecipient { ID = 3, OBJECT_NAME = Reference.ObjectType.Contacts.ToString(), DISPLAY_NAME = "Contact 3 <contact3@example.com>", EMAIL = "contact3@example.com" },
-            new EmailRecipient { ID = 1, OBJECT_NAME = Reference.ObjectType.Leads.ToString(), DISPLAY_NAME = "Lead 1 <lead1@example.com>", EMAIL = "lead1@example.com" },
-            new EmailRecipient { ID = 2, OBJECT_NAME = Reference.ObjectType.Leads.ToString(), DISPLAY_NAME = "Lead 2 <lead2@example.com>", EMAIL = "lead2@example.com" },
-            new EmailRecipient { ID = 3, OBJECT_NAME = Reference.ObjectType.Leads.ToString(), DISPLAY_NAME = "Lead 3 <lead3@example.com>", EMAIL = "lead3@example.com" },
+            new EmailRecipient { ID = 1, OBJECT_NAME = Reference.ObjectType.Contact.ToString(), DISPLAY_NAME = "Contact <contact1@example.com>", EMAIL = "recipient1@example.com" },
+            new EmailRecipient { ID = 2, OBJECT_NAME = Reference.ObjectType.Contact.ToString(), DISPLAY_NAME = "Contact 2 <contact2@example.com>", EMAIL = "contact2@example.com" },
+            new EmailRecipient { ID = 3, OBJECT_NAME = Reference.ObjectType.Contact.ToString(), DISPLAY_NAME = "Contact 3 <contact3@example.com>", EMAIL = "contact3@example.com" },
+            new EmailRecipient { ID = 1, OBJECT_NAME = Reference.ObjectType.Lead.ToString(), DISPLAY_NAME = "Lead 1 <lead1@example.com>", EMAIL = "lead1@example.com" },
+            new EmailRecipient { ID = 2, OBJECT_NAME = Reference.ObjectType.Lead.ToString(), DISPLAY_NAME = "Lead 2 <lead2@example.com>", EMAIL = "lead2@example.com" },
+            new EmailRecipient { ID = 3, OBJECT_NAME = Reference.ObjectType.Lead.ToString(), DISPLAY_NAME = "Lead 3 <lead3@example.com>", EMAIL = "lead3@example.com" },
         };
     }
 }

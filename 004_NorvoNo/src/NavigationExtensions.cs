@@ -29,7 +29,7 @@ namespace NorvoNo
         {
             // E-mail records have no generic editor here, so adding one opens the send-email page
             // instead.
-            if (fullObjectType.ObjectType == ObjectType.EMAIL)
+            if (fullObjectType.ObjectType == ObjectType.Email)
             {
                 await NavigateToSendEmail(navigation);
             }
@@ -142,15 +142,15 @@ namespace NorvoNo
             {
                 await navigation.PushAsync(new TicketDetailsPage(TicketDetailsViewModel.Create(recordId), placeholderDetailHeaderInfo));
             }
-            else if (fot.ObjectType == ObjectType.ATTACHMENT)
+            else if (fot.ObjectType == ObjectType.FileAttachment)
             {
                 await navigation.NavigateToFile(recordId);
             }
-            else if (fot.ObjectType == ObjectType.GDCLOUDFILE)
+            else if (fot.ObjectType == ObjectType.GoogleDriveFileAttachment)
             {
                 await navigation.NavigateToCloudFile(FileCloudProvider.Google, recordId);
             }
-            else if (fot.ObjectType == ObjectType.OD4BFILE)
+            else if (fot.ObjectType == ObjectType.CloudFileAttachment)
             {
                 await navigation.NavigateToCloudFile(FileCloudProvider.Microsoft, recordId);
             }

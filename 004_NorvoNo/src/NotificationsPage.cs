@@ -193,7 +193,7 @@ namespace NorvoNo
                     // FULL_OBJCT_TYPE subjects also need the type text to build the object type;
                     // the other types are built from the enum value alone.
                     if (item.SubjectId != null
-                        && item.SubjectType == ObjectType.FULL_OBJCT_TYPE)
+                        && item.SubjectType == ObjectType.Entity)
                         await Navigation.NavigateToDetails(new FullObjectType(item.SubjectType.Value, item.SubjectTypeText), (long)item.SubjectId);
                     else if (item.SubjectId != null)
                         await Navigation.NavigateToDetails(new FullObjectType(item.SubjectType.Value), (long)item.SubjectId);

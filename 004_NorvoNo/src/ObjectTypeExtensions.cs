@@ -146,7 +146,7 @@ namespace NorvoNo
                 case Note:
                 case Task:
                 case Comment:
-                case CustomObject:
+                case Entity:
                     return false;
 
                 default:
@@ -250,7 +250,7 @@ namespace NorvoNo
 
         public static bool IsCloudFile(this ObjectType objectType)
         {
-            return objectType == OneDriveFile || objectType == GoogleDriveFile;
+            return objectType == CloudFileAttachment || objectType == GoogleDriveFileAttachment;
         }
 
         /// <summary>
@@ -280,7 +280,7 @@ namespace NorvoNo
                 case Task: return UserActionProvider.Task;
                 case Project: return UserActionProvider.Project;
                 case Event: return UserActionProvider.Event;
-                case CustomObject: return UserActionProvider.CustomObject;
+                case Entity: return UserActionProvider.CustomObject;
                 default: return UserActionProvider.Other;
             }
         }
@@ -311,7 +311,7 @@ namespace NorvoNo
                     return AutomationIds.TypeFilter_FileAttachment;
                 case ObjectType.Event:
                     return AutomationIds.TypeFilter_Event;
-                case ObjectType.CustomObject:
+                case ObjectType.Entity:
                     return AutomationIds.TypeFilter_Entity;
                 default:
                     throw new NotImplementedException();
@@ -355,15 +355,15 @@ namespace NorvoNo
                 case Task: return "TITLE";
                 case Project: return "PROJECT_NAME";
                 case Event: return "TITLE";
-                case Unknown: return "NAME";
+                case NotAvailable: return "NAME";
                 case Email: return "SUBJECT";
                 case Note: return "TITLE";
                 case Team: return "TEAM_NAME";
                 case FileAttachment: return "FILE_NAME";
-                case GoogleDriveFile: return "FILE_NAME";
-                case OneDriveFile: return "FILE_NAME";
+                case GoogleDriveFileAttachment: return "FILE_NAME";
+                case CloudFileAttachment: return "FILE_NAME";
                 case Milestone: return "TITLE";
-                case CustomObject: return "RECORD_NAME";
+                case Entity: return "RECORD_NAME";
                 default: throw new NotImplementedException($"No name column for {nameof(objectType)} '{objectType}'");
             }
         }

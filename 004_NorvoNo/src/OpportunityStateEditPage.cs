@@ -153,7 +153,7 @@ namespace NorvoNo
             );
             if (successful)
             {
-                MessagingCenter.Send(ReloadOptions.Create(new FullObjectType(Reference.ObjectType.OPPORTUNITY), viewModel.OpportunityId, updatedDetail), "Messaging_ScreenChanged");
+                MessagingCenter.Send(ReloadOptions.Create(new FullObjectType(Reference.ObjectType.Opportunity), viewModel.OpportunityId, updatedDetail), "Messaging_ScreenChanged");
             }
             return (successful, updatedDetail);
         }

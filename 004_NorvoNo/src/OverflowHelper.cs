@@ -85,7 +85,7 @@ namespace NorvoNo
                 {
                     // The organization details option only appears for an Organization record
                     // under a Contact parent. The handler throws for any other parent type.
-                    if (parentFullObjectType.ObjectType == ObjectType.Contact && recordFullObjectType.ObjectType == ObjectType.Organization)
+                    if (parentFullObjectType.ObjectType == ObjectType.Contact && recordFullObjectType.ObjectType == ObjectType.Organisation)
                     {
                         moreOptions.Add(new ActionOption(ResourceName.action__view_organization_details));
                     }
@@ -347,7 +347,7 @@ namespace NorvoNo
 
                         )
                         {
-                            NavigateToObject = new RelatedObject(ObjectType.Custom, "QuotationLineItem", relatedQuotationLineItem.RECORD_ID),
+                            NavigateToObject = new RelatedObject(ObjectType.Entity, "QuotationLineItem", relatedQuotationLineItem.RECORD_ID),
                             NavigateToDetailsWhenDone = false,
                             ReloadOptions = new ReloadOptions
                             {
@@ -398,7 +398,7 @@ namespace NorvoNo
                     case 1:
                         await navigation.NavigateToEdit(new NavigateToEditOptions
                         {
-                            NavigateToObject = new RelatedObject(ObjectType.Custom, "OpportunityLineItem", relatedOpportunityLineItem.RECORD_ID),
+                            NavigateToObject = new RelatedObject(ObjectType.Entity, "OpportunityLineItem", relatedOpportunityLineItem.RECORD_ID),
                             NavigateToDetailsWhenDone = false,
                             ReloadOptions = new ReloadOptions
                             {
@@ -776,7 +776,7 @@ namespace NorvoNo
             }
 
             // View calendar is offered only on Android.
-            if (AlrivanServices.PlatformResolver.StandardApp == StandardApp.Droid)
+            if (AlrivanServices.PlatformResolver.Platform == AppPlatform.Android)
             {
                 moreOptions.Add(new ActionOption(ResourceName.action__view_calendar));
             }

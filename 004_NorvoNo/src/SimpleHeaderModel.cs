@@ -34,7 +34,7 @@ namespace NorvoNo
         // for a SimpleHeaderModel, header cannot have a picture, thus ID isn't supported
         public long HeaderID => 0;
 
-        public ObjectType ObjectType => ObjectType.UNKNOWN;
+        public ObjectType ObjectType => ObjectType.NotAvailable;
 
         /// <summary>
         /// Details are always viewable.

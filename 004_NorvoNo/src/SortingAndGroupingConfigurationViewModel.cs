@@ -33,7 +33,7 @@ namespace NorvoNo
         /// <summary>
         /// True when FullObjectType is null; only PROCESS objects are sort-only.
         /// </summary>
-        public bool SupportsGrouping => FullObjectType?.ObjectType != ObjectType.PROCESS;
+        public bool SupportsGrouping => FullObjectType?.ObjectType != ObjectType.Process;
 
         public FilterViewOptions FilterViewOptions { get; set; }
 

@@ -636,7 +636,7 @@ namespace NorvoNo
             // Both spellings map to ORGANIZATION before the general conversion.
             if (upperName == "ORGANISATION" || upperName == "ORGANIZATION")
             {
-                objectType = ObjectType.ORGANIZATION;
+                objectType = ObjectType.Organisation;
             }
             else
             {
@@ -822,7 +822,7 @@ namespace NorvoNo
                 if (long.TryParse(split[split.Length - 1], out long id))
                 {
                     var item = split[split.Length - 2].ToFullObjectType();
-                    if (item.ObjectType != ObjectType.UNKNOWN)
+                    if (item.ObjectType != ObjectType.NotAvailable)
                     {
                         result = new RelatedObject(item, id);
                         return true;

@@ -19,9 +19,9 @@ namespace NorvoNo
 		/// </summary>
 		private static readonly List<KeyValuePair<ObjectType, string>> defaultOppOrProjOptions = new List<KeyValuePair<ObjectType, string>>
 		{
-			new KeyValuePair<ObjectType, string>(ObjectType.NoValue, string.Empty),
-			new KeyValuePair<ObjectType, string>(ObjectType.OPPORTUNITY, ResourceName.OPPORTUNITIES.ToLocalized()),
-			new KeyValuePair<ObjectType, string>(ObjectType.PROJECT, ResourceName.PROJECTS.ToLocalized()),
+			new KeyValuePair<ObjectType, string>(ObjectType.NotAvailable, string.Empty),
+			new KeyValuePair<ObjectType, string>(ObjectType.Opportunity, ResourceName.OPPORTUNITIES.ToLocalized()),
+			new KeyValuePair<ObjectType, string>(ObjectType.Project, ResourceName.PROJECTS.ToLocalized()),
 		};
 
 		public event Action OnModified;
@@ -86,7 +86,7 @@ namespace NorvoNo
 		{
 			opportunityOrProjectElement = SelectionInputEditRenderItemView<ObjectType, string>.Create(
 				entityRenderItem.RENDER_ITEM_LABEL,
-				ObjectType.NoValue,
+				ObjectType.NotAvailable,
 				defaultOppOrProjOptions,
 				x =>
 				{
@@ -95,12 +95,12 @@ namespace NorvoNo
 					ClearValues();
 					UpdateChildVisiblity();
 
-					if (x == ObjectType.OPPORTUNITY)
+					if (x == ObjectType.Opportunity)
 					{
 						// Picking a type opens the matching lookup straight away.
 						opportunityElement.ValueView.Command.Execute(null);
 					}
-					else if (x == ObjectType.PROJECT)
+					else if (x == ObjectType.Project)
 					{
 						projectElement.ValueView.Command.Execute(null);
 					}
@@ -108,7 +108,7 @@ namespace NorvoNo
 					OnModified?.Invoke();
 				});
 
-			opportunityElement = LookupRelationshipEditRenderItemView.Create(entityRenderItem.RENDER_ITEM_LABEL, null, new FullObjectType(ObjectType.OPPORTUNITY), x =>
+			opportunityElement = LookupRelationshipEditRenderItemView.Create(entityRenderItem.RENDER_ITEM_LABEL, null, new FullObjectType(ObjectType.Opportunity), x =>
 			{
 				ClearValues();
 
@@ -119,13 +119,13 @@ namespace NorvoNo
 				{
 					// Clearing the lookup sends the selector back to no type, which makes the
 					// selector visible again.
-					opportunityOrProjectElement.SelectedKey = ObjectType.NoValue;
+					opportunityOrProjectElement.SelectedKey = ObjectType.NotAvailable;
 				}
 
 				UpdateChildVisiblity();
 				OnModified?.Invoke();
 			});
-			projectElement = LookupRelationshipEditRenderItemView.Create(entityRenderItem.RENDER_ITEM_LABEL, null, new FullObjectType(ObjectType.PROJECT), x =>
+			projectElement = LookupRelationshipEditRenderItemView.Create(entityRenderItem.RENDER_ITEM_LABEL, null, new FullObjectType(ObjectType.Project), x =>
 			{
 				ClearValues();
 
@@ -134,7 +134,7 @@ namespace NorvoNo
 
 				if (x is null)
 				{
-					opportunityOrProjectElement.SelectedKey = ObjectType.NoValue;
+					opportunityOrProjectElement.SelectedKey = ObjectType.NotAvailable;
 				}
 
 				UpdateChildVisiblity();
@@ -186,19 +186,19 @@ namespace NorvoNo
 			// in the Selected properties.
 			if (opportunityId.HasValue)
 			{
-				opportunityOrProjectElement.SelectedKey = ObjectType.OPPORTUNITY;
+				opportunityOrProjectElement.SelectedKey = ObjectType.Opportunity;
 				opportunityElement.Value = opportunityDisplayValue;
 				projectElement.Value = null;
 			}
 			else if (projectId.HasValue)
 			{
-				opportunityOrProjectElement.SelectedKey = ObjectType.PROJECT;
+				opportunityOrProjectElement.SelectedKey = ObjectType.Project;
 				opportunityElement.Value = null;
 				projectElement.Value = projectDisplayValue;
 			}
 			else
 			{
-				opportunityOrProjectElement.SelectedKey = ObjectType.NoValue;
+				opportunityOrProjectElement.SelectedKey = ObjectType.NotAvailable;
 				opportunityElement.Value = null;
 				projectElement.Value = null;
 			}
@@ -221,11 +221,11 @@ namespace NorvoNo
 		private async void UpdateChildVisiblity()
 		{
 			var selectedObjectType = opportunityOrProjectElement.SelectedKey;
-			opportunityElement.IsVisible = selectedObjectType == ObjectType.OPPORTUNITY;
-			projectElement.IsVisible = selectedObjectType == ObjectType.PROJECT;
+			opportunityElement.IsVisible = selectedObjectType == ObjectType.Opportunity;
+			projectElement.IsVisible = selectedObjectType == ObjectType.Project;
 			// The type selector shows only while no type is chosen. Once chosen, the matching
 			// lookup takes its place.
-			opportunityOrProjectElement.IsVisible = selectedObjectType == ObjectType.NoValue;
+			opportunityOrProjectElement.IsVisible = selectedObjectType == ObjectType.NotAvailable;
 
 			activityIndicator.IsVisible = false;
 
@@ -276,9 +276,9 @@ namespace NorvoNo
 		{
 			var selectedObjectType = opportunityOrProjectElement.SelectedKey;
 			// The id is picked by the selected type, not by whichever id is set.
-			if ((SelectedProjectId != null || SelectedOpportunityId != null) && selectedObjectType != ObjectType.NoValue)
+			if ((SelectedProjectId != null || SelectedOpportunityId != null) && selectedObjectType != ObjectType.NotAvailable)
 			{
-				var id = selectedObjectType == ObjectType.OPPORTUNITY
+				var id = selectedObjectType == ObjectType.Opportunity
 					 ? SelectedOpportunityId
 					 : SelectedProjectId;
 
@@ -340,7 +340,7 @@ namespace NorvoNo
 		private void UpdateMilestones()
 		{
 			var selectedObjectType = opportunityOrProjectElement.SelectedKey;
-			if (selectedObjectType == ObjectType.PROJECT && SelectedProjectId != null && allMilestones != null)
+			if (selectedObjectType == ObjectType.Project && SelectedProjectId != null && allMilestones != null)
 			{
 				milestones = allMilestones.Where(x => x.PROJECT_ID == SelectedProjectId.Value).ToList();
 
@@ -428,15 +428,15 @@ namespace NorvoNo
 			// enabled types are offered.
 			var oppOrProjOptions = new List<KeyValuePair<ObjectType, string>>
 			{
-				new KeyValuePair<ObjectType, string>(ObjectType.NoValue, string.Empty),
+				new KeyValuePair<ObjectType, string>(ObjectType.NotAvailable, string.Empty),
 			};
 			if (ProjectEnabled)
 			{
-				oppOrProjOptions.Add(new KeyValuePair<ObjectType, string>(ObjectType.PROJECT, ResourceName.PROJECTS.ToLocalized()));
+				oppOrProjOptions.Add(new KeyValuePair<ObjectType, string>(ObjectType.Project, ResourceName.PROJECTS.ToLocalized()));
 			}
 			if (OpportunityEnabled)
 			{
-				oppOrProjOptions.Add(new KeyValuePair<ObjectType, string>(ObjectType.OPPORTUNITY, ResourceName.OPPORTUNITIES.ToLocalized()));
+				oppOrProjOptions.Add(new KeyValuePair<ObjectType, string>(ObjectType.Opportunity, ResourceName.OPPORTUNITIES.ToLocalized()));
 			}
 			opportunityOrProjectElement.ItemsSource = oppOrProjOptions;
 

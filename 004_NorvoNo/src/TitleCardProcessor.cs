@@ -97,7 +97,7 @@ namespace NorvoNo
                 view = new TitleValueImageMoreView();
             if (comment != null)
             {
-                var recordFullObjectType = new FullObjectType(Reference.ObjectType.Comments);
+                var recordFullObjectType = new FullObjectType(Reference.ObjectType.Comment);
 
                 // Comment bodies hold HTML, so the tags are stripped for the single-line title. A
                 // null body gives a null title.
@@ -118,7 +118,7 @@ namespace NorvoNo
                 view = new TitleValueImageMoreView();
             if (fileAttachment != null)
             {
-                var recordFullObjectType = new FullObjectType(Reference.ObjectType.FileAttachments);
+                var recordFullObjectType = new FullObjectType(Reference.ObjectType.FileAttachment);
                 // The provider string decides both the icon and what a tap does.
                 var provider = ModelStringExtensions.ToFileCloudProvider(fileAttachment.PROVIDER);
                 var fileIcon = provider.ToImageSource(PresentationTheme.CustomAppTheme.ContentBackgroundColor); 
@@ -149,10 +149,10 @@ namespace NorvoNo
             // The notes AutomationId is set only when the view is created here. A view passed in
             // keeps whatever id it already has.
             if (view == null)
-                view = new TitleValueImageMoreView { AutomationId = Reference.AutomationIds.RelatedField(new FullObjectType(Reference.ObjectType.Notes).ObjectName) };
+                view = new TitleValueImageMoreView { AutomationId = Reference.AutomationIds.RelatedField(new FullObjectType(Reference.ObjectType.Note).ObjectName) };
             if (note != null)
             {
-                var recordFullObjectType = new FullObjectType(Reference.ObjectType.Notes);
+                var recordFullObjectType = new FullObjectType(Reference.ObjectType.Note);
 
                 view.Title = note.TITLE;
                 view.Value = note.AUTHOR;

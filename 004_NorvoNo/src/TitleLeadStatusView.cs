@@ -118,7 +118,7 @@ namespace NorvoNo
 
                              Glider.API.SaveEdit(
                                          AlrivanServices.UserSettings.ApiKey,
-                                         new FullObjectType(ObjectType.LEAD),
+                                         new FullObjectType(ObjectType.Lead),
                                          HttpMethod.Put,
                                          fields);
                          })){

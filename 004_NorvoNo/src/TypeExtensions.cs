@@ -16,7 +16,7 @@ namespace NorvoNo
                 return objectType;
             }
 
-            return Reference.ObjectType.UNKNOWN;
+            return Reference.ObjectType.NotAvailable;
         }
 
         /// <summary>

@@ -63,7 +63,7 @@ namespace NorvoNo {
             // For service objects such as Ticket, regular users must have the Service product.
             if (ServiceAppEntities.Contains(includeQueueUsersForObjectName, StringComparison.OrdinalIgnoreCase)) {
                 results.AddRange(
-                    sortedUsers.Where(x => !x.IS_QUEUE_USER && x.HasProductType(AlrivanProductType.Service))
+                    sortedUsers.Where(x => !x.IS_QUEUE_USER && x.HasProductType(AlrivanProductType.SERVICE_SUBSCRIPTION))
                 );
             }
             else {

@@ -12,9 +12,9 @@ namespace NorvoNo.Shared.Droid
         {
             switch (standardApp) 
             {
-                case StandardApp.Alrivan:
+                case StandardApp.CRM:
                     return "com.alrivan.droid.provider";
-                case StandardApp.AlrivanService:
+                case StandardApp.Service:
                     return "com.alrivan.droid.service.provider";
                 default:
                     // Any other edition throws, so adding a new edition requires a new case here.
@@ -30,9 +30,9 @@ namespace NorvoNo.Shared.Droid
         {
             switch (standardApp) 
             {
-                case StandardApp.Alrivan:
+                case StandardApp.CRM:
                     return "com.alrivan.fileprovider";
-                case StandardApp.AlrivanService:
+                case StandardApp.Service:
                     return "com.alrivan.service.fileprovider";
                 default:
                     throw new System.NotImplementedException();

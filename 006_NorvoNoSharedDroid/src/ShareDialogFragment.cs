@@ -75,7 +75,7 @@ namespace NorvoNo.Shared.Droid
 			recordActionView = view.FindViewById<ShareSelectionView>(Resource.Id.recordAction);
 
 			contactSelectionView.SetIcon(Resource.Drawable.ic_contacts_grey);
-			contactSelectionView.SetTitle(ShareContactLocalizationHelper.GetAddAsLabel(ObjectType.Contacts));
+			contactSelectionView.SetTitle(ShareContactLocalizationHelper.GetAddAsLabel(ObjectType.Contact));
 			contactSelectionView.Click += ContactSelectionView_Click;
 
 			// The lead option is offered only when the user may create leads and the feature is
@@ -83,7 +83,7 @@ namespace NorvoNo.Shared.Droid
 			if (PermissionsManager.CanCreateLeads && AlrivanServices.UserSettings.IsLeadsFeatureEnabled)
 			{
 				leadSelectionView.SetIcon(Resource.Drawable.ic_share_lead);
-				leadSelectionView.SetTitle(ShareContactLocalizationHelper.GetAddAsLabel(ObjectType.Leads));
+				leadSelectionView.SetTitle(ShareContactLocalizationHelper.GetAddAsLabel(ObjectType.Lead));
 				leadSelectionView.Click += LeadSelectionView_Click;
 
 				var contentView = view.FindViewById<LinearLayout>(Resource.Id.content);
@@ -96,7 +96,7 @@ namespace NorvoNo.Shared.Droid
 			}
 
 			recordActionView.SetIcon(Resource.Drawable.ic_contacts_grey);
-			recordActionView.SetTitle(ShareContactLocalizationHelper.GetAddedAsLabel(ObjectType.Contacts));
+			recordActionView.SetTitle(ShareContactLocalizationHelper.GetAddedAsLabel(ObjectType.Contact));
 			recordActionView.SetActionText(ResourceName.View.ToLocalized());
 			recordActionView.Click += RecordActionView_Click;
 
@@ -152,12 +152,12 @@ namespace NorvoNo.Shared.Droid
 
 		async void ContactSelectionView_Click(object sender, EventArgs e)
 		{
-			await Import(ObjectType.Contacts);
+			await Import(ObjectType.Contact);
 		}
 
 		async void LeadSelectionView_Click(object sender, EventArgs e)
 		{
-			await Import(ObjectType.Leads);
+			await Import(ObjectType.Lead);
 		}
 
 		void RecordActionView_Click(object sender, EventArgs e)
@@ -189,10 +189,10 @@ namespace NorvoNo.Shared.Droid
 		{
 			HideProgress();
 
-			if (recordType == ObjectType.Leads)
+			if (recordType == ObjectType.Lead)
 			{
 				recordActionView.SetIcon(Resource.Drawable.ic_share_lead);
-				recordActionView.SetTitle(ShareContactLocalizationHelper.GetAddedAsLabel(ObjectType.Leads));
+				recordActionView.SetTitle(ShareContactLocalizationHelper.GetAddedAsLabel(ObjectType.Lead));
 			}
 
 			recordActionView.Visibility = ViewStates.Visible;
@@ -249,7 +249,7 @@ namespace NorvoNo.Shared.Droid
 
 			// The share action is posted once here; analytics is then turned off so the save
 			// itself is not tracked.
-			AlrivanServices.UserAnalytics.PostAction(objectType == ObjectType.Contacts ? UserAction.ShareAddContact : UserAction.ShareAddLead);
+			AlrivanServices.UserAnalytics.PostAction(objectType == ObjectType.Contact ? UserAction.ShareAddContact : UserAction.ShareAddLead);
 
 			// Re-enabled in finally, so a failed save cannot leave analytics off.
 			AlrivanServices.UserAnalytics.Enabled = false;
@@ -278,12 +278,12 @@ namespace NorvoNo.Shared.Droid
 
 		private IBusinessEntity Save(DeviceContactDetail deviceContact, ObjectType objectType)
 		{
-			if (objectType == ObjectType.Contacts)
+			if (objectType == ObjectType.Contact)
 			{
 				return DeviceContactMapper.MapToImportContactViewModel(deviceContact).Save();
 			}
 
-			if (objectType == ObjectType.Leads)
+			if (objectType == ObjectType.Lead)
 			{
 				return DeviceContactMapper.MapToImportLeadViewModel(deviceContact, false).Save();
 			}

@@ -143,13 +143,13 @@ namespace NorvoNo.BL
                 {
                     if( !Enum.TryParse( OBJECT_NAME, false, out ObjectType type ) )
                     {
-                        type = ObjectType.None;
+                        type = ObjectType.NotAvailable;
                     }
                     presetObjectType = type;
                 }
                 // None, including an unparsable name, is reported as null, so callers see either a
                 // real type or nothing.
-                return presetObjectType.Value == ObjectType.None ? null : presetObjectType;
+                return presetObjectType.Value == ObjectType.NotAvailable ? null : presetObjectType;
             }
             set { presetObjectType = value; }
         }

@@ -88,31 +88,31 @@ namespace NorvoNo.BL
         /// or has no such entry, and later duplicates are ignored.
         /// </summary>
         [JsonIgnore]
-        public ObjectPermissions ContactPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.CONTACT);
+        public ObjectPermissions ContactPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.Contact);
         [JsonIgnore]
-        public ObjectPermissions EmailPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.EMAIL);
+        public ObjectPermissions EmailPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.Email);
         [JsonIgnore]
-        public ObjectPermissions LeadPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.LEAD);
+        public ObjectPermissions LeadPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.Lead);
         [JsonIgnore]
-        public ObjectPermissions OpportunityPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.OPPORTUNITY);
+        public ObjectPermissions OpportunityPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.Opportunity);
         [JsonIgnore]
-        public ObjectPermissions OrganisationPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.ORGANISATION);
+        public ObjectPermissions OrganisationPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.Organisation);
         [JsonIgnore]
-        public ObjectPermissions ProjectPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.PROJECT);
+        public ObjectPermissions ProjectPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.Project);
         [JsonIgnore]
-        public ObjectPermissions TaskPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.TASK);
+        public ObjectPermissions TaskPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.Task);
         [JsonIgnore]
-        public ObjectPermissions EventPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.EVENT);
+        public ObjectPermissions EventPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.Event);
         [JsonIgnore]
-        public ObjectPermissions NotePermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.NOTE);
+        public ObjectPermissions NotePermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.Note);
         [JsonIgnore]
-        public ObjectPermissions CommentPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.COMMENT);
+        public ObjectPermissions CommentPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.Comment);
         [JsonIgnore]
-        public ObjectPermissions FileAttachmentPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.FILE_ATTACHMENT);
+        public ObjectPermissions FileAttachmentPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.FileAttachment);
         [JsonIgnore]
-        public ObjectPermissions CloudHostedFilePermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.CLOUD_HOSTED_FILE);
+        public ObjectPermissions CloudHostedFilePermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.CloudFileAttachment);
         [JsonIgnore]
-        public ObjectPermissions GoogleDocPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.GOOGLE_DOC);
+        public ObjectPermissions GoogleDocPermissions => OBJECT_PERMISSIONS?.FirstOrDefault(x => x.ObjectType == ObjectType.GoogleDriveFileAttachment);
         /// <summary>
         /// Unlike the others, this matches on the OBJECT_TYPE string, ignoring case, rather than
         /// the ObjectType enum.
@@ -143,19 +143,19 @@ namespace NorvoNo.BL
                 USER_ID = userId,
                 OBJECT_PERMISSIONS = new List<ObjectPermissions>
                 {
-                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.TASK),
-                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.CONTACT),
-                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.ORGANISATION),
-                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.OPPORTUNITY),
-                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.PROJECT),
-                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.LEAD),
-                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.EMAIL),
-                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.EVENT),
-                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.NOTE),
-                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.COMMENT),
-                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.FILE_ATTACHMENT),
-                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.CLOUD_HOSTED_FILE),
-                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.GOOGLE_DOC)
+                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.Task),
+                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.Contact),
+                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.Organisation),
+                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.Opportunity),
+                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.Project),
+                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.Lead),
+                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.Email),
+                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.Event),
+                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.Note),
+                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.Comment),
+                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.FileAttachment),
+                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.CloudFileAttachment),
+                    ObjectPermissions.GetDefaultObjectPermissions(ObjectType.GoogleDriveFileAttachment)
                 }
             };
             return permission;

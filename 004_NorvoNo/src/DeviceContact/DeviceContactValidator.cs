@@ -19,9 +19,9 @@ namespace NorvoNo.DeviceContact
         {
             switch (objectType)
             {
-                case ObjectType.CONTACT:
+                case ObjectType.Contact:
                     return ValidateAsContact(item);
-                case ObjectType.LEAD:
+                case ObjectType.Lead:
                     return ValidateAsLead(item);
                 default:
                     throw new NotImplementedException(string.Format("{0} not supported by validator", objectType));

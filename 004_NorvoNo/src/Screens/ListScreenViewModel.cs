@@ -207,7 +207,7 @@ namespace NorvoNo.Screens
 				//If it is a UDF record we get these permission from ObjectName
 				//otherwise rely on ObjectType property.
 
-				var objectTypeIsDefined = ObjectType != ObjectType.None;
+				var objectTypeIsDefined = ObjectType != ObjectType.NotAvailable;
 
 				// Removes the plus-button create option when the user may not create this type.
 				// Records of type ObjectDefinitionRecord are checked by ObjectName, all others by

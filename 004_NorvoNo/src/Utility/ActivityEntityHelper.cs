@@ -17,20 +17,20 @@ namespace NorvoNo.Utility
 
 			switch (relatedObject.ObjectType)
 			{
-				case ObjectType.OPPORTUNITIES:
-				case ObjectType.ORGANISATIONS:
-				case ObjectType.CONTACTS:
-				case ObjectType.LEADS:
+				case ObjectType.Opportunity:
+				case ObjectType.Organisation:
+				case ObjectType.Contact:
+				case ObjectType.Lead:
 					{
-						AppendEditableOptions(options, ObjectType.TASKS, ObjectType.EVENTS);
+						AppendEditableOptions(options, ObjectType.Task, ObjectType.Event);
 						AppendActivitySet(options);
 
 						break;
 					}
 				// Projects offer tasks only, with no events and no activity set.
-				case ObjectType.PROJECTS:
+				case ObjectType.Project:
 					{
-						AppendEditableOptions(options, ObjectType.TASKS);
+						AppendEditableOptions(options, ObjectType.Task);
 
 						break;
 					}
@@ -66,9 +66,9 @@ namespace NorvoNo.Utility
 		{			
 			switch(objectType)
 			{
-				case ObjectType.EVENTS:
+				case ObjectType.Event:
 					return new AutomatableResourceName(ResourceName.EVENT, AutomationIds.ActivityAdd_Event);
-				case ObjectType.TASKS:
+				case ObjectType.Task:
 					return new AutomatableResourceName(ResourceName.TASK, AutomationIds.ActivityAdd_Task);
 			}
 

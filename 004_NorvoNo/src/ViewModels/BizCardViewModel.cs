@@ -29,7 +29,7 @@ namespace NorvoNo.ViewModels
             // Reads the signed-in user at construction time, so a card created before a user
             // switch keeps the earlier user.
             ResponsibleUser = AlrivanServices.UserSettings.User.ToUserLite();
-            ObjectType = Reference.ObjectType.BIZ_CARD;
+            ObjectType = Reference.ObjectType.BusinessCard;
         }
 
         public List<string> Tags { get; set; }

@@ -29,7 +29,7 @@ namespace NorvoNo.ViewModels
 					    return ObjectType.Organisation;
 
 				    default:
-					    return ObjectType.Unknown;
+					    return ObjectType.NotAvailable;
 			    }			    
 		    }
 	    }
@@ -42,7 +42,7 @@ namespace NorvoNo.ViewModels
 	    /// </summary>
 	    public override string ToString()
 	    {
-		    return ObjectType == ObjectType.Unknown ? Email : Name;
+		    return ObjectType == ObjectType.NotAvailable ? Email : Name;
 	    }
     }
 }

@@ -114,7 +114,7 @@ namespace NorvoNo.ViewModels
 					if (!string.IsNullOrEmpty(SubjectTypeText))
 					{
 						var fullType = new FullObjectType(SubjectTypeText);
-						if (fullType.ObjectType != ObjectType.None)
+						if (fullType.ObjectType != ObjectType.NotAvailable)
 						{
 							icon = fullType.ToIconImageSource(PresentationTheme.CustomAppTheme.TextColorSecondary);
 						}

@@ -44,44 +44,44 @@ namespace NorvoNo.ViewModels
                 {
                     // These four types share the RelatedLink row; a new standard type needs its
                     // own case here or the default throws.
-                    case Reference.ObjectType.OPPORTUNITY:
-                    case Reference.ObjectType.ORGANISATION:
-                    case Reference.ObjectType.CONTACT:
-                    case Reference.ObjectType.PROJECT:
+                    case Reference.ObjectType.Opportunity:
+                    case Reference.ObjectType.Organisation:
+                    case Reference.ObjectType.Contact:
+                    case Reference.ObjectType.Project:
                         config.ListModel = new RelatedListViewModel<RelatedLink>(currentType, currentObject.ObjectId, listType, sectionRenderId);
                         break;
 
-                    case Reference.ObjectType.LEAD:
+                    case Reference.ObjectType.Lead:
                         config.ListModel = new RelatedListViewModel<RelatedLead>(currentType, currentObject.ObjectId, listType, sectionRenderId);
                         break;
 
-                    case Reference.ObjectType.EMAIL:
+                    case Reference.ObjectType.Email:
                         config.ListModel = new RelatedListViewModel<RelatedEmail>(currentType, currentObject.ObjectId, listType, sectionRenderId);
                         break;
 
-                    case Reference.ObjectType.TASK:
+                    case Reference.ObjectType.Task:
                         config.ListModel = new RelatedListViewModel<RelatedTask>(currentType, currentObject.ObjectId, listType, sectionRenderId);
                         break;
 
-                    case Reference.ObjectType.EVENT:
+                    case Reference.ObjectType.Event:
                         config.ListModel = new RelatedListViewModel<RelatedEvent>(currentType, currentObject.ObjectId, listType, sectionRenderId);
                         break;
 
-                    case Reference.ObjectType.NOTE:
+                    case Reference.ObjectType.Note:
                         config.ListModel = new RelatedListViewModel<RelatedNote>(currentType, currentObject.ObjectId, listType, sectionRenderId);
                         break;
 
-                    case Reference.ObjectType.FILE:
+                    case Reference.ObjectType.File:
                         config.ListModel = new RelatedListViewModel<RelatedFileAttachment>(currentType, currentObject.ObjectId, listType, sectionRenderId);
                         break;
 
-                    case Reference.ObjectType.COMMENT:
+                    case Reference.ObjectType.Comment:
                         config.ListModel = new RelatedListViewModel<RelatedComment>(currentType, currentObject.ObjectId, listType, sectionRenderId);
                         break;
 
                     // Custom objects are told apart by name, compared case-insensitively, so
                     // "quotationlineitem" matches the first branch.
-                    case Reference.ObjectType.CUSTOM:
+                    case Reference.ObjectType.Entity:
                         if (string.Equals(listType.ObjectName, "QuotationLineItem", StringComparison.OrdinalIgnoreCase))
                         {
                             config.ListModel = new RelatedListViewModel<RelatedQuotationLineItem>(currentType, currentObject.ObjectId, listType, sectionRenderId);

@@ -120,28 +120,28 @@ namespace NorvoNo.ViewModels
 
             switch (objectType)
             {
-                case ObjectType.Tasks:
+                case ObjectType.Task:
                     ownerOnly = itemVisSettings.TASKS_VISIBLE_OWNER_ONLY;
                     break;
-                case ObjectType.Contacts:
+                case ObjectType.Contact:
                     ownerOnly = itemVisSettings.CONTACTS_VISIBLE_OWNER_ONLY;
                     break;
-                case ObjectType.Organizations:
+                case ObjectType.Organisation:
                     ownerOnly = itemVisSettings.ORGANIZATIONS_VISIBLE_OWNER_ONLY;
                     break;
-                case ObjectType.Projects:
+                case ObjectType.Project:
                     ownerOnly = itemVisSettings.PROJECTS_VISIBLE_OWNER_ONLY;
                     break;
-                case ObjectType.Opportunities:
+                case ObjectType.Opportunity:
                     ownerOnly = itemVisSettings.OPPORTUNITIES_VISIBLE_OWNER_ONLY;
                     break;
-                case ObjectType.Notes:
+                case ObjectType.Note:
                     ownerOnly = itemVisSettings.NOTES_VISIBLE_OWNER_ONLY;
                     break;
-                case ObjectType.Leads:
+                case ObjectType.Lead:
                     ownerOnly = itemVisSettings.LEADS_VISIBLE_OWNER_ONLY;
                     break;
-                case ObjectType.Events:
+                case ObjectType.Event:
                     ownerOnly = itemVisSettings.EVENTS_VISIBLE_OWNER_ONLY;
                     break;
                 default:

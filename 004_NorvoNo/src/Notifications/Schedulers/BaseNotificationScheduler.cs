@@ -47,7 +47,7 @@ namespace NorvoNo.Notifications.Schedulers
         {
             // Returns null when the subject is missing, so callers skip the alert instead of
             // showing empty text.
-            if ( notification.SUBJECT_ID == null || notification.SubjectType == ObjectType.Unknown )
+            if ( notification.SUBJECT_ID == null || notification.SubjectType == ObjectType.NotAvailable )
                 return null;
 
             return GetRecordText( 
@@ -95,7 +95,7 @@ namespace NorvoNo.Notifications.Schedulers
 
         protected static Presentation.StyledText GetUserName( int userId )
         {
-            var record = GetRecord( new FullObjectType(ObjectType.USER), userId );
+            var record = GetRecord( new FullObjectType(ObjectType.User), userId );
 
             // A missing user falls back to a localized placeholder. A user found without a title
             // gives a null name.

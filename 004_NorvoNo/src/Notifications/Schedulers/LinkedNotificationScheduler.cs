@@ -35,7 +35,7 @@ namespace NorvoNo.Notifications.Schedulers
             // An unknown subject type is reported as a warning rather than thrown. Throwing and
             // catching in place gives the report an exception object with a stack trace, and the
             // notification is then skipped.
-            if (subjectObjectType == ObjectType.Undefined)
+            if (subjectObjectType == ObjectType.NotAvailable)
             {
                 try
                 {

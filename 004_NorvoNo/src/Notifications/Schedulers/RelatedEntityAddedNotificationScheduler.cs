@@ -43,7 +43,7 @@ namespace NorvoNo.Notifications.Schedulers
                 return null;
 
             ObjectType subjectObjectType = linkedEntityNotificationPayload.SUBJECT_TYPE.ToObjectType();
-            if (subjectObjectType == ObjectType.Undefined)
+            if (subjectObjectType == ObjectType.NotAvailable)
                 return null;
 
             StyledText text;

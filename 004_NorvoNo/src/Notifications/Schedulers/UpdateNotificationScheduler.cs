@@ -74,7 +74,7 @@ namespace NorvoNo.Notifications.Schedulers
 
                     // Opportunities get the project status title; every other subject type gets
                     // the task completed title.
-                    titleResource = notification.SubjectType == ObjectType.OPPORTUNITIES ? ResourceName.NOTIFICATION_ProjectStatusTitle : ResourceName.NOTIFICATION_TaskCompletedTitle;
+                    titleResource = notification.SubjectType == ObjectType.Opportunity ? ResourceName.NOTIFICATION_ProjectStatusTitle : ResourceName.NOTIFICATION_TaskCompletedTitle;
                     styledText = ResourceName.NOTIFICATION_UpdatedSubjectStatusPushTitle
                         .FormatStyled(fieldName.ToStyled(TextStyle.None), subjectText.Type, subjectText.Name, status.ToStyled(TextStyle.None), GetUserName(updatePayload.USER_ID));
                     break;
@@ -109,7 +109,7 @@ namespace NorvoNo.Notifications.Schedulers
         {
             status = null;
             fieldName = ResourceName.NOTIFICATION_Status.ToLocalized();
-            if (notification.SubjectType == ObjectType.LEADS)
+            if (notification.SubjectType == ObjectType.Lead)
             {
                 var subject = GetRecord(new FullObjectType(notification.SubjectType), notification.SUBJECT_ID.Value);
                 if (subject == null)
@@ -134,18 +134,18 @@ namespace NorvoNo.Notifications.Schedulers
             Dictionary<string, string> values = null;
             switch (notification.SubjectType)
             {
-                case ObjectType.PROJECTS:
+                case ObjectType.Project:
                     values = Resources.ProjectStatus;
                     var subject = GetRecord(new FullObjectType(notification.SubjectType), notification.SUBJECT_ID.Value);
                     value = subject?.ENTITY_FIELDS?.GetFieldStringValue("STATUS");
                     break;
-                case ObjectType.OPPORTUNITIES:
+                case ObjectType.Opportunity:
                     values = Resources.OpportunityState;
                     var record = GetRecord(new FullObjectType(notification.SubjectType), notification.SUBJECT_ID.Value);
                     value = record?.ENTITY_FIELDS?.GetFieldStringValue("OPPORTUNITY_STATE");
                     fieldName = ResourceName.NOTIFICATION_Reason.ToLocalized();
                     break;
-                case ObjectType.TASKS:
+                case ObjectType.Task:
                     values = Resources.TaskStatus;
                     var task = GetRecord(new FullObjectType(notification.SubjectType), notification.SUBJECT_ID.Value);
                     value = task?.ENTITY_FIELDS?.GetFieldStringValue("STATUS");

@@ -112,7 +112,7 @@ namespace NorvoNo.SAL.Managers
             // Custom entities have no fixed enum name to look up, so they are rejected here
             // instead of quietly matching an entry literally named after the enum value. Callers
             // must pass the entity's object name to the string overload.
-            if (objectType == ObjectType.CUSTOM_ENTITY)
+            if (objectType == ObjectType.Entity)
             {
                 throw new InvalidOperationException("Use overload CanRead(string objectName) with entity types.");
             }
@@ -128,7 +128,7 @@ namespace NorvoNo.SAL.Managers
         public static bool CanCreate<T>() => CanCreate(TypeExtensions.GetObjectType(typeof(T)));
         public static bool CanCreate(ObjectType objectType)
         {
-            if (objectType == ObjectType.CUSTOM_ENTITY)
+            if (objectType == ObjectType.Entity)
             {
                 throw new InvalidOperationException("Use overload CanCreate(string objectName) with entity types.");
             }
@@ -140,7 +140,7 @@ namespace NorvoNo.SAL.Managers
         public static bool CanEdit<T>() => CanEdit(TypeExtensions.GetObjectType(typeof(T)));
         public static bool CanEdit(ObjectType objectType)
         {
-            if (objectType == ObjectType.CUSTOM_ENTITY)
+            if (objectType == ObjectType.Entity)
             {
                 throw new InvalidOperationException("Use overload CanEdit(string objectName) with entity types.");
             }
@@ -152,7 +152,7 @@ namespace NorvoNo.SAL.Managers
         public static bool CanDelete<T>() => CanDelete(TypeExtensions.GetObjectType(typeof(T)));
         public static bool CanDelete(ObjectType objectType)
         {
-            if (objectType == ObjectType.CUSTOM_ENTITY)
+            if (objectType == ObjectType.Entity)
             {
                 throw new InvalidOperationException("Use overload CanDelete(string objectName) with entity types.");
             }

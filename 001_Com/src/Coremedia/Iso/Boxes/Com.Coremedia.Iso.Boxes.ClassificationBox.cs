@@ -128,6 +128,16 @@ namespace Com.Coremedia.Iso.Boxes {
                 } finally {
                 }
             }
+        	[Register ("setClassificationEntity", "(Ljava/lang/String;)V", "GetSetClassificationEntityHandler")]
+        	set {
+        		if (id_setClassificationEntity_Ljava_lang_String_ == IntPtr.Zero)
+        			id_setClassificationEntity_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setClassificationEntity", "(Ljava/lang/String;)V");
+        		IntPtr native_value = JNIEnv.NewString (value);
+        		if (GetType () == ThresholdType)
+        			JNIEnv.CallVoidMethod (Handle, id_setClassificationEntity_Ljava_lang_String_, new JValue (native_value));
+        		else
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setClassificationEntity", "(Ljava/lang/String;)V"), new JValue (native_value));
+        	}
         }
     
         static IntPtr id_getClassificationInfo;
@@ -187,6 +197,16 @@ namespace Com.Coremedia.Iso.Boxes {
                 } finally {
                 }
             }
+        	[Register ("setClassificationInfo", "(Ljava/lang/String;)V", "GetSetClassificationInfoHandler")]
+        	set {
+        		if (id_setClassificationInfo_Ljava_lang_String_ == IntPtr.Zero)
+        			id_setClassificationInfo_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setClassificationInfo", "(Ljava/lang/String;)V");
+        		IntPtr native_value = JNIEnv.NewString (value);
+        		if (GetType () == ThresholdType)
+        			JNIEnv.CallVoidMethod (Handle, id_setClassificationInfo_Ljava_lang_String_, new JValue (native_value));
+        		else
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setClassificationInfo", "(Ljava/lang/String;)V"), new JValue (native_value));
+        	}
         }
     
         static IntPtr id_getClassificationTableIndex;
@@ -244,6 +264,15 @@ namespace Com.Coremedia.Iso.Boxes {
                 } finally {
                 }
             }
+        	[Register ("setClassificationTableIndex", "(I)V", "GetSetClassificationTableIndexHandler")]
+        	set {
+        		if (id_setClassificationTableIndex_I == IntPtr.Zero)
+        			id_setClassificationTableIndex_I = JNIEnv.GetMethodID (class_ref, "setClassificationTableIndex", "(I)V");
+        		if (GetType () == ThresholdType)
+        			JNIEnv.CallVoidMethod (Handle, id_setClassificationTableIndex_I, new JValue (value));
+        		else
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setClassificationTableIndex", "(I)V"), new JValue (value));
+        	}
         }
     
         static IntPtr id_getContentSize;
@@ -339,6 +368,16 @@ namespace Com.Coremedia.Iso.Boxes {
                 } finally {
                 }
             }
+        	[Register ("setLanguage", "(Ljava/lang/String;)V", "GetSetLanguageHandler")]
+        	set {
+        		if (id_setLanguage_Ljava_lang_String_ == IntPtr.Zero)
+        			id_setLanguage_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setLanguage", "(Ljava/lang/String;)V");
+        		IntPtr native_value = JNIEnv.NewString (value);
+        		if (GetType () == ThresholdType)
+        			JNIEnv.CallVoidMethod (Handle, id_setLanguage_Ljava_lang_String_, new JValue (native_value));
+        		else
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLanguage", "(Ljava/lang/String;)V"), new JValue (native_value));
+        	}
         }
     
         static IntPtr id__parseDetails_Ljava_nio_ByteBuffer_;

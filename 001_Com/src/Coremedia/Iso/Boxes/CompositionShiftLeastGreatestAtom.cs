@@ -156,6 +156,15 @@ namespace Com.Coremedia.Iso.Boxes
 				} finally {
 				}
 			}
+			[Register ("setCompositionOffsetToDisplayOffsetShift", "(I)V", "GetSetCompositionOffsetToDisplayOffsetShiftHandler")]
+			set {
+				if (id_setCompositionOffsetToDisplayOffsetShift_I == IntPtr.Zero)
+					id_setCompositionOffsetToDisplayOffsetShift_I = JNIEnv.GetMethodID (class_ref, "setCompositionOffsetToDisplayOffsetShift", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setCompositionOffsetToDisplayOffsetShift_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCompositionOffsetToDisplayOffsetShift", "(I)V"), new JValue (value));
+			}
 		}
 		static Delegate cb_getContentSize;
 #pragma warning disable 0169
@@ -251,6 +260,15 @@ namespace Com.Coremedia.Iso.Boxes
 				} finally {
 				}
 			}
+			[Register ("setDisplayEndTime", "(I)V", "GetSetDisplayEndTimeHandler")]
+			set {
+				if (id_setDisplayEndTime_I == IntPtr.Zero)
+					id_setDisplayEndTime_I = JNIEnv.GetMethodID (class_ref, "setDisplayEndTime", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setDisplayEndTime_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDisplayEndTime", "(I)V"), new JValue (value));
+			}
 		}
 		static Delegate cb_getDisplayStartTime;
 #pragma warning disable 0169
@@ -303,6 +321,15 @@ namespace Com.Coremedia.Iso.Boxes
 						return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getDisplayStartTime", "()I"));
 				} finally {
 				}
+			}
+			[Register ("setDisplayStartTime", "(I)V", "GetSetDisplayStartTimeHandler")]
+			set {
+				if (id_setDisplayStartTime_I == IntPtr.Zero)
+					id_setDisplayStartTime_I = JNIEnv.GetMethodID (class_ref, "setDisplayStartTime", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setDisplayStartTime_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDisplayStartTime", "(I)V"), new JValue (value));
 			}
 		}
 		static Delegate cb_getGreatestDisplayOffset;
@@ -357,6 +384,15 @@ namespace Com.Coremedia.Iso.Boxes
 				} finally {
 				}
 			}
+			[Register ("setGreatestDisplayOffset", "(I)V", "GetSetGreatestDisplayOffsetHandler")]
+			set {
+				if (id_setGreatestDisplayOffset_I == IntPtr.Zero)
+					id_setGreatestDisplayOffset_I = JNIEnv.GetMethodID (class_ref, "setGreatestDisplayOffset", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setGreatestDisplayOffset_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setGreatestDisplayOffset", "(I)V"), new JValue (value));
+			}
 		}
 		static Delegate cb_getLeastDisplayOffset;
 #pragma warning disable 0169
@@ -409,6 +445,15 @@ namespace Com.Coremedia.Iso.Boxes
 						return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getLeastDisplayOffset", "()I"));
 				} finally {
 				}
+			}
+			[Register ("setLeastDisplayOffset", "(I)V", "GetSetLeastDisplayOffsetHandler")]
+			set {
+				if (id_setLeastDisplayOffset_I == IntPtr.Zero)
+					id_setLeastDisplayOffset_I = JNIEnv.GetMethodID (class_ref, "setLeastDisplayOffset", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setLeastDisplayOffset_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLeastDisplayOffset", "(I)V"), new JValue (value));
 			}
 		}
 		/// <summary>

@@ -180,6 +180,15 @@ namespace Com.Coremedia.Iso.Boxes
 			} finally {
 			}
 		}
+		[Register ("setEntries", "(Ljava/util/List;)V", "GetSetEntriesHandler")]
+		set {
+			if (id_setEntries_Ljava_util_List_ == IntPtr.Zero)
+				id_setEntries_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setEntries", "(Ljava/util/List;)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_setEntries_Ljava_util_List_, new JValue (value));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setEntries", "(Ljava/util/List;)V"), new JValue (value));
+		}
 	}
 
 	static Delegate cb__parseDetails_Ljava_nio_ByteBuffer_;
@@ -315,6 +324,15 @@ namespace Com.Coremedia.Iso.Boxes
 				} finally {
 				}
 			}
+			[Register ("setCount", "(I)V", "GetSetCountHandler")]
+			set {
+				if (id_setCount_I == IntPtr.Zero)
+					id_setCount_I = JNIEnv.GetMethodID (class_ref, "setCount", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setCount_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCount", "(I)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_getOffset;
@@ -367,6 +385,15 @@ namespace Com.Coremedia.Iso.Boxes
 						return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getOffset", "()I"));
 				} finally {
 				}
+			}
+			[Register ("setOffset", "(I)V", "GetSetOffsetHandler")]
+			set {
+				if (id_setOffset_I == IntPtr.Zero)
+					id_setOffset_I = JNIEnv.GetMethodID (class_ref, "setOffset", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setOffset_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setOffset", "(I)V"), new JValue (value));
 			}
 		}
 

@@ -167,6 +167,16 @@ namespace Com.Coremedia.Iso.Boxes
 				} finally {
 				}
 			}
+			[Register ("setCopyright", "(Ljava/lang/String;)V", "GetSetCopyrightHandler")]
+			set {
+				if (id_setCopyright_Ljava_lang_String_ == IntPtr.Zero)
+					id_setCopyright_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setCopyright", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setCopyright_Ljava_lang_String_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCopyright", "(Ljava/lang/String;)V"), new JValue (native_value));
+			}
 		}
 
 		static Delegate GetGetLanguageHandler()
@@ -208,6 +218,16 @@ namespace Com.Coremedia.Iso.Boxes
 						return JNIEnv.GetString(JNIEnv.CallNonvirtualObjectMethod(Handle, ThresholdClass, JNIEnv.GetMethodID(ThresholdClass, "getLanguage", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
+			}
+			[Register ("setLanguage", "(Ljava/lang/String;)V", "GetSetLanguageHandler")]
+			set {
+				if (id_setLanguage_Ljava_lang_String_ == IntPtr.Zero)
+					id_setLanguage_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setLanguage", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setLanguage_Ljava_lang_String_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLanguage", "(Ljava/lang/String;)V"), new JValue (native_value));
 			}
 		}
 

@@ -138,6 +138,16 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setCompatibleBrands", "(Ljava/util/List;)V", "GetSetCompatibleBrandsHandler")]
+			set {
+				if (id_setCompatibleBrands_Ljava_util_List_ == IntPtr.Zero)
+					id_setCompatibleBrands_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setCompatibleBrands", "(Ljava/util/List;)V");
+				IntPtr native_value = global::Android.Runtime.JavaList<string>.ToLocalJniHandle (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setCompatibleBrands_Ljava_util_List_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCompatibleBrands", "(Ljava/util/List;)V"), new JValue (native_value));
+			}
 		}
 
 		static Delegate cb_getContentSize;
@@ -238,6 +248,16 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setMajorBrand", "(Ljava/lang/String;)V", "GetSetMajorBrandHandler")]
+			set {
+				if (id_setMajorBrand_Ljava_lang_String_ == IntPtr.Zero)
+					id_setMajorBrand_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setMajorBrand", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setMajorBrand_Ljava_lang_String_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMajorBrand", "(Ljava/lang/String;)V"), new JValue (native_value));
+			}
 		}
 
 		static Delegate cb_getMinorVersion;
@@ -337,6 +357,17 @@ namespace Com.Coremedia.Iso.Boxes {
 		{
 			global::Com.Coremedia.Iso.Boxes.FileTypeBox __this = global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.FileTypeBox> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.SetMinorVersion (p0);
+		}
+
+		[Register ("setMinorVersion", "(I)V", "GetSetMinorVersion_IHandler")]
+		public virtual unsafe void SetMinorVersion (int p0)
+		{
+			if (id_setMinorVersion_I == IntPtr.Zero)
+				id_setMinorVersion_I = JNIEnv.GetMethodID (class_ref, "setMinorVersion", "(I)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_setMinorVersion_I, new JValue (p0));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMinorVersion", "(I)V"), new JValue (p0));
 		}
 #pragma warning restore 0169
 

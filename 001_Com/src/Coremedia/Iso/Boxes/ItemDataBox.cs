@@ -174,6 +174,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setData", "(Ljava/nio/ByteBuffer;)V", "GetSetDataHandler")]
+			set {
+				if (id_setData_Ljava_nio_ByteBuffer_ == IntPtr.Zero)
+					id_setData_Ljava_nio_ByteBuffer_ = JNIEnv.GetMethodID (class_ref, "setData", "(Ljava/nio/ByteBuffer;)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setData_Ljava_nio_ByteBuffer_, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setData", "(Ljava/nio/ByteBuffer;)V"), new JValue (value));
+			}
 		}
 		#pragma warning restore 0169
 

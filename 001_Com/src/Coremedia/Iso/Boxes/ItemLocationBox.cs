@@ -167,6 +167,15 @@ namespace Com.Coremedia.Iso.Boxes {
                 } finally {
                 }
             }
+        	[Register ("setBaseOffsetSize", "(I)V", "GetSetBaseOffsetSizeHandler")]
+        	set {
+        		if (id_setBaseOffsetSize_I == IntPtr.Zero)
+        			id_setBaseOffsetSize_I = JNIEnv.GetMethodID (class_ref, "setBaseOffsetSize", "(I)V");
+        		if (GetType () == ThresholdType)
+        			JNIEnv.CallVoidMethod (Handle, id_setBaseOffsetSize_I, new JValue (value));
+        		else
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setBaseOffsetSize", "(I)V"), new JValue (value));
+        	}
         }
 
         static Delegate GetGetContentSizeHandler ()
@@ -247,6 +256,15 @@ namespace Com.Coremedia.Iso.Boxes {
                 } finally {
                 }
             }
+        	[Register ("setIndexSize", "(I)V", "GetSetIndexSizeHandler")]
+        	set {
+        		if (id_setIndexSize_I == IntPtr.Zero)
+        			id_setIndexSize_I = JNIEnv.GetMethodID (class_ref, "setIndexSize", "(I)V");
+        		if (GetType () == ThresholdType)
+        			JNIEnv.CallVoidMethod (Handle, id_setIndexSize_I, new JValue (value));
+        		else
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setIndexSize", "(I)V"), new JValue (value));
+        	}
         }
 
         /// <summary>
@@ -304,6 +322,16 @@ namespace Com.Coremedia.Iso.Boxes {
                 } finally {
                 }
             }
+        	[Register ("setItems", "(Ljava/util/List;)V", "GetSetItemsHandler")]
+        	set {
+        		if (id_setItems_Ljava_util_List_ == IntPtr.Zero)
+        			id_setItems_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setItems", "(Ljava/util/List;)V");
+        		IntPtr native_value = global::Android.Runtime.JavaList<Com.Coremedia.Iso.Boxes.ItemLocationBox.Item>.ToLocalJniHandle (value);
+        		if (GetType () == ThresholdType)
+        			JNIEnv.CallVoidMethod (Handle, id_setItems_Ljava_util_List_, new JValue (native_value));
+        		else
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setItems", "(Ljava/util/List;)V"), new JValue (native_value));
+        	}
         }
 
         static Delegate GetGetLengthSizeHandler ()
@@ -349,6 +377,15 @@ namespace Com.Coremedia.Iso.Boxes {
                 } finally {
                 }
             }
+        	[Register ("setLengthSize", "(I)V", "GetSetLengthSizeHandler")]
+        	set {
+        		if (id_setLengthSize_I == IntPtr.Zero)
+        			id_setLengthSize_I = JNIEnv.GetMethodID (class_ref, "setLengthSize", "(I)V");
+        		if (GetType () == ThresholdType)
+        			JNIEnv.CallVoidMethod (Handle, id_setLengthSize_I, new JValue (value));
+        		else
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLengthSize", "(I)V"), new JValue (value));
+        	}
         }
 
         static Delegate GetGetOffsetSizeHandler ()
@@ -394,6 +431,15 @@ namespace Com.Coremedia.Iso.Boxes {
                 } finally {
                 }
             }
+        	[Register ("setOffsetSize", "(I)V", "GetSetOffsetSizeHandler")]
+        	set {
+        		if (id_setOffsetSize_I == IntPtr.Zero)
+        			id_setOffsetSize_I = JNIEnv.GetMethodID (class_ref, "setOffsetSize", "(I)V");
+        		if (GetType () == ThresholdType)
+        			JNIEnv.CallVoidMethod (Handle, id_setOffsetSize_I, new JValue (value));
+        		else
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setOffsetSize", "(I)V"), new JValue (value));
+        	}
         }
 
         /// <summary>
@@ -433,6 +479,17 @@ namespace Com.Coremedia.Iso.Boxes {
             return JNIEnv.ToLocalJniHandle (__this.CreateExtent (p0, p1, p2));
         }
 
+        [Register ("createExtent", "(JJJ)Lcom/coremedia/iso/boxes/Box;", "GetCreateExtent_JJJHandler")]
+        public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateExtent (long p0, long p1, long p2)
+        {
+        	if (id_createExtent_JJJ == IntPtr.Zero)
+        		id_createExtent_JJJ = JNIEnv.GetMethodID (class_ref, "createExtent", "(JJJ)Lcom/coremedia/iso/boxes/Box;");
+        	if (GetType () == ThresholdType)
+        		return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createExtent_JJJ, new JValue (p0), new JValue (p1), new JValue (p2)), JniHandleOwnership.TransferLocalRef);
+
+        	return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createExtent", "(JJJ)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0), new JValue (p1), new JValue (p2)), JniHandleOwnership.TransferLocalRef);
+        }
+
         static Delegate GetCreateItem_IIIJLjava_util_List_Handler ()
         {
             if (cb_createItem_IIIJLjava_util_List_ == null)
@@ -451,6 +508,18 @@ namespace Com.Coremedia.Iso.Boxes {
             // The new item goes back to Java as a local reference, which the Java caller owns.
             IntPtr __ret = JNIEnv.ToLocalJniHandle (__this.CreateItem (p0, p1, p2, p3, p4));
             return __ret;
+        }
+
+        [Register ("createItem", "(IIIJLjava/util/List;)Lcom/coremedia/iso/boxes/Box;", "GetCreateItem_IIIJLjava_util_List_Handler")]
+        public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateItem (int p0, int p1, int p2, long p3, System.Collections.Generic.IList<Com.Coremedia.Iso.Boxes.ItemLocationBox.Extent> p4)
+        {
+        	if (id_createItem_IIIJLjava_util_List_ == IntPtr.Zero)
+        		id_createItem_IIIJLjava_util_List_ = JNIEnv.GetMethodID (class_ref, "createItem", "(IIIJLjava/util/List;)Lcom/coremedia/iso/boxes/Box;");
+        	IntPtr native_p4 = global::Android.Runtime.JavaList<Com.Coremedia.Iso.Boxes.ItemLocationBox.Extent>.ToLocalJniHandle (p4);
+        	if (GetType () == ThresholdType)
+        		return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createItem_IIIJLjava_util_List_, new JValue (p0), new JValue (p1), new JValue (p2), new JValue (p3), new JValue (native_p4)), JniHandleOwnership.TransferLocalRef);
+
+        	return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createItem", "(IIIJLjava/util/List;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0), new JValue (p1), new JValue (p2), new JValue (p3), new JValue (native_p4)), JniHandleOwnership.TransferLocalRef);
         }
 
         static Delegate GetGetContent_Ljava_nio_ByteBuffer_Handler ()
@@ -551,6 +620,17 @@ namespace Com.Coremedia.Iso.Boxes {
                 Com.Coremedia.Iso.Boxes.ItemLocationBox.Extent __this = Java.Lang.Object.GetObject<Com.Coremedia.Iso.Boxes.ItemLocationBox.Extent> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
                 Java.Nio.ByteBuffer p0 = Java.Lang.Object.GetObject<Java.Nio.ByteBuffer> (native_p0, JniHandleOwnership.DoNotTransfer);
                 __this.GetContent (p0);
+            }
+
+            [Register ("getContent", "(Ljava/nio/ByteBuffer;)V", "GetGetContent_Ljava_nio_ByteBuffer_Handler")]
+            public virtual unsafe void GetContent (Java.Nio.ByteBuffer p0)
+            {
+            	if (id_getContent_Ljava_nio_ByteBuffer_ == IntPtr.Zero)
+            		id_getContent_Ljava_nio_ByteBuffer_ = JNIEnv.GetMethodID (class_ref, "getContent", "(Ljava/nio/ByteBuffer;)V");
+            	if (GetType () == ThresholdType)
+            		JNIEnv.CallVoidMethod (Handle, id_getContent_Ljava_nio_ByteBuffer_, new JValue (p0));
+            	else
+            		JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getContent", "(Ljava/nio/ByteBuffer;)V"), new JValue (p0));
             }
 
             /// <summary>
@@ -705,6 +785,17 @@ namespace Com.Coremedia.Iso.Boxes {
                 __this.GetContent (p0);
             }
 
+            [Register ("getContent", "(Ljava/nio/ByteBuffer;)V", "GetGetContent_Ljava_nio_ByteBuffer_Handler")]
+            public virtual unsafe void GetContent (Java.Nio.ByteBuffer p0)
+            {
+            	if (id_getContent_Ljava_nio_ByteBuffer_ == IntPtr.Zero)
+            		id_getContent_Ljava_nio_ByteBuffer_ = JNIEnv.GetMethodID (class_ref, "getContent", "(Ljava/nio/ByteBuffer;)V");
+            	if (GetType () == ThresholdType)
+            		JNIEnv.CallVoidMethod (Handle, id_getContent_Ljava_nio_ByteBuffer_, new JValue (p0));
+            	else
+            		JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getContent", "(Ljava/nio/ByteBuffer;)V"), new JValue (p0));
+            }
+
             /// <summary>
             /// Connector for the Java setBaseOffset method. It routes to the managed SetBaseOffset
             /// so subclass overrides apply.
@@ -720,6 +811,17 @@ namespace Com.Coremedia.Iso.Boxes {
             {
                 Com.Coremedia.Iso.Boxes.ItemLocationBox.Item __this = Java.Lang.Object.GetObject<Com.Coremedia.Iso.Boxes.ItemLocationBox.Item> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
                 __this.SetBaseOffset (p0);
+            }
+
+            [Register ("setBaseOffset", "(J)V", "GetSetBaseOffset_JHandler")]
+            public virtual unsafe void SetBaseOffset (long p0)
+            {
+            	if (id_setBaseOffset_J == IntPtr.Zero)
+            		id_setBaseOffset_J = JNIEnv.GetMethodID (class_ref, "setBaseOffset", "(J)V");
+            	if (GetType () == ThresholdType)
+            		JNIEnv.CallVoidMethod (Handle, id_setBaseOffset_J, new JValue (p0));
+            	else
+            		JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setBaseOffset", "(J)V"), new JValue (p0));
             }
 
             /// <summary>

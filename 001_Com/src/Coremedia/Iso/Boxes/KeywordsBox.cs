@@ -142,6 +142,16 @@ namespace Com.Coremedia.Iso.Boxes
 				} finally {
 				}
 			}
+			[Register ("setLanguage", "(Ljava/lang/String;)V", "GetSetLanguageHandler")]
+			set {
+				if (id_setLanguage_Ljava_lang_String_ == IntPtr.Zero)
+					id_setLanguage_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setLanguage", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setLanguage_Ljava_lang_String_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLanguage", "(Ljava/lang/String;)V"), new JValue (native_value));
+			}
 		}
 
 		static Delegate Get_parseDetails_Ljava_nio_ByteBuffer_Handler ()
@@ -225,6 +235,18 @@ namespace Com.Coremedia.Iso.Boxes
 			// is separate; a null array has nothing to copy.
 			if (p0 != null)
 				JNIEnv.CopyArray (p0, native_p0);
+		}
+
+		[Register ("setKeywords", "([Ljava/lang/String;)V", "GetSetKeywords_arrayLjava_lang_String_Handler")]
+		public virtual unsafe void SetKeywords (string[] p0)
+		{
+			if (id_setKeywords_arrayLjava_lang_String_ == IntPtr.Zero)
+				id_setKeywords_arrayLjava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setKeywords", "([Ljava/lang/String;)V");
+			IntPtr native_p0 = JNIEnv.NewArray (p0);
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_setKeywords_arrayLjava_lang_String_, new JValue (native_p0));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setKeywords", "([Ljava/lang/String;)V"), new JValue (native_p0));
 		}
 	}
 }

@@ -175,6 +175,15 @@ namespace Com.Coremedia.Iso.Boxes
 				} finally {
 				}
 			}
+			[Register ("setGraphicsmode", "(I)V", "GetSetGraphicsmodeHandler")]
+			set {
+				if (id_setGraphicsmode_I == IntPtr.Zero)
+					id_setGraphicsmode_I = JNIEnv.GetMethodID (class_ref, "setGraphicsmode", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setGraphicsmode_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setGraphicsmode", "(I)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb__parseDetails_Ljava_nio_ByteBuffer_;
@@ -278,6 +287,18 @@ namespace Com.Coremedia.Iso.Boxes
 			// since the managed array is a separate copy. A null array has nothing to copy.
 			if (p0 != null)
 				JNIEnv.CopyArray (p0, native_p0);
+		}
+
+		[Register ("setOpcolor", "([I)V", "GetSetOpcolor_arrayIHandler")]
+		public virtual unsafe void SetOpcolor (int[] p0)
+		{
+			if (id_setOpcolor_arrayI == IntPtr.Zero)
+				id_setOpcolor_arrayI = JNIEnv.GetMethodID (class_ref, "setOpcolor", "([I)V");
+			IntPtr native_p0 = JNIEnv.NewArray (p0);
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_setOpcolor_arrayI, new JValue (native_p0));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setOpcolor", "([I)V"), new JValue (native_p0));
 		}
 #pragma warning restore 0169
 
@@ -433,6 +454,16 @@ namespace Com.Coremedia.Iso.Boxes
 						return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getXml", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
+			}
+			[Register ("setXml", "(Ljava/lang/String;)V", "GetSetXmlHandler")]
+			set {
+				if (id_setXml_Ljava_lang_String_ == IntPtr.Zero)
+					id_setXml_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setXml", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setXml_Ljava_lang_String_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setXml", "(Ljava/lang/String;)V"), new JValue (native_value));
 			}
 		}
 

@@ -225,6 +225,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setCreationTime", "(Ljava/util/Date;)V", "GetSetCreationTimeHandler")]
+			set {
+				if (id_setCreationTime_Ljava_util_Date_ == IntPtr.Zero)
+					id_setCreationTime_Ljava_util_Date_ = JNIEnv.GetMethodID (class_ref, "setCreationTime", "(Ljava/util/Date;)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setCreationTime_Ljava_util_Date_, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCreationTime", "(Ljava/util/Date;)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_getCurrentTime;
@@ -276,6 +285,15 @@ namespace Com.Coremedia.Iso.Boxes {
 						return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getCurrentTime", "()I"));
 				} finally {
 				}
+			}
+			[Register ("setCurrentTime", "(I)V", "GetSetCurrentTimeHandler")]
+			set {
+				if (id_setCurrentTime_I == IntPtr.Zero)
+					id_setCurrentTime_I = JNIEnv.GetMethodID (class_ref, "setCurrentTime", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setCurrentTime_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCurrentTime", "(I)V"), new JValue (value));
 			}
 		}
 
@@ -332,6 +350,15 @@ namespace Com.Coremedia.Iso.Boxes {
 						return JNIEnv.CallNonvirtualLongMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getDuration", "()J"));
 				} finally {
 				}
+			}
+			[Register ("setDuration", "(J)V", "GetSetDurationHandler")]
+			set {
+				if (id_setDuration_J == IntPtr.Zero)
+					id_setDuration_J = JNIEnv.GetMethodID (class_ref, "setDuration", "(J)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setDuration_J, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDuration", "(J)V"), new JValue (value));
 			}
 		}
 
@@ -394,6 +421,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V", "GetSetMatrixHandler")]
+			set {
+				if (id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_ == IntPtr.Zero)
+					id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_ = JNIEnv.GetMethodID (class_ref, "setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_getModificationTime;
@@ -447,6 +483,15 @@ namespace Com.Coremedia.Iso.Boxes {
 						return global::Java.Lang.Object.GetObject<global::Java.Util.Date> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getModificationTime", "()Ljava/util/Date;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
+			}
+			[Register ("setModificationTime", "(Ljava/util/Date;)V", "GetSetModificationTimeHandler")]
+			set {
+				if (id_setModificationTime_Ljava_util_Date_ == IntPtr.Zero)
+					id_setModificationTime_Ljava_util_Date_ = JNIEnv.GetMethodID (class_ref, "setModificationTime", "(Ljava/util/Date;)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setModificationTime_Ljava_util_Date_, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setModificationTime", "(Ljava/util/Date;)V"), new JValue (value));
 			}
 		}
 
@@ -511,6 +556,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setNextTrackId", "(J)V", "GetSetNextTrackIdHandler")]
+			set {
+				if (id_setNextTrackId_J == IntPtr.Zero)
+					id_setNextTrackId_J = JNIEnv.GetMethodID (class_ref, "setNextTrackId", "(J)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setNextTrackId_J, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setNextTrackId", "(J)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_getPosterTime;
@@ -560,6 +614,15 @@ namespace Com.Coremedia.Iso.Boxes {
 						return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getPosterTime", "()I"));
 				} finally {
 				}
+			}
+			[Register ("setPosterTime", "(I)V", "GetSetPosterTimeHandler")]
+			set {
+				if (id_setPosterTime_I == IntPtr.Zero)
+					id_setPosterTime_I = JNIEnv.GetMethodID (class_ref, "setPosterTime", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setPosterTime_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setPosterTime", "(I)V"), new JValue (value));
 			}
 		}
 
@@ -618,6 +681,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setPreviewDuration", "(I)V", "GetSetPreviewDurationHandler")]
+			set {
+				if (id_setPreviewDuration_I == IntPtr.Zero)
+					id_setPreviewDuration_I = JNIEnv.GetMethodID (class_ref, "setPreviewDuration", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setPreviewDuration_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setPreviewDuration", "(I)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_getPreviewTime;
@@ -674,6 +746,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setPreviewTime", "(I)V", "GetSetPreviewTimeHandler")]
+			set {
+				if (id_setPreviewTime_I == IntPtr.Zero)
+					id_setPreviewTime_I = JNIEnv.GetMethodID (class_ref, "setPreviewTime", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setPreviewTime_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setPreviewTime", "(I)V"), new JValue (value));
+			}
 		}
 
 		/// <summary>
@@ -729,6 +810,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setRate", "(D)V", "GetSetRateHandler")]
+			set {
+				if (id_setRate_D == IntPtr.Zero)
+					id_setRate_D = JNIEnv.GetMethodID (class_ref, "setRate", "(D)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setRate_D, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRate", "(D)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_getSelectionDuration;
@@ -779,6 +869,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setSelectionDuration", "(I)V", "GetSetSelectionDurationHandler")]
+			set {
+				if (id_setSelectionDuration_I == IntPtr.Zero)
+					id_setSelectionDuration_I = JNIEnv.GetMethodID (class_ref, "setSelectionDuration", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setSelectionDuration_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSelectionDuration", "(I)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_getSelectionTime;
@@ -828,6 +927,15 @@ namespace Com.Coremedia.Iso.Boxes {
 						return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getSelectionTime", "()I"));
 				} finally {
 				}
+			}
+			[Register ("setSelectionTime", "(I)V", "GetSetSelectionTimeHandler")]
+			set {
+				if (id_setSelectionTime_I == IntPtr.Zero)
+					id_setSelectionTime_I = JNIEnv.GetMethodID (class_ref, "setSelectionTime", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setSelectionTime_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSelectionTime", "(I)V"), new JValue (value));
 			}
 		}
 
@@ -887,6 +995,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setTimescale", "(J)V", "GetSetTimescaleHandler")]
+			set {
+				if (id_setTimescale_J == IntPtr.Zero)
+					id_setTimescale_J = JNIEnv.GetMethodID (class_ref, "setTimescale", "(J)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setTimescale_J, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTimescale", "(J)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_getVolume;
@@ -939,6 +1056,15 @@ namespace Com.Coremedia.Iso.Boxes {
 						return JNIEnv.CallNonvirtualFloatMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getVolume", "()F"));
 				} finally {
 				}
+			}
+			[Register ("setVolume", "(F)V", "GetSetVolumeHandler")]
+			set {
+				if (id_setVolume_F == IntPtr.Zero)
+					id_setVolume_F = JNIEnv.GetMethodID (class_ref, "setVolume", "(F)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setVolume_F, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setVolume", "(F)V"), new JValue (value));
 			}
 		}
 

@@ -370,5 +370,17 @@ namespace Com.Coremedia.Iso.Boxes {
 				JNIEnv.CopyArray (p0, native_p0);
 		}
 
+		[Register ("setChunkOffsets", "([J)V", "GetSetChunkOffsets_arrayJHandler")]
+		public virtual unsafe void SetChunkOffsets (long[] p0)
+		{
+			if (id_setChunkOffsets_arrayJ == IntPtr.Zero)
+				id_setChunkOffsets_arrayJ = JNIEnv.GetMethodID (class_ref, "setChunkOffsets", "([J)V");
+			IntPtr native_p0 = JNIEnv.NewArray (p0);
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_setChunkOffsets_arrayJ, new JValue (native_p0));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setChunkOffsets", "([J)V"), new JValue (native_p0));
+		}
+
 	}
 }

@@ -166,6 +166,16 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setLanguage", "(Ljava/lang/String;)V", "GetSetLanguageHandler")]
+			set {
+				if (id_setLanguage_Ljava_lang_String_ == IntPtr.Zero)
+					id_setLanguage_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setLanguage", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setLanguage_Ljava_lang_String_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLanguage", "(Ljava/lang/String;)V"), new JValue (native_value));
+			}
 		}
 
 		static Delegate cb_getPerformer;
@@ -216,6 +226,16 @@ namespace Com.Coremedia.Iso.Boxes {
 						return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getPerformer", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
+			}
+			[Register ("setPerformer", "(Ljava/lang/String;)V", "GetSetPerformerHandler")]
+			set {
+				if (id_setPerformer_Ljava_lang_String_ == IntPtr.Zero)
+					id_setPerformer_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setPerformer", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setPerformer_Ljava_lang_String_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setPerformer", "(Ljava/lang/String;)V"), new JValue (native_value));
 			}
 		}
 

@@ -95,6 +95,15 @@ namespace Com.Coremedia.Iso.Boxes {
 					} finally {
 					}
 				}
+				[Register ("setInitialDelay", "(J)V", "GetSetInitialDelayHandler")]
+				set {
+					if (id_setInitialDelay_J == IntPtr.Zero)
+						id_setInitialDelay_J = JNIEnv.GetMethodID (class_ref, "setInitialDelay", "(J)V");
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setInitialDelay_J, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setInitialDelay", "(J)V"), new JValue (value));
+				}
 			}
 
 			/// <summary>
@@ -152,6 +161,15 @@ namespace Com.Coremedia.Iso.Boxes {
 							return JNIEnv.CallNonvirtualLongMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getRate", "()J"));
 					} finally {
 					}
+				}
+				[Register ("setRate", "(J)V", "GetSetRateHandler")]
+				set {
+					if (id_setRate_J == IntPtr.Zero)
+						id_setRate_J = JNIEnv.GetMethodID (class_ref, "setRate", "(J)V");
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setRate_J, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRate", "(J)V"), new JValue (value));
 				}
 			}
 
@@ -303,6 +321,16 @@ namespace Com.Coremedia.Iso.Boxes {
 						return global::Android.Runtime.JavaList<global::Com.Coremedia.Iso.Boxes.ProgressiveDownloadInformationBox.Entry>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getEntries", "()Ljava/util/List;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
+			}
+			[Register ("setEntries", "(Ljava/util/List;)V", "GetSetEntriesHandler")]
+			set {
+				if (id_setEntries_Ljava_util_List_ == IntPtr.Zero)
+					id_setEntries_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setEntries", "(Ljava/util/List;)V");
+				IntPtr native_value = global::Android.Runtime.JavaList<global::Com.Coremedia.Iso.Boxes.ProgressiveDownloadInformationBox.Entry>.ToLocalJniHandle (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setEntries_Ljava_util_List_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setEntries", "(Ljava/util/List;)V"), new JValue (native_value));
 			}
 		}
 

@@ -186,6 +186,16 @@ namespace Com.Coremedia.Iso.Boxes
 				} finally {
 				}
 			}
+			[Register ("setEntries", "(Ljava/util/List;)V", "GetSetEntriesHandler")]
+			set {
+				if (id_setEntries_Ljava_util_List_ == IntPtr.Zero)
+					id_setEntries_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setEntries", "(Ljava/util/List;)V");
+				IntPtr native_value = global::Android.Runtime.JavaList<global::Com.Coremedia.Iso.Boxes.SampleDependencyTypeBox.Entry>.ToLocalJniHandle (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setEntries_Ljava_util_List_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setEntries", "(Ljava/util/List;)V"), new JValue (native_value));
+			}
 		}
 
 		static Delegate cb__parseDetails_Ljava_nio_ByteBuffer_;
@@ -322,6 +332,15 @@ namespace Com.Coremedia.Iso.Boxes
 					} finally {
 					}
 				}
+				[Register ("setReserved", "(I)V", "GetSetReservedHandler")]
+				set {
+					if (id_setReserved_I == IntPtr.Zero)
+						id_setReserved_I = JNIEnv.GetMethodID (class_ref, "setReserved", "(I)V");
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setReserved_I, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setReserved", "(I)V"), new JValue (value));
+				}
 			}
 
 			static Delegate cb_getSampleDependsOn;
@@ -372,6 +391,15 @@ namespace Com.Coremedia.Iso.Boxes
 							return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getSampleDependsOn", "()I"));
 					} finally {
 					}
+				}
+				[Register ("setSampleDependsOn", "(I)V", "GetSetSampleDependsOnHandler")]
+				set {
+					if (id_setSampleDependsOn_I == IntPtr.Zero)
+						id_setSampleDependsOn_I = JNIEnv.GetMethodID (class_ref, "setSampleDependsOn", "(I)V");
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setSampleDependsOn_I, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSampleDependsOn", "(I)V"), new JValue (value));
 				}
 			}
 
@@ -424,6 +452,15 @@ namespace Com.Coremedia.Iso.Boxes
 					} finally {
 					}
 				}
+				[Register ("setSampleHasRedundancy", "(I)V", "GetSetSampleHasRedundancyHandler")]
+				set {
+					if (id_setSampleHasRedundancy_I == IntPtr.Zero)
+						id_setSampleHasRedundancy_I = JNIEnv.GetMethodID (class_ref, "setSampleHasRedundancy", "(I)V");
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setSampleHasRedundancy_I, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSampleHasRedundancy", "(I)V"), new JValue (value));
+				}
 			}
 
 			static Delegate cb_getSampleIsDependentOn;
@@ -474,6 +511,15 @@ namespace Com.Coremedia.Iso.Boxes
 							return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getSampleIsDependentOn", "()I"));
 					} finally {
 					}
+				}
+				[Register ("setSampleIsDependentOn", "(I)V", "GetSetSampleIsDependentOnHandler")]
+				set {
+					if (id_setSampleIsDependentOn_I == IntPtr.Zero)
+						id_setSampleIsDependentOn_I = JNIEnv.GetMethodID (class_ref, "setSampleIsDependentOn", "(I)V");
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setSampleIsDependentOn_I, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSampleIsDependentOn", "(I)V"), new JValue (value));
 				}
 			}
 		}

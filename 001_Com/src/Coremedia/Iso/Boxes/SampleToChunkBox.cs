@@ -190,6 +190,16 @@ namespace Com.Coremedia.Iso.Boxes
 				} finally {
 				}
 			}
+			[Register ("setEntries", "(Ljava/util/List;)V", "GetSetEntriesHandler")]
+			set {
+				if (id_setEntries_Ljava_util_List_ == IntPtr.Zero)
+					id_setEntries_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setEntries", "(Ljava/util/List;)V");
+				IntPtr native_value = global::Android.Runtime.JavaList<global::Com.Coremedia.Iso.Boxes.SampleToChunkBox.Entry>.ToLocalJniHandle (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setEntries_Ljava_util_List_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setEntries", "(Ljava/util/List;)V"), new JValue (native_value));
+			}
 		}
 #pragma warning restore 0169
 
@@ -223,6 +233,17 @@ namespace Com.Coremedia.Iso.Boxes
 			global::Com.Coremedia.Iso.Boxes.SampleToChunkBox __this = global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.SampleToChunkBox> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// The managed result is copied into a new Java array before it is returned to Java.
 			return JNIEnv.NewArray (__this.Blowup (p0));
+		}
+
+		[Register ("blowup", "(I)[J", "GetBlowup_IHandler")]
+		public virtual unsafe long[] Blowup (int p0)
+		{
+			if (id_blowup_I == IntPtr.Zero)
+				id_blowup_I = JNIEnv.GetMethodID (class_ref, "blowup", "(I)[J");
+			if (GetType () == ThresholdType)
+				return (long[]) JNIEnv.GetArray (JNIEnv.CallObjectMethod (Handle, id_blowup_I, new JValue (p0)), JniHandleOwnership.TransferLocalRef, typeof (long));
+
+			return (long[]) JNIEnv.GetArray (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "blowup", "(I)[J"), new JValue (p0)), JniHandleOwnership.TransferLocalRef, typeof (long));
 		}
 
 		static Delegate cb_getContent_Ljava_nio_ByteBuffer_;
@@ -327,6 +348,15 @@ namespace Com.Coremedia.Iso.Boxes
 					} finally {
 					}
 				}
+				[Register ("setFirstChunk", "(J)V", "GetSetFirstChunkHandler")]
+				set {
+					if (id_setFirstChunk_J == IntPtr.Zero)
+						id_setFirstChunk_J = JNIEnv.GetMethodID (class_ref, "setFirstChunk", "(J)V");
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setFirstChunk_J, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setFirstChunk", "(J)V"), new JValue (value));
+				}
 			}
 #pragma warning restore 0169
 
@@ -378,6 +408,15 @@ namespace Com.Coremedia.Iso.Boxes
 					} finally {
 					}
 				}
+				[Register ("setSampleDescriptionIndex", "(J)V", "GetSetSampleDescriptionIndexHandler")]
+				set {
+					if (id_setSampleDescriptionIndex_J == IntPtr.Zero)
+						id_setSampleDescriptionIndex_J = JNIEnv.GetMethodID (class_ref, "setSampleDescriptionIndex", "(J)V");
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setSampleDescriptionIndex_J, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSampleDescriptionIndex", "(J)V"), new JValue (value));
+				}
 			}
 #pragma warning restore 0169
 
@@ -428,6 +467,15 @@ namespace Com.Coremedia.Iso.Boxes
 							return JNIEnv.CallNonvirtualLongMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getSamplesPerChunk", "()J"));
 					} finally {
 					}
+				}
+				[Register ("setSamplesPerChunk", "(J)V", "GetSetSamplesPerChunkHandler")]
+				set {
+					if (id_setSamplesPerChunk_J == IntPtr.Zero)
+						id_setSamplesPerChunk_J = JNIEnv.GetMethodID (class_ref, "setSamplesPerChunk", "(J)V");
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setSamplesPerChunk_J, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSamplesPerChunk", "(J)V"), new JValue (value));
 				}
 			}
 #pragma warning restore 0169

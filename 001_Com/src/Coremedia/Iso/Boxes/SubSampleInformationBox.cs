@@ -188,6 +188,16 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setEntries", "(Ljava/util/List;)V", "GetSetEntriesHandler")]
+			set {
+				if (id_setEntries_Ljava_util_List_ == IntPtr.Zero)
+					id_setEntries_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setEntries", "(Ljava/util/List;)V");
+				IntPtr native_value = global::Android.Runtime.JavaList<global::Com.Coremedia.Iso.Boxes.SubSampleInformationBox.SubSampleEntry>.ToLocalJniHandle (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setEntries_Ljava_util_List_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setEntries", "(Ljava/util/List;)V"), new JValue (native_value));
+			}
 		}
 
 		static Delegate cb__parseDetails_Ljava_nio_ByteBuffer_;
@@ -337,6 +347,15 @@ namespace Com.Coremedia.Iso.Boxes {
 							return JNIEnv.CallNonvirtualLongMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getSampleDelta", "()J"));
 					} finally {
 					}
+				}
+				[Register ("setSampleDelta", "(J)V", "GetSetSampleDeltaHandler")]
+				set {
+					if (id_setSampleDelta_J == IntPtr.Zero)
+						id_setSampleDelta_J = JNIEnv.GetMethodID (class_ref, "setSampleDelta", "(J)V");
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setSampleDelta_J, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSampleDelta", "(J)V"), new JValue (value));
 				}
 			}
 
@@ -518,6 +537,15 @@ namespace Com.Coremedia.Iso.Boxes {
 						} finally {
 						}
 					}
+					[Register ("setDiscardable", "(I)V", "GetSetDiscardableHandler")]
+					set {
+						if (id_setDiscardable_I == IntPtr.Zero)
+							id_setDiscardable_I = JNIEnv.GetMethodID (class_ref, "setDiscardable", "(I)V");
+						if (GetType () == ThresholdType)
+							JNIEnv.CallVoidMethod (Handle, id_setDiscardable_I, new JValue (value));
+						else
+							JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDiscardable", "(I)V"), new JValue (value));
+					}
 				}
 
 				static Delegate cb_getReserved;
@@ -571,6 +599,15 @@ namespace Com.Coremedia.Iso.Boxes {
 								return JNIEnv.CallNonvirtualLongMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getReserved", "()J"));
 						} finally {
 						}
+					}
+					[Register ("setReserved", "(J)V", "GetSetReservedHandler")]
+					set {
+						if (id_setReserved_J == IntPtr.Zero)
+							id_setReserved_J = JNIEnv.GetMethodID (class_ref, "setReserved", "(J)V");
+						if (GetType () == ThresholdType)
+							JNIEnv.CallVoidMethod (Handle, id_setReserved_J, new JValue (value));
+						else
+							JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setReserved", "(J)V"), new JValue (value));
 					}
 				}
 
@@ -627,6 +664,15 @@ namespace Com.Coremedia.Iso.Boxes {
 						} finally {
 						}
 					}
+					[Register ("setSubsamplePriority", "(I)V", "GetSetSubsamplePriorityHandler")]
+					set {
+						if (id_setSubsamplePriority_I == IntPtr.Zero)
+							id_setSubsamplePriority_I = JNIEnv.GetMethodID (class_ref, "setSubsamplePriority", "(I)V");
+						if (GetType () == ThresholdType)
+							JNIEnv.CallVoidMethod (Handle, id_setSubsamplePriority_I, new JValue (value));
+						else
+							JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSubsamplePriority", "(I)V"), new JValue (value));
+					}
 				}
 
 				static Delegate cb_getSubsampleSize;
@@ -681,6 +727,15 @@ namespace Com.Coremedia.Iso.Boxes {
 								return JNIEnv.CallNonvirtualLongMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getSubsampleSize", "()J"));
 						} finally {
 						}
+					}
+					[Register ("setSubsampleSize", "(J)V", "GetSetSubsampleSizeHandler")]
+					set {
+						if (id_setSubsampleSize_J == IntPtr.Zero)
+							id_setSubsampleSize_J = JNIEnv.GetMethodID (class_ref, "setSubsampleSize", "(J)V");
+						if (GetType () == ThresholdType)
+							JNIEnv.CallVoidMethod (Handle, id_setSubsampleSize_J, new JValue (value));
+						else
+							JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSubsampleSize", "(J)V"), new JValue (value));
 					}
 				}
 

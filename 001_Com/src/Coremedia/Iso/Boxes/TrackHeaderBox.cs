@@ -157,6 +157,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setAlternateGroup", "(I)V", "GetSetAlternateGroupHandler")]
+			set {
+				if (id_setAlternateGroup_I == IntPtr.Zero)
+					id_setAlternateGroup_I = JNIEnv.GetMethodID (class_ref, "setAlternateGroup", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setAlternateGroup_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setAlternateGroup", "(I)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_getContentSize;
@@ -244,6 +253,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setCreationTime", "(Ljava/util/Date;)V", "GetSetCreationTimeHandler")]
+			set {
+				if (id_setCreationTime_Ljava_util_Date_ == IntPtr.Zero)
+					id_setCreationTime_Ljava_util_Date_ = JNIEnv.GetMethodID (class_ref, "setCreationTime", "(Ljava/util/Date;)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setCreationTime_Ljava_util_Date_, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCreationTime", "(Ljava/util/Date;)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_getDuration;
@@ -293,6 +311,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setDuration", "(J)V", "GetSetDurationHandler")]
+			set {
+				if (id_setDuration_J == IntPtr.Zero)
+					id_setDuration_J = JNIEnv.GetMethodID (class_ref, "setDuration", "(J)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setDuration_J, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDuration", "(J)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_isEnabled;
@@ -338,6 +365,15 @@ namespace Com.Coremedia.Iso.Boxes {
 						return JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "isEnabled", "()Z"));
 				} finally {
 				}
+			}
+			[Register ("setEnabled", "(Z)V", "GetSetEnabledHandler")]
+			set {
+				if (id_setEnabled_Z == IntPtr.Zero)
+					id_setEnabled_Z = JNIEnv.GetMethodID (class_ref, "setEnabled", "(Z)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setEnabled_Z, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setEnabled", "(Z)V"), new JValue (value));
 			}
 		}
 
@@ -385,6 +421,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setHeight", "(D)V", "GetSetHeightHandler")]
+			set {
+				if (id_setHeight_D == IntPtr.Zero)
+					id_setHeight_D = JNIEnv.GetMethodID (class_ref, "setHeight", "(D)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setHeight_D, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setHeight", "(D)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_isInMovie;
@@ -429,6 +474,15 @@ namespace Com.Coremedia.Iso.Boxes {
 						return JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "isInMovie", "()Z"));
 				} finally {
 				}
+			}
+			[Register ("setInMovie", "(Z)V", "GetSetInMovieHandler")]
+			set {
+				if (id_setInMovie_Z == IntPtr.Zero)
+					id_setInMovie_Z = JNIEnv.GetMethodID (class_ref, "setInMovie", "(Z)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setInMovie_Z, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setInMovie", "(Z)V"), new JValue (value));
 			}
 		}
 
@@ -475,6 +529,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setInPoster", "(Z)V", "GetSetInPosterHandler")]
+			set {
+				if (id_setInPoster_Z == IntPtr.Zero)
+					id_setInPoster_Z = JNIEnv.GetMethodID (class_ref, "setInPoster", "(Z)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setInPoster_Z, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setInPoster", "(Z)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_isInPreview;
@@ -519,6 +582,15 @@ namespace Com.Coremedia.Iso.Boxes {
 						return JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "isInPreview", "()Z"));
 				} finally {
 				}
+			}
+			[Register ("setInPreview", "(Z)V", "GetSetInPreviewHandler")]
+			set {
+				if (id_setInPreview_Z == IntPtr.Zero)
+					id_setInPreview_Z = JNIEnv.GetMethodID (class_ref, "setInPreview", "(Z)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setInPreview_Z, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setInPreview", "(Z)V"), new JValue (value));
 			}
 		}
 
@@ -565,6 +637,15 @@ namespace Com.Coremedia.Iso.Boxes {
 						return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getLayer", "()I"));
 				} finally {
 				}
+			}
+			[Register ("setLayer", "(I)V", "GetSetLayerHandler")]
+			set {
+				if (id_setLayer_I == IntPtr.Zero)
+					id_setLayer_I = JNIEnv.GetMethodID (class_ref, "setLayer", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setLayer_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLayer", "(I)V"), new JValue (value));
 			}
 		}
 
@@ -618,6 +699,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V", "GetSetMatrixHandler")]
+			set {
+				if (id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_ == IntPtr.Zero)
+					id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_ = JNIEnv.GetMethodID (class_ref, "setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_getModificationTime;
@@ -663,6 +753,15 @@ namespace Com.Coremedia.Iso.Boxes {
 						return global::Java.Lang.Object.GetObject<Java.Util.Date> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getModificationTime", "()Ljava/util/Date;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
+			}
+			[Register ("setModificationTime", "(Ljava/util/Date;)V", "GetSetModificationTimeHandler")]
+			set {
+				if (id_setModificationTime_Ljava_util_Date_ == IntPtr.Zero)
+					id_setModificationTime_Ljava_util_Date_ = JNIEnv.GetMethodID (class_ref, "setModificationTime", "(Ljava/util/Date;)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setModificationTime_Ljava_util_Date_, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setModificationTime", "(Ljava/util/Date;)V"), new JValue (value));
 			}
 		}
 
@@ -712,6 +811,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setTrackId", "(J)V", "GetSetTrackIdHandler")]
+			set {
+				if (id_setTrackId_J == IntPtr.Zero)
+					id_setTrackId_J = JNIEnv.GetMethodID (class_ref, "setTrackId", "(J)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setTrackId_J, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTrackId", "(J)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_getVolume;
@@ -758,6 +866,15 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
+			[Register ("setVolume", "(F)V", "GetSetVolumeHandler")]
+			set {
+				if (id_setVolume_F == IntPtr.Zero)
+					id_setVolume_F = JNIEnv.GetMethodID (class_ref, "setVolume", "(F)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setVolume_F, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setVolume", "(F)V"), new JValue (value));
+			}
 		}
 
 		static Delegate cb_getWidth;
@@ -802,6 +919,15 @@ namespace Com.Coremedia.Iso.Boxes {
 						return JNIEnv.CallNonvirtualDoubleMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getWidth", "()D"));
 				} finally {
 				}
+			}
+			[Register ("setWidth", "(D)V", "GetSetWidthHandler")]
+			set {
+				if (id_setWidth_D == IntPtr.Zero)
+					id_setWidth_D = JNIEnv.GetMethodID (class_ref, "setWidth", "(D)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setWidth_D, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setWidth", "(D)V"), new JValue (value));
 			}
 		}
 

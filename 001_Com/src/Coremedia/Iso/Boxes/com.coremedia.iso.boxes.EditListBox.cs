@@ -172,6 +172,16 @@ namespace Com.Coremedia.Iso.Boxes {
         } finally {
         }
       }
+    	[Register ("setEntries", "(Ljava/util/List;)V", "GetSetEntriesHandler")]
+    	set {
+    		if (id_setEntries_Ljava_util_List_ == IntPtr.Zero)
+    			id_setEntries_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setEntries", "(Ljava/util/List;)V");
+    		IntPtr native_value = global::Android.Runtime.JavaList<global::Com.Coremedia.Iso.Boxes.EditListBox.Entry>.ToLocalJniHandle (value);
+    		if (GetType () == ThresholdType)
+    			JNIEnv.CallVoidMethod (Handle, id_setEntries_Ljava_util_List_, new JValue (native_value));
+    		else
+    			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setEntries", "(Ljava/util/List;)V"), new JValue (native_value));
+    	}
     }
 
     static Delegate cb__parseDetails_Ljava_nio_ByteBuffer_;
@@ -295,6 +305,15 @@ namespace Com.Coremedia.Iso.Boxes {
           } finally {
           }
         }
+      	[Register ("setMediaRate", "(D)V", "GetSetMediaRateHandler")]
+      	set {
+      		if (id_setMediaRate_D == IntPtr.Zero)
+      			id_setMediaRate_D = JNIEnv.GetMethodID (class_ref, "setMediaRate", "(D)V");
+      		if (GetType () == ThresholdType)
+      			JNIEnv.CallVoidMethod (Handle, id_setMediaRate_D, new JValue (value));
+      		else
+      			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMediaRate", "(D)V"), new JValue (value));
+      	}
       }
 
       static Delegate cb_getMediaTime;
@@ -349,6 +368,15 @@ namespace Com.Coremedia.Iso.Boxes {
           } finally {
           }
         }
+      	[Register ("setMediaTime", "(J)V", "GetSetMediaTimeHandler")]
+      	set {
+      		if (id_setMediaTime_J == IntPtr.Zero)
+      			id_setMediaTime_J = JNIEnv.GetMethodID (class_ref, "setMediaTime", "(J)V");
+      		if (GetType () == ThresholdType)
+      			JNIEnv.CallVoidMethod (Handle, id_setMediaTime_J, new JValue (value));
+      		else
+      			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMediaTime", "(J)V"), new JValue (value));
+      	}
       }
 
       static Delegate cb_getSegmentDuration;
@@ -402,6 +430,15 @@ namespace Com.Coremedia.Iso.Boxes {
           } finally {
           }
         }
+      	[Register ("setSegmentDuration", "(J)V", "GetSetSegmentDurationHandler")]
+      	set {
+      		if (id_setSegmentDuration_J == IntPtr.Zero)
+      			id_setSegmentDuration_J = JNIEnv.GetMethodID (class_ref, "setSegmentDuration", "(J)V");
+      		if (GetType () == ThresholdType)
+      			JNIEnv.CallVoidMethod (Handle, id_setSegmentDuration_J, new JValue (value));
+      		else
+      			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSegmentDuration", "(J)V"), new JValue (value));
+      	}
       }
 
       static Delegate cb_getContent_Ljava_nio_ByteBuffer_;
@@ -422,6 +459,17 @@ namespace Com.Coremedia.Iso.Boxes {
         global::Com.Coremedia.Iso.Boxes.EditListBox.Entry __this = global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.EditListBox.Entry> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
         global::Java.Nio.ByteBuffer p0 = global::Java.Lang.Object.GetObject<global::Java.Nio.ByteBuffer> (native_p0, JniHandleOwnership.DoNotTransfer);
         __this.GetContent (p0);
+      }
+
+      [Register ("getContent", "(Ljava/nio/ByteBuffer;)V", "GetGetContent_Ljava_nio_ByteBuffer_Handler")]
+      public virtual unsafe void GetContent (global::Java.Nio.ByteBuffer p0)
+      {
+      	if (id_getContent_Ljava_nio_ByteBuffer_ == IntPtr.Zero)
+      		id_getContent_Ljava_nio_ByteBuffer_ = JNIEnv.GetMethodID (class_ref, "getContent", "(Ljava/nio/ByteBuffer;)V");
+      	if (GetType () == ThresholdType)
+      		JNIEnv.CallVoidMethod (Handle, id_getContent_Ljava_nio_ByteBuffer_, new JValue (p0));
+      	else
+      		JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getContent", "(Ljava/nio/ByteBuffer;)V"), new JValue (p0));
       }
 #pragma warning restore 0169
 

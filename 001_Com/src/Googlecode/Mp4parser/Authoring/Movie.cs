@@ -139,6 +139,15 @@ namespace Com.Googlecode.Mp4parser.Authoring {
                 else
                     return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Util.Matrix> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getMatrix", "()Lcom/googlecode/mp4parser/util/Matrix;")), JniHandleOwnership.TransferLocalRef);
             }
+        	[Register ("setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V", "GetSetMatrixHandler")]
+        	set {
+        		if (id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_ == IntPtr.Zero)
+        			id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_ = JNIEnv.GetMethodID (class_ref, "setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V");
+        		if (GetType () == ThresholdType)
+        			JNIEnv.CallVoidMethod (Handle, id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_, new JValue (value));
+        		else
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V"), new JValue (value));
+        	}
         }
         
         static Delegate cb_getNextTrackId;
@@ -266,6 +275,16 @@ namespace Com.Googlecode.Mp4parser.Authoring {
                 else
                     return global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Authoring.ITrack>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getTracks", "()Ljava/util/List;")), JniHandleOwnership.TransferLocalRef);
             }
+        	[Register ("setTracks", "(Ljava/util/List;)V", "GetSetTracksHandler")]
+        	set {
+        		if (id_setTracks_Ljava_util_List_ == IntPtr.Zero)
+        			id_setTracks_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setTracks", "(Ljava/util/List;)V");
+        		IntPtr native_value = global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Authoring.ITrack>.ToLocalJniHandle (value);
+        		if (GetType () == ThresholdType)
+        			JNIEnv.CallVoidMethod (Handle, id_setTracks_Ljava_util_List_, new JValue (native_value));
+        		else
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTracks", "(Ljava/util/List;)V"), new JValue (native_value));
+        	}
         }
         
         static Delegate cb_addTrack_Lcom_googlecode_mp4parser_authoring_Track_;
@@ -286,6 +305,17 @@ namespace Com.Googlecode.Mp4parser.Authoring {
             global::Com.Googlecode.Mp4parser.Authoring.Movie __this = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Movie> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             global::Com.Googlecode.Mp4parser.Authoring.ITrack p0 = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.ITrack> (native_p0, JniHandleOwnership.DoNotTransfer);
             __this.AddTrack (p0);
+        }
+
+        [Register ("addTrack", "(Lcom/googlecode/mp4parser/authoring/Track;)V", "GetAddTrack_Lcom_googlecode_mp4parser_authoring_Track_Handler")]
+        public virtual unsafe void AddTrack (global::Com.Googlecode.Mp4parser.Authoring.ITrack p0)
+        {
+        	if (id_addTrack_Lcom_googlecode_mp4parser_authoring_Track_ == IntPtr.Zero)
+        		id_addTrack_Lcom_googlecode_mp4parser_authoring_Track_ = JNIEnv.GetMethodID (class_ref, "addTrack", "(Lcom/googlecode/mp4parser/authoring/Track;)V");
+        	if (GetType () == ThresholdType)
+        		JNIEnv.CallVoidMethod (Handle, id_addTrack_Lcom_googlecode_mp4parser_authoring_Track_, new JValue (p0));
+        	else
+        		JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "addTrack", "(Lcom/googlecode/mp4parser/authoring/Track;)V"), new JValue (p0));
         }
 #pragma warning restore 0169
         
@@ -314,6 +344,17 @@ namespace Com.Googlecode.Mp4parser.Authoring {
         {
             global::Com.Googlecode.Mp4parser.Authoring.Movie __this = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Movie> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             return JNIEnv.ToLocalJniHandle (__this.GetTrackByTrackId (p0));
+        }
+
+        [Register ("getTrackByTrackId", "(J)Lcom/googlecode/mp4parser/authoring/Track;", "GetGetTrackByTrackId_JHandler")]
+        public virtual unsafe global::Com.Googlecode.Mp4parser.Authoring.ITrack GetTrackByTrackId (long p0)
+        {
+        	if (id_getTrackByTrackId_J == IntPtr.Zero)
+        		id_getTrackByTrackId_J = JNIEnv.GetMethodID (class_ref, "getTrackByTrackId", "(J)Lcom/googlecode/mp4parser/authoring/Track;");
+        	if (GetType () == ThresholdType)
+        		return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.ITrack> (JNIEnv.CallObjectMethod (Handle, id_getTrackByTrackId_J, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+
+        	return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.ITrack> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getTrackByTrackId", "(J)Lcom/googlecode/mp4parser/authoring/Track;"), new JValue (p0)), JniHandleOwnership.TransferLocalRef);
         }
 #pragma warning restore 0169
         

@@ -151,6 +151,15 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
+			[Register ("setCreationTime", "(Ljava/util/Date;)V", "GetSetCreationTimeHandler")]
+			set {
+				if (id_setCreationTime_Ljava_util_Date_ == IntPtr.Zero)
+					id_setCreationTime_Ljava_util_Date_ = JNIEnv.GetMethodID (class_ref, "setCreationTime", "(Ljava/util/Date;)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setCreationTime_Ljava_util_Date_, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCreationTime", "(Ljava/util/Date;)V"), new JValue (value));
+			}
 		}
 
 
@@ -211,6 +220,15 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 						return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getGroup", "()I"));
 				} finally {
 				}
+			}
+			[Register ("setGroup", "(I)V", "GetSetGroupHandler")]
+			set {
+				if (id_setGroup_I == IntPtr.Zero)
+					id_setGroup_I = JNIEnv.GetMethodID (class_ref, "setGroup", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setGroup_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setGroup", "(I)V"), new JValue (value));
 			}
 		}
 
@@ -273,6 +291,15 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
+			[Register ("setHeight", "(D)V", "GetSetHeightHandler")]
+			set {
+				if (id_setHeight_D == IntPtr.Zero)
+					id_setHeight_D = JNIEnv.GetMethodID (class_ref, "setHeight", "(D)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setHeight_D, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setHeight", "(D)V"), new JValue (value));
+			}
 		}
 
 
@@ -332,6 +359,16 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 						return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getLanguage", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
+			}
+			[Register ("setLanguage", "(Ljava/lang/String;)V", "GetSetLanguageHandler")]
+			set {
+				if (id_setLanguage_Ljava_lang_String_ == IntPtr.Zero)
+					id_setLanguage_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setLanguage", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setLanguage_Ljava_lang_String_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLanguage", "(Ljava/lang/String;)V"), new JValue (native_value));
 			}
 		}
 
@@ -394,6 +431,15 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
+			[Register ("setLayer", "(I)V", "GetSetLayerHandler")]
+			set {
+				if (id_setLayer_I == IntPtr.Zero)
+					id_setLayer_I = JNIEnv.GetMethodID (class_ref, "setLayer", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setLayer_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLayer", "(I)V"), new JValue (value));
+			}
 		}
 
 
@@ -453,6 +499,15 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 						return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Util.Matrix> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getMatrix", "()Lcom/googlecode/mp4parser/util/Matrix;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
+			}
+			[Register ("setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V", "GetSetMatrixHandler")]
+			set {
+				if (id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_ == IntPtr.Zero)
+					id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_ = JNIEnv.GetMethodID (class_ref, "setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V"), new JValue (value));
 			}
 		}
 
@@ -516,6 +571,15 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
+			[Register ("setModificationTime", "(Ljava/util/Date;)V", "GetSetModificationTimeHandler")]
+			set {
+				if (id_setModificationTime_Ljava_util_Date_ == IntPtr.Zero)
+					id_setModificationTime_Ljava_util_Date_ = JNIEnv.GetMethodID (class_ref, "setModificationTime", "(Ljava/util/Date;)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setModificationTime_Ljava_util_Date_, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setModificationTime", "(Ljava/util/Date;)V"), new JValue (value));
+			}
 		}
 
 
@@ -577,6 +641,15 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
+			[Register ("setTimescale", "(J)V", "GetSetTimescaleHandler")]
+			set {
+				if (id_setTimescale_J == IntPtr.Zero)
+					id_setTimescale_J = JNIEnv.GetMethodID (class_ref, "setTimescale", "(J)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setTimescale_J, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTimescale", "(J)V"), new JValue (value));
+			}
 		}
 
 
@@ -636,6 +709,15 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 						return JNIEnv.CallNonvirtualLongMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getTrackId", "()J"));
 				} finally {
 				}
+			}
+			[Register ("setTrackId", "(J)V", "GetSetTrackIdHandler")]
+			set {
+				if (id_setTrackId_J == IntPtr.Zero)
+					id_setTrackId_J = JNIEnv.GetMethodID (class_ref, "setTrackId", "(J)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setTrackId_J, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTrackId", "(J)V"), new JValue (value));
 			}
 		}
 
@@ -697,6 +779,15 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
+			[Register ("setVolume", "(F)V", "GetSetVolumeHandler")]
+			set {
+				if (id_setVolume_F == IntPtr.Zero)
+					id_setVolume_F = JNIEnv.GetMethodID (class_ref, "setVolume", "(F)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setVolume_F, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setVolume", "(F)V"), new JValue (value));
+			}
 		}
 
 
@@ -755,6 +846,15 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 						return JNIEnv.CallNonvirtualDoubleMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getWidth", "()D"));
 				} finally {
 				}
+			}
+			[Register ("setWidth", "(D)V", "GetSetWidthHandler")]
+			set {
+				if (id_setWidth_D == IntPtr.Zero)
+					id_setWidth_D = JNIEnv.GetMethodID (class_ref, "setWidth", "(D)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setWidth_D, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setWidth", "(D)V"), new JValue (value));
 			}
 		}
 

@@ -149,6 +149,16 @@ namespace Com.Mp4parser.Iso14496.Part30
 				} finally {
 				}
 			}
+			[Register ("setAuxiliaryMimeTypes", "(Ljava/lang/String;)V", "GetSetAuxiliaryMimeTypesHandler")]
+			set {
+				if (id_setAuxiliaryMimeTypes_Ljava_lang_String_ == IntPtr.Zero)
+					id_setAuxiliaryMimeTypes_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setAuxiliaryMimeTypes", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setAuxiliaryMimeTypes_Ljava_lang_String_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setAuxiliaryMimeTypes", "(Ljava/lang/String;)V"), new JValue (native_value));
+			}
 		}
 
 		static Delegate GetGetNamespaceHandler ()
@@ -199,6 +209,16 @@ namespace Com.Mp4parser.Iso14496.Part30
 				} finally {
 				}
 			}
+			[Register ("setNamespace", "(Ljava/lang/String;)V", "GetSetNamespaceHandler")]
+			set {
+				if (id_setNamespace_Ljava_lang_String_ == IntPtr.Zero)
+					id_setNamespace_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setNamespace", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setNamespace_Ljava_lang_String_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setNamespace", "(Ljava/lang/String;)V"), new JValue (native_value));
+			}
 		}
 
 		static Delegate GetGetSchemaLocationHandler ()
@@ -245,6 +265,16 @@ namespace Com.Mp4parser.Iso14496.Part30
 						return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getSchemaLocation", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
+			}
+			[Register ("setSchemaLocation", "(Ljava/lang/String;)V", "GetSetSchemaLocationHandler")]
+			set {
+				if (id_setSchemaLocation_Ljava_lang_String_ == IntPtr.Zero)
+					id_setSchemaLocation_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setSchemaLocation", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setSchemaLocation_Ljava_lang_String_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSchemaLocation", "(Ljava/lang/String;)V"), new JValue (native_value));
 			}
 		}
 

@@ -145,6 +145,18 @@ namespace Com.Coremedia.Iso.Boxes.Sampleentry {
 				JNIEnv.CopyArray (p0, native_p0);
 		}
 
+		[Register ("setVc1Content", "([B)V", "GetSetVc1Content_arrayBHandler")]
+		public virtual unsafe void SetVc1Content (byte[] p0)
+		{
+			if (id_setVc1Content_arrayB == IntPtr.Zero)
+				id_setVc1Content_arrayB = JNIEnv.GetMethodID (class_ref, "setVc1Content", "([B)V");
+			IntPtr native_p0 = JNIEnv.NewArray (p0);
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_setVc1Content_arrayB, new JValue (native_p0));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setVc1Content", "([B)V"), new JValue (native_p0));
+		}
+
 		static IntPtr id_setVc1Content_arrayB;
 	}
 }

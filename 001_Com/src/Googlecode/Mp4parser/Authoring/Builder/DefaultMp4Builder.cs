@@ -158,6 +158,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			global::Com.Coremedia.Iso.Boxes.SampleTableBox p1 = global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.SampleTableBox> (native_p1, JniHandleOwnership.DoNotTransfer);
 			__this.CreateCtts (p0, p1);
 		}
+
+		[Register ("createCtts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V", "GetCreateCtts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_Handler")]
+		public virtual unsafe void CreateCtts (global::Com.Googlecode.Mp4parser.Authoring.ITrack p0, global::Com.Coremedia.Iso.Boxes.SampleTableBox p1)
+		{
+			if (id_createCtts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ == IntPtr.Zero)
+				id_createCtts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ = JNIEnv.GetMethodID (class_ref, "createCtts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_createCtts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_, new JValue (p0), new JValue (p1));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createCtts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V"), new JValue (p0), new JValue (p1));
+		}
 #pragma warning restore 0169
 
 		static IntPtr id_createCtts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_;
@@ -183,6 +194,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			IntPtr __ret = JNIEnv.ToLocalJniHandle ( __this.CreateEdts (p0, p1));
 			return __ret;
 		}
+
+		[Register ("createEdts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;", "GetCreateEdts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateEdts (global::Com.Googlecode.Mp4parser.Authoring.ITrack p0, global::Com.Googlecode.Mp4parser.Authoring.Movie p1)
+		{
+			if (id_createEdts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_createEdts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createEdts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createEdts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (p0), new JValue (p1)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createEdts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0), new JValue (p1)), JniHandleOwnership.TransferLocalRef);
+		}
 #pragma warning restore 0169
 
 		static IntPtr id_createEdts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_;
@@ -202,6 +224,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			global::Com.Googlecode.Mp4parser.Authoring.Movie p0 = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Movie> (native_p0, JniHandleOwnership.DoNotTransfer);
 			IntPtr __ret = JNIEnv.ToLocalJniHandle ( __this.CreateFileTypeBox (p0));
 			return __ret;
+		}
+
+		[Register ("createFileTypeBox", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;", "GetCreateFileTypeBox_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateFileTypeBox (global::Com.Googlecode.Mp4parser.Authoring.Movie p0)
+		{
+			if (id_createFileTypeBox_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_createFileTypeBox_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createFileTypeBox", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createFileTypeBox_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createFileTypeBox", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0)), JniHandleOwnership.TransferLocalRef);
 		}
 #pragma warning restore 0169
 
@@ -230,6 +263,18 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			IntPtr __ret = JNIEnv.ToLocalJniHandle ( __this.CreateMovieBox (p0, p1));
 			return __ret;
 		}
+
+		[Register ("createMovieBox", "(Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;)Lcom/coremedia/iso/boxes/Box;", "GetCreateMovieBox_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateMovieBox (global::Com.Googlecode.Mp4parser.Authoring.Movie p0, global::System.Collections.Generic.IDictionary<global::Com.Googlecode.Mp4parser.Authoring.ITrack, int[]> p1)
+		{
+			if (id_createMovieBox_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_ == IntPtr.Zero)
+				id_createMovieBox_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_ = JNIEnv.GetMethodID (class_ref, "createMovieBox", "(Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;)Lcom/coremedia/iso/boxes/Box;");
+			IntPtr native_p1 = global::Android.Runtime.JavaDictionary<global::Com.Googlecode.Mp4parser.Authoring.ITrack, int[]>.ToLocalJniHandle (p1);
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMovieBox_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_, new JValue (p0), new JValue (native_p1)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMovieBox", "(Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0), new JValue (native_p1)), JniHandleOwnership.TransferLocalRef);
+		}
 #pragma warning restore 0169
 
 		static IntPtr id_createMovieBox_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_;
@@ -249,6 +294,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			global::Com.Googlecode.Mp4parser.Authoring.ITrack p0 = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.ITrack> (native_p0, JniHandleOwnership.DoNotTransfer);
 			global::Com.Coremedia.Iso.Boxes.SampleTableBox p1 = global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.SampleTableBox> (native_p1, JniHandleOwnership.DoNotTransfer);
 			__this.CreateSdtp (p0, p1);
+		}
+
+		[Register ("createSdtp", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V", "GetCreateSdtp_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_Handler")]
+		public virtual unsafe void CreateSdtp (global::Com.Googlecode.Mp4parser.Authoring.ITrack p0, global::Com.Coremedia.Iso.Boxes.SampleTableBox p1)
+		{
+			if (id_createSdtp_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ == IntPtr.Zero)
+				id_createSdtp_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ = JNIEnv.GetMethodID (class_ref, "createSdtp", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_createSdtp_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_, new JValue (p0), new JValue (p1));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createSdtp", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V"), new JValue (p0), new JValue (p1));
 		}
 #pragma warning restore 0169
 
@@ -276,6 +332,18 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			IntPtr __ret = JNIEnv.ToLocalJniHandle ( __this.CreateStbl (p0, p1, p2));
 			return __ret;
 		}
+
+		[Register ("createStbl", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;)Lcom/coremedia/iso/boxes/Box;", "GetCreateStbl_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateStbl (global::Com.Googlecode.Mp4parser.Authoring.ITrack p0, global::Com.Googlecode.Mp4parser.Authoring.Movie p1, global::System.Collections.Generic.IDictionary<global::Com.Googlecode.Mp4parser.Authoring.ITrack, int[]> p2)
+		{
+			if (id_createStbl_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_ == IntPtr.Zero)
+				id_createStbl_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_ = JNIEnv.GetMethodID (class_ref, "createStbl", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;)Lcom/coremedia/iso/boxes/Box;");
+			IntPtr native_p2 = global::Android.Runtime.JavaDictionary<global::Com.Googlecode.Mp4parser.Authoring.ITrack, int[]>.ToLocalJniHandle (p2);
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createStbl_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_, new JValue (p0), new JValue (p1), new JValue (native_p2)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createStbl", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0), new JValue (p1), new JValue (native_p2)), JniHandleOwnership.TransferLocalRef);
+		}
 #pragma warning restore 0169
 
 		static IntPtr id_createStbl_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_;
@@ -302,6 +370,18 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			global::Com.Coremedia.Iso.Boxes.SampleTableBox p3 = global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.SampleTableBox> (native_p3, JniHandleOwnership.DoNotTransfer);
 			__this.CreateStco (p0, p1, p2, p3);
 		}
+
+		[Register ("createStco", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;Lcom/coremedia/iso/boxes/SampleTableBox;)V", "GetCreateStco_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_Lcom_coremedia_iso_boxes_SampleTableBox_Handler")]
+		public virtual unsafe void CreateStco (global::Com.Googlecode.Mp4parser.Authoring.ITrack p0, global::Com.Googlecode.Mp4parser.Authoring.Movie p1, global::System.Collections.Generic.IDictionary<global::Com.Googlecode.Mp4parser.Authoring.ITrack, int[]> p2, global::Com.Coremedia.Iso.Boxes.SampleTableBox p3)
+		{
+			if (id_createStco_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_Lcom_coremedia_iso_boxes_SampleTableBox_ == IntPtr.Zero)
+				id_createStco_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_Lcom_coremedia_iso_boxes_SampleTableBox_ = JNIEnv.GetMethodID (class_ref, "createStco", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;Lcom/coremedia/iso/boxes/SampleTableBox;)V");
+			IntPtr native_p2 = global::Android.Runtime.JavaDictionary<global::Com.Googlecode.Mp4parser.Authoring.ITrack, int[]>.ToLocalJniHandle (p2);
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_createStco_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_Lcom_coremedia_iso_boxes_SampleTableBox_, new JValue (p0), new JValue (p1), new JValue (native_p2), new JValue (p3));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createStco", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;Lcom/coremedia/iso/boxes/SampleTableBox;)V"), new JValue (p0), new JValue (p1), new JValue (native_p2), new JValue (p3));
+		}
 #pragma warning restore 0169
 
 		static IntPtr id_createStco_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_Lcom_coremedia_iso_boxes_SampleTableBox_;
@@ -327,6 +407,18 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			global::Com.Coremedia.Iso.Boxes.SampleTableBox p2 = global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.SampleTableBox> (native_p2, JniHandleOwnership.DoNotTransfer);
 			__this.CreateStsc (p0, p1, p2);
 		}
+
+		[Register ("createStsc", "(Lcom/googlecode/mp4parser/authoring/Track;Ljava/util/Map;Lcom/coremedia/iso/boxes/SampleTableBox;)V", "GetCreateStsc_Lcom_googlecode_mp4parser_authoring_Track_Ljava_util_Map_Lcom_coremedia_iso_boxes_SampleTableBox_Handler")]
+		public virtual unsafe void CreateStsc (global::Com.Googlecode.Mp4parser.Authoring.ITrack p0, global::System.Collections.Generic.IDictionary<global::Com.Googlecode.Mp4parser.Authoring.ITrack, int[]> p1, global::Com.Coremedia.Iso.Boxes.SampleTableBox p2)
+		{
+			if (id_createStsc_Lcom_googlecode_mp4parser_authoring_Track_Ljava_util_Map_Lcom_coremedia_iso_boxes_SampleTableBox_ == IntPtr.Zero)
+				id_createStsc_Lcom_googlecode_mp4parser_authoring_Track_Ljava_util_Map_Lcom_coremedia_iso_boxes_SampleTableBox_ = JNIEnv.GetMethodID (class_ref, "createStsc", "(Lcom/googlecode/mp4parser/authoring/Track;Ljava/util/Map;Lcom/coremedia/iso/boxes/SampleTableBox;)V");
+			IntPtr native_p1 = global::Android.Runtime.JavaDictionary<global::Com.Googlecode.Mp4parser.Authoring.ITrack, int[]>.ToLocalJniHandle (p1);
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_createStsc_Lcom_googlecode_mp4parser_authoring_Track_Ljava_util_Map_Lcom_coremedia_iso_boxes_SampleTableBox_, new JValue (p0), new JValue (native_p1), new JValue (p2));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createStsc", "(Lcom/googlecode/mp4parser/authoring/Track;Ljava/util/Map;Lcom/coremedia/iso/boxes/SampleTableBox;)V"), new JValue (p0), new JValue (native_p1), new JValue (p2));
+		}
 #pragma warning restore 0169
 
 		static IntPtr id_createStsc_Lcom_googlecode_mp4parser_authoring_Track_Ljava_util_Map_Lcom_coremedia_iso_boxes_SampleTableBox_;
@@ -346,6 +438,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			global::Com.Googlecode.Mp4parser.Authoring.ITrack p0 = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.ITrack> (native_p0, JniHandleOwnership.DoNotTransfer);
 			global::Com.Coremedia.Iso.Boxes.SampleTableBox p1 = global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.SampleTableBox> (native_p1, JniHandleOwnership.DoNotTransfer);
 			__this.CreateStsd (p0, p1);
+		}
+
+		[Register ("createStsd", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V", "GetCreateStsd_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_Handler")]
+		public virtual unsafe void CreateStsd (global::Com.Googlecode.Mp4parser.Authoring.ITrack p0, global::Com.Coremedia.Iso.Boxes.SampleTableBox p1)
+		{
+			if (id_createStsd_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ == IntPtr.Zero)
+				id_createStsd_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ = JNIEnv.GetMethodID (class_ref, "createStsd", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_createStsd_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_, new JValue (p0), new JValue (p1));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createStsd", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V"), new JValue (p0), new JValue (p1));
 		}
 #pragma warning restore 0169
 
@@ -367,6 +470,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			global::Com.Coremedia.Iso.Boxes.SampleTableBox p1 = global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.SampleTableBox> (native_p1, JniHandleOwnership.DoNotTransfer);
 			__this.CreateStss (p0, p1);
 		}
+
+		[Register ("createStss", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V", "GetCreateStss_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_Handler")]
+		public virtual unsafe void CreateStss (global::Com.Googlecode.Mp4parser.Authoring.ITrack p0, global::Com.Coremedia.Iso.Boxes.SampleTableBox p1)
+		{
+			if (id_createStss_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ == IntPtr.Zero)
+				id_createStss_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ = JNIEnv.GetMethodID (class_ref, "createStss", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_createStss_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_, new JValue (p0), new JValue (p1));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createStss", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V"), new JValue (p0), new JValue (p1));
+		}
 #pragma warning restore 0169
 
 		static IntPtr id_createStss_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_;
@@ -386,6 +500,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			global::Com.Googlecode.Mp4parser.Authoring.ITrack p0 = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.ITrack> (native_p0, JniHandleOwnership.DoNotTransfer);
 			global::Com.Coremedia.Iso.Boxes.SampleTableBox p1 = global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.SampleTableBox> (native_p1, JniHandleOwnership.DoNotTransfer);
 			__this.CreateStsz (p0, p1);
+		}
+
+		[Register ("createStsz", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V", "GetCreateStsz_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_Handler")]
+		public virtual unsafe void CreateStsz (global::Com.Googlecode.Mp4parser.Authoring.ITrack p0, global::Com.Coremedia.Iso.Boxes.SampleTableBox p1)
+		{
+			if (id_createStsz_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ == IntPtr.Zero)
+				id_createStsz_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ = JNIEnv.GetMethodID (class_ref, "createStsz", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_createStsz_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_, new JValue (p0), new JValue (p1));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createStsz", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V"), new JValue (p0), new JValue (p1));
 		}
 #pragma warning restore 0169
 
@@ -407,6 +532,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			global::Com.Coremedia.Iso.Boxes.SampleTableBox p1 = global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.SampleTableBox> (native_p1, JniHandleOwnership.DoNotTransfer);
 			__this.CreateStts (p0, p1);
 		}
+
+		[Register ("createStts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V", "GetCreateStts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_Handler")]
+		public virtual unsafe void CreateStts (global::Com.Googlecode.Mp4parser.Authoring.ITrack p0, global::Com.Coremedia.Iso.Boxes.SampleTableBox p1)
+		{
+			if (id_createStts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ == IntPtr.Zero)
+				id_createStts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ = JNIEnv.GetMethodID (class_ref, "createStts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_createStts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_, new JValue (p0), new JValue (p1));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createStts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V"), new JValue (p0), new JValue (p1));
+		}
 #pragma warning restore 0169
 
 		static IntPtr id_createStts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_;
@@ -426,6 +562,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			global::Com.Googlecode.Mp4parser.Authoring.ITrack p0 = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.ITrack> (native_p0, JniHandleOwnership.DoNotTransfer);
 			global::Com.Coremedia.Iso.Boxes.SampleTableBox p1 = global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.SampleTableBox> (native_p1, JniHandleOwnership.DoNotTransfer);
 			__this.CreateSubs (p0, p1);
+		}
+
+		[Register ("createSubs", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V", "GetCreateSubs_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_Handler")]
+		public virtual unsafe void CreateSubs (global::Com.Googlecode.Mp4parser.Authoring.ITrack p0, global::Com.Coremedia.Iso.Boxes.SampleTableBox p1)
+		{
+			if (id_createSubs_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ == IntPtr.Zero)
+				id_createSubs_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ = JNIEnv.GetMethodID (class_ref, "createSubs", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_createSubs_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_, new JValue (p0), new JValue (p1));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createSubs", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V"), new JValue (p0), new JValue (p1));
 		}
 #pragma warning restore 0169
 
@@ -449,6 +596,18 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			IntPtr __ret = JNIEnv.ToLocalJniHandle ( __this.CreateTrackBox (p0, p1, p2));
 			return __ret;
 		}
+
+		[Register ("createTrackBox", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;)Lcom/coremedia/iso/boxes/Box;", "GetCreateTrackBox_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateTrackBox (global::Com.Googlecode.Mp4parser.Authoring.ITrack p0, global::Com.Googlecode.Mp4parser.Authoring.Movie p1, global::System.Collections.Generic.IDictionary<global::Com.Googlecode.Mp4parser.Authoring.ITrack, int[]> p2)
+		{
+			if (id_createTrackBox_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_ == IntPtr.Zero)
+				id_createTrackBox_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_ = JNIEnv.GetMethodID (class_ref, "createTrackBox", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;)Lcom/coremedia/iso/boxes/Box;");
+			IntPtr native_p2 = global::Android.Runtime.JavaDictionary<global::Com.Googlecode.Mp4parser.Authoring.ITrack, int[]>.ToLocalJniHandle (p2);
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createTrackBox_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_, new JValue (p0), new JValue (p1), new JValue (native_p2)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createTrackBox", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0), new JValue (p1), new JValue (native_p2)), JniHandleOwnership.TransferLocalRef);
+		}
 #pragma warning restore 0169
 
 		static IntPtr id_createTrackBox_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_;
@@ -468,6 +627,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			global::Com.Googlecode.Mp4parser.Authoring.Movie p0 = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Movie> (native_p0, JniHandleOwnership.DoNotTransfer);
 			IntPtr __ret = JNIEnv.ToLocalJniHandle ( __this.CreateUdta (p0));
 			return __ret;
+		}
+
+		[Register ("createUdta", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;", "GetCreateUdta_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateUdta (global::Com.Googlecode.Mp4parser.Authoring.Movie p0)
+		{
+			if (id_createUdta_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_createUdta_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createUdta", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createUdta_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createUdta", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0)), JniHandleOwnership.TransferLocalRef);
 		}
 #pragma warning restore 0169
 
@@ -499,6 +669,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			long __ret = __this.GetTimescale (p0);
 			return __ret;
 		}
+
+		[Register ("getTimescale", "(Lcom/googlecode/mp4parser/authoring/Movie;)J", "GetGetTimescale_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe long GetTimescale (global::Com.Googlecode.Mp4parser.Authoring.Movie p0)
+		{
+			if (id_getTimescale_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_getTimescale_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "getTimescale", "(Lcom/googlecode/mp4parser/authoring/Movie;)J");
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallLongMethod (Handle, id_getTimescale_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (p0));
+
+			return JNIEnv.CallNonvirtualLongMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getTimescale", "(Lcom/googlecode/mp4parser/authoring/Movie;)J"), new JValue (p0));
+		}
 #pragma warning restore 0169
 
 		static IntPtr id_getTimescale_Lcom_googlecode_mp4parser_authoring_Movie_;
@@ -525,6 +706,18 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			IntPtr __ret = JavaList<global::Com.Googlecode.Mp4parser.Authoring.ISample>.ToLocalJniHandle ( __this.PutSamples (p0, p1));
 			return __ret;
 		}
+
+		[Register ("putSamples", "(Lcom/googlecode/mp4parser/authoring/Track;Ljava/util/List;)Ljava/util/List;", "GetPutSamples_Lcom_googlecode_mp4parser_authoring_Track_Ljava_util_List_Handler")]
+		public virtual unsafe global::System.Collections.Generic.IList<global::Com.Googlecode.Mp4parser.Authoring.ISample> PutSamples (global::Com.Googlecode.Mp4parser.Authoring.ITrack p0, global::System.Collections.Generic.IList<global::Com.Googlecode.Mp4parser.Authoring.ISample> p1)
+		{
+			if (id_putSamples_Lcom_googlecode_mp4parser_authoring_Track_Ljava_util_List_ == IntPtr.Zero)
+				id_putSamples_Lcom_googlecode_mp4parser_authoring_Track_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "putSamples", "(Lcom/googlecode/mp4parser/authoring/Track;Ljava/util/List;)Ljava/util/List;");
+			IntPtr native_p1 = global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Authoring.ISample>.ToLocalJniHandle (p1);
+			if (GetType () == ThresholdType)
+				return global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Authoring.ISample>.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_putSamples_Lcom_googlecode_mp4parser_authoring_Track_Ljava_util_List_, new JValue (p0), new JValue (native_p1)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Authoring.ISample>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "putSamples", "(Lcom/googlecode/mp4parser/authoring/Track;Ljava/util/List;)Ljava/util/List;"), new JValue (p0), new JValue (native_p1)), JniHandleOwnership.TransferLocalRef);
+		}
 #pragma warning restore 0169
 
 		static IntPtr id_putSamples_Lcom_googlecode_mp4parser_authoring_Track_Ljava_util_List_;
@@ -546,6 +739,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			global::Com.Googlecode.Mp4parser.Authoring.Builder.DefaultMp4Builder __this = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Builder.DefaultMp4Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			global::Com.Googlecode.Mp4parser.Authoring.Builder.IFragmentIntersectionFinder p0 = global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Builder.IFragmentIntersectionFinder> (native_p0, JniHandleOwnership.DoNotTransfer);
 			__this.SetIntersectionFinder (p0);
+		}
+
+		[Register ("setIntersectionFinder", "(Lcom/googlecode/mp4parser/authoring/builder/FragmentIntersectionFinder;)V", "GetSetIntersectionFinder_Lcom_googlecode_mp4parser_authoring_builder_FragmentIntersectionFinder_Handler")]
+		public virtual unsafe void SetIntersectionFinder (global::Com.Googlecode.Mp4parser.Authoring.Builder.IFragmentIntersectionFinder p0)
+		{
+			if (id_setIntersectionFinder_Lcom_googlecode_mp4parser_authoring_builder_FragmentIntersectionFinder_ == IntPtr.Zero)
+				id_setIntersectionFinder_Lcom_googlecode_mp4parser_authoring_builder_FragmentIntersectionFinder_ = JNIEnv.GetMethodID (class_ref, "setIntersectionFinder", "(Lcom/googlecode/mp4parser/authoring/builder/FragmentIntersectionFinder;)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_setIntersectionFinder_Lcom_googlecode_mp4parser_authoring_builder_FragmentIntersectionFinder_, new JValue (p0));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setIntersectionFinder", "(Lcom/googlecode/mp4parser/authoring/builder/FragmentIntersectionFinder;)V"), new JValue (p0));
 		}
 #pragma warning restore 0169
 

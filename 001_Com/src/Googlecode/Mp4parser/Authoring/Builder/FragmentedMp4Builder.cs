@@ -225,6 +225,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateDinf (p0, track));
 			return __ret;
 		}
+
+		[Register ("createDinf", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;", "GetCreateDinf_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateDinf (Com.Googlecode.Mp4parser.Authoring.Movie p0, Com.Googlecode.Mp4parser.Authoring.ITrack track)
+		{
+			if (id_createDinf_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ == IntPtr.Zero)
+				id_createDinf_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ = JNIEnv.GetMethodID (class_ref, "createDinf", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createDinf_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_, new JValue (p0), new JValue (track)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createDinf", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0), new JValue (track)), JniHandleOwnership.TransferLocalRef);
+		}
 		#pragma warning restore 0169
 
 		static IntPtr id_createDinf_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_;
@@ -245,6 +256,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var movie = Java.Lang.Object.GetObject<Com.Googlecode.Mp4parser.Authoring.Movie> (native_p1, JniHandleOwnership.DoNotTransfer);
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateEdts (track, movie));
 			return __ret;
+		}
+
+		[Register ("createEdts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;", "GetCreateEdts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateEdts (Com.Googlecode.Mp4parser.Authoring.ITrack track, Com.Googlecode.Mp4parser.Authoring.Movie movie)
+		{
+			if (id_createEdts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_createEdts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createEdts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createEdts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createEdts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
 
@@ -274,6 +296,18 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				JNIEnv.CopyArray (startSamples, native_startSamples);
 			return __ret;
 		}
+
+		[Register ("createFragment", "(Ljava/util/List;Lcom/googlecode/mp4parser/authoring/Track;Ljava/lang/Object;II)I", "GetCreateFragment_Ljava_util_List_Lcom_googlecode_mp4parser_authoring_Track_arrayJIIHandler")]
+		public virtual unsafe int CreateFragment (global::System.Collections.Generic.IList<Com.Coremedia.Iso.Boxes.Box> tracks, Com.Googlecode.Mp4parser.Authoring.ITrack track, global::Java.Lang.Object startSamples, int nextFragmentCreateStartPos, int nextTrafNumber)
+		{
+			if (id_createFragment_Ljava_util_List_Lcom_googlecode_mp4parser_authoring_Track_arrayJII == IntPtr.Zero)
+				id_createFragment_Ljava_util_List_Lcom_googlecode_mp4parser_authoring_Track_arrayJII = JNIEnv.GetMethodID (class_ref, "createFragment", "(Ljava/util/List;Lcom/googlecode/mp4parser/authoring/Track;Ljava/lang/Object;II)I");
+			IntPtr native_tracks = global::Android.Runtime.JavaList<Com.Coremedia.Iso.Boxes.Box>.ToLocalJniHandle (tracks);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_createFragment_Ljava_util_List_Lcom_googlecode_mp4parser_authoring_Track_arrayJII, new JValue (native_tracks), new JValue (track), new JValue (startSamples), new JValue (nextFragmentCreateStartPos), new JValue (nextTrafNumber));
+
+			return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createFragment", "(Ljava/util/List;Lcom/googlecode/mp4parser/authoring/Track;Ljava/lang/Object;II)I"), new JValue (native_tracks), new JValue (track), new JValue (startSamples), new JValue (nextFragmentCreateStartPos), new JValue (nextTrafNumber));
+		}
 		#pragma warning restore 0169
 
 		static IntPtr id_createFragment_Ljava_util_List_Lcom_googlecode_mp4parser_authoring_Track_arrayJII;
@@ -294,6 +328,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateFtyp (movie));
 			return __ret;
 		}
+
+		[Register ("createFtyp", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;", "GetCreateFtyp_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateFtyp (Com.Googlecode.Mp4parser.Authoring.Movie movie)
+		{
+			if (id_createFtyp_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_createFtyp_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createFtyp", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createFtyp_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createFtyp", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+		}
 		#pragma warning restore 0169
 
 		static IntPtr id_createFtyp_Lcom_googlecode_mp4parser_authoring_Movie_;
@@ -313,6 +358,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var track = Java.Lang.Object.GetObject<Com.Googlecode.Mp4parser.Authoring.ITrack> (native_track, JniHandleOwnership.DoNotTransfer);
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateMdat (startSample, endSample, track, trackNumber));
 			return __ret;
+		}
+
+		[Register ("createMdat", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Lcom/coremedia/iso/boxes/Box;", "GetCreateMdat_JJLcom_googlecode_mp4parser_authoring_Track_IHandler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateMdat (long startSample, long endSample, Com.Googlecode.Mp4parser.Authoring.ITrack track, int trackNumber)
+		{
+			if (id_createMdat_JJLcom_googlecode_mp4parser_authoring_Track_I == IntPtr.Zero)
+				id_createMdat_JJLcom_googlecode_mp4parser_authoring_Track_I = JNIEnv.GetMethodID (class_ref, "createMdat", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMdat_JJLcom_googlecode_mp4parser_authoring_Track_I, new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackNumber)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMdat", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Lcom/coremedia/iso/boxes/Box;"), new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackNumber)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
 
@@ -335,6 +391,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateMdhd (p0, track));
 			return __ret;
 		}
+
+		[Register ("createMdhd", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;", "GetCreateMdhd_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateMdhd (Com.Googlecode.Mp4parser.Authoring.Movie p0, Com.Googlecode.Mp4parser.Authoring.ITrack track)
+		{
+			if (id_createMdhd_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ == IntPtr.Zero)
+				id_createMdhd_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ = JNIEnv.GetMethodID (class_ref, "createMdhd", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMdhd_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_, new JValue (p0), new JValue (track)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMdhd", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0), new JValue (track)), JniHandleOwnership.TransferLocalRef);
+		}
 		#pragma warning restore 0169
 
 		static IntPtr id_createMdhd_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_;
@@ -355,6 +422,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var movie = Java.Lang.Object.GetObject<Com.Googlecode.Mp4parser.Authoring.Movie> (native_p1, JniHandleOwnership.DoNotTransfer);
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateMdia (track, movie));
 			return __ret;
+		}
+
+		[Register ("createMdia", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;", "GetCreateMdia_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateMdia (Com.Googlecode.Mp4parser.Authoring.ITrack track, Com.Googlecode.Mp4parser.Authoring.Movie movie)
+		{
+			if (id_createMdia_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_createMdia_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createMdia", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMdia_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMdia", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
 
@@ -377,6 +455,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateMdiaHdlr (track, movie));
 			return __ret;
 		}
+
+		[Register ("createMdiaHdlr", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;", "GetCreateMdiaHdlr_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateMdiaHdlr (Com.Googlecode.Mp4parser.Authoring.ITrack track, Com.Googlecode.Mp4parser.Authoring.Movie movie)
+		{
+			if (id_createMdiaHdlr_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_createMdiaHdlr_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createMdiaHdlr", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMdiaHdlr_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMdiaHdlr", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+		}
 		#pragma warning restore 0169
 
 		static IntPtr id_createMdiaHdlr_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_;
@@ -397,6 +486,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var parent = Java.Lang.Object.GetObject<Com.Coremedia.Iso.Boxes.Container> (native_parent, JniHandleOwnership.DoNotTransfer);
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateMfra (movie, parent));
 			return __ret;
+		}
+
+		[Register ("createMfra", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/coremedia/iso/boxes/Container;)Lcom/coremedia/iso/boxes/Box;", "GetCreateMfra_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_coremedia_iso_boxes_Container_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateMfra (Com.Googlecode.Mp4parser.Authoring.Movie movie, Com.Coremedia.Iso.Boxes.Container parent)
+		{
+			if (id_createMfra_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_coremedia_iso_boxes_Container_ == IntPtr.Zero)
+				id_createMfra_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_coremedia_iso_boxes_Container_ = JNIEnv.GetMethodID (class_ref, "createMfra", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/coremedia/iso/boxes/Container;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMfra_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_coremedia_iso_boxes_Container_, new JValue (movie), new JValue (parent)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMfra", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/coremedia/iso/boxes/Container;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie), new JValue (parent)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
 
@@ -419,6 +519,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateMinf (track, movie));
 			return __ret;
 		}
+
+		[Register ("createMinf", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;", "GetCreateMinf_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateMinf (Com.Googlecode.Mp4parser.Authoring.ITrack track, Com.Googlecode.Mp4parser.Authoring.Movie movie)
+		{
+			if (id_createMinf_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_createMinf_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createMinf", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMinf_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMinf", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+		}
 		#pragma warning restore 0169
 
 		static IntPtr id_createMinf_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_;
@@ -438,6 +549,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var track = Java.Lang.Object.GetObject<Com.Googlecode.Mp4parser.Authoring.ITrack> (native_track, JniHandleOwnership.DoNotTransfer);
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateMoof (startSample, endSample, track, trackNumber));
 			return __ret;
+		}
+
+		[Register ("createMoof", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Lcom/coremedia/iso/boxes/Box;", "GetCreateMoof_JJLcom_googlecode_mp4parser_authoring_Track_IHandler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateMoof (long startSample, long endSample, Com.Googlecode.Mp4parser.Authoring.ITrack track, int trackNumber)
+		{
+			if (id_createMoof_JJLcom_googlecode_mp4parser_authoring_Track_I == IntPtr.Zero)
+				id_createMoof_JJLcom_googlecode_mp4parser_authoring_Track_I = JNIEnv.GetMethodID (class_ref, "createMoof", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMoof_JJLcom_googlecode_mp4parser_authoring_Track_I, new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackNumber)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMoof", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Lcom/coremedia/iso/boxes/Box;"), new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackNumber)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
 
@@ -461,6 +583,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var __ret = Android.Runtime.JavaList<Com.Coremedia.Iso.Boxes.Box>.ToLocalJniHandle (__this.CreateMoofMdat (movie));
 			return __ret;
 		}
+
+		[Register ("createMoofMdat", "(Lcom/googlecode/mp4parser/authoring/Movie;)Ljava/util/List;", "GetCreateMoofMdat_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::System.Collections.Generic.IList<Com.Coremedia.Iso.Boxes.Box> CreateMoofMdat (Com.Googlecode.Mp4parser.Authoring.Movie movie)
+		{
+			if (id_createMoofMdat_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_createMoofMdat_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createMoofMdat", "(Lcom/googlecode/mp4parser/authoring/Movie;)Ljava/util/List;");
+			if (GetType () == ThresholdType)
+				return global::Android.Runtime.JavaList<Com.Coremedia.Iso.Boxes.Box>.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_createMoofMdat_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Android.Runtime.JavaList<Com.Coremedia.Iso.Boxes.Box>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMoofMdat", "(Lcom/googlecode/mp4parser/authoring/Movie;)Ljava/util/List;"), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+		}
 		#pragma warning restore 0169
 
 		static IntPtr id_createMoofMdat_Lcom_googlecode_mp4parser_authoring_Movie_;
@@ -480,6 +613,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var movie = Java.Lang.Object.GetObject<Com.Googlecode.Mp4parser.Authoring.Movie> (native_movie, JniHandleOwnership.DoNotTransfer);
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateMoov (movie));
 			return __ret;
+		}
+
+		[Register ("createMoov", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;", "GetCreateMoov_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateMoov (Com.Googlecode.Mp4parser.Authoring.Movie movie)
+		{
+			if (id_createMoov_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_createMoov_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createMoov", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMoov_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMoov", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
 
@@ -501,6 +645,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateMvex (movie));
 			return __ret;
 		}
+
+		[Register ("createMvex", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;", "GetCreateMvex_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateMvex (Com.Googlecode.Mp4parser.Authoring.Movie movie)
+		{
+			if (id_createMvex_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_createMvex_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createMvex", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMvex_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMvex", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+		}
 		#pragma warning restore 0169
 
 		static IntPtr id_createMvex_Lcom_googlecode_mp4parser_authoring_Movie_;
@@ -520,6 +675,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var movie = Java.Lang.Object.GetObject<Com.Googlecode.Mp4parser.Authoring.Movie> (native_movie, JniHandleOwnership.DoNotTransfer);
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateMvhd (movie));
 			return __ret;
+		}
+
+		[Register ("createMvhd", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;", "GetCreateMvhd_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateMvhd (Com.Googlecode.Mp4parser.Authoring.Movie movie)
+		{
+			if (id_createMvhd_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_createMvhd_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createMvhd", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMvhd_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMvhd", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
 
@@ -541,6 +707,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var track = Java.Lang.Object.GetObject<Com.Googlecode.Mp4parser.Authoring.ITrack> (native_track, JniHandleOwnership.DoNotTransfer);
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateStbl (movie, track));
 			return __ret;
+		}
+
+		[Register ("createStbl", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;", "GetCreateStbl_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateStbl (Com.Googlecode.Mp4parser.Authoring.Movie movie, Com.Googlecode.Mp4parser.Authoring.ITrack track)
+		{
+			if (id_createStbl_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ == IntPtr.Zero)
+				id_createStbl_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ = JNIEnv.GetMethodID (class_ref, "createStbl", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createStbl_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_, new JValue (movie), new JValue (track)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createStbl", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie), new JValue (track)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
 
@@ -564,6 +741,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			// passed in.
 			__this.CreateStsd (track, stbl);
 		}
+
+		[Register ("createStsd", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V", "GetCreateStsd_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_Handler")]
+		public virtual unsafe void CreateStsd (Com.Googlecode.Mp4parser.Authoring.ITrack track, Com.Coremedia.Iso.Boxes.SampleTableBox stbl)
+		{
+			if (id_createStsd_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ == IntPtr.Zero)
+				id_createStsd_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_ = JNIEnv.GetMethodID (class_ref, "createStsd", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_createStsd_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_, new JValue (track), new JValue (stbl));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createStsd", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/SampleTableBox;)V"), new JValue (track), new JValue (stbl));
+		}
 		#pragma warning restore 0169
 
 		static IntPtr id_createStsd_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_SampleTableBox_;
@@ -584,6 +772,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var parent = Java.Lang.Object.GetObject<Com.Coremedia.Iso.Boxes.Container> (native_parent, JniHandleOwnership.DoNotTransfer);
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateTfra (track, parent));
 			return __ret;
+		}
+
+		[Register ("createTfra", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/Container;)Lcom/coremedia/iso/boxes/Box;", "GetCreateTfra_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_Container_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateTfra (Com.Googlecode.Mp4parser.Authoring.ITrack track, Com.Coremedia.Iso.Boxes.Container parent)
+		{
+			if (id_createTfra_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_Container_ == IntPtr.Zero)
+				id_createTfra_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_Container_ = JNIEnv.GetMethodID (class_ref, "createTfra", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/Container;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createTfra_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_Container_, new JValue (track), new JValue (parent)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createTfra", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/Container;)Lcom/coremedia/iso/boxes/Box;"), new JValue (track), new JValue (parent)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
 
@@ -606,6 +805,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateTkhd (movie, track));
 			return __ret;
 		}
+
+		[Register ("createTkhd", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;", "GetCreateTkhd_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateTkhd (Com.Googlecode.Mp4parser.Authoring.Movie movie, Com.Googlecode.Mp4parser.Authoring.ITrack track)
+		{
+			if (id_createTkhd_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ == IntPtr.Zero)
+				id_createTkhd_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ = JNIEnv.GetMethodID (class_ref, "createTkhd", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createTkhd_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_, new JValue (movie), new JValue (track)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createTkhd", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie), new JValue (track)), JniHandleOwnership.TransferLocalRef);
+		}
 		#pragma warning restore 0169
 
 		static IntPtr id_createTkhd_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_;
@@ -627,6 +837,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateTrak (track, movie));
 			return __ret;
 		}
+
+		[Register ("createTrak", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;", "GetCreateTrak_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateTrak (Com.Googlecode.Mp4parser.Authoring.ITrack track, Com.Googlecode.Mp4parser.Authoring.Movie movie)
+		{
+			if (id_createTrak_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ == IntPtr.Zero)
+				id_createTrak_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createTrak", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createTrak_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createTrak", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
+		}
 		#pragma warning restore 0169
 
 		static IntPtr id_createTrak_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_;
@@ -647,6 +868,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var track = Java.Lang.Object.GetObject<Com.Googlecode.Mp4parser.Authoring.ITrack> (native_track, JniHandleOwnership.DoNotTransfer);
 			var __ret = JNIEnv.ToLocalJniHandle (__this.CreateTrex (movie, track));
 			return __ret;
+		}
+
+		[Register ("createTrex", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;", "GetCreateTrex_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateTrex (Com.Googlecode.Mp4parser.Authoring.Movie movie, Com.Googlecode.Mp4parser.Authoring.ITrack track)
+		{
+			if (id_createTrex_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ == IntPtr.Zero)
+				id_createTrex_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ = JNIEnv.GetMethodID (class_ref, "createTrex", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;");
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createTrex_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_, new JValue (movie), new JValue (track)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createTrex", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie), new JValue (track)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
 
@@ -670,6 +902,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var __ret = JNIEnv.NewArray (__this.GetSampleSizes (startSample, endSample, track, trackId));
 			return __ret;
 		}
+
+		[Register ("getSampleSizes", "(JJLcom/googlecode/mp4parser/authoring/Track;I)[J", "GetGetSampleSizes_JJLcom_googlecode_mp4parser_authoring_Track_IHandler")]
+		public virtual unsafe long[] GetSampleSizes (long startSample, long endSample, Com.Googlecode.Mp4parser.Authoring.ITrack track, int trackId)
+		{
+			if (id_getSampleSizes_JJLcom_googlecode_mp4parser_authoring_Track_I == IntPtr.Zero)
+				id_getSampleSizes_JJLcom_googlecode_mp4parser_authoring_Track_I = JNIEnv.GetMethodID (class_ref, "getSampleSizes", "(JJLcom/googlecode/mp4parser/authoring/Track;I)[J");
+			if (GetType () == ThresholdType)
+				return (long[]) JNIEnv.GetArray (JNIEnv.CallObjectMethod (Handle, id_getSampleSizes_JJLcom_googlecode_mp4parser_authoring_Track_I, new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackId)), JniHandleOwnership.TransferLocalRef, typeof (long));
+
+			return (long[]) JNIEnv.GetArray (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getSampleSizes", "(JJLcom/googlecode/mp4parser/authoring/Track;I)[J"), new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackId)), JniHandleOwnership.TransferLocalRef, typeof (long));
+		}
 		#pragma warning restore 0169
 
 		static IntPtr id_getSampleSizes_JJLcom_googlecode_mp4parser_authoring_Track_I;
@@ -691,6 +934,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			var __ret = Android.Runtime.JavaList<ISample>.ToLocalJniHandle (__this.GetSamples (startSample, endSample, track, trackId));
 			return __ret;
 		}
+
+		[Register ("getSamples", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Ljava/util/List;", "GetGetSamples_JJLcom_googlecode_mp4parser_authoring_Track_IHandler")]
+		public virtual unsafe global::System.Collections.Generic.IList<ISample> GetSamples (long startSample, long endSample, Com.Googlecode.Mp4parser.Authoring.ITrack track, int trackId)
+		{
+			if (id_getSamples_JJLcom_googlecode_mp4parser_authoring_Track_I == IntPtr.Zero)
+				id_getSamples_JJLcom_googlecode_mp4parser_authoring_Track_I = JNIEnv.GetMethodID (class_ref, "getSamples", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Ljava/util/List;");
+			if (GetType () == ThresholdType)
+				return global::Android.Runtime.JavaList<ISample>.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_getSamples_JJLcom_googlecode_mp4parser_authoring_Track_I, new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackId)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Android.Runtime.JavaList<ISample>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getSamples", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Ljava/util/List;"), new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackId)), JniHandleOwnership.TransferLocalRef);
+		}
 		#pragma warning restore 0169
 
 		static IntPtr id_getSamples_JJLcom_googlecode_mp4parser_authoring_Track_I;
@@ -711,6 +965,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			// The finder is passed as a wrapper over the Java reference, which the JNI caller
 			// still owns.
 			__this.SetIntersectionFinder (intersectionFinder);
+		}
+
+		[Register ("setIntersectionFinder", "(Lcom/googlecode/mp4parser/authoring/builder/FragmentIntersectionFinder;)V", "GetSetIntersectionFinder_Lcom_googlecode_mp4parser_authoring_builder_FragmentIntersectionFinder_Handler")]
+		public virtual unsafe void SetIntersectionFinder (Com.Googlecode.Mp4parser.Authoring.Builder.IFragmentIntersectionFinder intersectionFinder)
+		{
+			if (id_setIntersectionFinder_Lcom_googlecode_mp4parser_authoring_builder_FragmentIntersectionFinder_ == IntPtr.Zero)
+				id_setIntersectionFinder_Lcom_googlecode_mp4parser_authoring_builder_FragmentIntersectionFinder_ = JNIEnv.GetMethodID (class_ref, "setIntersectionFinder", "(Lcom/googlecode/mp4parser/authoring/builder/FragmentIntersectionFinder;)V");
+			if (GetType () == ThresholdType)
+				JNIEnv.CallVoidMethod (Handle, id_setIntersectionFinder_Lcom_googlecode_mp4parser_authoring_builder_FragmentIntersectionFinder_, new JValue (intersectionFinder));
+			else
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setIntersectionFinder", "(Lcom/googlecode/mp4parser/authoring/builder/FragmentIntersectionFinder;)V"), new JValue (intersectionFinder));
 		}
 		#pragma warning restore 0169
 
@@ -735,6 +1000,19 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			// The sorted track list is returned to Java as a new local list reference.
 			var __ret = Android.Runtime.JavaList<Com.Googlecode.Mp4parser.Authoring.ITrack>.ToLocalJniHandle (__this.SortTracksInSequence (unsortedTracks, first, track2SampleCount));
 			return __ret;
+		}
+
+		[Register ("sortTracksInSequence", "(Ljava/util/List;ILjava/util/List;)Ljava/util/List;", "GetSortTracksInSequence_Ljava_util_List_ILjava_util_Map_Handler")]
+		public virtual unsafe global::System.Collections.Generic.IList<Com.Googlecode.Mp4parser.Authoring.ITrack> SortTracksInSequence (global::System.Collections.Generic.IList<Com.Googlecode.Mp4parser.Authoring.ITrack> unsortedTracks, int first, global::System.Collections.Generic.IList<Com.Googlecode.Mp4parser.Authoring.ITrack, long[]> track2SampleCount)
+		{
+			if (id_sortTracksInSequence_Ljava_util_List_ILjava_util_Map_ == IntPtr.Zero)
+				id_sortTracksInSequence_Ljava_util_List_ILjava_util_Map_ = JNIEnv.GetMethodID (class_ref, "sortTracksInSequence", "(Ljava/util/List;ILjava/util/List;)Ljava/util/List;");
+			IntPtr native_unsortedTracks = global::Android.Runtime.JavaList<Com.Googlecode.Mp4parser.Authoring.ITrack>.ToLocalJniHandle (unsortedTracks);
+			IntPtr native_track2SampleCount = global::Android.Runtime.JavaList<Com.Googlecode.Mp4parser.Authoring.ITrack, long[]>.ToLocalJniHandle (track2SampleCount);
+			if (GetType () == ThresholdType)
+				return global::Android.Runtime.JavaList<Com.Googlecode.Mp4parser.Authoring.ITrack>.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_sortTracksInSequence_Ljava_util_List_ILjava_util_Map_, new JValue (native_unsortedTracks), new JValue (first), new JValue (native_track2SampleCount)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Android.Runtime.JavaList<Com.Googlecode.Mp4parser.Authoring.ITrack>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "sortTracksInSequence", "(Ljava/util/List;ILjava/util/List;)Ljava/util/List;"), new JValue (native_unsortedTracks), new JValue (first), new JValue (native_track2SampleCount)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
 

@@ -211,6 +211,18 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 			global::System.IntPtr __ret = global::Android.Runtime.InputStreamAdapter.ToLocalJniHandle (__this.CleanBuffer (p0));
 			return __ret;
 		}
+
+		[Register ("cleanBuffer", "(Ljava/io/InputStream;)Ljava/io/InputStream;", "GetCleanBuffer_Ljava_io_InputStream_Handler")]
+		public virtual unsafe global::System.IO.Stream CleanBuffer (global::System.IO.Stream p0)
+		{
+			if (id_cleanBuffer_Ljava_io_InputStream_ == IntPtr.Zero)
+				id_cleanBuffer_Ljava_io_InputStream_ = JNIEnv.GetMethodID (class_ref, "cleanBuffer", "(Ljava/io/InputStream;)Ljava/io/InputStream;");
+			IntPtr native_p0 = global::Android.Runtime.InputStreamAdapter.ToLocalJniHandle (p0);
+			if (GetType () == ThresholdType)
+				return global::Android.Runtime.InputStreamInvoker.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_cleanBuffer_Ljava_io_InputStream_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Android.Runtime.InputStreamInvoker.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "cleanBuffer", "(Ljava/io/InputStream;)Ljava/io/InputStream;"), new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+		}
 #pragma warning restore 1591
 
 		static Delegate GetCleanBuffer_Ljava_io_InputStream_Handler ()
@@ -276,6 +288,18 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 			global::System.IntPtr __ret = JNIEnv.ToLocalJniHandle (__this.CreateSampleObject (p0));
 			return __ret;
 		}
+
+		[Register ("createSampleObject", "(Ljava/util/List;)Lcom/coremedia/iso/boxes/Box;", "GetCreateSampleObject_Ljava_util_List_Handler")]
+		public virtual unsafe global::Com.Coremedia.Iso.Boxes.Box CreateSampleObject (global::System.Collections.Generic.IList<global::Java.Nio.ByteBuffer> p0)
+		{
+			if (id_createSampleObject_Ljava_util_List_ == IntPtr.Zero)
+				id_createSampleObject_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "createSampleObject", "(Ljava/util/List;)Lcom/coremedia/iso/boxes/Box;");
+			IntPtr native_p0 = global::Android.Runtime.JavaList<global::Java.Nio.ByteBuffer>.ToLocalJniHandle (p0);
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createSampleObject_Ljava_util_List_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+
+			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createSampleObject", "(Ljava/util/List;)Lcom/coremedia/iso/boxes/Box;"), new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+		}
 #pragma warning restore 1591
 
 		static Delegate GetCreateSampleObject_Ljava_util_List_Handler ()
@@ -332,6 +356,18 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 			// The managed result of ToByteArray is converted into a new Java array for the caller.
 			global::System.IntPtr __ret = JNIEnv.NewArray (__this.ToByteArray (p0));
 			return __ret;
+		}
+
+		[Register ("toByteArray", "(Ljava/io/InputStream;)[B", "GetToByteArray_Ljava_io_InputStream_Handler")]
+		public virtual unsafe byte[] ToByteArray (global::System.IO.Stream p0)
+		{
+			if (id_toByteArray_Ljava_io_InputStream_ == IntPtr.Zero)
+				id_toByteArray_Ljava_io_InputStream_ = JNIEnv.GetMethodID (class_ref, "toByteArray", "(Ljava/io/InputStream;)[B");
+			IntPtr native_p0 = global::Android.Runtime.InputStreamAdapter.ToLocalJniHandle (p0);
+			if (GetType () == ThresholdType)
+				return (byte[]) JNIEnv.GetArray (JNIEnv.CallObjectMethod (Handle, id_toByteArray_Ljava_io_InputStream_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef, typeof (byte));
+
+			return (byte[]) JNIEnv.GetArray (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "toByteArray", "(Ljava/io/InputStream;)[B"), new JValue (native_p0)), JniHandleOwnership.TransferLocalRef, typeof (byte));
 		}
 #pragma warning restore 1591
 

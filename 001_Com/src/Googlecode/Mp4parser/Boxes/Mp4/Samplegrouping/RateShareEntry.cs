@@ -185,6 +185,15 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 				} finally {
 				}
 			}
+			[Register ("setDiscardPriority", "(S)V", "GetSetDiscardPriorityHandler")]
+			set {
+				if (id_setDiscardPriority_S == IntPtr.Zero)
+					id_setDiscardPriority_S = JNIEnv.GetMethodID (class_ref, "setDiscardPriority", "(S)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setDiscardPriority_S, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDiscardPriority", "(S)V"), new JValue (value));
+			}
 		}
 
 		static Delegate GetGetEntriesHandler ()
@@ -233,6 +242,16 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 				} finally {
 				}
 			}
+			[Register ("setEntries", "(Ljava/util/List;)V", "GetSetEntriesHandler")]
+			set {
+				if (id_setEntries_Ljava_util_List_ == IntPtr.Zero)
+					id_setEntries_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setEntries", "(Ljava/util/List;)V");
+				IntPtr native_value = global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping.RateShareEntry.Entry>.ToLocalJniHandle (value);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setEntries_Ljava_util_List_, new JValue (native_value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setEntries", "(Ljava/util/List;)V"), new JValue (native_value));
+			}
 		}
 
 		static Delegate GetGetMaximumBitrateHandler ()
@@ -275,6 +294,15 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 						return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getMaximumBitrate", "()I"));
 				} finally {
 				}
+			}
+			[Register ("setMaximumBitrate", "(I)V", "GetSetMaximumBitrateHandler")]
+			set {
+				if (id_setMaximumBitrate_I == IntPtr.Zero)
+					id_setMaximumBitrate_I = JNIEnv.GetMethodID (class_ref, "setMaximumBitrate", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setMaximumBitrate_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMaximumBitrate", "(I)V"), new JValue (value));
 			}
 		}
 
@@ -319,6 +347,15 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 				} finally {
 				}
 			}
+			[Register ("setMinimumBitrate", "(I)V", "GetSetMinimumBitrateHandler")]
+			set {
+				if (id_setMinimumBitrate_I == IntPtr.Zero)
+					id_setMinimumBitrate_I = JNIEnv.GetMethodID (class_ref, "setMinimumBitrate", "(I)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setMinimumBitrate_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMinimumBitrate", "(I)V"), new JValue (value));
+			}
 		}
 
 		static Delegate GetGetOperationPointCutHandler ()
@@ -362,6 +399,15 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 				} finally {
 				}
 			}
+			[Register ("setOperationPointCut", "(S)V", "GetSetOperationPointCutHandler")]
+			set {
+				if (id_setOperationPointCut_S == IntPtr.Zero)
+					id_setOperationPointCut_S = JNIEnv.GetMethodID (class_ref, "setOperationPointCut", "(S)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setOperationPointCut_S, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setOperationPointCut", "(S)V"), new JValue (value));
+			}
 		}
 
 		static Delegate GetGetTargetRateShareHandler ()
@@ -404,6 +450,24 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 						return JNIEnv.CallNonvirtualShortMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getTargetRateShare", "()S"));
 				} finally {
 				}
+			}
+			[Register ("setTargetRateShare", "(S)V", "GetSetTargetRateShareHandler")]
+			set {
+				if (id_setTargetRateShare_S == IntPtr.Zero)
+					id_setTargetRateShare_S = JNIEnv.GetMethodID (class_ref, "setTargetRateShare", "(S)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setTargetRateShare_S, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTargetRateShare", "(S)V"), new JValue (value));
+			}
+			[Register ("setTargetRateShare", "(S)V", "GetSetTargetRateShareHandler")]
+			set {
+				if (id_setTargetRateShare_S == IntPtr.Zero)
+					id_setTargetRateShare_S = JNIEnv.GetMethodID (class_ref, "setTargetRateShare", "(S)V");
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setTargetRateShare_S, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTargetRateShare", "(S)V"), new JValue (value));
 			}
 		}
 
@@ -577,6 +641,15 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 							return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getAvailableBitrate", "()I"));
 					} finally {
 					}
+				}
+				[Register ("setAvailableBitrate", "(I)V", "GetSetAvailableBitrateHandler")]
+				set {
+					if (id_setAvailableBitrate_I == IntPtr.Zero)
+						id_setAvailableBitrate_I = JNIEnv.GetMethodID (class_ref, "setAvailableBitrate", "(I)V");
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setAvailableBitrate_I, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setAvailableBitrate", "(I)V"), new JValue (value));
 				}
 			}
 

@@ -146,6 +146,15 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
                 }
             }
             
+        	[Register ("setRollDistance", "(S)V", "GetSetRollDistanceHandler")]
+        	set {
+        		if (id_setRollDistance_S == IntPtr.Zero)
+        			id_setRollDistance_S = JNIEnv.GetMethodID (class_ref, "setRollDistance", "(S)V");
+        		if (GetType () == ThresholdType)
+        			JNIEnv.CallVoidMethod (Handle, id_setRollDistance_S, new JValue (value));
+        		else
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRollDistance", "(S)V"), new JValue (value));
+        	}
         }
 
         static IntPtr id_getType;

@@ -167,6 +167,15 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
                 }
             }
             
+        	[Register ("setDefaultLength", "(I)V", "GetSetDefaultLengthHandler")]
+        	set {
+        		if (id_setDefaultLength_I == IntPtr.Zero)
+        			id_setDefaultLength_I = JNIEnv.GetMethodID (class_ref, "setDefaultLength", "(I)V");
+        		if (GetType () == ThresholdType)
+        			JNIEnv.CallVoidMethod (Handle, id_setDefaultLength_I, new JValue (value));
+        		else
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDefaultLength", "(I)V"), new JValue (value));
+        	}
         }
 
         /// <summary>
@@ -234,6 +243,15 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
                 }
             }
             
+        	[Register ("setGroupEntries", "(Ljava/util/List;)V", "GetSetGroupEntriesHandler")]
+        	set {
+        		if (id_setGroupEntries_Ljava_util_List_ == IntPtr.Zero)
+        			id_setGroupEntries_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setGroupEntries", "(Ljava/util/List;)V");
+        		if (GetType () == ThresholdType)
+        			JNIEnv.CallVoidMethod (Handle, id_setGroupEntries_Ljava_util_List_, new JValue (value));
+        		else
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setGroupEntries", "(Ljava/util/List;)V"), new JValue (value));
+        	}
         }
 
         static IntPtr id__parseDetails_Ljava_nio_ByteBuffer_;
