@@ -7,6 +7,7 @@ namespace NorvoNo.Utility
     {
         AllBuilds,
         LessEqualThan,
-        LessThan
+        LessThan,
+        AlwaysExpire = LessThan
     }
 }

@@ -1002,17 +1002,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			return __ret;
 		}
 
-		[Register ("sortTracksInSequence", "(Ljava/util/List;ILjava/util/List;)Ljava/util/List;", "GetSortTracksInSequence_Ljava_util_List_ILjava_util_Map_Handler")]
-		public virtual unsafe global::System.Collections.Generic.IList<Com.Googlecode.Mp4parser.Authoring.ITrack> SortTracksInSequence (global::System.Collections.Generic.IList<Com.Googlecode.Mp4parser.Authoring.ITrack> unsortedTracks, int first, global::System.Collections.Generic.IList<Com.Googlecode.Mp4parser.Authoring.ITrack, long[]> track2SampleCount)
+		[Register ("sortTracksInSequence", "(Ljava/util/List;ILjava/util/Map;)Ljava/util/List;", "GetSortTracksInSequence_Ljava_util_List_ILjava_util_Map_Handler")]
+		public virtual unsafe global::System.Collections.Generic.IList<Com.Googlecode.Mp4parser.Authoring.ITrack> SortTracksInSequence (global::System.Collections.Generic.IList<Com.Googlecode.Mp4parser.Authoring.ITrack> unsortedTracks, int first, global::System.Collections.Generic.IDictionary<Com.Googlecode.Mp4parser.Authoring.ITrack, long[]> track2SampleCount)
 		{
 			if (id_sortTracksInSequence_Ljava_util_List_ILjava_util_Map_ == IntPtr.Zero)
-				id_sortTracksInSequence_Ljava_util_List_ILjava_util_Map_ = JNIEnv.GetMethodID (class_ref, "sortTracksInSequence", "(Ljava/util/List;ILjava/util/List;)Ljava/util/List;");
+				id_sortTracksInSequence_Ljava_util_List_ILjava_util_Map_ = JNIEnv.GetMethodID (class_ref, "sortTracksInSequence", "(Ljava/util/List;ILjava/util/Map;)Ljava/util/List;");
 			IntPtr native_unsortedTracks = global::Android.Runtime.JavaList<Com.Googlecode.Mp4parser.Authoring.ITrack>.ToLocalJniHandle (unsortedTracks);
-			IntPtr native_track2SampleCount = global::Android.Runtime.JavaList<Com.Googlecode.Mp4parser.Authoring.ITrack, long[]>.ToLocalJniHandle (track2SampleCount);
+			IntPtr native_track2SampleCount = global::Android.Runtime.JavaDictionary<Com.Googlecode.Mp4parser.Authoring.ITrack, long[]>.ToLocalJniHandle (track2SampleCount);
 			if (GetType () == ThresholdType)
 				return global::Android.Runtime.JavaList<Com.Googlecode.Mp4parser.Authoring.ITrack>.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_sortTracksInSequence_Ljava_util_List_ILjava_util_Map_, new JValue (native_unsortedTracks), new JValue (first), new JValue (native_track2SampleCount)), JniHandleOwnership.TransferLocalRef);
 
-			return global::Android.Runtime.JavaList<Com.Googlecode.Mp4parser.Authoring.ITrack>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "sortTracksInSequence", "(Ljava/util/List;ILjava/util/List;)Ljava/util/List;"), new JValue (native_unsortedTracks), new JValue (first), new JValue (native_track2SampleCount)), JniHandleOwnership.TransferLocalRef);
+			return global::Android.Runtime.JavaList<Com.Googlecode.Mp4parser.Authoring.ITrack>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "sortTracksInSequence", "(Ljava/util/List;ILjava/util/Map;)Ljava/util/List;"), new JValue (native_unsortedTracks), new JValue (first), new JValue (native_track2SampleCount)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
 

@@ -460,15 +460,6 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 				else
 					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTargetRateShare", "(S)V"), new JValue (value));
 			}
-			[Register ("setTargetRateShare", "(S)V", "GetSetTargetRateShareHandler")]
-			set {
-				if (id_setTargetRateShare_S == IntPtr.Zero)
-					id_setTargetRateShare_S = JNIEnv.GetMethodID (class_ref, "setTargetRateShare", "(S)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setTargetRateShare_S, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTargetRateShare", "(S)V"), new JValue (value));
-			}
 		}
 
 		static Delegate GetGetTypeHandler ()
