@@ -144,9 +144,7 @@ namespace NorvoNo
 			Int64 newBatchId = AlrivanServices.BackgroundActionQueue.StartBatch(
 					context: context, 
 					kind: BackgroundActionBatchKind.FileAttachments,
-					limit: Int32.MaxValue,
-					allowConcurrent: false,
-				shouldDeleteOldBatch: true
+					priority: Int32.MaxValue
 				);
 
 			var parameters = new FieldImageParameters

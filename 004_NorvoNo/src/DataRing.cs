@@ -27,12 +27,12 @@ namespace NorvoNo
         /// A cached list is returned as is, even if empty; only a null cache entry triggers a
         /// fetch.
         /// </summary>
-        public async Task<DataRingResult<List<T>>> GetAll<T>(bool throwErrorAsException = false) where T : class, IEntityId, new()
+        public async Task<DataRingResult<List<T>>> GetAll<T>(bool throwErrorAsException = false, bool loadFromServer = false) where T : class, IEntityId, new()
         {
             var modelItems = dataCache.GetItems<T>();
 
             //Return cache
-            if (modelItems != null)
+            if (modelItems != null && !loadFromServer)
             {
                 return new DataRingResult<List<T>> { Success = true, Data = modelItems };
             }

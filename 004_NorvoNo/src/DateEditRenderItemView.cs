@@ -28,7 +28,8 @@ namespace NorvoNo
             bool isTimeEditable = false,
             bool allowNullDate = false,
             DateTime? defaultDateTime = null,
-            string automationId = null)
+            string automationId = null,
+            bool minimumToToday = false)
         {
             // Time-editable values are stored as UTC and shown as local time; date-only values
             // keep their clock value and are only marked Local.
@@ -86,6 +87,10 @@ namespace NorvoNo
             if (defaultDateTime.HasValue)
             {
                 view.DefaultDateTime = defaultDateTime.Value;
+            }
+            if (minimumToToday)
+            {
+                view.DateTimePicker.MinimumDate = System.DateTime.Today;
             }
             return view;
         }

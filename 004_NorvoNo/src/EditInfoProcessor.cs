@@ -1332,7 +1332,6 @@ namespace NorvoNo
 				}
 			},
             isTimeEditable: isEditable,
-            roundTime: true,
             automationId: AutomationIds.EditField(field.FIELD_ID));
 
 			result.HelpText = field.FIELD_DEFINITION.HELP_TEXT;

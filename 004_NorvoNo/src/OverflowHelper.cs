@@ -562,9 +562,8 @@ namespace NorvoNo
                         }
                         break;
                     case 3:
-                        // allowAsQuoteAttachment lets the generated document be saved as a quote
-                        // attachment.
-                        var mergeDocumentViewModel = MergeDocumentViewModel.Create(recordFullObjectType, relatedLookup.RECORD_ID, allowAsQuoteAttachment: true);
+                        // The generated document is saved as an attachment, which is shown on success.
+                        var mergeDocumentViewModel = MergeDocumentViewModel.Create(recordFullObjectType, relatedLookup.RECORD_ID, navigateToAttachmentOnSuccess: true);
                         await navigation.NavigateToGenerateMergeDocument(mergeDocumentViewModel);
                         break;
                 }

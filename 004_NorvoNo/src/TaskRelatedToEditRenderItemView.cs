@@ -84,7 +84,7 @@ namespace NorvoNo
 
 		private void CreateElements(EntityRenderItem entityRenderItem)
 		{
-			opportunityOrProjectElement = SelectionInputEditRenderItemView<ObjectType, string>.Create(
+			opportunityOrProjectElement = SelectionInputEditRenderItemView<ObjectType, string>.Create<ObjectType, string>(
 				entityRenderItem.RENDER_ITEM_LABEL,
 				ObjectType.NotAvailable,
 				defaultOppOrProjOptions,

@@ -10,7 +10,6 @@ using NorvoNo;
 using NorvoNo.BL;
 using NorvoNo.BL.Contracts;
 using NorvoNo.Glider;
-using NorvoNo.Resources;
 using NorvoNo.Screens;
 using NorvoNo.Shared.Droid;
 using Xamarin.Forms;

@@ -1,4 +1,3 @@
-using Alrivan.Logic.Images;
 using SkiaSharp;
 
 namespace NorvoNo.Shared.Droid

@@ -4,7 +4,6 @@ using Android;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Alrivan.Api.Services.Domain;
 using NorvoNo.Testing;
 
 namespace NorvoNo.Shared.Droid

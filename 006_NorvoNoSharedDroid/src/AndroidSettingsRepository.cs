@@ -4,8 +4,6 @@ using System.Text;
 using Android.Content;
 using Android.Util;
 using AndroidX.Preference;
-using Alrivan.Constants;
-using Alrivan.Logic;
 using NorvoNo.Repositories;
 
 namespace NorvoNo.Shared.Droid

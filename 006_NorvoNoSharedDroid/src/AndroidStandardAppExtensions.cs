@@ -1,6 +1,6 @@
 namespace NorvoNo.Shared.Droid
 {
-    using AlrivanServices;
+    using static NorvoNo.AlrivanServices;
 
     public static class AndroidStandardAppExtensions
     {

@@ -1,5 +1,3 @@
-using Alrivan.Api.Services.Domain;
-using NorvoNo.Converters.System;
 
 namespace NorvoNo.Shared.Droid
 {

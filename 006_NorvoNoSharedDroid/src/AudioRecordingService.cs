@@ -8,7 +8,6 @@ using Android.OS;
 using Android.Provider;
 using AndroidX.Core.App;
 using AndroidX.Core.Content;
-using Alrivan.Reference;
 using Java.Interop;
 using Java.IO;
 

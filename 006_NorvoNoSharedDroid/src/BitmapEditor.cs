@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using Android.Graphics;
-using Alrivan.Api.Services.Domain;
 using SkiaSharp;
 using static Android.Graphics.Bitmap;
 

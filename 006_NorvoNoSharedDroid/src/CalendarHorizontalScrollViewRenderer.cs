@@ -6,9 +6,6 @@ using Android.Content;
 using Android.Views;
 using Android.Widget;
 using NorvoNo;
-using NorvoNo.Data;
-using NorvoNo.Models.Enums;
-using NorvoNo.Services;
 using NorvoNo.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -39,7 +36,7 @@ namespace NorvoNo.Shared.Droid
 		public event EventHandler<PropertyChangedEventArgs> ElementPropertyChanged;
 
 		VisualElementTracker visualElementTracker;
-		VisualElementRenderer<CalendarView> visualElementRenderer;
+		VisualElementRenderer<NorvoNo.CalendarView> visualElementRenderer;
 		AlrivanListViewRenderer dayBeforeListViewRenderer;
 		AlrivanListViewRenderer daySelectListViewRenderer;
 		AlrivanListViewRenderer dayAfterListViewRenderer;

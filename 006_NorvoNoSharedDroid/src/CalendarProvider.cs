@@ -7,8 +7,6 @@ using Android.Database;
 using Android.Net;
 using Android.Provider;
 using Android.Runtime;
-using Alrivan.Api;
-using Alrivan.Api.Services.Domain;
 using NorvoNo.Calendar;
 using NorvoNo.ViewModels;
 using static Android.Provider.CalendarContract;

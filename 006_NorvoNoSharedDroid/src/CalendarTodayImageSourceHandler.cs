@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Android.Content;
 using Android.Graphics;
 using Android.Views;
-using Core;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using AImageView = Android.Widget.ImageView;

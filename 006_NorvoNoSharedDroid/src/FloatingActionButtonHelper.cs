@@ -8,7 +8,6 @@ using NorvoNo.ViewModels;
 using System.Collections.Generic;
 using System;
 using System.Threading.Tasks;
-using Google.Android.Material.Snackbar;
 using NorvoNo.Reference;
 using Xamarin.Forms.Platform.Android;
 

@@ -6,7 +6,6 @@ using Android.Webkit;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using View = Android.Views.View;
-using static AlrivanServices.PlatformResolver;
 using NorvoNo.BL;
 using NorvoNo.Notifications;
 using NorvoNo.Reference;

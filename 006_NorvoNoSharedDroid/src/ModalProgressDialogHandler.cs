@@ -3,7 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Widget;
-using Alrivan.Logic.InputMessageBuilders;
 
 namespace NorvoNo.Shared.Droid
 {

@@ -7,7 +7,7 @@ using Android.Widget;
 using AndroidX.AppCompat.App;
 using Google.Android.Material.Dialog;
 using NorvoNo.Reference;
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 
 namespace NorvoNo.Shared.Droid
 {

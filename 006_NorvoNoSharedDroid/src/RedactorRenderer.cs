@@ -5,8 +5,6 @@ using System.Web;
 using Android.Content;
 using Android.Graphics;
 using Android.Webkit;
-using Alrivan.Analytics.Crashes;
-using NorvoNo.UI.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 

@@ -4,7 +4,6 @@ using Android.Widget;
 using NorvoNo.SAL;
 using NorvoNo.ViewModels;
 using AndroidX.Fragment.App;
-using Xamarin.CommunityToolkit.Extensions;
 using System;
 using System.Linq;
 using System.Threading;

@@ -5,7 +5,7 @@ using Android.Graphics;
 using Android.Runtime;
 using Android.Util;
 using Android.Widget;
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using Exception = System.Exception;
 using Math = System.Math;
 

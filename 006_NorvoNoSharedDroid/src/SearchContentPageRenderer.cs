@@ -15,7 +15,6 @@ using AndroidX.AppCompat.View.Menu;
 using AndroidX.AppCompat.Widget;
 using AndroidX.Core.Graphics;
 using AndroidX.Fragment.App;
-using Google.Android.Material.AppBar;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using SearchView = AndroidX.AppCompat.Widget.SearchView;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Graphics;
-using Core;
 using SkiaSharp.Extended.Svg;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -1,4 +1,4 @@
-using AlrivanServices;
+using static NorvoNo.AlrivanServices;
 using NorvoNo.Notifications;
 using NorvoNo.Reference;
 using NorvoNo.Testing;

@@ -48,7 +48,10 @@ namespace Xamarin.Essentials
 	{
 		public static Version Version { get; } = new Version(13, 0);
 		public static DevicePlatform Platform => DevicePlatform.Android;
+		public static DeviceType DeviceType => DeviceType.Virtual;
 	}
+
+	public enum DeviceType { Unknown, Physical, Virtual }
 
 	public enum NetworkAccess { Unknown, None, Local, ConstrainedInternet, Internet }
 

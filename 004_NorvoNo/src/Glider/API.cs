@@ -3086,7 +3086,7 @@ namespace NorvoNo.Glider
             {
                 headers.Add(AuthorizationHeader, $"Digest {parameters.DigestAuthHeader}");
             }
-            else
+            else if (parameters?.OmitAPIKey != true)
             {
                 var isMobileUser = parameters?.IsMobileUser ?? true;
                 headers.Add(

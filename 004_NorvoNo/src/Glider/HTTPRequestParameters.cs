@@ -9,9 +9,10 @@ namespace NorvoNo.Glider
     /// The default digest header is only set when asked; protocol buffers are on for every new
     /// instance.
     /// </summary>
-    public HTTPRequestParameters(bool setDefaultDigestAuthHeader = false)
+    public HTTPRequestParameters(bool setDefaultDigestAuthHeader = false, bool omitAPIKey = false)
     {
       this.UseProtocolBuffers = true;
+      this.OmitAPIKey = omitAPIKey;
       if (setDefaultDigestAuthHeader)
       {
         DigestAuthHeader = DEFAULT_DIGEST_AUTH_HEADER;
@@ -20,6 +21,7 @@ namespace NorvoNo.Glider
     public int? Timeout { set; get; }
     public bool UseProtocolBuffers { set; get; }
     public string DigestAuthHeader { set; get; }
+    public bool OmitAPIKey { set; get; }
 
     /// <summary>
     /// True only while the header still holds the placeholder set by the constructor.

@@ -100,7 +100,7 @@ namespace NorvoNo.Notifications
             // the pending one.
             if( !queue.HasBatchOfKind( BackgroundActionBatchKind.RegisterPushNotifications ) )
             {
-                var batchId = queue.StartBatch( new BackgroundActionContext { ShouldShowNotification = false }, BackgroundActionBatchKind.RegisterPushNotifications );
+                var batchId = queue.StartBatch( new BackgroundActionContext { ShouldShowNotification = false }, BackgroundActionBatchKind.RegisterPushNotifications, BackgroundActionBatch.Priority_Sync );
                 queue.Post( batchId, CompleteRegistrationAction, new RegistrationParameters(), true, "Save device registration" );
             }
         }
@@ -110,7 +110,7 @@ namespace NorvoNo.Notifications
             var queue = ServiceContainer.Resolve<BackgroundActionQueue>();
             // Unlike registration, each call queues its own batch, so every settings change is
             // sent.
-            var batchId = queue.StartBatch( new BackgroundActionContext { ShouldShowNotification = false }, BackgroundActionBatchKind.UpdateNotificationSettings );
+            var batchId = queue.StartBatch( new BackgroundActionContext { ShouldShowNotification = false }, BackgroundActionBatchKind.UpdateNotificationSettings, BackgroundActionBatch.Priority_Sync );
             queue.Post( batchId, UpdateRegistrationSettingsAction, new RegistrationParameters(), true, "Update device registration settings" );
         }
 

@@ -32,6 +32,21 @@ namespace NorvoNo.ViewModels
 			return PerformSave(out newlySaved);
 		}
 
+		protected SaveKind PerformSave(out TEntity newlySaved)
+		{
+			MergeChanges();
+			SetOwner();
+			SetSecurableInfo();
+			CheckForIdMismatch();
+			var saveKind = IsNew ? SaveKind.Insert : SaveKind.Update;
+			ObjectID = SaveObject(Object);
+			newlySaved = Object;
+			SetTeamIfSecurable(newlySaved as ISecurable);
+			TrackIfNew(saveKind, newlySaved);
+			ResetChangeTracking();
+			return saveKind;
+		}
+
 		private void TrackIfNew<T>(SaveKind saveKind, T entity)
 			where T : class, IBusinessEntity
 		{

@@ -737,6 +737,24 @@ namespace Com.Googlecode.Mp4parser
             ByteBuffer p = GetObject<ByteBuffer>(native_p0, JniHandleOwnership.DoNotTransfer);
             obj.SetDeadBytes(p);
         }
+
+        [Register("setDeadBytes", "(Ljava/nio/ByteBuffer;)V", "GetSetDeadBytes_Ljava_nio_ByteBuffer_Handler")]
+        public virtual void SetDeadBytes(ByteBuffer p0)
+        {
+            if (id_setDeadBytes_Ljava_nio_ByteBuffer_ == IntPtr.Zero)
+            {
+                id_setDeadBytes_Ljava_nio_ByteBuffer_ = JNIEnv.GetMethodID(class_ref, "setDeadBytes", "(Ljava/nio/ByteBuffer;)V");
+            }
+
+            if (GetType() == ThresholdType)
+            {
+                JNIEnv.CallVoidMethod(base.Handle, id_setDeadBytes_Ljava_nio_ByteBuffer_, new JValue(p0));
+            }
+            else
+            {
+                JNIEnv.CallNonvirtualVoidMethod(base.Handle, ThresholdClass, JNIEnv.GetMethodID(ThresholdClass, "setDeadBytes", "(Ljava/nio/ByteBuffer;)V"), new JValue(p0));
+            }
+        }
     }
 
     [Register("com/googlecode/mp4parser/AbstractBox", DoNotGenerateAcw = true)]

@@ -184,10 +184,11 @@ namespace Com.Coremedia.Iso.Boxes
 		set {
 			if (id_setEntries_Ljava_util_List_ == IntPtr.Zero)
 				id_setEntries_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setEntries", "(Ljava/util/List;)V");
+			IntPtr native_value = global::Android.Runtime.JavaList<Com.Coremedia.Iso.Boxes.CompositionTimeToSample.Entry>.ToLocalJniHandle (value);
 			if (GetType () == ThresholdType)
-				JNIEnv.CallVoidMethod (Handle, id_setEntries_Ljava_util_List_, new JValue (value));
+				JNIEnv.CallVoidMethod (Handle, id_setEntries_Ljava_util_List_, new JValue (native_value));
 			else
-				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setEntries", "(Ljava/util/List;)V"), new JValue (value));
+				JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setEntries", "(Ljava/util/List;)V"), new JValue (native_value));
 		}
 	}
 

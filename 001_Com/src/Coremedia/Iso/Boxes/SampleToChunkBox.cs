@@ -242,7 +242,6 @@ namespace Com.Coremedia.Iso.Boxes
 				id_blowup_I = JNIEnv.GetMethodID (class_ref, "blowup", "(I)[J");
 			if (GetType () == ThresholdType)
 				return (long[]) JNIEnv.GetArray (JNIEnv.CallObjectMethod (Handle, id_blowup_I, new JValue (p0)), JniHandleOwnership.TransferLocalRef, typeof (long));
-
 			return (long[]) JNIEnv.GetArray (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "blowup", "(I)[J"), new JValue (p0)), JniHandleOwnership.TransferLocalRef, typeof (long));
 		}
 

@@ -320,8 +320,8 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 #pragma warning restore 0169
         
         /// <summary>
-        /// Cached method ids for addTrack and gcd. The members that use them are not in this part
-        /// of the class.
+        /// Cached method ids for addTrack and gcd. The gcd member that would use its id is not in
+        /// this part of the class.
         /// </summary>
         static IntPtr id_addTrack_Lcom_googlecode_mp4parser_authoring_Track_;
         

@@ -202,7 +202,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createEdts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createEdts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createEdts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (p0), new JValue (p1)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createEdts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0), new JValue (p1)), JniHandleOwnership.TransferLocalRef);
 		}
 #pragma warning restore 0169
@@ -233,7 +232,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createFileTypeBox_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createFileTypeBox", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createFileTypeBox_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createFileTypeBox", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0)), JniHandleOwnership.TransferLocalRef);
 		}
 #pragma warning restore 0169
@@ -272,7 +270,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			IntPtr native_p1 = global::Android.Runtime.JavaDictionary<global::Com.Googlecode.Mp4parser.Authoring.ITrack, int[]>.ToLocalJniHandle (p1);
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMovieBox_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_, new JValue (p0), new JValue (native_p1)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMovieBox", "(Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0), new JValue (native_p1)), JniHandleOwnership.TransferLocalRef);
 		}
 #pragma warning restore 0169
@@ -341,7 +338,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			IntPtr native_p2 = global::Android.Runtime.JavaDictionary<global::Com.Googlecode.Mp4parser.Authoring.ITrack, int[]>.ToLocalJniHandle (p2);
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createStbl_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_, new JValue (p0), new JValue (p1), new JValue (native_p2)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createStbl", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0), new JValue (p1), new JValue (native_p2)), JniHandleOwnership.TransferLocalRef);
 		}
 #pragma warning restore 0169
@@ -605,7 +601,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			IntPtr native_p2 = global::Android.Runtime.JavaDictionary<global::Com.Googlecode.Mp4parser.Authoring.ITrack, int[]>.ToLocalJniHandle (p2);
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createTrackBox_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_Ljava_util_Map_, new JValue (p0), new JValue (p1), new JValue (native_p2)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createTrackBox", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;Ljava/util/Map;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0), new JValue (p1), new JValue (native_p2)), JniHandleOwnership.TransferLocalRef);
 		}
 #pragma warning restore 0169
@@ -636,7 +631,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createUdta_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createUdta", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createUdta_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createUdta", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0)), JniHandleOwnership.TransferLocalRef);
 		}
 #pragma warning restore 0169
@@ -677,7 +671,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_getTimescale_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "getTimescale", "(Lcom/googlecode/mp4parser/authoring/Movie;)J");
 			if (GetType () == ThresholdType)
 				return JNIEnv.CallLongMethod (Handle, id_getTimescale_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (p0));
-
 			return JNIEnv.CallNonvirtualLongMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getTimescale", "(Lcom/googlecode/mp4parser/authoring/Movie;)J"), new JValue (p0));
 		}
 #pragma warning restore 0169
@@ -715,7 +708,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			IntPtr native_p1 = global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Authoring.ISample>.ToLocalJniHandle (p1);
 			if (GetType () == ThresholdType)
 				return global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Authoring.ISample>.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_putSamples_Lcom_googlecode_mp4parser_authoring_Track_Ljava_util_List_, new JValue (p0), new JValue (native_p1)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Authoring.ISample>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "putSamples", "(Lcom/googlecode/mp4parser/authoring/Track;Ljava/util/List;)Ljava/util/List;"), new JValue (p0), new JValue (native_p1)), JniHandleOwnership.TransferLocalRef);
 		}
 #pragma warning restore 0169

@@ -233,7 +233,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createDinf_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ = JNIEnv.GetMethodID (class_ref, "createDinf", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createDinf_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_, new JValue (p0), new JValue (track)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createDinf", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0), new JValue (track)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -265,7 +264,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createEdts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createEdts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createEdts_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createEdts", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -297,16 +295,16 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			return __ret;
 		}
 
-		[Register ("createFragment", "(Ljava/util/List;Lcom/googlecode/mp4parser/authoring/Track;Ljava/lang/Object;II)I", "GetCreateFragment_Ljava_util_List_Lcom_googlecode_mp4parser_authoring_Track_arrayJIIHandler")]
-		public virtual unsafe int CreateFragment (global::System.Collections.Generic.IList<Com.Coremedia.Iso.Boxes.Box> tracks, Com.Googlecode.Mp4parser.Authoring.ITrack track, global::Java.Lang.Object startSamples, int nextFragmentCreateStartPos, int nextTrafNumber)
+		[Register ("createFragment", "(Ljava/util/List;Lcom/googlecode/mp4parser/authoring/Track;[JII)I", "GetCreateFragment_Ljava_util_List_Lcom_googlecode_mp4parser_authoring_Track_arrayJIIHandler")]
+		public virtual unsafe int CreateFragment (global::System.Collections.Generic.IList<Com.Coremedia.Iso.Boxes.Box> tracks, Com.Googlecode.Mp4parser.Authoring.ITrack track, long[] startSamples, int nextFragmentCreateStartPos, int nextTrafNumber)
 		{
 			if (id_createFragment_Ljava_util_List_Lcom_googlecode_mp4parser_authoring_Track_arrayJII == IntPtr.Zero)
-				id_createFragment_Ljava_util_List_Lcom_googlecode_mp4parser_authoring_Track_arrayJII = JNIEnv.GetMethodID (class_ref, "createFragment", "(Ljava/util/List;Lcom/googlecode/mp4parser/authoring/Track;Ljava/lang/Object;II)I");
+				id_createFragment_Ljava_util_List_Lcom_googlecode_mp4parser_authoring_Track_arrayJII = JNIEnv.GetMethodID (class_ref, "createFragment", "(Ljava/util/List;Lcom/googlecode/mp4parser/authoring/Track;[JII)I");
 			IntPtr native_tracks = global::Android.Runtime.JavaList<Com.Coremedia.Iso.Boxes.Box>.ToLocalJniHandle (tracks);
+			IntPtr native_startSamples = JNIEnv.NewArray (startSamples);
 			if (GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (Handle, id_createFragment_Ljava_util_List_Lcom_googlecode_mp4parser_authoring_Track_arrayJII, new JValue (native_tracks), new JValue (track), new JValue (startSamples), new JValue (nextFragmentCreateStartPos), new JValue (nextTrafNumber));
-
-			return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createFragment", "(Ljava/util/List;Lcom/googlecode/mp4parser/authoring/Track;Ljava/lang/Object;II)I"), new JValue (native_tracks), new JValue (track), new JValue (startSamples), new JValue (nextFragmentCreateStartPos), new JValue (nextTrafNumber));
+				return JNIEnv.CallIntMethod (Handle, id_createFragment_Ljava_util_List_Lcom_googlecode_mp4parser_authoring_Track_arrayJII, new JValue (native_tracks), new JValue (track), new JValue (native_startSamples), new JValue (nextFragmentCreateStartPos), new JValue (nextTrafNumber));
+			return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createFragment", "(Ljava/util/List;Lcom/googlecode/mp4parser/authoring/Track;[JII)I"), new JValue (native_tracks), new JValue (track), new JValue (native_startSamples), new JValue (nextFragmentCreateStartPos), new JValue (nextTrafNumber));
 		}
 		#pragma warning restore 0169
 
@@ -336,7 +334,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createFtyp_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createFtyp", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createFtyp_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (movie)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createFtyp", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -367,7 +364,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createMdat_JJLcom_googlecode_mp4parser_authoring_Track_I = JNIEnv.GetMethodID (class_ref, "createMdat", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMdat_JJLcom_googlecode_mp4parser_authoring_Track_I, new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackNumber)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMdat", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Lcom/coremedia/iso/boxes/Box;"), new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackNumber)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -399,7 +395,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createMdhd_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ = JNIEnv.GetMethodID (class_ref, "createMdhd", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMdhd_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_, new JValue (p0), new JValue (track)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMdhd", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;"), new JValue (p0), new JValue (track)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -431,7 +426,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createMdia_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createMdia", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMdia_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMdia", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -463,7 +457,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createMdiaHdlr_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createMdiaHdlr", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMdiaHdlr_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMdiaHdlr", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -495,7 +488,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createMfra_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_coremedia_iso_boxes_Container_ = JNIEnv.GetMethodID (class_ref, "createMfra", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/coremedia/iso/boxes/Container;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMfra_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_coremedia_iso_boxes_Container_, new JValue (movie), new JValue (parent)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMfra", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/coremedia/iso/boxes/Container;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie), new JValue (parent)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -527,7 +519,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createMinf_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createMinf", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMinf_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMinf", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -558,7 +549,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createMoof_JJLcom_googlecode_mp4parser_authoring_Track_I = JNIEnv.GetMethodID (class_ref, "createMoof", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMoof_JJLcom_googlecode_mp4parser_authoring_Track_I, new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackNumber)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMoof", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Lcom/coremedia/iso/boxes/Box;"), new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackNumber)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -591,7 +581,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createMoofMdat_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createMoofMdat", "(Lcom/googlecode/mp4parser/authoring/Movie;)Ljava/util/List;");
 			if (GetType () == ThresholdType)
 				return global::Android.Runtime.JavaList<Com.Coremedia.Iso.Boxes.Box>.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_createMoofMdat_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (movie)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Android.Runtime.JavaList<Com.Coremedia.Iso.Boxes.Box>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMoofMdat", "(Lcom/googlecode/mp4parser/authoring/Movie;)Ljava/util/List;"), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -622,7 +611,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createMoov_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createMoov", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMoov_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (movie)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMoov", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -653,7 +641,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createMvex_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createMvex", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMvex_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (movie)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMvex", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -684,7 +671,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createMvhd_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createMvhd", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createMvhd_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (movie)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createMvhd", "(Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -716,7 +702,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createStbl_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ = JNIEnv.GetMethodID (class_ref, "createStbl", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createStbl_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_, new JValue (movie), new JValue (track)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createStbl", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie), new JValue (track)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -781,7 +766,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createTfra_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_Container_ = JNIEnv.GetMethodID (class_ref, "createTfra", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/Container;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createTfra_Lcom_googlecode_mp4parser_authoring_Track_Lcom_coremedia_iso_boxes_Container_, new JValue (track), new JValue (parent)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createTfra", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/coremedia/iso/boxes/Container;)Lcom/coremedia/iso/boxes/Box;"), new JValue (track), new JValue (parent)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -813,7 +797,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createTkhd_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ = JNIEnv.GetMethodID (class_ref, "createTkhd", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createTkhd_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_, new JValue (movie), new JValue (track)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createTkhd", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie), new JValue (track)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -845,7 +828,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createTrak_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_ = JNIEnv.GetMethodID (class_ref, "createTrak", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createTrak_Lcom_googlecode_mp4parser_authoring_Track_Lcom_googlecode_mp4parser_authoring_Movie_, new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createTrak", "(Lcom/googlecode/mp4parser/authoring/Track;Lcom/googlecode/mp4parser/authoring/Movie;)Lcom/coremedia/iso/boxes/Box;"), new JValue (track), new JValue (movie)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -877,7 +859,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_createTrex_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_ = JNIEnv.GetMethodID (class_ref, "createTrex", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;");
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createTrex_Lcom_googlecode_mp4parser_authoring_Movie_Lcom_googlecode_mp4parser_authoring_Track_, new JValue (movie), new JValue (track)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createTrex", "(Lcom/googlecode/mp4parser/authoring/Movie;Lcom/googlecode/mp4parser/authoring/Track;)Lcom/coremedia/iso/boxes/Box;"), new JValue (movie), new JValue (track)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -910,7 +891,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_getSampleSizes_JJLcom_googlecode_mp4parser_authoring_Track_I = JNIEnv.GetMethodID (class_ref, "getSampleSizes", "(JJLcom/googlecode/mp4parser/authoring/Track;I)[J");
 			if (GetType () == ThresholdType)
 				return (long[]) JNIEnv.GetArray (JNIEnv.CallObjectMethod (Handle, id_getSampleSizes_JJLcom_googlecode_mp4parser_authoring_Track_I, new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackId)), JniHandleOwnership.TransferLocalRef, typeof (long));
-
 			return (long[]) JNIEnv.GetArray (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getSampleSizes", "(JJLcom/googlecode/mp4parser/authoring/Track;I)[J"), new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackId)), JniHandleOwnership.TransferLocalRef, typeof (long));
 		}
 		#pragma warning restore 0169
@@ -942,7 +922,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 				id_getSamples_JJLcom_googlecode_mp4parser_authoring_Track_I = JNIEnv.GetMethodID (class_ref, "getSamples", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Ljava/util/List;");
 			if (GetType () == ThresholdType)
 				return global::Android.Runtime.JavaList<ISample>.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_getSamples_JJLcom_googlecode_mp4parser_authoring_Track_I, new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackId)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Android.Runtime.JavaList<ISample>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getSamples", "(JJLcom/googlecode/mp4parser/authoring/Track;I)Ljava/util/List;"), new JValue (startSample), new JValue (endSample), new JValue (track), new JValue (trackId)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169
@@ -1011,7 +990,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			IntPtr native_track2SampleCount = global::Android.Runtime.JavaDictionary<Com.Googlecode.Mp4parser.Authoring.ITrack, long[]>.ToLocalJniHandle (track2SampleCount);
 			if (GetType () == ThresholdType)
 				return global::Android.Runtime.JavaList<Com.Googlecode.Mp4parser.Authoring.ITrack>.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_sortTracksInSequence_Ljava_util_List_ILjava_util_Map_, new JValue (native_unsortedTracks), new JValue (first), new JValue (native_track2SampleCount)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Android.Runtime.JavaList<Com.Googlecode.Mp4parser.Authoring.ITrack>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "sortTracksInSequence", "(Ljava/util/List;ILjava/util/Map;)Ljava/util/List;"), new JValue (native_unsortedTracks), new JValue (first), new JValue (native_track2SampleCount)), JniHandleOwnership.TransferLocalRef);
 		}
 		#pragma warning restore 0169

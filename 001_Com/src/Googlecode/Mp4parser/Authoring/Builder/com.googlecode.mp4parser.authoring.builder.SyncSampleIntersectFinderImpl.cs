@@ -74,18 +74,17 @@ namespace Com.Googlecode.Mp4parser.Authoring.Builder {
 			return __rsval;
 		}
 
-		[Register ("getCommonIndices", "([J[JJ[J)Ljava/lang/Object;", "GetGetCommonIndices_arrayJarrayJJarrayJHandler")]
-		public virtual unsafe global::Java.Lang.Object GetCommonIndices (long[] p0, long[] p1, long p2, long[] p3)
+		[Register ("getCommonIndices", "([J[JJ[J)[J", "GetGetCommonIndices_arrayJarrayJJarrayJHandler")]
+		public virtual unsafe long[] GetCommonIndices (long[] p0, long[] p1, long p2, long[] p3)
 		{
 			if (id_getCommonIndices_arrayJarrayJJarrayJ == IntPtr.Zero)
-				id_getCommonIndices_arrayJarrayJJarrayJ = JNIEnv.GetMethodID (class_ref, "getCommonIndices", "([J[JJ[J)Ljava/lang/Object;");
+				id_getCommonIndices_arrayJarrayJJarrayJ = JNIEnv.GetMethodID (class_ref, "getCommonIndices", "([J[JJ[J)[J");
 			IntPtr native_p0 = JNIEnv.NewArray (p0);
 			IntPtr native_p1 = JNIEnv.NewArray (p1);
 			IntPtr native_p3 = JNIEnv.NewArray (p3);
 			if (GetType () == ThresholdType)
-				return global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallObjectMethod (Handle, id_getCommonIndices_arrayJarrayJJarrayJ, new JValue (native_p0), new JValue (native_p1), new JValue (p2), new JValue (native_p3)), JniHandleOwnership.TransferLocalRef);
-
-			return global::Java.Lang.Object.GetObject<global::Java.Lang.Object> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getCommonIndices", "([J[JJ[J)Ljava/lang/Object;"), new JValue (native_p0), new JValue (native_p1), new JValue (p2), new JValue (native_p3)), JniHandleOwnership.TransferLocalRef);
+				return (long[]) JNIEnv.GetArray (JNIEnv.CallObjectMethod (Handle, id_getCommonIndices_arrayJarrayJJarrayJ, new JValue (native_p0), new JValue (native_p1), new JValue (p2), new JValue (native_p3)), JniHandleOwnership.TransferLocalRef, typeof (long));
+			return (long[]) JNIEnv.GetArray (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getCommonIndices", "([J[JJ[J)[J"), new JValue (native_p0), new JValue (native_p1), new JValue (p2), new JValue (native_p3)), JniHandleOwnership.TransferLocalRef, typeof (long));
 		}
 #pragma warning restore 0169
 

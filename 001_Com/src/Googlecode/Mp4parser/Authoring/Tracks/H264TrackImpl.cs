@@ -220,7 +220,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 			IntPtr native_p0 = global::Android.Runtime.InputStreamAdapter.ToLocalJniHandle (p0);
 			if (GetType () == ThresholdType)
 				return global::Android.Runtime.InputStreamInvoker.FromJniHandle (JNIEnv.CallObjectMethod (Handle, id_cleanBuffer_Ljava_io_InputStream_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Android.Runtime.InputStreamInvoker.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "cleanBuffer", "(Ljava/io/InputStream;)Ljava/io/InputStream;"), new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
 		}
 #pragma warning restore 1591
@@ -297,7 +296,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 			IntPtr native_p0 = global::Android.Runtime.JavaList<global::Java.Nio.ByteBuffer>.ToLocalJniHandle (p0);
 			if (GetType () == ThresholdType)
 				return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallObjectMethod (Handle, id_createSampleObject_Ljava_util_List_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
-
 			return global::Java.Lang.Object.GetObject<global::Com.Coremedia.Iso.Boxes.Box> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createSampleObject", "(Ljava/util/List;)Lcom/coremedia/iso/boxes/Box;"), new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
 		}
 #pragma warning restore 1591
@@ -366,7 +364,6 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 			IntPtr native_p0 = global::Android.Runtime.InputStreamAdapter.ToLocalJniHandle (p0);
 			if (GetType () == ThresholdType)
 				return (byte[]) JNIEnv.GetArray (JNIEnv.CallObjectMethod (Handle, id_toByteArray_Ljava_io_InputStream_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef, typeof (byte));
-
 			return (byte[]) JNIEnv.GetArray (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "toByteArray", "(Ljava/io/InputStream;)[B"), new JValue (native_p0)), JniHandleOwnership.TransferLocalRef, typeof (byte));
 		}
 #pragma warning restore 1591

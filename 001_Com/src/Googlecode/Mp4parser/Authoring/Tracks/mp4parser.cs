@@ -297,11 +297,35 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 		static IntPtr id_ctor_arrayLcom_googlecode_mp4parser_authoring_Track_;
 
 		/// <summary>
-		/// Wraps an existing Java track. Creating a new Java object would need a separate
-		/// constructor binding.
+		/// Wraps an existing Java track.
 		/// </summary>
 		protected AppendTrack (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
+		}
+
+		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.tracks']/class[@name='AppendTrack']/constructor[@name='AppendTrack' and count(parameter)=1 and parameter[1][@type='com.googlecode.mp4parser.authoring.Track...']]"
+		[Register (".ctor", "([Lcom/googlecode/mp4parser/authoring/Track;)V", "")]
+		public unsafe AppendTrack (params global::Com.Googlecode.Mp4parser.Authoring.ITrack[] p0) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		{
+			if (Handle != IntPtr.Zero)
+				return;
+			IntPtr native_p0 = JNIEnv.NewArray (p0);
+			try {
+				if (GetType () != typeof (AppendTrack)) {
+					SetHandle (JNIEnv.StartCreateInstance (GetType (), "([Lcom/googlecode/mp4parser/authoring/Track;)V", new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+					JNIEnv.FinishCreateInstance (Handle, "([Lcom/googlecode/mp4parser/authoring/Track;)V", new JValue (native_p0));
+					return;
+				}
+				if (id_ctor_arrayLcom_googlecode_mp4parser_authoring_Track_ == IntPtr.Zero)
+					id_ctor_arrayLcom_googlecode_mp4parser_authoring_Track_ = JNIEnv.GetMethodID (class_ref, "<init>", "([Lcom/googlecode/mp4parser/authoring/Track;)V");
+				SetHandle (JNIEnv.StartCreateInstance (class_ref, id_ctor_arrayLcom_googlecode_mp4parser_authoring_Track_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+				JNIEnv.FinishCreateInstance (Handle, class_ref, id_ctor_arrayLcom_googlecode_mp4parser_authoring_Track_, new JValue (native_p0));
+			} finally {
+				if (p0 != null) {
+					JNIEnv.CopyArray (native_p0, p0);
+					JNIEnv.DeleteLocalRef (native_p0);
+				}
+			}
 		}
 		protected override IntPtr ThresholdClass {
 			get { return class_ref; }

@@ -60,8 +60,29 @@ namespace Com.Googlecode.Mp4parser.Authoring.Container.Mp4 {
 		}
 
 		static IntPtr id_build_Lcom_googlecode_mp4parser_DataSource_;
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.container.mp4']/class[@name='MovieCreator']/method[@name='build' and count(parameter)=1 and parameter[1][@type='com.googlecode.mp4parser.DataSource']]"
+		[Register ("build", "(Lcom/googlecode/mp4parser/DataSource;)Lcom/googlecode/mp4parser/authoring/Movie;", "")]
+		public static unsafe global::Com.Googlecode.Mp4parser.Authoring.Movie Build (global::Com.Googlecode.Mp4parser.DataSource p0)
+		{
+			if (id_build_Lcom_googlecode_mp4parser_DataSource_ == IntPtr.Zero)
+				id_build_Lcom_googlecode_mp4parser_DataSource_ = JNIEnv.GetStaticMethodID (class_ref, "build", "(Lcom/googlecode/mp4parser/DataSource;)Lcom/googlecode/mp4parser/authoring/Movie;");
+			return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Movie> (JNIEnv.CallStaticObjectMethod (class_ref, id_build_Lcom_googlecode_mp4parser_DataSource_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+		}
 
 		static IntPtr id_build_Ljava_lang_String_;
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.googlecode.mp4parser.authoring.container.mp4']/class[@name='MovieCreator']/method[@name='build' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
+		[Register ("build", "(Ljava/lang/String;)Lcom/googlecode/mp4parser/authoring/Movie;", "")]
+		public static unsafe global::Com.Googlecode.Mp4parser.Authoring.Movie Build (string p0)
+		{
+			if (id_build_Ljava_lang_String_ == IntPtr.Zero)
+				id_build_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "build", "(Ljava/lang/String;)Lcom/googlecode/mp4parser/authoring/Movie;");
+			IntPtr native_p0 = JNIEnv.NewString (p0);
+			try {
+				return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Movie> (JNIEnv.CallStaticObjectMethod (class_ref, id_build_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_p0);
+			}
+		}
 
 	}
 }

@@ -451,7 +451,7 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 				} finally {
 				}
 			}
-			[Register ("setTargetRateShare", "(S)V", "GetSetTargetRateShareHandler")]
+			[Register ("setTargetRateShare", "(S)V", "GetSetTargetRateShare_SHandler")]
 			set {
 				if (id_setTargetRateShare_S == IntPtr.Zero)
 					id_setTargetRateShare_S = JNIEnv.GetMethodID (class_ref, "setTargetRateShare", "(S)V");
@@ -686,6 +686,15 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 							return JNIEnv.CallNonvirtualShortMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getTargetRateShare", "()S"));
 					} finally {
 					}
+				}
+				[Register ("setTargetRateShare", "(S)V", "GetSetTargetRateShare_SHandler")]
+				set {
+					if (id_setTargetRateShare_S == IntPtr.Zero)
+						id_setTargetRateShare_S = JNIEnv.GetMethodID (class_ref, "setTargetRateShare", "(S)V");
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setTargetRateShare_S, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTargetRateShare", "(S)V"), new JValue (value));
 				}
 			}
 		}

@@ -247,10 +247,11 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
         	set {
         		if (id_setGroupEntries_Ljava_util_List_ == IntPtr.Zero)
         			id_setGroupEntries_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setGroupEntries", "(Ljava/util/List;)V");
+        		IntPtr native_value = global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping.GroupEntry>.ToLocalJniHandle (value);
         		if (GetType () == ThresholdType)
-        			JNIEnv.CallVoidMethod (Handle, id_setGroupEntries_Ljava_util_List_, new JValue (value));
+        			JNIEnv.CallVoidMethod (Handle, id_setGroupEntries_Ljava_util_List_, new JValue (native_value));
         		else
-        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setGroupEntries", "(Ljava/util/List;)V"), new JValue (value));
+        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setGroupEntries", "(Ljava/util/List;)V"), new JValue (native_value));
         	}
         }
 
