@@ -11,11 +11,8 @@ using NorvoNo.Reference;
 using NorvoNo.ViewModels;
 using Java.Lang;
 using Java.Util;
-using Xamarin.CommunityToolkit.Effects;
 using Xamarin.Forms;
 using NorvoNo.Glider;
-using NorvoNo.Glider.Services;
-using NorvoNo.BL.Utils;
 using NorvoNo.Shared.Droid;
 
 namespace NorvoNo.App.Crm.Droid

@@ -7,6 +7,7 @@ using AndroidX.Work;
 using Firebase.Messaging;
 using NorvoNo.Notifications;
 using Java.Lang;
+using Java.Interop;
 using Xamarin.Essentials;
 using Object = Java.Lang.Object;
 using IDisposableObject = System.IDisposable;

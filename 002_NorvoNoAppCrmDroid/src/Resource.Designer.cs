@@ -7,11 +7,7 @@ namespace NorvoNo.App.Crm.Droid {
 	///  Wrapper class for Xamarin.Android.Resource.Designer.cs
 	///  Automatically generated from resources in Resources/Values/*.xml
 	/// </summary>
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
 	public partial class Resource {
-        static Resource() {
-            global::Android.Runtime.ResourceIdManager.UpdateIdValues();
-        }
     }
 }
 #pragma warning restore 1591

@@ -123,6 +123,7 @@ namespace Android.App
 			else Looper.MainLooper.Post (action);
 		}
 		public void RunOnUiThread (Java.Lang.IRunnable action) => RunOnUiThread (action.Run);
+		public ActionMode StartActionMode (ActionMode.ICallback callback) => Window.DecorView.StartActionMode (callback);
 		public T FindViewById<T> (int id) where T : View => Window.FindViewById<T> (id);
 		public View FindViewById (int id) => Window.FindViewById (id);
 		public bool RequestWindowFeature (WindowFeatures featureId) => true;
@@ -449,6 +450,7 @@ namespace Android.App
 
 	public class DatePickerDialog : AlertDialog
 	{
+		public DatePickerDialog (Context context, int theme, EventHandler<DateSetEventArgs> callBack, int year, int monthOfYear, int dayOfMonth) : this (context, callBack, year, monthOfYear, dayOfMonth) { }
 		public DatePickerDialog (Context context, EventHandler<DateSetEventArgs> callBack, int year, int monthOfYear, int dayOfMonth) : base (context)
 		{
 			DatePicker = new Android.Widget.DatePicker (context) { Year = year, Month = monthOfYear, DayOfMonth = dayOfMonth };
@@ -469,6 +471,7 @@ namespace Android.App
 
 	public class TimePickerDialog : AlertDialog
 	{
+		public TimePickerDialog (Context context, int theme, EventHandler<TimeSetEventArgs> callBack, int hourOfDay, int minute, bool is24HourView) : this (context, callBack, hourOfDay, minute, is24HourView) { }
 		public TimePickerDialog (Context context, EventHandler<TimeSetEventArgs> callBack, int hourOfDay, int minute, bool is24HourView) : base (context) { TimeSet += callBack; }
 		public event EventHandler<TimeSetEventArgs> TimeSet;
 		public void UpdateTime (int hourOfDay, int minuteOfHour) { }

@@ -263,6 +263,7 @@ namespace Android.Content.PM
 		public ApplicationInfo () { PackageName = Android.App.Application.StandInPackageName; }
 		public string DataDir => Android.OS.Environment.DeviceDataRoot;
 		public int TargetSdkVersion = 33;
+		public bool Enabled = true;
 		public ApplicationInfoFlags Flags;
 	}
 
@@ -298,6 +299,7 @@ namespace Android.Content.PM
 		public IList<ResolveInfo> QueryIntentActivities (Intent intent, PackageInfoFlags flags) => new List<ResolveInfo> ();
 		public ResolveInfo ResolveActivity (Intent intent, PackageInfoFlags flags) => null;
 		public bool HasSystemFeature (string name) => false;
+		public string GetInstallerPackageName (string packageName) => null;
 		public Intent GetLaunchIntentForPackage (string packageName) => packageName == Android.App.Application.StandInPackageName ? new Intent (Intent.ActionMain) : null;
 		public void SetComponentEnabledSetting (ComponentName componentName, ComponentEnabledState newState, ComponentEnableOption flags) { }
 		public class NameNotFoundException : Android.Util.AndroidException

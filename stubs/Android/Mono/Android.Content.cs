@@ -62,6 +62,16 @@ namespace Android.Content
 				return s;
 			}
 		}
+		public Java.Lang.Object GetSystemService (Java.Lang.Class serviceClass)
+		{
+			foreach (var name in new [] { AlarmService, NotificationService, ClipboardService, PowerService, UiModeService, WindowService, InputMethodService, LayoutInflaterService, AccountService, JobSchedulerService }) {
+				var s = GetSystemService (name);
+				if (s != null && serviceClass?.Type != null && serviceClass.Type.IsInstanceOfType (s))
+					return s;
+			}
+			return null;
+		}
+
 		static Java.Lang.Object CreateService (string name) => name switch {
 			AlarmService => new AlarmManager (),
 			NotificationService => new NotificationManager (),
@@ -492,6 +502,12 @@ namespace Android.Content
 		public ClipData PrimaryClip { get; set; }
 		public bool HasPrimaryClip => PrimaryClip != null;
 		public string Text { get => PrimaryClip?.GetItemAt (0).Text; set => PrimaryClip = ClipData.NewPlainText ("", value); }
+	}
+
+	public static class ContentUris
+	{
+		public static Android.Net.Uri WithAppendedId (Android.Net.Uri contentUri, long id) => Android.Net.Uri.Parse (contentUri.ToString ().TrimEnd ('/') + "/" + id);
+		public static long ParseId (Android.Net.Uri contentUri) => long.TryParse (contentUri?.LastPathSegment, out var id) ? id : -1;
 	}
 
 	public class ContentValues : Java.Lang.Object

@@ -503,6 +503,8 @@ namespace Android.Views.InputMethods
 	[Flags]
 	public enum ImeAction { None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6, Previous = 7, ImeMaskAction = 255, ImeFlagNoExtractUi = 268435456, ImeFlagNoFullscreen = 33554432 }
 	[Flags]
+	public enum ImeFlags { NoEnterAction = 1073741824, NoExtractUi = 268435456, NoFullscreen = 33554432, NoPersonalizedLearning = 16777216, NavigateNext = 134217728, NavigatePrevious = 67108864, ForceAscii = -2147483648 }
+	[Flags]
 	public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
 	[Flags]
 	public enum ShowFlags { Implicit = 1, Forced = 2 }

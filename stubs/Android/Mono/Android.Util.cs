@@ -324,21 +324,24 @@ namespace Android.Preferences
 	}
 }
 
-namespace Android.Manifest
+namespace Android
 {
-	public static class Permission
+	public static partial class Manifest
 	{
-		public const string ReadContacts = "android.permission.READ_CONTACTS";
-		public const string WriteContacts = "android.permission.WRITE_CONTACTS";
-		public const string ReadCalendar = "android.permission.READ_CALENDAR";
-		public const string WriteCalendar = "android.permission.WRITE_CALENDAR";
-		public const string RecordAudio = "android.permission.RECORD_AUDIO";
-		public const string Camera = "android.permission.CAMERA";
-		public const string PostNotifications = "android.permission.POST_NOTIFICATIONS";
-		public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
-		public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
-		public const string ReadPhoneState = "android.permission.READ_PHONE_STATE";
-		public const string ReadCallLog = "android.permission.READ_CALL_LOG";
+		public static class Permission
+		{
+			public const string ReadContacts = "android.permission.READ_CONTACTS";
+			public const string WriteContacts = "android.permission.WRITE_CONTACTS";
+			public const string ReadCalendar = "android.permission.READ_CALENDAR";
+			public const string WriteCalendar = "android.permission.WRITE_CALENDAR";
+			public const string RecordAudio = "android.permission.RECORD_AUDIO";
+			public const string Camera = "android.permission.CAMERA";
+			public const string PostNotifications = "android.permission.POST_NOTIFICATIONS";
+			public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
+			public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
+			public const string ReadPhoneState = "android.permission.READ_PHONE_STATE";
+			public const string ReadCallLog = "android.permission.READ_CALL_LOG";
+		}
 	}
 }
 

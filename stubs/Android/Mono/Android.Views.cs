@@ -96,7 +96,7 @@ namespace Android.Views
 		public virtual bool HapticFeedbackEnabled { get; set; }
 		public virtual int ImportantForAccessibility { get; set; }
 		public virtual string TransitionName { get; set; }
-		public virtual Java.Lang.ICharSequence LabelFor { get; set; }
+		public virtual int LabelFor { get; set; }
 		public virtual float GetX () => left + TranslationX;
 		public virtual float GetY () => top + TranslationY;
 		public virtual void SetX (float x) => TranslationX = x - left;
@@ -237,6 +237,11 @@ namespace Android.Views
 		public void SendAccessibilityEvent (Android.Views.Accessibility.EventTypes eventType) { }
 		public void AnnounceForAccessibility (Java.Lang.ICharSequence text) { }
 		public WindowInsets RootWindowInsets => new WindowInsets ();
+		public ActionMode StartActionMode (ActionMode.ICallback callback)
+		{
+			var mode = new ActionMode ();
+			return callback == null || callback.OnCreateActionMode (mode, null) ? mode : null;
+		}
 		public void RequestApplyInsets () { }
 
 		public interface IOnClickListener : IJavaObject { void OnClick (View v); }
@@ -665,6 +670,8 @@ namespace Android.Views
 		IMenuItem SetIcon (int iconRes);
 		IMenuItem SetVisible (bool visible);
 		IMenuItem SetEnabled (bool enabled);
+		IMenuItem SetCheckable (bool checkable);
+		IMenuItem SetChecked (bool isChecked);
 		IMenuItem SetActionView (View view);
 		IMenuItem SetActionView (int resId);
 		IMenuItem SetIconTintList (ColorStateList tint);

@@ -282,14 +282,29 @@ namespace Android.Provider
 		public static class Events
 		{
 			public static readonly Android.Net.Uri ContentUri = Android.Net.Uri.Parse ("content://com.android.calendar/events");
+			public static class InterfaceConsts
+			{
+				public const string Id = "_id", Title = "title", Description = "description", EventLocation = "eventLocation", AllDay = "allDay";
+				public const string CalendarId = "calendar_id", AccountName = "account_name", Dtstart = "dtstart", Dtend = "dtend", Deleted = "deleted";
+			}
 		}
 		public static class Calendars
 		{
 			public static readonly Android.Net.Uri ContentUri = Android.Net.Uri.Parse ("content://com.android.calendar/calendars");
+			public static class InterfaceConsts
+			{
+				public const string Id = "_id", CalendarDisplayName = "calendar_displayName", AccountName = "account_name", AccountType = "account_type";
+				public const string SyncEvents = "sync_events", Visible = "visible", CalendarAccessLevel = "calendar_access_level";
+			}
 		}
 		public static class Instances
 		{
 			public static readonly Android.Net.Uri ContentUri = Android.Net.Uri.Parse ("content://com.android.calendar/instances/when");
+			public static Android.Database.ICursor Query (ContentResolver cr, string [] projection, long begin, long end) => cr.Query (Android.Net.Uri.Parse ("content://com.android.calendar/instances/when/" + begin + "/" + end), projection, null, null, null);
+			public static class InterfaceConsts
+			{
+				public const string Id = "_id", EventId = "event_id", Begin = "begin", End = "end", CalendarId = "calendar_id", Title = "title", AllDay = "allDay";
+			}
 		}
 	}
 

@@ -35,6 +35,7 @@ namespace Android.Widget
 		public FrameLayout (Context context) : base (context) { }
 		public FrameLayout (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		public FrameLayout (Context context, IAttributeSet attrs, int defStyleAttr) : base (context, attrs, defStyleAttr) { }
+		public FrameLayout (Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base (context, attrs, defStyleAttr, defStyleRes) { }
 		protected FrameLayout (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public bool MeasureAllChildren { get; set; }
 		public Drawable Foreground { get; set; }
@@ -55,6 +56,7 @@ namespace Android.Widget
 		public LinearLayout (Context context) : base (context) { }
 		public LinearLayout (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		public LinearLayout (Context context, IAttributeSet attrs, int defStyleAttr) : base (context, attrs, defStyleAttr) { }
+		public LinearLayout (Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base (context, attrs, defStyleAttr, defStyleRes) { }
 		protected LinearLayout (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public Orientation Orientation { get; set; }
 		public float WeightSum { get; set; }
@@ -78,6 +80,7 @@ namespace Android.Widget
 	public class RelativeLayout : ViewGroup
 	{
 		public RelativeLayout (Context context, IAttributeSet attrs, int defStyleAttr) : base (context, attrs, defStyleAttr) { }
+		public RelativeLayout (Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base (context, attrs, defStyleAttr, defStyleRes) { }
 		public RelativeLayout (Context context) : base (context) { }
 		public RelativeLayout (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		protected RelativeLayout (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
@@ -222,7 +225,7 @@ namespace Android.Widget
 		public AutoCompleteTextView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		protected AutoCompleteTextView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
-		public IListAdapter Adapter { get; private set; }
+		public IListAdapter Adapter { get; set; }
 		public void SetAdapter<T> (T adapter) where T : IListAdapter, IFilterable => Adapter = adapter;
 		public int Threshold { get; set; } = 2;
 		public int DropDownHeight { get; set; }

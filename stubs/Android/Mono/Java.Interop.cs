@@ -128,6 +128,11 @@ namespace Java.Interop
 		}
 	}
 
+	public static class JavaObjectExtensions
+	{
+		public static TResult JavaCast<TResult> (this IJavaObject instance) where TResult : class, IJavaObject => instance as TResult;
+	}
+
 	[AttributeUsage (AttributeTargets.Method, AllowMultiple = false)]
 	public sealed class ExportAttribute : Attribute
 	{

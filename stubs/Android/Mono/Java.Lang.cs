@@ -102,6 +102,7 @@ namespace Java.Lang
 		readonly Type type;
 		Class (Type type) { this.type = type; }
 		public static Class FromType (Type type) => new Class (type);
+		internal Type Type => type;
 		public static Class ForName (string className) => new Class (null);
 		public string Name => type?.FullName;
 		public string SimpleName => type?.Name;
