@@ -139,7 +139,7 @@ namespace NorvoNo.App.Crm.Droid
 
         /// <summary>
         /// The order matters here. SetTextStyle runs after SetCustomContent and may add a style on
-        /// top of the custom view. The delete intent reports a swipe-away as Dismiss for this
+        /// top of the custom view. The delete intent reports a swipe-away as MarkRead for this
         /// PresenterId.
         /// </summary>
         private void PresentNow(PushNotification notification)
@@ -153,7 +153,7 @@ namespace NorvoNo.App.Crm.Droid
             SetCustomContent(builder, notification);
             SetTextStyle(builder, notification);
             SetTimeTrigger(builder, notification);
-            builder.SetDeleteIntent(GetNotificationActionIntent(notification.PresenterId, NotificationAction.Dismiss));
+            builder.SetDeleteIntent(GetNotificationActionIntent(notification.PresenterId, NotificationAction.MarkRead));
 
             var notificationManager = (NotificationManager)context.GetSystemService(Context.NotificationService);
             notificationManager.Notify(notification.PresenterId, builder.Build());
@@ -230,11 +230,11 @@ namespace NorvoNo.App.Crm.Droid
                     // Both actions route to AndroidTaskReminderActionReceiver. They differ only in
                     // the action encoded in the deep link URI, so each keeps its own PendingIntent
                     // even though both use request code 0.
-                    builder.AddAction(this.taskReminderSnoozeIconResourceId.Value, ResourceName.SnoozeReminder.ToLocalized(), GetNotificationActionIntent(notification.PresenterId, NotificationAction.Snooze));
-                    builder.AddAction(this.taskReminderDoneIconResourceId.Value, ResourceName.MarkTaskDone.ToLocalized(), GetNotificationActionIntent(notification.PresenterId, NotificationAction.Complete));
+                    builder.AddAction(this.taskReminderSnoozeIconResourceId.Value, ResourceName.SnoozeReminder.ToLocalized(), GetNotificationActionIntent(notification.PresenterId, NotificationAction.SnoozeTaskReminder));
+                    builder.AddAction(this.taskReminderDoneIconResourceId.Value, ResourceName.MarkTaskDone.ToLocalized(), GetNotificationActionIntent(notification.PresenterId, NotificationAction.MarkTaskDone));
                     break;
                 case NotificationStyle.TaskReminderWithoutSnooze:
-                    builder.AddAction(this.taskReminderDoneIconResourceId.Value, ResourceName.MarkTaskDone.ToLocalized(), GetNotificationActionIntent(notification.PresenterId, NotificationAction.Complete));
+                    builder.AddAction(this.taskReminderDoneIconResourceId.Value, ResourceName.MarkTaskDone.ToLocalized(), GetNotificationActionIntent(notification.PresenterId, NotificationAction.MarkTaskDone));
                     break;
             }
         }
@@ -387,7 +387,7 @@ namespace NorvoNo.App.Crm.Droid
                     return GetBitmap(new FullObjectType(ObjectType.Task));
                 case NotificationIcon.Contact:
                     return GetBitmap(new FullObjectType(ObjectType.Contact));
-                case NotificationIcon.Organization:
+                case NotificationIcon.Organisation:
                     return GetBitmap(new FullObjectType(ObjectType.Organisation));
                 case NotificationIcon.Lead:
                     return GetBitmap(new FullObjectType(ObjectType.Lead));

@@ -11,7 +11,8 @@ using NorvoNo.Shared.Droid;
 
 namespace NorvoNo.App.Crm.Droid
 {
-    [Activity]
+    [Activity(Exported = true)]
+    [IntentFilter(new[] { Intent.ActionSend }, Categories = new[] { Intent.CategoryDefault }, DataMimeType = "text/x-vcard")]
     public partial class ShareActivity : AppCompatActivity
     {
         private string dialogTag = nameof(ShareDialogFragment);
@@ -163,6 +164,12 @@ namespace NorvoNo.App.Crm.Droid
         private void ShowAlertMessage(ResourceName title, ResourceName message)
         {
             ShowAlertMessage(title.ToLocalized(), message.ToLocalized());
+        }
+
+        // The share screen has nothing else to show, so closing the message closes it.
+        private void ShowAlertMessage(string title, string message)
+        {
+            Alerts.ShowOkMessage(this, title, message, Finish, false);
         }
 
         private void NavigateToRecord(ObjectType recordType, long recordId)

@@ -57,6 +57,9 @@ namespace CSharpForMarkup {
         public static TBindable Bind<TBindable, TSource, TDest>(this TBindable bindable, BindableProperty targetProperty, string path = bindingContextPath, BindingMode mode = BindingMode.Default, Func<TSource, TDest> convert = null) where TBindable : BindableObject =>
             bindable.Bind(targetProperty, path, mode, convert == null ? null : new FuncConverter<TSource, TDest>(convert));
 
+        public static TBindable Bind<TBindable, TSource, TDest>(this TBindable bindable, BindableProperty targetProperty, string path, Func<TSource, TDest> convert) where TBindable : BindableObject =>
+            bindable.Bind(targetProperty, path, BindingMode.Default, convert);
+
         /// <summary>
         /// For a convert method whose types are not given.
         /// </summary>
@@ -116,6 +119,10 @@ namespace CSharpForMarkup {
             view.GestureRecognizers.Add(new TapGestureRecognizer { Command = command });
             return view;
         }
+
+        public static T Tap<T>(this T view, Action action) where T : View => view.Tap(new Command(action));
+
+        public static T Tap<T>(this T view, Action<object> action) where T : View => view.Tap(new Command(action));
 
         public static T TapGesture<T>(this T view, ICommand command) where T : View => view.Tap(command);
 

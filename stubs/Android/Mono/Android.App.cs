@@ -26,11 +26,8 @@ namespace Android.App
 
 		public override Context ApplicationContext => this;
 		public virtual void OnCreate () { }
-		public virtual void OnTerminate () { }
 		public virtual void OnLowMemory () { }
-		public virtual void OnTrimMemory (TrimMemory level) { }
 		public void RegisterActivityLifecycleCallbacks (IActivityLifecycleCallbacks callback) { lock (lifecycleCallbacks) lifecycleCallbacks.Add (callback); }
-		public void UnregisterActivityLifecycleCallbacks (IActivityLifecycleCallbacks callback) { lock (lifecycleCallbacks) lifecycleCallbacks.Remove (callback); }
 		internal static void Notify (Action<IActivityLifecycleCallbacks> a)
 		{
 			if (!(current is Application app)) return;
@@ -77,40 +74,24 @@ namespace Android.App
 
 		protected virtual void OnCreate (Bundle savedInstanceState) => Application.Notify (c => c.OnActivityCreated (this, savedInstanceState));
 		protected virtual void OnStart () => Application.Notify (c => c.OnActivityStarted (this));
-		protected virtual void OnRestart () { }
 		protected virtual void OnResume () => Application.Notify (c => c.OnActivityResumed (this));
 		protected virtual void OnPostCreate (Bundle savedInstanceState) { }
 		protected virtual void OnPause () => Application.Notify (c => c.OnActivityPaused (this));
 		protected virtual void OnStop () => Application.Notify (c => c.OnActivityStopped (this));
 		protected virtual void OnDestroy () { IsDestroyed = true; Application.Notify (c => c.OnActivityDestroyed (this)); }
 		protected virtual void OnSaveInstanceState (Bundle outState) => Application.Notify (c => c.OnActivitySaveInstanceState (this, outState));
-		protected virtual void OnRestoreInstanceState (Bundle savedInstanceState) { }
 		protected virtual void OnNewIntent (Intent intent) { }
 		protected virtual void OnActivityResult (int requestCode, Result resultCode, Intent data) { }
 		public virtual void OnRequestPermissionsResult (int requestCode, string [] permissions, [GeneratedEnum] Permission [] grantResults) { }
 		public virtual void OnBackPressed () => Finish ();
 		public virtual void OnConfigurationChanged (Android.Content.Res.Configuration newConfig) { }
-		public virtual void OnWindowFocusChanged (bool hasFocus) { }
-		public virtual void OnUserInteraction () { }
-		public virtual bool OnCreateOptionsMenu (IMenu menu) => false;
-		public virtual bool OnOptionsItemSelected (IMenuItem item) => false;
 		public virtual bool DispatchTouchEvent (MotionEvent ev) => false;
 		public virtual bool DispatchKeyEvent (KeyEvent e) => false;
 		public virtual bool OnKeyDown (Keycode keyCode, KeyEvent e) => false;
-		public virtual void Recreate () { }
 
 		/// <summary>Launcher entry points: the OS would call these lifecycle methods.</summary>
-		public void PerformCreate (Bundle savedInstanceState) { OnCreate (savedInstanceState); OnStart (); OnPostCreate (savedInstanceState); }
-		public void PerformResume () => OnResume ();
-		public void PerformPause () => OnPause ();
-		public void PerformStop () => OnStop ();
-		public void PerformDestroy () => OnDestroy ();
-		public void PerformNewIntent (Intent intent) { Intent = intent; OnNewIntent (intent); }
-		public void PerformActivityResult (int requestCode, Result resultCode, Intent data) => OnActivityResult (requestCode, resultCode, data);
 
 		public virtual void Finish () => IsFinishing = true;
-		public void FinishAffinity () => Finish ();
-		public void FinishAndRemoveTask () => Finish ();
 		public void SetResult (Result resultCode) => ResultCode = resultCode;
 		public void SetResult (Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
 		public virtual void SetContentView (int layoutResID) { }
@@ -128,9 +109,6 @@ namespace Android.App
 		public View FindViewById (int id) => Window.FindViewById (id);
 		public bool RequestWindowFeature (WindowFeatures featureId) => true;
 		public void RequestPermissions (string [] permissions, int requestCode) { }
-		public bool ShouldShowRequestPermissionRationale (string permission) => false;
-		public void OverridePendingTransition (int enterAnim, int exitAnim) { }
-		public bool MoveTaskToBack (bool nonRoot) => true;
 	}
 
 	public class ActionBar : Java.Lang.Object { }
@@ -149,11 +127,8 @@ namespace Android.App
 		[return: GeneratedEnum]
 		public virtual StartCommandResult OnStartCommand (Intent intent, [GeneratedEnum] StartCommandFlags flags, int startId) { OnStart (intent, startId); return StartCommandResult.Sticky; }
 		public abstract IBinder OnBind (Intent intent);
-		public virtual bool OnUnbind (Intent intent) => false;
-		public virtual void OnTaskRemoved (Intent rootIntent) { }
 		public void StopSelf () => Stopped = true;
 		public void StopSelf (int startId) => Stopped = true;
-		public bool StopSelfResult (int startId) { Stopped = true; return true; }
 		public void StartForeground (int id, Notification notification) { }
 		public void StartForeground (int id, Notification notification, ForegroundService foregroundServiceType) { }
 		public void StopForeground (bool removeNotification) { }
@@ -198,18 +173,13 @@ namespace Android.App
 		public bool NoHistory { get; set; }
 		public string RoundIcon { get; set; }
 		public ScreenOrientation ScreenOrientation { get; set; }
-		public string TaskAffinity { get; set; }
 		public string Theme { get; set; }
 		public bool ExcludeFromRecents { get; set; }
-		public Android.Views.SoftInput WindowSoftInputMode { get; set; }
-		public bool ResizeableActivity { get; set; }
-		public string ParentActivity { get; set; }
 	}
 
 	[AttributeUsage (AttributeTargets.Class | AttributeTargets.Assembly)]
 	public sealed class ApplicationAttribute : Attribute
 	{
-		public bool AllowBackup { get; set; }
 		public bool Debuggable { get; set; }
 		public bool HardwareAccelerated { get; set; }
 		public string Icon { get; set; }
@@ -217,10 +187,6 @@ namespace Android.App
 		public string Name { get; set; }
 		public string RoundIcon { get; set; }
 		public string Theme { get; set; }
-		public bool LargeHeap { get; set; }
-		public bool UsesCleartextTraffic { get; set; }
-		public bool SupportsRtl { get; set; }
-		public string NetworkSecurityConfig { get; set; }
 	}
 
 	[AttributeUsage (AttributeTargets.Class)]
@@ -233,8 +199,6 @@ namespace Android.App
 		public string Name { get; set; }
 		public string Permission { get; set; }
 		public string Process { get; set; }
-		public bool IsolatedProcess { get; set; }
-		public Android.Content.PM.ForegroundService ForegroundServiceType { get; set; }
 	}
 
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]
@@ -244,15 +208,9 @@ namespace Android.App
 		public string [] Actions { get; }
 		public bool AutoVerify { get; set; }
 		public string [] Categories { get; set; }
-		public string DataHost { get; set; }
 		public string [] DataHosts { get; set; }
-		public string DataMimeType { get; set; }
-		public string DataPath { get; set; }
-		public string DataPathPrefix { get; set; }
 		public string [] DataPathPrefixes { get; set; }
-		public string DataPathPattern { get; set; }
 		public string DataScheme { get; set; }
-		public string [] DataSchemes { get; set; }
 		public string Icon { get; set; }
 		public string Label { get; set; }
 		public int Priority { get; set; }
@@ -281,14 +239,9 @@ namespace Android.App
 	public class AlarmManager : Java.Lang.Object
 	{
 		readonly Dictionary<PendingIntent, System.Threading.Timer> timers = new Dictionary<PendingIntent, System.Threading.Timer> ();
-		public const long IntervalDay = 86400000, IntervalHour = 3600000, IntervalFifteenMinutes = 900000;
 		public bool CanScheduleExactAlarms () => true;
 		public void Set (AlarmType type, long triggerAtMillis, PendingIntent operation) => Schedule (triggerAtMillis, operation);
 		public void SetExact (AlarmType type, long triggerAtMillis, PendingIntent operation) => Schedule (triggerAtMillis, operation);
-		public void SetExactAndAllowWhileIdle (AlarmType type, long triggerAtMillis, PendingIntent operation) => Schedule (triggerAtMillis, operation);
-		public void SetAndAllowWhileIdle (AlarmType type, long triggerAtMillis, PendingIntent operation) => Schedule (triggerAtMillis, operation);
-		public void SetInexactRepeating (AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation) => Schedule (triggerAtMillis, operation);
-		public void SetRepeating (AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation) => Schedule (triggerAtMillis, operation);
 		public void Cancel (PendingIntent operation)
 		{
 			lock (timers) if (operation != null && timers.Remove (operation, out var t)) t.Dispose ();
@@ -316,8 +269,6 @@ namespace Android.App
 		public static PendingIntent GetActivity (Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent (context, requestCode, intent, 0);
 		public static PendingIntent GetActivity (Context context, int requestCode, Intent intent, PendingIntentFlags flags, Bundle options) => new PendingIntent (context, requestCode, intent, 0);
 		public static PendingIntent GetBroadcast (Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent (context, requestCode, intent, 1);
-		public static PendingIntent GetService (Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent (context, requestCode, intent, 2);
-		public static PendingIntent GetForegroundService (Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent (context, requestCode, intent, 2);
 		public void Cancel () { }
 		public void Send ()
 		{
@@ -340,10 +291,6 @@ namespace Android.App
 		public string Name { get; set; }
 		public NotificationImportance Importance { get; set; }
 		public string Description { get; set; }
-		public int LockscreenVisibility { get; set; }
-		public void EnableLights (bool lights) { }
-		public void EnableVibration (bool vibration) { }
-		public void SetShowBadge (bool showBadge) { }
 		public void SetSound (Android.Net.Uri sound, Android.Media.AudioAttributes audioAttributes) { }
 	}
 
@@ -376,9 +323,6 @@ namespace Android.App
 		public void CancelAll () { lock (active) active.Clear (); }
 		public void CreateNotificationChannel (NotificationChannel channel) { lock (channels) channels [channel.Id] = channel; }
 		public void CreateNotificationChannels (IList<NotificationChannel> list) { foreach (var c in list) CreateNotificationChannel (c); }
-		public NotificationChannel GetNotificationChannel (string channelId) { lock (channels) return channels.TryGetValue (channelId, out var c) ? c : null; }
-		public void DeleteNotificationChannel (string channelId) { lock (channels) channels.Remove (channelId); }
-		public bool AreNotificationsEnabled () => true;
 		public NotificationImportance Importance => NotificationImportance.Default;
 	}
 
@@ -405,7 +349,6 @@ namespace Android.App
 		public virtual void Cancel () { CancelEvent?.Invoke (this, EventArgs.Empty); Dismiss (); }
 		public void Hide () => IsShowing = false;
 		public void SetCancelable (bool flag) { }
-		public void SetCanceledOnTouchOutside (bool cancel) { }
 		public void SetTitle (int titleId) { }
 		public virtual void SetTitle (Java.Lang.ICharSequence title) { }
 		public void SetTitle (string title) { }
@@ -458,7 +401,6 @@ namespace Android.App
 		}
 		public Android.Widget.DatePicker DatePicker { get; }
 		public event EventHandler<DateSetEventArgs> DateSet;
-		public void UpdateDate (int year, int month, int dayOfMonth) { DatePicker.Year = year; DatePicker.Month = month; DatePicker.DayOfMonth = dayOfMonth; }
 		public class DateSetEventArgs : EventArgs
 		{
 			public DateSetEventArgs (int year, int monthOfYear, int dayOfMonth) { Year = year; MonthOfYear = monthOfYear; DayOfMonth = dayOfMonth; }
@@ -474,7 +416,6 @@ namespace Android.App
 		public TimePickerDialog (Context context, int theme, EventHandler<TimeSetEventArgs> callBack, int hourOfDay, int minute, bool is24HourView) : this (context, callBack, hourOfDay, minute, is24HourView) { }
 		public TimePickerDialog (Context context, EventHandler<TimeSetEventArgs> callBack, int hourOfDay, int minute, bool is24HourView) : base (context) { TimeSet += callBack; }
 		public event EventHandler<TimeSetEventArgs> TimeSet;
-		public void UpdateTime (int hourOfDay, int minuteOfHour) { }
 		public class TimeSetEventArgs : EventArgs
 		{
 			public TimeSetEventArgs (int hourOfDay, int minute) { HourOfDay = hourOfDay; Minute = minute; }
@@ -497,9 +438,6 @@ namespace Android.App.Job
 			readonly JobInfo info = new JobInfo ();
 			public Builder (int jobId, ComponentName jobService) { info.Id = jobId; info.Service = jobService; }
 			public Builder SetOverrideDeadline (long maxExecutionDelayMillis) => this;
-			public Builder SetMinimumLatency (long minLatencyMillis) => this;
-			public Builder SetRequiredNetworkType (NetworkType networkType) => this;
-			public Builder SetPersisted (bool isPersisted) => this;
 			public JobInfo Build () => info;
 		}
 	}

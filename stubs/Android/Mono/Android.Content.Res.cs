@@ -120,9 +120,6 @@ namespace Android.Content.Res
 			}
 		}
 
-		public string GetResourceName (int resid) { Load (); return byId.TryGetValue (resid, out var k) ? Android.App.Application.StandInPackageName + ":" + k.type + "/" + k.name : throw new NotFoundException (); }
-		public string GetResourceEntryName (int resid) { Load (); return byId.TryGetValue (resid, out var k) ? k.name : throw new NotFoundException (); }
-		public string GetResourceTypeName (int resid) { Load (); return byId.TryGetValue (resid, out var k) ? k.type : throw new NotFoundException (); }
 
 		public string GetString (int id) => Value (id, "string");
 		public string GetString (int id, params Java.Lang.Object [] formatArgs) => Java.Lang.JavaFormat.Format (GetString (id), formatArgs);
@@ -142,7 +139,6 @@ namespace Android.Content.Res
 		public ColorStateList GetColorStateList (int id) => ColorStateList.ValueOf (new Color (GetColor (id)));
 		public Drawable GetDrawable (int id) => new Drawable ();
 		public Drawable GetDrawable (int id, Theme theme) => new Drawable ();
-		public System.IO.Stream OpenRawResource (int id) => Stream.Null;
 		public Theme NewTheme () => new Theme ();
 
 		float ParseDimension (string v)
@@ -166,7 +162,6 @@ namespace Android.Content.Res
 			public bool ResolveAttribute (int resid, TypedValue outValue, bool resolveRefs) => false;
 			public TypedArray ObtainStyledAttributes (int [] attrs) => new TypedArray ();
 			public TypedArray ObtainStyledAttributes (int resid, int [] attrs) => new TypedArray ();
-			public void ApplyStyle (int resId, bool force) { }
 		}
 	}
 
@@ -183,9 +178,6 @@ namespace Android.Content.Res
 		public UiMode UiMode = UiMode.NightNo | UiMode.TypeNormal;
 		public float FontScale = 1;
 		public int DensityDpi = 160;
-		public int ScreenWidthDp = 411;
-		public int ScreenHeightDp = 823;
-		public int SmallestScreenWidthDp = 411;
 		public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;
 		public LocaleList Locales => new LocaleList (Locale);
 	}
@@ -204,13 +196,11 @@ namespace Android.Content.Res
 		public ColorStateList (int [] [] states, int [] colors) { DefaultColor = colors?.Length > 0 ? colors [colors.Length - 1] : 0; }
 		public int DefaultColor { get; }
 		public static ColorStateList ValueOf (Color color) => new ColorStateList (new [] { new int [0] }, new [] { color.ToArgb () });
-		public int GetColorForState (int [] stateSet, Color defaultColor) => DefaultColor;
 	}
 
 	public sealed class TypedArray : Java.Lang.Object
 	{
 		public int Length () => 0;
-		public int IndexCount => 0;
 		public bool GetBoolean (int index, bool defValue) => defValue;
 		public int GetColor (int index, int defValue) => defValue;
 		public float GetDimension (int index, float defValue) => defValue;
@@ -261,8 +251,6 @@ namespace Android.Content.PM
 	public class ApplicationInfo : PackageItemInfo
 	{
 		public ApplicationInfo () { PackageName = Android.App.Application.StandInPackageName; }
-		public string DataDir => Android.OS.Environment.DeviceDataRoot;
-		public int TargetSdkVersion = 33;
 		public bool Enabled = true;
 		public ApplicationInfoFlags Flags;
 	}
@@ -277,16 +265,12 @@ namespace Android.Content.PM
 		public int VersionCode;
 		public long LongVersionCode => VersionCode;
 		public ApplicationInfo ApplicationInfo = new ApplicationInfo ();
-		public long FirstInstallTime;
-		public long LastUpdateTime;
 	}
 
 	/// <summary>Only the app itself is installed on the stand-in device; its version comes from the entry assembly.</summary>
 	public class PackageManager : Java.Lang.Object
 	{
 		internal static readonly PackageManager Shared = new PackageManager ();
-		public const string FeatureCamera = "android.hardware.camera";
-		public const string FeatureTelephony = "android.hardware.telephony";
 		public PackageInfo GetPackageInfo (string packageName, PackageInfoFlags flags) => GetPackageInfo (packageName, (int) flags);
 		public PackageInfo GetPackageInfo (string packageName, int flags)
 		{
@@ -296,12 +280,8 @@ namespace Android.Content.PM
 			return new PackageInfo { PackageName = packageName, VersionName = v.ToString (v.Build >= 0 ? 3 : 2), VersionCode = v.Major * 10000 + v.Minor * 100 + Math.Max (0, v.Build) };
 		}
 		public ApplicationInfo GetApplicationInfo (string packageName, PackageInfoFlags flags) => new ApplicationInfo ();
-		public IList<ResolveInfo> QueryIntentActivities (Intent intent, PackageInfoFlags flags) => new List<ResolveInfo> ();
 		public ResolveInfo ResolveActivity (Intent intent, PackageInfoFlags flags) => null;
-		public bool HasSystemFeature (string name) => false;
 		public string GetInstallerPackageName (string packageName) => null;
-		public Intent GetLaunchIntentForPackage (string packageName) => packageName == Android.App.Application.StandInPackageName ? new Intent (Intent.ActionMain) : null;
-		public void SetComponentEnabledSetting (ComponentName componentName, ComponentEnabledState newState, ComponentEnableOption flags) { }
 		public class NameNotFoundException : Android.Util.AndroidException
 		{
 			public NameNotFoundException () { }

@@ -26,11 +26,7 @@ namespace Android.Content
 		public const string PowerService = "power";
 		public const string UiModeService = "uimode";
 		public const string WindowService = "window";
-		public const string ConnectivityService = "connectivity";
 		public const string JobSchedulerService = "jobscheduler";
-		public const string AudioService = "audio";
-		public const string VibratorService = "vibrator";
-		public const string TelephonyService = "phone";
 
 		static readonly Dictionary<string, Java.Lang.Object> services = new Dictionary<string, Java.Lang.Object> ();
 
@@ -50,8 +46,6 @@ namespace Android.Content
 		public virtual Java.IO.File CacheDir => new Java.IO.File (Android.OS.Environment.Dir ("cache"));
 		public virtual Java.IO.File ExternalCacheDir => new Java.IO.File (Android.OS.Environment.Dir ("external", "cache"));
 		public virtual Java.IO.File GetExternalFilesDir (string type) => new Java.IO.File (Android.OS.Environment.Dir ("external", "files", type ?? ""));
-		public virtual Java.IO.File GetDir (string name, FileCreationMode mode) => new Java.IO.File (Android.OS.Environment.Dir ("app_" + name));
-		public virtual Java.IO.File GetDatabasePath (string name) => new Java.IO.File (Path.Combine (Android.OS.Environment.Dir ("databases"), name));
 		public virtual ApplicationInfo ApplicationInfo => new ApplicationInfo ();
 
 		public virtual Java.Lang.Object GetSystemService (string name)
@@ -106,17 +100,12 @@ namespace Android.Content
 		public virtual void StartActivity (Type type) => Raise (this, new Intent (this, type));
 		public virtual ComponentName StartService (Intent service) { Raise (this, service); return service?.Component; }
 		public virtual ComponentName StartForegroundService (Intent service) { Raise (this, service); return service?.Component; }
-		public virtual bool StopService (Intent service) => true;
 		public virtual bool BindService (Intent service, IServiceConnection conn, Bind flags) { Raise (this, service); return false; }
 		public virtual void UnbindService (IServiceConnection conn) { }
 		public virtual void SendBroadcast (Intent intent) => BroadcastReceiver.Dispatch (this, intent);
 		public virtual Intent RegisterReceiver (BroadcastReceiver receiver, IntentFilter filter) { BroadcastReceiver.Register (receiver, filter); return null; }
 		public virtual Intent RegisterReceiver (BroadcastReceiver receiver, IntentFilter filter, ActivityFlags flags) => RegisterReceiver (receiver, filter);
-		public virtual void UnregisterReceiver (BroadcastReceiver receiver) => BroadcastReceiver.Unregister (receiver);
 		public virtual Permission CheckSelfPermission (string permission) => Permission.Granted;
-		public virtual Permission CheckCallingOrSelfPermission (string permission) => Permission.Granted;
-		public virtual Stream OpenFileInput (string name) => File.OpenRead (Path.Combine (FilesDir.AbsolutePath, name));
-		public virtual Stream OpenFileOutput (string name, FileCreationMode mode) => File.Create (Path.Combine (FilesDir.AbsolutePath, name));
 	}
 
 	public enum FileCreationMode { Private = 0, Append = 32768, WorldReadable = 1, WorldWriteable = 2, MultiProcess = 4 }
@@ -136,7 +125,6 @@ namespace Android.Content
 		public ContextWrapper (Context @base) { baseContext = @base; }
 		protected ContextWrapper (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public override Context BaseContext => baseContext;
-		protected virtual void AttachBaseContext (Context @base) { baseContext = @base; }
 	}
 
 	public interface ISharedPreferences : IJavaObject
@@ -287,9 +275,7 @@ namespace Android.Content
 		public ComponentName (Context pkg, Java.Lang.Class cls) { PackageName = pkg?.PackageName; ClassName = cls?.Name; }
 		public string PackageName { get; }
 		public string ClassName { get; }
-		public string ShortClassName => ClassName;
 		public Type Type { get; }
-		public string FlattenToString () => PackageName + "/" + ClassName;
 	}
 
 	public class Intent : Java.Lang.Object, IParcelable
@@ -297,36 +283,16 @@ namespace Android.Content
 		public const string ActionMain = "android.intent.action.MAIN";
 		public const string ActionView = "android.intent.action.VIEW";
 		public const string ActionSend = "android.intent.action.SEND";
-		public const string ActionSendMultiple = "android.intent.action.SEND_MULTIPLE";
-		public const string ActionSendto = "android.intent.action.SENDTO";
 		public const string ActionDial = "android.intent.action.DIAL";
-		public const string ActionCall = "android.intent.action.CALL";
-		public const string ActionEdit = "android.intent.action.EDIT";
 		public const string ActionInsert = "android.intent.action.INSERT";
-		public const string ActionPick = "android.intent.action.PICK";
-		public const string ActionGetContent = "android.intent.action.GET_CONTENT";
-		public const string ActionOpenDocument = "android.intent.action.OPEN_DOCUMENT";
-		public const string ActionChooser = "android.intent.action.CHOOSER";
-		public const string ActionBootCompleted = "android.intent.action.BOOT_COMPLETED";
 		public const string ActionLocaleChanged = "android.intent.action.LOCALE_CHANGED";
 		public const string ActionTimezoneChanged = "android.intent.action.TIMEZONE_CHANGED";
-		public const string ActionTimeChanged = "android.intent.action.TIME_SET";
-		public const string ActionScreenOn = "android.intent.action.SCREEN_ON";
-		public const string ActionScreenOff = "android.intent.action.SCREEN_OFF";
 		public const string CategoryDefault = "android.intent.category.DEFAULT";
 		public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
-		public const string CategoryLauncher = "android.intent.category.LAUNCHER";
-		public const string CategoryOpenable = "android.intent.category.OPENABLE";
 		public const string ExtraEmail = "android.intent.extra.EMAIL";
-		public const string ExtraCc = "android.intent.extra.CC";
 		public const string ExtraBcc = "android.intent.extra.BCC";
 		public const string ExtraSubject = "android.intent.extra.SUBJECT";
-		public const string ExtraText = "android.intent.extra.TEXT";
-		public const string ExtraHtmlText = "android.intent.extra.HTML_TEXT";
 		public const string ExtraStream = "android.intent.extra.STREAM";
-		public const string ExtraTitle = "android.intent.extra.TITLE";
-		public const string ExtraAllowMultiple = "android.intent.extra.ALLOW_MULTIPLE";
-		public const string ExtraMimeTypes = "android.intent.extra.MIME_TYPES";
 
 		readonly Bundle extras = new Bundle ();
 		readonly List<string> categories = new List<string> ();
@@ -362,14 +328,8 @@ namespace Android.Content
 		public Intent SetFlags (ActivityFlags flags) { Flags = flags; return this; }
 		public Intent AddFlags (ActivityFlags flags) { Flags |= flags; return this; }
 		public Intent AddCategory (string category) { categories.Add (category); return this; }
-		public Intent SetPackage (string packageName) { Package = packageName; return this; }
-		public Intent SetComponent (ComponentName component) { Component = component; return this; }
-		public Intent SetClass (Context packageContext, Type type) { Component = new ComponentName (packageContext, type); return this; }
 		public string ToUri (IntentUriType flags) => "intent:" + DataString + "#Intent;action=" + Action + ";end";
 
-		public bool HasExtra (string name) => extras.ContainsKey (name);
-		public Intent RemoveExtra (string name) { extras.Remove (name); return this; }
-		public Intent PutExtras (Bundle b) { extras.PutAll (b); return this; }
 		public Intent PutExtra (string name, string value) { extras.PutString (name, value); return this; }
 		public Intent PutExtra (string name, int value) { extras.PutInt (name, value); return this; }
 		public Intent PutExtra (string name, long value) { extras.PutLong (name, value); return this; }
@@ -379,15 +339,9 @@ namespace Android.Content
 		public Intent PutExtra (string name, IParcelable value) { extras.PutParcelable (name, value); return this; }
 		public Intent PutExtra (string name, Bundle value) { extras.PutBundle (name, value); return this; }
 		public Intent PutExtra (string name, Java.Lang.ICharSequence value) { extras.PutString (name, value?.ToString ()); return this; }
-		public Intent PutParcelableArrayListExtra (string name, IList<IParcelable> value) { extras.values [name] = value; return this; }
 		public string GetStringExtra (string name) => extras.GetString (name);
 		public int GetIntExtra (string name, int defaultValue) => extras.GetInt (name, defaultValue);
-		public long GetLongExtra (string name, long defaultValue) => extras.GetLong (name, defaultValue);
-		public bool GetBooleanExtra (string name, bool defaultValue) => extras.GetBoolean (name, defaultValue);
-		public string [] GetStringArrayExtra (string name) => extras.GetStringArray (name);
-		public Bundle GetBundleExtra (string name) => extras.GetBundle (name);
 		public Java.Lang.Object GetParcelableExtra (string name) => extras.GetParcelable (name);
-		public Java.Lang.ICharSequence GetCharSequenceExtra (string name) => extras.GetString (name) is string s ? new Java.Lang.String (s) : null;
 
 		public static Intent CreateChooser (Intent target, string title) => target;
 		public static Intent CreateChooser (Intent target, Java.Lang.ICharSequence title) => target;
@@ -414,9 +368,7 @@ namespace Android.Content
 		public IntentFilter (string action) { actions.Add (action); }
 		public void AddAction (string action) => actions.Add (action);
 		public void AddCategory (string category) { }
-		public void AddDataScheme (string scheme) { }
 		public bool HasAction (string action) => actions.Contains (action);
-		public int CountActions () => actions.Count;
 	}
 
 	public abstract class BroadcastReceiver : Java.Lang.Object
@@ -425,8 +377,6 @@ namespace Android.Content
 		protected BroadcastReceiver () { }
 		protected BroadcastReceiver (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public abstract void OnReceive (Context context, Intent intent);
-		public PendingResult GoAsync () => new PendingResult ();
-		public bool IsOrderedBroadcast => false;
 		public sealed class PendingResult : Java.Lang.Object { public void Finish () { } }
 
 		internal static void Register (BroadcastReceiver r, IntentFilter f) { lock (registered) registered.Add ((r, f)); }
@@ -482,10 +432,8 @@ namespace Android.Content
 		public string Label { get; }
 		public int ItemCount => items.Count;
 		public Item GetItemAt (int index) => items [index];
-		public void AddItem (Item item) => items.Add (item);
 		public static ClipData NewPlainText (string label, string text) => new ClipData (label, new Item (text));
 		public static ClipData NewPlainText (Java.Lang.ICharSequence label, Java.Lang.ICharSequence text) => NewPlainText (label?.ToString (), text?.ToString ());
-		public static ClipData NewRawUri (string label, Android.Net.Uri uri) => new ClipData (label, new Item (uri));
 		public class Item : Java.Lang.Object
 		{
 			public Item (string text) { Text = text; }
@@ -507,7 +455,6 @@ namespace Android.Content
 	public static class ContentUris
 	{
 		public static Android.Net.Uri WithAppendedId (Android.Net.Uri contentUri, long id) => Android.Net.Uri.Parse (contentUri.ToString ().TrimEnd ('/') + "/" + id);
-		public static long ParseId (Android.Net.Uri contentUri) => long.TryParse (contentUri?.LastPathSegment, out var id) ? id : -1;
 	}
 
 	public class ContentValues : Java.Lang.Object
@@ -519,9 +466,7 @@ namespace Android.Content
 		public void Put (string key, bool value) => values [key] = value;
 		public void Put (string key, double value) => values [key] = value;
 		public void Put (string key, byte [] value) => values [key] = value;
-		public void PutNull (string key) => values [key] = null;
 		public bool ContainsKey (string key) => values.ContainsKey (key);
-		public string GetAsString (string key) => values.TryGetValue (key, out var v) ? v?.ToString () : null;
 		public ICollection<string> KeySet () => values.Keys;
 		public int Size () => values.Count;
 	}
@@ -530,10 +475,6 @@ namespace Android.Content
 	public class ContentResolver : Java.Lang.Object
 	{
 		internal static readonly ContentResolver Shared = new ContentResolver ();
-		public const string SchemeContent = "content";
-		public const string SchemeFile = "file";
-		public const string SyncExtrasManual = "force";
-		public const string SyncExtrasExpedited = "expedited";
 		public Android.Database.ICursor Query (Android.Net.Uri uri, string [] projection, string selection, string [] selectionArgs, string sortOrder) => new Android.Database.EmptyCursor (projection);
 		public Android.Net.Uri Insert (Android.Net.Uri url, ContentValues values) => null;
 		public int Update (Android.Net.Uri uri, ContentValues values, string where, string [] selectionArgs) => 0;
@@ -541,13 +482,6 @@ namespace Android.Content
 		public Stream OpenInputStream (Android.Net.Uri uri) => uri?.Scheme == "file" || uri?.Scheme == null ? File.OpenRead (uri.Path) : null;
 		public Stream OpenOutputStream (Android.Net.Uri uri) => uri?.Scheme == "file" || uri?.Scheme == null ? File.Create (uri.Path) : null;
 		public string GetType (Android.Net.Uri uri) => null;
-		public ContentProviderClient AcquireContentProviderClient (string name) => new ContentProviderClient ();
-		public void TakePersistableUriPermission (Android.Net.Uri uri, ActivityFlags modeFlags) { }
-		public void NotifyChange (Android.Net.Uri uri, Android.Database.ContentObserver observer) { }
-		public static void SetSyncAutomatically (Android.Accounts.Account account, string authority, bool sync) { }
-		public static void SetIsSyncable (Android.Accounts.Account account, string authority, int syncable) { }
-		public static void AddPeriodicSync (Android.Accounts.Account account, string authority, Bundle extras, long pollFrequency) { }
-		public static void RequestSync (Android.Accounts.Account account, string authority, Bundle extras) { }
 	}
 
 	public class ContentProviderClient : Java.Lang.Object
@@ -581,19 +515,10 @@ namespace Android.Content
 
 	public class SyncResult : Java.Lang.Object
 	{
-		public SyncStats Stats { get; } = new SyncStats ();
-		public bool TooManyDeletions;
-		public bool TooManyRetries;
-		public bool DatabaseError;
-		public bool FullSyncRequested;
-		public bool PartialSyncUnavailable;
-		public bool MoreRecordsToGet;
-		public long DelayUntil;
 	}
 
 	public class SyncStats : Java.Lang.Object
 	{
-		public long NumAuthExceptions, NumIoExceptions, NumParseExceptions, NumConflictDetectedExceptions, NumInserts, NumUpdates, NumDeletes, NumEntries, NumSkippedEntries;
 	}
 
 	[AttributeUsage (AttributeTargets.Class)]
@@ -617,7 +542,6 @@ namespace Android.Content
 		public bool Enabled { get; set; }
 		public bool Exported { get; set; }
 		public bool Syncable { get; set; }
-		public bool GrantUriPermissions { get; set; }
 		public string Label { get; set; }
 		public string Name { get; set; }
 		public string Permission { get; set; }

@@ -29,15 +29,10 @@ namespace Android.Graphics
 			if (s.Length == 6) v |= 0xff000000;
 			return new Color ((int) v);
 		}
-		public static int GetAlphaComponent (int color) => (color >> 24) & 255;
-		public static int GetRedComponent (int color) => (color >> 16) & 255;
-		public static int GetGreenComponent (int color) => (color >> 8) & 255;
-		public static int GetBlueComponent (int color) => color & 255;
 		public static Color Transparent => new Color (0);
 		public static Color Black => new Color (unchecked ((int) 0xff000000));
 		public static Color White => new Color (unchecked ((int) 0xffffffff));
 		public static Color Gray => new Color (unchecked ((int) 0xff888888));
-		public static Color DarkGray => new Color (unchecked ((int) 0xff444444));
 		public static Color LightGray => new Color (unchecked ((int) 0xffcccccc));
 		public static Color Red => new Color (unchecked ((int) 0xffff0000));
 		public static Color Green => new Color (unchecked ((int) 0xff00ff00));
@@ -81,7 +76,6 @@ namespace Android.Graphics
 		public void Set (int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
 		public bool Contains (int x, int y) => x >= Left && x < Right && y >= Top && y < Bottom;
 		public void Offset (int dx, int dy) { Left += dx; Right += dx; Top += dy; Bottom += dy; }
-		public void Inset (int dx, int dy) { Left += dx; Right -= dx; Top += dy; Bottom -= dy; }
 	}
 
 	public class RectF : Java.Lang.Object
@@ -114,11 +108,6 @@ namespace Android.Graphics
 	{
 		public bool PostRotate (float degrees) => true;
 		public bool PostRotate (float degrees, float px, float py) => true;
-		public bool PostScale (float sx, float sy) => true;
-		public bool PostTranslate (float dx, float dy) => true;
-		public bool PreScale (float sx, float sy) => true;
-		public void SetRotate (float degrees) { }
-		public void SetScale (float sx, float sy) { }
 		public void Reset () { }
 	}
 
@@ -130,8 +119,6 @@ namespace Android.Graphics
 		public void AddRect (RectF rect, Direction dir) { }
 		public void AddRoundRect (RectF rect, float rx, float ry, Direction dir) { }
 		public void AddRoundRect (RectF rect, float [] radii, Direction dir) { }
-		public void MoveTo (float x, float y) { }
-		public void LineTo (float x, float y) { }
 		public void Close () { }
 		public void Reset () { }
 	}
@@ -154,19 +141,11 @@ namespace Android.Graphics
 	public class Typeface : Java.Lang.Object
 	{
 		public static readonly Typeface Default = new Typeface (TypefaceStyle.Normal);
-		public static readonly Typeface DefaultBold = new Typeface (TypefaceStyle.Bold);
-		public static readonly Typeface SansSerif = new Typeface (TypefaceStyle.Normal);
-		public static readonly Typeface Serif = new Typeface (TypefaceStyle.Normal);
-		public static readonly Typeface Monospace = new Typeface (TypefaceStyle.Normal);
 		Typeface (TypefaceStyle style) { Style = style; }
 		public TypefaceStyle Style { get; }
-		public bool IsBold => (Style & TypefaceStyle.Bold) != 0;
-		public bool IsItalic => (Style & TypefaceStyle.Italic) != 0;
 		public static Typeface Create (Typeface family, TypefaceStyle style) => new Typeface (style);
 		public static Typeface Create (string familyName, TypefaceStyle style) => new Typeface (style);
 		public static Typeface CreateFromAsset (AssetManager mgr, string path) => new Typeface (TypefaceStyle.Normal);
-		public static Typeface CreateFromFile (string path) => new Typeface (TypefaceStyle.Normal);
-		public static Typeface DefaultFromStyle (TypefaceStyle style) => new Typeface (style);
 	}
 
 	public class Paint : Java.Lang.Object
@@ -185,20 +164,14 @@ namespace Android.Graphics
 		public float TextSkewX { get; set; }
 		public Typeface Typeface { get; set; }
 		public PaintFlags Flags { get; set; }
-		public Style GetStyle () => style;
 		Style style = Style.Fill;
 		public void SetStyle (Style s) => style = s;
 		public Typeface SetTypeface (Typeface typeface) { Typeface = typeface; return typeface; }
 		public ColorFilter SetColorFilter (ColorFilter filter) => filter;
 		public Xfermode SetXfermode (Xfermode xfermode) => xfermode;
-		public Shader SetShader (Shader shader) => shader;
-		public void SetARGB (int a, int r, int g, int b) => Color = Color.Argb (a, r, g, b);
 		public float MeasureText (string text) => (text?.Length ?? 0) * TextSize * 0.5f;
 		public float MeasureText (string text, int start, int end) => (end - start) * TextSize * 0.5f;
 		public float MeasureText (char [] text, int index, int count) => count * TextSize * 0.5f;
-		public void GetTextBounds (string text, int start, int end, Rect bounds) => bounds.Set (0, 0, (int) MeasureText (text, start, end), (int) TextSize);
-		public float Ascent () => -TextSize * 0.8f;
-		public float Descent () => TextSize * 0.2f;
 		public sealed class Style : Java.Lang.Object
 		{
 			public static readonly Style Fill = new Style (), Stroke = new Style (), FillAndStroke = new Style ();
@@ -215,14 +188,10 @@ namespace Android.Graphics
 		public int Width { get; }
 		public int Height { get; }
 		public int ByteCount => Width * Height * 4;
-		public int AllocationByteCount => ByteCount;
 		public bool IsRecycled { get; private set; }
-		public bool HasAlpha => true;
 		public Config GetConfig () => config;
 		public void Recycle () => IsRecycled = true;
 		public void EraseColor (int c) { }
-		public void SetPixel (int x, int y, int color) { }
-		public int GetPixel (int x, int y) => 0;
 		public bool Compress (CompressFormat format, int quality, Stream stream) => false;
 		public Bitmap Copy (Config config, bool isMutable) => new Bitmap (Width, Height, config);
 		public static Bitmap CreateBitmap (int width, int height, Config config) => new Bitmap (width, height, config);
@@ -248,13 +217,8 @@ namespace Android.Graphics
 			public bool InJustDecodeBounds;
 			public int InSampleSize;
 			public bool InPurgeable;
-			public bool InInputShareable;
-			public bool InMutable;
-			public bool InScaled;
-			public Bitmap.Config InPreferredConfig;
 			public int OutWidth;
 			public int OutHeight;
-			public string OutMimeType;
 		}
 		public static Bitmap DecodeFile (string pathName) => DecodeFile (pathName, null);
 		public static Bitmap DecodeFile (string pathName, Options opts) { try { using var s = File.OpenRead (pathName); return DecodeStream (s, null, opts); } catch (IOException) { return null; } }
@@ -302,7 +266,6 @@ namespace Android.Graphics
 		public Matrix Matrix { get; set; } = new Matrix ();
 		public int Save () => 1;
 		public void Restore () { }
-		public void RestoreToCount (int saveCount) { }
 		public bool ClipPath (Path path) => true;
 		public bool ClipRect (Rect rect) => true;
 		public bool ClipRect (RectF rect) => true;
@@ -324,9 +287,6 @@ namespace Android.Graphics
 		public void DrawRect (float left, float top, float right, float bottom, Paint paint) { }
 		public void DrawRect (Rect r, Paint paint) { }
 		public void DrawRect (RectF r, Paint paint) { }
-		public void DrawRoundRect (RectF rect, float rx, float ry, Paint paint) { }
-		public void DrawText (string text, float x, float y, Paint paint) { }
-		public void DrawOval (RectF oval, Paint paint) { }
 	}
 }
 
@@ -344,17 +304,11 @@ namespace Android.Graphics.Drawables
 		public virtual void SetBounds (int left, int top, int right, int bottom) => Bounds = new Rect (left, top, right, bottom);
 		public virtual void SetColorFilter (ColorFilter colorFilter) => ColorFilter = colorFilter;
 		public void SetColorFilter (Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter (color, mode);
-		public virtual void SetTint (int tintColor) { }
-		public virtual void SetTintList (ColorStateList tint) { }
 		public virtual void Draw (Canvas canvas) { }
-		public Drawable Mutate () => this;
-		public void InvalidateSelf () { }
-		public ConstantState GetConstantState () => new ConstantState (this);
 		public class ConstantState : Java.Lang.Object
 		{
 			readonly Drawable d;
 			internal ConstantState (Drawable d) { this.d = d; }
-			public Drawable NewDrawable () => d;
 		}
 	}
 
@@ -383,8 +337,6 @@ namespace Android.Graphics.Drawables
 		public void SetColor (int argb) { }
 		public void SetColor (ColorStateList colorStateList) { }
 		public void SetShape (ShapeType shape) { }
-		public void SetCornerRadius (float radius) { }
-		public void SetCornerRadii (float [] radii) { }
 		public void SetStroke (int width, Color color) { }
 		public void SetStroke (int width, ColorStateList colorStateList) { }
 		public enum Orientation { TopBottom, TrBl, RightLeft, BrTl, BottomTop, BlTr, LeftRight, TlBr }
@@ -397,7 +349,6 @@ namespace Android.Graphics.Drawables
 
 	public class StateListDrawable : Drawable
 	{
-		public void AddState (int [] stateSet, Drawable drawable) { }
 	}
 
 	public class RippleDrawable : LayerDrawable

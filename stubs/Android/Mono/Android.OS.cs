@@ -71,7 +71,6 @@ namespace Android.OS
 		public bool PostAtFrontOfQueue (IRunnable r) { looper.PostAtFront (r.Run); return true; }
 		public bool PostDelayed (Action action, long delayMillis) { looper.PostDelayed (action, delayMillis); return true; }
 		public bool PostDelayed (IRunnable r, long delayMillis) { looper.PostDelayed (r.Run, delayMillis); return true; }
-		public void RemoveCallbacksAndMessages (Java.Lang.Object token) { }
 	}
 
 	public interface IParcelable : IJavaObject { }
@@ -123,8 +122,6 @@ namespace Android.OS
 	public static class Build
 	{
 		public static string Model => "NorvoNo stand-in";
-		public static string Manufacturer => "NorvoNo";
-		public static string Brand => "NorvoNo";
 		public static string Device => "standin";
 		public static string Product => "standin";
 		public static string Display => "standin";
@@ -157,19 +154,12 @@ namespace Android.OS
 			return p;
 		}
 		public static string DirectoryDownloads => "Download";
-		public static string DirectoryDocuments => "Documents";
-		public static string DirectoryPictures => "Pictures";
-		public static string ExternalStorageState => "mounted";
-		public static string MediaMounted => "mounted";
-		public static Java.IO.File ExternalStorageDirectory => new Java.IO.File (Dir ("external"));
-		public static Java.IO.File DataDirectory => new Java.IO.File (DeviceDataRoot);
 		public static Java.IO.File GetExternalStoragePublicDirectory (string type) => new Java.IO.File (Dir ("external", type ?? ""));
 	}
 
 	public sealed class PowerManager : Java.Lang.Object
 	{
 		public WakeLock NewWakeLock (WakeLockFlags levelAndFlags, string tag) => new WakeLock ();
-		public bool IsInteractive => true;
 		public sealed class WakeLock : Java.Lang.Object
 		{
 			public bool IsHeld { get; private set; }
