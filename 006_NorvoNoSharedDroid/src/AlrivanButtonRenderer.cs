@@ -4,6 +4,8 @@ using Android.Util;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.Button), typeof(NorvoNo.Shared.Droid.AlrivanButtonRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

@@ -5,6 +5,8 @@ using NorvoNo.Shared.Droid;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.CheckBox), typeof(NorvoNo.Shared.Droid.AlrivanCheckBoxRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

@@ -9,6 +9,8 @@ using AApp = Android.App;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.ContentPage), typeof(NorvoNo.Shared.Droid.AlrivanContentPageRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

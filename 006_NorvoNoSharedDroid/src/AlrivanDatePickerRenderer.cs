@@ -8,6 +8,8 @@ using AndroidX.AppCompat.App;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.DatePicker), typeof(NorvoNo.Shared.Droid.AlrivanDatePickerRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     public class AlrivanDatePickerRenderer : DatePickerRenderer

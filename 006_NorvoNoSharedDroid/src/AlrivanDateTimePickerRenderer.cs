@@ -9,6 +9,8 @@ using AndroidX.AppCompat.App;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.AlrivanDateTimePicker), typeof(NorvoNo.Shared.Droid.AlrivanDateTimePickerRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

@@ -2,6 +2,8 @@ using Android.Content;
 using AndroidX.AppCompat.View;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.Editor), typeof(NorvoNo.Shared.Droid.AlrivanEditorRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

@@ -3,6 +3,8 @@ using Android.Content;
 using NorvoNo.Shared.Droid;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.Entry), typeof(NorvoNo.Shared.Droid.AlrivanEntryRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     public class AlrivanEntryRenderer : EntryRenderer

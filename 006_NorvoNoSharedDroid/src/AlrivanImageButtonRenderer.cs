@@ -2,6 +2,8 @@ using System.ComponentModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.ImageButton), typeof(NorvoNo.Shared.Droid.AlrivanImageButtonRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
 	public class AlrivanImageButtonRenderer : ImageButtonRenderer

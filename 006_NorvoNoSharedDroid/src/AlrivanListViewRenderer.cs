@@ -18,6 +18,8 @@ using Xamarin.Forms.Platform.Android;
 using ListView = Android.Widget.ListView;
 using View = Android.Views.View;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.AlrivanListView), typeof(NorvoNo.Shared.Droid.AlrivanListViewRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>
@@ -343,7 +345,7 @@ namespace NorvoNo.Shared.Droid
                     {
                         result = result + 1;
                     }
-                    if (this.element.IncludeWildcardOption != WildcardOption.DontInclude)
+                    if (this.element.IncludeWildcardOption != WildcardOption.NoWildcard)
                     {
                         result = result + 1;
                     }
@@ -379,7 +381,7 @@ namespace NorvoNo.Shared.Droid
             {
                 get
                 {
-                    return this.element.IncludeWildcardOption != WildcardOption.DontInclude;
+                    return this.element.IncludeWildcardOption != WildcardOption.NoWildcard;
                 }
             }
 
@@ -563,13 +565,13 @@ namespace NorvoNo.Shared.Droid
 
             private void UpdateBulkSelection(Element cell)
             {
-                var model = cell.BindingContext as NorvoNo.BL.IBulkSelection;
+                var model = cell.BindingContext as IBulkSelection;
                 if (model != null)
                 {
                     var bulkSelectionCell = cell as IBulkSelectionCell;
                     if (bulkSelectionCell != null)
                     {
-                        NorvoNo.BL.IBulkSelection bulkSelection;
+                        IBulkSelection bulkSelection;
                         // Selection is decided by set membership, so it depends on how
                         // IBulkSelection implements equality.
                         bulkSelectionCell.IsSelected = this.BulkSelections?.TryGetValue(model, out bulkSelection) ?? false;

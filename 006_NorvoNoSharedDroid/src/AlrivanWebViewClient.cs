@@ -55,7 +55,7 @@ namespace NorvoNo.Shared.Droid
 
             if (!IsAjaxRequest(request) && headers?.Any() == true && !isCDN)
             {
-                HttpWebRequest webRequest = new HttpWebRequest(new System.Uri(url));
+                HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(new System.Uri(url));
 
                 WebHeaderCollection headers = new WebHeaderCollection();
 

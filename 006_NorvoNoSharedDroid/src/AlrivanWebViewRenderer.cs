@@ -3,6 +3,8 @@ using Android.Content;
 using Android.Webkit;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.AlrivanWebView), typeof(NorvoNo.Shared.Droid.AlrivanWebViewRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     public class AlrivanWebViewRenderer : WebViewRenderer

@@ -102,9 +102,9 @@ namespace NorvoNo.Shared.Droid
 				if (!string.IsNullOrEmpty(objectIconName))
 				{
 					return FromIconName(objectIconName, 
-										renderSize ?? new System.Drawing.SizeF(Constants.ObjectIconSize.Width, Constants.ObjectIconSize.Height), 
+										renderSize ?? new System.Drawing.SizeF((float)Constants.ObjectIconSize.Width, (float)Constants.ObjectIconSize.Height), 
 										retainAspectRatio, 
-										padding ?? new System.Drawing.SizeF(Constants.ObjectIconPadding.Width, Constants.ObjectIconPadding.Height));
+										padding ?? new System.Drawing.SizeF((float)Constants.ObjectIconPadding.Width, (float)Constants.ObjectIconPadding.Height));
 				}
 			}
 			// Null when the type has no built-in image and no icon name.

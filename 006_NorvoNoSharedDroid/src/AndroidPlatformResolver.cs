@@ -51,7 +51,7 @@ namespace NorvoNo.Shared.Droid
 
 		public StandardApp StandardApp { get; private set; }
 
-		public string LibraryPath { get { return Environment.GetFolderPath(Environment.SpecialFolder.Personal); } }
+		public string LibraryPath { get { return System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal); } }
 
 		public string CachePath { get { return Android.App.Application.Context.CacheDir.AbsolutePath; } }
 

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.AudioAmplitudeView), typeof(NorvoNo.Shared.Droid.AudioAmplitudeViewRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
 	public class AudioAmplitudeViewRenderer : Xamarin.Forms.Platform.Android.ViewRenderer<AudioAmplitudeView, RecordingAmplitudeHistoryView>

@@ -245,7 +245,7 @@ namespace NorvoNo.Shared.Droid
         {
             Intent resultIntent;
             resultIntent = ServiceContainer.Resolve<IIntentService>(true).GetMainActivityIntent();
-            resultIntent.SetData(global::Android.Net.Uri.Parse(DeepLinkResolver.DeepLinkForKnownPath(KnownDeepLinkPath.Recording)));
+            resultIntent.SetData(global::Android.Net.Uri.Parse(DeepLinkResolver.DeepLinkForKnownPath(KnownDeepLinkPath.AudioRecorder)));
             resultIntent.SetAction(Intent.ActionView);
             context.StartActivity(resultIntent);
         }

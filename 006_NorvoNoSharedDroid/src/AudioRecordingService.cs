@@ -154,11 +154,11 @@ namespace NorvoNo.Shared.Droid
 			// on API 26 and later.
 			var notificationBuilder = new NotificationCompat.Builder(this, GetType().Name);
 
-			var intentService = ServiceContainer.Resolve<IIntentService>(throwIfFail: true);
+			var intentService = ServiceContainer.Resolve<IIntentService>(throwIfNotFound: true);
 			var intent = intentService.GetMainActivityIntent();
 			intent.SetAction(Intent.ActionView);
 			intent.PutExtra("IAudioRecordingService", true)
-				.SetData(Android.Net.Uri.Parse(DeepLinkResolver.DeepLinkForKnownPath(KnownDeepLinkPath.ActivityPath)));
+				.SetData(Android.Net.Uri.Parse(DeepLinkResolver.DeepLinkForKnownPath(KnownDeepLinkPath.AudioRecorder)));
 			// Request code 0 with no update flag reuses any existing PendingIntent, and Mutable is
 			// required by API 31 and later.
 			var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.Mutable);

@@ -317,7 +317,7 @@ namespace NorvoNo.Shared.Droid
 			{
 				// If the merge fails, MergeTracks returns null and recordings stays null. The
 				// chunks are then attached as separate parts.
-				await new RetryDialogHelper(Activity, ActionType.None) { ShowToastOnSuccess = false }.Perform(() =>
+				await new RetryDialogHelper(Activity, ActionType.NotAvailable) { ShowToastOnSuccess = false }.Perform(() =>
 				{
 					// The merged result is written over the first chunk's file, so only the chunks
 					// after index 0 are deleted. Delete failures are ignored.

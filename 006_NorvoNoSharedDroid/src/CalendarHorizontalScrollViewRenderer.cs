@@ -12,6 +12,8 @@ using Xamarin.Forms.Platform.Android;
 using static Android.Views.View;
 using View = Android.Views.View;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.CalendarHorizontalScrollView), typeof(NorvoNo.Shared.Droid.CalendarHorizontalScrollViewRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     public class CalendarHorizontalScrollViewRenderer : FrameLayout, IViewRenderer, IVisualElementRenderer, ViewTreeObserver.IOnGlobalLayoutListener

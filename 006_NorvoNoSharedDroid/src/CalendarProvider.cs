@@ -210,7 +210,7 @@ namespace NorvoNo.Shared.Droid
 				while(!cursor.IsAfterLast)
 				{
 					var entry = new CalendarEntryViewModel();
-					entry.Kind = CalendarEntryKind.Device;
+					entry.Kind = CalendarEntryKind.Event;
 
 					int eventId = GetColumnValueInt(cursor, Events.InterfaceConsts.Id);
 					var instances = eventInstances.Where(x => x.EventId == eventId).ToList();
@@ -386,6 +386,12 @@ namespace NorvoNo.Shared.Droid
 		{
 			// Unix epoch milliseconds; local times are converted to UTC first.
 			return (long)(date.ToUniversalTime() - EpochStart).TotalMilliseconds;
+		}
+
+		public static DateTime GetDateTime(long ms)
+		{
+			// Unix epoch milliseconds back to a UTC time.
+			return EpochStart.AddMilliseconds(ms);
 		}
 
 		string GetColumnValueString(ICursor cursor, string columnName)

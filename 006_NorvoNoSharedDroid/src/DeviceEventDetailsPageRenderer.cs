@@ -11,6 +11,8 @@ using NorvoNo.Reference;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.DeviceEventDetailsPage), typeof(NorvoNo.Shared.Droid.DeviceEventDetailsPageRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

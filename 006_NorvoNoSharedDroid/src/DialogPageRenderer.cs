@@ -10,6 +10,8 @@ using AndroidX.Core.View;
 
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.DialogPage), typeof(NorvoNo.Shared.Droid.DialogPageRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

@@ -155,7 +155,7 @@ namespace NorvoNo.Shared.Droid
 			// the action.
 			if (context is AppCompatActivity baseActivity)
 			{
-				var helper = new RetryDialogHelper(baseActivity)
+				var helper = new RetryDialogHelper(baseActivity, ActionType.NotAvailable)
 				{
 					ShowToastOnSuccess = false,
 					ProgressText = title

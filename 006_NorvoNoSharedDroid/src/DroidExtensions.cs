@@ -157,11 +157,11 @@ namespace NorvoNo.Shared.Droid
 
 		private static readonly Dictionary<MainMenuCommand, ScreenType> mainMenuScreenTypeMap = new Dictionary<MainMenuCommand, ScreenType>
 		{
-			{MainMenuCommand.Contacts,          ScreenType.ContactDetailsScreen},
-			{MainMenuCommand.Events,            ScreenType.CalendarScreen},
+			{MainMenuCommand.User,              ScreenType.ContactDetailsScreen},
+			{MainMenuCommand.Calendar,          ScreenType.CalendarScreen},
 			{MainMenuCommand.GlobalSearch,      ScreenType.GlobalSearch},
 			{MainMenuCommand.Settings,          ScreenType.SettingsScreen},
-			{MainMenuCommand.Customizations,    ScreenType.HackPanelScreen},
+			{MainMenuCommand.HackPanel,         ScreenType.HackPanelScreen},
 			{MainMenuCommand.Feedback,          ScreenType.FeedbackScreen},
 			{MainMenuCommand.Notifications,     ScreenType.Notifications},
 			{MainMenuCommand.Dashboards,        ScreenType.Dashboards},
@@ -723,7 +723,7 @@ namespace NorvoNo.Shared.Droid
 			{
 				case EmailContactKind.Lead:
 					return Resource.Drawable.lead_details;
-				case EmailContactKind.Organization:
+				case EmailContactKind.Organisation:
 					return Resource.Drawable.organisation;
 				default:
 					return Resource.Drawable.contact;
@@ -818,7 +818,7 @@ namespace NorvoNo.Shared.Droid
 
 			if (!string.IsNullOrEmpty(mainMenuEntry.ObjectName))
 			{
-				screenType = mainMenuEntry.AddNew ? ScreenType.ContactDetailsAddNew : ScreenType.ContactDetailsObject;
+				screenType = mainMenuEntry.AddNew ? ScreenType.EntityEditScreen : ScreenType.EntitiesScreen;
 
 				var objectType = mainMenuEntry.ObjectName.ToFullObjectType();
 
@@ -847,7 +847,7 @@ namespace NorvoNo.Shared.Droid
 
 			if (pair == null && string.IsNullOrEmpty(screenTypeEntry.ObjectName))
 			{
-				return new MainMenuEntry(MainMenuCommand.Null);
+				return new MainMenuEntry(MainMenuCommand.Undefined);
 			}
 
 			if (!string.IsNullOrEmpty(screenTypeEntry.ObjectName))

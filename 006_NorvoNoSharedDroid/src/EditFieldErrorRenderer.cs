@@ -7,6 +7,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using View = Android.Views.View;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.EditFieldErrorView), typeof(NorvoNo.Shared.Droid.EditFieldErrorRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

@@ -9,6 +9,8 @@ using Xamarin.Forms.Platform.Android;
 using View = Android.Views.View;
 using AndroidX.AppCompat.View;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.EditFieldHelpView), typeof(NorvoNo.Shared.Droid.EditFieldHelpRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

@@ -5,6 +5,8 @@ using Android.Content;
 using AndroidX.AppCompat.View;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.EditLabel), typeof(NorvoNo.Shared.Droid.EditLabelRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

@@ -9,6 +9,8 @@ using NorvoNo.ViewModels;
 using AndroidX.Fragment.App;
 using Context = Android.Content.Context;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.FloatingActionButtonView), typeof(NorvoNo.Shared.Droid.FloatingActionButtonViewRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
 	/// <summary>

@@ -8,6 +8,8 @@ using Android.Views;
 using Android.Graphics;
 using WebView = Android.Webkit.WebView;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.FroalaHtmlEditorView), typeof(NorvoNo.Shared.Droid.FroalaHtmlEditorViewRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

@@ -12,6 +12,8 @@ using NorvoNo.Reference;
 using Bitmap = Android.Graphics.Bitmap;
 using WebView = Android.Webkit.WebView;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.FroalaView), typeof(NorvoNo.Shared.Droid.FroalaRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

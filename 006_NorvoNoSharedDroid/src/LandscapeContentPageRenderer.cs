@@ -1,6 +1,8 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.LandscapeContentPage), typeof(NorvoNo.Shared.Droid.LandscapeContentPageRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
 	public class LandscapeContentPageRenderer : PageRenderer

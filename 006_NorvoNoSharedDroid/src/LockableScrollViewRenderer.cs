@@ -3,6 +3,8 @@ using Android.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.LockableScrollView), typeof(NorvoNo.Shared.Droid.LockableScrollViewRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

@@ -7,6 +7,8 @@ using Xamarin.Forms.Platform.Android;
 using AndroidX.AppCompat.Widget;
 using static CSharpForMarkup.XamarinFormsMarkupExtensions;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.MoreOptionsView), typeof(NorvoNo.Shared.Droid.MoreOptionsRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     public class MoreOptionsRenderer : ViewRenderer

@@ -33,7 +33,7 @@ namespace NorvoNo.Shared.Droid
             var pendingIntent = PendingIntent.GetActivity(applicationContext, 0, viewResult, PendingIntentFlags.Mutable | PendingIntentFlags.UpdateCurrent);
 
             var builder = new NotificationCompat.Builder(applicationContext, GetType().Name)
-                .SetContentTitle(Strings.SharedMsg_PendingFileAttachmentNotificationTitle.ToLocalized())
+                .SetContentTitle("PENDING_FILE_ATTACHMENTS_SCREEN_TITLE".ToLocalized())
                 .SetSmallIcon(Resource.Drawable.ic_launcher_bw)
                 .SetContentText(message)
                 .SetContentIntent(pendingIntent);

@@ -9,7 +9,6 @@ namespace NorvoNo.Shared.Droid
 {
     using System;
 
-    using Resource = NorvoNo.Shared.Droid.Resource;
 
     /// <summary>
     /// Shows a config's options as a list dialog and reports the tapped key/value pair through the

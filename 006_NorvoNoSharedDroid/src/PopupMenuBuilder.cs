@@ -27,11 +27,11 @@ namespace NorvoNo.Shared.Droid
 				if (item.Kind == MenuItemKind.Separator)
 					continue;
 
-				if (item.Kind == MenuItemKind.Option)
+				if (item.Kind == MenuItemKind.Regular)
 				{
 					androidMenu.Add(0, i, 0, item.Text);
 				}
-				else if (item.Kind == MenuItemKind.Toggle)
+				else if (item.Kind == MenuItemKind.Checkable)
 				{
 					androidMenu.Add(0, i, 0, item.Text).SetCheckable(true).SetChecked(item.IsChecked);
 				}
@@ -46,7 +46,7 @@ namespace NorvoNo.Shared.Droid
 		private void Menu_MenuItemClick(object sender, PopupMenu.MenuItemClickEventArgs e)
 		{
 			var item = menu.Items[e.Item.ItemId];
-			if (item.Kind == MenuItemKind.Toggle)
+			if (item.Kind == MenuItemKind.Checkable)
 			{
 				// Android does not flip the checked state itself, so the toggle is updated in the
 				// model before observers are notified.

@@ -2,6 +2,8 @@ using System.ComponentModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.RecordButton), typeof(NorvoNo.Shared.Droid.RecordButtonRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
 	public class RecordButtonRenderer : ImageButtonRenderer

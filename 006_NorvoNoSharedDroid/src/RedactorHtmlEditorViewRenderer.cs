@@ -11,6 +11,8 @@ using Newtonsoft.Json;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.RedactorHtmlEditorView), typeof(NorvoNo.Shared.Droid.RedactorHtmlEditorViewRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

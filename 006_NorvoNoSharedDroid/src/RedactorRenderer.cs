@@ -8,6 +8,8 @@ using Android.Webkit;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.RedactorView), typeof(NorvoNo.Shared.Droid.RedactorRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

@@ -54,15 +54,15 @@ namespace NorvoNo.Shared.Droid
 
         private void Initialize()
         {
-            // This is the fallback message for Clone and None, which the switch below does not
-            // override.
-            genericErrorMessage = Strings.CommonMsg_Error.ToLocalized();
+            // This is the fallback message for Import and NotAvailable, which the switch below does
+            // not override.
+            genericErrorMessage = ResourceName.CommonError.ToLocalized();
 
             switch (actionType)
             {
-                case ActionType.Create:
-                case ActionType.Edit:
-                case ActionType.Upsert:
+                case ActionType.SaveNew:
+                case ActionType.Save:
+                case ActionType.SaveQueued:
                     progressText = activity.Resources.GetText(Resource.String.Saving);
                     SuccessMessage = activity.Resources.GetText(Resource.String.Saved);
                     genericErrorMessage = activity.Resources.GetText(Resource.String.FailedToSaveRecord);
@@ -74,7 +74,7 @@ namespace NorvoNo.Shared.Droid
                     genericErrorMessage = activity.Resources.GetText(Resource.String.FailedToDeleteRecord);
                     break;
 
-                case ActionType.Clone:
+                case ActionType.Import:
                     progressText = activity.Resources.GetText(Resource.String.Importing);
                     break;
             }
@@ -88,9 +88,9 @@ namespace NorvoNo.Shared.Droid
             recordNotFoundErrorMessage = activity.Resources.GetText(Resource.String.ThisItemNoLongerExists);
 
             completedActionItemId = 0;
-            // No toast is shown for Upsert or Clone, and none for None, which has no
+            // No toast is shown for SaveQueued or Import, and none for NotAvailable, which has no
             // SuccessMessage.
-            ShowToastOnSuccess = actionType != ActionType.None && actionType != ActionType.Upsert && actionType != ActionType.Clone;
+            ShowToastOnSuccess = actionType != ActionType.NotAvailable && actionType != ActionType.SaveQueued && actionType != ActionType.Import;
         }
 
         public string ProgressText
@@ -126,19 +126,19 @@ namespace NorvoNo.Shared.Droid
                 bool oked = t.Result;
                 if (oked && !activity.IsFinishing)
                 {
-                    if (actionType == ActionType.Create && completedActionItemId != 0)
+                    if (actionType == ActionType.SaveNew && completedActionItemId != 0)
                     {
                         // Return the completed action item ID
                         var intent = SuccessResultData ?? new Android.Content.Intent();
                         intent.PutExtra("ID", completedActionItemId);
                         activity.SetResult(Result.Ok, intent);
                     }
-                    else if (actionType == ActionType.Edit && completedActionItemId != 0 && completedActionOptions == CompletedActionOptions.ItemIdChanged)
+                    else if (actionType == ActionType.Save && completedActionItemId != 0 && completedActionOptions == CompletedActionOptions.ItemIdChanged)
                     {
                         // Return the completed action item ID
                         var intent = SuccessResultData ?? new Android.Content.Intent();
                         intent.PutExtra("ID", completedActionItemId);
-                        intent.PutExtra("ACTION_TYPE", ActionType.Edit.ToString());
+                        intent.PutExtra("ACTION_TYPE", ActionType.Save.ToString());
                         activity.SetResult(Result.Ok, intent);
                     }
                     else if (actionType == ActionType.Delete)
@@ -296,7 +296,7 @@ namespace NorvoNo.Shared.Droid
                             {
                                 try
                                 {
-                                    await ShowPopup(null, Strings.ValidationMsg_ValidationError.ToLocalized(), false, false);
+                                    await ShowPopup(null, ResourceName.ValidationSummaryTitle.ToLocalized(), false, false);
                                 }
                                 catch (TaskCanceledException)
                                 {

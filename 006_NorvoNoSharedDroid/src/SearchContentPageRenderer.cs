@@ -20,6 +20,8 @@ using Xamarin.Forms.Platform.Android;
 using SearchView = AndroidX.AppCompat.Widget.SearchView;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.SearchContentPage), typeof(NorvoNo.Shared.Droid.SearchContentPageRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
 	/// <summary>

@@ -7,6 +7,8 @@ using Xamarin.Forms.Platform.Android;
 using AColor = Android.Graphics.Color;
 using AView = Android.Views.View;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.TabBarView), typeof(NorvoNo.Shared.Droid.TabBarViewRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

@@ -9,6 +9,8 @@ using Android.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.TagsInputView), typeof(NorvoNo.Shared.Droid.TagsInputViewRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

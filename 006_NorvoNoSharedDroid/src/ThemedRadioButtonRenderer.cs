@@ -9,6 +9,8 @@ using Xamarin.Forms.Platform.Android;
 using AView = Android.Views.View;
 using AndroidX.AppCompat.Widget;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.ThemedRadioButton), typeof(NorvoNo.Shared.Droid.ThemedRadioButtonRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
     /// <summary>

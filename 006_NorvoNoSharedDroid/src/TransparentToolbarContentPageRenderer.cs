@@ -10,6 +10,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(NorvoNo.TransparentToolbarContentPage), typeof(NorvoNo.Shared.Droid.TransparentToolbarContentPageRenderer))]
+
 namespace NorvoNo.Shared.Droid
 {
 	public class TransparentToolbarContentPageRenderer : PageRenderer

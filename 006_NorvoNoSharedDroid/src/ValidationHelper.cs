@@ -22,12 +22,12 @@ namespace NorvoNo.Shared.Droid
 				string errorMessage;
 				switch (firstError.ErrorType) {
 				// The template takes one argument, the localized field name.
-				case ValidationErrorType.MaximumLengthRequired:
-					errorMessage = string.Format (resourceProvider.GetLocalizedString (ValidationErrorType.MaximumLengthRequired.ToString ()), resourceProvider.GetLocalizedString (propertyResourceName.ToString ()));
+				case ValidationErrorType.FieldRequired:
+					errorMessage = string.Format (resourceProvider.GetLocalizedString (ValidationErrorType.FieldRequired.ToString ()), resourceProvider.GetLocalizedString (propertyResourceName.ToString ()));
 					break;
 				// Takes the field name and the allowed length, in that order.
-				case ValidationErrorType.MaxLengthOverflowed:
-					errorMessage = string.Format (resourceProvider.GetLocalizedString (ValidationErrorType.MaxLengthOverflowed.ToString ()), resourceProvider.GetLocalizedString(propertyResourceName.ToString()), firstError.MaxLength);
+				case ValidationErrorType.FieldLengthExceeded:
+					errorMessage = string.Format (resourceProvider.GetLocalizedString (ValidationErrorType.FieldLengthExceeded.ToString ()), resourceProvider.GetLocalizedString(propertyResourceName.ToString()), firstError.MaxLength);
 					break;
 				case ValidationErrorType.InvalidValue:
 					errorMessage = string.Format (ValidationErrorType.InvalidValue.ToLocalized(),propertyResourceName.ToLocalized(), firstError.PropertyValue);

@@ -118,7 +118,7 @@ namespace CrmServer
                         continue;
                     }
                     var v = Store.Get(r, f.Id);
-                    if (!edit && v == null) continue;
+                    if (!edit && v == null || edit && f.When != null) continue;
                     items.Add(Item(f, edit ? Types[f.Type].Edit : Types[f.Type].Detail, new List<EntityField> { Field(s, f, v, me, isNew) }));
                 }
                 if (items.Count > 0)
@@ -131,12 +131,16 @@ namespace CrmServer
 
         public static Detail Detail(Store s, ObjectDef o, Dictionary<string, object> r, bool header, bool detail)
         {
-            var result = new Detail { RECORD_TYPE = o.Name, RECORD_ID = (long)r["ID"], TAB_OPTIONS = new List<string> { "Details" } };
+            var result = new Detail { RECORD_TYPE = o.Name, RECORD_ID = (long)r["ID"], TAB_OPTIONS = new List<string> { NorvoNo.Reference.DetailTabType.Details.ToString() } }; // the name the app itself prints for the tab
             if (header)
             {
                 var fields = new List<EntityField> { new EntityField { FIELD_ID = "RECORD_NAME", FIELD_TYPE = "TEXT", STRING_VALUE = s.RecordName(o, r) } };
                 fields.AddRange(o.Fields.Where(f => f.Header).Select(f => Field(s, f, Store.Get(r, f.Id))));
-                result.HEADER_INFO = new DetailHeaderInfo { CAN_EDIT = true, CAN_DELETE = true, FIELDS = fields };
+                result.HEADER_INFO = new DetailHeaderInfo
+                {
+                    CAN_EDIT = true, CAN_DELETE = true, FIELDS = fields,
+                    ACTION_MENU_ITEMS = o.Actions.Select(a => new EntityActionMenuItem { ACTION_TYPE = a.Key, ACTION_LABEL = a.Value }).ToList()
+                };
             }
             if (detail)
                 result.DETAIL_TAB_INFO = new DetailTabInfo { SECTIONS = Sections(s, o, r, false, null, false) };

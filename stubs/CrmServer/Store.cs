@@ -20,6 +20,7 @@ namespace CrmServer
     {
         public string Id, Label, Type, Section, Object, Default;
         public bool Required, Title, Header;
+        public KeyValuePair<string, string>? When; // a flag set while another field has this value
         public List<KeyValuePair<string, string>> Options;
     }
 
@@ -30,6 +31,7 @@ namespace CrmServer
         public string Name, Resource, Label, Plural;
         public List<FieldDef> Fields;
         public List<string> List, Sort;
+        public List<KeyValuePair<string, string>> Actions;
         public List<ViewDef> Views;
         public List<Dictionary<string, object>> Records = new List<Dictionary<string, object>>();
         public long NextId;
@@ -74,6 +76,7 @@ namespace CrmServer
                     Name = o.Name.ToUpperInvariant(), Resource = Str(e, "resource"), Label = Str(e, "label"), Plural = Str(e, "plural"),
                     List = e.GetProperty("list").EnumerateArray().Select(x => x.GetString()).ToList(),
                     Sort = e.GetProperty("sort").EnumerateArray().Select(x => x.GetString()).ToList(),
+                    Actions = Pairs(e, "actions") ?? new List<KeyValuePair<string, string>>(),
                     Views = e.GetProperty("views").EnumerateArray().Select(v => new ViewDef
                     {
                         Id = Str(v, "id"), Name = Str(v, "name"), Field = Str(v, "field"), Value = Str(v, "value"),
@@ -83,7 +86,7 @@ namespace CrmServer
                     {
                         Id = Str(f, "id"), Label = Str(f, "label"), Type = Str(f, "type"), Section = Str(f, "section"), Object = Str(f, "object"), Default = Str(f, "default"),
                         Required = Bool(f, "required"), Title = Bool(f, "title"), Header = Bool(f, "header"),
-                        Options = f.TryGetProperty("options", out var op) ? op.EnumerateObject().Select(x => new KeyValuePair<string, string>(x.Name, x.Value.GetString())).ToList() : null
+                        Options = Pairs(f, "options"), When = Pairs(f, "when")?.First()
                     }).ToList()
                 };
                 foreach (var rec in e.GetProperty("records").EnumerateArray())
@@ -92,6 +95,7 @@ namespace CrmServer
                     foreach (var p in rec.EnumerateObject())
                         if (def.Field(p.Name) is FieldDef f)
                             r[f.Id] = Parse(f, p.Value);
+                    Set(def, r, null);
                     def.Records.Add(r);
                 }
                 def.NextId = def.Records.Select(x => (long)x["ID"]).DefaultIfEmpty(0).Max() + 1;
@@ -102,6 +106,8 @@ namespace CrmServer
 
         static string Str(JsonElement e, string name) => e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : null;
         static bool Bool(JsonElement e, string name) => e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.True;
+        static List<KeyValuePair<string, string>> Pairs(JsonElement e, string name) =>
+            e.TryGetProperty(name, out var v) ? v.EnumerateObject().Select(x => new KeyValuePair<string, string>(x.Name, x.Value.GetString())).ToList() : null;
 
         static object Parse(FieldDef f, JsonElement v)
         {
@@ -218,9 +224,11 @@ namespace CrmServer
                 var f = o.Field(ef.FIELD_ID);
                 if (f == null && o.PersonName && string.Equals(ef.FIELD_ID, "SALUTATION", StringComparison.OrdinalIgnoreCase))
                     f = new FieldDef { Id = "SALUTATION", Type = "name" };
-                if (f != null)
+                if (f != null && f.When == null)
                     r[f.Id] = Value(f, ef);
             }
+            foreach (var f in o.Fields.Where(x => x.When != null))
+                r[f.Id] = string.Equals(Get(r, f.When.Value.Key) as string, f.When.Value.Value, StringComparison.OrdinalIgnoreCase);
         }
 
         static bool IsEmpty(object v) => v == null || v is string s && string.IsNullOrWhiteSpace(s);

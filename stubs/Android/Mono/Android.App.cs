@@ -90,6 +90,11 @@ namespace Android.App
 		public virtual bool OnKeyDown (Keycode keyCode, KeyEvent e) => false;
 
 		/// <summary>Launcher entry points: the OS would call these lifecycle methods.</summary>
+		public void PerformCreate (Bundle savedInstanceState) { OnCreate (savedInstanceState); OnStart (); OnPostCreate (savedInstanceState); }
+		public void PerformResume () => OnResume ();
+		public void PerformPause () => OnPause ();
+		public void PerformStop () => OnStop ();
+		public void PerformDestroy () => OnDestroy ();
 
 		public virtual void Finish () => IsFinishing = true;
 		public void SetResult (Result resultCode) => ResultCode = resultCode;
@@ -209,6 +214,7 @@ namespace Android.App
 		public bool AutoVerify { get; set; }
 		public string [] Categories { get; set; }
 		public string [] DataHosts { get; set; }
+		public string DataMimeType { get; set; }
 		public string [] DataPathPrefixes { get; set; }
 		public string DataScheme { get; set; }
 		public string Icon { get; set; }

@@ -1,0 +1,228 @@
+// The start of the program, standing in for the Android OS: makes sure the CRM stand-in answers on 127.0.0.1, points
+// the app at it, creates the application and the main activity on the UI thread and passes on what a person does.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Threading;
+using Android.Runtime;
+using Android.Widget;
+using NorvoNo.App.Crm.Droid;
+using Xamarin.Forms.Platform.Android;
+using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
+
+namespace NorvoNo.Start
+{
+	/// <summary>Start() once per process, then Execute(command) -> the screen as text, then Stop().</summary>
+	public sealed class Launcher
+	{
+		static readonly TimeSpan SettleTime = TimeSpan.FromMilliseconds (300), Timeout = TimeSpan.FromSeconds (30);
+		readonly List<string> notes = new List<string> ();
+		readonly Screen screen = new Screen ();
+		Process server;
+		CrmApplication application;
+		MainActivity activity;
+		bool stopped;
+
+		public Launcher (int port = 0, string deviceData = null)
+		{
+			Port = port > 0 ? port : int.TryParse (Environment.GetEnvironmentVariable ("CRMSERVER_PORT"), out var p) ? p : 5080;
+			var data = deviceData ?? Environment.GetEnvironmentVariable ("NORVONO_DEVICE_DATA");
+			DeviceData = string.IsNullOrEmpty (data) ? Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "NorvoNo", "device") : data;
+		}
+
+		public int Port { get; }
+		public string DeviceData { get; }
+		/// <summary>True once the activity finished (back on the first page) or Stop() ran.</summary>
+		public bool Finished => stopped || activity?.IsFinishing == true;
+
+		/// <summary>Starts the server if needed, sets the app's settings, runs the app's start and returns the first screen.</summary>
+		public string Start ()
+		{
+			EnsureServer ();
+			Environment.SetEnvironmentVariable ("APIEndpoint", "http://127.0.0.1:" + Port);
+			Environment.SetEnvironmentVariable ("APILoginMobileEndpoint", "http://127.0.0.1:" + Port + "/mobile");
+			Environment.SetEnvironmentVariable ("NORVONO_DEVICE_DATA", DeviceData);
+			Toast.Shown += text => Note ("toast: " + text);
+			UiThread.UnhandledException += ex => { Note ("error: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); };
+			NetworkWatch.Start ();
+			UiThread.Start ();
+			UiThread.Invoke (() => {
+				application = new CrmApplication (IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+				application.OnCreate ();
+				activity = new MainActivity ();
+				activity.PerformCreate (null);
+				activity.PerformResume ();
+			});
+			return Settle ();
+		}
+
+		/// <summary>Runs one command (screen, tap, type, back, quit); returns what it said and the screen after it settled.</summary>
+		public string Execute (string command)
+		{
+			var line = (command ?? "").Trim ();
+			int space = line.IndexOf (' ');
+			string verb = space < 0 ? line : line.Substring (0, space), rest = space < 0 ? "" : line.Substring (space + 1).Trim ();
+			string said = null;
+			try {
+				switch (verb) {
+				case "screen":
+					break;
+				case "tap":
+					said = UiThread.Invoke (() => screen.Tap (rest));
+					break;
+				case "type":
+					int split = rest.IndexOf (' ');
+					said = UiThread.Invoke (() => screen.Type (split < 0 ? rest : rest.Substring (0, split), split < 0 ? "" : rest.Substring (split + 1)));
+					break;
+				case "back":
+					UiThread.Invoke (Back);
+					break;
+				case "quit":
+					Stop ();
+					return "stopped";
+				default:
+					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | quit";
+					break;
+				}
+			} catch (Exception ex) {
+				said = "error: " + ex;
+			}
+			var shown = Settle ();
+			return said == null ? shown : said + "\n" + shown;
+		}
+
+		/// <summary>Pauses, stops and destroys the activity, then ends the server if this launcher started it.</summary>
+		public void Stop ()
+		{
+			if (stopped)
+				return;
+			stopped = true;
+			try {
+				if (activity != null) {
+					UiThread.Invoke (() => { activity.PerformPause (); activity.PerformStop (); activity.PerformDestroy (); });
+					UiThread.WaitForIdle (SettleTime, TimeSpan.FromSeconds (5));
+				}
+			} finally {
+				if (server != null && !server.HasExited)
+					server.Kill (true);
+				server?.Dispose ();
+				server = null;
+			}
+		}
+
+		/// <summary>The back key: closes an open dialog, popup menu or drawer first, else goes to the activity.</summary>
+		void Back ()
+		{
+			var dialog = AlertDialog.Shown.LastOrDefault ();
+			var popup = AndroidX.AppCompat.Widget.PopupMenu.Shown.LastOrDefault ();
+			var drawer = Screen.Chain (Platform.Current?.TopPage).OfType<Xamarin.Forms.FlyoutPage> ().LastOrDefault (f => f.IsPresented);
+			if (dialog != null) {
+				if (dialog.Cancelable)
+					dialog.Cancel ();
+			} else if (popup != null)
+				popup.Dismiss ();
+			else if (drawer != null)
+				drawer.IsPresented = false;
+			else
+				activity.OnBackPressed ();
+		}
+
+		void Note (string text) { lock (notes) notes.Add (text); }
+
+		/// <summary>Waits until the UI thread is idle with no web request in flight, then renders the screen.</summary>
+		string Settle ()
+		{
+			var end = DateTime.UtcNow + Timeout;
+			while (DateTime.UtcNow < end) {
+				long changes = NetworkWatch.Changes;
+				if (NetworkWatch.InFlight == 0 && UiThread.WaitForIdle (SettleTime, end - DateTime.UtcNow) && NetworkWatch.Changes == changes)
+					break;
+				Thread.Sleep (50);
+			}
+			string text = UiThread.Invoke (screen.Render);
+			lock (notes) {
+				if (activity?.IsFinishing == true)
+					notes.Add ("(the activity finished)");
+				text = string.Concat (notes.Select (n => n + "\n")) + text;
+				notes.Clear ();
+			}
+			return text;
+		}
+
+		void EnsureServer ()
+		{
+			if (Answers ())
+				return;
+			var dll = Path.Combine (AppContext.BaseDirectory, "CrmServer.dll");
+			var dotnet = Path.GetFileNameWithoutExtension (Environment.ProcessPath) == "dotnet" ? Environment.ProcessPath : "dotnet";
+			var info = new ProcessStartInfo (dotnet) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = AppContext.BaseDirectory };
+			info.ArgumentList.Add (dll);
+			info.Environment["CRMSERVER_PORT"] = Port.ToString ();
+			var said = new List<string> ();
+			server = Process.Start (info);
+			server.OutputDataReceived += (s, e) => { lock (said) if (e.Data != null) said.Add (e.Data); };
+			server.ErrorDataReceived += (s, e) => { lock (said) if (e.Data != null) said.Add (e.Data); };
+			server.BeginOutputReadLine ();
+			server.BeginErrorReadLine ();
+			AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { if (server != null && !server.HasExited) server.Kill (true); } catch (InvalidOperationException) { } };
+			var end = DateTime.UtcNow + Timeout;
+			while (!Answers ()) {
+				if (server.HasExited || DateTime.UtcNow > end)
+					lock (said)
+						throw new InvalidOperationException ("The CRM server did not start on port " + Port + ":\n" + string.Join ("\n", said));
+				Thread.Sleep (200);
+			}
+		}
+
+		bool Answers ()
+		{
+			try {
+				using var client = new TcpClient ();
+				return client.ConnectAsync ("127.0.0.1", Port).Wait (500) && client.Connected;
+			} catch (Exception ex) when (ex is SocketException || ex is AggregateException) {
+				return false;
+			}
+		}
+	}
+
+	/// <summary>Counts the web requests in flight, as a device knows its network traffic.</summary>
+	sealed class NetworkWatch : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+	{
+		static int inFlight;
+		static long changes;
+		static bool started;
+		public static int InFlight => Volatile.Read (ref inFlight);
+		public static long Changes => Interlocked.Read (ref changes);
+
+		public static void Start ()
+		{
+			if (started)
+				return;
+			started = true;
+			DiagnosticListener.AllListeners.Subscribe (new NetworkWatch ());
+		}
+
+		public void OnNext (DiagnosticListener listener)
+		{
+			if (listener.Name == "HttpHandlerDiagnosticListener")
+				listener.Subscribe (this, (name, a, b) => true);
+		}
+
+		public void OnNext (KeyValuePair<string, object> e)
+		{
+			if (e.Key == "System.Net.Http.HttpRequestOut.Start")
+				Interlocked.Increment (ref inFlight);
+			else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+				Interlocked.Decrement (ref inFlight);
+			else
+				return;
+			Interlocked.Increment (ref changes);
+		}
+
+		public void OnCompleted () { }
+		public void OnError (Exception error) { }
+	}
+}

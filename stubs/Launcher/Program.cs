@@ -1,0 +1,33 @@
+// The start of the program, standing in for the Android OS: starts the app, prints the screen and passes each line
+// typed on stdin (screen, tap <id|text>, type <id> <text>, back, quit) on as a person at the phone would.
+using System;
+
+namespace NorvoNo.Start
+{
+	static class Program
+	{
+		static int Main (string[] args)
+		{
+			var launcher = new Launcher ();
+			try {
+				Console.WriteLine (launcher.Start () + "\n");
+				string line;
+				while (!launcher.Finished && (line = Console.ReadLine ()) != null) {
+					if (line.Trim () == "quit")
+						break;
+					if (line.Trim ().Length == 0)
+						continue;
+					if (Console.IsInputRedirected)
+						Console.WriteLine ("> " + line.Trim ());
+					Console.WriteLine (launcher.Execute (line) + "\n");
+				}
+				return 0;
+			} catch (Exception ex) {
+				Console.Error.WriteLine (ex);
+				return 1;
+			} finally {
+				launcher.Stop ();
+			}
+		}
+	}
+}

@@ -1,0 +1,348 @@
+// The start of the program, standing in for the Android OS: reads the pages and dialogs on show as a person sees them
+// (one line per visible label, entry, button, switch, toolbar item and list row) and does what a finger does to them.
+// Runs on the UI thread only.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
+using PopupMenu = AndroidX.AppCompat.Widget.PopupMenu;
+
+namespace NorvoNo.Start
+{
+	sealed class Screen
+	{
+		const int MaxRows = 50;
+		readonly StringBuilder text = new StringBuilder ();
+		string pad = "";
+		readonly List<(string id, string text, Element element, Action tap)> targets = new List<(string, string, Element, Action)> ();
+		readonly List<Element> inputs = new List<Element> ();
+		readonly Dictionary<Element, Action> rows = new Dictionary<Element, Action> ();
+		readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> itemViews = new ConditionalWeakTable<ItemsView, Dictionary<object, View>> ();
+		readonly ConditionalWeakTable<Cell, object> appeared = new ConditionalWeakTable<Cell, object> ();
+
+		public string Render ()
+		{
+			text.Clear ();
+			targets.Clear ();
+			inputs.Clear ();
+			rows.Clear ();
+			var platform = Platform.Current;
+			if (platform?.TopPage == null)
+				return "(nothing on show)";
+			ShowPage (platform.TopPage);
+			var dialogs = AlertDialog.Shown;
+			var popups = PopupMenu.Shown;
+			if (dialogs.Count + popups.Count > 0) {
+				targets.Clear (); // a dialog takes every touch
+				inputs.Clear ();
+			}
+			foreach (var dialog in dialogs) {
+				Line ("[dialog] " + Q (dialog.Title));
+				if (!string.IsNullOrEmpty (dialog.Message))
+					Line ("  " + Q (dialog.Message));
+				for (int i = 0; dialog.Items != null && i < dialog.Items.Length; i++) {
+					int which = i;
+					Target ("  item", null, dialog.Items[i] + (dialog.CheckedItem == i ? " (checked)" : ""), null, () => dialog.PerformClick (which), dialog.Items[i]);
+				}
+				if (dialog.View != null)
+					Line ("  (a view of its own)");
+				foreach (var button in dialog.ButtonTexts.OrderBy (b => b.Key)) {
+					int which = button.Key;
+					Target ("  button", null, button.Value, null, () => dialog.PerformClick (which));
+				}
+			}
+			foreach (var popup in popups) {
+				Line ("[menu]");
+				for (int i = 0; i < popup.Menu.Size (); i++) {
+					var item = popup.Menu.GetItem (i);
+					if (item.IsVisible)
+						Target ("  item", null, item.TitleFormatted?.ToString (), null, () => popup.PerformItemClick (item));
+				}
+			}
+			return text.ToString ().TrimEnd ();
+		}
+
+		public string Tap (string what)
+		{
+			Render ();
+			var target = Find (what, targets.Where (t => t.tap != null || t.element != null).ToList ());
+			if (target.text == null && target.id == null)
+				return "nothing to tap: " + what;
+			var tap = target.tap ?? FindTap (target.element);
+			if (tap == null)
+				return "tapped " + what + ": nothing happens";
+			tap ();
+			return null;
+		}
+
+		public string Type (string id, string value)
+		{
+			Render ();
+			var input = inputs.FirstOrDefault (e => e.AutomationId == id)
+				?? inputs.FirstOrDefault (e => string.Equals (Placeholder (e), id, StringComparison.OrdinalIgnoreCase));
+			if (input == null)
+				return "no entry to type in: " + id;
+			((IElementController) input).SetValueFromRenderer (InputView.TextProperty, value);
+			return null;
+		}
+
+		static (string id, string text, Element element, Action tap) Find (string what, List<(string id, string text, Element element, Action tap)> list)
+		{
+			var found = list.FirstOrDefault (t => t.id == what);
+			if (found.id == null && found.text == null)
+				found = list.FirstOrDefault (t => string.Equals (t.text?.Trim (), what, StringComparison.OrdinalIgnoreCase));
+			if (found.id == null && found.text == null)
+				found = list.FirstOrDefault (t => t.text != null && t.text.IndexOf (what, StringComparison.OrdinalIgnoreCase) >= 0);
+			return found;
+		}
+
+		/// <summary>The page and the pages on show inside it: flyout (when open) or detail, navigation and tab current pages.</summary>
+		public static List<Page> Chain (Page page)
+		{
+			var chain = new List<Page> ();
+			for (var p = page; p != null;) {
+				chain.Add (p);
+				p = p is FlyoutPage flyout ? (flyout.IsPresented ? flyout.Flyout : flyout.Detail) : (p as IPageContainer<Page>)?.CurrentPage;
+			}
+			return chain;
+		}
+
+		void ShowPage (Page page)
+		{
+			var chain = Chain (page);
+			var inner = chain[chain.Count - 1];
+			Line ("== " + string.Join (" > ", chain.Select (p => p.GetType ().Name)) + (string.IsNullOrEmpty (inner.Title) ? "" : " " + Q (inner.Title)));
+			if (inner.IsBusy)
+				Line ("(busy)");
+			foreach (var p in chain) {
+				if (p is FlyoutPage flyout)
+					Target ("bar", "menu", flyout.IsPresented ? "close menu" : "open menu", null, () => flyout.IsPresented = !flyout.IsPresented);
+				else if (p is TabbedPage tabs)
+					foreach (var child in tabs.Children)
+						Target ("tab", child.AutomationId, child.Title + (child == tabs.CurrentPage ? " (selected)" : ""), null, () => tabs.CurrentPage = child, child.Title);
+				foreach (var item in p.ToolbarItems)
+					Target (item.Order == ToolbarItemOrder.Secondary ? "toolbar (more)" : "toolbar", item.AutomationId, item.Text ?? Source (item.IconImageSource), null,
+						item.IsEnabled ? () => ((IMenuItemController) item).Activate () : (Action) null);
+			}
+			if (inner is ContentPage content)
+				Walk (content.Content);
+			else
+				foreach (var child in ((IElementController) inner).LogicalChildren.ToList ())
+					Walk (child);
+		}
+
+		void Walk (Element e, bool inRow = false)
+		{
+			if (e == null || e is VisualElement ve && !ve.IsVisible)
+				return;
+			string id = e.AutomationId;
+			switch (e) {
+			case Label label:
+				var s = LabelText (label);
+				if (!inRow && !string.IsNullOrWhiteSpace (s))
+					Target ("Label", id, s, e, null);
+				return;
+			case InputView input when input is Entry || input is Editor || input is SearchBar:
+				var value = input is Entry entry && entry.IsPassword && !string.IsNullOrEmpty (input.Text) ? new string ('*', input.Text.Length) : input.Text ?? "";
+				Line ((input is Entry ? "Entry" : input.GetType ().Name) + Id (id) + " " + Q (value) + (string.IsNullOrEmpty (Placeholder (input)) ? "" : " (" + Placeholder (input) + ")"));
+				inputs.Add (input);
+				return;
+			case Button button:
+				Target ("Button", id, button.Text, e, button.IsEnabled ? () => ((IButtonController) button).SendClicked () : (Action) null);
+				return;
+			case ImageButton imageButton:
+				Target ("ImageButton", id, Source (imageButton.Source), e, imageButton.IsEnabled ? () => ((IButtonController) imageButton).SendClicked () : (Action) null);
+				return;
+			case Switch toggle:
+				Target ("Switch", id, toggle.IsToggled ? "on" : "off", e, toggle.IsEnabled ? () => toggle.IsToggled = !toggle.IsToggled : (Action) null);
+				return;
+			case CheckBox box:
+				Target ("CheckBox", id, box.IsChecked ? "checked" : "unchecked", e, box.IsEnabled ? () => box.IsChecked = !box.IsChecked : (Action) null);
+				return;
+			case Picker picker:
+				Target ("Picker", id, picker.SelectedItem != null ? picker.ItemDisplayBinding == null ? picker.SelectedItem.ToString () : picker.Items.ElementAtOrDefault (picker.SelectedIndex) : picker.Title, e, null);
+				return;
+			case DatePicker date:
+				Target ("DatePicker", id, date.Date.ToString (date.Format ?? "d"), e, null);
+				return;
+			case TimePicker time:
+				Target ("TimePicker", id, DateTime.Today.Add (time.Time).ToString (time.Format ?? "t"), e, null);
+				return;
+			case ActivityIndicator indicator:
+				if (indicator.IsRunning)
+					Line ("(busy)");
+				return;
+			case WebView web:
+				Line ("WebView" + Id (id) + " " + Q ((web.Source as UrlWebViewSource)?.Url ?? "(html)"));
+				return;
+			case ListView list:
+				ShowList (list);
+				return;
+			case ItemsView items:
+				ShowItems (items);
+				return;
+			}
+			if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer> ().Any () && (!string.IsNullOrEmpty (id) || !inRow && e is Image))
+				Target ("Tap", id, e is Image image ? Source (image.Source) : null, e, null);
+			foreach (var child in ((IElementController) e).LogicalChildren.ToList ())
+				Walk (child, inRow);
+		}
+
+		void ShowList (ListView list)
+		{
+			Line ("List" + Id (list.AutomationId) + (list.IsRefreshing ? " (refreshing)" : ""));
+			if (list.Header is View header)
+				Walk (header);
+			var items = ((ITemplatedItemsView<Cell>) list).TemplatedItems;
+			int shown = 0, total = 0;
+			if (list.IsGroupingEnabled)
+				for (int g = 0; g < items.Count; g++) {
+					var group = items.GetGroup (g);
+					if (group.HeaderContent != null && shown < MaxRows)
+						Line ("  group: " + CellText (group.HeaderContent));
+					for (int i = 0; i < group.Count; i++, total++)
+						if (shown++ < MaxRows)
+							Row (list, group[i], g, i);
+				}
+			else
+				for (int i = 0; i < items.Count; i++, total++)
+					if (shown++ < MaxRows)
+						Row (list, items[i], 0, i);
+			if (total > MaxRows)
+				Line ("  (" + (total - MaxRows) + " more rows below)");
+			if (list.Footer is View footer)
+				Walk (footer);
+		}
+
+		void Row (ListView list, Cell cell, int group, int index)
+		{
+			rows[cell] = () => list.NotifyRowTapped (group, index, cell);
+			Target ("  row", cell.AutomationId ?? (cell as ViewCell)?.View?.AutomationId, CellText (cell), cell, null);
+			if (cell is ViewCell viewCell)
+				Controls (viewCell.View);
+			if (!appeared.TryGetValue (cell, out _)) {
+				appeared.Add (cell, null);
+				list.SendCellAppearing (cell);
+			}
+		}
+
+		void ShowItems (ItemsView view)
+		{
+			Line (view.GetType ().Name + Id (view.AutomationId));
+			var list = (view.ItemsSource as IEnumerable)?.Cast<object> ().ToList () ?? new List<object> ();
+			if (list.Count == 0) {
+				if (view.EmptyView is View empty)
+					Walk (empty);
+				else if (view.EmptyView != null)
+					Line ("  " + Q (view.EmptyView.ToString ()));
+				return;
+			}
+			bool grouped = view is GroupableItemsView g && g.IsGrouped;
+			var made = itemViews.GetOrCreateValue (view);
+			int shown = 0;
+			foreach (var entry in list) {
+				foreach (var item in grouped ? ((entry as IEnumerable)?.Cast<object> () ?? Enumerable.Empty<object> ()) : new[] { entry }) {
+					if (shown++ >= MaxRows)
+						break;
+					if (!made.TryGetValue (item, out var itemView)) {
+						var template = view.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate (item, view) : view.ItemTemplate;
+						itemView = template?.CreateContent () as View ?? new Label { Text = item?.ToString () };
+						itemView.BindingContext = item;
+						itemView.Parent = view;
+						made[item] = itemView;
+					}
+					var selectable = view as SelectableItemsView;
+					if (selectable != null && selectable.SelectionMode != SelectionMode.None)
+						rows[itemView] = () => {
+							if (selectable.SelectionMode == SelectionMode.Single)
+								selectable.SelectedItem = item;
+							else if (!selectable.SelectedItems.Remove (item))
+								selectable.SelectedItems.Add (item);
+						};
+					Target ("  item", itemView.AutomationId, VisibleText (itemView), itemView, null);
+					Controls (itemView);
+				}
+			}
+			if (shown > MaxRows)
+				Line ("  (" + (shown - MaxRows) + " more items below)");
+		}
+
+		/// <summary>What a row holds besides its text: buttons, switches, entries and tappable parts with an id.</summary>
+		void Controls (View view)
+		{
+			pad = "      ";
+			Walk (view, true);
+			pad = "";
+		}
+
+		/// <summary>What a finger on the element sets off: the nearest button, tap gesture, row or switch under it.</summary>
+		Action FindTap (Element e)
+		{
+			for (var x = e; x != null && !(x is Page); x = x.Parent) {
+				if (x is VisualElement v && (!v.IsEnabled || v.InputTransparent && x != e))
+					return null;
+				if (x is Button button)
+					return () => ((IButtonController) button).SendClicked ();
+				if (x is View view && view.GestureRecognizers.OfType<TapGestureRecognizer> ().FirstOrDefault (t => t.NumberOfTapsRequired <= 1) is TapGestureRecognizer tap)
+					return () => tap.SendTapped (view);
+				if (rows.TryGetValue (x, out var row))
+					return row;
+			}
+			return null;
+		}
+
+		void Target (string kind, string id, string label, Element element, Action tap, string matchText = null)
+		{
+			Line (kind + Id (id) + (string.IsNullOrEmpty (label) ? "" : " " + Q (label)));
+			targets.Add ((string.IsNullOrEmpty (id) ? null : id, matchText ?? label ?? "", element, tap));
+		}
+
+		void Line (string line) => text.Append (pad).Append (line).Append ('\n');
+		static string Id (string id) => string.IsNullOrEmpty (id) ? "" : " #" + id;
+		static string Q (string s) => "\"" + (s ?? "").Replace ("\n", " / ") + "\"";
+		static string Placeholder (Element e) => (e as Entry)?.Placeholder ?? (e as Editor)?.Placeholder ?? (e as SearchBar)?.Placeholder;
+
+		static string LabelText (Label label) =>
+			label.FormattedText != null ? string.Concat (label.FormattedText.Spans.Select (span => span.Text)) : label.Text;
+
+		static string Source (ImageSource source) =>
+			(source as FileImageSource)?.File ?? (source as FontImageSource)?.Glyph ?? (source as UriImageSource)?.Uri?.ToString () ?? source?.GetType ().Name;
+
+		static string CellText (Cell cell)
+		{
+			switch (cell) {
+			case TextCell t: return string.Join (" | ", new[] { t.Text, t.Detail }.Where (s => !string.IsNullOrEmpty (s)));
+			case SwitchCell s: return s.Text + " | " + (s.On ? "on" : "off");
+			case EntryCell en: return en.Label + " | " + en.Text;
+			case ViewCell v: return VisibleText (v.View);
+			default: return cell?.ToString ();
+			}
+		}
+
+		/// <summary>The visible labels in the element, joined.</summary>
+		static string VisibleText (Element e)
+		{
+			var parts = new List<string> ();
+			void Collect (Element x)
+			{
+				if (x == null || x is VisualElement v && !v.IsVisible)
+					return;
+				if (x is Label label) {
+					if (!string.IsNullOrWhiteSpace (LabelText (label)))
+						parts.Add (LabelText (label).Trim ());
+				} else if (x is Button button && !string.IsNullOrWhiteSpace (button.Text))
+					parts.Add (button.Text.Trim ());
+				else
+					foreach (var child in ((IElementController) x).LogicalChildren.ToList ())
+						Collect (child);
+			}
+			Collect (e);
+			return string.Join (" | ", parts);
+		}
+	}
+}
