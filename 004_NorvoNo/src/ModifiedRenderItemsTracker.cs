@@ -118,6 +118,7 @@ namespace NorvoNo
                         result.AddRange(this.CreateFullNameEditField(p.Value));
                         break;
                     case LayoutRenderType.TEXT:
+                    case LayoutRenderType.MULTILINE_TEXT:
                     case LayoutRenderType.EMAIL:
                     case LayoutRenderType.WEBSITE:
                     case LayoutRenderType.PHONE:

@@ -64,7 +64,8 @@ namespace NorvoNo.Shared.Droid
 			public const int primary_text_color = 0x7f020008;
 			public const int secondary_text_color = 0x7f020009;
 			public const int standard_light_gray = 0x7f02000a;
-			public const int transparent = 0x7f02000b;
+			public const int standard_orange = 0x7f02000b;
+			public const int transparent = 0x7f02000c;
 		}
 
 		public partial class Dimension
@@ -116,7 +117,9 @@ namespace NorvoNo.Shared.Droid
 			public const int record_button = 0x7f040016;
 			public const int record_pause_button = 0x7f040017;
 			public const int tab_view_underline = 0x7f040018;
-			public const int task_reminder_status = 0x7f040019;
+			public const int task_reminder_done = 0x7f040019;
+			public const int task_reminder_snooze = 0x7f04001a;
+			public const int task_reminder_status = 0x7f04001b;
 		}
 
 		public partial class Id
@@ -143,10 +146,12 @@ namespace NorvoNo.Shared.Droid
 			public const int search_src_text = 0x7f050013;
 			public const int text = 0x7f050014;
 			public const int titleBar = 0x7f050015;
-			public const int toolbar = 0x7f050016;
-			public const int tv_action = 0x7f050017;
-			public const int tv_label = 0x7f050018;
-			public const int tv_title = 0x7f050019;
+			public const int title_text = 0x7f050016;
+			public const int toolbar = 0x7f050017;
+			public const int tv_action = 0x7f050018;
+			public const int tv_label = 0x7f050019;
+			public const int tv_title = 0x7f05001a;
+			public const int undo_button = 0x7f05001b;
 		}
 
 		public partial class Integer
@@ -165,6 +170,7 @@ namespace NorvoNo.Shared.Droid
 			public const int share_selection_view = 0x7f070006;
 			public const int tag_element_view = 0x7f070007;
 			public const int tags_text_view = 0x7f070008;
+			public const int undo_notification = 0x7f070009;
 		}
 
 		public partial class Menu

@@ -280,7 +280,6 @@ namespace Android.Content
 
 	public class Intent : Java.Lang.Object, IParcelable
 	{
-		public const string ActionMain = "android.intent.action.MAIN";
 		public const string ActionView = "android.intent.action.VIEW";
 		public const string ActionSend = "android.intent.action.SEND";
 		public const string ActionDial = "android.intent.action.DIAL";
@@ -319,7 +318,6 @@ namespace Android.Content
 		public ClipData ClipData { get; set; }
 		public ICollection<string> Categories => categories;
 		public Bundle Extras => extras.IsEmpty ? null : extras;
-		public string Package { get; set; }
 
 		public Intent SetAction (string action) { Action = action; return this; }
 		public Intent SetData (Android.Net.Uri data) { Data = data; return this; }

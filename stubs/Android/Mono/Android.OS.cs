@@ -114,7 +114,6 @@ namespace Android.OS
 		public double GetDouble (string key) => Read (key, 0d);
 		public string [] GetStringArray (string key) => Read<string []> (key, null);
 		public Java.Lang.Object GetParcelable (string key) => Read<Java.Lang.Object> (key, null);
-		public Bundle GetBundle (string key) => Read<Bundle> (key, null);
 	}
 
 	public enum BuildVersionCodes { Base = 1, Kitkat = 19, Lollipop = 21, M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28, Q = 29, R = 30, S = 31, SV2 = 32, Tiramisu = 33, UpsideDownCake = 34 }

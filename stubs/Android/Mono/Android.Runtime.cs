@@ -22,7 +22,6 @@ namespace Android.Runtime
 		public string Signature { get; set; }
 		public string Connector { get; set; }
 		public bool DoNotGenerateAcw { get; set; }
-		public int ApiSince { get; set; }
 	}
 
 	[AttributeUsage (AttributeTargets.ReturnValue | AttributeTargets.Parameter)]
@@ -31,7 +30,6 @@ namespace Android.Runtime
 	[AttributeUsage (AttributeTargets.All)]
 	public sealed class PreserveAttribute : Attribute
 	{
-		public bool AllMembers;
 		public bool Conditional;
 	}
 
@@ -156,13 +154,9 @@ namespace Android.Runtime
 		public static unsafe IntPtr CallStaticObjectMethod (IntPtr jclass, IntPtr jmethod, JValue* parms) => IntPtr.Zero;
 
 		public static bool GetBooleanField (IntPtr jobject, IntPtr jfieldID) => false;
-		public static short GetShortField (IntPtr jobject, IntPtr jfieldID) => 0;
 		public static int GetIntField (IntPtr jobject, IntPtr jfieldID) => 0;
 		public static long GetLongField (IntPtr jobject, IntPtr jfieldID) => 0;
-		public static float GetFloatField (IntPtr jobject, IntPtr jfieldID) => 0;
-		public static double GetDoubleField (IntPtr jobject, IntPtr jfieldID) => 0;
 		public static IntPtr GetObjectField (IntPtr jobject, IntPtr jfieldID) => IntPtr.Zero;
-		public static int GetStaticIntField (IntPtr jclass, IntPtr jfieldID) => 0;
 		public static IntPtr GetStaticObjectField (IntPtr jclass, IntPtr jfieldID) => IntPtr.Zero;
 		public static void SetField (IntPtr jobject, IntPtr jfieldID, bool val) { }
 		public static void SetField (IntPtr jobject, IntPtr jfieldID, sbyte val) { }
@@ -180,13 +174,11 @@ namespace Android.Runtime
 		public static IntPtr NewString (string text) => IntPtr.Zero;
 		public static IntPtr NewString (Java.Lang.ICharSequence text) => IntPtr.Zero;
 		public static IntPtr ToLocalJniHandle (IJavaObject value) => IntPtr.Zero;
-		public static IntPtr ToJniHandle (IJavaObject value) => IntPtr.Zero;
 
 		public static IntPtr NewArray<T> (T [] array) => IntPtr.Zero;
 		public static IntPtr NewArray (Array value, Type elementType) => IntPtr.Zero;
 		public static Array GetArray (IntPtr array_ptr, JniHandleOwnership transfer, Type element_type) => null;
 		public static T [] GetArray<T> (IntPtr array_ptr) => null;
-		public static int GetArrayLength (IntPtr array_ptr) => 0;
 		public static void CopyArray<T> (IntPtr src, T [] dest) { }
 		public static void CopyArray<T> (T [] src, IntPtr dest) { }
 		public static void CopyArray (IntPtr src, Array dest, Type elementType) { }

@@ -133,7 +133,6 @@ namespace Android.Text
 		public TextPaint () { }
 		public TextPaint (PaintFlags flags) : base (flags) { }
 		public float Density { get; set; } = 1;
-		public int LinkColor { get; set; }
 		public int BgColor { get; set; }
 	}
 
@@ -146,7 +145,6 @@ namespace Android.Text
 			s = Regex.Replace (s, "<[^>]+>", "");
 			return new SpannableString (System.Net.WebUtility.HtmlDecode (s));
 		}
-		public static string ToHtml (ISpanned text) => System.Net.WebUtility.HtmlEncode (text?.ToString () ?? "");
 	}
 
 	public static class TextUtils
@@ -165,16 +163,7 @@ namespace Android.Text
 		public int Width => view.Width;
 		public int Height => view.Height;
 		public int GetEllipsisCount (int line) => 0;
-		public int GetEllipsisStart (int line) => 0;
 		public int GetLineEnd (int line) { var t = view.Text ?? ""; int pos = 0; for (int i = 0; i <= line; i++) { int n = t.IndexOf ('\n', pos); if (n < 0) return t.Length; pos = n + 1; } return pos; }
-		public int GetLineStart (int line) => line == 0 ? 0 : GetLineEnd (line - 1);
-		public int GetLineForOffset (int offset) { var t = view.Text ?? ""; int l = 0; for (int i = 0; i < offset && i < t.Length; i++) if (t [i] == '\n') l++; return l; }
-		public int GetLineTop (int line) => line * view.LineHeight;
-		public int GetLineBottom (int line) => (line + 1) * view.LineHeight;
-		public float GetLineWidth (int line) => view.Paint.MeasureText ((view.Text ?? "").Substring (GetLineStart (line), GetLineEnd (line) - GetLineStart (line)).TrimEnd ('\n'));
-		public float GetPrimaryHorizontal (int offset) => 0;
-		public int GetOffsetForHorizontal (int line, float horiz) => GetLineStart (line);
-		public int GetLineForVertical (int vertical) => view.LineHeight == 0 ? 0 : vertical / view.LineHeight;
 	}
 }
 
@@ -202,7 +191,6 @@ namespace Android.Text.Format
 			}
 			return r.ToArray ();
 		}
-		public static bool Is24HourFormat (Context context) => !System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern.Contains ("t");
 	}
 }
 
@@ -338,11 +326,9 @@ namespace Android.Animation
 		public override long Duration => duration;
 		public ValueAnimator SetDuration (long d) { duration = d; return this; }
 		public void SetInterpolator (ITimeInterpolator value) { }
-		public long StartDelay { get; set; }
 		public int RepeatCount { get; set; }
 		public Java.Lang.Object AnimatedValue { get; private set; }
 		public float AnimatedFraction { get; private set; }
-		public void AddUpdateListener (IAnimatorUpdateListener listener) => Update += (s, e) => listener.OnAnimationUpdate (this);
 		public override void Start ()
 		{
 			RaiseStart ();
@@ -371,8 +357,6 @@ namespace Android.Animation
 	{
 		public void SetDuration (long duration) { }
 		public void SetDuration (LayoutTransitionType transitionType, long duration) { }
-		public void EnableTransitionType (LayoutTransitionType transitionType) { }
-		public void DisableTransitionType (LayoutTransitionType transitionType) { }
 	}
 
 	public enum LayoutTransitionType { Appearing = 2, ChangeAppearing = 0, ChangeDisappearing = 1, Changing = 4, Disappearing = 3 }
@@ -422,8 +406,6 @@ namespace Android.Views.Animations
 		public virtual long StartOffset { get; set; }
 		public IInterpolator Interpolator { get; set; }
 		public bool FillAfter { get; set; }
-		public bool FillBefore { get; set; }
-		public bool FillEnabled { get; set; }
 		public int RepeatCount { get; set; }
 		public RepeatMode RepeatMode { get; set; }
 		public bool HasStarted { get; private set; }
@@ -434,7 +416,6 @@ namespace Android.Views.Animations
 		public void Start () { }
 		public void Cancel () { }
 		public void Reset () { HasStarted = HasEnded = false; }
-		public void SetAnimationListener (IAnimationListener listener) { AnimationStart += (s, e) => listener.OnAnimationStart (this); AnimationEnd += (s, e) => listener.OnAnimationEnd (this); }
 		internal virtual void Run (View view)
 		{
 			HasStarted = true;
@@ -493,8 +474,6 @@ namespace Android.Views.Animations
 
 	public static class AnimationUtils
 	{
-		public static Animation LoadAnimation (Context context, int id) => new Animation ();
-		public static long CurrentAnimationTimeMillis () => System.Environment.TickCount64;
 	}
 }
 
@@ -528,7 +507,6 @@ namespace Android.Views.InputMethods
 	{
 		IInputConnection target;
 		public InputConnectionWrapper (IInputConnection target, bool mutable) { this.target = target; }
-		public void SetTarget (IInputConnection target) => this.target = target;
 		public virtual bool CommitText (ICharSequence text, int newCursorPosition) => target?.CommitText (text, newCursorPosition) ?? false;
 		public virtual bool DeleteSurroundingText (int beforeLength, int afterLength) => target?.DeleteSurroundingText (beforeLength, afterLength) ?? false;
 		public virtual bool SendKeyEvent (KeyEvent e) => target?.SendKeyEvent (e) ?? false;
@@ -537,12 +515,9 @@ namespace Android.Views.InputMethods
 	public class InputMethodManager : Java.Lang.Object
 	{
 		public bool IsActive => false;
-		public bool IsAcceptingText => false;
 		public bool HideSoftInputFromWindow (IBinder windowToken, HideSoftInputFlags flags) => true;
 		public bool HideSoftInputFromWindow (IBinder windowToken, int flags) => true;
 		public bool ShowSoftInput (View view, ShowFlags flags) => true;
 		public bool ShowSoftInput (View view, ShowSoftInputFlags flags) => true;
-		public void ToggleSoftInput (ShowFlags showFlags, HideSoftInputFlags hideFlags) { }
-		public void RestartInput (View view) { }
 	}
 }

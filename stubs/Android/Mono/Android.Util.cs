@@ -30,7 +30,6 @@ namespace Android.Util
 		public int HeightPixels = 823;
 		public float Xdpi = 160;
 		public float Ydpi = 160;
-		public void SetToDefaults () { }
 		internal void CopyFrom (DisplayMetrics o) { Density = o.Density; ScaledDensity = o.ScaledDensity; DensityDpi = o.DensityDpi; WidthPixels = o.WidthPixels; HeightPixels = o.HeightPixels; Xdpi = o.Xdpi; Ydpi = o.Ydpi; }
 	}
 
@@ -65,7 +64,6 @@ namespace Android.Util
 		public LruCache (int maxSize) { this.maxSize = maxSize; }
 		protected virtual int SizeOf (Java.Lang.Object key, Java.Lang.Object value) => 1;
 		public int Size () => size;
-		public int MaxSize () => maxSize;
 		public Java.Lang.Object Get (Java.Lang.Object key)
 		{
 			lock (map) {
@@ -94,7 +92,6 @@ namespace Android.Util
 				return node.Value.value;
 			}
 		}
-		public void EvictAll () { lock (map) { map.Clear (); order.Clear (); size = 0; } }
 		sealed class KeyComparer : IEqualityComparer<Java.Lang.Object>
 		{
 			public bool Equals (Java.Lang.Object a, Java.Lang.Object b) => ReferenceEquals (a, b) || (a != null && b != null && a.ToString () == b.ToString () && a.GetType () == b.GetType ());
@@ -106,15 +103,12 @@ namespace Android.Util
 	{
 		public static int Debug (string tag, string msg) { Console.Error.WriteLine ("D/" + tag + ": " + msg); return 0; }
 		public static int Info (string tag, string msg) { Console.Error.WriteLine ("I/" + tag + ": " + msg); return 0; }
-		public static int Warn (string tag, string msg) { Console.Error.WriteLine ("W/" + tag + ": " + msg); return 0; }
 		public static int Error (string tag, string msg) { Console.Error.WriteLine ("E/" + tag + ": " + msg); return 0; }
-		public static int Verbose (string tag, string msg) => 0;
 	}
 
 	public static class Base64
 	{
 		public static byte [] Decode (string str, Base64Flags flags) => Convert.FromBase64String (str);
-		public static string EncodeToString (byte [] input, Base64Flags flags) => Convert.ToBase64String (input);
 	}
 
 	[Flags]
@@ -137,18 +131,14 @@ namespace Android.Net
 		public abstract string LastPathSegment { get; }
 		public abstract IList<string> PathSegments { get; }
 		public abstract string GetQueryParameter (string key);
-		public ICollection<string> QueryParameterNames { get { var r = new List<string> (); foreach (var p in (Query ?? "").Split ('&', StringSplitOptions.RemoveEmptyEntries)) r.Add (System.Uri.UnescapeDataString (p.Split ('=') [0])); return r; } }
-		public bool IsAbsolute => Scheme != null;
 		public int CompareTo (Java.Lang.Object o) => string.CompareOrdinal (ToString (), o?.ToString ());
 		public override bool Equals (object obj) => obj is Uri u && u.ToString () == ToString ();
 		public override int GetHashCode () => ToString ().GetHashCode ();
 		public static Uri Parse (string uriString) => new StringUri (uriString);
 		public static Uri FromFile (Java.IO.File file) => new StringUri ("file://" + file.AbsolutePath.Replace ('\\', '/'));
 		public static Uri FromParts (string scheme, string ssp, string fragment) => new StringUri (scheme + ":" + System.Uri.EscapeDataString (ssp ?? "") + (fragment != null ? "#" + System.Uri.EscapeDataString (fragment) : ""));
-		public static Uri WithAppendedPath (Uri baseUri, string pathSegment) => new StringUri (baseUri.ToString ().TrimEnd ('/') + "/" + System.Uri.EscapeDataString (pathSegment));
 		public static string Encode (string s) => s == null ? null : System.Uri.EscapeDataString (s);
 		public static string Decode (string s) => s == null ? null : System.Uri.UnescapeDataString (s);
-		public Builder BuildUpon () => new Builder (ToString ());
 
 		public sealed class Builder : Java.Lang.Object
 		{
@@ -162,12 +152,9 @@ namespace Android.Net
 			public Builder Scheme (string s) { scheme = s; return this; }
 			public Builder Authority (string a) { authority = a; return this; }
 			public Builder Path (string p) { path = p; return this; }
-			public Builder AppendPath (string segment) { path = path.TrimEnd ('/') + "/" + System.Uri.EscapeDataString (segment); return this; }
 			public Builder EncodedPath (string p) { path = p; return this; }
-			public Builder AppendQueryParameter (string key, string value) { query = (query == null ? "" : query + "&") + System.Uri.EscapeDataString (key) + "=" + System.Uri.EscapeDataString (value ?? ""); return this; }
 			public Builder Query (string q) { query = q; return this; }
 			public Builder Fragment (string f) { fragment = f; return this; }
-			public Builder ClearQuery () { query = null; return this; }
 			public Uri Build () => new StringUri ((scheme != null ? scheme + ":" : "") + (authority != null ? "//" + authority : "") + path + (query != null ? "?" + query : "") + (fragment != null ? "#" + fragment : ""));
 		}
 
@@ -255,7 +242,6 @@ namespace Android.Database
 	public abstract class ContentObserver : Java.Lang.Object
 	{
 		protected ContentObserver (Handler handler) { }
-		public virtual void OnChange (bool selfChange) { }
 	}
 }
 
@@ -271,14 +257,6 @@ namespace Android.Accounts
 	/// <summary>Accounts added by the app are kept for the process's lifetime.</summary>
 	public class AccountManager : Java.Lang.Object
 	{
-		public const string KeyAccountName = "authAccount";
-		public const string KeyAccountType = "accountType";
-		public const string KeyAuthtoken = "authtoken";
-		public const string KeyIntent = "intent";
-		public const string KeyBooleanResult = "booleanResult";
-		public const string KeyErrorCode = "errorCode";
-		public const string KeyErrorMessage = "errorMessage";
-		public const string KeyAccountAuthenticatorResponse = "accountAuthenticatorResponse";
 		static readonly List<Account> accounts = new List<Account> ();
 		public static AccountManager Get (Context context) => (AccountManager) context.GetSystemService (Context.AccountService);
 		public bool AddAccountExplicitly (Account account, string password, Bundle userdata)
@@ -289,14 +267,11 @@ namespace Android.Accounts
 				return true;
 			}
 		}
-		public Account [] GetAccountsByType (string type) { lock (accounts) return accounts.FindAll (a => a.Type == type).ToArray (); }
 		public Account [] GetAccounts () { lock (accounts) return accounts.ToArray (); }
-		public bool RemoveAccountExplicitly (Account account) { lock (accounts) return accounts.RemoveAll (a => a.Name == account.Name && a.Type == account.Type) > 0; }
 	}
 
 	public class AccountAuthenticatorResponse : Java.Lang.Object, IParcelable
 	{
-		public void OnResult (Bundle result) { }
 		public void OnError (int errorCode, string errorMessage) { }
 	}
 
@@ -331,16 +306,9 @@ namespace Android
 		public static class Permission
 		{
 			public const string ReadContacts = "android.permission.READ_CONTACTS";
-			public const string WriteContacts = "android.permission.WRITE_CONTACTS";
 			public const string ReadCalendar = "android.permission.READ_CALENDAR";
-			public const string WriteCalendar = "android.permission.WRITE_CALENDAR";
-			public const string RecordAudio = "android.permission.RECORD_AUDIO";
 			public const string Camera = "android.permission.CAMERA";
 			public const string PostNotifications = "android.permission.POST_NOTIFICATIONS";
-			public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
-			public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
-			public const string ReadPhoneState = "android.permission.READ_PHONE_STATE";
-			public const string ReadCallLog = "android.permission.READ_CALL_LOG";
 		}
 	}
 }
@@ -353,7 +321,6 @@ namespace Android.Appwidget
 		public const string ExtraAppwidgetId = "appWidgetId";
 		public const string ExtraAppwidgetIds = "appWidgetIds";
 		public const string ActionAppwidgetUpdate = "android.appwidget.action.APPWIDGET_UPDATE";
-		public const int InvalidAppwidgetId = 0;
 		static readonly AppWidgetManager instance = new AppWidgetManager ();
 		public static AppWidgetManager GetInstance (Context context) => instance;
 		public int [] GetAppWidgetIds (ComponentName provider) => new int [0];
@@ -375,8 +342,6 @@ namespace Android.Appwidget
 		}
 		public virtual void OnUpdate (Context context, AppWidgetManager appWidgetManager, int [] appWidgetIds) { }
 		public virtual void OnEnabled (Context context) { }
-		public virtual void OnDisabled (Context context) { }
-		public virtual void OnDeleted (Context context, int [] appWidgetIds) { }
 		public virtual void OnRestored (Context context, int [] oldWidgetIds, int [] newWidgetIds) { }
 	}
 }

@@ -17,7 +17,6 @@ namespace Android.Views
 		public ContextThemeWrapper () : base (null) { }
 		public ContextThemeWrapper (Context @base, int themeResId) : base (@base) { }
 		protected ContextThemeWrapper (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
-		public virtual void SetTheme (int resid) { }
 	}
 
 	public enum ViewStates { Gone = 8, Invisible = 4, Visible = 0 }
@@ -40,23 +39,16 @@ namespace Android.Views
 		public virtual ViewStates Visibility { get; set; }
 		public virtual bool Enabled { get; set; } = true;
 		public virtual bool Clickable { get; set; }
-		public virtual bool LongClickable { get; set; }
 		public virtual bool Focusable { get; set; }
 		public virtual bool FocusableInTouchMode { get; set; }
 		public virtual bool Selected { get; set; }
-		public virtual bool Activated { get; set; }
 		public virtual bool HasFocus { get; private set; }
-		public bool IsFocused => HasFocus;
 		public virtual float Alpha { get; set; } = 1;
 		public virtual float ScaleX { get; set; } = 1;
 		public virtual float ScaleY { get; set; } = 1;
 		public virtual float TranslationX { get; set; }
 		public virtual float TranslationY { get; set; }
-		public virtual float TranslationZ { get; set; }
-		public virtual float Elevation { get; set; }
 		public virtual float Rotation { get; set; }
-		public virtual float PivotX { get; set; }
-		public virtual float PivotY { get; set; }
 		public virtual int ScrollX { get; set; }
 		public virtual int ScrollY { get; set; }
 		public virtual Java.Lang.Object Tag { get; set; }
@@ -73,29 +65,19 @@ namespace Android.Views
 		public int Height => bottom - top;
 		public int MeasuredWidth { get; private set; }
 		public int MeasuredHeight { get; private set; }
-		public int MeasuredWidthAndState => MeasuredWidth;
-		public int MeasuredHeightAndState => MeasuredHeight;
 		public int PaddingLeft { get; private set; }
 		public int PaddingTop { get; private set; }
 		public int PaddingRight { get; private set; }
 		public int PaddingBottom { get; private set; }
-		public int PaddingStart => PaddingLeft;
-		public int PaddingEnd => PaddingRight;
 		public int MinimumHeight { get; private set; }
 		public int MinimumWidth { get; private set; }
 		protected int SuggestedMinimumHeight => MinimumHeight;
 		protected int SuggestedMinimumWidth => MinimumWidth;
 		public bool IsAttachedToWindow { get; internal set; }
 		public bool IsShown => Visibility == ViewStates.Visible;
-		public bool IsLaidOut => Width > 0 || Height > 0;
 		public IBinder WindowToken => IsAttachedToWindow ? new Binder () : null;
 		public ViewTreeObserver ViewTreeObserver => observer ??= new ViewTreeObserver ();
 		public LayerType LayerType { get; private set; }
-		public virtual SystemUiFlags SystemUiVisibility { get; set; }
-		public virtual bool SoundEffectsEnabled { get; set; }
-		public virtual bool HapticFeedbackEnabled { get; set; }
-		public virtual int ImportantForAccessibility { get; set; }
-		public virtual string TransitionName { get; set; }
 		public virtual int LabelFor { get; set; }
 		public virtual float GetX () => left + TranslationX;
 		public virtual float GetY () => top + TranslationY;
@@ -114,10 +96,6 @@ namespace Android.Views
 
 		IOnClickListener clickListener;
 		public void SetOnClickListener (IOnClickListener l) { clickListener = l; Clickable = true; }
-		public void SetOnTouchListener (IOnTouchListener l) { }
-		public void SetOnLongClickListener (IOnLongClickListener l) { }
-		public void SetOnFocusChangeListener (IOnFocusChangeListener l) { }
-		public void SetOnKeyListener (IOnKeyListener l) { }
 		public virtual bool PerformClick ()
 		{
 			if (!Enabled) return false;
@@ -125,21 +103,14 @@ namespace Android.Views
 			Click?.Invoke (this, EventArgs.Empty);
 			return clickListener != null || Click != null;
 		}
-		public bool CallOnClick () => PerformClick ();
-		public virtual bool PerformLongClick () { var e = new LongClickEventArgs (true); LongClick?.Invoke (this, e); return e.Handled; }
-		protected void RaiseTouch (TouchEventArgs e) => Touch?.Invoke (this, e);
-		protected void RaiseKeyPress (KeyEventArgs e) => KeyPress?.Invoke (this, e);
-		protected void RaiseScrollChange (ScrollChangeEventArgs e) => ScrollChange?.Invoke (this, e);
 
 		public bool RequestFocus () { HasFocus = true; FocusChange?.Invoke (this, new FocusChangeEventArgs (true)); return true; }
 		public bool RequestFocus (FocusSearchDirection direction) => RequestFocus ();
 		public bool RequestFocusFromTouch () => RequestFocus ();
 		public virtual void ClearFocus () { if (!HasFocus) return; HasFocus = false; FocusChange?.Invoke (this, new FocusChangeEventArgs (false)); }
-		public View FindFocus () => HasFocus ? this : null;
 
 		public virtual View FindViewById (int id) => id == Id ? this : null;
 		public T FindViewById<T> (int id) where T : View => FindViewById (id) as T;
-		public View FindViewWithTag (Java.Lang.Object tag) => Tag == tag ? this : null;
 		public static int GenerateViewId () => System.Threading.Interlocked.Increment (ref nextId);
 		public static View Inflate (Context context, int resource, ViewGroup root) => LayoutInflater.From (context).Inflate (resource, root);
 
@@ -153,7 +124,6 @@ namespace Android.Views
 			MeasureSpecMode.AtMost => Math.Min (size, MeasureSpec.GetSize (measureSpec)),
 			_ => size,
 		};
-		public static int ResolveSizeAndState (int size, int measureSpec, int childMeasuredState) => ResolveSize (size, measureSpec);
 		public virtual void Layout (int l, int t, int r, int b)
 		{
 			bool changed = l != left || t != top || r != right || b != bottom;
@@ -169,21 +139,13 @@ namespace Android.Views
 		}
 		protected virtual void OnLayout (bool changed, int left, int top, int right, int bottom) { }
 		protected virtual void OnSizeChanged (int w, int h, int oldw, int oldh) { }
-		public void SetLeft (int l) => left = l;
-		public void SetTop (int t) => top = t;
-		public void SetRight (int r) => right = r;
-		public void SetBottom (int b) => bottom = b;
 		public virtual void RequestLayout () { }
-		public bool IsInLayout => false;
 		public virtual void Invalidate () { }
-		public void PostInvalidate () { }
 		public virtual void Draw (Canvas canvas) => OnDraw (canvas);
 		protected virtual void OnDraw (Canvas canvas) { }
-		protected virtual void DispatchDraw (Canvas canvas) { }
 		public virtual bool OnTouchEvent (MotionEvent e) => false;
 		public virtual bool DispatchTouchEvent (MotionEvent e) { var a = new TouchEventArgs (true, e); Touch?.Invoke (this, a); return Touch != null ? a.Handled : OnTouchEvent (e); }
 		public virtual bool OnKeyDown (Keycode keyCode, KeyEvent e) => false;
-		public virtual bool OnKeyUp (Keycode keyCode, KeyEvent e) => false;
 		public virtual bool DispatchKeyEvent (KeyEvent e) => false;
 		public virtual Android.Views.InputMethods.IInputConnection OnCreateInputConnection (Android.Views.InputMethods.EditorInfo outAttrs) => null;
 		protected virtual void OnAttachedToWindow () { IsAttachedToWindow = true; ViewAttachedToWindow?.Invoke (this, EventArgs.Empty); }
@@ -191,27 +153,17 @@ namespace Android.Views
 		internal void DispatchAttached (bool attached) { if (attached) OnAttachedToWindow (); else OnDetachedFromWindow (); }
 		protected virtual void OnScrollChanged (int l, int t, int oldl, int oldt) => ScrollChange?.Invoke (this, new ScrollChangeEventArgs (this, l, t, oldl, oldt));
 		protected virtual void OnFocusChanged (bool gainFocus, FocusSearchDirection direction, Rect previouslyFocusedRect) { }
-		protected virtual void OnVisibilityChanged (View changedView, ViewStates visibility) { }
 		protected virtual void OnConfigurationChanged (Configuration newConfig) { }
-		protected virtual void OnFinishInflate () { }
 		public virtual bool CanScrollVertically (int direction) => false;
-		public virtual bool CanScrollHorizontally (int direction) => false;
 		public void ScrollTo (int x, int y) { int ox = ScrollX, oy = ScrollY; ScrollX = x; ScrollY = y; OnScrollChanged (x, y, ox, oy); }
-		public void ScrollBy (int x, int y) => ScrollTo (ScrollX + x, ScrollY + y);
 
 		public virtual void SetPadding (int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
-		public void SetPaddingRelative (int start, int top, int end, int bottom) => SetPadding (start, top, end, bottom);
 		public void SetMinimumHeight (int minHeight) => MinimumHeight = minHeight;
-		public void SetMinimumWidth (int minWidth) => MinimumWidth = minWidth;
 		public virtual void SetBackgroundColor (Color color) => Background = new ColorDrawable (color);
 		public virtual void SetBackgroundResource (int resid) => Background = Resources.GetDrawable (resid);
 		public void SetBackground (Drawable background) => Background = background;
 		public void SetBackgroundDrawable (Drawable background) => Background = background;
 		public void SetLayerType (LayerType layerType, Paint paint) => LayerType = layerType;
-		public void SetWillNotDraw (bool willNotDraw) { }
-		public void SetClipToOutline (bool clipToOutline) { }
-		public void SetFocusable (ViewFocusability focusable) => Focusable = focusable != ViewFocusability.NotFocusable;
-		public void SetOnApplyWindowInsetsListener (IOnApplyWindowInsetsListener listener) { }
 		public void GetLocationInWindow (int [] outLocation) => GetLocationOnScreen (outLocation);
 		public void GetLocationOnScreen (int [] outLocation)
 		{
@@ -220,29 +172,20 @@ namespace Android.Views
 			outLocation [0] = x; outLocation [1] = y;
 		}
 		public void GetWindowVisibleDisplayFrame (Rect outRect) { var m = Resources.DisplayMetrics; outRect.Set (0, 0, m.WidthPixels, m.HeightPixels); }
-		public bool GetGlobalVisibleRect (Rect r) { int [] l = new int [2]; GetLocationOnScreen (l); r.Set (l [0], l [1], l [0] + Width, l [1] + Height); return IsShown; }
-		public void GetHitRect (Rect outRect) => outRect.Set (left, top, right, bottom);
-		public void GetDrawingRect (Rect outRect) => outRect.Set (ScrollX, ScrollY, ScrollX + Width, ScrollY + Height);
 		public void BringToFront () { }
 		public ViewPropertyAnimator Animate () => new ViewPropertyAnimator (this);
 		public void StartAnimation (Android.Views.Animations.Animation animation) => animation?.Run (this);
-		public void ClearAnimation () { }
 		public Android.Views.Animations.Animation Animation => null;
 		public bool Post (Action action) { Looper.MainLooper.Post (action); return true; }
 		public bool Post (Java.Lang.IRunnable action) { Looper.MainLooper.Post (action.Run); return true; }
 		public bool PostDelayed (Action action, long delayMillis) { Looper.MainLooper.PostDelayed (action, delayMillis); return true; }
 		public bool PostDelayed (Java.Lang.IRunnable action, long delayMillis) { Looper.MainLooper.PostDelayed (action.Run, delayMillis); return true; }
-		public bool RemoveCallbacks (Java.Lang.IRunnable action) => true;
-		public bool PerformHapticFeedback (FeedbackConstants feedbackConstant) => true;
-		public void SendAccessibilityEvent (Android.Views.Accessibility.EventTypes eventType) { }
-		public void AnnounceForAccessibility (Java.Lang.ICharSequence text) { }
 		public WindowInsets RootWindowInsets => new WindowInsets ();
 		public ActionMode StartActionMode (ActionMode.ICallback callback)
 		{
 			var mode = new ActionMode ();
 			return callback == null || callback.OnCreateActionMode (mode, null) ? mode : null;
 		}
-		public void RequestApplyInsets () { }
 
 		public interface IOnClickListener : IJavaObject { void OnClick (View v); }
 		public interface IOnLongClickListener : IJavaObject { bool OnLongClick (View v); }
@@ -325,13 +268,8 @@ namespace Android.Views
 		IViewParent IViewParent.Parent => Parent;
 		public int ChildCount => children.Count;
 		public View GetChildAt (int index) => index >= 0 && index < children.Count ? children [index] : null;
-		public int IndexOfChild (View child) => children.IndexOf (child);
 		public virtual Android.Animation.LayoutTransition LayoutTransition { get; set; }
 		public DescendantFocusability DescendantFocusability { get; set; }
-		public bool ClipChildren { get; set; } = true;
-		public bool ClipToPadding { get; set; } = true;
-		public void SetClipChildren (bool clipChildren) => ClipChildren = clipChildren;
-		public void SetClipToPadding (bool clipToPadding) => ClipToPadding = clipToPadding;
 
 		public virtual void AddView (View child) => AddView (child, -1, child?.LayoutParameters ?? GenerateDefaultLayoutParams ());
 		public virtual void AddView (View child, int index) => AddView (child, index, child?.LayoutParameters ?? GenerateDefaultLayoutParams ());
@@ -353,8 +291,6 @@ namespace Android.Views
 			if (view.IsAttachedToWindow) view.DispatchAttached (false);
 		}
 		public virtual void RemoveViewAt (int index) => RemoveView (GetChildAt (index));
-		public virtual void RemoveAllViews () { foreach (var c in children.ToArray ()) RemoveView (c); }
-		public void RemoveAllViewsInLayout () => RemoveAllViews ();
 		public virtual void UpdateViewLayout (View view, LayoutParams @params) => view.LayoutParameters = @params;
 		public void RequestDisallowInterceptTouchEvent (bool disallowIntercept) { }
 		public override View FindViewById (int id)
@@ -373,10 +309,7 @@ namespace Android.Views
 		protected virtual bool CheckLayoutParams (LayoutParams p) => p != null;
 		public virtual bool ShouldDelayChildPressedState () => true;
 		public virtual bool OnInterceptTouchEvent (MotionEvent ev) => false;
-		protected void MeasureChild (View child, int parentWidthMeasureSpec, int parentHeightMeasureSpec) => child.Measure (parentWidthMeasureSpec, parentHeightMeasureSpec);
 		protected virtual void MeasureChildWithMargins (View child, int parentWidthMeasureSpec, int widthUsed, int parentHeightMeasureSpec, int heightUsed) => child.Measure (parentWidthMeasureSpec, parentHeightMeasureSpec);
-		protected void MeasureChildren (int widthMeasureSpec, int heightMeasureSpec) { foreach (var c in children) c.Measure (widthMeasureSpec, heightMeasureSpec); }
-		public static int GetChildMeasureSpec (int spec, int padding, int childDimension) => childDimension >= 0 ? MeasureSpec.MakeMeasureSpec (childDimension, MeasureSpecMode.Exactly) : MeasureSpec.MakeMeasureSpec (Math.Max (0, MeasureSpec.GetSize (spec) - padding), MeasureSpec.GetMode (spec));
 
 		public class LayoutParams : Java.Lang.Object
 		{
@@ -397,8 +330,6 @@ namespace Android.Views
 			public int TopMargin { get; set; }
 			public int RightMargin { get; set; }
 			public int BottomMargin { get; set; }
-			public int MarginStart { get => LeftMargin; set => LeftMargin = value; }
-			public int MarginEnd { get => RightMargin; set => RightMargin = value; }
 			public void SetMargins (int left, int top, int right, int bottom) { LeftMargin = left; TopMargin = top; RightMargin = right; BottomMargin = bottom; }
 		}
 	}
@@ -449,13 +380,10 @@ namespace Android.Views
 		public MetaKeyStates MetaState { get; private set; }
 		public float RawX => x;
 		public float RawY => y;
-		public int PointerCount => 1;
 		public float GetX () => x;
 		public float GetY () => y;
 		public float GetX (int pointerIndex) => x;
 		public float GetY (int pointerIndex) => y;
-		public void SetLocation (float x, float y) { this.x = x; this.y = y; }
-		public void OffsetLocation (float deltaX, float deltaY) { x += deltaX; y += deltaY; }
 		public void Recycle () { }
 		public static MotionEvent Obtain (long downTime, long eventTime, MotionEventActions action, float x, float y, MetaKeyStates metaState)
 			=> new MotionEvent { DownTime = downTime, EventTime = eventTime, Action = action, x = x, y = y, MetaState = metaState };
@@ -468,7 +396,6 @@ namespace Android.Views
 		public KeyEvent (KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
 		public KeyEventActions Action { get; }
 		public Keycode KeyCode { get; }
-		public int UnicodeChar => 0;
 		public MetaKeyStates MetaState => MetaKeyStates.None;
 		public int RepeatCount => 0;
 	}
@@ -482,10 +409,8 @@ namespace Android.Views
 		public event EventHandler<PreDrawEventArgs> PreDraw;
 		public void AddOnGlobalLayoutListener (IOnGlobalLayoutListener listener) => layout.Add (listener);
 		public void RemoveOnGlobalLayoutListener (IOnGlobalLayoutListener victim) => layout.Remove (victim);
-		public void RemoveGlobalOnLayoutListener (IOnGlobalLayoutListener victim) => layout.Remove (victim);
 		public void AddOnPreDrawListener (IOnPreDrawListener listener) => preDraw.Add (listener);
 		public void RemoveOnPreDrawListener (IOnPreDrawListener victim) => preDraw.Remove (victim);
-		public void DispatchOnGlobalLayout () => DispatchGlobalLayout ();
 		internal void DispatchGlobalLayout ()
 		{
 			foreach (var l in layout.ToArray ()) l.OnGlobalLayout ();
@@ -516,9 +441,7 @@ namespace Android.Views
 		public ViewPropertyAnimator X (float value) { view.SetX (value); return this; }
 		public ViewPropertyAnimator Y (float value) { view.SetY (value); return this; }
 		public ViewPropertyAnimator SetDuration (long duration) => this;
-		public ViewPropertyAnimator SetStartDelay (long delay) => this;
 		public ViewPropertyAnimator SetInterpolator (Android.Animation.ITimeInterpolator interpolator) => this;
-		public ViewPropertyAnimator SetListener (Android.Animation.Animator.IAnimatorListener listener) => this;
 		public ViewPropertyAnimator WithEndAction (Action action) { endAction = action; Looper.MainLooper.Post (() => endAction?.Invoke ()); return this; }
 		public ViewPropertyAnimator WithEndAction (Java.Lang.IRunnable action) => WithEndAction (action.Run);
 		public void Start () { }
@@ -535,21 +458,13 @@ namespace Android.Views
 		public WindowManagerLayoutParams Attributes { get; set; } = new WindowManagerLayoutParams ();
 		public IWindowInsetsController InsetsController { get; } = new InsetsControllerImpl ();
 		public int StatusBarColor { get; private set; }
-		public int NavigationBarColor { get; private set; }
 		public void AddFlags (WindowManagerFlags flags) => Attributes.Flags |= flags;
-		public void ClearFlags (WindowManagerFlags flags) => Attributes.Flags &= ~flags;
 		public void SetFlags (WindowManagerFlags flags, WindowManagerFlags mask) => Attributes.Flags = (Attributes.Flags & ~mask) | (flags & mask);
 		public void SetStatusBarColor (Color color) => StatusBarColor = color.ToArgb ();
-		public void SetNavigationBarColor (Color color) => NavigationBarColor = color.ToArgb ();
 		public void SetBackgroundDrawable (Drawable drawable) { }
 		public void SetBackgroundDrawableResource (int resId) { }
-		public void SetSoftInputMode (SoftInput mode) { }
-		public void SetLayout (int width, int height) { Attributes.Width = width; Attributes.Height = height; }
 		public void SetGravity (GravityFlags gravity) => Attributes.Gravity = gravity;
-		public void SetDimAmount (float amount) { }
-		public void SetDecorFitsSystemWindows (bool decorFitsSystemWindows) { }
 		public void SetContentView (View view) => (DecorView as ViewGroup)?.AddView (view);
-		public bool RequestFeature (WindowFeatures featureId) => true;
 		public View FindViewById (int id) => DecorView.FindViewById (id);
 		public T FindViewById<T> (int id) where T : View => DecorView.FindViewById (id) as T;
 		sealed class InsetsControllerImpl : Java.Lang.Object, IWindowInsetsController
@@ -574,12 +489,9 @@ namespace Android.Views
 		public WindowManagerLayoutParams () : base (MatchParent, MatchParent) { }
 		public WindowManagerFlags Flags { get; set; }
 		public GravityFlags Gravity { get; set; }
-		public SoftInput SoftInputMode { get; set; }
-		public float DimAmount { get; set; }
 		public float Alpha { get; set; } = 1;
 		public int X { get; set; }
 		public int Y { get; set; }
-		public int WindowAnimations { get; set; }
 	}
 
 	public interface IWindowManager : IViewManager
@@ -593,10 +505,7 @@ namespace Android.Views
 		public SurfaceOrientation Rotation => SurfaceOrientation.Rotation0;
 		public int Width => Resources.Shared.DisplayMetrics.WidthPixels;
 		public int Height => Resources.Shared.DisplayMetrics.HeightPixels;
-		public void GetMetrics (DisplayMetrics outMetrics) => outMetrics.CopyFrom (Resources.Shared.DisplayMetrics);
-		public void GetRealMetrics (DisplayMetrics outMetrics) => GetMetrics (outMetrics);
 		public void GetSize (Point outSize) { outSize.X = Width; outSize.Y = Height; }
-		public void GetRealSize (Point outSize) => GetSize (outSize);
 	}
 
 	public class WindowMetrics : Java.Lang.Object
@@ -607,12 +516,7 @@ namespace Android.Views
 
 	public class WindowInsets : Java.Lang.Object
 	{
-		public int SystemWindowInsetTop => 0;
-		public int SystemWindowInsetBottom => 0;
-		public int SystemWindowInsetLeft => 0;
-		public int SystemWindowInsetRight => 0;
 		public Insets GetInsets (int typeMask) => Insets.None;
-		public Insets GetInsetsIgnoringVisibility (int typeMask) => Insets.None;
 		public static class Type
 		{
 			public static int StatusBars () => 1;
@@ -720,8 +624,6 @@ namespace Android.Views
 			public virtual bool OnScroll (MotionEvent e1, MotionEvent e2, float distanceX, float distanceY) => false;
 			public virtual void OnShowPress (MotionEvent e) { }
 			public virtual bool OnSingleTapUp (MotionEvent e) => false;
-			public virtual bool OnDoubleTap (MotionEvent e) => false;
-			public virtual bool OnSingleTapConfirmed (MotionEvent e) => false;
 		}
 	}
 

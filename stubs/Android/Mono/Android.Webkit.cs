@@ -106,13 +106,10 @@ namespace Android.Webkit
 		public virtual void OnPageFinished (WebView view, string url) { }
 		public virtual void OnLoadResource (WebView view, string url) { }
 		public virtual WebResourceResponse ShouldInterceptRequest (WebView view, IWebResourceRequest request) => null;
-		public virtual void OnReceivedError (WebView view, IWebResourceRequest request, WebResourceError error) { }
-		public virtual void OnReceivedHttpError (WebView view, IWebResourceRequest request, WebResourceResponse errorResponse) { }
 	}
 
 	public class WebChromeClient : Java.Lang.Object
 	{
-		public virtual void OnProgressChanged (WebView view, int newProgress) { }
 	}
 
 	[AttributeUsage (AttributeTargets.Method)]
@@ -131,27 +128,17 @@ namespace Android.Webkit
 		public string Title { get; private set; }
 		public int Progress { get; private set; }
 		public bool VerticalScrollBarEnabled { get; set; }
-		public bool HorizontalScrollBarEnabled { get; set; }
-		public bool CanGoBack () => false;
-		public bool CanGoForward () => false;
-		public void GoBack () { }
-		public void GoForward () { }
 		public void SetWebViewClient (WebViewClient client) => this.client = client;
-		public void SetWebChromeClient (WebChromeClient client) { }
 		public WebViewClient WebViewClient => client;
 		public void AddJavascriptInterface (Java.Lang.Object @object, string name) => interfaces [name] = @object;
 		public void RemoveJavascriptInterface (string name) => interfaces.Remove (name);
 		public void LoadUrl (string url) => Load (url);
 		public void LoadUrl (string url, IDictionary<string, string> additionalHttpHeaders) => Load (url);
 		public void LoadData (string data, string mimeType, string encoding) => Load ("data:" + mimeType);
-		public void LoadDataWithBaseURL (string baseUrl, string data, string mimeType, string encoding, string historyUrl) => Load (baseUrl ?? "about:blank");
 		public void Reload () => Load (Url);
-		public void StopLoading () { }
 		public void EvaluateJavascript (string script, IValueCallback resultCallback) => Android.OS.Looper.MainLooper.Post (() => resultCallback?.OnReceiveValue (null));
 		public void ClearCache (bool includeDiskFiles) { }
-		public void ClearHistory () { }
 		public void Destroy () { }
-		public static void SetWebContentsDebuggingEnabled (bool enabled) { }
 		void Load (string url)
 		{
 			Url = url;
@@ -174,16 +161,11 @@ namespace Android.Webkit
 	{
 		static readonly CookieManager instance = new CookieManager ();
 		public static CookieManager Instance => instance;
-		public void SetAcceptCookie (bool accept) { }
-		public void SetCookie (string url, string value) { }
-		public string GetCookie (string url) => null;
-		public void RemoveAllCookies (IValueCallback callback) { }
 		public void Flush () { }
 	}
 
 	public static class MimeTypeMap
 	{
-		public static string GetFileExtensionFromUrl (string url) => System.IO.Path.GetExtension (url?.Split ('?') [0] ?? "").TrimStart ('.');
 	}
 }
 
@@ -210,9 +192,6 @@ namespace Android.Media
 		public void SetOutputFormat (OutputFormat format) { }
 		public void SetAudioEncoder (AudioEncoder encoder) { }
 		public void SetAudioSamplingRate (int rate) { }
-		public void SetAudioEncodingBitRate (int rate) { }
-		public void SetAudioChannels (int channels) { }
-		public void SetMaxDuration (int ms) { }
 		public void SetOutputFile (string path) => output = path;
 		public void Prepare () { }
 		public void Start () { if (output != null) File.WriteAllBytes (output, new byte [0]); }
@@ -241,19 +220,14 @@ namespace Android.Media
 		public bool IsPlaying { get; private set; }
 		public int CurrentPosition => 0;
 		public int Duration => 0;
-		public bool Looping { get; set; }
 		public static MediaPlayer Create (Context context, Android.Net.Uri uri) => new MediaPlayer ();
 		public static MediaPlayer Create (Context context, int resid) => new MediaPlayer ();
-		public void SetDataSource (string path) { }
 		public void Prepare () { }
-		public void PrepareAsync () => Android.OS.Looper.MainLooper.Post (() => Prepared?.Invoke (this, EventArgs.Empty));
 		public void Start () { IsPlaying = true; Android.OS.Looper.MainLooper.Post (() => { IsPlaying = false; Completion?.Invoke (this, EventArgs.Empty); }); }
 		public void Pause () => IsPlaying = false;
 		public void Stop () => IsPlaying = false;
-		public void SeekTo (int msec) { }
 		public void Reset () => IsPlaying = false;
 		public void Release () => IsPlaying = false;
-		public void SetVolume (float left, float right) { }
 	}
 }
 
@@ -263,9 +237,6 @@ namespace Android.Provider
 	{
 		public const string ActionApplicationDetailsSettings = "android.settings.APPLICATION_DETAILS_SETTINGS";
 		public const string ActionRequestScheduleExactAlarm = "android.settings.REQUEST_SCHEDULE_EXACT_ALARM";
-		public const string ActionAppNotificationSettings = "android.settings.APP_NOTIFICATION_SETTINGS";
-		public const string ActionSettings = "android.settings.SETTINGS";
-		public const string ExtraAppPackage = "android.provider.extra.APP_PACKAGE";
 		public static class Secure
 		{
 			public const string AndroidId = "android_id";
@@ -277,7 +248,6 @@ namespace Android.Provider
 	{
 		public const string ExtraEventBeginTime = "beginTime";
 		public const string ExtraEventEndTime = "endTime";
-		public const string ExtraEventAllDay = "allDay";
 		public static readonly Android.Net.Uri ContentUri = Android.Net.Uri.Parse ("content://com.android.calendar");
 		public static class Events
 		{
@@ -310,7 +280,6 @@ namespace Android.Provider
 
 	public static class ContactsContract
 	{
-		public static readonly Android.Net.Uri AuthorityUri = Android.Net.Uri.Parse ("content://com.android.contacts");
 		public static class Contacts
 		{
 			public static readonly Android.Net.Uri ContentUri = Android.Net.Uri.Parse ("content://com.android.contacts/contacts");
@@ -331,15 +300,12 @@ namespace Android.Provider
 				public const string Name = "name";
 				public const string Email = "email";
 				public const string Phone = "phone";
-				public const string Company = "company";
 			}
 		}
 	}
 
 	public static class MediaStore
 	{
-		public const string ActionImageCapture = "android.media.action.IMAGE_CAPTURE";
-		public const string ExtraOutput = "output";
 		public static class Downloads
 		{
 			public static readonly Android.Net.Uri ExternalContentUri = Android.Net.Uri.Parse ("content://media/external/downloads");
@@ -349,7 +315,6 @@ namespace Android.Provider
 			public const string DisplayName = "_display_name";
 			public const string MimeType = "mime_type";
 			public const string DateAdded = "date_added";
-			public const string RelativePath = "relative_path";
 			public const string Size = "_size";
 		}
 	}
@@ -393,10 +358,7 @@ namespace Android.Hardware
 		public class Parameters : Java.Lang.Object
 		{
 			public IList<Size> SupportedPreviewSizes { get; } = new List<Size> ();
-			public IList<string> SupportedFocusModes { get; } = new List<string> ();
-			public string FocusMode { get; set; }
 			public void SetPreviewSize (int width, int height) { }
-			public void SetRotation (int rotation) { }
 		}
 	}
 }
@@ -408,7 +370,6 @@ namespace Android
 		public static class Attribute
 		{
 			public const int StateChecked = 16842912, StatePressed = 16842919, StateEnabled = 16842910, StateFocused = 16842908, StateSelected = 16842913;
-			public const int ColorAccent = 16843829, ColorPrimary = 16843827, SelectableItemBackground = 16843534, TextColorPrimary = 16842806, ActionBarSize = 16843499;
 		}
 		public static class Id
 		{
@@ -416,7 +377,6 @@ namespace Android
 		}
 		public static class Layout
 		{
-			public const int SimpleListItem1 = 17367043, SimpleSpinnerItem = 17367048, SimpleSpinnerDropDownItem = 17367049, SimpleDropDownItem1Line = 17367050;
 		}
 		public static class Color
 		{
@@ -424,11 +384,9 @@ namespace Android
 		}
 		public static class Drawable
 		{
-			public const int IcDialogAlert = 17301543, IcDialogInfo = 17301659, IcMenuDelete = 17301564, StatNotifyError = 17301624;
 		}
 		public static class Style
 		{
-			public const int ThemeDeviceDefaultLightDialog = 16974130, ThemeMaterialLightDialogAlert = 16974394;
 		}
 		public static class String
 		{

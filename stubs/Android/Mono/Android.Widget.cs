@@ -37,8 +37,6 @@ namespace Android.Widget
 		public FrameLayout (Context context, IAttributeSet attrs, int defStyleAttr) : base (context, attrs, defStyleAttr) { }
 		public FrameLayout (Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base (context, attrs, defStyleAttr, defStyleRes) { }
 		protected FrameLayout (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
-		public bool MeasureAllChildren { get; set; }
-		public Drawable Foreground { get; set; }
 		public new class LayoutParams : MarginLayoutParams
 		{
 			public LayoutParams (int width, int height) : base (width, height) { }
@@ -59,11 +57,7 @@ namespace Android.Widget
 		public LinearLayout (Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base (context, attrs, defStyleAttr, defStyleRes) { }
 		protected LinearLayout (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public Orientation Orientation { get; set; }
-		public float WeightSum { get; set; }
-		public bool BaselineAligned { get; set; }
 		public void SetGravity (GravityFlags gravity) { }
-		public void SetHorizontalGravity (GravityFlags gravity) { }
-		public void SetVerticalGravity (GravityFlags gravity) { }
 		public new class LayoutParams : MarginLayoutParams
 		{
 			public LayoutParams (int width, int height) : base (width, height) { }
@@ -93,8 +87,6 @@ namespace Android.Widget
 			public LayoutParams (Context c, IAttributeSet attrs) : base (c, attrs) { }
 			public void AddRule (LayoutRules verb) => rules [(int) verb] = -1;
 			public void AddRule (LayoutRules verb, int subject) => rules [(int) verb] = subject;
-			public void RemoveRule (LayoutRules verb) => rules [(int) verb] = 0;
-			public int [] GetRules () => rules;
 		}
 	}
 
@@ -104,10 +96,6 @@ namespace Android.Widget
 		public ScrollView (Context context) : base (context) { }
 		public ScrollView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		protected ScrollView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
-		public bool FillViewport { get; set; }
-		public bool SmoothScrollingEnabled { get; set; }
-		public void SmoothScrollTo (int x, int y) => ScrollTo (x, y);
-		public bool FullScroll (FocusSearchDirection direction) => true;
 	}
 
 	public class HorizontalScrollView : FrameLayout
@@ -134,10 +122,8 @@ namespace Android.Widget
 		public virtual string Text { get => text?.ToString (); set => SetText (value); }
 		public ICharSequence TextFormatted { get => text; set => SetText (value, BufferType.Normal); }
 		public string Hint { get; set; }
-		public ICharSequence HintFormatted { get; set; }
 		public virtual string Error { get; set; }
 		public int CurrentTextColor { get; private set; } = Color.Black.ToArgb ();
-		public ColorStateList TextColors => ColorStateList.ValueOf (new Color (CurrentTextColor));
 		public int CurrentHintTextColor { get; private set; }
 		public float TextSize { get; set; } = 14;
 		public Typeface Typeface { get; set; }
@@ -147,13 +133,9 @@ namespace Android.Widget
 		public int MaxLines { get; set; } = int.MaxValue;
 		public int LineCount => string.IsNullOrEmpty (Text) ? 0 : Text.Split ('\n').Length;
 		public int LineHeight => (int) (TextSize * 1.2f);
-		public TextUtils.TruncateAt Ellipsize { get; set; }
 		public Layout Layout => new Layout (this);
-		public IInputFilter [] GetFilters () => filters;
 		IInputFilter [] filters = new IInputFilter [0];
 		public void SetFilters (IInputFilter [] value) => filters = value ?? new IInputFilter [0];
-		public bool LinksClickable { get; set; }
-		public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
 		public int SelectionStart { get; private set; }
 		public int SelectionEnd { get; private set; }
 		public int PaintFlags { get; set; }
@@ -181,23 +163,11 @@ namespace Android.Widget
 		public void SetTypeface (Typeface tf, TypefaceStyle style) => Typeface = Typeface.Create (tf, style);
 		public void SetSingleLine () => MaxLines = 1;
 		public void SetSingleLine (bool singleLine) => MaxLines = singleLine ? 1 : int.MaxValue;
-		public void SetMaxLines (int maxLines) => MaxLines = maxLines;
-		public void SetLines (int lines) => MaxLines = lines;
-		public void SetLineSpacing (float add, float mult) { }
-		public void SetIncludeFontPadding (bool includepad) { }
-		public void SetCompoundDrawables (Drawable left, Drawable top, Drawable right, Drawable bottom) { }
 		public void SetCompoundDrawablesWithIntrinsicBounds (int left, int top, int right, int bottom) { }
 		public void SetCompoundDrawablesWithIntrinsicBounds (Drawable left, Drawable top, Drawable right, Drawable bottom) { }
 		public void SetSelection (int index) { SelectionStart = SelectionEnd = index; }
 		public void SetSelection (int start, int stop) { SelectionStart = start; SelectionEnd = stop; }
-		public void SetError (ICharSequence error, Drawable icon) => Error = error?.ToString ();
-		public void SetTextIsSelectable (bool selectable) { }
-		public void SetRawInputType (InputTypes type) => InputType = type;
-		public void SetHorizontallyScrolling (bool whether) => HorizontallyScrolling = whether;
-		public void AddTextChangedListener (ITextWatcher watcher) { TextChanged += (s, e) => watcher.OnTextChanged (e.Text, e.Start, e.BeforeCount, e.AfterCount); AfterTextChanged += (s, e) => watcher.AfterTextChanged (e.Editable); }
-		public void RemoveTextChangedListener (ITextWatcher watcher) { }
 		public bool OnEditorAction (Android.Views.InputMethods.ImeAction action) { var e = new EditorActionEventArgs (false, action, null); EditorAction?.Invoke (this, e); return e.Handled; }
-		public void SetOnEditorActionListener (IOnEditorActionListener l) => EditorAction += (s, e) => e.Handled = l.OnEditorAction (this, e.ActionId, e.Event);
 		public interface IOnEditorActionListener : IJavaObject { bool OnEditorAction (TextView v, Android.Views.InputMethods.ImeAction actionId, KeyEvent e); }
 		public enum BufferType { Editable = 2, Normal = 0, Spannable = 1 }
 		public class EditorActionEventArgs : EventArgs
@@ -215,7 +185,6 @@ namespace Android.Widget
 		public EditText (Context context) : base (context) { Focusable = true; }
 		public EditText (Context context, IAttributeSet attrs) : base (context, attrs) { Focusable = true; }
 		protected EditText (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
-		public void SelectAll () => SetSelection (0, Text?.Length ?? 0);
 	}
 
 	public class AutoCompleteTextView : EditText
@@ -228,11 +197,7 @@ namespace Android.Widget
 		public IListAdapter Adapter { get; set; }
 		public void SetAdapter<T> (T adapter) where T : IListAdapter, IFilterable => Adapter = adapter;
 		public int Threshold { get; set; } = 2;
-		public int DropDownHeight { get; set; }
-		public int DropDownWidth { get; set; }
 		public bool IsPopupShowing { get; private set; }
-		public void ShowDropDown () => IsPopupShowing = true;
-		public void DismissDropDown () => IsPopupShowing = false;
 		public void PerformItemClick (int position) => ItemClick?.Invoke (this, new AdapterView.ItemClickEventArgs (null, null, position, Adapter?.GetItemId (position) ?? position));
 	}
 
@@ -256,8 +221,6 @@ namespace Android.Widget
 		public void SetChecked (bool value) => Checked = value;
 		public void Toggle () => Checked = !Checked;
 		public override bool PerformClick () { Toggle (); return base.PerformClick (); }
-		public ColorStateList ButtonTintList { get; set; }
-		public void SetOnCheckedChangeListener (IOnCheckedChangeListener listener) => CheckedChange += (s, e) => listener?.OnCheckedChanged (this, e.IsChecked);
 		public interface IOnCheckedChangeListener : IJavaObject { void OnCheckedChanged (CompoundButton buttonView, bool isChecked); }
 		public class CheckedChangeEventArgs : EventArgs
 		{
@@ -298,19 +261,15 @@ namespace Android.Widget
 		protected ImageView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public Drawable Drawable { get; private set; }
 		public ColorFilter ColorFilter { get; private set; }
-		public bool AdjustViewBounds { get; set; }
 		public ColorStateList ImageTintList { get; set; }
 		ScaleType scaleType = ScaleType.FitCenter;
-		public ScaleType GetScaleType () => scaleType;
 		public void SetScaleType (ScaleType type) => scaleType = type;
 		public virtual void SetImageDrawable (Drawable drawable) => Drawable = drawable;
 		public virtual void SetImageBitmap (Bitmap bm) => Drawable = bm == null ? null : new BitmapDrawable (bm);
 		public virtual void SetImageResource (int resId) => Drawable = Resources.GetDrawable (resId);
-		public virtual void SetImageURI (Android.Net.Uri uri) { }
 		public void SetColorFilter (ColorFilter cf) => ColorFilter = cf;
 		public void SetColorFilter (Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter (color, mode);
 		public void SetColorFilter (Color color) => ColorFilter = new PorterDuffColorFilter (color, PorterDuff.Mode.SrcAtop);
-		public void ClearColorFilter () => ColorFilter = null;
 		public sealed class ScaleType : Java.Lang.Object
 		{
 			public static readonly ScaleType Center = new ScaleType (), CenterCrop = new ScaleType (), CenterInside = new ScaleType (), FitCenter = new ScaleType (),
@@ -334,9 +293,6 @@ namespace Android.Widget
 		protected ProgressBar (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public bool Indeterminate { get; set; }
 		public ColorStateList IndeterminateTintList { get; set; }
-		public ColorStateList ProgressTintList { get; set; }
-		public Drawable IndeterminateDrawable { get; set; }
-		public Drawable ProgressDrawable { get; set; }
 		public int Progress { get; set; }
 		public int Max { get; set; } = 100;
 		public void SetProgress (int progress, bool animate) => Progress = progress;
@@ -423,7 +379,6 @@ namespace Android.Widget
 		public void RegisterDataSetObserver (Android.Database.DataSetObserver observer) => observers.Add (observer);
 		public void UnregisterDataSetObserver (Android.Database.DataSetObserver observer) => observers.Remove (observer);
 		public virtual void NotifyDataSetChanged () { foreach (var o in observers.ToArray ()) o.OnChanged (); }
-		public virtual void NotifyDataSetInvalidated () { foreach (var o in observers.ToArray ()) o.OnInvalidated (); }
 	}
 
 	public abstract class BaseAdapter<T> : BaseAdapter
@@ -443,7 +398,6 @@ namespace Android.Widget
 		public override long GetItemId (int position) => position;
 		public override View GetView (int position, View convertView, ViewGroup parent) => new TextView (parent?.Context) { Text = items [position]?.ToString () };
 		public Filter Filter => null;
-		public void SetDropDownViewResource (int resource) { }
 	}
 
 	public class ArrayAdapter<T> : ArrayAdapter
@@ -459,7 +413,6 @@ namespace Android.Widget
 		protected Filter (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		protected abstract FilterResults PerformFiltering (ICharSequence constraint);
 		protected abstract void PublishResults (ICharSequence constraint, FilterResults results);
-		public virtual ICharSequence ConvertResultToStringFormatted (Java.Lang.Object resultValue) => resultValue?.ToString () is string s ? new Java.Lang.String (s) : null;
 		public void InvokeFilter (ICharSequence constraint)
 		{
 			System.Threading.Tasks.Task.Run (() => {
@@ -486,12 +439,10 @@ namespace Android.Widget
 		public event EventHandler<ItemSelectedEventArgs> ItemSelected;
 		public virtual View EmptyView { get; set; }
 		public virtual int FirstVisiblePosition => 0;
-		public virtual int LastVisiblePosition => ChildCount - 1;
 		public virtual int SelectedItemPosition { get; private set; } = -1;
 		public Java.Lang.Object SelectedItem => null;
 		public virtual bool PerformItemClick (View view, int position, long id) { ItemClick?.Invoke (this, new ItemClickEventArgs (this, view, position, id)); return ItemClick != null; }
 		public void SetSelection (int position) { SelectedItemPosition = position; ItemSelected?.Invoke (this, new ItemSelectedEventArgs (this, null, position, position)); }
-		protected void RaiseItemLongClick (ItemLongClickEventArgs e) => ItemLongClick?.Invoke (this, e);
 		public class ItemClickEventArgs : EventArgs
 		{
 			public ItemClickEventArgs (AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
@@ -523,14 +474,8 @@ namespace Android.Widget
 		public event EventHandler<ScrollEventArgs> Scroll;
 		public event EventHandler<ScrollStateChangedEventArgs> ScrollStateChanged;
 		public bool FastScrollEnabled { get; set; }
-		public bool SmoothScrollbarEnabled { get; set; }
 		public ChoiceMode ChoiceMode { get; set; }
 		public Drawable Selector { get; set; }
-		public void SetSelector (int resId) { }
-		public void SetOnScrollListener (IOnScrollListener l) { Scroll += (s, e) => l.OnScroll (this, e.FirstVisibleItem, e.VisibleItemCount, e.TotalItemCount); ScrollStateChanged += (s, e) => l.OnScrollStateChanged (this, e.ScrollState); }
-		public void SmoothScrollToPosition (int position) { }
-		public void SmoothScrollToPositionFromTop (int position, int offset) { }
-		public void SetItemChecked (int position, bool value) { }
 		public interface IOnScrollListener : IJavaObject
 		{
 			void OnScroll (AbsListView view, int firstVisibleItem, int visibleItemCount, int totalItemCount);
@@ -561,11 +506,6 @@ namespace Android.Widget
 		public int DividerHeight { get; set; }
 		public int HeaderViewsCount { get; private set; }
 		public int FooterViewsCount { get; private set; }
-		public void AddHeaderView (View v) => HeaderViewsCount++;
-		public void AddFooterView (View v) => FooterViewsCount++;
-		public bool RemoveHeaderView (View v) { HeaderViewsCount--; return true; }
-		public bool RemoveFooterView (View v) { FooterViewsCount--; return true; }
-		public void SetSelectionFromTop (int position, int y) => SetSelection (position);
 	}
 
 	public class GridView : AbsListView
@@ -575,7 +515,6 @@ namespace Android.Widget
 		protected GridView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public GridView (Context context) : base (context) { }
 		public IListAdapter Adapter { get; set; }
-		public int NumColumns { get; set; }
 	}
 
 	public class Spinner : AdapterView
@@ -598,7 +537,6 @@ namespace Android.Widget
 		public void SetTextViewText (int viewId, ICharSequence text) => Texts [viewId] = text?.ToString ();
 		public void SetTextColor (int viewId, Color color) { }
 		public void SetImageViewResource (int viewId, int srcId) { }
-		public void SetImageViewBitmap (int viewId, Bitmap bitmap) { }
 		public void SetViewVisibility (int viewId, ViewStates visibility) { }
 		public void SetOnClickPendingIntent (int viewId, Android.App.PendingIntent pendingIntent) { }
 		public void SetOnClickFillInIntent (int viewId, Intent fillInIntent) { }
@@ -606,8 +544,6 @@ namespace Android.Widget
 		public void SetRemoteAdapter (int viewId, Intent intent) { }
 		public void SetRemoteAdapter (int appWidgetId, int viewId, Intent intent) { }
 		public void SetEmptyView (int viewId, int emptyViewId) { }
-		public void SetInt (int viewId, string methodName, int value) { }
-		public void SetBoolean (int viewId, string methodName, bool value) { }
 	}
 
 	public abstract class RemoteViewsService : Android.App.Service
@@ -636,13 +572,10 @@ namespace Android.Widget
 		public PopupWindow (View contentView, int width, int height, bool focusable) { ContentView = contentView; }
 		public View ContentView { get; set; }
 		public bool IsShowing { get; private set; }
-		public bool OutsideTouchable { get; set; }
 		public bool Focusable { get; set; }
-		public int AnimationStyle { get; set; }
 		public Drawable BackgroundDrawable { get; set; }
 		public void SetBackgroundDrawable (Drawable background) => BackgroundDrawable = background;
 		public event EventHandler DismissEvent;
-		public void ShowAtLocation (View parent, GravityFlags gravity, int x, int y) => IsShowing = true;
 		public void ShowAsDropDown (View anchor) => IsShowing = true;
 		public void ShowAsDropDown (View anchor, int xoff, int yoff) => IsShowing = true;
 		public void Update (int x, int y, int width, int height) { }

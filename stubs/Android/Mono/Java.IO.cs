@@ -21,30 +21,21 @@ namespace Java.IO
 		public File (File parent, string child) : this (parent?.path, child) { }
 		public string Path => path;
 		public string AbsolutePath => System.IO.Path.GetFullPath (path);
-		public string CanonicalPath => AbsolutePath;
-		public File AbsoluteFile => new File (AbsolutePath);
 		public string Name => System.IO.Path.GetFileName (path);
 		public string Parent => System.IO.Path.GetDirectoryName (AbsolutePath);
-		public File ParentFile => Parent == null ? null : new File (Parent);
 		public bool Exists () => System.IO.File.Exists (path) || Directory.Exists (path);
-		public bool IsDirectory => Directory.Exists (path);
 		public bool IsFile => System.IO.File.Exists (path);
 		public bool CanRead () => Exists ();
 		public bool CanWrite () => Exists ();
 		public long Length () => System.IO.File.Exists (path) ? new FileInfo (path).Length : 0;
-		public long LastModified () => Exists () ? new DateTimeOffset (System.IO.File.GetLastWriteTimeUtc (path)).ToUnixTimeMilliseconds () : 0;
 		public bool Mkdir () { if (Directory.Exists (path)) return false; Directory.CreateDirectory (path); return true; }
-		public bool Mkdirs () => Mkdir ();
 		public bool Delete ()
 		{
 			if (System.IO.File.Exists (path)) { System.IO.File.Delete (path); return true; }
 			if (Directory.Exists (path)) { Directory.Delete (path); return true; }
 			return false;
 		}
-		public bool RenameTo (File dest) { if (!System.IO.File.Exists (path)) return false; System.IO.File.Move (path, dest.path, true); return true; }
-		public bool CreateNewFile () { if (Exists ()) return false; System.IO.File.Create (path).Dispose (); return true; }
 		public string [] List () => Directory.Exists (path) ? Array.ConvertAll (Directory.GetFileSystemEntries (path), System.IO.Path.GetFileName) : null;
-		public File [] ListFiles () => Directory.Exists (path) ? Array.ConvertAll (Directory.GetFileSystemEntries (path), p => new File (p)) : null;
 		public static File CreateTempFile (string prefix, string suffix) => CreateTempFile (prefix, suffix, null);
 		public static File CreateTempFile (string prefix, string suffix, File directory)
 		{
@@ -144,14 +135,11 @@ namespace Java.Nio
 	{
 		protected ByteBuffer () { }
 		protected ByteBuffer (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
-		public static ByteBuffer Allocate (int capacity) => new HeapByteBuffer (new byte [capacity]);
 		public static ByteBuffer Wrap (byte [] array) => new HeapByteBuffer (array);
 		public abstract byte [] ToByteArray ();
 		public int Position { get; set; }
 		public int Limit () => ToByteArray ().Length;
 		public int Remaining () => Limit () - Position;
-		public bool HasRemaining => Remaining () > 0;
-		public ByteBuffer Rewind () { Position = 0; return this; }
 		sealed class HeapByteBuffer : ByteBuffer
 		{
 			readonly byte [] data;
@@ -211,7 +199,6 @@ namespace Java.Util
 		readonly Guid value;
 		UUID (Guid value) { this.value = value; }
 		public static UUID RandomUUID () => new UUID (Guid.NewGuid ());
-		public static UUID FromString (string name) => new UUID (Guid.Parse (name));
 		public override string ToString () => value.ToString ();
 	}
 
@@ -223,15 +210,11 @@ namespace Java.Util
 		Locale (System.Globalization.CultureInfo c) { culture = c; Language = c.TwoLetterISOLanguageName; Country = c.Name.Contains ("-") ? c.Name.Substring (c.Name.IndexOf ('-') + 1) : ""; }
 		static System.Globalization.CultureInfo TryCulture (string name) { try { return System.Globalization.CultureInfo.GetCultureInfo (name); } catch (System.Globalization.CultureNotFoundException) { return System.Globalization.CultureInfo.InvariantCulture; } }
 		public static Locale Default { get => new Locale (System.Globalization.CultureInfo.CurrentCulture); set => System.Globalization.CultureInfo.CurrentCulture = value.culture; }
-		public static Locale GetDefault () => Default;
-		public static Locale ForLanguageTag (string tag) => new Locale (TryCulture (tag));
 		public static readonly Locale English = new Locale ("en"), Us = new Locale ("en", "US"), Uk = new Locale ("en", "GB"), German = new Locale ("de");
 		public string Language { get; }
 		public string Country { get; }
 		public string ISO3Language => culture.ThreeLetterISOLanguageName;
-		public string DisplayLanguage => culture.DisplayName;
 		public string DisplayName => culture.DisplayName;
-		public string ToLanguageTag () => string.IsNullOrEmpty (Country) ? Language : Language + "-" + Country;
 		public override string ToString () => string.IsNullOrEmpty (Country) ? Language : Language + "_" + Country;
 	}
 
@@ -242,15 +225,11 @@ namespace Java.Util
 		readonly TimeZoneInfo tz;
 		TimeZone (TimeZoneInfo tz) { this.tz = tz; }
 		public static TimeZone Default => new TimeZone (TimeZoneInfo.Local);
-		public static TimeZone GetTimeZone (string id) { try { return new TimeZone (TimeZoneInfo.FindSystemTimeZoneById (id)); } catch (TimeZoneNotFoundException) { return new TimeZone (TimeZoneInfo.Utc); } }
 		public string ID => tz.Id;
 		public string DisplayName => tz.DisplayName;
-		public int RawOffset => (int) tz.BaseUtcOffset.TotalMilliseconds;
 		public string GetDisplayName (bool daylight, TimeZoneStyle style) => daylight ? tz.DaylightName : tz.StandardName;
 		public string GetDisplayName (bool daylight, TimeZoneStyle style, Locale locale) => GetDisplayName (daylight, style);
 		public bool UseDaylightTime () => tz.SupportsDaylightSavingTime;
-		public bool InDaylightTime (Date date) => tz.IsDaylightSavingTime (DateTimeOffset.FromUnixTimeMilliseconds (date.Time));
-		public int GetOffset (long date) => (int) tz.GetUtcOffset (DateTimeOffset.FromUnixTimeMilliseconds (date)).TotalMilliseconds;
 	}
 }
 

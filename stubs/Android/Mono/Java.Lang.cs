@@ -47,7 +47,6 @@ namespace Java.Lang
 		public void Dispose () { Dispose (true); GC.SuppressFinalize (this); }
 		protected virtual void Dispose (bool disposing) { }
 		public virtual bool Equals (Object obj) => ReferenceEquals (this, obj);
-		public virtual int JavaHashCode () => GetHashCode ();
 		public override string ToString () => managedValue != null ? Convert.ToString (managedValue, System.Globalization.CultureInfo.InvariantCulture) : GetType ().FullName;
 		public virtual Object Clone () => (Object) MemberwiseClone ();
 
@@ -87,13 +86,10 @@ namespace Java.Lang
 
 	public static class CharSequence
 	{
-		public static ICharSequence [] ArrayFromStringArray (string [] val) => val == null ? null : Array.ConvertAll (val, s => (ICharSequence) new String (s));
-		public static string [] ArrayToStringArray (ICharSequence [] val) => val == null ? null : Array.ConvertAll (val, s => s?.ToString ());
 	}
 
 	public static class ICharSequenceExtensions
 	{
-		public static ICharSequence AsCharSequence (this string s) => s == null ? null : new String (s);
 	}
 
 	[Register ("java/lang/Class", DoNotGenerateAcw = true)]
@@ -103,10 +99,7 @@ namespace Java.Lang
 		Class (Type type) { this.type = type; }
 		public static Class FromType (Type type) => new Class (type);
 		internal Type Type => type;
-		public static Class ForName (string className) => new Class (null);
 		public string Name => type?.FullName;
-		public string SimpleName => type?.Name;
-		public string CanonicalName => type?.FullName;
 	}
 
 	[Register ("java/lang/Throwable", DoNotGenerateAcw = true)]
@@ -125,11 +118,7 @@ namespace Java.Lang
 		protected virtual IntPtr ThresholdClass => IntPtr.Zero;
 		protected virtual Type ThresholdType => typeof (Throwable);
 		protected void SetHandle (IntPtr value, JniHandleOwnership transfer) { handle = value; }
-		public Throwable Cause => InnerException as Throwable;
-		public virtual string LocalizedMessage => Message;
 		public Class Class => Class.FromType (GetType ());
-		public void PrintStackTrace () => Console.Error.WriteLine (ToString ());
-		public static Throwable FromException (System.Exception e) => e as Throwable ?? new Throwable (e?.Message);
 		public void Dispose () { Dispose (true); GC.SuppressFinalize (this); }
 		protected virtual void Dispose (bool disposing) { }
 	}
@@ -218,9 +207,6 @@ namespace Java.Lang
 		Runtime () { }
 		public static Runtime GetRuntime () => current;
 		public long MaxMemory () => GC.GetGCMemoryInfo ().TotalAvailableMemoryBytes;
-		public long TotalMemory () => GC.GetTotalMemory (false);
-		public long FreeMemory () => Math.Max (0, GC.GetGCMemoryInfo ().TotalAvailableMemoryBytes - GC.GetTotalMemory (false));
-		public int AvailableProcessors () => Environment.ProcessorCount;
 	}
 
 	public sealed class StringBuilder : Object, ICharSequence, IAppendable
@@ -245,7 +231,6 @@ namespace Java.Lang
 	public sealed class Integer : Object
 	{
 		public Integer (int value) { managedValue = value; }
-		public int IntValue () => (int) managedValue;
 		public static Integer ValueOf (int value) => new Integer (value);
 	}
 
@@ -259,14 +244,12 @@ namespace Java.Lang
 	public sealed class Boolean : Object
 	{
 		public Boolean (bool value) { managedValue = value; }
-		public bool BooleanValue () => (bool) managedValue;
 		public static Boolean ValueOf (bool value) => new Boolean (value);
 	}
 
 	public sealed class Double : Object
 	{
 		public Double (double value) { managedValue = value; }
-		public double DoubleValue () => (double) managedValue;
 	}
 
 	/// <summary>Java-style format strings (%s, %d, %1$s, %%) applied with .NET formatting.</summary>
@@ -297,8 +280,6 @@ namespace Java.Lang
 
 	public static class JavaSystem
 	{
-		public static long CurrentTimeMillis () => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds ();
-		public static void LoadLibrary (string libname) { }
 		public static string GetProperty (string key) => null;
 	}
 }
