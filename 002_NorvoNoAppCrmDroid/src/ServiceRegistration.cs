@@ -122,6 +122,7 @@ namespace NorvoNo.App.Crm.Droid
 				NorvoNo.Notifications.PushNotificationCenter.Initialize();
 
 				ServiceContainer.Register<IMediaPicker>(new NorvoNo.Shared.Droid.AndroidMediaPicker());
+				ServiceContainer.Register<IPlatformBrowserService>(new NorvoNo.Shared.Droid.AndroidPlatformBrowserService());
 				ServiceContainer.Register<NorvoNo.Shared.Droid.IIntentService>(new IntentService());
 				ServiceContainer.Register<IAddressBookHandler>(new NorvoNo.Shared.Droid.AndroidAddressBookHandler());
 				ServiceContainer.Register<ISystemSettingsLauncher>(new NorvoNo.Shared.Droid.SystemSettingsLauncher());

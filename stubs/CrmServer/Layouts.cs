@@ -129,9 +129,13 @@ namespace CrmServer
             return sections;
         }
 
-        public static Detail Detail(Store s, ObjectDef o, Dictionary<string, object> r, bool header, bool detail)
+        public static Detail Detail(Store s, ObjectDef o, Dictionary<string, object> r, bool header, bool detail, bool related = false, bool activity = false, bool milestone = false)
         {
-            var result = new Detail { RECORD_TYPE = o.Name, RECORD_ID = (long)r["ID"], TAB_OPTIONS = new List<string> { NorvoNo.Reference.DetailTabType.Details.ToString() } }; // the name the app itself prints for the tab
+            // Tab names as the app itself prints them; activities (tasks, events) have no activity tab.
+            var tabs = new List<NorvoNo.Reference.DetailTabType> { NorvoNo.Reference.DetailTabType.Details, NorvoNo.Reference.DetailTabType.Related };
+            if (!o.Activity) tabs.Add(NorvoNo.Reference.DetailTabType.Activity);
+            if (o.Name == "PROJECT") tabs.Add(NorvoNo.Reference.DetailTabType.Milestone);
+            var result = new Detail { RECORD_TYPE = o.Name, RECORD_ID = (long)r["ID"], TAB_OPTIONS = tabs.Select(t => t.ToString()).ToList() };
             if (header)
             {
                 var fields = new List<EntityField> { new EntityField { FIELD_ID = "RECORD_NAME", FIELD_TYPE = "TEXT", STRING_VALUE = s.RecordName(o, r) } };
@@ -144,8 +148,114 @@ namespace CrmServer
             }
             if (detail)
                 result.DETAIL_TAB_INFO = new DetailTabInfo { SECTIONS = Sections(s, o, r, false, null, false) };
+            if (related)
+                result.RELATED_TAB_INFO = Related(s, o, (long)r["ID"]);
+            if (activity && !o.Activity)
+                result.ACTIVITY_TAB_INFO = new ActivityTabInfo
+                {
+                    SECTIONS = s.Objects.Values.Where(u => u.Activity).Select(u => (u, all: Activities(s, o, (long)r["ID"], u)))
+                        .Select(x => new ActivityTabSection { SECTION_RENDER_ID = x.u.Name, SECTION_LABEL = x.u.Plural, TOTAL_COUNT = x.all.Count, ACTIVITIES = x.all.Take(Shown).ToList() }).ToList(),
+                    ADD_OPTIONS = s.Objects.Values.Where(u => u.Activity).Select(u => new ActivityAddOption { RECORD_TYPE = u.Name, CAN_ADD = true }).ToList()
+                };
+            if (milestone && o.Name == "PROJECT")
+                result.MILESTONE_TAB_INFO = new MilestoneTabInfo
+                {
+                    SECTIONS = new List<MilestoneTabSection> { new MilestoneTabSection { SECTION_RENDER_ID = "MILESTONE", SECTION_LABEL = "Milestones", MILESTONE_ITEMS = Milestones(s, (long)r["ID"]) } }
+                };
             return result;
         }
+
+        public static List<Milestone> ProjectMilestones(Store s, long projectId) => s.Milestones.Where(m => m.PROJECT_ID == projectId).OrderBy(m => m.DUE_DATE).ToList();
+
+        public static List<MilestoneItem> Milestones(Store s, long projectId) => ProjectMilestones(s, projectId).Select(m => new MilestoneItem
+        {
+            RECORD_ID = m.MILESTONE_ID, RECORD_TYPE = "MILESTONE", CAN_EDIT = true, CAN_DELETE = true, TITLE = m.TITLE, USER = s.UserById(m.RESPONSIBLE_USER_ID ?? 0)?.Name,
+            SUBTITLE = m.COMPLETED ? "Completed" : null, DATE_DUE = m.DUE_DATE, COMPLETED = m.COMPLETED, OWNER_USER_ID = m.RESPONSIBLE_USER_ID ?? 0
+        }).ToList();
+
+        const int Shown = 5; // items per related/activity section; the rest come page by page
+        // Linked standard types and the RelatedTabSection list each one is shown in.
+        static readonly Dictionary<string, string> LinkLists = new Dictionary<string, string>
+        {
+            ["CONTACT"] = "CONTACTS", ["ORGANISATION"] = "ORGANISATIONS", ["OPPORTUNITY"] = "OPPORTUNITIES", ["PROJECT"] = "PROJECTS", ["LEAD"] = "LEADS"
+        };
+
+        /// <summary>
+        /// Related sections: one per linkable type (render id = type) with the linked records, and
+        /// one per lookup field of another type that points at this type (render id = TYPE.FIELD).
+        /// </summary>
+        public static RelatedTabInfo Related(Store s, ObjectDef o, long id)
+        {
+            var sections = new List<RelatedTabSection>();
+            foreach (var u in s.Objects.Values.Where(u => LinkLists.ContainsKey(u.Name)))
+            {
+                var all = Links(s, o, id, u);
+                var section = new RelatedTabSection { SECTION_RENDER_ID = u.Name, SECTION_LABEL = u.Plural, RECORD_TYPE = u.Name, CAN_ADD = true, TOTAL_COUNT = all.Count };
+                typeof(RelatedTabSection).GetProperty(LinkLists[u.Name]).SetValue(section, all.Take(Shown).ToList());
+                sections.Add(section);
+            }
+            foreach (var (u, f) in s.Objects.Values.SelectMany(u => u.Fields.Where(f => f.Type == "lookup" && f.Object == o.Name).Select(f => (u, f))))
+            {
+                var all = Lookups(s, o, id, u.Name + "." + f.Id);
+                if (all.Count > 0)
+                    sections.Add(new RelatedTabSection
+                    {
+                        SECTION_RENDER_ID = u.Name + "." + f.Id, SECTION_LABEL = $"{u.Plural} ({f.Label})", RECORD_TYPE = u.Name, IS_LOOKUP_RELATIONSHIP = true,
+                        LOOKUP_FIELD_NAME = f.Id, TOTAL_COUNT = all.Count, ENTITIES = all.Take(Shown).ToList()
+                    });
+            }
+            return new RelatedTabInfo { SECTIONS = sections };
+        }
+
+        public static RelatedLink Link(Store s, ObjectDef other, LinkDef l, Dictionary<string, object> r) => new RelatedLink
+        {
+            RECORD_ID = (long)r["ID"], CAN_EDIT = true, CAN_DELETE = true, TITLE = s.RecordName(other, r), ROLE = l.Role,
+            DETAILS = l.Details ?? Row(s, other, r).SUBTITLE?.STRING_VALUE, LINK_ID = l.Id
+        };
+
+        public static List<RelatedLink> Links(Store s, ObjectDef o, long id, ObjectDef other) => s.Linked(o, id, other).Select(x => Link(s, other, x.Link, x.Rec)).ToList();
+
+        /// <summary>The records whose lookup field (render id TYPE.FIELD) holds this record.</summary>
+        public static List<RelatedLookup> Lookups(Store s, ObjectDef o, long id, string renderId)
+        {
+            var parts = renderId.Split('.');
+            var u = s.Obj(parts[0]);
+            var f = parts.Length == 2 ? u?.Field(parts[1]) : null;
+            if (f == null || f.Object != o.Name) return new List<RelatedLookup>();
+            return s.Query(u, null, null, null, null, false, null, false).Where(r => Store.Get(r, f.Id) is long v && v == id)
+                .Select(r => new RelatedLookup { RECORD_ID = (long)r["ID"], CAN_EDIT = true, CAN_DELETE = true, TITLE = s.RecordName(u, r) }).ToList();
+        }
+
+        /// <summary>The linked tasks or events of a record, by date (undated last).</summary>
+        public static List<ActivityItem> Activities(Store s, ObjectDef o, long id, ObjectDef u) => s.Linked(o, id, u)
+            .Select(x => x.Rec).OrderBy(r => Store.Get(r, u.DateField?.Id) as DateTime? ?? DateTime.MaxValue)
+            .Select(r => new ActivityItem
+            {
+                RECORD_ID = (long)r["ID"], RECORD_TYPE = u.Name, CAN_EDIT = true, CAN_DELETE = true, TITLE = s.RecordName(u, r),
+                SUBTITLE = Row(s, u, r).SUBTITLE?.STRING_VALUE, USER_OR_TEAM = s.UserById(Store.Get(r, "OWNER_USER_ID") as long? ?? 0)?.Name,
+                ACTIVITY_COMPLETED = Store.Get(r, "COMPLETED") as bool? == true, ACTIVITY_DATE_UTC = Store.Get(r, u.DateField?.Id) as DateTime?, ALL_DAY = u.DateField?.Type == "date"
+            }).ToList();
+
+        // The link edit form: the linked record (new links only), role and details.
+        public static readonly ObjectDef LinkObject = new ObjectDef
+        {
+            Name = "LINK", Label = "Link", Fields = new List<FieldDef>
+            {
+                new FieldDef { Id = "ROLE", Label = "Role", Type = "text", Section = "Link" }, new FieldDef { Id = "DETAILS", Label = "Details", Type = "multiline", Section = "Link" }
+            }
+        };
+
+        public static ObjectDef LinkForm(ObjectDef child, bool isNew) => !isNew ? LinkObject : new ObjectDef
+        {
+            Name = "LINK", Label = "Link",
+            Fields = LinkObject.Fields.Prepend(new FieldDef { Id = "LINK_CHILD_ID", Label = child.Label, Type = "lookup", Object = child.Name, Section = "Link", Required = true }).ToList()
+        };
+
+        public static Edit LinkEdit(Store s, ObjectDef child, LinkDef l, UserAccount me) => new Edit
+        {
+            RECORD_TYPE = child.Name, RECORD_ID = l?.Id ?? 0,
+            SECTIONS = Sections(s, LinkForm(child, l == null), new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase) { ["ROLE"] = l?.Role, ["DETAILS"] = l?.Details }, true, me, l == null)
+        };
 
         /// <summary>
         /// The edit layout of a record, or of a new one (record null) whose fields may be preset from

@@ -4,6 +4,7 @@
 // JSON where the app asks for JSON.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -117,6 +118,7 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
         USER_ID = me.Id, INSTANCE_ID = store.InstanceId, INSTANCE_NAME = store.InstanceName, PLAN = "Professional",
         NUM_USERS = store.Users.Count, NUM_ADMINS = store.Users.Count(u => u.Admin), IS_ADMIN = me.Admin, IS_OWNER = me.Admin,
         ACCOUNT_CREATED_UTC = created,
+        SETTINGS = store.PushSettings.TryGetValue(me.Id, out var push) ? new AccountSettings { TASK_FIRST_WEEK_OF_YEAR = 0, PUSH_NOTIFICATION_SETTINGS = push } : null,
         USER = new User
         {
             USER_ID = me.Id, FIRST_NAME = me.First, LAST_NAME = me.Last, EMAIL_ADDRESS = me.Email, ADMINISTRATOR = me.Admin, ACCOUNT_OWNER = me.Admin,
@@ -235,8 +237,78 @@ app.MapGet("/Entities/{o}/{id:long}/Detail", (HttpContext ctx, string o, long id
         if (rec == null) return Results.NotFound();
         var q = ctx.Request.Query;
         bool header = q["header"] == "true", detail = q["detail"] == "true", none = q.Count == 0;
-        return Reply(ctx, Layouts.Detail(store, def, rec, header || none, detail || none));
+        return Reply(ctx, Layouts.Detail(store, def, rec, header || none, detail || none, q["related"] == "true", q["activity"] == "true", q["milestone"] == "true"));
     }
+});
+// Related/activity tab "load more" lists; the render id names the section (TYPE, or TYPE.FIELD for lookups).
+app.MapGet("/Entities/{o}/{id:long}/Related/{renderId}/", (HttpContext ctx, string o, long id, string renderId) =>
+{
+    var def = store.Obj(o);
+    lock (store.Lock)
+    {
+        if (def == null || store.Find(def, id) == null) return Results.NotFound();
+        if (renderId.Contains('.')) return Page(ctx, Layouts.Lookups(store, def, id, renderId));
+        return store.Obj(renderId) is ObjectDef other ? Page(ctx, Layouts.Links(store, def, id, other)) : Results.NotFound();
+    }
+});
+app.MapGet("/Entities/{o}/{id:long}/Activity/{renderId}/", (HttpContext ctx, string o, long id, string renderId) =>
+{
+    var def = store.Obj(o);
+    lock (store.Lock)
+    {
+        if (def == null || store.Find(def, id) == null) return Results.NotFound();
+        if (renderId == "MILESTONE" && def.Name == "PROJECT") // the milestone tab's "load more" comes here too
+            return Page(ctx, Layouts.Milestones(store, id).Select(m => new ActivityItem
+            {
+                RECORD_ID = m.RECORD_ID, RECORD_TYPE = m.RECORD_TYPE, CAN_EDIT = true, CAN_DELETE = true, TITLE = m.TITLE, SUBTITLE = m.SUBTITLE, USER_OR_TEAM = m.USER,
+                ACTIVITY_COMPLETED = m.COMPLETED, ACTIVITY_DATE_UTC = m.DATE_DUE, ALL_DAY = true
+            }).ToList());
+        return store.Obj(renderId) is ObjectDef u && u.Activity ? Page(ctx, Layouts.Activities(store, def, id, u)) : Results.NotFound();
+    }
+});
+
+// Links between two records (link id 0 = a new link)
+app.MapGet("/Entities/{p}/{pid:long}/Link/{c}/{linkId:long}", (HttpContext ctx, string p, long pid, string c, long linkId) =>
+{
+    ObjectDef parent = store.Obj(p), child = store.Obj(c);
+    lock (store.Lock)
+    {
+        var link = store.Links.FirstOrDefault(l => l.Id == linkId);
+        if (parent == null || child == null || store.Find(parent, pid) == null || linkId != 0 && link == null) return Results.NotFound();
+        return Reply(ctx, Layouts.LinkEdit(store, child, link, Me(ctx)));
+    }
+});
+async Task<IResult> SaveLink(HttpContext ctx, string p, long pid, string c, long linkId)
+{
+    ObjectDef parent = store.Obj(p), child = store.Obj(c);
+    var fields = await ReadBody<List<EditField>>(ctx) ?? new List<EditField>();
+    lock (store.Lock)
+    {
+        var link = store.Links.FirstOrDefault(l => l.Id == linkId);
+        if (parent == null || child == null || store.Find(parent, pid) == null || linkId != 0 && link == null) return Results.NotFound();
+        var values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase) { ["ROLE"] = link?.Role, ["DETAILS"] = link?.Details };
+        var errors = store.Apply(Layouts.LinkForm(child, link == null), values, fields);
+        var childId = link == null ? Store.Get(values, "LINK_CHILD_ID") as long? ?? 0 : pid == link.ParentId && parent.Name == link.ParentType ? link.ChildId : link.ParentId;
+        if (errors.Count == 0 && store.Find(child, childId) == null)
+            errors.Add(new ValidationResult { FIELD_NAME = "LINK_CHILD_ID", MESSAGE = $"{child.Label} {childId} does not exist." });
+        if (errors.Count > 0) return Results.Text(JsonConvert.SerializeObject(errors), "application/json", statusCode: 400);
+        if (link == null)
+        {
+            store.Links.Add(link = new LinkDef { Id = store.NextLinkId++, ParentType = parent.Name, ParentId = pid, ChildType = child.Name, ChildId = childId });
+            if (Store.Get(store.Find(parent, pid), "OWNER_USER_ID") is long owner && owner != Me(ctx).Id)
+                store.Notify(owner, "LinkAdded", parent.Name, pid, $"{Me(ctx).Name} linked {store.RecordName(child, store.Find(child, childId))} to {store.RecordName(parent, store.Find(parent, pid))}");
+        }
+        link.Role = values["ROLE"] as string;
+        link.Details = values["DETAILS"] as string;
+        return Reply(ctx, Layouts.Link(store, child, link, store.Find(child, childId)));
+    }
+}
+app.MapPost("/Entities/{p}/{pid:long}/Link/{c}/{linkId:long}", (HttpContext ctx, string p, long pid, string c, long linkId) => SaveLink(ctx, p, pid, c, linkId));
+app.MapPut("/Entities/{p}/{pid:long}/Link/{c}/{linkId:long}", (HttpContext ctx, string p, long pid, string c, long linkId) => SaveLink(ctx, p, pid, c, linkId));
+app.MapDelete("/Entities/{p}/Link/{c}/{linkId:long}", (string p, string c, long linkId) =>
+{
+    lock (store.Lock)
+        return store.Links.RemoveAll(l => l.Id == linkId && (l.ParentType == store.Obj(p)?.Name || l.ChildType == store.Obj(p)?.Name)) > 0 ? Results.StatusCode(202) : Results.NotFound();
 });
 IResult EditLayout(HttpContext ctx, string o, long id, bool clone)
 {
@@ -272,6 +344,7 @@ async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
             rec = idField?.DECIMAL_VALUE == null ? null : store.Find(def, (long)idField.DECIMAL_VALUE.Value);
             if (rec == null) return Results.NotFound();
         }
+        var owner = Store.Get(rec, "OWNER_USER_ID");
         var errors = store.Apply(def, rec, fields);
         if (errors.Count > 0) return Results.Text(JsonConvert.SerializeObject(errors), "application/json", statusCode: 400);
         if (isNew)
@@ -279,11 +352,172 @@ async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
             rec["ID"] = def.NextId++;
             def.Records.Add(rec);
         }
+        store.NotifyOwner(def, rec, Me(ctx), isNew || !Equals(owner, Store.Get(rec, "OWNER_USER_ID")));
         return Reply(ctx, Layouts.Detail(store, def, rec, true, true));
     }
 }
 app.MapPost("/Entities/{o}/Edit", (HttpContext ctx, string o) => Save(ctx, o, true));
 app.MapPut("/Entities/{o}/Edit", (HttpContext ctx, string o) => Save(ctx, o, false));
+
+// Notifications (the user's own, changed after updated_after_utc, newest first) and push registration
+app.MapGet("/PushNotifications", (HttpContext ctx) =>
+{
+    var me = Me(ctx);
+    var q = ctx.Request.Query;
+    DateTime? after = DateTime.TryParse(q["updated_after_utc"], CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal, out var a) ? a : null;
+    lock (store.Lock)
+    {
+        store.DueReminders(me);
+        var notes = store.Notifications.Where(n => n.User == me.Id && (after == null || n.Note.DATE_UPDATED_UTC > after)).Select(n => n.Note)
+            .OrderByDescending(n => n.DATE_UPDATED_UTC).Take(int.TryParse(q["top"], out var top) ? top : 100).ToList();
+        var related = notes.Select(n => (o: store.Obj(n.SUBJECT_TYPE), id: n.SUBJECT_ID ?? 0)).Distinct().Select(x => (x.o, r: x.o == null ? null : store.Find(x.o, x.id)))
+            .Where(x => x.r != null).Select(x => Layouts.Row(store, x.o, x.r)).ToList();
+        return Reply(ctx, new GetNotificationsResponse { NOTIFICATIONS = notes, RELATED = related });
+    }
+});
+app.MapPut("/PushNotifications/MarkRead", async (HttpContext ctx) =>
+{
+    var ids = (await ReadBody<MarkNotificationsRead>(ctx))?.NOTIFICATION_ID_LIST?.ToList() ?? new List<long>();
+    lock (store.Lock)
+        foreach (var n in store.Notifications.Where(n => n.User == Me(ctx).Id && ids.Contains(n.Note.NOTIFICATION_ID) && !n.Note.IS_READ))
+        {
+            n.Note.IS_READ = true;
+            n.Note.DATE_UPDATED_UTC = DateTime.UtcNow;
+        }
+    return Results.Ok();
+});
+IResult Json(object value, int status = 200) => Results.Text(JsonConvert.SerializeObject(value, json), "application/json", statusCode: status);
+async Task<IResult> Register(HttpContext ctx, bool isNew)
+{
+    var reg = await ReadBody<PushRegistration>(ctx);
+    var me = Me(ctx);
+    lock (store.Lock)
+    {
+        if (reg == null || !isNew && !(store.Registrations.TryGetValue(reg.REGISTRATION_ID, out var old) && old.User == me.Id)) return Results.NotFound();
+        if (isNew) reg.REGISTRATION_ID = store.NextRegistrationId++;
+        store.Registrations[reg.REGISTRATION_ID] = (me.Id, reg);
+        if (reg.PUSH_NOTIFICATION_SETTINGS != null) store.PushSettings[me.Id] = reg.PUSH_NOTIFICATION_SETTINGS;
+        return Json(reg, isNew ? 201 : 200);
+    }
+}
+app.MapPost("/PushRegistration", async (HttpContext ctx) => { return await Register(ctx, true); }); // a block that returns, so not taken for a RequestDelegate
+app.MapPut("/PushRegistration", async (HttpContext ctx) => { return await Register(ctx, false); });
+app.MapDelete("/PushRegistration/{id:long}", (HttpContext ctx, long id) =>
+{
+    lock (store.Lock)
+        return store.Registrations.TryGetValue(id, out var r) && r.User == Me(ctx).Id && store.Registrations.Remove(id) ? Results.StatusCode(202) : Results.NotFound();
+});
+app.MapPut("/PushRegistration/Settings", async (HttpContext ctx) =>
+{
+    var settings = await ReadBody<PushNotificationSettings>(ctx);
+    lock (store.Lock)
+        store.PushSettings[Me(ctx).Id] = settings;
+    return Json(settings);
+});
+
+// Calendar: events, tasks and milestones of the chosen users (default: the caller) in a UTC
+// range; task and milestone due dates are local days (utc_offset is in ticks).
+CalendarItems Calendar(HttpContext ctx, bool search)
+{
+    var q = ctx.Request.Query;
+    DateTime Utc(string v, DateTime or) => DateTime.TryParse(v, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal, out var d) ? d : or;
+    DateTime from = Utc(q["start_date_utc"], DateTime.MinValue), to = Utc(q["end_date_utc"], DateTime.MaxValue);
+    var offset = TimeSpan.FromTicks(long.TryParse(q["utc_offset"], out var t) ? t : 0);
+    DateTime dayFrom = from == DateTime.MinValue ? from : (from + offset).Date, dayTo = to == DateTime.MaxValue ? to : (to + offset).Date;
+    var users = q["user_ids"].ToString().Split(',', StringSplitOptions.RemoveEmptyEntries).Select(long.Parse).DefaultIfEmpty(Me(ctx).Id).ToList();
+    bool Mine(Dictionary<string, object> r) => Store.Get(r, "OWNER_USER_ID") is long u && users.Contains(u);
+    var items = new CalendarItems();
+    if (store.Obj("EVENT") is ObjectDef ev)
+        items.EVENTS = ev.Records.Where(r => Mine(r) && Store.Get(r, "START_DATE_UTC") is DateTime st && st <= to && (Store.Get(r, "END_DATE_UTC") as DateTime? ?? st) >= from && store.Matches(ev, r, q["query"]))
+            .OrderBy(r => (DateTime)r["START_DATE_UTC"]).Select(r => new CalendarEventLite
+            {
+                EVENT_ID = (long)r["ID"], TITLE = store.RecordName(ev, r), LOCATION = Store.Get(r, "LOCATION") as string, START_DATE_UTC = (DateTime)r["START_DATE_UTC"],
+                END_DATE_UTC = Store.Get(r, "END_DATE_UTC") as DateTime? ?? (DateTime)r["START_DATE_UTC"], OWNER_USER_ID = (int)(long)r["OWNER_USER_ID"], OWNER_USER_NAME = store.UserById((long)r["OWNER_USER_ID"])?.Name
+            }).ToList();
+    if (search) return items;
+    if (q["include_tasks"] == "True" && store.Obj("TASK") is ObjectDef tk)
+        items.TASKS = tk.Records.Where(r => Mine(r) && Store.Get(r, "DUE_DATE") is DateTime d && d.Date >= dayFrom && d.Date <= dayTo)
+            .Select(r => new CalendarTaskLite { TASK_ID = (long)r["ID"], TITLE = store.RecordName(tk, r), DUE_DATE = (DateTime)r["DUE_DATE"] }).ToList();
+    if (q["include_milestones"] == "True" && store.Obj("PROJECT") is ObjectDef pr)
+        items.MILESTONES = store.Milestones.Select(m => (m, p: store.Find(pr, m.PROJECT_ID ?? 0)))
+            .Where(x => users.Contains(x.m.RESPONSIBLE_USER_ID ?? Store.Get(x.p, "OWNER_USER_ID") as long? ?? 0) && x.m.DUE_DATE.Date >= dayFrom && x.m.DUE_DATE.Date <= dayTo)
+            .Select(x => new CalendarMilestoneLite
+            {
+                MILESTONE_ID = x.m.MILESTONE_ID, TITLE = x.m.TITLE, DUE_DATE = x.m.DUE_DATE, RESPONSIBLE_CONTACT = store.UserById(x.m.RESPONSIBLE_USER_ID ?? 0)?.Name,
+                PROJECT_ID = x.m.PROJECT_ID ?? 0, PROJECT_NAME = x.p == null ? null : store.RecordName(pr, x.p)
+            }).ToList();
+    return items;
+}
+app.MapGet("/calendars", (HttpContext ctx) => { lock (store.Lock) return Reply(ctx, Calendar(ctx, false)); });
+app.MapGet("/calendars/search", (HttpContext ctx) =>
+{
+    var q = ctx.Request.Query;
+    lock (store.Lock)
+    {
+        var items = Calendar(ctx, true);
+        items.EVENTS = items.EVENTS.Skip(int.TryParse(q["skip"], out var skip) ? skip : 0).Take(int.TryParse(q["top"], out var top) ? top : 50).ToList();
+        return Reply(ctx, items);
+    }
+});
+// Per local day of the range, the number of the caller's events on it (days without any are left out).
+app.MapGet("/calendars/statistics", (HttpContext ctx) =>
+{
+    var offset = TimeSpan.FromTicks(long.TryParse(ctx.Request.Query["utc_offset"], out var t) ? t : 0);
+    lock (store.Lock)
+        return Reply(ctx, Calendar(ctx, false).EVENTS.SelectMany(e => Enumerable.Range(0, (int)((e.END_DATE_UTC + offset).Date - (e.START_DATE_UTC + offset).Date).TotalDays + 1)
+                .Select(i => (e.START_DATE_UTC + offset).Date.AddDays(i)))
+            .GroupBy(d => d).OrderBy(g => g.Key).Select(g => new CalendarStatistics { ACTIVITY_DATE = g.Key, NUMBER_OF_EVENTS = g.Count() }).ToList());
+});
+
+// Project milestones
+app.MapGet("/Milestones", (HttpContext ctx) => { lock (store.Lock) return Page(ctx, store.Milestones.OrderBy(m => m.DUE_DATE).ToList()); });
+async Task<IResult> SaveMilestone(HttpContext ctx, bool isNew)
+{
+    var m = await ReadBody<Milestone>(ctx);
+    lock (store.Lock)
+    {
+        var old = store.Milestones.FirstOrDefault(x => x.MILESTONE_ID == m?.MILESTONE_ID);
+        if (m == null || !isNew && old == null) return Results.NotFound();
+        if (string.IsNullOrWhiteSpace(m.TITLE)) return Results.Text(JsonConvert.SerializeObject(new[] { new ValidationResult { FIELD_NAME = "TITLE", MESSAGE = "Title is required." } }), "application/json", statusCode: 400);
+        m.DATE_UPDATED_UTC = DateTime.UtcNow;
+        if (isNew)
+        {
+            m.MILESTONE_ID = store.NextMilestoneId++;
+            m.DATE_CREATED_UTC = m.DATE_UPDATED_UTC;
+            store.Milestones.Add(m);
+        }
+        else
+        {
+            // Moving a date forward can move the project's later milestones by as much (to a weekday if asked).
+            var shift = m.DUE_DATE - old.DUE_DATE;
+            if (m.MOVE_FORWARD && shift > TimeSpan.Zero)
+                foreach (var later in store.Milestones.Where(x => x != old && x.PROJECT_ID == old.PROJECT_ID && x.DUE_DATE > old.DUE_DATE && !x.COMPLETED))
+                {
+                    later.DUE_DATE += shift;
+                    while (m.SKIP_WEEKENDS && later.DUE_DATE.DayOfWeek is DayOfWeek.Saturday or DayOfWeek.Sunday) later.DUE_DATE = later.DUE_DATE.AddDays(1);
+                }
+            m.DATE_CREATED_UTC = old.DATE_CREATED_UTC;
+            store.Milestones[store.Milestones.IndexOf(old)] = m;
+        }
+        return Reply(ctx, m);
+    }
+}
+app.MapPost("/Milestones", async (HttpContext ctx) => { return await SaveMilestone(ctx, true); });
+app.MapPut("/Milestones", async (HttpContext ctx) => { return await SaveMilestone(ctx, false); });
+app.MapPut("/Milestones/{id:long}/Complete", async (HttpContext ctx, long id) =>
+{
+    var done = (await ReadBody<EditField>(ctx))?.BOOLEAN_VALUE ?? false;
+    lock (store.Lock)
+    {
+        var m = store.Milestones.FirstOrDefault(x => x.MILESTONE_ID == id);
+        if (m == null) return Results.NotFound();
+        m.COMPLETED = done;
+        m.COMPLETED_DATE_UTC = done ? DateTime.UtcNow : null;
+        m.DATE_UPDATED_UTC = DateTime.UtcNow;
+        return Results.StatusCode(202);
+    }
+});
+app.MapDelete("/Milestones/{id:long}", (long id) => { lock (store.Lock) return store.Milestones.RemoveAll(x => x.MILESTONE_ID == id) > 0 ? Results.StatusCode(202) : Results.NotFound(); });
 
 // Deletes: {resource}/{id} (Contacts/5) and Entities/{O}/{id}; 202 is the app's success.
 IResult Delete(ObjectDef def, IEnumerable<long> ids)

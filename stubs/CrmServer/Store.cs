@@ -26,6 +26,8 @@ namespace CrmServer
 
     public sealed class ViewDef { public string Id, Name, Field, Value; public bool Default; }
 
+    public sealed class LinkDef { public long Id, ParentId, ChildId; public string ParentType, ChildType, Role, Details; }
+
     public sealed class ObjectDef
     {
         public string Name, Resource, Label, Plural;
@@ -37,6 +39,8 @@ namespace CrmServer
         public long NextId;
         public FieldDef Field(string id) => Fields.FirstOrDefault(f => string.Equals(f.Id, id, StringComparison.OrdinalIgnoreCase));
         public bool PersonName => Fields.Any(f => f.Type == "name");
+        public bool Activity => Name == "TASK" || Name == "EVENT";
+        public FieldDef DateField => Fields.FirstOrDefault(f => f.Type == "date" || f.Type == "datetime");
     }
 
     public sealed class Store
@@ -47,6 +51,15 @@ namespace CrmServer
         public List<UserAccount> Users = new List<UserAccount>();
         public List<KeyValuePair<long, string>> Teams = new List<KeyValuePair<long, string>>();
         public Dictionary<string, ObjectDef> Objects = new Dictionary<string, ObjectDef>(StringComparer.OrdinalIgnoreCase);
+        public List<(long User, Notification Note)> Notifications = new List<(long, Notification)>();
+        readonly HashSet<(long, DateTime)> reminded = new HashSet<(long, DateTime)>();
+        public Dictionary<long, (long User, PushRegistration Reg)> Registrations = new Dictionary<long, (long, PushRegistration)>();
+        public long NextRegistrationId = 1;
+        public Dictionary<long, PushNotificationSettings> PushSettings = new Dictionary<long, PushNotificationSettings>();
+        public List<Milestone> Milestones = new List<Milestone>();
+        public long NextMilestoneId = 1;
+        public List<LinkDef> Links = new List<LinkDef>();
+        public long NextLinkId = 1;
         public Dictionary<string, KeyValuePair<string, string>> Reference = new Dictionary<string, KeyValuePair<string, string>>(StringComparer.OrdinalIgnoreCase);
 
         public static Store Load(string path)
@@ -101,7 +114,51 @@ namespace CrmServer
                 def.NextId = def.Records.Select(x => (long)x["ID"]).DefaultIfEmpty(0).Max() + 1;
                 s.Objects[def.Name] = def;
             }
+            if (root.TryGetProperty("links", out var links))
+                foreach (var l in links.EnumerateArray())
+                    s.Links.Add(new LinkDef
+                    {
+                        Id = s.NextLinkId++, ParentType = Str(l, "parent"), ParentId = l.GetProperty("parentId").GetInt64(),
+                        ChildType = Str(l, "child"), ChildId = l.GetProperty("childId").GetInt64(), Role = Str(l, "role"), Details = Str(l, "details")
+                    });
+            if (s.Reference.TryGetValue("Milestones", out var ms))
+                s.Milestones = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Milestone>>(ms.Value);
+            s.NextMilestoneId = s.Milestones.Select(m => m.MILESTONE_ID).DefaultIfEmpty(0).Max() + 1;
+            if (root.TryGetProperty("notifications", out var notes))
+                foreach (var n in notes.EnumerateArray())
+                {
+                    var when = DateTime.Parse(Str(n, "date"), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
+                    s.Notify(n.GetProperty("user").GetInt64(), Str(n, "type"), Str(n, "subject"), n.GetProperty("subjectId").GetInt64(), Str(n, "message"), when);
+                }
             return s;
+        }
+
+        public void Notify(long user, string type, string subjectType, long subjectId, string message, DateTime? when = null, DateTime? updated = null)
+        {
+            var at = when ?? DateTime.UtcNow;
+            Notifications.Add((user, new Notification
+            {
+                NOTIFICATION_ID = Notifications.Count + 1, TYPE = type, MESSAGE = message, SUBJECT_TYPE = subjectType, SUBJECT_ID = subjectId, DATE_CREATED_UTC = at, DATE_UPDATED_UTC = updated ?? at
+            }));
+        }
+
+        /// <summary>Tells the owner of a record that someone else assigned it to them, or changed it.</summary>
+        public void NotifyOwner(ObjectDef o, Dictionary<string, object> r, UserAccount by, bool assigned)
+        {
+            if (!(Get(r, "OWNER_USER_ID") is long owner) || owner == by.Id) return;
+            var label = o.Label.ToLowerInvariant();
+            var type = (assigned ? "AssignedTo" : "") + o.Label + (assigned ? "" : "Updated");
+            Notify(owner, Enum.GetNames(typeof(NorvoNo.Notifications.NotificationType)).Contains(type) ? type : "RecordUpdated", o.Name, (long)r["ID"],
+                $"{by.Name} {(assigned ? "assigned you" : "updated")} the {label} \"{RecordName(o, r)}\"");
+        }
+
+        /// <summary>Task reminders that have fallen due for a user become notifications, once per reminder time.</summary>
+        public void DueReminders(UserAccount me)
+        {
+            if (!(Obj("TASK") is ObjectDef tasks)) return;
+            foreach (var r in tasks.Records.Where(r => Get(r, "OWNER_USER_ID") is long u && u == me.Id && Get(r, "COMPLETED") as bool? != true))
+                if (Get(r, "REMINDER_DATE_UTC") is DateTime due && due <= DateTime.UtcNow && reminded.Add(((long)r["ID"], due)))
+                    Notify(me.Id, "TaskReminder", tasks.Name, (long)r["ID"], $"Reminder: {RecordName(tasks, r)}", due, DateTime.UtcNow);
         }
 
         static string Str(JsonElement e, string name) => e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : null;
@@ -127,6 +184,12 @@ namespace CrmServer
         public UserAccount UserByKey(Guid key) => Users.FirstOrDefault(u => u.ApiKey == key);
         public UserAccount UserById(long id) => Users.FirstOrDefault(u => u.Id == id);
         public Dictionary<string, object> Find(ObjectDef o, long id) => o.Records.FirstOrDefault(r => (long)r["ID"] == id);
+
+        /// <summary>The records of type other linked to a record, from either end of the link, with the link.</summary>
+        public List<(LinkDef Link, Dictionary<string, object> Rec)> Linked(ObjectDef o, long id, ObjectDef other) => Links
+            .Select(l => l.ParentType == o.Name && l.ParentId == id && l.ChildType == other.Name ? (l, Find(other, l.ChildId))
+                : l.ChildType == o.Name && l.ChildId == id && l.ParentType == other.Name ? (l, Find(other, l.ParentId)) : (l, null))
+            .Where(x => x.Item2 != null).ToList();
 
         public static object Get(Dictionary<string, object> r, string id) => r != null && r.TryGetValue(id, out var v) ? v : null;
 

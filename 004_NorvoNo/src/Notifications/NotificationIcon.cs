@@ -16,5 +16,6 @@ namespace NorvoNo.Notifications
         Note,
         Event,
         File,
+        Notification,
     }
 }

@@ -5,6 +5,7 @@ namespace NorvoNo.Utility
     /// </summary>
     public enum Feature
     {
-        BusinessCardScanner
+        BusinessCardScanner,
+        AppRating
     }
 }

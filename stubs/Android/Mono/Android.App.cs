@@ -26,6 +26,7 @@ namespace Android.App
 
 		public override Context ApplicationContext => this;
 		public virtual void OnCreate () { }
+		public virtual void OnTerminate () { }
 		public virtual void OnLowMemory () { }
 		public void RegisterActivityLifecycleCallbacks (IActivityLifecycleCallbacks callback) { lock (lifecycleCallbacks) lifecycleCallbacks.Add (callback); }
 		internal static void Notify (Action<IActivityLifecycleCallbacks> a)
@@ -74,6 +75,7 @@ namespace Android.App
 
 		protected virtual void OnCreate (Bundle savedInstanceState) => Application.Notify (c => c.OnActivityCreated (this, savedInstanceState));
 		protected virtual void OnStart () => Application.Notify (c => c.OnActivityStarted (this));
+		protected virtual void OnRestart () { }
 		protected virtual void OnResume () => Application.Notify (c => c.OnActivityResumed (this));
 		protected virtual void OnPostCreate (Bundle savedInstanceState) { }
 		protected virtual void OnPause () => Application.Notify (c => c.OnActivityPaused (this));
@@ -95,6 +97,8 @@ namespace Android.App
 		public void PerformPause () => OnPause ();
 		public void PerformStop () => OnStop ();
 		public void PerformDestroy () => OnDestroy ();
+		public void PerformNewIntent (Intent intent) { Intent = intent; OnNewIntent (intent); }
+		public void PerformActivityResult (int requestCode, Result resultCode, Intent data) => OnActivityResult (requestCode, resultCode, data);
 
 		public virtual void Finish () => IsFinishing = true;
 		public void SetResult (Result resultCode) => ResultCode = resultCode;
@@ -132,6 +136,8 @@ namespace Android.App
 		[return: GeneratedEnum]
 		public virtual StartCommandResult OnStartCommand (Intent intent, [GeneratedEnum] StartCommandFlags flags, int startId) { OnStart (intent, startId); return StartCommandResult.Sticky; }
 		public abstract IBinder OnBind (Intent intent);
+		public virtual bool OnUnbind (Intent intent) => false;
+		public virtual void OnTaskRemoved (Intent rootIntent) { }
 		public void StopSelf () => Stopped = true;
 		public void StopSelf (int startId) => Stopped = true;
 		public void StartForeground (int id, Notification notification) { }

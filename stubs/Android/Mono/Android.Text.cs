@@ -163,7 +163,6 @@ namespace Android.Text
 		public int Width => view.Width;
 		public int Height => view.Height;
 		public int GetEllipsisCount (int line) => 0;
-		public int GetLineEnd (int line) { var t = view.Text ?? ""; int pos = 0; for (int i = 0; i <= line; i++) { int n = t.IndexOf ('\n', pos); if (n < 0) return t.Length; pos = n + 1; } return pos; }
 	}
 }
 

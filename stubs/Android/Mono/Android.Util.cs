@@ -342,6 +342,8 @@ namespace Android.Appwidget
 		}
 		public virtual void OnUpdate (Context context, AppWidgetManager appWidgetManager, int [] appWidgetIds) { }
 		public virtual void OnEnabled (Context context) { }
+		public virtual void OnDisabled (Context context) { }
+		public virtual void OnDeleted (Context context, int [] appWidgetIds) { }
 		public virtual void OnRestored (Context context, int [] oldWidgetIds, int [] newWidgetIds) { }
 	}
 }

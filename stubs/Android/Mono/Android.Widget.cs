@@ -132,7 +132,6 @@ namespace Android.Widget
 		public Android.Views.InputMethods.ImeAction ImeOptions { get; set; }
 		public int MaxLines { get; set; } = int.MaxValue;
 		public int LineCount => string.IsNullOrEmpty (Text) ? 0 : Text.Split ('\n').Length;
-		public int LineHeight => (int) (TextSize * 1.2f);
 		public Layout Layout => new Layout (this);
 		IInputFilter [] filters = new IInputFilter [0];
 		public void SetFilters (IInputFilter [] value) => filters = value ?? new IInputFilter [0];
@@ -141,7 +140,6 @@ namespace Android.Widget
 		public int PaintFlags { get; set; }
 		public Paint Paint { get; } = new Paint ();
 		public TextAlignment TextAlignment { get; set; }
-		public bool HorizontallyScrolling { get; set; }
 		public virtual void SetText (string value) => SetText (value == null ? null : new Java.Lang.String (value), BufferType.Normal);
 		public void SetText (ICharSequence value, BufferType type)
 		{
@@ -197,7 +195,6 @@ namespace Android.Widget
 		public IListAdapter Adapter { get; set; }
 		public void SetAdapter<T> (T adapter) where T : IListAdapter, IFilterable => Adapter = adapter;
 		public int Threshold { get; set; } = 2;
-		public bool IsPopupShowing { get; private set; }
 		public void PerformItemClick (int position) => ItemClick?.Invoke (this, new AdapterView.ItemClickEventArgs (null, null, position, Adapter?.GetItemId (position) ?? position));
 	}
 
@@ -504,8 +501,6 @@ namespace Android.Widget
 		public IListAdapter Adapter { get; set; }
 		public Drawable Divider { get; set; }
 		public int DividerHeight { get; set; }
-		public int HeaderViewsCount { get; private set; }
-		public int FooterViewsCount { get; private set; }
 	}
 
 	public class GridView : AbsListView
@@ -588,6 +583,5 @@ namespace Android.Database
 	public abstract class DataSetObserver : Java.Lang.Object
 	{
 		public virtual void OnChanged () { }
-		public virtual void OnInvalidated () { }
 	}
 }

@@ -28,7 +28,6 @@ namespace Java.IO
 		public bool CanRead () => Exists ();
 		public bool CanWrite () => Exists ();
 		public long Length () => System.IO.File.Exists (path) ? new FileInfo (path).Length : 0;
-		public bool Mkdir () { if (Directory.Exists (path)) return false; Directory.CreateDirectory (path); return true; }
 		public bool Delete ()
 		{
 			if (System.IO.File.Exists (path)) { System.IO.File.Delete (path); return true; }
@@ -139,7 +138,6 @@ namespace Java.Nio
 		public abstract byte [] ToByteArray ();
 		public int Position { get; set; }
 		public int Limit () => ToByteArray ().Length;
-		public int Remaining () => Limit () - Position;
 		sealed class HeapByteBuffer : ByteBuffer
 		{
 			readonly byte [] data;
