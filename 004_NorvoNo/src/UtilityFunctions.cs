@@ -17,6 +17,22 @@ namespace NorvoNo
             return Convert.ToBase64String(Encoding.UTF8.GetBytes(toEncode));
         }
 
+        /// <summary>
+        /// Cuts the head of the text, keeping minPrefixLength characters before the match, and
+        /// marks the cut with "..."; start and end move with the text.
+        /// </summary>
+        public static void TruncateMatchAtHead(ref string text, ref int start, ref int end, int minPrefixLength)
+        {
+            const string ellipsis = "...";
+            var cut = start - minPrefixLength;
+            if (cut <= ellipsis.Length)
+                return;
+
+            text = ellipsis + text.Substring(cut);
+            start -= cut - ellipsis.Length;
+            end -= cut - ellipsis.Length;
+        }
+
         public static bool IsValidEmailAddress(string value)
         {
             return !string.IsNullOrWhiteSpace(value) && EmailRegex.IsMatch(value.Trim());

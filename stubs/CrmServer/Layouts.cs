@@ -133,7 +133,7 @@ namespace CrmServer
         {
             // Tab names as the app itself prints them; activities (tasks, events) have no activity tab.
             var tabs = new List<NorvoNo.Reference.DetailTabType> { NorvoNo.Reference.DetailTabType.Details, NorvoNo.Reference.DetailTabType.Related };
-            if (!o.Activity) tabs.Add(NorvoNo.Reference.DetailTabType.Activity);
+            if (!o.Activity && o.Menu) tabs.Add(NorvoNo.Reference.DetailTabType.Activity);
             if (o.Name == "PROJECT") tabs.Add(NorvoNo.Reference.DetailTabType.Milestone);
             var result = new Detail { RECORD_TYPE = o.Name, RECORD_ID = (long)r["ID"], TAB_OPTIONS = tabs.Select(t => t.ToString()).ToList() };
             if (header)
@@ -194,6 +194,11 @@ namespace CrmServer
                 typeof(RelatedTabSection).GetProperty(LinkLists[u.Name]).SetValue(section, all.Take(Shown).ToList());
                 sections.Add(section);
             }
+            if (s.Obj("NOTE") is ObjectDef note && o != note)
+            {
+                var notes = Notes(s, o, id);
+                sections.Add(new RelatedTabSection { SECTION_RENDER_ID = note.Name, SECTION_LABEL = note.Plural, RECORD_TYPE = note.Name, CAN_ADD = true, TOTAL_COUNT = notes.Count, NOTES = notes.Take(Shown).ToList() });
+            }
             foreach (var (u, f) in s.Objects.Values.SelectMany(u => u.Fields.Where(f => f.Type == "lookup" && f.Object == o.Name).Select(f => (u, f))))
             {
                 var all = Lookups(s, o, id, u.Name + "." + f.Id);
@@ -214,6 +219,11 @@ namespace CrmServer
         };
 
         public static List<RelatedLink> Links(Store s, ObjectDef o, long id, ObjectDef other) => s.Linked(o, id, other).Select(x => Link(s, other, x.Link, x.Rec)).ToList();
+
+        public static List<RelatedNote> Notes(Store s, ObjectDef o, long id) => s.Linked(o, id, s.Obj("NOTE")).Select(x => new RelatedNote
+        {
+            RECORD_ID = (long)x.Rec["ID"], CAN_EDIT = true, CAN_DELETE = true, TITLE = s.RecordName(s.Obj("NOTE"), x.Rec), AUTHOR = s.UserById(Store.Get(x.Rec, "OWNER_USER_ID") as long? ?? 0)?.Name
+        }).ToList();
 
         /// <summary>The records whose lookup field (render id TYPE.FIELD) holds this record.</summary>
         public static List<RelatedLookup> Lookups(Store s, ObjectDef o, long id, string renderId)

@@ -128,7 +128,7 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
 });
 app.MapPost("/accounts/securitylog", () => Results.Ok());
 app.MapPost("/Analytics/UserAnalytics", () => Results.Ok());
-List<NavigationMenuItem> Menu() => store.Objects.Values.Select(o => new NavigationMenuItem { OBJECT_NAME = o.Name, LABEL = o.Plural, CAN_ADD_FROM_MENU_ITEM = true }).ToList();
+List<NavigationMenuItem> Menu() => store.Objects.Values.Where(o => o.Menu).Select(o => new NavigationMenuItem { OBJECT_NAME = o.Name, LABEL = o.Plural, CAN_ADD_FROM_MENU_ITEM = true }).ToList();
 app.MapGet("/menu/navigation", (HttpContext ctx) => Page(ctx, Menu()));
 app.MapGet("/menu/search", (HttpContext ctx) => Reply(ctx, Menu()));
 app.MapGet("/menu/appmetadata", (HttpContext ctx) => Reply(ctx, new List<AppMetadata>()));
@@ -202,7 +202,11 @@ app.MapGet("/Entities/{o}/Compact", (HttpContext ctx, string o) =>
             .GroupBy(r => by == null ? store.RecordName(def, r)?.Substring(0, 1).ToUpperInvariant() ?? "" : store.Display(by, Store.Get(r, by.Id)) ?? "")
             .Select(g => new ListHeaderGroup { GROUP_ID = g.Key, GROUP_NAME = g.Key, TOTAL_COUNT = g.Count(), ITEMS = g.Select(r => Layouts.Row(store, def, r)).ToList() }).ToList());
 });
-app.MapGet("/Entities/{o}/Tags", (HttpContext ctx, string o) => Reply(ctx, new Tags { TAGS = new List<string>() }));
+app.MapGet("/Entities/{o}/Tags", (HttpContext ctx, string o) =>
+{
+    lock (store.Lock)
+        return store.Obj(o) is ObjectDef def ? Reply(ctx, new Tags { TAGS = def.Records.SelectMany(r => def.Tags(r)).Distinct().OrderBy(t => t).ToList() }) : Results.NotFound();
+});
 app.MapGet("/Entities/{o}/{id:long}/Validate", (HttpContext ctx, string o, long id) =>
 {
     var def = store.Obj(o);
@@ -218,7 +222,7 @@ app.MapGet("/Entities/GlobalSearch", (HttpContext ctx) =>
 {
     var q = ctx.Request.Query;
     lock (store.Lock)
-        return Page(ctx, store.Objects.Values.Where(o => string.IsNullOrEmpty(q["object_name"]) || string.Equals(o.Name, q["object_name"], StringComparison.OrdinalIgnoreCase))
+        return Page(ctx, store.Objects.Values.Where(o => o.Menu && string.IsNullOrEmpty(q["object_name"]) || string.Equals(o.Name, q["object_name"], StringComparison.OrdinalIgnoreCase))
             .SelectMany(o => store.Query(o, Me(ctx), null, q["query"], null, false, null, false).Select(r => Layouts.Row(store, o, r))).ToList());
 });
 app.MapGet("/links/{o}/search", (HttpContext ctx, string o) =>
@@ -248,7 +252,8 @@ app.MapGet("/Entities/{o}/{id:long}/Related/{renderId}/", (HttpContext ctx, stri
     {
         if (def == null || store.Find(def, id) == null) return Results.NotFound();
         if (renderId.Contains('.')) return Page(ctx, Layouts.Lookups(store, def, id, renderId));
-        return store.Obj(renderId) is ObjectDef other ? Page(ctx, Layouts.Links(store, def, id, other)) : Results.NotFound();
+        var other = store.Obj(renderId);
+        return other == null ? Results.NotFound() : other.Name == "NOTE" ? Page(ctx, Layouts.Notes(store, def, id)) : Page(ctx, Layouts.Links(store, def, id, other));
     }
 });
 app.MapGet("/Entities/{o}/{id:long}/Activity/{renderId}/", (HttpContext ctx, string o, long id, string renderId) =>
@@ -325,6 +330,55 @@ IResult EditLayout(HttpContext ctx, string o, long id, bool clone)
 app.MapGet("/Entities/{o}/Edit", (HttpContext ctx, string o) => EditLayout(ctx, o, 0, false));
 app.MapGet("/Entities/{o}/{id:long}/Edit", (HttpContext ctx, string o, long id) => EditLayout(ctx, o, id, false));
 app.MapGet("/Entities/{o}/{id:long}/Edit/Clone", (HttpContext ctx, string o, long id) => EditLayout(ctx, o, id, true));
+// "Change to": a new record of the target type filled from the source record
+app.MapGet("/Entities/{o}/{id:long}/Edit/Convert/{target}", (HttpContext ctx, string o, long id, string target) =>
+{
+    ObjectDef from = store.Obj(o), to = store.Obj(target);
+    lock (store.Lock)
+    {
+        var rec = from == null ? null : store.Find(from, id);
+        if (rec == null || to == null) return Results.NotFound();
+        var values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        Store.Set(to, values, Carry(from, rec, to));
+        var edit = Layouts.Edit(store, to, values, 0, Me(ctx), null);
+        edit.TOP_MESSAGE = $"The {from.Label.ToLowerInvariant()} <b>{System.Net.WebUtility.HtmlEncode(store.RecordName(from, rec))}</b> will become a {to.Label.ToLowerInvariant()} when you save.";
+        return Reply(ctx, edit);
+    }
+});
+// A new record from edit fields over the field defaults (owner: the caller); null, with the
+// errors added, when required fields are missing.
+Dictionary<string, object> Create(ObjectDef def, UserAccount me, IEnumerable<EditField> fields, List<ValidationResult> errors)
+{
+    var rec = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase) { ["ID"] = 0L };
+    foreach (var f in def.Fields.Where(f => f.Default != null)) rec[f.Id] = f.Default;
+    if (def.Field("OWNER_USER_ID") != null) rec["OWNER_USER_ID"] = (long)me.Id;
+    var e = store.Apply(def, rec, fields.Where(f => f != null).ToList());
+    errors.AddRange(e);
+    if (e.Count > 0) return null;
+    rec["ID"] = def.NextId++;
+    def.Records.Add(rec);
+    store.NotifyOwner(def, rec, me, true);
+    return rec;
+}
+static EditField Ef(string id, object v) => v switch
+{
+    DateTime d => new EditField { FIELD_ID = id, DATE_VALUE = d }, bool b => new EditField { FIELD_ID = id, BOOLEAN_VALUE = b },
+    decimal or long or int or short => new EditField { FIELD_ID = id, DECIMAL_VALUE = Convert.ToDecimal(v) }, _ => new EditField { FIELD_ID = id, STRING_VALUE = v?.ToString() }
+};
+// The values of one record carried into another type's fields of the same name.
+IEnumerable<EditField> Carry(ObjectDef from, Dictionary<string, object> rec, ObjectDef to) =>
+    from.Fields.Where(f => to.Field(f.Id) is FieldDef t && t.Type == f.Type && t.Object == f.Object && f.When == null && Store.Get(rec, f.Id) != null).Select(f => Ef(f.Id, Store.Get(rec, f.Id)));
+// A record changed into another type goes away; its links move to the record it became.
+void Replace(ObjectDef from, Dictionary<string, object> rec, ObjectDef to, long toId)
+{
+    from.Records.Remove(rec);
+    foreach (var l in store.Links)
+    {
+        if (l.ParentType == from.Name && l.ParentId == (long)rec["ID"]) { l.ParentType = to.Name; l.ParentId = toId; }
+        if (l.ChildType == from.Name && l.ChildId == (long)rec["ID"]) { l.ChildType = to.Name; l.ChildId = toId; }
+    }
+}
+IResult Invalid(List<ValidationResult> errors) => Results.Text(JsonConvert.SerializeObject(errors), "application/json", statusCode: 400);
 async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
 {
     var def = store.Obj(o);
@@ -333,31 +387,127 @@ async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
     lock (store.Lock)
     {
         Dictionary<string, object> rec;
+        var errors = new List<ValidationResult>();
         if (isNew)
         {
-            rec = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase) { ["ID"] = 0L };
-            if (def.Field("OWNER_USER_ID") != null) rec["OWNER_USER_ID"] = (long)Me(ctx).Id;
+            // "Change to" (EditConvertToPage) names the record it replaces.
+            var from = fields.FirstOrDefault(f => f.FIELD_ID == "RELATED_ENTITY_ID");
+            var source = fields.Any(f => f.FIELD_ID == "CONVERT_FROM_ENTITY" && f.BOOLEAN_VALUE == true) && store.Obj(from?.STRING_VALUE) is ObjectDef fromDef
+                ? (fromDef, store.Find(fromDef, (long)(from.DECIMAL_VALUE ?? 0))) : default;
+            rec = Create(def, Me(ctx), fields, errors);
+            if (rec != null && source.Item2 != null) Replace(source.fromDef, source.Item2, def, (long)rec["ID"]);
         }
         else
         {
             var idField = fields.FirstOrDefault(f => string.Equals(f.FIELD_ID, "RECORD_ID", StringComparison.OrdinalIgnoreCase));
             rec = idField?.DECIMAL_VALUE == null ? null : store.Find(def, (long)idField.DECIMAL_VALUE.Value);
             if (rec == null) return Results.NotFound();
+            var owner = Store.Get(rec, "OWNER_USER_ID");
+            errors = store.Apply(def, rec, fields);
+            if (errors.Count == 0) store.NotifyOwner(def, rec, Me(ctx), !Equals(owner, Store.Get(rec, "OWNER_USER_ID")));
         }
-        var owner = Store.Get(rec, "OWNER_USER_ID");
-        var errors = store.Apply(def, rec, fields);
-        if (errors.Count > 0) return Results.Text(JsonConvert.SerializeObject(errors), "application/json", statusCode: 400);
-        if (isNew)
-        {
-            rec["ID"] = def.NextId++;
-            def.Records.Add(rec);
-        }
-        store.NotifyOwner(def, rec, Me(ctx), isNew || !Equals(owner, Store.Get(rec, "OWNER_USER_ID")));
+        if (errors.Count > 0) return Invalid(errors);
         return Reply(ctx, Layouts.Detail(store, def, rec, true, true));
     }
 }
 app.MapPost("/Entities/{o}/Edit", (HttpContext ctx, string o) => Save(ctx, o, true));
 app.MapPut("/Entities/{o}/Edit", (HttpContext ctx, string o) => Save(ctx, o, false));
+
+// Lead conversion: a contact (or the chosen one), an organisation and opportunity if named, a
+// follow-up task; the lead goes and its links move to the contact. 201 is the app's success.
+app.MapPost("/Leads/{id:long}/Convert", async (HttpContext ctx, long id) =>
+{
+    var c = await ReadBody<LeadConversion>(ctx);
+    var me = Me(ctx);
+    lock (store.Lock)
+    {
+        ObjectDef leads = store.Obj("LEAD"), contacts = store.Obj("CONTACT"), orgs = store.Obj("ORGANISATION"), opps = store.Obj("OPPORTUNITY"), tasks = store.Obj("TASK");
+        var lead = store.Find(leads, id);
+        if (lead == null || c == null) return Results.NotFound();
+        var errors = new List<ValidationResult>();
+        var owner = Ef("OWNER_USER_ID", c.RESPONSIBLE_USER_ID != 0 ? c.RESPONSIBLE_USER_ID : me.Id);
+        var org = c.ORGANISATION_ID is long oid ? store.Find(orgs, oid)
+            : string.IsNullOrWhiteSpace(c.ORGANISATION_NAME) ? null : Create(orgs, me, new[] { Ef("ORGANISATION_NAME", c.ORGANISATION_NAME), owner }, errors);
+        var orgId = org == null ? null : Ef("ORGANISATION_ID", org["ID"]);
+        var contact = c.CONTACT_ID is long cid ? store.Find(contacts, cid) : Create(contacts, me, Carry(leads, lead, contacts).Append(owner).Append(orgId), errors);
+        var opp = string.IsNullOrWhiteSpace(c.OPPORTUNITY_NAME) || contact == null ? null
+            : Create(opps, me, new[] { Ef("OPPORTUNITY_NAME", c.OPPORTUNITY_NAME), Ef("CONTACT_ID", contact["ID"]), owner, orgId }, errors);
+        Dictionary<string, object> task = null;
+        if (!string.IsNullOrWhiteSpace(c.TASK_NAME) && contact != null)
+        {
+            var priority = tasks.Field("PRIORITY").Options; // the app's priorities count from 1 (lowest)
+            task = Create(tasks, me, new[] { Ef("TITLE", c.TASK_NAME), owner, c.TASK_DUE_DATE == null ? null : Ef("DUE_DATE", c.TASK_DUE_DATE.Value), c.REMINDER_DATE_UTC == null ? null : Ef("REMINDER_DATE_UTC", c.REMINDER_DATE_UTC.Value),
+                c.PERCENT_COMPLETE == null ? null : Ef("PERCENT_COMPLETE", c.PERCENT_COMPLETE.Value), c.PRIORITY is short p && p >= 1 && p <= priority.Count ? Ef("PRIORITY", priority[p - 1].Key) : null,
+                tasks.Field("STATUS").Options.FirstOrDefault(x => string.Equals(x.Key, c.STATUS, StringComparison.OrdinalIgnoreCase)).Key is string st ? Ef("STATUS", st) : null }, errors);
+        }
+        if (errors.Count > 0 || contact == null) return Invalid(errors);
+        if (opp != null) store.Link(contacts, (long)contact["ID"], opps, (long)opp["ID"]);
+        if (task != null) store.Link(tasks, (long)task["ID"], contacts, (long)contact["ID"]);
+        if (task != null && opp != null) store.Link(tasks, (long)task["ID"], opps, (long)opp["ID"]);
+        Replace(leads, lead, contacts, (long)contact["ID"]);
+        ctx.Response.StatusCode = 201;
+        return Reply(ctx, new LeadConversionResult
+        {
+            LEAD = new Lead { LEAD_ID = id, FIRST_NAME = Store.Get(lead, "FIRST_NAME") as string, LAST_NAME = Store.Get(lead, "LAST_NAME") as string, CONVERTED = true, CONVERTED_DATE_UTC = DateTime.UtcNow,
+                CONVERTED_CONTACT_ID = (long)contact["ID"], CONVERTED_ORGANIZATION_ID = org?["ID"] as long?, CONVERTED_OPPORTUNITY_ID = opp?["ID"] as long? },
+            CONTACT = new Contact { CONTACT_ID = (long)contact["ID"], FIRST_NAME = Store.Get(contact, "FIRST_NAME") as string, LAST_NAME = Store.Get(contact, "LAST_NAME") as string },
+            ORGANISATION = org == null ? null : new Organisation { ORGANISATION_ID = (long)org["ID"], ORGANISATION_NAME = store.RecordName(orgs, org) },
+            OPPORTUNITY = opp == null ? null : new Opportunity { OPPORTUNITY_ID = (long)opp["ID"], OPPORTUNITY_NAME = store.RecordName(opps, opp), ORGANISATION_ID = org?["ID"] as long? },
+            TASK = task == null ? null : new NorvoNo.BL.Task { TASK_ID = (long)task["ID"], TITLE = store.RecordName(tasks, task), DUE_DATE = Store.Get(task, "DUE_DATE") as DateTime? }
+        });
+    }
+});
+// Opportunity to project: the opportunity is won, the project takes its organisation and
+// (when asked) its linked records.
+app.MapPost("/Opportunities/{id:long}/Convert", async (HttpContext ctx, long id) =>
+{
+    var c = await ReadBody<OpportunityConversion>(ctx);
+    var me = Me(ctx);
+    lock (store.Lock)
+    {
+        ObjectDef opps = store.Obj("OPPORTUNITY"), projects = store.Obj("PROJECT");
+        var opp = store.Find(opps, id);
+        if (opp == null || c == null) return Results.NotFound();
+        var errors = new List<ValidationResult>();
+        var reason = OpportunityReasons().FirstOrDefault(r => r.STATE_REASON_ID == c.OPPORTUNITY_STATE_REASON_ID);
+        var project = Create(projects, me, new[] { Ef("PROJECT_NAME", c.PROJECT_NAME), Ef("OWNER_USER_ID", c.PROJECT_OWNER ?? me.Id), Ef("DESCRIPTION", Store.Get(opp, "DESCRIPTION")),
+            Store.Get(opp, "ORGANISATION_ID") is long org ? Ef("ORGANISATION_ID", org) : null }, errors);
+        if (project == null) return Invalid(errors);
+        var pid = (long)project["ID"];
+        if (c.COPY_ITEMS_TO_PROJECT)
+            foreach (var other in store.Objects.Values)
+                foreach (var (l, r) in store.Linked(opps, id, other))
+                    store.Link(projects, pid, other, (long)r["ID"], l.Role, l.Details);
+        if (Store.Get(opp, "CONTACT_ID") is long contact && !store.Linked(projects, pid, store.Obj("CONTACT")).Any(x => (long)x.Rec["ID"] == contact))
+            store.Link(projects, pid, store.Obj("CONTACT"), contact);
+        store.Link(opps, id, projects, pid);
+        store.Apply(opps, opp, new List<EditField> { Ef("STATE", "WON"), Ef("STATE_REASON", reason?.STATE_REASON) });
+        ctx.Response.StatusCode = 201;
+        return Reply(ctx, new OpportunityConversionResult
+        {
+            OPPORTUNITY = new Opportunity { OPPORTUNITY_ID = id, OPPORTUNITY_NAME = store.RecordName(opps, opp) },
+            PROJECT = new Project { PROJECT_ID = pid, PROJECT_NAME = store.RecordName(projects, project), OPPORTUNITY_ID = id, OWNER_USER_ID = (int)(long)project["OWNER_USER_ID"] }
+        });
+    }
+});
+List<OpportunityStateReason> OpportunityReasons() => store.Reference.TryGetValue("OpportunityStateReasons", out var r) ? JsonConvert.DeserializeObject<List<OpportunityStateReason>>(r.Value) : new List<OpportunityStateReason>();
+app.MapPost("/Entities/OPPORTUNITY/OpportunityState", async (HttpContext ctx) =>
+{
+    var st = await ReadBody<NorvoNo.OpportunityState>(ctx);
+    lock (store.Lock)
+    {
+        var opps = store.Obj("OPPORTUNITY");
+        var opp = st == null ? null : store.Find(opps, st.OPPORTUNITY_ID);
+        if (opp == null) return Results.NotFound();
+        var state = opps.Field("STATE").Options.FirstOrDefault(x => string.Equals(x.Key, st.FOR_OPPORTUNITY_STATE, StringComparison.OrdinalIgnoreCase)).Key;
+        var reason = OpportunityReasons().FirstOrDefault(r => r.STATE_REASON_ID == st.STATE_REASON_ID && string.Equals(r.FOR_OPPORTUNITY_STATE, state, StringComparison.OrdinalIgnoreCase));
+        if (state == null || st.STATE_REASON_ID != null && reason == null)
+            return Invalid(new List<ValidationResult> { new ValidationResult { FIELD_NAME = state == null ? "STATE" : "STATE_REASON_ID", MESSAGE = state == null ? "Unknown state." : "That reason is not for this state." } });
+        store.Apply(opps, opp, new List<EditField> { Ef("STATE", state), Ef("STATE_REASON", reason?.STATE_REASON ?? st.STATE_REASON) });
+        store.NotifyOwner(opps, opp, Me(ctx), false);
+        return Reply(ctx, Layouts.Detail(store, opps, opp, true, true));
+    }
+});
 
 // Notifications (the user's own, changed after updated_after_utc, newest first) and push registration
 app.MapGet("/PushNotifications", (HttpContext ctx) =>
@@ -519,15 +669,145 @@ app.MapPut("/Milestones/{id:long}/Complete", async (HttpContext ctx, long id) =>
 });
 app.MapDelete("/Milestones/{id:long}", (long id) => { lock (store.Lock) return store.Milestones.RemoveAll(x => x.MILESTONE_ID == id) > 0 ? Results.StatusCode(202) : Results.NotFound(); });
 
-// Deletes: {resource}/{id} (Contacts/5) and Entities/{O}/{id}; 202 is the app's success.
-IResult Delete(ObjectDef def, IEnumerable<long> ids)
+// Deletes: {resource}/{id} (Contacts/5) and Entities/{O}/{id} move records to the recycle bin; 202 is the app's success.
+IResult Delete(HttpContext ctx, ObjectDef def, IEnumerable<long> ids)
 {
     if (def == null) return Results.NotFound();
     lock (store.Lock)
-        return def.Records.RemoveAll(r => ids.Contains((long)r["ID"])) > 0 ? Results.StatusCode(202) : Results.NotFound();
+        return store.Remove(def, ids, Me(ctx)) > 0 ? Results.StatusCode(202) : Results.NotFound();
 }
-app.MapDelete("/Entities/{o}/{id:long}", (string o, long id) => Delete(store.Obj(o), new[] { id }));
-app.MapDelete("/{resource}/{id:long}", (string resource, long id) => Delete(store.ByResource(resource), new[] { id }));
-app.MapPost("/BulkActions/{o}/BulkDelete", async (HttpContext ctx, string o) => Delete(store.Obj(o), (await ReadBody<BulkObject>(ctx))?.IDS ?? new List<long>()));
+app.MapDelete("/Entities/{o}/{id:long}", (HttpContext ctx, string o, long id) => Delete(ctx, store.Obj(o), new[] { id }));
+app.MapDelete("/{resource}/{id:long}", (HttpContext ctx, string resource, long id) => Delete(ctx, store.ByResource(resource), new[] { id }));
+app.MapPost("/BulkActions/{o}/BulkDelete", async (HttpContext ctx, string o) => Delete(ctx, store.Obj(o), (await ReadBody<BulkObject>(ctx))?.IDS ?? new List<long>()));
+
+// Recycle bin: MYITEMS (deleted by the caller, the default) or ALLITEMS, newest first
+List<BinItem> InBin(HttpContext ctx, string view, string query) => store.Bin
+    .Where(b => (view == "ALLITEMS" || b.By == Me(ctx).Id) && store.Matches(b.Obj, b.Rec, query)).OrderByDescending(b => b.At).ToList();
+app.MapGet("/RecycleBin", (HttpContext ctx) =>
+{
+    lock (store.Lock)
+        return Page(ctx, InBin(ctx, ctx.Request.Query["view_id"], ctx.Request.Query["query"]).Select(b =>
+        {
+            var row = Layouts.Row(store, b.Obj, b.Rec);
+            row.SIDE_DETAIL = new FieldValue { DATE_VALUE = b.At };
+            return row;
+        }).ToList());
+});
+async Task<IResult> FromBin(HttpContext ctx, bool restore)
+{
+    var rd = await ReadBody<RestoreDelete>(ctx) ?? new RestoreDelete();
+    lock (store.Lock)
+    {
+        var picked = InBin(ctx, rd.FILTER, rd.SEARCH).Where(b => rd.ALL || rd.ITEMS?.Any(i => i.ID == (long)b.Rec["ID"] && string.Equals(i.OBJECT_NAME, b.Obj.Name, StringComparison.OrdinalIgnoreCase)) == true).ToList();
+        foreach (var b in picked)
+        {
+            store.Bin.Remove(b);
+            if (restore) b.Obj.Records.Add(b.Rec);
+            else store.Links.RemoveAll(l => l.ParentType == b.Obj.Name && l.ParentId == (long)b.Rec["ID"] || l.ChildType == b.Obj.Name && l.ChildId == (long)b.Rec["ID"]);
+        }
+        return Reply(ctx, new RequestResult { SUCCESS = true, MESSAGE = $"{picked.Count} item{(picked.Count == 1 ? "" : "s")} {(restore ? "restored" : "deleted for good")}." });
+    }
+}
+app.MapPost("/RecycleBin/Restore", async (HttpContext ctx) => { return await FromBin(ctx, true); });
+app.MapPost("/RecycleBin/Delete", async (HttpContext ctx) => { return await FromBin(ctx, false); });
+
+// Bulk actions on the chosen records of one type
+app.MapPost("/BulkActions/{o}/BulkEdit/Edit", async (HttpContext ctx, string o) =>
+{
+    var def = store.Obj(o);
+    var ids = JsonConvert.DeserializeObject<List<long>>(await new StreamReader(ctx.Request.Body).ReadToEndAsync()) ?? new List<long>();
+    if (def == null) return Results.NotFound();
+    lock (store.Lock)
+        return Reply(ctx, new BulkEdit
+        {
+            CAN_ADD_TAGS = true, CAN_ADD_LINK = true, CAN_EDIT_FIELDS = true,
+            TAGS = def.Records.Where(r => ids.Contains((long)r["ID"])).SelectMany(r => def.Tags(r)).Distinct().OrderBy(t => t).ToList(),
+            FIELDS = def.Fields.Where(f => f.When == null).Select(f => Layouts.Field(store, f, null)).ToList()
+        });
+});
+app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, string action) =>
+{
+    var def = store.Obj(o);
+    var bulk = await ReadBody<BulkObject>(ctx) ?? new BulkObject();
+    var fields = bulk.FIELDS ?? new List<EditField>();
+    var me = Me(ctx);
+    lock (store.Lock)
+    {
+        var recs = def == null ? new List<Dictionary<string, object>>() : def.Records.Where(r => bulk.IDS?.Contains((long)r["ID"]) == true).ToList();
+        if (recs.Count == 0) return Results.NotFound();
+        var errors = new List<ValidationResult>();
+        void Apply(Dictionary<string, object> r, params EditField[] edits)
+        {
+            var owner = Store.Get(r, "OWNER_USER_ID");
+            var e = store.Apply(def, r, edits.ToList());
+            if (e.Count == 0) store.NotifyOwner(def, r, me, !Equals(owner, Store.Get(r, "OWNER_USER_ID")));
+            errors.AddRange(e.Where(x => !errors.Any(y => y.FIELD_NAME == x.FIELD_NAME)));
+        }
+        void AddLink(string json)
+        {
+            var l = JsonConvert.DeserializeObject<NorvoNo.BulkEditFieldAddLink>(json);
+            var other = store.Obj(l.OBJECT_NAME);
+            if (other == null || store.Find(other, l.ENTITY_ID) == null) { errors.Add(new ValidationResult { FIELD_NAME = "OBJECT_NAME", MESSAGE = "The record to link to does not exist." }); return; }
+            foreach (var r in recs.Where(r => !store.Linked(def, (long)r["ID"], other).Any(x => (long)x.Rec["ID"] == l.ENTITY_ID)))
+                store.Link(def, (long)r["ID"], other, l.ENTITY_ID, l.ROLE, l.DETAILS);
+        }
+        void Tags(List<string> tags, bool add)
+        {
+            foreach (var r in recs)
+                if (add) def.Tags(r).AddRange((tags ?? new List<string>()).Select(t => t.Trim()).Where(t => t.Length > 0 && !def.Tags(r).Contains(t, StringComparer.OrdinalIgnoreCase)).Distinct());
+                else def.Tags(r).RemoveAll(t => tags?.Contains(t, StringComparer.OrdinalIgnoreCase) == true);
+        }
+        switch (action.ToUpperInvariant())
+        {
+            case "BULKEDIT":
+                foreach (var f in fields)
+                    switch (f.FIELD_ID)
+                    {
+                        case "BulkEditFieldId_AddTags": Tags(f.STRING_VALUES, true); break;
+                        case "BulkEditFieldId_RemoveTags": Tags(f.STRING_VALUES, false); break;
+                        case "BulkEditFieldId_AddLink": AddLink(f.JSON_VALUE); break;
+                        case "BulkEditFieldId_EditFields":
+                            // set a new value, and/or find and replace text, and/or collapse whitespace
+                            var u = JsonConvert.DeserializeObject<BulkEditFieldUpdateValue>(f.JSON_VALUE);
+                            var fd = def.Field(u.FIELD_ID);
+                            if (fd == null) break;
+                            foreach (var r in recs)
+                            {
+                                if (u.CHANGE_IS_ENABLED && u.NEW_VALUE != null) { u.NEW_VALUE.FIELD_ID = fd.Id; Apply(r, u.NEW_VALUE); }
+                                if (u.REPLACE_IS_ENABLED && !string.IsNullOrEmpty(u.FIND_THIS_VALUE?.STRING_VALUE) && Store.Get(r, fd.Id) is string text)
+                                    Apply(r, new EditField { FIELD_ID = fd.Id, STRING_VALUE = text.Replace(u.FIND_THIS_VALUE.STRING_VALUE, u.REPLACE_THIS_VALUE?.STRING_VALUE ?? "") });
+                                if (u.REMOVE_WHITESPACE_IS_ENABLED && Store.Get(r, fd.Id) is string spaced)
+                                    Apply(r, new EditField { FIELD_ID = fd.Id, STRING_VALUE = System.Text.RegularExpressions.Regex.Replace(spaced, @"\s+", " ") });
+                            }
+                            break;
+                    }
+                break;
+            case "BULKADDTAGS": Tags(fields.FirstOrDefault()?.STRING_VALUES, true); break;
+            case "BULKADDLINKS": AddLink(fields.FirstOrDefault()?.JSON_VALUE ?? "{}"); break;
+            case "BULKCHANGERECORDOWNER": case "BULKCHANGERESPONSIBLEUSER":
+                // objects without a separate responsible user keep it in the owner field
+                var who = fields.FirstOrDefault() ?? new EditField();
+                if (def.Field(who.FIELD_ID) == null) who.FIELD_ID = "OWNER_USER_ID";
+                foreach (var r in recs) Apply(r, who);
+                break;
+            case "BULKADDNOTES":
+                var note = store.Obj("NOTE");
+                foreach (var r in recs)
+                {
+                    var n = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase) { ["ID"] = 0L, ["OWNER_USER_ID"] = (long)me.Id };
+                    errors = store.Apply(note, n, fields);
+                    if (errors.Count > 0) break;
+                    n["ID"] = note.NextId++;
+                    note.Records.Add(n);
+                    store.Link(def, (long)r["ID"], note, (long)n["ID"]);
+                }
+                break;
+            default: return Results.NotFound();
+        }
+        if (errors.Count > 0) return Results.Text(JsonConvert.SerializeObject(errors), "application/json", statusCode: 400);
+        ctx.Response.StatusCode = 202;
+        return Reply(ctx, new RequestResult { SUCCESS = true, MESSAGE = $"{recs.Count} {(recs.Count == 1 ? def.Label : def.Plural).ToLowerInvariant()} updated." });
+    }
+});
 
 app.Run();

@@ -28,9 +28,13 @@ namespace CrmServer
 
     public sealed class LinkDef { public long Id, ParentId, ChildId; public string ParentType, ChildType, Role, Details; }
 
+    public sealed class BinItem { public ObjectDef Obj; public Dictionary<string, object> Rec; public long By; public DateTime At; }
+
     public sealed class ObjectDef
     {
         public string Name, Resource, Label, Plural;
+        public bool Menu = true; // false for notes, which live on other records
+        public List<string> Tags(Dictionary<string, object> r) => r.TryGetValue("#TAGS", out var t) ? (List<string>)t : (List<string>)(r["#TAGS"] = new List<string>());
         public List<FieldDef> Fields;
         public List<string> List, Sort;
         public List<KeyValuePair<string, string>> Actions;
@@ -59,6 +63,7 @@ namespace CrmServer
         public List<Milestone> Milestones = new List<Milestone>();
         public long NextMilestoneId = 1;
         public List<LinkDef> Links = new List<LinkDef>();
+        public List<BinItem> Bin = new List<BinItem>();
         public long NextLinkId = 1;
         public Dictionary<string, KeyValuePair<string, string>> Reference = new Dictionary<string, KeyValuePair<string, string>>(StringComparer.OrdinalIgnoreCase);
 
@@ -87,6 +92,7 @@ namespace CrmServer
                 var def = new ObjectDef
                 {
                     Name = o.Name.ToUpperInvariant(), Resource = Str(e, "resource"), Label = Str(e, "label"), Plural = Str(e, "plural"),
+                    Menu = !e.TryGetProperty("menu", out var menu) || menu.GetBoolean(),
                     List = e.GetProperty("list").EnumerateArray().Select(x => x.GetString()).ToList(),
                     Sort = e.GetProperty("sort").EnumerateArray().Select(x => x.GetString()).ToList(),
                     Actions = Pairs(e, "actions") ?? new List<KeyValuePair<string, string>>(),
@@ -108,6 +114,8 @@ namespace CrmServer
                     foreach (var p in rec.EnumerateObject())
                         if (def.Field(p.Name) is FieldDef f)
                             r[f.Id] = Parse(f, p.Value);
+                        else if (p.Name == "TAGS")
+                            r["#TAGS"] = p.Value.EnumerateArray().Select(x => x.GetString()).ToList();
                     Set(def, r, null);
                     def.Records.Add(r);
                 }
@@ -190,6 +198,25 @@ namespace CrmServer
             .Select(l => l.ParentType == o.Name && l.ParentId == id && l.ChildType == other.Name ? (l, Find(other, l.ChildId))
                 : l.ChildType == o.Name && l.ChildId == id && l.ParentType == other.Name ? (l, Find(other, l.ParentId)) : (l, null))
             .Where(x => x.Item2 != null).ToList();
+
+        /// <summary>Moves records to the recycle bin; returns how many there were.</summary>
+        public int Remove(ObjectDef o, IEnumerable<long> ids, UserAccount by)
+        {
+            var gone = o.Records.Where(r => ids.Contains((long)r["ID"])).ToList();
+            foreach (var r in gone)
+            {
+                o.Records.Remove(r);
+                Bin.Add(new BinItem { Obj = o, Rec = r, By = by.Id, At = DateTime.UtcNow });
+            }
+            return gone.Count;
+        }
+
+        public LinkDef Link(ObjectDef parent, long pid, ObjectDef child, long cid, string role = null, string details = null)
+        {
+            var l = new LinkDef { Id = NextLinkId++, ParentType = parent.Name, ParentId = pid, ChildType = child.Name, ChildId = cid, Role = role, Details = details };
+            Links.Add(l);
+            return l;
+        }
 
         public static object Get(Dictionary<string, object> r, string id) => r != null && r.TryGetValue(id, out var v) ? v : null;
 

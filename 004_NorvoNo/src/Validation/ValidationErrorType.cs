@@ -20,6 +20,11 @@ namespace NorvoNo.Validation
         /// Used with TwoFieldValidationType when a dependent field is left empty.
         /// </summary>
         FieldRequiredIfAnotherSpecified,
-        InvalidNumberLength
+        InvalidNumberLength,
+        InvalidValue,
+        InsufficientValue,
+        ExcessValue,
+        ExpiredValue,
+        NotSupportedValue
     }
 }

@@ -19,26 +19,30 @@ namespace Android.Content.Res
 	{
 		internal static readonly Resources Shared = new Resources ();
 		static readonly object gate = new object ();
-		static Dictionary<int, (string type, string name)> byId;
+		static Dictionary<int, List<(string type, string name)>> byId;
 		static Dictionary<(string, string), int> byName;
 		static Dictionary<(string, string), string> values;
+		static int scannedAssemblies = -1;
 		static int nextId = 0x7f990000;
 
-		/// <summary>The app's Resources folder (holding values/*.xml); the launcher sets it.</summary>
+		/// <summary>The app's Resources folder(s) holding values/*.xml, separated by the path separator; the launcher sets
+		/// it (else the environment variable NORVONO_RESOURCES is read).</summary>
 		public static string ResourcesDirectory { get; set; }
 
 		public static Resources System => Shared;
 		public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics ();
 		public Configuration Configuration { get; } = new Configuration ();
 
+		/// <summary>Reads the values once and maps the ids of every loaded Resource designer class (again when more
+		/// assemblies have been loaded since).</summary>
 		static void Load ()
 		{
-			if (values != null) return;
 			lock (gate) {
-				if (values != null) return;
-				var ids = new Dictionary<int, (string, string)> ();
+				var assemblies = AppDomain.CurrentDomain.GetAssemblies ();
+				if (values != null && assemblies.Length == scannedAssemblies) return;
+				var ids = new Dictionary<int, List<(string, string)>> ();
 				var names = new Dictionary<(string, string), int> ();
-				foreach (var asm in AppDomain.CurrentDomain.GetAssemblies ()) {
+				foreach (var asm in assemblies) {
 					Type [] types;
 					try { types = asm.GetTypes (); } catch (ReflectionTypeLoadException e) { types = e.Types.Where (t => t != null).ToArray (); }
 					foreach (var t in types) {
@@ -48,26 +52,34 @@ namespace Android.Content.Res
 							foreach (var f in nested.GetFields (BindingFlags.Public | BindingFlags.Static).Where (f => f.FieldType == typeof (int))) {
 								int id = (int) f.GetValue (null);
 								names.TryAdd ((kind, f.Name), id);
-								ids.TryAdd (id, (kind, f.Name));
+								if (!ids.TryGetValue (id, out var list)) ids [id] = list = new List<(string, string)> ();
+								list.Add ((kind, f.Name));
 							}
 						}
 					}
 				}
-				var vals = new Dictionary<(string, string), string> ();
-				var dir = ResourcesDirectory ?? global::System.Environment.GetEnvironmentVariable ("NORVONO_RESOURCES");
-				if (dir != null && Directory.Exists (global::System.IO.Path.Combine (dir, "values"))) {
-					foreach (var file in Directory.GetFiles (global::System.IO.Path.Combine (dir, "values"), "*.xml").OrderBy (f => f, StringComparer.Ordinal)) {
-						foreach (var e in XDocument.Load (file).Root.Elements ()) {
-							var name = (string) e.Attribute ("name");
-							if (name == null) continue;
-							var kind = e.Name.LocalName == "item" ? (string) e.Attribute ("type") ?? "item" : e.Name.LocalName;
-							vals [(kind, name)] = kind == "string" ? Unescape (string.Concat (e.Nodes ())) : e.Value.Trim ();
+				if (byName != null)
+					foreach (var kv in byName.Where (kv => kv.Value >= 0x7f990000)) { names.TryAdd (kv.Key, kv.Value); ids [kv.Value] = new List<(string, string)> { kv.Key }; }
+				if (values == null) {
+					var vals = new Dictionary<(string, string), string> ();
+					var dirs = ResourcesDirectory ?? global::System.Environment.GetEnvironmentVariable ("NORVONO_RESOURCES") ?? "";
+					foreach (var dir in dirs.Split (global::System.IO.Path.PathSeparator, StringSplitOptions.RemoveEmptyEntries)) {
+						var folder = global::System.IO.Path.Combine (dir, "values");
+						if (!Directory.Exists (folder)) continue;
+						foreach (var file in Directory.GetFiles (folder, "*.xml").OrderBy (f => f, StringComparer.Ordinal)) {
+							foreach (var e in XDocument.Load (file).Root.Elements ()) {
+								var name = (string) e.Attribute ("name");
+								if (name == null) continue;
+								var kind = e.Name.LocalName == "item" ? (string) e.Attribute ("type") ?? "item" : e.Name.LocalName;
+								vals [(kind, name)] = kind == "string" ? Unescape (string.Concat (e.Nodes ())) : e.Value.Trim ();
+							}
 						}
 					}
+					values = vals;
 				}
 				byId = ids;
 				byName = names;
-				values = vals;
+				scannedAssemblies = assemblies.Length;
 			}
 		}
 
@@ -89,8 +101,10 @@ namespace Android.Content.Res
 		string Value (int id, string kind)
 		{
 			Load ();
-			if (!byId.TryGetValue (id, out var key) || !values.TryGetValue ((key.type, key.name), out var v))
-				throw new NotFoundException ("Resource ID #0x" + id.ToString ("x"));
+			string v = null;
+			lock (gate)
+				if (!byId.TryGetValue (id, out var keys) || !keys.Any (k => values.TryGetValue (k, out v)))
+					throw new NotFoundException ("Resource ID #0x" + id.ToString ("x"));
 			return Resolve (v, kind);
 		}
 
@@ -115,7 +129,7 @@ namespace Android.Content.Res
 				if (!values.ContainsKey ((defType, name))) return 0;
 				id = nextId++;
 				byName [(defType, name)] = id;
-				byId [id] = (defType, name);
+				byId [id] = new List<(string, string)> { (defType, name) };
 				return id;
 			}
 		}
@@ -202,7 +216,7 @@ namespace Android.Content.Res
 	{
 		public int Length () => 0;
 		public bool GetBoolean (int index, bool defValue) => defValue;
-		public int GetColor (int index, int defValue) => defValue;
+		public Color GetColor (int index, int defValue) => new Color (defValue);
 		public float GetDimension (int index, float defValue) => defValue;
 		public int GetDimensionPixelSize (int index, int defValue) => defValue;
 		public int GetDimensionPixelOffset (int index, int defValue) => defValue;

@@ -365,33 +365,14 @@ namespace Android.Hardware
 
 namespace Android
 {
+	/// <summary>Ids of the platform's own resources that the app names.</summary>
 	public static class Resource
 	{
-		public static class Attribute
-		{
-			public const int StateChecked = 16842912, StatePressed = 16842919, StateEnabled = 16842910, StateFocused = 16842908, StateSelected = 16842913;
-		}
-		public static class Id
-		{
-			public const int Content = 16908290, Message = 16908299, Home = 16908332, Text1 = 16908308, Text2 = 16908309, Title = 16908310, Button1 = 16908313, Button2 = 16908314, Button3 = 16908315;
-		}
-		public static class Layout
-		{
-		}
-		public static class Color
-		{
-			public const int Transparent = 17170445, White = 17170443, Black = 17170444;
-		}
-		public static class Drawable
-		{
-		}
-		public static class Style
-		{
-		}
-		public static class String
-		{
-			public const int Ok = 17039370, Cancel = 17039360, Yes = 17039379, No = 17039369;
-		}
+		public static class Animation { public const int FadeIn = 17432576, FadeOut = 17432577; }
+		public static class Attribute { public const int StateChecked = 16842912, SelectableItemBackground = 16843534; }
+		public static class Drawable { public const int DividerHorizontalBright = 17301522; }
+		public static class Id { public const int Content = 16908290, Message = 16908299; }
+		public static class String { public const int Ok = 17039370; }
 	}
 }
 
