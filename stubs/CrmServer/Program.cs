@@ -352,10 +352,11 @@ Dictionary<string, object> Create(ObjectDef def, UserAccount me, IEnumerable<Edi
     var rec = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase) { ["ID"] = 0L };
     foreach (var f in def.Fields.Where(f => f.Default != null)) rec[f.Id] = f.Default;
     if (def.Field("OWNER_USER_ID") != null) rec["OWNER_USER_ID"] = (long)me.Id;
-    var e = store.Apply(def, rec, fields.Where(f => f != null).ToList());
+    rec["ID"] = def.NextId;
+    var e = store.Apply(def, rec, fields.Where(f => f != null).ToList(), me);
     errors.AddRange(e);
     if (e.Count > 0) return null;
-    rec["ID"] = def.NextId++;
+    def.NextId++;
     def.Records.Add(rec);
     store.NotifyOwner(def, rec, me, true);
     return rec;
@@ -403,7 +404,7 @@ async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
             rec = idField?.DECIMAL_VALUE == null ? null : store.Find(def, (long)idField.DECIMAL_VALUE.Value);
             if (rec == null) return Results.NotFound();
             var owner = Store.Get(rec, "OWNER_USER_ID");
-            errors = store.Apply(def, rec, fields);
+            errors = store.Apply(def, rec, fields, Me(ctx));
             if (errors.Count == 0) store.NotifyOwner(def, rec, Me(ctx), !Equals(owner, Store.Get(rec, "OWNER_USER_ID")));
         }
         if (errors.Count > 0) return Invalid(errors);
@@ -481,7 +482,7 @@ app.MapPost("/Opportunities/{id:long}/Convert", async (HttpContext ctx, long id)
         if (Store.Get(opp, "CONTACT_ID") is long contact && !store.Linked(projects, pid, store.Obj("CONTACT")).Any(x => (long)x.Rec["ID"] == contact))
             store.Link(projects, pid, store.Obj("CONTACT"), contact);
         store.Link(opps, id, projects, pid);
-        store.Apply(opps, opp, new List<EditField> { Ef("STATE", "WON"), Ef("STATE_REASON", reason?.STATE_REASON) });
+        store.Apply(opps, opp, new List<EditField> { Ef("STATE", "WON"), Ef("STATE_REASON", reason?.STATE_REASON) }, me);
         ctx.Response.StatusCode = 201;
         return Reply(ctx, new OpportunityConversionResult
         {
@@ -503,7 +504,7 @@ app.MapPost("/Entities/OPPORTUNITY/OpportunityState", async (HttpContext ctx) =>
         var reason = OpportunityReasons().FirstOrDefault(r => r.STATE_REASON_ID == st.STATE_REASON_ID && string.Equals(r.FOR_OPPORTUNITY_STATE, state, StringComparison.OrdinalIgnoreCase));
         if (state == null || st.STATE_REASON_ID != null && reason == null)
             return Invalid(new List<ValidationResult> { new ValidationResult { FIELD_NAME = state == null ? "STATE" : "STATE_REASON_ID", MESSAGE = state == null ? "Unknown state." : "That reason is not for this state." } });
-        store.Apply(opps, opp, new List<EditField> { Ef("STATE", state), Ef("STATE_REASON", reason?.STATE_REASON ?? st.STATE_REASON) });
+        store.Apply(opps, opp, new List<EditField> { Ef("STATE", state), Ef("STATE_REASON", reason?.STATE_REASON ?? st.STATE_REASON) }, Me(ctx));
         store.NotifyOwner(opps, opp, Me(ctx), false);
         return Reply(ctx, Layouts.Detail(store, opps, opp, true, true));
     }
@@ -739,7 +740,7 @@ app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, strin
         void Apply(Dictionary<string, object> r, params EditField[] edits)
         {
             var owner = Store.Get(r, "OWNER_USER_ID");
-            var e = store.Apply(def, r, edits.ToList());
+            var e = store.Apply(def, r, edits.ToList(), me);
             if (e.Count == 0) store.NotifyOwner(def, r, me, !Equals(owner, Store.Get(r, "OWNER_USER_ID")));
             errors.AddRange(e.Where(x => !errors.Any(y => y.FIELD_NAME == x.FIELD_NAME)));
         }
@@ -793,14 +794,8 @@ app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, strin
             case "BULKADDNOTES":
                 var note = store.Obj("NOTE");
                 foreach (var r in recs)
-                {
-                    var n = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase) { ["ID"] = 0L, ["OWNER_USER_ID"] = (long)me.Id };
-                    errors = store.Apply(note, n, fields);
-                    if (errors.Count > 0) break;
-                    n["ID"] = note.NextId++;
-                    note.Records.Add(n);
-                    store.Link(def, (long)r["ID"], note, (long)n["ID"]);
-                }
+                    if (Create(note, me, fields, errors) is Dictionary<string, object> n) store.Link(def, (long)r["ID"], note, (long)n["ID"]);
+                    else break;
                 break;
             default: return Results.NotFound();
         }

@@ -28,6 +28,8 @@ namespace CrmServer
 
     public sealed class LinkDef { public long Id, ParentId, ChildId; public string ParentType, ChildType, Role, Details; }
 
+    public sealed class AuditEntry { public long Id, RecordId, User; public string Type, Operation; public DateTime At; public List<(FieldDef Field, object Old, object New)> Changes; }
+
     public sealed class BinItem { public ObjectDef Obj; public Dictionary<string, object> Rec; public long By; public DateTime At; }
 
     public sealed class ObjectDef
@@ -64,6 +66,16 @@ namespace CrmServer
         public long NextMilestoneId = 1;
         public List<LinkDef> Links = new List<LinkDef>();
         public List<BinItem> Bin = new List<BinItem>();
+        public List<AuditEntry> Audit = new List<AuditEntry>();
+        public List<(long Id, long User, string Type, long RecordId)> Follows = new List<(long, long, string, long)>();
+        public long NextFollowId = 1;
+        public int RecordLimit = 5000, ImportBatch = 200;
+        public List<(long User, Feedback Feedback)> Feedback = new List<(long, Feedback)>();
+        public List<EmailTemplate> EmailTemplates = new List<EmailTemplate>();
+        public Dictionary<string, (long User, EmailCompose Compose, List<EmailPreviewMessage> Messages)> EmailSessions = new Dictionary<string, (long, EmailCompose, List<EmailPreviewMessage>)>();
+        public List<(long User, EmailPreviewMessage Message, DateTime SendAtUtc)> Outbox = new List<(long, EmailPreviewMessage, DateTime)>();
+        public Dictionary<string, (Guid Token, string ContentType, byte[] Data)> Uploads = new Dictionary<string, (Guid, string, byte[])>();
+        public List<FileAttachment> Files = new List<FileAttachment>();
         public long NextLinkId = 1;
         public Dictionary<string, KeyValuePair<string, string>> Reference = new Dictionary<string, KeyValuePair<string, string>>(StringComparer.OrdinalIgnoreCase);
 
@@ -129,6 +141,10 @@ namespace CrmServer
                         Id = s.NextLinkId++, ParentType = Str(l, "parent"), ParentId = l.GetProperty("parentId").GetInt64(),
                         ChildType = Str(l, "child"), ChildId = l.GetProperty("childId").GetInt64(), Role = Str(l, "role"), Details = Str(l, "details")
                     });
+            if (root.GetProperty("instance").TryGetProperty("recordLimit", out var limit)) s.RecordLimit = limit.GetInt32();
+            if (root.GetProperty("instance").TryGetProperty("importBatch", out var batch)) s.ImportBatch = batch.GetInt32();
+            if (root.TryGetProperty("emailTemplates", out var templates))
+                s.EmailTemplates = Newtonsoft.Json.JsonConvert.DeserializeObject<List<EmailTemplate>>(templates.GetRawText());
             if (s.Reference.TryGetValue("Milestones", out var ms))
                 s.Milestones = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Milestone>>(ms.Value);
             s.NextMilestoneId = s.Milestones.Select(m => m.MILESTONE_ID).DefaultIfEmpty(0).Max() + 1;
@@ -153,7 +169,10 @@ namespace CrmServer
         /// <summary>Tells the owner of a record that someone else assigned it to them, or changed it.</summary>
         public void NotifyOwner(ObjectDef o, Dictionary<string, object> r, UserAccount by, bool assigned)
         {
-            if (!(Get(r, "OWNER_USER_ID") is long owner) || owner == by.Id) return;
+            var owner = Get(r, "OWNER_USER_ID") as long? ?? 0;
+            foreach (var f in Follows.Where(f => f.Type == o.Name && f.RecordId == (long)r["ID"] && f.User != by.Id && f.User != owner).Select(f => f.User).Distinct().ToList())
+                Notify(f, "RecordUpdated", o.Name, (long)r["ID"], $"{by.Name} updated the {o.Label.ToLowerInvariant()} \"{RecordName(o, r)}\" you follow");
+            if (owner == 0 || owner == by.Id) return;
             var label = o.Label.ToLowerInvariant();
             var type = (assigned ? "AssignedTo" : "") + o.Label + (assigned ? "" : "Updated");
             Notify(owner, Enum.GetNames(typeof(NorvoNo.Notifications.NotificationType)).Contains(type) ? type : "RecordUpdated", o.Name, (long)r["ID"],
@@ -296,14 +315,18 @@ namespace CrmServer
         /// Applies the client's edit fields to a copy of the record and checks required fields; the
         /// record is only changed when nothing is missing.
         /// </summary>
-        public List<ValidationResult> Apply(ObjectDef o, Dictionary<string, object> target, List<EditField> fields)
+        public List<ValidationResult> Apply(ObjectDef o, Dictionary<string, object> target, List<EditField> fields, UserAccount by = null)
         {
             var r = new Dictionary<string, object>(target, StringComparer.OrdinalIgnoreCase);
             Set(o, r, fields);
             var errors = o.Fields.Where(f => f.Required && IsEmpty(Get(r, f.Id)))
                 .Select(f => new ValidationResult { FIELD_NAME = f.Id, MESSAGE = $"{f.Label} is required." }).ToList();
-            if (errors.Count == 0)
-                foreach (var p in r) target[p.Key] = p.Value;
+            if (errors.Count > 0) return errors;
+            // What a user changed goes into the record's history (audit log).
+            var changes = o.Fields.Where(f => Display(f, Get(target, f.Id)) != Display(f, Get(r, f.Id))).Select(f => (f, Get(target, f.Id), Get(r, f.Id))).ToList();
+            if (by != null && changes.Count > 0)
+                Audit.Add(new AuditEntry { Id = Audit.Count + 1, Type = o.Name, RecordId = (long)r["ID"], User = by.Id, At = DateTime.UtcNow, Operation = o.Records.Contains(target) ? "Update" : "Create", Changes = changes });
+            foreach (var p in r) target[p.Key] = p.Value;
             return errors;
         }
 
