@@ -129,7 +129,7 @@ namespace CrmServer
             return sections;
         }
 
-        public static Detail Detail(Store s, ObjectDef o, Dictionary<string, object> r, bool header, bool detail, bool related = false, bool activity = false, bool milestone = false)
+        public static Detail Detail(Store s, ObjectDef o, Dictionary<string, object> r, bool header, bool detail, bool related = false, bool activity = false, bool milestone = false, UserAccount me = null)
         {
             // Tab names as the app itself prints them; activities (tasks, events) have no activity tab.
             var tabs = new List<NorvoNo.Reference.DetailTabType> { NorvoNo.Reference.DetailTabType.Details, NorvoNo.Reference.DetailTabType.Related };
@@ -142,7 +142,8 @@ namespace CrmServer
                 fields.AddRange(o.Fields.Where(f => f.Header).Select(f => Field(s, f, Store.Get(r, f.Id))));
                 result.HEADER_INFO = new DetailHeaderInfo
                 {
-                    CAN_EDIT = true, CAN_DELETE = true, FIELDS = fields,
+                    CAN_EDIT = true, CAN_DELETE = true, FIELDS = fields, CAN_FOLLOW = me != null,
+                    FOLLOW_ID = me == null ? null : s.Follows.Where(f => f.User == me.Id && f.Type == o.Name && f.RecordId == (long)r["ID"]).Select(f => (long?)f.Id).FirstOrDefault(),
                     ACTION_MENU_ITEMS = o.Actions.Select(a => new EntityActionMenuItem { ACTION_TYPE = a.Key, ACTION_LABEL = a.Value }).ToList()
                 };
             }
@@ -199,6 +200,11 @@ namespace CrmServer
                 var notes = Notes(s, o, id);
                 sections.Add(new RelatedTabSection { SECTION_RENDER_ID = note.Name, SECTION_LABEL = note.Plural, RECORD_TYPE = note.Name, CAN_ADD = true, TOTAL_COUNT = notes.Count, NOTES = notes.Take(Shown).ToList() });
             }
+            var files = Files(s, o, id);
+            sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "FILE", SECTION_LABEL = "Files", RECORD_TYPE = "FILE", CAN_ADD = true, TOTAL_COUNT = files.Count, FILE_ATTACHMENTS = files.Take(Shown).ToList() });
+            var history = History(s, o, id);
+            if (history.Count > 0)
+                sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "SYSTEMAUDITLOG", SECTION_LABEL = "History", RECORD_TYPE = "SystemAuditLog", TOTAL_COUNT = history.Count, AUDIT_LOGS = history.Take(Shown).ToList() });
             foreach (var (u, f) in s.Objects.Values.SelectMany(u => u.Fields.Where(f => f.Type == "lookup" && f.Object == o.Name).Select(f => (u, f))))
             {
                 var all = Lookups(s, o, id, u.Name + "." + f.Id);
@@ -219,6 +225,17 @@ namespace CrmServer
         };
 
         public static List<RelatedLink> Links(Store s, ObjectDef o, long id, ObjectDef other) => s.Linked(o, id, other).Select(x => Link(s, other, x.Link, x.Rec)).ToList();
+
+        public static List<RelatedFileAttachment> Files(Store s, ObjectDef o, long id) => s.Files.Where(f => f.RECORD_TYPE == o.Name && f.RECORD_ID == id).OrderByDescending(f => f.DATE_CREATED_UTC)
+            .Select(f => new RelatedFileAttachment { RECORD_ID = f.FILE_ID, CAN_EDIT = true, CAN_DELETE = true, FILE_NAME = f.FILE_NAME, FILE_SIZE = f.FILE_SIZE, CONTENT_TYPE = f.CONTENT_TYPE, URL = f.URL }).ToList();
+
+        /// <summary>The record's history, newest first; each entry lists the changed fields.</summary>
+        public static List<RelatedSystemAuditLog> History(Store s, ObjectDef o, long id) => s.Audit.Where(a => a.Type == o.Name && a.RecordId == id).OrderByDescending(a => a.Id)
+            .Select(a => new RelatedSystemAuditLog
+            {
+                RECORD_ID = a.Id, CHANGED_RECORD_TYPE = a.Type, CHANGED_RECORD_ID = a.RecordId, DATE_CREATED_UTC = a.At, USER_NAME = s.UserById(a.User)?.Name, APPLICATION = "Mobile", OPERATION = a.Operation,
+                CHANGESET_VALUE = string.Join("; ", a.Changes.Select(c => $"{c.Field.Label}: {s.Display(c.Field, c.Old) ?? "-"} > {s.Display(c.Field, c.New) ?? "-"}"))
+            }).ToList();
 
         public static List<RelatedNote> Notes(Store s, ObjectDef o, long id) => s.Linked(o, id, s.Obj("NOTE")).Select(x => new RelatedNote
         {

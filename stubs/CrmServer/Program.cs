@@ -31,7 +31,8 @@ var created = new DateTime(2026, 1, 5, 9, 0, 0, DateTimeKind.Utc);
 app.Use(async (ctx, next) =>
 {
     var path = ctx.Request.Path.Value ?? "";
-    if (path.StartsWith("/mobile/", StringComparison.OrdinalIgnoreCase) || path.StartsWith("/auth/", StringComparison.OrdinalIgnoreCase))
+    if (path.StartsWith("/mobile/", StringComparison.OrdinalIgnoreCase) || path.StartsWith("/auth/", StringComparison.OrdinalIgnoreCase)
+        || path.StartsWith("/uploads/", StringComparison.OrdinalIgnoreCase)) // presigned upload links carry their own token
     {
         await next();
         return;
@@ -241,7 +242,7 @@ app.MapGet("/Entities/{o}/{id:long}/Detail", (HttpContext ctx, string o, long id
         if (rec == null) return Results.NotFound();
         var q = ctx.Request.Query;
         bool header = q["header"] == "true", detail = q["detail"] == "true", none = q.Count == 0;
-        return Reply(ctx, Layouts.Detail(store, def, rec, header || none, detail || none, q["related"] == "true", q["activity"] == "true", q["milestone"] == "true"));
+        return Reply(ctx, Layouts.Detail(store, def, rec, header || none, detail || none, q["related"] == "true", q["activity"] == "true", q["milestone"] == "true", Me(ctx)));
     }
 });
 // Related/activity tab "load more" lists; the render id names the section (TYPE, or TYPE.FIELD for lookups).
@@ -252,6 +253,8 @@ app.MapGet("/Entities/{o}/{id:long}/Related/{renderId}/", (HttpContext ctx, stri
     {
         if (def == null || store.Find(def, id) == null) return Results.NotFound();
         if (renderId.Contains('.')) return Page(ctx, Layouts.Lookups(store, def, id, renderId));
+        if (renderId == "FILE") return Page(ctx, Layouts.Files(store, def, id));
+        if (renderId == "SYSTEMAUDITLOG") return Page(ctx, Layouts.History(store, def, id));
         var other = store.Obj(renderId);
         return other == null ? Results.NotFound() : other.Name == "NOTE" ? Page(ctx, Layouts.Notes(store, def, id)) : Page(ctx, Layouts.Links(store, def, id, other));
     }
@@ -408,7 +411,7 @@ async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
             if (errors.Count == 0) store.NotifyOwner(def, rec, Me(ctx), !Equals(owner, Store.Get(rec, "OWNER_USER_ID")));
         }
         if (errors.Count > 0) return Invalid(errors);
-        return Reply(ctx, Layouts.Detail(store, def, rec, true, true));
+        return Reply(ctx, Layouts.Detail(store, def, rec, true, true, me: Me(ctx)));
     }
 }
 app.MapPost("/Entities/{o}/Edit", (HttpContext ctx, string o) => Save(ctx, o, true));
@@ -506,7 +509,7 @@ app.MapPost("/Entities/OPPORTUNITY/OpportunityState", async (HttpContext ctx) =>
             return Invalid(new List<ValidationResult> { new ValidationResult { FIELD_NAME = state == null ? "STATE" : "STATE_REASON_ID", MESSAGE = state == null ? "Unknown state." : "That reason is not for this state." } });
         store.Apply(opps, opp, new List<EditField> { Ef("STATE", state), Ef("STATE_REASON", reason?.STATE_REASON ?? st.STATE_REASON) }, Me(ctx));
         store.NotifyOwner(opps, opp, Me(ctx), false);
-        return Reply(ctx, Layouts.Detail(store, opps, opp, true, true));
+        return Reply(ctx, Layouts.Detail(store, opps, opp, true, true, me: Me(ctx)));
     }
 });
 
@@ -669,6 +672,200 @@ app.MapPut("/Milestones/{id:long}/Complete", async (HttpContext ctx, long id) =>
     }
 });
 app.MapDelete("/Milestones/{id:long}", (long id) => { lock (store.Lock) return store.Milestones.RemoveAll(x => x.MILESTONE_ID == id) > 0 ? Results.StatusCode(202) : Results.NotFound(); });
+
+// Feedback, follows, imports, record history
+app.MapPost("/feedback", async (HttpContext ctx) =>
+{
+    var feedback = await ReadBody<Feedback>(ctx);
+    lock (store.Lock) store.Feedback.Add((Me(ctx).Id, feedback));
+    return Results.NoContent();
+});
+app.MapPost("/Follows", async (HttpContext ctx) =>
+{
+    var f = JsonConvert.DeserializeObject<Follow>(await new StreamReader(ctx.Request.Body).ReadToEndAsync());
+    lock (store.Lock)
+    {
+        var def = store.Obj(f?.RECORD_TYPE);
+        if (def == null || store.Find(def, f.RECORD_ID) == null) return Results.NotFound();
+        var mine = store.Follows.FirstOrDefault(x => x.User == Me(ctx).Id && x.Type == def.Name && x.RecordId == f.RECORD_ID);
+        if (mine.Id == 0) store.Follows.Add(mine = (store.NextFollowId++, Me(ctx).Id, def.Name, f.RECORD_ID));
+        return Json(new Follow { FOLLOW_ID = mine.Id, RECORD_ID = f.RECORD_ID, RECORD_TYPE = def.Name }, 201);
+    }
+});
+app.MapDelete("/Follows/{id:long}", (HttpContext ctx, long id) =>
+{
+    lock (store.Lock) return store.Follows.RemoveAll(f => f.Id == id && f.User == Me(ctx).Id) > 0 ? Results.StatusCode(202) : Results.NotFound();
+});
+int RecordsLeft() => store.RecordLimit - store.Objects.Values.Sum(o => o.Records.Count);
+app.MapGet("/Import/ContactLimits", (HttpContext ctx) => { lock (store.Lock) return Reply(ctx, new ImportLimit { MaxBatchSize = store.ImportBatch, RecordLimit = Math.Max(0, RecordsLeft()) }); });
+// Import/Contacts {"CONTACTS":[…]} and Import/Leads {"LEADS":[…]}: fields of the same name are taken.
+app.MapPost("/Import/{what}", async (HttpContext ctx, string what) =>
+{
+    var body = JObject.Parse(await new StreamReader(ctx.Request.Body).ReadToEndAsync());
+    var def = store.ByResource(what);
+    var items = body[what.ToUpperInvariant()] as JArray;
+    if (def == null || items == null) return Results.NotFound();
+    lock (store.Lock)
+    {
+        if (items.Count > store.ImportBatch || items.Count > RecordsLeft()) return Results.Text("The record limit of your plan would be exceeded.", "text/plain", statusCode: 402);
+        var errors = new List<ValidationResult>();
+        var made = items.OfType<JObject>().Select(c => Create(def, Me(ctx), def.Fields.Where(f => f.When == null && c[f.Id] is JValue v && v.Value != null)
+            .Select(f => f.Type == "date" || f.Type == "datetime" ? Ef(f.Id, DateTime.Parse(c[f.Id].ToString(), CultureInfo.InvariantCulture)) : f.Type == "bool" ? Ef(f.Id, (bool)c[f.Id]) : Ef(f.Id, c[f.Id].ToString())), errors)).ToList();
+        var key = def.Name + "_ID";
+        return Json(new JObject { [what.ToUpperInvariant()] = new JArray(made.Where(r => r != null).Select(r => new JObject { [key] = (long)r["ID"], ["FIRST_NAME"] = Store.Get(r, "FIRST_NAME") as string, ["LAST_NAME"] = Store.Get(r, "LAST_NAME") as string })) }, 201);
+    }
+});
+app.MapGet("/entities/systemauditlog", (HttpContext ctx) =>
+{
+    lock (store.Lock)
+    {
+        var a = long.TryParse(ctx.Request.Query["id"], out var id) ? store.Audit.FirstOrDefault(x => x.Id == id) : null;
+        var def = store.Obj(a?.Type);
+        if (a == null || def == null) return Results.NotFound();
+        SystemAuditLogFieldValue V(FieldDef f, object v) => v is DateTime d ? (f.Type == "date" ? new SystemAuditLogFieldValue { DATE_VALUE = d } : new SystemAuditLogFieldValue { DATETIME_VALUE = d }) : new SystemAuditLogFieldValue { STRING_VALUE = store.Display(f, v) };
+        var rec = store.Find(def, a.RecordId) ?? store.Bin.FirstOrDefault(b => b.Obj == def && (long)b.Rec["ID"] == a.RecordId)?.Rec;
+        return Reply(ctx, new SystemAuditLogDetail
+        {
+            RECORD_ID = a.Id, TITLE = rec == null ? def.Label : store.RecordName(def, rec), FIELD_NAME_LABEL = "Field", OLD_VALUE_LABEL = "Old value", NEW_VALUE_LABEL = "New value",
+            USER_NAME = store.UserById(a.User)?.Name, DATE_CREATED_UTC = a.At,
+            CHANGE_SET = a.Changes.Select(c => new SystemAuditLogField { FIELD_LABEL = c.Field.Label, OLD_VALUE = V(c.Field, c.Old), NEW_VALUE = V(c.Field, c.New) }).ToList()
+        });
+    }
+});
+
+// Email with templates: compose (session), per-recipient previews with merge fields, then send or schedule.
+app.MapGet("/messages/compose", (HttpContext ctx) =>
+{
+    var me = Me(ctx);
+    var compose = new EmailCompose
+    {
+        EMAIL_COMPOSE_SESSION_ID = Guid.NewGuid().ToString("N"), FROM_EMAIL = me.Email, FROM_NAME = me.Name, FROM_EMAIL_OPTIONS = new List<string> { me.Email },
+        EMAIL_TEMPLATE_OPTIONS = store.EmailTemplates.GroupBy(t => "Templates").Select(g => new EmailTemplateGroup { GROUP_NAME = g.Key, ITEMS = g.Select(t => new EmailTemplate { TEMPLATE_ID = t.TEMPLATE_ID, NAME = t.NAME }).ToList() }).ToList(),
+        EMAIL_SCHEDULE_OPTIONS = new List<KeyValue> { new KeyValue { KEY = "NOW", VALUE = "Send now" }, new KeyValue { KEY = "CUSTOM", VALUE = "Pick a time" } },
+        ALLOW_SCHEDULE_EMAILS = true, EMAIL_LIMIT_PER_DAY = 200, MAX_RECIPIENTS_ALLOWED = 50, MAX_EMAIL_ATTACHMENT_FILENAME_LENGTH = 200, COLLECTIVE_ATTACHMENT_SIZE_LIMIT_MB = 25
+    };
+    lock (store.Lock)
+    {
+        compose.EMAIL_REMAINING_TODAY = compose.EMAIL_LIMIT_PER_DAY - store.Outbox.Count(o => o.User == me.Id && o.SendAtUtc.Date == DateTime.UtcNow.Date);
+        store.EmailSessions[compose.EMAIL_COMPOSE_SESSION_ID] = (me.Id, compose, new List<EmailPreviewMessage>());
+    }
+    return Reply(ctx, compose);
+});
+app.MapGet("/messages/emailtemplate", (HttpContext ctx) =>
+    store.EmailTemplates.FirstOrDefault(t => t.TEMPLATE_ID.ToString() == ctx.Request.Query["id"]) is EmailTemplate t ? Reply(ctx, t) : Results.NotFound());
+app.MapGet("/messages/recipients/search", (HttpContext ctx) =>
+{
+    var q = ctx.Request.Query;
+    lock (store.Lock)
+        return Reply(ctx, store.Objects.Values.Where(o => o.Field("EMAIL_ADDRESS") != null && (string.IsNullOrEmpty(q["objectName"]) || string.Equals(o.Name, q["objectName"], StringComparison.OrdinalIgnoreCase)))
+            .SelectMany(o => store.Query(o, Me(ctx), null, q["query"], null, false, null, false).Where(r => Store.Get(r, "EMAIL_ADDRESS") != null)
+                .Select(r => new EmailRecipient { ID = (long)r["ID"], OBJECT_NAME = o.Name, DISPLAY_NAME = store.RecordName(o, r), EMAIL = (string)r["EMAIL_ADDRESS"] }))
+            .Take(int.TryParse(q["top"], out var top) ? top : 20).ToList());
+});
+// {{FIELD_ID}} in the subject and body become the recipient record's values.
+string Merge(string text, EmailRecipient to)
+{
+    var def = store.Obj(to?.OBJECT_NAME);
+    var rec = def == null ? null : store.Find(def, to.ID);
+    return text == null ? null : System.Text.RegularExpressions.Regex.Replace(text, @"\{\{\s*([A-Za-z_]+)\s*\}\}", m =>
+        m.Groups[1].Value.ToUpperInvariant() == "NAME" ? (rec == null ? to?.DISPLAY_NAME : store.RecordName(def, rec)) ?? ""
+        : def?.Field(m.Groups[1].Value) is FieldDef f ? store.Display(f, Store.Get(rec, f.Id)) ?? "" : m.Value);
+}
+app.MapPut("/messages/compose", async (HttpContext ctx) =>
+{
+    var compose = await ReadBody<EmailCompose>(ctx);
+    lock (store.Lock)
+    {
+        if (compose == null || !store.EmailSessions.TryGetValue(compose.EMAIL_COMPOSE_SESSION_ID ?? "", out var session) || session.User != Me(ctx).Id) return Results.NotFound();
+        if (compose.TO == null || compose.TO.Count == 0 || compose.TO.Any(t => string.IsNullOrWhiteSpace(t.EMAIL)))
+            return Invalid(new List<ValidationResult> { new ValidationResult { FIELD_NAME = "TO", MESSAGE = "Every recipient needs an email address." } });
+        var template = store.EmailTemplates.FirstOrDefault(t => t.TEMPLATE_ID == compose.TEMPLATE_ID);
+        var messages = compose.TO.Select(to => new EmailPreviewMessage
+        {
+            TO = to, CC = compose.CC, BCC = compose.BCC, SUBJECT = Merge(string.IsNullOrEmpty(compose.SUBJECT) ? template?.TEMPLATE_SUBJECT : compose.SUBJECT, to),
+            BODY = Merge(string.IsNullOrEmpty(compose.BODY) ? template?.TEMPLATE_BODY : compose.BODY, to)
+        }).ToList();
+        store.EmailSessions[compose.EMAIL_COMPOSE_SESSION_ID] = (session.User, compose, messages);
+        return Reply(ctx, messages);
+    }
+});
+app.MapPut("/messages/preview", async (HttpContext ctx) =>
+{
+    var message = await ReadBody<EmailPreviewMessage>(ctx);
+    lock (store.Lock)
+    {
+        if (!store.EmailSessions.TryGetValue(ctx.Request.Query["sessionId"].ToString(), out var session) || !int.TryParse(ctx.Request.Query["index"], out var i) || i < 0 || i >= session.Messages.Count) return Results.NotFound();
+        session.Messages[i] = message;
+        return Results.Ok();
+    }
+});
+app.MapPut("/messages/schedulesend", async (HttpContext ctx) =>
+{
+    var schedule = await ReadBody<EmailSchedule>(ctx);
+    lock (store.Lock)
+    {
+        if (!store.EmailSessions.Remove(ctx.Request.Query["sessionId"].ToString(), out var session) || session.User != Me(ctx).Id) return Results.NotFound();
+        var at = schedule?.SCHEDULE_DATE_UTC ?? DateTime.UtcNow;
+        store.Outbox.AddRange(session.Messages.Select(m => (session.User, m, at)));
+        return Results.Ok();
+    }
+});
+
+// Files: a presigned upload link on this server (its token stands in for the signature), then the
+// attachment is registered on a record.
+IResult UploadLink(HttpContext ctx)
+{
+    var q = ctx.Request.Query;
+    var key = $"{Guid.NewGuid():N}/{q["fileName"]}.{q["fileExtension"]}";
+    var token = Guid.NewGuid();
+    lock (store.Lock) store.Uploads[key] = (token, q["contentType"], null);
+    return Reply(ctx, new S3Url { BUCKET = "local", KEY = key, PRESIGNED_URL = $"{ctx.Request.Scheme}://{ctx.Request.Host}/uploads/{key}?token={token}" });
+}
+app.MapGet("/FileAttachments/S3Url", (HttpContext ctx) => UploadLink(ctx));
+app.MapGet("/messages/S3Url", (HttpContext ctx) => UploadLink(ctx));
+app.MapPut("/uploads/{**key}", async (HttpContext ctx, string key) =>
+{
+    using var ms = new MemoryStream();
+    await ctx.Request.Body.CopyToAsync(ms);
+    lock (store.Lock)
+    {
+        if (!store.Uploads.TryGetValue(key, out var u) || u.Token.ToString() != ctx.Request.Query["token"]) return Results.StatusCode(403);
+        store.Uploads[key] = (u.Token, ctx.Request.ContentType ?? u.ContentType, ms.ToArray());
+        return Results.Ok();
+    }
+});
+app.MapGet("/uploads/{**key}", (HttpContext ctx, string key) =>
+{
+    lock (store.Lock)
+        return store.Uploads.TryGetValue(key, out var u) && u.Data != null && u.Token.ToString() == ctx.Request.Query["token"] ? Results.Bytes(u.Data, u.ContentType) : Results.StatusCode(403);
+});
+app.MapPost("/FileAttachments/S3Url", async (HttpContext ctx) =>
+{
+    var file = await ReadBody<FileAttachment>(ctx);
+    var q = ctx.Request.Query;
+    lock (store.Lock)
+    {
+        var def = store.Obj(q["objectName"]);
+        if (def == null || !long.TryParse(q["objectId"], out var id) || store.Find(def, id) == null) return Results.NotFound();
+        if (file?.S3_URL?.KEY == null || !store.Uploads.TryGetValue(file.S3_URL.KEY, out var u) || u.Data == null)
+            return Invalid(new List<ValidationResult> { new ValidationResult { FIELD_NAME = "S3_URL", MESSAGE = "The file has not been uploaded." } });
+        var me = Me(ctx);
+        var made = new FileAttachment
+        {
+            FILE_ID = store.Files.Select(f => f.FILE_ID).DefaultIfEmpty(0).Max() + 1, FILE_NAME = file.FILE_NAME, CONTENT_TYPE = u.ContentType ?? file.CONTENT_TYPE, FILE_SIZE = u.Data.Length,
+            OWNER_USER_ID = me.Id, AUTHOR = me.Name, DATE_CREATED_UTC = DateTime.UtcNow, DATE_UPDATED_UTC = DateTime.UtcNow, CAN_EDIT = true, CAN_DELETE = true, RECORD_TYPE = def.Name, RECORD_ID = id,
+            URL = $"{ctx.Request.Scheme}://{ctx.Request.Host}/uploads/{file.S3_URL.KEY}?token={u.Token}"
+        };
+        store.Files.Add(made);
+        ctx.Response.StatusCode = 201;
+        return Reply(ctx, made);
+    }
+});
+app.MapGet("/FileAttachments/{id:long}/Url/", (HttpContext ctx, long id) =>
+{
+    lock (store.Lock) return store.Files.FirstOrDefault(f => f.FILE_ID == id) is FileAttachment f ? Reply(ctx, new FileAttachmentUrl { URL = f.URL }) : Results.NotFound();
+});
+app.MapDelete("/FileAttachments/{id:long}", (long id) => { lock (store.Lock) return store.Files.RemoveAll(f => f.FILE_ID == id) > 0 ? Results.StatusCode(202) : Results.NotFound(); });
 
 // Deletes: {resource}/{id} (Contacts/5) and Entities/{O}/{id} move records to the recycle bin; 202 is the app's success.
 IResult Delete(HttpContext ctx, ObjectDef def, IEnumerable<long> ids)
