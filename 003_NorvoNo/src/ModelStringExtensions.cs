@@ -90,6 +90,8 @@ namespace NorvoNo
                 case "GOOGLEDOC":
                 case "GOOGLEDRIVEFILEATTACHMENT":
                     return ObjectType.GoogleDriveFileAttachment;
+                case "FILE":
+                    return ObjectType.File;
                 case "MILESTONE":
                     return ObjectType.Milestone;
                 case "OPPORTUNITYLINEITEM":

@@ -208,12 +208,11 @@ namespace CrmServer
             foreach (var (u, f) in s.Objects.Values.SelectMany(u => u.Fields.Where(f => f.Type == "lookup" && f.Object == o.Name).Select(f => (u, f))))
             {
                 var all = Lookups(s, o, id, u.Name + "." + f.Id);
-                if (all.Count > 0)
-                    sections.Add(new RelatedTabSection
-                    {
-                        SECTION_RENDER_ID = u.Name + "." + f.Id, SECTION_LABEL = $"{u.Plural} ({f.Label})", RECORD_TYPE = u.Name, IS_LOOKUP_RELATIONSHIP = true,
-                        LOOKUP_FIELD_NAME = f.Id, TOTAL_COUNT = all.Count, ENTITIES = all.Take(Shown).ToList()
-                    });
+                sections.Add(new RelatedTabSection
+                {
+                    SECTION_RENDER_ID = u.Name + "." + f.Id, SECTION_LABEL = $"{u.Plural} ({f.Label})", RECORD_TYPE = u.Name, IS_LOOKUP_RELATIONSHIP = true, CAN_ADD = true,
+                    LOOKUP_FIELD_NAME = f.Id, TOTAL_COUNT = all.Count, ENTITIES = all.Take(Shown).ToList()
+                });
             }
             return new RelatedTabInfo { SECTIONS = sections };
         }

@@ -400,6 +400,10 @@ async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
                 ? (fromDef, store.Find(fromDef, (long)(from.DECIMAL_VALUE ?? 0))) : default;
             rec = Create(def, Me(ctx), fields, errors);
             if (rec != null && source.Item2 != null) Replace(source.fromDef, source.Item2, def, (long)rec["ID"]);
+            // A note (or other record) added from a record's related tab is linked to it.
+            var subject = store.Obj(fields.FirstOrDefault(f => f.FIELD_ID == "LINK_SUBJECT_TYPE")?.STRING_VALUE);
+            var subjectId = (long)(fields.FirstOrDefault(f => f.FIELD_ID == "LINK_SUBJECT_ID")?.DECIMAL_VALUE ?? 0);
+            if (rec != null && subject != null && store.Find(subject, subjectId) != null) store.Link(subject, subjectId, def, (long)rec["ID"]);
         }
         else
         {

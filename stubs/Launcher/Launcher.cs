@@ -45,6 +45,7 @@ namespace NorvoNo.Start
 			Environment.SetEnvironmentVariable ("APIEndpoint", "http://127.0.0.1:" + Port);
 			Environment.SetEnvironmentVariable ("APILoginMobileEndpoint", "http://127.0.0.1:" + Port + "/mobile");
 			Environment.SetEnvironmentVariable ("NORVONO_DEVICE_DATA", DeviceData);
+			Android.Content.Res.Resources.ResourcesDirectory = string.Join (Path.PathSeparator, new[] { "006", "002" }.Select (p => Path.Combine (AppContext.BaseDirectory, "Resources", p)));
 			Toast.Shown += text => Note ("toast: " + text);
 			UiThread.UnhandledException += ex => { Note ("error: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); };
 			NetworkWatch.Start ();

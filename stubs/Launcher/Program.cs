@@ -6,7 +6,9 @@ namespace NorvoNo.Start
 {
 	static class Program
 	{
-		static int Main (string[] args)
+		static void Main (string[] args) => Environment.Exit (Run ());
+
+		static int Run ()
 		{
 			var launcher = new Launcher ();
 			try {

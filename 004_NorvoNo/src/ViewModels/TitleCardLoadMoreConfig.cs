@@ -81,6 +81,7 @@ namespace NorvoNo.ViewModels
 
                     // Custom objects are told apart by name, compared case-insensitively, so
                     // "quotationlineitem" matches the first branch.
+                    case Reference.ObjectType.Insights:
                     case Reference.ObjectType.Entity:
                         if (string.Equals(listType.ObjectName, "QuotationLineItem", StringComparison.OrdinalIgnoreCase))
                         {
