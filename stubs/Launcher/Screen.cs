@@ -153,7 +153,7 @@ namespace NorvoNo.Start
 				inputs.Add (input);
 				return;
 			case Button button:
-				Target ("Button", id, button.Text, e, button.IsEnabled ? () => ((IButtonController) button).SendClicked () : (Action) null);
+				Target ("Button", id, string.IsNullOrEmpty (button.Text) ? Source (button.ImageSource) : button.Text, e, button.IsEnabled ? () => ((IButtonController) button).SendClicked () : (Action) null);
 				return;
 			case ImageButton imageButton:
 				Target ("ImageButton", id, Source (imageButton.Source), e, imageButton.IsEnabled ? () => ((IButtonController) imageButton).SendClicked () : (Action) null);
@@ -242,6 +242,10 @@ namespace NorvoNo.Start
 					Line ("  " + Q (view.EmptyView.ToString ()));
 				return;
 			}
+			if (view is CarouselView carousel && carousel.Position >= 0 && carousel.Position < list.Count) {
+				Line ("  (" + (carousel.Position + 1) + " of " + list.Count + ")");
+				list = new List<object> { list[carousel.Position] };
+			}
 			bool grouped = view is GroupableItemsView g && g.IsGrouped;
 			var made = itemViews.GetOrCreateValue (view);
 			int shown = 0;
@@ -298,11 +302,14 @@ namespace NorvoNo.Start
 
 		void Target (string kind, string id, string label, Element element, Action tap, string matchText = null)
 		{
+			label = Glyphs (label);
 			Line (kind + Id (id) + (string.IsNullOrEmpty (label) ? "" : " " + Q (label)));
-			targets.Add ((string.IsNullOrEmpty (id) ? null : id, matchText ?? label ?? "", element, tap));
+			targets.Add ((string.IsNullOrEmpty (id) ? null : id, Glyphs (matchText) ?? label ?? "", element, tap));
 		}
 
 		void Line (string line) => text.Append (pad).Append (line).Append ('\n');
+		/// <summary>Icon-font glyphs (private use characters) written as \uXXXX.</summary>
+		static string Glyphs (string s) => s == null ? null : string.Concat (s.Select (c => c >= '\ue000' && c <= '\uf8ff' ? "\\u" + ((int) c).ToString ("X4") : c.ToString ()));
 		static string Id (string id) => string.IsNullOrEmpty (id) ? "" : " #" + id;
 		static string Q (string s) => "\"" + (s ?? "").Replace ("\n", " / ") + "\"";
 		static string Placeholder (Element e) => (e as Entry)?.Placeholder ?? (e as Editor)?.Placeholder ?? (e as SearchBar)?.Placeholder;
@@ -311,7 +318,7 @@ namespace NorvoNo.Start
 			label.FormattedText != null ? string.Concat (label.FormattedText.Spans.Select (span => span.Text)) : label.Text;
 
 		static string Source (ImageSource source) =>
-			(source as FileImageSource)?.File ?? (source as FontImageSource)?.Glyph ?? (source as UriImageSource)?.Uri?.ToString () ?? source?.GetType ().Name;
+			(source as FileImageSource)?.File ?? (source as FontImageSource)?.Glyph ?? (source as SvgImageSource)?.SvgName ?? (source as SvgImageSource)?.MaterialIcon ?? (source as UriImageSource)?.Uri?.ToString () ?? source?.GetType ().Name;
 
 		static string CellText (Cell cell)
 		{

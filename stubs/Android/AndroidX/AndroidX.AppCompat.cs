@@ -172,6 +172,12 @@ namespace AndroidX.AppCompat.App
 			public AlertDialog Create ()
 			{
 				var dialog = new AlertDialog (context, theme) { Title = data.Title, Message = data.Message, Items = data.Items, CheckedItem = data.CheckedItem, View = data.View, itemHandler = data.ItemHandler };
+				// The content as the platform lays it out: the message view (Android.Resource.Id.Message), then the custom view.
+				var content = new LinearLayout (context) { Orientation = Android.Widget.Orientation.Vertical };
+				content.AddView (new TextView (context) { Id = Android.Resource.Id.Message, Text = data.Message, Visibility = data.Message == null ? ViewStates.Gone : ViewStates.Visible });
+				if (data.View != null)
+					content.AddView (data.View);
+				dialog.SetContentView (content);
 				foreach (var b in data.Buttons)
 					dialog.buttons[b.Key] = b.Value;
 				dialog.SetCancelable (data.Cancelable);

@@ -103,8 +103,8 @@ namespace Android.App
 		public virtual void Finish () => IsFinishing = true;
 		public void SetResult (Result resultCode) => ResultCode = resultCode;
 		public void SetResult (Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
-		public virtual void SetContentView (int layoutResID) { }
-		public virtual void SetContentView (View view) { }
+		public virtual void SetContentView (int layoutResID) => Window.SetContentView (LayoutInflater.Inflate (layoutResID, null));
+		public virtual void SetContentView (View view) => Window.SetContentView (view);
 		public virtual void StartActivityForResult (Intent intent, int requestCode) => StartActivity (intent);
 		public virtual void StartActivityForResult (Type activityType, int requestCode) => StartActivity (activityType);
 		public void RunOnUiThread (Action action)
@@ -364,11 +364,11 @@ namespace Android.App
 		public void SetTitle (int titleId) { }
 		public virtual void SetTitle (Java.Lang.ICharSequence title) { }
 		public void SetTitle (string title) { }
-		public void SetContentView (View view) { }
+		public void SetContentView (View view) => Window.SetContentView (view);
 		public void SetOnShowListener (IDialogInterfaceOnShowListener listener) => ShowEvent += (s, e) => listener?.OnShow (this);
 		public void SetOnDismissListener (IDialogInterfaceOnDismissListener listener) => DismissEvent += (s, e) => listener?.OnDismiss (this);
 		public void SetOnCancelListener (IDialogInterfaceOnCancelListener listener) => CancelEvent += (s, e) => listener?.OnCancel (this);
-		public T FindViewById<T> (int id) where T : View => null;
+		public T FindViewById<T> (int id) where T : View => Window.FindViewById<T> (id);
 	}
 
 	public class AlertDialog : Dialog

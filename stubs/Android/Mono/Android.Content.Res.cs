@@ -22,6 +22,7 @@ namespace Android.Content.Res
 		static Dictionary<int, List<(string type, string name)>> byId;
 		static Dictionary<(string, string), int> byName;
 		static Dictionary<(string, string), string> values;
+		static Dictionary<int, Type> layoutOwners;
 		static int scannedAssemblies = -1;
 		static int nextId = 0x7f990000;
 
@@ -42,6 +43,7 @@ namespace Android.Content.Res
 				if (values != null && assemblies.Length == scannedAssemblies) return;
 				var ids = new Dictionary<int, List<(string, string)>> ();
 				var names = new Dictionary<(string, string), int> ();
+				var owners = new Dictionary<int, Type> ();
 				foreach (var asm in assemblies) {
 					Type [] types;
 					try { types = asm.GetTypes (); } catch (ReflectionTypeLoadException e) { types = e.Types.Where (t => t != null).ToArray (); }
@@ -52,6 +54,7 @@ namespace Android.Content.Res
 							foreach (var f in nested.GetFields (BindingFlags.Public | BindingFlags.Static).Where (f => f.FieldType == typeof (int))) {
 								int id = (int) f.GetValue (null);
 								names.TryAdd ((kind, f.Name), id);
+								if (kind == "layout") owners.TryAdd (id, t);
 								if (!ids.TryGetValue (id, out var list)) ids [id] = list = new List<(string, string)> ();
 								list.Add ((kind, f.Name));
 							}
@@ -62,8 +65,7 @@ namespace Android.Content.Res
 					foreach (var kv in byName.Where (kv => kv.Value >= 0x7f990000)) { names.TryAdd (kv.Key, kv.Value); ids [kv.Value] = new List<(string, string)> { kv.Key }; }
 				if (values == null) {
 					var vals = new Dictionary<(string, string), string> ();
-					var dirs = ResourcesDirectory ?? global::System.Environment.GetEnvironmentVariable ("NORVONO_RESOURCES") ?? "";
-					foreach (var dir in dirs.Split (global::System.IO.Path.PathSeparator, StringSplitOptions.RemoveEmptyEntries)) {
+					foreach (var dir in Folders ()) {
 						var folder = global::System.IO.Path.Combine (dir, "values");
 						if (!Directory.Exists (folder)) continue;
 						foreach (var file in Directory.GetFiles (folder, "*.xml").OrderBy (f => f, StringComparer.Ordinal)) {
@@ -79,8 +81,54 @@ namespace Android.Content.Res
 				}
 				byId = ids;
 				byName = names;
+				layoutOwners = owners;
 				scannedAssemblies = assemblies.Length;
 			}
+		}
+
+		static string [] Folders () => (ResourcesDirectory ?? global::System.Environment.GetEnvironmentVariable ("NORVONO_RESOURCES") ?? "")
+			.Split (global::System.IO.Path.PathSeparator, StringSplitOptions.RemoveEmptyEntries);
+
+		/// <summary>The root element of layout/&lt;name&gt;.xml in the resource folders, and the ids it names: those of the
+		/// designer class that declares the layout first, then any other; an id no designer has gets a new number.</summary>
+		internal XElement Layout (int id, out Func<string, int> idOf)
+		{
+			Load ();
+			string name;
+			Type owner;
+			lock (gate) {
+				name = byId.TryGetValue (id, out var keys) ? keys.FirstOrDefault (k => k.type == "layout").name : null;
+				layoutOwners.TryGetValue (id, out owner);
+			}
+			var file = name == null ? null : Folders ().Select (d => global::System.IO.Path.Combine (d, "layout", name + ".xml")).FirstOrDefault (File.Exists);
+			if (file == null)
+				throw new NotFoundException ("Resource ID #0x" + id.ToString ("x"));
+			var ids = owner?.GetNestedType ("Id");
+			idOf = n => {
+				if (ids?.GetField (n)?.GetValue (null) is int own) return own;
+				lock (gate) {
+					if (!byName.TryGetValue (("id", n), out var other))
+						byId [byName [("id", n)] = other = nextId++] = new List<(string, string)> { ("id", n) };
+					return other;
+				}
+			};
+			return XDocument.Load (file).Root;
+		}
+
+		/// <summary>A value as written in a layout or attribute, with a reference to the app's values resolved.</summary>
+		internal string Plain (string v) { Load (); return v != null && v.StartsWith ("@") && !v.StartsWith ("@android:") ? Resolve (v, null) : v; }
+		internal float Dimension (string v) => ParseDimension (Plain (v));
+
+		/// <summary>The values that the attribute set gives for the app's own attributes (app: namespace) in attrs.</summary>
+		public TypedArray ObtainAttributes (IAttributeSet set, int [] attrs)
+		{
+			Load ();
+			var v = new string [attrs?.Length ?? 0];
+			lock (gate)
+				for (int i = 0; i < v.Length && set != null; i++)
+					if (byId.TryGetValue (attrs [i], out var keys))
+						v [i] = keys.Where (k => k.type == "attr").Select (k => set.GetAttributeValue ("http://schemas.android.com/apk/res-auto", k.name)).FirstOrDefault (x => x != null);
+			return new TypedArray (this, v);
 		}
 
 		static string KindOf (string designerClass) => designerClass switch {
@@ -155,7 +203,7 @@ namespace Android.Content.Res
 		public Drawable GetDrawable (int id, Theme theme) => new Drawable ();
 		public Theme NewTheme () => new Theme ();
 
-		float ParseDimension (string v)
+		internal float ParseDimension (string v)
 		{
 			v = v.Trim ();
 			int i = 0;
@@ -212,22 +260,29 @@ namespace Android.Content.Res
 		public static ColorStateList ValueOf (Color color) => new ColorStateList (new [] { new int [0] }, new [] { color.ToArgb () });
 	}
 
+	/// <summary>Attribute values as written (see Resources.ObtainAttributes); a missing one gives the default.</summary>
 	public sealed class TypedArray : Java.Lang.Object
 	{
-		public int Length () => 0;
-		public bool GetBoolean (int index, bool defValue) => defValue;
-		public Color GetColor (int index, int defValue) => new Color (defValue);
-		public float GetDimension (int index, float defValue) => defValue;
-		public int GetDimensionPixelSize (int index, int defValue) => defValue;
-		public int GetDimensionPixelOffset (int index, int defValue) => defValue;
-		public int GetInt (int index, int defValue) => defValue;
-		public int GetInteger (int index, int defValue) => defValue;
-		public float GetFloat (int index, float defValue) => defValue;
-		public int GetResourceId (int index, int defValue) => defValue;
-		public string GetString (int index) => null;
+		readonly Resources res;
+		readonly string [] raw;
+		public TypedArray () : this (Resources.Shared, new string [0]) { }
+		internal TypedArray (Resources res, string [] raw) { this.res = res; this.raw = raw; }
+		string At (int i) => i >= 0 && i < raw.Length ? raw [i] : null;
+		string Value (int i) => res.Plain (At (i));
+		public int Length () => raw.Length;
+		public bool GetBoolean (int index, bool defValue) => At (index) != null ? bool.Parse (Value (index)) : defValue;
+		public Color GetColor (int index, int defValue) => new Color (At (index) != null ? Color.ParseColor (Value (index)).ToArgb () : defValue);
+		public float GetDimension (int index, float defValue) => At (index) != null ? res.Dimension (At (index)) : defValue;
+		public int GetDimensionPixelSize (int index, int defValue) => At (index) != null ? (int) (res.Dimension (At (index)) + 0.5f) : defValue;
+		public int GetDimensionPixelOffset (int index, int defValue) => At (index) != null ? (int) res.Dimension (At (index)) : defValue;
+		public int GetInt (int index, int defValue) => At (index) != null ? int.Parse (Value (index), CultureInfo.InvariantCulture) : defValue;
+		public int GetInteger (int index, int defValue) => GetInt (index, defValue);
+		public float GetFloat (int index, float defValue) => At (index) != null ? float.Parse (Value (index), CultureInfo.InvariantCulture) : defValue;
+		public int GetResourceId (int index, int defValue) => At (index) is string v && v.StartsWith ("@") ? res.GetIdentifier (v.Replace ("+", ""), null, null) : defValue;
+		public string GetString (int index) => At (index) != null ? Value (index) : null;
 		public Drawable GetDrawable (int index) => null;
 		public ColorStateList GetColorStateList (int index) => null;
-		public bool HasValue (int index) => false;
+		public bool HasValue (int index) => At (index) != null;
 		public void Recycle () { }
 	}
 

@@ -87,8 +87,8 @@ namespace Android.Content
 		public Android.Graphics.Drawables.Drawable GetDrawable (int id) => Resources.GetDrawable (id);
 		public Android.Graphics.Color GetColor (int id) => new Android.Graphics.Color (Resources.GetColor (id));
 		public TypedArray ObtainStyledAttributes (int [] attrs) => new TypedArray ();
-		public TypedArray ObtainStyledAttributes (Android.Util.IAttributeSet set, int [] attrs) => new TypedArray ();
-		public TypedArray ObtainStyledAttributes (Android.Util.IAttributeSet set, int [] attrs, int defStyleAttr, int defStyleRes) => new TypedArray ();
+		public TypedArray ObtainStyledAttributes (Android.Util.IAttributeSet set, int [] attrs) => Resources.ObtainAttributes (set, attrs);
+		public TypedArray ObtainStyledAttributes (Android.Util.IAttributeSet set, int [] attrs, int defStyleAttr, int defStyleRes) => Resources.ObtainAttributes (set, attrs);
 		public TypedArray ObtainStyledAttributes (int resid, int [] attrs) => new TypedArray ();
 
 		/// <summary>Activities/services/broadcasts started; the launcher may watch this to act as the OS.</summary>

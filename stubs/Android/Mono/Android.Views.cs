@@ -2,6 +2,9 @@
 // the code that measures and arranges views runs.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using BindingFlags = System.Reflection.BindingFlags;
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
@@ -316,7 +319,10 @@ namespace Android.Views
 			public const int MatchParent = -1, FillParent = -1, WrapContent = -2;
 			public LayoutParams (int width, int height) { Width = width; Height = height; }
 			public LayoutParams (LayoutParams source) { Width = source?.Width ?? WrapContent; Height = source?.Height ?? WrapContent; }
-			public LayoutParams (Context c, IAttributeSet attrs) { Width = WrapContent; Height = WrapContent; }
+			public LayoutParams (Context c, IAttributeSet attrs) { Width = Size (attrs, "layout_width"); Height = Size (attrs, "layout_height"); }
+			static int Size (IAttributeSet attrs, string name) => attrs?.GetAttributeValue (LayoutInflater.AndroidNs, name) switch {
+				null or "wrap_content" => WrapContent, "match_parent" or "fill_parent" => MatchParent, var v => (int) Android.Content.Res.Resources.Shared.Dimension (v),
+			};
 			public int Width { get; set; }
 			public int Height { get; set; }
 		}
@@ -451,9 +457,19 @@ namespace Android.Views
 	public class Window : Java.Lang.Object
 	{
 		readonly Context context;
-		View decor;
+		ViewGroup decor, content;
 		public Window (Context context) { this.context = context; }
-		public View DecorView => decor ??= new Android.Widget.FrameLayout (context ?? Android.App.Application.Context);
+		/// <summary>A frame holding the content frame (Android.Resource.Id.Content) that SetContentView fills.</summary>
+		public View DecorView
+		{
+			get {
+				if (decor != null) return decor;
+				decor = new Android.Widget.FrameLayout (context ?? Android.App.Application.Context);
+				content = new Android.Widget.FrameLayout (decor.Context) { Id = Android.Resource.Id.Content };
+				decor.AddView (content, new ViewGroup.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
+				return decor;
+			}
+		}
 		public View CurrentFocus => null;
 		public WindowManagerLayoutParams Attributes { get; set; } = new WindowManagerLayoutParams ();
 		public IWindowInsetsController InsetsController { get; } = new InsetsControllerImpl ();
@@ -464,7 +480,12 @@ namespace Android.Views
 		public void SetBackgroundDrawable (Drawable drawable) { }
 		public void SetBackgroundDrawableResource (int resId) { }
 		public void SetGravity (GravityFlags gravity) => Attributes.Gravity = gravity;
-		public void SetContentView (View view) => (DecorView as ViewGroup)?.AddView (view);
+		public void SetContentView (View view)
+		{
+			_ = DecorView;
+			while (content.ChildCount > 0) content.RemoveViewAt (0);
+			content.AddView (view, view.LayoutParameters ?? new ViewGroup.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
+		}
 		public View FindViewById (int id) => DecorView.FindViewById (id);
 		public T FindViewById<T> (int id) where T : View => DecorView.FindViewById (id) as T;
 		sealed class InsetsControllerImpl : Java.Lang.Object, IWindowInsetsController
@@ -526,8 +547,15 @@ namespace Android.Views
 		}
 	}
 
+	/// <summary>Inflates the app's layout files (Resources.Layout): each element becomes the view type of its name (short
+	/// names in Android.Widget/Views/Webkit, qualified ones the type whose full name matches ignoring case and a leading
+	/// "com."), made with (Context, IAttributeSet), with its id, children, layout size, text, hint, visibility,
+	/// orientation and padding.</summary>
 	public class LayoutInflater : Java.Lang.Object
 	{
+		internal const string AndroidNs = "http://schemas.android.com/apk/res/android";
+		static Dictionary<string, Type> viewTypes = new Dictionary<string, Type> ();
+		static int scannedAssemblies;
 		public LayoutInflater (Context context) { Context = context; }
 		public Context Context { get; }
 		public static LayoutInflater From (Context context) => new LayoutInflater (context);
@@ -535,9 +563,78 @@ namespace Android.Views
 		public View Inflate (int resource, ViewGroup root) => Inflate (resource, root, root != null);
 		public View Inflate (int resource, ViewGroup root, bool attachToRoot)
 		{
-			var v = new Android.Widget.FrameLayout (Context);
-			if (attachToRoot && root != null) { root.AddView (v); return root; }
-			return v;
+			var res = Context?.Resources ?? Resources.Shared;
+			var xml = res.Layout (resource, out var idOf);
+			if (xml.Name.LocalName == "merge") {
+				if (root == null || !attachToRoot)
+					throw new Java.Lang.IllegalArgumentException ("<merge /> can be used only with a valid ViewGroup root and attachToRoot=true");
+				AddChildren (root, xml, res, idOf);
+				return root;
+			}
+			var view = Create (xml, res, idOf);
+			var lp = root?.GenerateLayoutParams (new XmlAttributes (xml));
+			if (view is ViewGroup group) AddChildren (group, xml, res, idOf);
+			if (root != null && attachToRoot) { root.AddView (view, lp); return root; }
+			if (lp != null) view.LayoutParameters = lp;
+			return view;
+		}
+
+		void AddChildren (ViewGroup parent, XElement xml, Resources res, Func<string, int> idOf)
+		{
+			foreach (var e in xml.Elements ()) {
+				var child = Create (e, res, idOf);
+				var lp = parent.GenerateLayoutParams (new XmlAttributes (e));
+				if (child is ViewGroup group) AddChildren (group, e, res, idOf);
+				parent.AddView (child, lp);
+			}
+		}
+
+		View Create (XElement e, Resources res, Func<string, int> idOf)
+		{
+			var attrs = new XmlAttributes (e);
+			var type = ViewType (e.Name.LocalName) ?? throw new Java.Lang.IllegalArgumentException ("Error inflating class " + e.Name.LocalName);
+			var ctor = type.GetConstructor (new [] { typeof (Context), typeof (IAttributeSet) });
+			var view = (View) (ctor != null ? ctor.Invoke (BindingFlags.DoNotWrapExceptions, null, new object [] { Context, attrs }, null)
+				: Activator.CreateInstance (type, BindingFlags.DoNotWrapExceptions | BindingFlags.Public | BindingFlags.Instance, null, new object [] { Context }, null));
+			string A (string name) => attrs.GetAttributeValue (AndroidNs, name);
+			if (A ("id") is string id) view.Id = idOf (id.Substring (id.IndexOf ('/') + 1));
+			if (A ("visibility") is string vis) view.Visibility = vis == "gone" ? ViewStates.Gone : vis == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
+			if (A ("padding") is string pad) { int p = (int) res.Dimension (pad); view.SetPadding (p, p, p, p); }
+			if (view is Android.Widget.LinearLayout linear && A ("orientation") == "vertical") linear.Orientation = Android.Widget.Orientation.Vertical;
+			if (view is Android.Widget.TextView text) {
+				if (A ("text") is string t) text.Text = res.Plain (t);
+				if (A ("hint") is string h) text.Hint = res.Plain (h);
+			}
+			return view;
+		}
+
+		static Type ViewType (string name)
+		{
+			var n = name.ToLowerInvariant ();
+			var candidates = n.Contains ('.') ? new [] { n, n.StartsWith ("com.") ? n.Substring (4) : n } : new [] { "android.widget." + n, "android.views." + n, "android.webkit." + n };
+			lock (viewTypes) {
+				var assemblies = AppDomain.CurrentDomain.GetAssemblies ();
+				if (!candidates.Any (viewTypes.ContainsKey) && assemblies.Length != scannedAssemblies) {
+					foreach (var asm in assemblies) {
+						Type [] types;
+						try { types = asm.GetTypes (); } catch (System.Reflection.ReflectionTypeLoadException ex) { types = ex.Types.Where (t => t != null).ToArray (); }
+						foreach (var t in types)
+							if (!t.IsAbstract && t.FullName != null && typeof (View).IsAssignableFrom (t))
+								viewTypes.TryAdd (t.FullName.ToLowerInvariant (), t);
+					}
+					scannedAssemblies = assemblies.Length;
+				}
+				return candidates.Select (c => viewTypes.TryGetValue (c, out var t) ? t : null).FirstOrDefault (t => t != null);
+			}
+		}
+
+		sealed class XmlAttributes : Java.Lang.Object, IAttributeSet
+		{
+			readonly XElement e;
+			internal XmlAttributes (XElement e) { this.e = e; }
+			public int AttributeCount => e.Attributes ().Count (a => !a.IsNamespaceDeclaration);
+			public string GetAttributeValue (string namespace_, string name)
+				=> e.Attributes ().FirstOrDefault (a => a.Name.LocalName == name && (namespace_ == null || a.Name.NamespaceName == namespace_))?.Value;
 		}
 	}
 
