@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
+using NorvoNo.Screens;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
@@ -23,6 +24,7 @@ namespace NorvoNo.Start
 		readonly List<Element> inputs = new List<Element> ();
 		readonly Dictionary<Element, Action> rows = new Dictionary<Element, Action> ();
 		readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> itemViews = new ConditionalWeakTable<ItemsView, Dictionary<object, View>> ();
+		readonly ConditionalWeakTable<ListView, Dictionary<object, Cell>> cells = new ConditionalWeakTable<ListView, Dictionary<object, Cell>> ();
 		readonly ConditionalWeakTable<Cell, object> appeared = new ConditionalWeakTable<Cell, object> ();
 
 		public string Render ()
@@ -180,6 +182,9 @@ namespace NorvoNo.Start
 			case WebView web:
 				Line ("WebView" + Id (id) + " " + Q ((web.Source as UrlWebViewSource)?.Url ?? "(html)"));
 				return;
+			case AlrivanListView modelList:
+				ShowModelList (modelList);
+				return;
 			case ListView list:
 				ShowList (list);
 				return;
@@ -229,6 +234,54 @@ namespace NorvoNo.Start
 				appeared.Add (cell, null);
 				list.SendCellAppearing (cell);
 			}
+		}
+
+		/// <summary>The app's own list, as its renderer draws it: a wildcard row and an add-new row when asked for, then
+		/// the list model's items through the item template (group headers as headers); a tap goes to SelectListItem.</summary>
+		void ShowModelList (AlrivanListView list)
+		{
+			Line ("List" + Id (list.AutomationId) + (list.IsRefreshing ? " (refreshing)" : ""));
+			int position = 0;
+			if (list.IncludeWildcardOption != WildcardOption.NoWildcard) {
+				ModelRow (new WildcardCell { BindingContext = list.IncludeWildcardOption }, () => list.SelectListItem (list.IncludeWildcardOption, -1));
+				position++;
+			}
+			if (list.ShowAddNewCell) {
+				var addNew = new AddNewCell { BindingContext = list };
+				addNew.BindAlrivanListView ();
+				ModelRow (addNew, list.SelectAddNew);
+				position++;
+			}
+			var model = list.ListViewModel;
+			int count = model?.GetItemCount () ?? 0;
+			var made = cells.GetOrCreateValue (list);
+			for (int i = 0; i < count && i < MaxRows; i++, position++) {
+				var item = model.GetItem (i);
+				if (item is NorvoNo.BL.ListHeaderGroup header) {
+					Line ("  group: " + Q (header.GROUP_NAME));
+					continue;
+				}
+				if (item == null || !made.TryGetValue (item, out var cell)) {
+					var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate (item, list) : list.ItemTemplate;
+					cell = template?.CreateContent () as Cell ?? new TextCell { Text = item?.ToString () };
+					cell.BindingContext = item;
+					cell.Parent = list;
+					if (item != null)
+						made[item] = cell;
+				}
+				int at = position;
+				ModelRow (cell, cell.IsEnabled ? () => list.SelectListItem (item, at) : (Action) null);
+			}
+			if (count > MaxRows)
+				Line ("  (" + (count - MaxRows) + " more rows below)");
+		}
+
+		void ModelRow (Cell cell, Action tap)
+		{
+			rows[cell] = tap;
+			Target ("  row", cell.AutomationId ?? (cell as ViewCell)?.View?.AutomationId, CellText (cell), cell, null);
+			if (cell is ViewCell viewCell)
+				Controls (viewCell.View);
 		}
 
 		void ShowItems (ItemsView view)
