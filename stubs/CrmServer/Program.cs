@@ -119,7 +119,7 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
         USER_ID = me.Id, INSTANCE_ID = store.InstanceId, INSTANCE_NAME = store.InstanceName, PLAN = "Professional",
         NUM_USERS = store.Users.Count, NUM_ADMINS = store.Users.Count(u => u.Admin), IS_ADMIN = me.Admin, IS_OWNER = me.Admin,
         ACCOUNT_CREATED_UTC = created,
-        SETTINGS = store.PushSettings.TryGetValue(me.Id, out var push) ? new AccountSettings { TASK_FIRST_WEEK_OF_YEAR = 0, PUSH_NOTIFICATION_SETTINGS = push } : null,
+        SETTINGS = new AccountSettings { TASK_FIRST_WEEK_OF_YEAR = 0, PUSH_NOTIFICATION_SETTINGS = store.PushSettings.TryGetValue(me.Id, out var push) ? push : null, AVAILABLE_APP_COUNT = 1 },
         USER = new User
         {
             USER_ID = me.Id, FIRST_NAME = me.First, LAST_NAME = me.Last, EMAIL_ADDRESS = me.Email, ADMINISTRATOR = me.Admin, ACCOUNT_OWNER = me.Admin,

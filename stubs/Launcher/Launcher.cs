@@ -54,7 +54,6 @@ namespace NorvoNo.Start
 				application = new CrmApplication (IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
 				application.OnCreate ();
 				activity = new MainActivity ();
-				activity.Window.DecorView.Id = Android.Resource.Id.Content; // the window's content frame, as the OS gives it
 				activity.PerformCreate (null);
 				activity.PerformResume ();
 			});

@@ -10,9 +10,11 @@ namespace NorvoNo.Start
 
 		static int Run ()
 		{
+			var screen = Console.Out;
+			Console.SetOut (Console.Error); // what the app writes to the console goes to the log, as on a device
 			var launcher = new Launcher ();
 			try {
-				Console.WriteLine (launcher.Start () + "\n");
+				screen.WriteLine (launcher.Start () + "\n");
 				string line;
 				while (!launcher.Finished && (line = Console.ReadLine ()) != null) {
 					if (line.Trim () == "quit")
@@ -20,8 +22,8 @@ namespace NorvoNo.Start
 					if (line.Trim ().Length == 0)
 						continue;
 					if (Console.IsInputRedirected)
-						Console.WriteLine ("> " + line.Trim ());
-					Console.WriteLine (launcher.Execute (line) + "\n");
+						screen.WriteLine ("> " + line.Trim ());
+					screen.WriteLine (launcher.Execute (line) + "\n");
 				}
 				return 0;
 			} catch (Exception ex) {

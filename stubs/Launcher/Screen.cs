@@ -100,6 +100,8 @@ namespace NorvoNo.Start
 				found = list.FirstOrDefault (t => string.Equals (t.text?.Trim (), what, StringComparison.OrdinalIgnoreCase));
 			if (found.id == null && found.text == null)
 				found = list.FirstOrDefault (t => t.text != null && t.text.IndexOf (what, StringComparison.OrdinalIgnoreCase) >= 0);
+			if (found.id == null && found.text == null)
+				found = list.FirstOrDefault (t => t.id != null && t.id.EndsWith ("_" + what, StringComparison.OrdinalIgnoreCase));
 			return found;
 		}
 
