@@ -304,7 +304,7 @@ namespace CrmServer
             {
                 new FilterViewGroup { GROUP_NAME = o.Plural, ITEMS = o.Views.Select(v => new FilterView { VIEW_ID = v.Id, NAME = v.Name, IS_DEFAULT = v.Default }).ToList() }
             },
-            CAN_FILTER_BY_TAGS = false,
+            CAN_FILTER_BY_TAGS = true,
             BULK_OPTIONS = new List<BulkActionMenuItem> { new BulkActionMenuItem { ACTION_TYPE = "DELETE", ACTION_LABEL = "Delete" } }
         };
     }

@@ -91,6 +91,7 @@ async Task<T> ReadBody<T>(HttpContext ctx)
 }
 
 // Sign-in host (APILoginMobileEndpoint, e.g. http://127.0.0.1:5080/mobile)
+var resets = new Dictionary<Guid, (long User, DateTime Until)>(); // password reset links sent, by identifier
 foreach (var auth in new[] { "/mobile/auth", "/auth" })
 {
     app.MapPost(auth + "/signin", async (HttpContext ctx) =>
@@ -107,7 +108,49 @@ foreach (var auth in new[] { "/mobile/auth", "/auth" })
         return Results.Text(JsonConvert.SerializeObject(result), "application/json");
     });
     app.MapGet(auth + "/eligibility", () => Results.Text("{\"IsEligible\":true,\"MinimumAppVersion\":0}", "application/json"));
-    app.MapPost(auth + "/resetpassword", () => Results.Text("{\"Status\":\"success\"}", "application/json"));
+    app.MapPost(auth + "/resetpassword", async (HttpContext ctx) =>
+    {
+        var email = ((string)JObject.Parse(await new StreamReader(ctx.Request.Body).ReadToEndAsync()).GetValue("Email", StringComparison.OrdinalIgnoreCase))?.Trim();
+        object result;
+        if (string.IsNullOrEmpty(email))
+            result = new { Status = "required_fields_missing", ValidationErrors = new[] { new { FieldName = "Email", Errors = new[] { "Required" } } } };
+        else if (store.Users.FirstOrDefault(u => string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase)) is UserAccount user)
+        {
+            var id = Guid.NewGuid();
+            lock (store.Lock) resets[id] = (user.Id, DateTime.UtcNow.AddHours(24));
+            Console.WriteLine($"Password reset link for {user.Email}: {ctx.Request.Scheme}://{ctx.Request.Host}/user/passwordreset/{id}"); // the mail a person would get
+            result = new { Status = "success" };
+        }
+        else
+            result = new { Status = "invalid_email" };
+        return Results.Text(JsonConvert.SerializeObject(result), "application/json");
+    });
+    // The link from the reset mail: is it still active, and the new password for it (which signs the user in).
+    app.MapPost(auth + "/resetpasswordconfirmactive", async (HttpContext ctx) => ResetConfirm(JObject.Parse(await new StreamReader(ctx.Request.Body).ReadToEndAsync()), false));
+    app.MapPost(auth + "/resetpasswordconfirm", async (HttpContext ctx) => ResetConfirm(JObject.Parse(await new StreamReader(ctx.Request.Body).ReadToEndAsync()), true));
+}
+
+IResult ResetConfirm(JObject body, bool set)
+{
+    Guid.TryParse((string)body.GetValue("ResetIdentifier", StringComparison.OrdinalIgnoreCase), out var id);
+    var password = (string)body.GetValue("Password", StringComparison.OrdinalIgnoreCase);
+    object result;
+    lock (store.Lock)
+    {
+        if (!resets.TryGetValue(id, out var reset) || reset.Until < DateTime.UtcNow || store.Users.FirstOrDefault(u => u.Id == reset.User) is not UserAccount user)
+            result = new { Status = "reset_link_expired" };
+        else if (!set)
+            result = new { Status = "success" };
+        else if (string.IsNullOrEmpty(password))
+            result = new { Status = "required_fields_missing", ValidationErrors = new[] { new { FieldName = "Password", Errors = new[] { "Required" } } } };
+        else
+        {
+            user.Password = password;
+            resets.Remove(id);
+            result = new AuthResult { Status = "success", UserInfos = new List<AuthUserInfo> { new AuthUserInfo { InstanceId = store.InstanceId, InstanceName = store.InstanceName, UserId = user.Id, ApiKey = user.ApiKey.ToString() } } };
+        }
+    }
+    return Results.Text(JsonConvert.SerializeObject(result), "application/json");
 }
 
 // Session and app shell
@@ -119,7 +162,11 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
         USER_ID = me.Id, INSTANCE_ID = store.InstanceId, INSTANCE_NAME = store.InstanceName, PLAN = "Professional",
         NUM_USERS = store.Users.Count, NUM_ADMINS = store.Users.Count(u => u.Admin), IS_ADMIN = me.Admin, IS_OWNER = me.Admin,
         ACCOUNT_CREATED_UTC = created,
-        SETTINGS = new AccountSettings { TASK_FIRST_WEEK_OF_YEAR = 0, PUSH_NOTIFICATION_SETTINGS = store.PushSettings.TryGetValue(me.Id, out var push) ? push : null, AVAILABLE_APP_COUNT = 1 },
+        SETTINGS = new AccountSettings { TASK_FIRST_WEEK_OF_YEAR = 0, PUSH_NOTIFICATION_SETTINGS = store.PushSettings.TryGetValue(me.Id, out var push) ? push : null, AVAILABLE_APP_COUNT = 1, HAS_ENABLED_SMTP_SETTINGS = true },
+        // Every user of this store has every right on its objects, on emails (the outbox) and on files.
+        PERMISSIONS = new Permissions { USER_PERMISSIONS = new UserPermissions { USER_ID = (int)me.Id, OBJECT_PERMISSIONS = store.Objects.Values.Select(o => (o.Name, o.Label, o.Plural))
+            .Concat(new[] { ("EMAIL", "Email", "Emails"), ("COMMENT", "Comment", "Comments"), ("FILEATTACHMENT", "File", "Files") })
+            .Select(o => new ObjectPermissions { OBJECT_TYPE = o.Item1, OBJECT_SINGULAR_LABEL = o.Item2, OBJECT_PLURAL_LABEL = o.Item3, CAN_READ = true, CAN_CREATE = true, CAN_EDIT = true, CAN_DELETE = true }).ToList() } },
         USER = new User
         {
             USER_ID = me.Id, FIRST_NAME = me.First, LAST_NAME = me.Last, EMAIL_ADDRESS = me.Email, ADMINISTRATOR = me.Admin, ACCOUNT_OWNER = me.Admin,

@@ -272,6 +272,9 @@ namespace CrmServer
 
         bool InView(ObjectDef o, Dictionary<string, object> r, string viewId, UserAccount me)
         {
+            // A tag filter: "TAGS" and the tags joined with "||"; a record with any of them is in it.
+            if (viewId != null && viewId.StartsWith("TAGS", StringComparison.Ordinal))
+                return viewId.Substring(4).Split("||", StringSplitOptions.RemoveEmptyEntries).Any(t => o.Tags(r).Contains(t, StringComparer.OrdinalIgnoreCase));
             var view = o.Views.FirstOrDefault(v => string.Equals(v.Id, viewId, StringComparison.OrdinalIgnoreCase));
             if (view?.Field == null) return true;
             var value = Get(r, view.Field);

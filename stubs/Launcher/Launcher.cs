@@ -25,6 +25,7 @@ namespace NorvoNo.Start
 		CrmApplication application;
 		MainActivity activity;
 		bool stopped;
+		int opened;
 
 		public Launcher (int port = 0, string deviceData = null)
 		{
@@ -145,6 +146,9 @@ namespace NorvoNo.Start
 			}
 			string text = UiThread.Invoke (screen.Render);
 			lock (notes) {
+				var uris = Xamarin.Essentials.Launcher.Opened; // what the device opened outside the app: browser, share sheet, dialer, mail
+				for (; opened < uris.Count; opened++)
+					notes.Add ("opened: " + uris[opened]);
 				if (activity?.IsFinishing == true)
 					notes.Add ("(the activity finished)");
 				text = string.Concat (notes.Select (n => n + "\n")) + text;

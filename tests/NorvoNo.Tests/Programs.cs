@@ -1,0 +1,76 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+
+namespace NorvoNo.Tests
+{
+	/// <summary>Runs the solution's own programs (the launcher, the CRM replacement) from their build output.</summary>
+	static class Programs
+	{
+		static readonly string configuration = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)).Parent.Name;
+
+		public static string Root
+		{
+			get
+			{
+				var dir = new DirectoryInfo(AppContext.BaseDirectory);
+				while (!File.Exists(Path.Combine(dir.FullName, "NorvoNo.sln")))
+					dir = dir.Parent;
+				return dir.FullName;
+			}
+		}
+
+		public static string Output(string project, string dll) =>
+			Path.Combine(Root, "stubs", project, "bin", configuration, "net10.0", dll);
+
+		public static int FreePort()
+		{
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		public static string NewFolder()
+		{
+			var path = Path.Combine(Path.GetTempPath(), "norvono-tests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(path);
+			return path;
+		}
+
+		public static ProcessStartInfo Dotnet(string dll, int port, string deviceData = null)
+		{
+			var info = new ProcessStartInfo("dotnet", "\"" + dll + "\"")
+			{
+				UseShellExecute = false,
+				RedirectStandardInput = true,
+				RedirectStandardOutput = true,
+				RedirectStandardError = true,
+				WorkingDirectory = Path.GetDirectoryName(dll),
+			};
+			info.Environment["CRMSERVER_PORT"] = port.ToString();
+			if (deviceData != null)
+				info.Environment["NORVONO_DEVICE_DATA"] = deviceData;
+			return info;
+		}
+
+		/// <summary>Starts the launcher, types the commands and returns what it showed.</summary>
+		public static string Launch(int port, string deviceData, params string[] commands)
+		{
+			using (var process = Process.Start(Dotnet(Output("Launcher", "Launcher.dll"), port, deviceData)))
+			{
+				var errors = process.StandardError.ReadToEndAsync();
+				foreach (var command in commands)
+					process.StandardInput.WriteLine(command);
+				process.StandardInput.Close();
+				var screens = process.StandardOutput.ReadToEndAsync();
+				if (!process.WaitForExit(240000))
+					process.Kill(true);
+				return screens.Result;
+			}
+		}
+	}
+}
