@@ -305,7 +305,10 @@ namespace CrmServer
                 new FilterViewGroup { GROUP_NAME = o.Plural, ITEMS = o.Views.Select(v => new FilterView { VIEW_ID = v.Id, NAME = v.Name, IS_DEFAULT = v.Default }).ToList() }
             },
             CAN_FILTER_BY_TAGS = true,
-            BULK_OPTIONS = new List<BulkActionMenuItem> { new BulkActionMenuItem { ACTION_TYPE = "DELETE", ACTION_LABEL = "Delete" } }
+            // what the bulk endpoints do; OWNER (responsible user) where a record has an owner field
+            BULK_OPTIONS = new[] { ("EDIT", "Edit"), ("ADD_TAGS", "Add tags"), ("ADD_LINKS", "Add links"), ("ADD_NOTES", "Add notes"), ("RECORD_OWNER", "Change record owner"), ("OWNER", "Change responsible user"), ("DELETE", "Delete") }
+                .Where(b => b.Item1 != "RECORD_OWNER" && b.Item1 != "OWNER" || o.Field("OWNER_USER_ID") != null)
+                .Select(b => new BulkActionMenuItem { ACTION_TYPE = b.Item1, ACTION_LABEL = b.Item2 }).ToList()
         };
     }
 }

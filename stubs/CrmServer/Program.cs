@@ -23,6 +23,7 @@ if (string.IsNullOrEmpty(builder.Configuration["urls"]))
 builder.Logging.SetMinimumLevel(LogLevel.Warning);
 var app = builder.Build();
 var store = Store.Load(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+foreach (var f in store.Files) f.URL = builder.Configuration["urls"].Split(';')[0].TrimEnd('/') + f.URL;
 var json = new JsonSerializerSettings { DateFormatString = "yyyy-MM-ddTHH:mm:ss", NullValueHandling = NullValueHandling.Ignore };
 var created = new DateTime(2026, 1, 5, 9, 0, 0, DateTimeKind.Utc);
 
@@ -915,6 +916,38 @@ app.MapPost("/FileAttachments/S3Url", async (HttpContext ctx) =>
 app.MapGet("/FileAttachments/{id:long}/Url/", (HttpContext ctx, long id) =>
 {
     lock (store.Lock) return store.Files.FirstOrDefault(f => f.FILE_ID == id) is FileAttachment f ? Reply(ctx, new FileAttachmentUrl { URL = f.URL }) : Results.NotFound();
+});
+app.MapGet("/FileAttachments/{id:long}/Detail", (HttpContext ctx, long id) =>
+{
+    lock (store.Lock) return store.Files.FirstOrDefault(f => f.FILE_ID == id) is FileAttachment f ? Reply(ctx, f) : Results.NotFound();
+});
+// A merge document: the template's name over the record's fields as they stand, kept as a file on the record.
+app.MapPost("/Entities/{o}/{id:long}/GenerateMergeDocument", async (HttpContext ctx, string o, long id) =>
+{
+    var request = await ReadBody<GenerateMergeDocument>(ctx);
+    var templates = store.Reference.TryGetValue("DocumentTemplates", out var t) ? JsonConvert.DeserializeObject<List<DocumentTemplate>>(t.Value) : new List<DocumentTemplate>();
+    lock (store.Lock)
+    {
+        var def = store.Obj(o);
+        var rec = def == null ? null : store.Find(def, id);
+        var template = templates.FirstOrDefault(x => x.TEMPLATE_ID == request?.DOCUMENT_TEMPLATE_ID && string.Equals(x.RELATED_OBJECT_NAME, def?.Label, StringComparison.OrdinalIgnoreCase));
+        if (rec == null || template == null) return Results.NotFound();
+        var name = store.RecordName(def, rec);
+        var text = template.TEMPLATE_NAME + "\n" + name + "\n\n" + string.Join("\n", def.Fields.Where(f => f.When == null && Store.Get(rec, f.Id) != null).Select(f => f.Label + ": " + store.Display(f, Store.Get(rec, f.Id)))) + "\n";
+        var key = $"{Guid.NewGuid():N}/{template.TEMPLATE_NAME} - {name}.txt";
+        var token = Guid.NewGuid();
+        var data = System.Text.Encoding.UTF8.GetBytes(text);
+        store.Uploads[key] = (token, "text/plain", data);
+        var me = Me(ctx);
+        var made = new FileAttachment
+        {
+            FILE_ID = store.Files.Select(f => f.FILE_ID).DefaultIfEmpty(0).Max() + 1, FILE_NAME = $"{template.TEMPLATE_NAME} - {name}.txt", CONTENT_TYPE = "text/plain", FILE_SIZE = data.Length,
+            OWNER_USER_ID = me.Id, AUTHOR = me.Name, DATE_CREATED_UTC = DateTime.UtcNow, DATE_UPDATED_UTC = DateTime.UtcNow, CAN_EDIT = true, CAN_DELETE = true, RECORD_TYPE = def.Name, RECORD_ID = id,
+            URL = $"{ctx.Request.Scheme}://{ctx.Request.Host}/uploads/{key}?token={token}"
+        };
+        store.Files.Add(made);
+        return Reply(ctx, made);
+    }
 });
 app.MapDelete("/FileAttachments/{id:long}", (long id) => { lock (store.Lock) return store.Files.RemoveAll(f => f.FILE_ID == id) > 0 ? Results.StatusCode(202) : Results.NotFound(); });
 

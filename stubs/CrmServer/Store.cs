@@ -148,6 +148,23 @@ namespace CrmServer
             if (s.Reference.TryGetValue("Milestones", out var ms))
                 s.Milestones = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Milestone>>(ms.Value);
             s.NextMilestoneId = s.Milestones.Select(m => m.MILESTONE_ID).DefaultIfEmpty(0).Max() + 1;
+            // Files held on records: the bytes go to an upload slot; URL is the path of its link (the host is put in front at start).
+            if (root.TryGetProperty("files", out var files))
+                foreach (var f in files.EnumerateArray())
+                {
+                    var data = System.Text.Encoding.UTF8.GetBytes(Str(f, "text"));
+                    var key = $"{Guid.NewGuid():N}/{Str(f, "name")}";
+                    var token = Guid.NewGuid();
+                    s.Uploads[key] = (token, Str(f, "contentType"), data);
+                    var owner = s.UserById(f.GetProperty("owner").GetInt64());
+                    s.Files.Add(new FileAttachment
+                    {
+                        FILE_ID = s.Files.Count + 1, FILE_NAME = Str(f, "name"), CONTENT_TYPE = Str(f, "contentType"), FILE_SIZE = data.Length, DESCRIPTION = Str(f, "description"),
+                        OWNER_USER_ID = owner.Id, AUTHOR = owner.Name, DATE_CREATED_UTC = DateTime.Parse(Str(f, "date"), CultureInfo.InvariantCulture), CAN_EDIT = true, CAN_DELETE = true,
+                        RECORD_TYPE = Str(f, "object"), RECORD_ID = f.GetProperty("recordId").GetInt64(), URL = $"/uploads/{key}?token={token}"
+                    });
+                    s.Files[^1].DATE_UPDATED_UTC = s.Files[^1].DATE_CREATED_UTC;
+                }
             if (root.TryGetProperty("notifications", out var notes))
                 foreach (var n in notes.EnumerateArray())
                 {
@@ -272,9 +289,9 @@ namespace CrmServer
 
         bool InView(ObjectDef o, Dictionary<string, object> r, string viewId, UserAccount me)
         {
-            // A tag filter: "TAGS" and the tags joined with "||"; a record with any of them is in it.
+            // A tag filter: "TAGS" and the tags joined with "||" ("none": no tags); a record with any of them is in it.
             if (viewId != null && viewId.StartsWith("TAGS", StringComparison.Ordinal))
-                return viewId.Substring(4).Split("||", StringSplitOptions.RemoveEmptyEntries).Any(t => o.Tags(r).Contains(t, StringComparer.OrdinalIgnoreCase));
+                return viewId.Substring(4).Split("||", StringSplitOptions.RemoveEmptyEntries).Any(t => t == "none" ? o.Tags(r).Count == 0 : o.Tags(r).Contains(t, StringComparer.OrdinalIgnoreCase));
             var view = o.Views.FirstOrDefault(v => string.Equals(v.Id, viewId, StringComparison.OrdinalIgnoreCase));
             if (view?.Field == null) return true;
             var value = Get(r, view.Field);

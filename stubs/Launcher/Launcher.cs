@@ -115,12 +115,13 @@ namespace NorvoNo.Start
 			}
 		}
 
-		/// <summary>The back key: closes an open dialog, popup menu or drawer first, else goes to the activity.</summary>
+		/// <summary>The back key: closes an open dialog, popup menu, drawer or action mode first, else goes to the activity.</summary>
 		void Back ()
 		{
 			var dialog = AlertDialog.Shown.LastOrDefault ();
 			var popup = AndroidX.AppCompat.Widget.PopupMenu.Shown.LastOrDefault ();
 			var drawer = Screen.Chain (Platform.Current?.TopPage).OfType<Xamarin.Forms.FlyoutPage> ().LastOrDefault (f => f.IsPresented);
+			var actionMode = Screen.Chain (Platform.Current?.TopPage).OfType<SearchContentPage> ().LastOrDefault (p => p.ActionModeActive);
 			if (dialog != null) {
 				if (dialog.Cancelable)
 					dialog.Cancel ();
@@ -128,6 +129,8 @@ namespace NorvoNo.Start
 				popup.Dismiss ();
 			else if (drawer != null)
 				drawer.IsPresented = false;
+			else if (actionMode != null)
+				actionMode.InvokeCancelActionToolbar (); // the back key ends the contextual action bar
 			else
 				activity.OnBackPressed ();
 		}

@@ -132,6 +132,11 @@ namespace NorvoNo.Start
 				foreach (var item in p.ToolbarItems)
 					Target (item.Order == ToolbarItemOrder.Secondary ? "toolbar (more)" : "toolbar", item.AutomationId, item.Text ?? Source (item.IconImageSource), null,
 						item.IsEnabled ? () => ((IMenuItemController) item).Activate () : (Action) null);
+				if (p is SearchContentPage { ActionModeActive: true, ActionModeToolbar: ActionModeToolbar mode }) { // the contextual action bar
+					Line ("action mode " + Q (mode.Title));
+					foreach (var item in mode.ToolbarItems.ToList ())
+						Target (item.Order == ToolbarItemOrder.Secondary ? "action (more)" : "action", item.AutomationId, item.Text ?? Source (item.IconImageSource), null, () => item.Command?.Execute (null));
+				}
 			}
 			if (inner is ContentPage content)
 				Walk (content.Content);
@@ -153,6 +158,14 @@ namespace NorvoNo.Start
 				return;
 			case InputView input when input is Entry || input is Editor || input is SearchBar:
 				var value = input is Entry entry && entry.IsPassword && !string.IsNullOrEmpty (input.Text) ? new string ('*', input.Text.Length) : input.Text ?? "";
+				if (input is EditLabel { Command: not null } pick) { // a read-only field whose renderer runs Command on a touch (opens a selector)
+					string owner = null;
+					for (Element x = pick; x != null && !(x is Page) && owner == null; x = x.Parent)
+						owner = string.IsNullOrEmpty (x.AutomationId) ? null : x.AutomationId;
+					Line ("Pick" + Id (owner) + " " + Q (value) + (string.IsNullOrEmpty (pick.Placeholder) ? "" : " (" + pick.Placeholder + ")"));
+					targets.Add ((owner, string.IsNullOrEmpty (value) ? pick.Placeholder ?? "" : value, pick, () => pick.Command.Execute (null)));
+					return;
+				}
 				Line ((input is Entry ? "Entry" : input.GetType ().Name) + Id (id) + " " + Q (value) + (string.IsNullOrEmpty (Placeholder (input)) ? "" : " (" + Placeholder (input) + ")"));
 				inputs.Add (input);
 				return;
@@ -194,8 +207,8 @@ namespace NorvoNo.Start
 				ShowItems (items);
 				return;
 			}
-			if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer> ().Any () && (!string.IsNullOrEmpty (id) || !inRow && e is Image))
-				Target ("Tap", id, e is Image image ? Source (image.Source) : null, e, null);
+			if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer> ().Any () && (!string.IsNullOrEmpty (id) || inRow || e is Image))
+				Target ("Tap", id, e is Image image ? Source (image.Source) : inRow ? VisibleText (e) : null, e, null);
 			foreach (var child in ((IElementController) e).LogicalChildren.ToList ())
 				Walk (child, inRow);
 		}

@@ -1,0 +1,41 @@
+using System;
+using System.Text;
+using NorvoNo.Glider;
+using NorvoNo.Utility;
+using Xunit;
+
+namespace NorvoNo.Tests
+{
+	[Collection(AppCollection.Name)]
+	public class CoreRulesTests
+	{
+		[Fact]
+		public void AuthHeadersCarryTheKeyUnlessOmittedOrReplacedByDigest()
+		{
+			var key = Guid.Parse("6f1c2a7e-3b1d-4c55-9e0a-1a2b3c4d5e01");
+
+			var basic = API.GetAuthHeaders(key)[API.AuthorizationHeader];
+			Assert.Equal(key + ":FromNorvoNoApp", Encoding.UTF8.GetString(Convert.FromBase64String(basic.Substring("Basic ".Length))));
+
+			var notMobile = API.GetAuthHeaders(key, new HTTPRequestParameters { IsMobileUser = false })[API.AuthorizationHeader];
+			Assert.Equal(key.ToString(), Encoding.UTF8.GetString(Convert.FromBase64String(notMobile.Substring("Basic ".Length))));
+
+			Assert.Empty(API.GetAuthHeaders(Guid.Empty, new HTTPRequestParameters(omitAPIKey: true)));
+			Assert.Equal("Digest unauthorized", API.GetAuthHeaders(key, new HTTPRequestParameters(setDefaultDigestAuthHeader: true))[API.AuthorizationHeader]);
+		}
+
+		[Fact]
+		public void FeatureExpiryHoldsForEveryBuildOnceItsDatePassed()
+		{
+			var past = DateTime.UtcNow.AddDays(-1);
+			FeatureManager.SetFeatureExpiration(38, Feature.BusinessCardScanner, BuildNumberCheck.AlwaysExpire, past);
+			Assert.True(FeatureManager.IsFeatureExpired(Feature.BusinessCardScanner));
+
+			FeatureManager.SetFeatureExpiration(38, Feature.BusinessCardScanner, BuildNumberCheck.AllBuilds, past);
+			Assert.False(FeatureManager.IsFeatureExpired(Feature.BusinessCardScanner));
+
+			FeatureManager.SetFeatureExpiration(38, Feature.BusinessCardScanner, BuildNumberCheck.LessThan, DateTime.UtcNow.AddDays(1));
+			Assert.False(FeatureManager.IsFeatureExpired(Feature.BusinessCardScanner));
+		}
+	}
+}
