@@ -1609,6 +1609,11 @@ namespace NorvoNo
 				Model.RELATED_TAB_INFO = null;
 				isUpdate = true;
 			}
+			else if (reloadOptions.FullObjectType?.ObjectType == ObjectType.Milestone && FullObjectType.ObjectType == ObjectType.Project && Model != null)
+			{
+				Model.MILESTONE_TAB_INFO = null;
+				isUpdate = true;
+			}
 			else if (reloadOptions.FullObjectType == null || (reloadOptions.FullObjectType == FullObjectType && ObjectId == reloadOptions.ObjectId))
 			{
 				return base.ShouldReload(reloadOptions);

@@ -318,7 +318,7 @@ namespace NorvoNo
                     
                     if (modifiedFields?.Any() == true)
                     {
-                        MessagingCenter.Send(NorvoNo.ReloadOptions.Create(FullObjectType, ObjectId, detail), "Messaging_ScreenChanged");
+                        MessagingCenter.Send(NorvoNo.ReloadOptions.Create(FullObjectType, detail?.RECORD_ID ?? ObjectId, detail), "Messaging_ScreenChanged");
                     }
                     if (modifiedFields?.FirstOrDefault(x => x.FIELD_ID.Matches("PIPELINE_ID", true)) != null)
                     {

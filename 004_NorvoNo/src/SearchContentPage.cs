@@ -7,9 +7,17 @@ namespace NorvoNo
 	public class SearchContentPage : ContentPage, IToolbarColorOptions
 	{
 		/// <summary>
-		/// Only a private setter is shown here.
+		/// Marks the toolbar item (by its automation name) that the Android renderer turns into its search view.
 		/// </summary>
 		public string AndroidSearchItemHack { get; private set; }
+
+		public SearchContentPage()
+		{
+			AndroidSearchItemHack = Guid.NewGuid().ToString();
+			var searchItem = new ToolbarItem { Text = ResourceName.SearchTitle.ToLocalized(), Order = ToolbarItemOrder.Primary };
+			AutomationProperties.SetName(searchItem, AndroidSearchItemHack);
+			ToolbarItems.Add(searchItem);
+		}
 
 		public event Action<bool> ActionModeChanged;
 

@@ -139,7 +139,7 @@ namespace CrmServer
             if (header)
             {
                 var fields = new List<EntityField> { new EntityField { FIELD_ID = "RECORD_NAME", FIELD_TYPE = "TEXT", STRING_VALUE = s.RecordName(o, r) } };
-                fields.AddRange(o.Fields.Where(f => f.Header).Select(f => Field(s, f, Store.Get(r, f.Id))));
+                fields.AddRange(o.Fields.Where(f => f.Header || f.Id == "OWNER_USER_ID").Select(f => Field(s, f, Store.Get(r, f.Id))));
                 result.HEADER_INFO = new DetailHeaderInfo
                 {
                     CAN_EDIT = true, CAN_DELETE = true, FIELDS = fields, CAN_FOLLOW = me != null,

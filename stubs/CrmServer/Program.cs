@@ -234,12 +234,23 @@ IResult List(HttpContext ctx, string name)
     {
         var rows = store.Query(o, Me(ctx), q["view_id"], q["query"], q["sort_field_name"], string.Equals(q["sort_direction"], "desc", StringComparison.OrdinalIgnoreCase),
             group, string.Equals(q["group_direction"], "desc", StringComparison.OrdinalIgnoreCase));
-        return Page(ctx, rows.Select(r => Layouts.Row(store, o, r, group)).ToList());
+        if (!string.IsNullOrEmpty(q["group_id"])) // "load all" of one compact list group
+            rows = rows.Where(r => CompactGroup(o, o.Field(q["sort_field_name"].ToString()), r) == q["group_id"]).ToList();
+        // A group's name comes on its first row only; the rows after it (null) are drawn under it.
+        var list = rows.Select(r => Layouts.Row(store, o, r, group)).ToList();
+        for (int i = list.Count - 1; i > 0; i--)
+            if (list[i].GROUP_BY != null && list[i].GROUP_BY.STRING_VALUE == list[i - 1].GROUP_BY?.STRING_VALUE) list[i].GROUP_BY = null;
+        return Page(ctx, list);
     }
 }
 app.MapGet("/Entities/{o}/FilterViewOptions", (HttpContext ctx, string o) => store.Obj(o) is ObjectDef def ? Reply(ctx, Layouts.Filters(def)) : Results.NotFound());
 app.MapGet("/Entities/{o}/List", (HttpContext ctx, string o) => List(ctx, o));
 app.MapGet("/Entities/{o}/Search", (HttpContext ctx, string o) => List(ctx, o));
+// The compact list's group of a record: the shown value of the sort field, else the first letter of its name;
+// a group shows its first few records, the rest come by "load all".
+string CompactGroup(ObjectDef def, FieldDef by, Dictionary<string, object> r) =>
+    by == null ? store.RecordName(def, r)?.Substring(0, 1).ToUpperInvariant() ?? "" : store.Display(by, Store.Get(r, by.Id)) ?? "";
+const int CompactShown = 3;
 app.MapGet("/Entities/{o}/Compact", (HttpContext ctx, string o) =>
 {
     var def = store.Obj(o);
@@ -248,8 +259,8 @@ app.MapGet("/Entities/{o}/Compact", (HttpContext ctx, string o) =>
     var by = def.Field(q["sort_field_name"].ToString());
     lock (store.Lock)
         return Reply(ctx, store.Query(def, Me(ctx), q["view_id"], null, by?.Id, string.Equals(q["sort_direction"], "desc", StringComparison.OrdinalIgnoreCase), null, false)
-            .GroupBy(r => by == null ? store.RecordName(def, r)?.Substring(0, 1).ToUpperInvariant() ?? "" : store.Display(by, Store.Get(r, by.Id)) ?? "")
-            .Select(g => new ListHeaderGroup { GROUP_ID = g.Key, GROUP_NAME = g.Key, TOTAL_COUNT = g.Count(), ITEMS = g.Select(r => Layouts.Row(store, def, r)).ToList() }).ToList());
+            .GroupBy(r => CompactGroup(def, by, r))
+            .Select(g => new ListHeaderGroup { GROUP_ID = g.Key, GROUP_NAME = g.Key, TOTAL_COUNT = g.Count(), ITEMS = g.Take(CompactShown).Select(r => Layouts.Row(store, def, r)).ToList() }).ToList());
 });
 app.MapGet("/Entities/{o}/Tags", (HttpContext ctx, string o) =>
 {
@@ -577,7 +588,12 @@ app.MapGet("/PushNotifications", (HttpContext ctx) =>
         var notes = store.Notifications.Where(n => n.User == me.Id && (after == null || n.Note.DATE_UPDATED_UTC > after)).Select(n => n.Note)
             .OrderByDescending(n => n.DATE_UPDATED_UTC).Take(int.TryParse(q["top"], out var top) ? top : 100).ToList();
         var related = notes.Select(n => (o: store.Obj(n.SUBJECT_TYPE), id: n.SUBJECT_ID ?? 0)).Distinct().Select(x => (x.o, r: x.o == null ? null : store.Find(x.o, x.id)))
-            .Where(x => x.r != null).Select(x => Layouts.Row(store, x.o, x.r)).ToList();
+            .Where(x => x.r != null).Select(x =>
+            {
+                var row = Layouts.Row(store, x.o, x.r); // with the record's fields, which reminders read (REMINDER_DATE_UTC, DUE_DATE, DETAILS)
+                row.ENTITY_FIELDS = x.o.Fields.Where(f => f.When == null && Store.Get(x.r, f.Id) != null).Select(f => Layouts.Field(store, f, Store.Get(x.r, f.Id))).ToList();
+                return row;
+            }).ToList();
         return Reply(ctx, new GetNotificationsResponse { NOTIFICATIONS = notes, RELATED = related });
     }
 });
@@ -792,7 +808,8 @@ app.MapGet("/messages/compose", (HttpContext ctx) =>
     var compose = new EmailCompose
     {
         EMAIL_COMPOSE_SESSION_ID = Guid.NewGuid().ToString("N"), FROM_EMAIL = me.Email, FROM_NAME = me.Name, FROM_EMAIL_OPTIONS = new List<string> { me.Email },
-        EMAIL_TEMPLATE_OPTIONS = store.EmailTemplates.GroupBy(t => "Templates").Select(g => new EmailTemplateGroup { GROUP_NAME = g.Key, ITEMS = g.Select(t => new EmailTemplate { TEMPLATE_ID = t.TEMPLATE_ID, NAME = t.NAME }).ToList() }).ToList(),
+        // The templates serve every kind of record that has an email address (their merge fields are looked up on the recipient).
+        EMAIL_TEMPLATE_OPTIONS = store.Objects.Values.Where(o => o.Field("EMAIL_ADDRESS") != null).Select(o => new EmailTemplateGroup { GROUP_NAME = "Templates", OBJECT_NAME = o.Label, ITEMS = store.EmailTemplates.Select(t => new EmailTemplate { TEMPLATE_ID = t.TEMPLATE_ID, NAME = t.NAME }).ToList() }).ToList(),
         EMAIL_SCHEDULE_OPTIONS = new List<KeyValue> { new KeyValue { KEY = "NOW", VALUE = "Send now" }, new KeyValue { KEY = "CUSTOM", VALUE = "Pick a time" } },
         ALLOW_SCHEDULE_EMAILS = true, EMAIL_LIMIT_PER_DAY = 200, MAX_RECIPIENTS_ALLOWED = 50, MAX_EMAIL_ATTACHMENT_FILENAME_LENGTH = 200, COLLECTIVE_ATTACHMENT_SIZE_LIMIT_MB = 25
     };

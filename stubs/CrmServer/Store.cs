@@ -202,7 +202,7 @@ namespace CrmServer
             if (!(Obj("TASK") is ObjectDef tasks)) return;
             foreach (var r in tasks.Records.Where(r => Get(r, "OWNER_USER_ID") is long u && u == me.Id && Get(r, "COMPLETED") as bool? != true))
                 if (Get(r, "REMINDER_DATE_UTC") is DateTime due && due <= DateTime.UtcNow && reminded.Add(((long)r["ID"], due)))
-                    Notify(me.Id, "TaskReminder", tasks.Name, (long)r["ID"], $"Reminder: {RecordName(tasks, r)}", due, DateTime.UtcNow);
+                    Notify(me.Id, "Reminder", tasks.Name, (long)r["ID"], $"Reminder: {RecordName(tasks, r)}", due, DateTime.UtcNow);
         }
 
         static string Str(JsonElement e, string name) => e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : null;
@@ -274,10 +274,20 @@ namespace CrmServer
                 case decimal n: return n.ToString(CultureInfo.InvariantCulture);
                 case bool b: return b ? "Yes" : "No";
                 case long id when f.Type == "user": return UserById(id)?.Name;
+                case long id when f.Type == "lookup" && Obj(f.Object) == null: return ReferenceName(f.Object, id);
                 case long id when f.Type == "lookup": var t = Obj(f.Object); var rec = t == null ? null : Find(t, id); return rec == null ? null : RecordName(t, rec);
                 case string s when f.Options != null: return f.Options.FirstOrDefault(x => x.Key == s).Value ?? s;
                 default: return Convert.ToString(v, CultureInfo.InvariantCulture);
             }
+        }
+
+        /// <summary>The name of a reference list item (e.g. a lead status) by its type and id (its first field): its label, else its first text.</summary>
+        string ReferenceName(string type, long id)
+        {
+            var list = Reference.Values.FirstOrDefault(r => r.Key == type).Value;
+            var item = list == null ? null : Newtonsoft.Json.Linq.JArray.Parse(list).OfType<Newtonsoft.Json.Linq.JObject>()
+                .FirstOrDefault(x => x.Properties().First().Value.Type == Newtonsoft.Json.Linq.JTokenType.Integer && (long)x.Properties().First().Value == id);
+            return (string)item?["LABEL"] ?? item?.Properties().Select(p => p.Value).FirstOrDefault(v => v.Type == Newtonsoft.Json.Linq.JTokenType.String)?.ToString();
         }
 
         public bool Matches(ObjectDef o, Dictionary<string, object> r, string query)

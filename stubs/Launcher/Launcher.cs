@@ -20,6 +20,7 @@ namespace NorvoNo.Start
 	{
 		static readonly TimeSpan SettleTime = TimeSpan.FromMilliseconds (300), Timeout = TimeSpan.FromSeconds (30);
 		readonly List<string> notes = new List<string> ();
+		readonly List<Android.App.Notification> posted = new List<Android.App.Notification> ();
 		readonly Screen screen = new Screen ();
 		Process server;
 		CrmApplication application;
@@ -31,7 +32,7 @@ namespace NorvoNo.Start
 		{
 			Port = port > 0 ? port : int.TryParse (Environment.GetEnvironmentVariable ("CRMSERVER_PORT"), out var p) ? p : 5080;
 			var data = deviceData ?? Environment.GetEnvironmentVariable ("NORVONO_DEVICE_DATA");
-			DeviceData = string.IsNullOrEmpty (data) ? Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "NorvoNo", "device") : data;
+			DeviceData = string.IsNullOrEmpty (data) ? Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "NorvoNo", "device") : Path.GetFullPath (data);
 		}
 
 		public int Port { get; }
@@ -46,8 +47,15 @@ namespace NorvoNo.Start
 			Environment.SetEnvironmentVariable ("APIEndpoint", "http://127.0.0.1:" + Port);
 			Environment.SetEnvironmentVariable ("APILoginMobileEndpoint", "http://127.0.0.1:" + Port + "/mobile");
 			Environment.SetEnvironmentVariable ("NORVONO_DEVICE_DATA", DeviceData);
+			// As on Android, the app's Personal folder is its files folder (.NET on Linux reads it from XDG_DOCUMENTS_DIR).
+			Environment.SetEnvironmentVariable ("XDG_DOCUMENTS_DIR", Directory.CreateDirectory (Path.Combine (DeviceData, "files")).FullName);
 			Android.Content.Res.Resources.ResourcesDirectory = string.Join (Path.PathSeparator, new[] { "006", "002" }.Select (p => Path.Combine (AppContext.BaseDirectory, "Resources", p)));
 			Toast.Shown += text => Note ("toast: " + text);
+			Android.App.NotificationManager.Posted += (id, n) => {
+				lock (posted) posted.Add (n);
+				Note ("notification: " + string.Join (" | ", new[] { n.Title, n.Text }.Where (t => !string.IsNullOrEmpty (t)).Concat (n.Actions.Select (a => "[" + a.title + "]"))));
+			};
+			AndroidX.Work.WorkManager.WorkFinished += (work, result, ex) => { if (ex != null) { Note ("work failed: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); } };
 			UiThread.UnhandledException += ex => { Note ("error: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); };
 			NetworkWatch.Start ();
 			UiThread.Start ();
@@ -82,11 +90,17 @@ namespace NorvoNo.Start
 				case "back":
 					UiThread.Invoke (Back);
 					break;
+				case "push": // a message from the push service (Firebase), e.g. push silent=1
+					said = Push (rest);
+					break;
+				case "notification": // a touch on a posted notification, or on one of its action buttons
+					said = UiThread.Invoke (() => TouchNotification (rest));
+					break;
 				case "quit":
 					Stop ();
 					return "stopped";
 				default:
-					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | quit";
+					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | push <key=value ...> | notification <text> | quit";
 					break;
 				}
 			} catch (Exception ex) {
@@ -129,13 +143,40 @@ namespace NorvoNo.Start
 				popup.Dismiss ();
 			else if (drawer != null)
 				drawer.IsPresented = false;
-			else if (actionMode != null)
+			else if (screen.CloseSearch ()) {
+			} else if (actionMode != null)
 				actionMode.InvokeCancelActionToolbar (); // the back key ends the contextual action bar
 			else
 				activity.OnBackPressed ();
 		}
 
 		void Note (string text) { lock (notes) notes.Add (text); }
+
+		/// <summary>The latest posted notification whose title, text or action title holds the words; a touch on the action, else on the notification.</summary>
+		string TouchNotification (string words)
+		{
+			bool Has (string s) => s?.IndexOf (words, StringComparison.OrdinalIgnoreCase) >= 0;
+			Android.App.Notification n;
+			lock (posted) n = posted.LastOrDefault (x => Has (x.Title) || Has (x.Text) || x.Actions.Any (a => Has (a.title)));
+			if (n == null)
+				return "no notification: " + words;
+			var action = n.Actions.FirstOrDefault (a => Has (a.title));
+			var intent = action.intent ?? n.ContentIntent;
+			if (intent == null)
+				return "touched the notification: nothing happens";
+			intent.Send ();
+			return null;
+		}
+
+		/// <summary>Hands a push message (key=value pairs) to the app's messaging service, off the UI thread as the push service does.</summary>
+		string Push (string pairs)
+		{
+			var data = pairs.Split (' ', StringSplitOptions.RemoveEmptyEntries).Select (p => p.Split ('=', 2)).ToDictionary (p => p[0], p => p.Length > 1 ? p[1] : "");
+			var service = new AlrivanFcmListenerService ();
+			service.OnCreate ();
+			service.OnMessageReceived (new Firebase.Messaging.RemoteMessage (data));
+			return "pushed: " + (data.Count == 0 ? "(no data)" : string.Join (", ", data.Select (d => d.Key + "=" + d.Value)));
+		}
 
 		/// <summary>Waits until the UI thread is idle with no web request in flight, then renders the screen.</summary>
 		string Settle ()

@@ -1,5 +1,5 @@
 // The start of the program, standing in for the Android OS: starts the app, prints the screen and passes each line
-// typed on stdin (screen, tap <id|text>, type <id> <text>, back, quit) on as a person at the phone would.
+// typed on stdin (screen, tap <id|text>, type <id> <text>, back, push <key=value ...>, notification <text>, quit) on as a person at the phone would.
 using System;
 
 namespace NorvoNo.Start
@@ -13,6 +13,7 @@ namespace NorvoNo.Start
 			var screen = Console.Out;
 			Console.SetOut (Console.Error); // what the app writes to the console goes to the log, as on a device
 			var launcher = new Launcher ();
+			Environment.CurrentDirectory = "/"; // an Android app's process runs in the root folder
 			try {
 				screen.WriteLine (launcher.Start () + "\n");
 				string line;

@@ -26,6 +26,8 @@ namespace NorvoNo.Start
 		readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> itemViews = new ConditionalWeakTable<ItemsView, Dictionary<object, View>> ();
 		readonly ConditionalWeakTable<ListView, Dictionary<object, Cell>> cells = new ConditionalWeakTable<ListView, Dictionary<object, Cell>> ();
 		readonly ConditionalWeakTable<Cell, object> appeared = new ConditionalWeakTable<Cell, object> ();
+		readonly ConditionalWeakTable<SearchContentPage, string[]> searches = new ConditionalWeakTable<SearchContentPage, string[]> ();
+		(SearchContentPage page, string[] query) searchInput;
 
 		public string Render ()
 		{
@@ -33,6 +35,7 @@ namespace NorvoNo.Start
 			targets.Clear ();
 			inputs.Clear ();
 			rows.Clear ();
+			searchInput = default;
 			var platform = Platform.Current;
 			if (platform?.TopPage == null)
 				return "(nothing on show)";
@@ -76,20 +79,57 @@ namespace NorvoNo.Start
 			if (target.text == null && target.id == null)
 				return "nothing to tap: " + what;
 			var tap = target.tap ?? FindTap (target.element);
+			if (tap == null) { // a caption that does nothing: the field of that name that does something
+				var live = Find (what, targets.Where (t => (t.tap ?? (t.element == null ? null : FindTap (t.element))) != null).ToList ());
+				tap = live.tap ?? (live.element == null ? null : FindTap (live.element));
+			}
 			if (tap == null)
 				return "tapped " + what + ": nothing happens";
 			tap ();
 			return null;
 		}
 
+		/// <summary>The search item in the bar, as the platform's search view: a tap opens it, then it takes text; back closes it.</summary>
+		void SearchItem (SearchContentPage page, ToolbarItem item)
+		{
+			if (searches.TryGetValue (page, out var query)) {
+				Line ("search #search " + Q (query[0]));
+				searchInput = (page, query);
+			} else
+				Target ("toolbar", "search", item.Text, null, () => { searches.Add (page, new[] { "" }); page.OnSearchBegan (); });
+		}
+
+		/// <summary>Closes the open search of the page on show; false when there is none.</summary>
+		public bool CloseSearch ()
+		{
+			if (!(Platform.Current?.CurrentPage is SearchContentPage page) || !searches.TryGetValue (page, out _))
+				return false;
+			searches.Remove (page);
+			page.OnSearchEnded ();
+			return true;
+		}
+
 		public string Type (string id, string value)
 		{
 			Render ();
+			if (id == "search" && searchInput.page != null) {
+				searchInput.query[0] = value;
+				searchInput.page.OnSearchBarTextChanged (value);
+				return null;
+			}
 			var input = inputs.FirstOrDefault (e => e.AutomationId == id)
 				?? inputs.FirstOrDefault (e => string.Equals (Placeholder (e), id, StringComparison.OrdinalIgnoreCase));
+			var spaced = input == null ? inputs.FirstOrDefault (e => Placeholder (e)?.Contains (' ') == true && (id + " " + value).StartsWith (Placeholder (e) + " ", StringComparison.OrdinalIgnoreCase)) : null;
+			if (spaced != null) { // a placeholder of several words
+				value = (id + " " + value).Substring (Placeholder (spaced).Length + 1);
+				input = spaced;
+			}
 			if (input == null)
 				return "no entry to type in: " + id;
-			((IElementController) input).SetValueFromRenderer (InputView.TextProperty, value);
+			if (input is TagsInputView tags) // as its renderer does once tags are typed
+				tags.Tags = value.Split (tags.TagSeparators ?? new[] { ',' }, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList ();
+			else
+				((IElementController) input).SetValueFromRenderer (InputView.TextProperty, value);
 			return null;
 		}
 
@@ -130,8 +170,11 @@ namespace NorvoNo.Start
 					foreach (var child in tabs.Children)
 						Target ("tab", child.AutomationId, child.Title + (child == tabs.CurrentPage ? " (selected)" : ""), null, () => tabs.CurrentPage = child, child.Title);
 				foreach (var item in p.ToolbarItems)
-					Target (item.Order == ToolbarItemOrder.Secondary ? "toolbar (more)" : "toolbar", item.AutomationId, item.Text ?? Source (item.IconImageSource), null,
-						item.IsEnabled ? () => ((IMenuItemController) item).Activate () : (Action) null);
+					if (p is SearchContentPage searchPage && AutomationProperties.GetName (item) == searchPage.AndroidSearchItemHack)
+						SearchItem (searchPage, item);
+					else
+						Target (item.Order == ToolbarItemOrder.Secondary ? "toolbar (more)" : "toolbar", item.AutomationId, item.Text ?? Source (item.IconImageSource), null,
+							item.IsEnabled ? () => ((IMenuItemController) item).Activate () : (Action) null);
 				if (p is SearchContentPage { ActionModeActive: true, ActionModeToolbar: ActionModeToolbar mode }) { // the contextual action bar
 					Line ("action mode " + Q (mode.Title));
 					foreach (var item in mode.ToolbarItems.ToList ())
@@ -169,17 +212,30 @@ namespace NorvoNo.Start
 				Line ((input is Entry ? "Entry" : input.GetType ().Name) + Id (id) + " " + Q (value) + (string.IsNullOrEmpty (Placeholder (input)) ? "" : " (" + Placeholder (input) + ")"));
 				inputs.Add (input);
 				return;
+			case TagsInputView tags:
+				Line ("Tags" + Id (id) + " " + Q (string.Join (", ", tags.Tags ?? Enumerable.Empty<string> ())) + (string.IsNullOrEmpty (tags.Placeholder) ? "" : " (" + tags.Placeholder + ")"));
+				inputs.Add (tags);
+				return;
 			case Button button:
 				Target ("Button", id, string.IsNullOrEmpty (button.Text) ? Source (button.ImageSource) : button.Text, e, button.IsEnabled ? () => ((IButtonController) button).SendClicked () : (Action) null);
 				return;
 			case ImageButton imageButton:
-				Target ("ImageButton", id, Source (imageButton.Source), e, imageButton.IsEnabled ? () => ((IButtonController) imageButton).SendClicked () : (Action) null);
+				Target ("ImageButton", id, Source (imageButton.Source) ?? (e.GetType () == typeof (ImageButton) ? null : e.GetType ().Name), e, imageButton.IsEnabled ? () => ((IButtonController) imageButton).SendClicked () : (Action) null);
+				return;
+			case FloatingActionButtonView fab: // its renderer runs the only item, or offers the items in a menu
+				var fabItems = fab.ToolbarItems ?? new ToolbarItem [0];
+				Target ("FloatingButton", id, Source (fab.IconImageSource), e, fabItems.Length == 1 ? () => fabItems[0].Command?.Execute (null) : fabItems.Length == 0 ? () => fab.Command?.Execute (null) : (Action) null);
+				if (fabItems.Length > 1)
+					foreach (var item in fabItems)
+						Target ("  item", item.AutomationId, item.Text, null, () => item.Command?.Execute (null));
 				return;
 			case Switch toggle:
 				Target ("Switch", id, toggle.IsToggled ? "on" : "off", e, toggle.IsEnabled ? () => toggle.IsToggled = !toggle.IsToggled : (Action) null);
 				return;
 			case CheckBox box:
-				Target ("CheckBox", id, box.IsChecked ? "checked" : "unchecked", e, box.IsEnabled ? () => box.IsChecked = !box.IsChecked : (Action) null);
+				var caption = (box.Parent as Layout<View>)?.Children.SkipWhile (c => c != box).Skip (1).FirstOrDefault () as Label; // the text beside it
+				Target ("CheckBox", id, box.IsChecked ? "checked" : "unchecked", e, box.IsEnabled ? () => box.IsChecked = !box.IsChecked : (Action) null,
+					caption == null ? null : (box.IsChecked ? "checked " : "unchecked ") + LabelText (caption));
 				return;
 			case Picker picker:
 				Target ("Picker", id, picker.SelectedItem != null ? picker.ItemDisplayBinding == null ? picker.SelectedItem.ToString () : picker.Items.ElementAtOrDefault (picker.SelectedIndex) : picker.Title, e, null);
@@ -197,6 +253,15 @@ namespace NorvoNo.Start
 			case WebView web:
 				Line ("WebView" + Id (id) + " " + Q ((web.Source as UrlWebViewSource)?.Url ?? "(html)"));
 				return;
+			case ThemedRadioButton radio:
+				Target ("Radio", id, radio.IsChecked ? "checked" : "unchecked", e, null);
+				return;
+			case TabBarView bar:
+				for (int i = 0; i < bar.Tabs.Count; i++) {
+					int at = i;
+					Target ("tab", id, bar.Tabs[i] + (i == bar.Selection ? " (selected)" : ""), null, () => { bar.Selection = at; bar.SelectionCommand?.Execute (at); }, bar.Tabs[i]);
+				}
+				return;
 			case AlrivanListView modelList:
 				ShowModelList (modelList);
 				return;
@@ -207,8 +272,9 @@ namespace NorvoNo.Start
 				ShowItems (items);
 				return;
 			}
-			if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer> ().Any () && (!string.IsNullOrEmpty (id) || inRow || e is Image))
-				Target ("Tap", id, e is Image image ? Source (image.Source) : inRow ? VisibleText (e) : null, e, null);
+			var icon = e as Image ?? (e as ContentView)?.Content as Image; // an icon, or an icon in a tappable frame
+			if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer> ().Any () && (!string.IsNullOrEmpty (id) || inRow || icon != null))
+				Target ("Tap", id, icon != null ? Source (icon.Source) : inRow ? VisibleText (e) : null, e, null);
 			foreach (var child in ((IElementController) e).LogicalChildren.ToList ())
 				Walk (child, inRow);
 		}
@@ -273,7 +339,8 @@ namespace NorvoNo.Start
 			for (int i = 0; i < count && i < MaxRows; i++, position++) {
 				var item = model.GetItem (i);
 				if (item is NorvoNo.BL.ListHeaderGroup header) {
-					Line ("  group: " + Q (header.GROUP_NAME));
+					if (header.GROUP_NAME != null) // an unnamed one is a divider within the group
+						Line ("  group: " + Q (header.GROUP_NAME));
 					continue;
 				}
 				if (item == null || !made.TryGetValue (item, out var cell)) {
@@ -380,7 +447,7 @@ namespace NorvoNo.Start
 		static string Glyphs (string s) => s == null ? null : string.Concat (s.Select (c => c >= '\ue000' && c <= '\uf8ff' ? "\\u" + ((int) c).ToString ("X4") : c.ToString ()));
 		static string Id (string id) => string.IsNullOrEmpty (id) ? "" : " #" + id;
 		static string Q (string s) => "\"" + (s ?? "").Replace ("\n", " / ") + "\"";
-		static string Placeholder (Element e) => (e as Entry)?.Placeholder ?? (e as Editor)?.Placeholder ?? (e as SearchBar)?.Placeholder;
+		static string Placeholder (Element e) => (e as Entry)?.Placeholder ?? (e as Editor)?.Placeholder ?? (e as SearchBar)?.Placeholder ?? (e as TagsInputView)?.Placeholder;
 
 		static string LabelText (Label label) =>
 			label.FormattedText != null ? string.Concat (label.FormattedText.Spans.Select (span => span.Text)) : label.Text;

@@ -210,13 +210,13 @@ namespace NorvoNo.Screens
 				var objectTypeIsDefined = ObjectType != ObjectType.NotAvailable;
 
 				// Removes the plus-button create option when the user may not create this type.
-				// Records of type ObjectDefinitionRecord are checked by ObjectName, all others by
+				// Records of type Entity (UDF records) are checked by ObjectName, all others by
 				// ObjectType. When ObjectType is None, DefaultFeatures is returned unchanged.
 				if (objectTypeIsDefined
 					&& DefaultFeatures.HasFlag(ListScreenFeature.NewViaPlusButton)
-					&& (ObjectType == ObjectType.ObjectDefinitionRecord &&
+					&& (ObjectType == ObjectType.Entity &&
 					    !PermissionsManager.CanCreate(ObjectName)
-					    || ObjectType != ObjectType.ObjectDefinitionRecord && !PermissionsManager.CanCreate(ObjectType)
+					    || ObjectType != ObjectType.Entity && !PermissionsManager.CanCreate(ObjectType)
 					   ))
 				{
 					return DefaultFeatures.Remove(ListScreenFeature.NewViaPlusButton);

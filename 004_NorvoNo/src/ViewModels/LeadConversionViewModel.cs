@@ -35,6 +35,14 @@ namespace NorvoNo.ViewModels
 		[JsonProperty]
 		private int objectHashCode = 0;
 
+		public LeadConversionViewModel()
+		{
+			userViewModel = AlrivanServices.UserSettings;
+			settings = AlrivanServices.Settings;
+			customResources = AlrivanServices.CustomResources;
+			Object = new BL.LeadConversion();
+		}
+
 		#region Properties
 
 		public BL.LeadConversion Object

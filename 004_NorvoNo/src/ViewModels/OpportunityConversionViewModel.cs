@@ -18,6 +18,11 @@ namespace NorvoNo.ViewModels
 		const string WonOpportunityState = "WON";
 		const string Key_CopyItemsToProject = "ConvertOpportunity_CopyItemsToProject";
 
+		public OpportunityConversionViewModel()
+		{
+			Object = new OpportunityConversion();
+		}
+
 		public OpportunityConversion Object
 		{
 			get { return (OpportunityConversion) ((IViewModelWithEntity) this).Object; }

@@ -53,6 +53,8 @@ namespace AndroidX.Core.App
 			{
 				if (string.IsNullOrEmpty (notification.Text) && Style is BigTextStyle big)
 					notification.Text = big.Text;
+				notification.Actions.Clear ();
+				notification.Actions.AddRange (Actions);
 				return notification;
 			}
 		}

@@ -8,7 +8,7 @@ namespace Xamarin.Essentials
 {
 	public static class Platform
 	{
-		public const string AppActionIntentAction = "XE_APP_ACTION";
+		public const string AppActionIntentAction = "ACTION_XE_APP_ACTION"; // the action MainActivity's intent filter takes
 		public const string AppActionIdExtra = "xe_action_id";
 
 		public static Activity CurrentActivity { get; private set; }

@@ -1,5 +1,5 @@
 // Stand-in of Xamarin.Forms.Platform.Android (FormsAppCompatActivity): loads the Forms application, shows its main
-// page through the Platform and passes the activity's lifecycle and back button on to the application.
+// page through the Platform and passes the activity's lifecycle, back button and app links on to the application.
 using System;
 using System.ComponentModel;
 using Android.OS;
@@ -31,6 +31,20 @@ namespace Xamarin.Forms.Platform.Android
 			platform.SetPage (application.MainPage);
 			if (started && !paused)
 				application.SendStart ();
+			CheckForAppLink (Intent);
+		}
+
+		protected override void OnNewIntent (global::Android.Content.Intent intent)
+		{
+			base.OnNewIntent (intent);
+			CheckForAppLink (intent);
+		}
+
+		// A VIEW intent carrying a link reaches the Forms application as an app link request.
+		void CheckForAppLink (global::Android.Content.Intent intent)
+		{
+			if (intent?.Action == global::Android.Content.Intent.ActionView && !string.IsNullOrWhiteSpace (intent.DataString))
+				application?.SendOnAppLinkRequestReceived (new Uri (intent.DataString));
 		}
 
 		void OnApplicationPropertyChanged (object sender, PropertyChangedEventArgs e)

@@ -21,6 +21,7 @@ namespace Xamarin.Forms.Platform.Android
 
 		readonly List<Page> modals = new List<Page> ();
 		List<Page> shown = new List<Page> ();
+		readonly HashSet<NavigationPage> watched = new HashSet<NavigationPage> ();
 		bool refreshPosted;
 
 		public Platform (Context context)
@@ -90,6 +91,8 @@ namespace Xamarin.Forms.Platform.Android
 			foreach (var page in now)
 				if (!before.Contains (page)) {
 					page.PropertyChanged += OnPagePropertyChanged;
+					if (page is NavigationPage navigation && watched.Add (navigation))
+						((INavigationPageController) navigation).PopRequested += OnPopRequested;
 					// A page's Appearing may already have navigated away from the pages after it.
 					var current = new List<Page> ();
 					Collect (TopPage, current);
@@ -112,6 +115,18 @@ namespace Xamarin.Forms.Platform.Android
 				Collect (flyout.Detail, list);
 			} else if (page is IPageContainer<Page> container)
 				Collect (container.CurrentPage, list);
+		}
+
+		/// <summary>The renderer takes a popped page off the screen (Disappearing) before the navigation page removes it.</summary>
+		void OnPopRequested (object sender, Internals.NavigationRequestedEventArgs e)
+		{
+			var leaving = new List<Page> ();
+			Collect (e.Page, leaving);
+			foreach (var page in leaving.Where (shown.Contains).Reverse ().ToList ()) {
+				shown.Remove (page);
+				page.PropertyChanged -= OnPagePropertyChanged;
+				((IPageController) page).SendDisappearing ();
+			}
 		}
 
 		void OnPagePropertyChanged (object sender, PropertyChangedEventArgs e)

@@ -317,6 +317,8 @@ namespace Android.App
 		public PendingIntent ContentIntent { get; set; }
 		public NotificationFlags Flags { get; set; }
 		public Bundle Extras { get; } = new Bundle ();
+		/// <summary>The action buttons under the notification (icon, title, what a touch sends).</summary>
+		public List<(int icon, string title, PendingIntent intent)> Actions { get; } = new List<(int, string, PendingIntent)> ();
 	}
 
 	[Flags]

@@ -336,7 +336,8 @@ namespace Android.Content.PM
 		public ApplicationInfo ApplicationInfo = new ApplicationInfo ();
 	}
 
-	/// <summary>Only the app itself is installed on the stand-in device; its version comes from the entry assembly.</summary>
+	/// <summary>Only the app itself is installed on the stand-in device; its version comes from its manifest beside the
+	/// launcher (else from the entry assembly).</summary>
 	public class PackageManager : Java.Lang.Object
 	{
 		internal static readonly PackageManager Shared = new PackageManager ();
@@ -345,6 +346,11 @@ namespace Android.Content.PM
 		{
 			if (packageName != Android.App.Application.StandInPackageName)
 				throw new NameNotFoundException (packageName);
+			var manifest = global::System.IO.Path.Combine (AppContext.BaseDirectory, "AndroidManifest.xml"); // the app's versionCode/versionName, as Android reads them
+			XNamespace android = "http://schemas.android.com/apk/res/android";
+			var root = File.Exists (manifest) ? XDocument.Load (manifest).Root : null;
+			if (int.TryParse ((string) root?.Attribute (android + "versionCode"), out var code))
+				return new PackageInfo { PackageName = packageName, VersionName = (string) root.Attribute (android + "versionName"), VersionCode = code };
 			var v = (Assembly.GetEntryAssembly () ?? typeof (PackageManager).Assembly).GetName ().Version ?? new Version (1, 0);
 			return new PackageInfo { PackageName = packageName, VersionName = v.ToString (v.Build >= 0 ? 3 : 2), VersionCode = v.Major * 10000 + v.Minor * 100 + Math.Max (0, v.Build) };
 		}

@@ -100,7 +100,24 @@ namespace Android.Content
 		public virtual void StartActivity (Type type) => Raise (this, new Intent (this, type));
 		public virtual ComponentName StartService (Intent service) { Raise (this, service); return service?.Component; }
 		public virtual ComponentName StartForegroundService (Intent service) { Raise (this, service); return service?.Component; }
-		public virtual bool BindService (Intent service, IServiceConnection conn, Bind flags) { Raise (this, service); return false; }
+		/// <summary>Binding to one of the app's services: created once (OnCreate), OnBind, then the connection hears of it on the main looper.</summary>
+		public virtual bool BindService (Intent service, IServiceConnection conn, Bind flags)
+		{
+			Raise (this, service);
+			var type = service?.Component?.Type;
+			if (type == null || !typeof (Service).IsAssignableFrom (type))
+				return false;
+			Service running;
+			lock (BoundServices)
+				if (!BoundServices.TryGetValue (type, out running)) {
+					BoundServices[type] = running = (Service) Activator.CreateInstance (type);
+					running.OnCreate ();
+				}
+			var binder = running.OnBind (service);
+			new Handler (Looper.MainLooper).Post (() => conn.OnServiceConnected (service.Component, binder));
+			return true;
+		}
+		static readonly Dictionary<Type, Service> BoundServices = new Dictionary<Type, Service> ();
 		public virtual void UnbindService (IServiceConnection conn) { }
 		public virtual void SendBroadcast (Intent intent) => BroadcastReceiver.Dispatch (this, intent);
 		public virtual Intent RegisterReceiver (BroadcastReceiver receiver, IntentFilter filter) { BroadcastReceiver.Register (receiver, filter); return null; }
