@@ -55,6 +55,10 @@ namespace NorvoNo.Start
 				lock (posted) posted.Add (n);
 				Note ("notification: " + string.Join (" | ", new[] { n.Title, n.Text }.Where (t => !string.IsNullOrEmpty (t)).Concat (n.Actions.Select (a => "[" + a.title + "]"))));
 			};
+			Android.Content.Context.IntentStarted += (context, intent) => { // the OS hands a broadcast for one of the app's receivers to a new instance of it
+				if (intent?.Component?.Type is Type type && typeof (Android.Content.BroadcastReceiver).IsAssignableFrom (type) && !type.IsAbstract)
+					((Android.Content.BroadcastReceiver) Activator.CreateInstance (type)).OnReceive (context, intent);
+			};
 			AndroidX.Work.WorkManager.WorkFinished += (work, result, ex) => { if (ex != null) { Note ("work failed: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); } };
 			UiThread.UnhandledException += ex => { Note ("error: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); };
 			NetworkWatch.Start ();
