@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 
@@ -55,6 +56,15 @@ namespace NorvoNo.Tests
 			if (deviceData != null)
 				info.Environment["NORVONO_DEVICE_DATA"] = deviceData;
 			return info;
+		}
+
+		/// <summary>Signs alice in on a CRM replacement of its own, then types the commands; returns each command's screen.</summary>
+		public static string[] SignedIn(params string[] commands)
+		{
+			var signIn = new[] { "tap Login", "type AutomationId_Signin_Email alice@example.com", "type AutomationId_Signin_Password alice-pass",
+				"tap AutomationId_Signin_LoginButton", "tap NotNow" };
+			var screens = Launch(FreePort(), NewFolder(), signIn.Concat(commands).Append("quit").ToArray()).Split("\n> ");
+			return screens.Skip(signIn.Length + 1).ToArray();
 		}
 
 		/// <summary>Starts the launcher, types the commands and returns what it showed.</summary>
