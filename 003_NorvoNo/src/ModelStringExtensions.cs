@@ -37,6 +37,8 @@ namespace NorvoNo
             {
                 case "ACTIVITYSET":
                     return ObjectType.ActivitySet;
+                case "APPOINTMENT":
+                    return ObjectType.Appointment;
                 case "CONTACT":
                     return ObjectType.Contact;
                 case "ORGANISATION":

@@ -47,6 +47,7 @@ namespace NorvoNo
                 if (accountInfo?.SETTINGS?.PUSH_NOTIFICATION_SETTINGS != null)
                     ServiceContainer.Resolve<PushRegistrationService>().NotificationSettings = accountInfo.SETTINGS.PUSH_NOTIFICATION_SETTINGS;
                 MessagingCenter.Send(Tuple.Create(oldValue, accountInfo), "Messaging_AccountInfoChanged");
+                PermissionsChangedReceiver.OnReceive();
             }
 
         }

@@ -131,14 +131,14 @@ namespace NorvoNo
                     case ObjectType.Opportunity:
                         {
                             AlrivanServices.ToastProvider.ShowToast(result.Item2.SaveMessage);
-                            await Navigation.DismissAndNavigateDetails(this, new FullObjectType(ObjectType.Project), Glider.ORMAdvancedExtensions.GetMasterKey(result.Item2.ConversionResultEntity));
+                            await Navigation.DismissAndNavigateDetails(this, new FullObjectType(ObjectType.Project), result.Item2.ConversionResultEntity.ID);
                             break;
                         }
 
                     case ObjectType.Lead:
                         {
                             AlrivanServices.ToastProvider.ShowToast(result.Item2.SaveMessage);
-                            await Navigation.DismissAndNavigateDetails(this, new FullObjectType(ObjectType.Opportunity), Glider.ORMAdvancedExtensions.GetMasterKey(result.Item2.ConversionResultEntity));
+                            await Navigation.DismissAndNavigateDetails(this, new FullObjectType(ObjectType.Opportunity), result.Item2.ConversionResultEntity.ID);
                             break;
                         }
 

@@ -27,6 +27,8 @@ namespace NorvoNo
             this.dashboardItemTemplate = this.CreateDashboardNavigationItemTemplate();
             this.navigationItemTemplate = this.CreateNavigationItemTemplate();
             this.errorMessageItemTemplate = this.CreateOopsErrorMessageItemTemplate();
+            this.hackPanelItemTemplate = this.CreateHackPanelItemTemplate();
+            this.hackPanelItemTemplate = this.CreateHackPanelItemTemplate();
         }
 
         private DataTemplate CreateDashboardNavigationItemTemplate()

@@ -737,6 +737,9 @@ namespace NorvoNo
                     }),
                 })
                 ?? Enumerable.Empty<NavigationDrawerItemViewModel>());
+#if CoreCLR || DEBUG || DEMO
+            navgationMenuItemViewModels.Add(new NavigationDrawerHackPanelItemViewModel());
+#endif
 
             this.navigationMenuItemsListView.ItemsSource = navgationMenuItemViewModels;
 

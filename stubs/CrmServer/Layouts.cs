@@ -140,11 +140,18 @@ namespace CrmServer
             {
                 var fields = new List<EntityField> { new EntityField { FIELD_ID = "RECORD_NAME", FIELD_TYPE = "TEXT", STRING_VALUE = s.RecordName(o, r) } };
                 fields.AddRange(o.Fields.Where(f => f.Header || f.Id == "OWNER_USER_ID").Select(f => Field(s, f, Store.Get(r, f.Id))));
+                if (o.Name == "OPPORTUNITY" && o.Field("STATE") is FieldDef state) // the state, under the name the app's stage bar reads
+                {
+                    var sf = Field(s, state, Store.Get(r, state.Id));
+                    sf.FIELD_ID = "OPPORTUNITY_STATE";
+                    fields.Add(sf);
+                }
                 result.HEADER_INFO = new DetailHeaderInfo
                 {
                     CAN_EDIT = true, CAN_DELETE = true, FIELDS = fields, CAN_FOLLOW = me != null,
                     FOLLOW_ID = me == null ? null : s.Follows.Where(f => f.User == me.Id && f.Type == o.Name && f.RecordId == (long)r["ID"]).Select(f => (long?)f.Id).FirstOrDefault(),
-                    ACTION_MENU_ITEMS = o.Actions.Select(a => new EntityActionMenuItem { ACTION_TYPE = a.Key, ACTION_LABEL = a.Value }).ToList()
+                    ACTION_MENU_ITEMS = o.Actions.Select(a => new EntityActionMenuItem { ACTION_TYPE = a.Key, ACTION_LABEL = a.Value }).ToList(),
+                    CUSTOM_BUTTONS = o.Buttons == null ? null : Newtonsoft.Json.JsonConvert.DeserializeObject<List<CustomButton>>(o.Buttons)
                 };
             }
             if (detail)

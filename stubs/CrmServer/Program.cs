@@ -163,7 +163,7 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
         USER_ID = me.Id, INSTANCE_ID = store.InstanceId, INSTANCE_NAME = store.InstanceName, PLAN = "Professional",
         NUM_USERS = store.Users.Count, NUM_ADMINS = store.Users.Count(u => u.Admin), IS_ADMIN = me.Admin, IS_OWNER = me.Admin,
         ACCOUNT_CREATED_UTC = created,
-        SETTINGS = new AccountSettings { TASK_FIRST_WEEK_OF_YEAR = 0, PUSH_NOTIFICATION_SETTINGS = store.PushSettings.TryGetValue(me.Id, out var push) ? push : null, AVAILABLE_APP_COUNT = 1, HAS_ENABLED_SMTP_SETTINGS = true },
+        SETTINGS = new AccountSettings { TASK_FIRST_WEEK_OF_YEAR = 0, PUSH_NOTIFICATION_SETTINGS = PushSettings(me.Id), AVAILABLE_APP_COUNT = 1 + store.Apps.Count, HAS_ENABLED_SMTP_SETTINGS = true },
         // Every user of this store has every right on its objects, on emails (the outbox) and on files.
         PERMISSIONS = new Permissions { USER_PERMISSIONS = new UserPermissions { USER_ID = (int)me.Id, OBJECT_PERMISSIONS = store.Objects.Values.Select(o => (o.Name, o.Label, o.Plural))
             .Concat(new[] { ("EMAIL", "Email", "Emails"), ("COMMENT", "Comment", "Comments"), ("FILEATTACHMENT", "File", "Files") })
@@ -171,16 +171,21 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
         USER = new User
         {
             USER_ID = me.Id, FIRST_NAME = me.First, LAST_NAME = me.Last, EMAIL_ADDRESS = me.Email, ADMINISTRATOR = me.Admin, ACCOUNT_OWNER = me.Admin,
-            ACTIVE = true, TIMEZONE_ID = "UTC", USER_CURRENCY = "USD", DATE_CREATED_UTC = created, DATE_UPDATED_UTC = created
-        }
+            ACTIVE = true, TIMEZONE_ID = "UTC", USER_CURRENCY = "USD", DATE_CREATED_UTC = created, DATE_UPDATED_UTC = created,
+            EMAIL_DROPBOX_IDENTIFIER = me.Id.ToString() // the user's BCC mailbox is named after the user id
+        },
+        REFERRAL = store.ReferralDiscount is decimal discount ? new Referral { CODE = $"{store.InstanceId}-{me.Id}", DISCOUNT_AMOUNT = discount, URL = $"{ctx.Request.Scheme}://{ctx.Request.Host}/referral/{store.InstanceId}-{me.Id}" } : null
     });
 });
 app.MapPost("/accounts/securitylog", () => Results.Ok());
 app.MapPost("/Analytics/UserAnalytics", () => Results.Ok());
 List<NavigationMenuItem> Menu() => store.Objects.Values.Where(o => o.Menu).Select(o => new NavigationMenuItem { OBJECT_NAME = o.Name, LABEL = o.Plural, CAN_ADD_FROM_MENU_ITEM = true }).ToList();
-app.MapGet("/menu/navigation", (HttpContext ctx) => Page(ctx, Menu()));
+// In a custom app (X-Custom-App-Id) the menu holds that app's objects only.
+List<NavigationMenuItem> AppMenu(HttpContext ctx) => store.Apps.FirstOrDefault(a => a.App.CUSTOM_APP_ID.ToString() == ctx.Request.Headers["X-Custom-App-Id"].ToString()).Objects is List<string> objects
+    ? Menu().Where(m => objects.Contains(m.OBJECT_NAME, StringComparer.OrdinalIgnoreCase)).ToList() : Menu();
+app.MapGet("/menu/navigation", (HttpContext ctx) => Page(ctx, AppMenu(ctx).Append(new NavigationMenuItem { OBJECT_NAME = "APPOINTMENT", LABEL = "Calendar" }).ToList())); // the calendar opens from its menu entry
 app.MapGet("/menu/search", (HttpContext ctx) => Reply(ctx, Menu()));
-app.MapGet("/menu/appmetadata", (HttpContext ctx) => Reply(ctx, new List<AppMetadata>()));
+app.MapGet("/menu/appmetadata", (HttpContext ctx) => Reply(ctx, new[] { new AppMetadata { LABEL = "CRM", ICON = "crm" } }.Concat(store.Apps.Select(a => a.App)).ToList())); // the standard app, then the custom ones
 app.MapGet("/dashboards/homeviews", (HttpContext ctx) => Reply(ctx, new List<FilterViewGroup>
 {
     new FilterViewGroup { GROUP_NAME = "Dashboards", ITEMS = new List<FilterView> { new FilterView { VIEW_ID = "overview", NAME = "Overview", IS_DEFAULT = true } } }
@@ -558,6 +563,47 @@ app.MapPost("/Opportunities/{id:long}/Convert", async (HttpContext ctx, long id)
     }
 });
 List<OpportunityStateReason> OpportunityReasons() => store.Reference.TryGetValue("OpportunityStateReasons", out var r) ? JsonConvert.DeserializeObject<List<OpportunityStateReason>>(r.Value) : new List<OpportunityStateReason>();
+// An activity set applied to a record: a task per task activity, due on the date the user chose (else the start
+// plus its days), for the user chosen (else the caller), linked to the record; replies with the record's activities.
+app.MapPost("/Entities/{o}/{id:long}/ActivitySet", async (HttpContext ctx, string o, long id) =>
+{
+    var a = await ReadBody<ActivitySetAssignment>(ctx);
+    var sets = store.Reference.TryGetValue("ActivitySets", out var r) ? JsonConvert.DeserializeObject<List<ActivitySet>>(r.Value) : new List<ActivitySet>();
+    var me = Me(ctx);
+    lock (store.Lock)
+    {
+        ObjectDef def = store.Obj(o), tasks = store.Obj("TASK");
+        var rec = def == null ? null : store.Find(def, id);
+        var set = sets.FirstOrDefault(x => x.ACTIVITYSET_ID == a?.ACTIVITY_SET_ID);
+        if (rec == null || set == null) return Results.NotFound();
+        var errors = new List<ValidationResult>();
+        foreach (var act in (set.ACTIVITIES ?? new List<ActivitySetActivity>()).Where(x => x.ACTIVITY_TYPE == "TASK"))
+        {
+            var who = a.ASSIGNMENTS?.FirstOrDefault(x => x.ACTIVITY_ID == act.ACTIVITY_ID);
+            var due = a.ACTIVITY_DATES?.FirstOrDefault(x => x.ACTIVITY_ID == act.ACTIVITY_ID)?.DATE ?? a.START_DATE.Date.AddDays(act.DUE_DAYS_AFTER_START ?? 0);
+            if (Create(tasks, me, new[] { Ef("TITLE", act.ACTIVITY_NAME), Ef("DUE_DATE", due), Ef("DETAILS", act.ACTIVITY_DETAILS), Ef("OWNER_USER_ID", (long?)who?.RESPONSIBLE_USER_ID ?? me.Id) }.Where(f => f.STRING_VALUE != null || f.DATE_VALUE != null || f.DECIMAL_VALUE != null), errors) is Dictionary<string, object> t)
+                store.Link(tasks, (long)t["ID"], def, id);
+        }
+        if (errors.Count > 0) return Invalid(errors);
+        ctx.Response.StatusCode = 201;
+        return Reply(ctx, Layouts.Detail(store, def, rec, false, false, activity: true, me: me).ACTIVITY_TAB_INFO ?? new ActivityTabInfo());
+    }
+});
+// The price book an opportunity's products are priced from
+app.MapPut("/Opportunities/Pricebook", async (HttpContext ctx) =>
+{
+    var pb = await ReadBody<EntityPricebook>(ctx);
+    lock (store.Lock)
+    {
+        var opps = store.Obj("OPPORTUNITY");
+        var opp = pb == null ? null : store.Find(opps, pb.PARENT_ID);
+        if (opp == null) return Results.NotFound();
+        if (pb.PRICEBOOK_ID is long pid && store.Find(store.Obj("PRICEBOOK"), pid) == null)
+            return Invalid(new List<ValidationResult> { new ValidationResult { FIELD_NAME = "PRICEBOOK_ID", MESSAGE = "Unknown price book." } });
+        store.Apply(opps, opp, new List<EditField> { Ef("PRICEBOOK_ID", pb.PRICEBOOK_ID) }, Me(ctx));
+        return Reply(ctx, new Opportunity { OPPORTUNITY_ID = pb.PARENT_ID, OPPORTUNITY_NAME = store.RecordName(opps, opp), PRICEBOOK_ID = pb.PRICEBOOK_ID });
+    }
+});
 app.MapPost("/Entities/OPPORTUNITY/OpportunityState", async (HttpContext ctx) =>
 {
     var st = await ReadBody<NorvoNo.OpportunityState>(ctx);
@@ -618,7 +664,11 @@ async Task<IResult> Register(HttpContext ctx, bool isNew)
         if (reg == null || !isNew && !(store.Registrations.TryGetValue(reg.REGISTRATION_ID, out var old) && old.User == me.Id)) return Results.NotFound();
         if (isNew) reg.REGISTRATION_ID = store.NextRegistrationId++;
         store.Registrations[reg.REGISTRATION_ID] = (me.Id, reg);
-        if (reg.PUSH_NOTIFICATION_SETTINGS != null) store.PushSettings[me.Id] = reg.PUSH_NOTIFICATION_SETTINGS;
+        if (reg.PUSH_NOTIFICATION_SETTINGS != null)
+        {
+            reg.PUSH_NOTIFICATION_SETTINGS.AUTO_FOLLOW_SETTINGS ??= PushSettings(me.Id).AUTO_FOLLOW_SETTINGS;
+            store.PushSettings[me.Id] = reg.PUSH_NOTIFICATION_SETTINGS;
+        }
         return Json(reg, isNew ? 201 : 200);
     }
 }
@@ -633,9 +683,22 @@ app.MapPut("/PushRegistration/Settings", async (HttpContext ctx) =>
 {
     var settings = await ReadBody<PushNotificationSettings>(ctx);
     lock (store.Lock)
+    {
+        settings.AUTO_FOLLOW_SETTINGS ??= PushSettings(Me(ctx).Id).AUTO_FOLLOW_SETTINGS; // a change of the notification flags keeps the auto follow ones
         store.PushSettings[Me(ctx).Id] = settings;
+    }
     return Json(settings);
 });
+// A user's notification and auto follow settings; until changed, every notification is on and nothing is followed automatically.
+PushNotificationSettings PushSettings(long user)
+{
+    lock (store.Lock)
+        return store.PushSettings.TryGetValue(user, out var push) ? push : store.PushSettings[user] = new PushNotificationSettings
+        {
+            ENABLED = true, AUTO_FOLLOW_SETTINGS = new AutoFollowSettings(),
+            ENABLED_FLAGS = new PushNotificationEnabledFlags { TASK_REMINDER = true, TASK_ASSIGNMENT = true, LEAD_ASSIGNMENT = true, PROJECT_ASSIGNMENT = true, OPPORTUNITY_ASSIGNMENT = true, RECORD_UPDATED = true, LINK_ADDED = true, ITEM_ADDED_TO_QUEUE = true }
+        };
+}
 
 // Calendar: events, tasks and milestones of the chosen users (default: the caller) in a UTC
 // range; task and milestone due dates are local days (utc_offset is in ticks).
@@ -777,10 +840,28 @@ app.MapPost("/Import/{what}", async (HttpContext ctx, string what) =>
     {
         if (items.Count > store.ImportBatch || items.Count > RecordsLeft()) return Results.Text("The record limit of your plan would be exceeded.", "text/plain", statusCode: 402);
         var errors = new List<ValidationResult>();
-        var made = items.OfType<JObject>().Select(c => Create(def, Me(ctx), def.Fields.Where(f => f.When == null && c[f.Id] is JValue v && v.Value != null)
-            .Select(f => f.Type == "date" || f.Type == "datetime" ? Ef(f.Id, DateTime.Parse(c[f.Id].ToString(), CultureInfo.InvariantCulture)) : f.Type == "bool" ? Ef(f.Id, (bool)c[f.Id]) : Ef(f.Id, c[f.Id].ToString())), errors)).ToList();
+        var made = items.OfType<JObject>().Select(c => Create(def, Me(ctx), FromJson(def, c), errors)).ToList();
         var key = def.Name + "_ID";
         return Json(new JObject { [what.ToUpperInvariant()] = new JArray(made.Where(r => r != null).Select(r => new JObject { [key] = (long)r["ID"], ["FIRST_NAME"] = Store.Get(r, "FIRST_NAME") as string, ["LAST_NAME"] = Store.Get(r, "LAST_NAME") as string })) }, 201);
+    }
+});
+IEnumerable<EditField> FromJson(ObjectDef def, JObject c) => def.Fields.Where(f => f.When == null && c[f.Id] is JValue v && v.Value != null)
+    .Select(f => f.Type == "date" || f.Type == "datetime" ? Ef(f.Id, DateTime.Parse(c[f.Id].ToString(), CultureInfo.InvariantCulture)) : f.Type == "bool" ? Ef(f.Id, (bool)c[f.Id]) : Ef(f.Id, c[f.Id].ToString()));
+// POST {resource} (API.CreateRecord, e.g. a contact or lead shared into the app): one record from the JSON fields of the same name; 201 and the record as JSON.
+app.MapPost("/{resource}", async (HttpContext ctx, string resource) =>
+{
+    var def = store.ByResource(resource);
+    if (def == null) return Results.NotFound();
+    var body = JObject.Parse(await new StreamReader(ctx.Request.Body).ReadToEndAsync());
+    lock (store.Lock)
+    {
+        var errors = new List<ValidationResult>();
+        var rec = Create(def, Me(ctx), FromJson(def, body), errors);
+        if (rec == null) return Invalid(errors);
+        var reply = new JObject { [def.Name + "_ID"] = (long)rec["ID"] };
+        foreach (var f in def.Fields.Where(f => f.When == null && Store.Get(rec, f.Id) != null && !(Store.Get(rec, f.Id) is System.Collections.IEnumerable && !(Store.Get(rec, f.Id) is string))))
+            reply[f.Id] = JToken.FromObject(Store.Get(rec, f.Id));
+        return Json(reply, 201);
     }
 });
 app.MapGet("/entities/systemauditlog", (HttpContext ctx) =>

@@ -40,6 +40,7 @@ namespace CrmServer
         public List<FieldDef> Fields;
         public List<string> List, Sort;
         public List<KeyValuePair<string, string>> Actions;
+        public string Buttons; // custom buttons, as the app's CustomButton list in JSON
         public List<ViewDef> Views;
         public List<Dictionary<string, object>> Records = new List<Dictionary<string, object>>();
         public long NextId;
@@ -70,6 +71,8 @@ namespace CrmServer
         public List<(long Id, long User, string Type, long RecordId)> Follows = new List<(long, long, string, long)>();
         public long NextFollowId = 1;
         public int RecordLimit = 5000, ImportBatch = 200;
+        public decimal? ReferralDiscount; // the instance's refer-a-friend offer, if any
+        public List<(AppMetadata App, List<string> Objects)> Apps = new List<(AppMetadata, List<string>)>(); // custom apps and the objects in their menus
         public List<(long User, Feedback Feedback)> Feedback = new List<(long, Feedback)>();
         public List<EmailTemplate> EmailTemplates = new List<EmailTemplate>();
         public Dictionary<string, (long User, EmailCompose Compose, List<EmailPreviewMessage> Messages)> EmailSessions = new Dictionary<string, (long, EmailCompose, List<EmailPreviewMessage>)>();
@@ -108,6 +111,7 @@ namespace CrmServer
                     List = e.GetProperty("list").EnumerateArray().Select(x => x.GetString()).ToList(),
                     Sort = e.GetProperty("sort").EnumerateArray().Select(x => x.GetString()).ToList(),
                     Actions = Pairs(e, "actions") ?? new List<KeyValuePair<string, string>>(),
+                    Buttons = e.TryGetProperty("buttons", out var buttons) ? buttons.GetRawText() : null,
                     Views = e.GetProperty("views").EnumerateArray().Select(v => new ViewDef
                     {
                         Id = Str(v, "id"), Name = Str(v, "name"), Field = Str(v, "field"), Value = Str(v, "value"),
@@ -143,6 +147,11 @@ namespace CrmServer
                     });
             if (root.GetProperty("instance").TryGetProperty("recordLimit", out var limit)) s.RecordLimit = limit.GetInt32();
             if (root.GetProperty("instance").TryGetProperty("importBatch", out var batch)) s.ImportBatch = batch.GetInt32();
+            if (root.GetProperty("instance").TryGetProperty("referralDiscount", out var discount)) s.ReferralDiscount = discount.GetDecimal();
+            if (root.TryGetProperty("apps", out var apps))
+                foreach (var a in apps.EnumerateArray())
+                    s.Apps.Add((new AppMetadata { ID = a.GetProperty("id").GetInt64().ToString(), CUSTOM_APP_ID = a.GetProperty("id").GetInt64(), LABEL = Str(a, "label"), HEX_COLOR = Str(a, "color"), ICON = Str(a, "icon") },
+                        a.GetProperty("objects").EnumerateArray().Select(x => x.GetString()).ToList()));
             if (root.TryGetProperty("emailTemplates", out var templates))
                 s.EmailTemplates = Newtonsoft.Json.JsonConvert.DeserializeObject<List<EmailTemplate>>(templates.GetRawText());
             if (s.Reference.TryGetValue("Milestones", out var ms))

@@ -97,6 +97,9 @@ namespace NorvoNo.Start
 				case "push": // a message from the push service (Firebase), e.g. push silent=1
 					said = Push (rest);
 					break;
+				case "widget": // the home screen shows the app's widget: the provider's update, then its list rows
+					said = Widget ();
+					break;
 				case "notification": // a touch on a posted notification, or on one of its action buttons
 					said = UiThread.Invoke (() => TouchNotification (rest));
 					break;
@@ -104,7 +107,7 @@ namespace NorvoNo.Start
 					Stop ();
 					return "stopped";
 				default:
-					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | push <key=value ...> | notification <text> | quit";
+					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | push <key=value ...> | notification <text> | widget | quit";
 					break;
 				}
 			} catch (Exception ex) {
@@ -155,6 +158,25 @@ namespace NorvoNo.Start
 		}
 
 		void Note (string text) { lock (notes) notes.Add (text); }
+
+		/// <summary>What a home screen does with the app's widget (id 1): enable and update it through the provider, then fill its
+		/// list from the widget service's factory, off the UI thread; returns the rows' texts.</summary>
+		string Widget ()
+		{
+			var context = Android.App.Application.Context;
+			var provider = new AlrivanWidgetProvider ();
+			UiThread.Invoke (() => {
+				provider.OnEnabled (context);
+				provider.OnUpdate (context, Android.Appwidget.AppWidgetManager.GetInstance (context), new[] { 1 });
+			});
+			var service = new AlrivanWidgetService ();
+			service.OnCreate ();
+			var factory = service.OnGetViewFactory (new Android.Content.Intent (context, typeof (AlrivanWidgetService)));
+			factory.OnCreate ();
+			factory.OnDataSetChanged ();
+			var rows = Enumerable.Range (0, factory.Count).Select (i => factory.GetViewAt (i)).Select (v => "  row " + (v == null ? "(none)" : string.Join (" | ", v.Texts.Values.Where (t => !string.IsNullOrEmpty (t)))));
+			return "widget:\n" + string.Join ("\n", rows);
+		}
 
 		/// <summary>The latest posted notification whose title, text or action title holds the words; a touch on the action, else on the notification.</summary>
 		string TouchNotification (string words)

@@ -262,6 +262,9 @@ namespace NorvoNo.Start
 					Target ("tab", id, bar.Tabs[i] + (i == bar.Selection ? " (selected)" : ""), null, () => { bar.Selection = at; bar.SelectionCommand?.Execute (at); }, bar.Tabs[i]);
 				}
 				return;
+			case CalendarHorizontalScrollView days: // its renderer shows the selected day's list (the days beside it slide in)
+				Walk (days.ListView, inRow);
+				return;
 			case AlrivanListView modelList:
 				ShowModelList (modelList);
 				return;
@@ -272,9 +275,12 @@ namespace NorvoNo.Start
 				ShowItems (items);
 				return;
 			}
+			if (e is MoreOptionsView more && Platform.GetRenderer (more) == null) // its renderer gives the "more" icon its touch (a popup menu)
+				new NorvoNo.Shared.Droid.MoreOptionsRenderer (Android.App.Application.Context).SetElement (more);
 			var icon = e as Image ?? (e as ContentView)?.Content as Image; // an icon, or an icon in a tappable frame
 			if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer> ().Any () && (!string.IsNullOrEmpty (id) || inRow || icon != null))
-				Target ("Tap", id, icon != null ? Source (icon.Source) : inRow ? VisibleText (e) : null, e, null);
+				Target ("Tap", id, icon != null ? Source (icon.Source) : inRow ? VisibleText (e) : null, e, null,
+					e is MoreOptionsView && icon != null ? Source (icon.Source) + " " + VisibleText (e.Parent) : null); // "more" of which item
 			foreach (var child in ((IElementController) e).LogicalChildren.ToList ())
 				Walk (child, inRow);
 		}
@@ -429,6 +435,8 @@ namespace NorvoNo.Start
 					return () => ((IButtonController) button).SendClicked ();
 				if (x is View view && view.GestureRecognizers.OfType<TapGestureRecognizer> ().FirstOrDefault (t => t.NumberOfTapsRequired <= 1) is TapGestureRecognizer tap)
 					return () => tap.SendTapped (view);
+				if (Xamarin.CommunityToolkit.Effects.TouchEffect.GetCommand (x) is System.Windows.Input.ICommand touched) // the touch effect's command
+					return () => touched.Execute (null);
 				if (rows.TryGetValue (x, out var row))
 					return row;
 			}
