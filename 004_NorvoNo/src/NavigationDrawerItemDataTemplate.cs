@@ -28,7 +28,6 @@ namespace NorvoNo
             this.navigationItemTemplate = this.CreateNavigationItemTemplate();
             this.errorMessageItemTemplate = this.CreateOopsErrorMessageItemTemplate();
             this.hackPanelItemTemplate = this.CreateHackPanelItemTemplate();
-            this.hackPanelItemTemplate = this.CreateHackPanelItemTemplate();
         }
 
         private DataTemplate CreateDashboardNavigationItemTemplate()
