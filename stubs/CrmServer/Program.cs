@@ -845,7 +845,8 @@ app.MapPost("/Import/{what}", async (HttpContext ctx, string what) =>
         return Json(new JObject { [what.ToUpperInvariant()] = new JArray(made.Where(r => r != null).Select(r => new JObject { [key] = (long)r["ID"], ["FIRST_NAME"] = Store.Get(r, "FIRST_NAME") as string, ["LAST_NAME"] = Store.Get(r, "LAST_NAME") as string })) }, 201);
     }
 });
-IEnumerable<EditField> FromJson(ObjectDef def, JObject c) => def.Fields.Where(f => f.When == null && c[f.Id] is JValue v && v.Value != null)
+// A user or lookup given as 0 is not set (a client's empty id), so the owner stays the caller.
+IEnumerable<EditField> FromJson(ObjectDef def, JObject c) => def.Fields.Where(f => f.When == null && c[f.Id] is JValue v && v.Value != null && !((f.Type == "user" || f.Type == "lookup") && v.ToString() == "0"))
     .Select(f => f.Type == "date" || f.Type == "datetime" ? Ef(f.Id, DateTime.Parse(c[f.Id].ToString(), CultureInfo.InvariantCulture)) : f.Type == "bool" ? Ef(f.Id, (bool)c[f.Id]) : Ef(f.Id, c[f.Id].ToString()));
 // POST {resource} (API.CreateRecord, e.g. a contact or lead shared into the app): one record from the JSON fields of the same name; 201 and the record as JSON.
 app.MapPost("/{resource}", async (HttpContext ctx, string resource) =>
@@ -946,7 +947,7 @@ app.MapPut("/messages/preview", async (HttpContext ctx) =>
     {
         if (!store.EmailSessions.TryGetValue(ctx.Request.Query["sessionId"].ToString(), out var session) || !int.TryParse(ctx.Request.Query["index"], out var i) || i < 0 || i >= session.Messages.Count) return Results.NotFound();
         session.Messages[i] = message;
-        return Results.Ok();
+        return Reply(ctx, message); // the client reads the reply as the type it sent
     }
 });
 app.MapPut("/messages/schedulesend", async (HttpContext ctx) =>
@@ -957,7 +958,7 @@ app.MapPut("/messages/schedulesend", async (HttpContext ctx) =>
         if (!store.EmailSessions.Remove(ctx.Request.Query["sessionId"].ToString(), out var session) || session.User != Me(ctx).Id) return Results.NotFound();
         var at = schedule?.SCHEDULE_DATE_UTC ?? DateTime.UtcNow;
         store.Outbox.AddRange(session.Messages.Select(m => (session.User, m, at)));
-        return Results.Ok();
+        return Reply(ctx, schedule ?? new EmailSchedule());
     }
 });
 

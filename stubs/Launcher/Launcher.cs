@@ -58,6 +58,8 @@ namespace NorvoNo.Start
 			Android.Content.Context.IntentStarted += (context, intent) => { // the OS hands a broadcast for one of the app's receivers to a new instance of it
 				if (intent?.Component?.Type is Type type && typeof (Android.Content.BroadcastReceiver).IsAssignableFrom (type) && !type.IsAbstract)
 					((Android.Content.BroadcastReceiver) Activator.CreateInstance (type)).OnReceive (context, intent);
+				else if (activity != null && intent?.Component?.Type is Type main && main.IsInstanceOfType (activity)) // the single-task main activity gets the intent in place
+					UiThread.InvokeAsync (() => { activity.PerformPause (); activity.PerformNewIntent (intent); activity.PerformResume (); });
 			};
 			AndroidX.Work.WorkManager.WorkFinished += (work, result, ex) => { if (ex != null) { Note ("work failed: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); } };
 			UiThread.UnhandledException += ex => { Note ("error: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); };
