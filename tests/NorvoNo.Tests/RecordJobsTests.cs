@@ -25,7 +25,7 @@ namespace NorvoNo.Tests
 				"type AutomationId_Edit_LAST_NAME Quinn", "tap AutomationId_NavigationBar_Done",
 				"tap Alrivan delete", "tap Alrivan delete", "tap menu", "tap Contacts", "tap Recycle bin");
 
-			Assert.Contains("Validation field required", screens[3]);
+			Assert.Contains("Last name is required", screens[3]);
 			Assert.Contains("DetailsPage \"Zoe Quinn\"", screens[6]);
 			Assert.Contains("[dialog] \"Alrivan delete\"", screens[7]);
 			Assert.DoesNotContain("Zoe Quinn", screens[10]);
