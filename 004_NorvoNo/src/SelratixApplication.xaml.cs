@@ -459,7 +459,7 @@ namespace NorvoNo
 					return true;
 				}
 			}
-			else if (uri.AbsoluteUri.Contains("logingoogleappsfailed", StringComparison.OrdinalIgnoreCase) || uri.AbsolutePath.Contains("loginoffice365failed", StringComparison.OrdinalIgnoreCase))
+			else if (uri.AbsoluteUri.Contains("logingoogleappsfailed", StringComparison.OrdinalIgnoreCase) || uri.AbsoluteUri.Contains("loginoffice365failed", StringComparison.OrdinalIgnoreCase))
 			{
 				// Same split rule as a successful sign-in, but reported as a failure.
 				string[] split = uri.AbsoluteUri.Split(new[] { '?' });

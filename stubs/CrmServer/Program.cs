@@ -127,8 +127,8 @@ foreach (var auth in new[] { "/mobile/auth", "/auth" })
         return Results.Text(JsonConvert.SerializeObject(result), "application/json");
     });
     // The link from the reset mail: is it still active, and the new password for it (which signs the user in).
-    app.MapPost(auth + "/resetpasswordconfirmactive", async (HttpContext ctx) => ResetConfirm(JObject.Parse(await new StreamReader(ctx.Request.Body).ReadToEndAsync()), false));
-    app.MapPost(auth + "/resetpasswordconfirm", async (HttpContext ctx) => ResetConfirm(JObject.Parse(await new StreamReader(ctx.Request.Body).ReadToEndAsync()), true));
+    app.MapPost(auth + "/resetpasswordconfirmactive", async (HttpContext ctx) => { return ResetConfirm(JObject.Parse(await new StreamReader(ctx.Request.Body).ReadToEndAsync()), false); });
+    app.MapPost(auth + "/resetpasswordconfirm", async (HttpContext ctx) => { return ResetConfirm(JObject.Parse(await new StreamReader(ctx.Request.Body).ReadToEndAsync()), true); });
 }
 
 IResult ResetConfirm(JObject body, bool set)

@@ -1,7 +1,9 @@
 using System;
 using System.Text;
 using NorvoNo.Glider;
+using System.Linq;
 using NorvoNo.Utility;
+using NorvoNo.Validation;
 using Xunit;
 
 namespace NorvoNo.Tests
@@ -36,6 +38,20 @@ namespace NorvoNo.Tests
 
 			FeatureManager.SetFeatureExpiration(38, Feature.BusinessCardScanner, BuildNumberCheck.LessThan, DateTime.UtcNow.AddDays(1));
 			Assert.False(FeatureManager.IsFeatureExpired(Feature.BusinessCardScanner));
+		}
+
+		[Fact]
+		public void FieldValidationChecksRequiredFormatAndLength()
+		{
+			ValidationErrorType[] Errors(string value, ValidationType type, bool required, int maxLength = 0) =>
+				Validator.Validate(value, type, "Field", required, maxLength).Select(e => e.ErrorType).ToArray();
+
+			Assert.Empty(Errors(" ", ValidationType.Email, false));
+			Assert.Equal(new[] { ValidationErrorType.FieldRequired }, Errors(" ", ValidationType.None, true));
+			Assert.Empty(Errors("clara@nordwind.example", ValidationType.Email, true));
+			Assert.Equal(new[] { ValidationErrorType.InvalidEmail, ValidationErrorType.FieldLengthExceeded }, Errors("clara at nordwind", ValidationType.Email, true, 5));
+			Assert.Empty(Errors("www.nordwind.example", ValidationType.Website, false));
+			Assert.Equal(new[] { ValidationErrorType.InvalidWebsite }, Errors("ftp://nordwind", ValidationType.Website, false));
 		}
 	}
 }
