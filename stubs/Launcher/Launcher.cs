@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
+using Android.Content;
 using Android.Runtime;
 using Android.Widget;
 using NorvoNo.App.Crm.Droid;
@@ -59,7 +60,7 @@ namespace NorvoNo.Start
 				if (intent?.Component?.Type is Type type && typeof (Android.Content.BroadcastReceiver).IsAssignableFrom (type) && !type.IsAbstract)
 					((Android.Content.BroadcastReceiver) Activator.CreateInstance (type)).OnReceive (context, intent);
 				else if (activity != null && intent?.Component?.Type is Type main && main.IsInstanceOfType (activity)) // the single-task main activity gets the intent in place
-					UiThread.InvokeAsync (() => { activity.PerformPause (); activity.PerformNewIntent (intent); activity.PerformResume (); });
+					UiThread.InvokeAsync (() => Deliver (intent));
 			};
 			AndroidX.Work.WorkManager.WorkFinished += (work, result, ex) => { if (ex != null) { Note ("work failed: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); } };
 			UiThread.UnhandledException += ex => { Note ("error: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); };
@@ -105,11 +106,24 @@ namespace NorvoNo.Start
 				case "notification": // a touch on a posted notification, or on one of its action buttons
 					said = UiThread.Invoke (() => TouchNotification (rest));
 					break;
+				case "open": // a link opened in another app (browser, mail) that the app's intent filters take: open <uri> [key=value ...]
+					var words = rest.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+					var link = new Intent (Intent.ActionView).SetData (Android.Net.Uri.Parse (words [0]));
+					foreach (var pair in words.Skip (1).Select (w => w.Split ('=', 2)).Where (p => p.Length == 2))
+						if (int.TryParse (pair [1], out var number))
+							link.PutExtra (pair [0], number);
+						else
+							link.PutExtra (pair [0], pair [1]);
+					Deliver (link);
+					break;
+				case "shortcut": // one of the app's shortcuts chosen on the launcher icon
+					Deliver (new Intent (Xamarin.Essentials.Platform.AppActionIntentAction).PutExtra (Xamarin.Essentials.Platform.AppActionIdExtra, rest));
+					break;
 				case "quit":
 					Stop ();
 					return "stopped";
 				default:
-					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | push <key=value ...> | notification <text> | widget | quit";
+					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | push <key=value ...> | notification <text> | widget | open <uri> [key=value ...] | shortcut <id> | quit";
 					break;
 				}
 			} catch (Exception ex) {
@@ -118,6 +132,9 @@ namespace NorvoNo.Start
 			var shown = Settle ();
 			return said == null ? shown : said + "\n" + shown;
 		}
+
+		/// <summary>Hands an intent to the single-task main activity in place, as Android does.</summary>
+		void Deliver (Intent intent) => UiThread.Invoke (() => { activity.PerformPause (); activity.PerformNewIntent (intent); activity.PerformResume (); });
 
 		/// <summary>Pauses, stops and destroys the activity, then ends the server if this launcher started it.</summary>
 		public void Stop ()
