@@ -84,6 +84,7 @@ namespace CrmServer
                 SUBSUBTITLE = o.List.Count > 2 ? Slot(1) : null,
                 SIDE_DETAIL = Slot(o.List.Count > 2 ? 2 : 1),
                 ICON = new IconValue { ICON_NAME = o.Name.ToLowerInvariant(), ACTIVITY_COMPLETED = Store.Get(r, "COMPLETED") as bool? },
+                ENTITY_FIELDS = o.Name == "TICKET" ? new List<EntityField> { Field(s, o.Field("TICKET_STATUS"), Store.Get(r, "TICKET_STATUS")) } : null, // the ticket row's status badge
                 GROUP_BY = group == null ? null : new FieldValue { STRING_VALUE = s.Display(group, Store.Get(r, group.Id)) ?? "" }
             };
         }

@@ -339,6 +339,116 @@ app.MapGet("/Entities/{o}/{id:long}/Activity/{renderId}/", (HttpContext ctx, str
     }
 });
 
+// Tickets: the detail with its first and latest comments (all of them by TicketComments), replies and
+// internal notes, macros (a status, an internal note and a reply draft), spam queue and follow-ups.
+Dictionary<string, object> Ticket(long id, bool byNumber = false) =>
+    store.Obj("TICKET").Records.FirstOrDefault(r => byNumber ? Store.Get(r, "TICKET_NUMBER") as string == id.ToString() : (long)r["ID"] == id);
+List<TicketCommentDetail> TicketComments(long id) => store.TicketComments.Where(c => c.Ticket == id).Select(c => c.Comment).OrderBy(c => c.DATE_CREATED_UTC).ToList();
+TicketDetail TicketDetail(Dictionary<string, object> r, UserAccount me)
+{
+    var def = store.Obj("TICKET");
+    long id = (long)r["ID"];
+    EntityRenderItem Item(string f) => new EntityRenderItem
+    {
+        RENDER_ITEM_ID = f, RENDER_ITEM_LABEL = def.Field(f).Label, RENDER_ITEM_TYPE = def.Field(f).Type == "lookup" ? "LINK" : "DROPDOWN",
+        FIELDS = new List<EntityField> { Layouts.Field(store, def.Field(f), Store.Get(r, f), me) }, RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition()
+    };
+    var header = Layouts.Detail(store, def, r, true, false, me: me).HEADER_INFO;
+    header.HIGHLIGHT_RENDER_ITEMS = new List<EntityRenderItem> { new EntityRenderItem { RENDER_ITEM_ID = "TICKET_NUMBER", FIELDS = new List<EntityField> { Layouts.Field(store, def.Field("TICKET_NUMBER"), Store.Get(r, "TICKET_NUMBER")) } } };
+    var comments = TicketComments(id);
+    var tags = def.Tags(r);
+    return new TicketDetail
+    {
+        RECORD_ID = id, HEADER_INFO = header, PRIORITY = Item("PRIORITY"), CONTACT = Item("CONTACT_ID"), TICKET_STATUS = Item("TICKET_STATUS"), TICKET_TYPE = Item("TICKET_TYPE"),
+        TAGS = new EntityRenderItem { RENDER_ITEM_ID = "TAGS", RENDER_ITEM_TYPE = "TAGS", FIELDS = new List<EntityField> { new EntityField { FIELD_ID = "TAGS", FIELD_TYPE = "TAGS", STRING_VALUES = tags.ToList() } } },
+        TICKET_COMMENT_TOTAL_COUNT = comments.Count, TICKET_COMMENTS = comments.Count <= 2 ? comments : new List<TicketCommentDetail> { comments[0], comments[^1] },
+        DATE_CREATED_UTC = Store.Get(r, "DATE_CREATED_UTC") as DateTime? ?? DateTime.UtcNow, TICKET_CSAT = store.Csat.TryGetValue(id, out var csat) ? csat : null
+    };
+}
+// A ticket's status as the client names it, set through the store so it lands in the ticket's history.
+void TicketStatus(Dictionary<string, object> r, string status, UserAccount me)
+{
+    if (!string.IsNullOrEmpty(status)) store.Apply(store.Obj("TICKET"), r, new List<EditField> { Ef("TICKET_STATUS", status) }, me);
+}
+app.MapGet("/Entities/Ticket/{id:long}/TicketDetail", (HttpContext ctx, long id) =>
+{
+    lock (store.Lock)
+        return Ticket(id, string.Equals(ctx.Request.Query["useTicketNumber"], "True", StringComparison.OrdinalIgnoreCase)) is Dictionary<string, object> r ? Reply(ctx, TicketDetail(r, Me(ctx))) : Results.NotFound();
+});
+app.MapGet("/Entities/Ticket/{id:long}/TicketComments", (HttpContext ctx, long id) => { lock (store.Lock) return Ticket(id) == null ? Results.NotFound() : Reply(ctx, TicketComments(id)); });
+app.MapPost("/Entities/Ticket/{id:long}/TicketComments", async (HttpContext ctx, long id) =>
+{
+    var c = await ReadBody<TicketComment>(ctx);
+    lock (store.Lock)
+    {
+        var r = Ticket(id);
+        if (r == null || c == null) return Results.NotFound();
+        var comment = store.TicketComment(Me(ctx), c.AUTHOR_CONTACT_ID, c.BODY_HTML, c.PUBLIC_COMMENT);
+        foreach (var f in c.FILE_ATTACHMENTS ?? new List<FileAttachment>())
+        {
+            f.FILE_ID = store.Files.Select(x => x.FILE_ID).DefaultIfEmpty(0).Max() + 1;
+            f.RECORD_TYPE = "TICKET"; f.RECORD_ID = id; f.OWNER_USER_ID = Me(ctx).Id; f.AUTHOR = Me(ctx).Name; f.DATE_CREATED_UTC = f.DATE_UPDATED_UTC = DateTime.UtcNow; f.URL ??= f.S3_URL?.PRESIGNED_URL;
+            store.Files.Add(f);
+            comment.FILE_ATTACHMENTS.Add(Layouts.Files(store, store.Obj("TICKET"), id).First(x => x.RECORD_ID == f.FILE_ID));
+        }
+        store.TicketComments.Add((id, comment));
+        TicketStatus(r, c.TICKET_STATUS, Me(ctx));
+        return Reply(ctx, TicketDetail(r, Me(ctx)));
+    }
+});
+app.MapPost("/Entities/Ticket/{id:long}/MoveToSpamQueue", (HttpContext ctx, long id) =>
+{
+    lock (store.Lock)
+    {
+        var r = Ticket(id);
+        if (r == null) return Results.NotFound();
+        store.Apply(store.Obj("TICKET"), r, new List<EditField> { Ef("QUEUE", "Spam") }, Me(ctx));
+        return Results.Ok();
+    }
+});
+app.MapPost("/Entities/Ticket/{id:long}/CreateFollowUp", (HttpContext ctx, long id) =>
+{
+    lock (store.Lock)
+    {
+        var r = Ticket(id);
+        if (r == null) return Results.NotFound();
+        var def = store.Obj("TICKET");
+        var rec = Create(def, Me(ctx), new[] { "SUBJECT", "PRIORITY", "TICKET_TYPE", "CONTACT_ID" }.Select(f => Ef(f, Store.Get(r, f))).Append(Ef("TICKET_STATUS", "Open")), new List<ValidationResult>());
+        store.Link(def, id, def, (long)rec["ID"], "Follow-up");
+        store.TicketComments.Add(((long)rec["ID"], store.TicketComment(Me(ctx), null, $"<p>Follow-up to ticket #{Store.Get(r, "TICKET_NUMBER")}.</p>", false)));
+        return Reply(ctx, TicketDetail(rec, Me(ctx)));
+    }
+});
+IResult Macros(HttpContext ctx, string query) =>
+    Page(ctx, store.Macros.Select(m => m.Macro).Where(m => string.IsNullOrEmpty(query) || m.NAME.Contains(query, StringComparison.OrdinalIgnoreCase) || m.CATEGORY_NAME?.Contains(query, StringComparison.OrdinalIgnoreCase) == true)
+        .OrderBy(m => m.SORT_ORDER).ToList());
+app.MapGet("/Entities/Ticket/SuggestedMacros", (HttpContext ctx) => Macros(ctx, null));
+app.MapGet("/Entities/Ticket/Macros/Search", (HttpContext ctx) => Macros(ctx, ctx.Request.Query["query"]));
+app.MapGet("/Entities/Ticket/MacroFields/{m:long}", (HttpContext ctx, long m) => store.Macros.FirstOrDefault(x => x.Macro.MACRO_ID == m).Fields is MacroFields f ? Reply(ctx, f) : Results.NotFound());
+app.MapPost("/Entities/Ticket/{id:long}/ApplyMacro/{m:long}", (HttpContext ctx, long id, long m) =>
+{
+    lock (store.Lock)
+    {
+        var r = Ticket(id);
+        var f = store.Macros.FirstOrDefault(x => x.Macro.MACRO_ID == m).Fields;
+        if (r == null || f == null) return Results.NotFound();
+        TicketStatus(r, f.STATUS, Me(ctx));
+        if (!string.IsNullOrEmpty(f.PRIVATE_COMMENT)) store.TicketComments.Add((id, store.TicketComment(Me(ctx), null, f.PRIVATE_COMMENT, false)));
+        return Reply(ctx, new ApplyMacroResult { TICKET_UPDATED = true, TICKET_DETAIL = TicketDetail(r, Me(ctx)), REPLY_MESSAGE_HTML = f.PUBLIC_COMMENT, IS_PUBLIC_REPLY = f.PUBLIC_COMMENT == null ? null : true });
+    }
+});
+app.MapPost("/Entities/TicketComments/{id:long}/ConvertToInternalNote", (long id) =>
+{
+    lock (store.Lock)
+    {
+        var c = store.TicketComments.FirstOrDefault(x => x.Comment.RECORD_ID == id).Comment;
+        if (c == null) return Results.NotFound();
+        c.PUBLIC_COMMENT = false;
+        return Results.StatusCode(202);
+    }
+});
+app.MapDelete("/Entities/TicketComments/{id:long}", (long id) => { lock (store.Lock) return store.TicketComments.RemoveAll(x => x.Comment.RECORD_ID == id) > 0 ? Results.StatusCode(202) : Results.NotFound(); });
+
 // Links between two records (link id 0 = a new link)
 app.MapGet("/Entities/{p}/{pid:long}/Link/{c}/{linkId:long}", (HttpContext ctx, string p, long pid, string c, long linkId) =>
 {
@@ -420,6 +530,7 @@ Dictionary<string, object> Create(ObjectDef def, UserAccount me, IEnumerable<Edi
     foreach (var f in def.Fields.Where(f => f.Default != null)) rec[f.Id] = f.Default;
     if (def.Field("OWNER_USER_ID") != null) rec["OWNER_USER_ID"] = (long)me.Id;
     rec["ID"] = def.NextId;
+    if (def.Name == "TICKET") { rec["TICKET_NUMBER"] = (1000 + def.NextId).ToString(); rec["DATE_CREATED_UTC"] = DateTime.UtcNow; } // tickets are numbered from 1001
     var e = store.Apply(def, rec, fields.Where(f => f != null).ToList(), me);
     errors.AddRange(e);
     if (e.Count > 0) return null;

@@ -81,6 +81,10 @@ namespace CrmServer
         public List<FileAttachment> Files = new List<FileAttachment>();
         public long NextLinkId = 1;
         public Dictionary<string, KeyValuePair<string, string>> Reference = new Dictionary<string, KeyValuePair<string, string>>(StringComparer.OrdinalIgnoreCase);
+        public List<(long Ticket, TicketCommentDetail Comment)> TicketComments = new List<(long, TicketCommentDetail)>(); // replies and internal notes, by ticket
+        public long NextTicketCommentId = 1;
+        public Dictionary<long, TicketCsat> Csat = new Dictionary<long, TicketCsat>(); // the requester's satisfaction rating, by ticket
+        public List<(SupportMacro Macro, MacroFields Fields)> Macros = new List<(SupportMacro, MacroFields)>();
 
         public static Store Load(string path)
         {
@@ -180,7 +184,44 @@ namespace CrmServer
                     var when = DateTime.Parse(Str(n, "date"), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
                     s.Notify(n.GetProperty("user").GetInt64(), Str(n, "type"), Str(n, "subject"), n.GetProperty("subjectId").GetInt64(), Str(n, "message"), when);
                 }
+            if (root.TryGetProperty("ticketComments", out var comments))
+                foreach (var c in comments.EnumerateArray())
+                {
+                    var comment = s.TicketComment(c.TryGetProperty("user", out var u) ? s.UserById(u.GetInt64()) : null, c.TryGetProperty("contact", out var ct) ? ct.GetInt64() : (long?)null, Str(c, "body"), Bool(c, "public"),
+                        DateTime.Parse(Str(c, "date"), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal));
+                    comment.RECORD_ID = c.GetProperty("id").GetInt64();
+                    s.TicketComments.Add((c.GetProperty("ticket").GetInt64(), comment));
+                }
+            s.NextTicketCommentId = s.TicketComments.Select(c => c.Comment.RECORD_ID).DefaultIfEmpty(0).Max() + 1;
+            if (root.TryGetProperty("ticketCsat", out var csat))
+                foreach (var c in csat.EnumerateArray())
+                {
+                    var ticket = s.Find(s.Obj("TICKET"), c.GetProperty("ticket").GetInt64());
+                    var contact = Get(ticket, "CONTACT_ID") as long? ?? 0;
+                    s.Csat[(long)ticket["ID"]] = new TicketCsat
+                    {
+                        COMMENT = Str(c, "comment"), REQUESTER_CONTACT_ID = contact, REQUESTER_CONTACT_NAME = s.Display(s.Obj("TICKET").Field("CONTACT_ID"), contact), BADGE_VALUE = Str(c, "rating"),
+                        BADGE_COLOR = Str(c, "rating") == "Good" ? "#4CAF50" : "#F44336", DATE_CREATED_UTC = DateTime.Parse(Str(c, "date"), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal)
+                    };
+                }
+            if (root.TryGetProperty("macros", out var macros))
+                foreach (var m in macros.EnumerateArray())
+                    s.Macros.Add((new SupportMacro { MACRO_ID = m.GetProperty("id").GetInt64(), NAME = Str(m, "name"), DESCRIPTION = Str(m, "description"), CATEGORY_NAME = Str(m, "category"), SORT_ORDER = m.GetProperty("order").GetInt32() },
+                        new MacroFields { STATUS = Str(m, "status"), PUBLIC_COMMENT = Str(m, "public"), PRIVATE_COMMENT = Str(m, "private") }));
             return s;
+        }
+
+        /// <summary>A ticket comment written by an agent (a user) or by the requester (a contact).</summary>
+        public TicketCommentDetail TicketComment(UserAccount agent, long? contact, string body, bool isPublic, DateTime? when = null)
+        {
+            var contacts = Obj("CONTACT");
+            var rec = contact is long id ? Find(contacts, id) : null;
+            return new TicketCommentDetail
+            {
+                RECORD_ID = NextTicketCommentId++, DATE_CREATED_UTC = when ?? DateTime.UtcNow, AUTHOR_CONTACT_ID = contact, AUTHOR_IS_AGENT = agent != null,
+                AUTHOR_CONTACT_NAME = agent?.Name ?? (rec == null ? null : RecordName(contacts, rec)), BODY_HTML = body, PUBLIC_COMMENT = isPublic,
+                CHANNEL_ICON_NAME = "email", CHANNEL_ICON_TITLE = "Email", FILE_ATTACHMENTS = new List<RelatedFileAttachment>()
+            };
         }
 
         public void Notify(long user, string type, string subjectType, long subjectId, string message, DateTime? when = null, DateTime? updated = null)

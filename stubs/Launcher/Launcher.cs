@@ -19,7 +19,7 @@ namespace NorvoNo.Start
 	/// <summary>Start() once per process, then Execute(command) -> the screen as text, then Stop().</summary>
 	public sealed class Launcher
 	{
-		static readonly TimeSpan SettleTime = TimeSpan.FromMilliseconds (300), Timeout = TimeSpan.FromSeconds (30);
+		static readonly TimeSpan SettleTime = TimeSpan.FromMilliseconds (300), Timeout = TimeSpan.FromSeconds (30), ScrollTime = TimeSpan.FromSeconds (1);
 		readonly List<string> notes = new List<string> ();
 		readonly List<Android.App.Notification> posted = new List<Android.App.Notification> ();
 		readonly Screen screen = new Screen ();
@@ -76,7 +76,7 @@ namespace NorvoNo.Start
 			return Settle ();
 		}
 
-		/// <summary>Runs one command (screen, tap, type, back, quit); returns what it said and the screen after it settled.</summary>
+		/// <summary>Runs one command (screen, tap, type, back, scroll, quit); returns what it said and the screen after it settled.</summary>
 		public string Execute (string command)
 		{
 			var line = (command ?? "").Trim ();
@@ -96,6 +96,10 @@ namespace NorvoNo.Start
 					break;
 				case "back":
 					UiThread.Invoke (Back);
+					break;
+				case "scroll": // a swipe on the list on show: a screenful down, or up with "scroll up"
+					said = UiThread.Invoke (() => screen.Scroll (rest == "up"));
+					Thread.Sleep (ScrollTime); // rows that came into view may wait for the list to rest before they load
 					break;
 				case "push": // a message from the push service (Firebase), e.g. push silent=1
 					said = Push (rest);
@@ -123,7 +127,7 @@ namespace NorvoNo.Start
 					Stop ();
 					return "stopped";
 				default:
-					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | push <key=value ...> | notification <text> | widget | open <uri> [key=value ...] | shortcut <id> | quit";
+					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | scroll [up] | push <key=value ...> | notification <text> | widget | open <uri> [key=value ...] | shortcut <id> | quit";
 					break;
 				}
 			} catch (Exception ex) {

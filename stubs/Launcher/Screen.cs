@@ -27,6 +27,8 @@ namespace NorvoNo.Start
 		readonly ConditionalWeakTable<ListView, Dictionary<object, Cell>> cells = new ConditionalWeakTable<ListView, Dictionary<object, Cell>> ();
 		readonly ConditionalWeakTable<Cell, object> appeared = new ConditionalWeakTable<Cell, object> ();
 		readonly ConditionalWeakTable<SearchContentPage, string[]> searches = new ConditionalWeakTable<SearchContentPage, string[]> ();
+		readonly ConditionalWeakTable<ListView, int[]> tops = new ConditionalWeakTable<ListView, int[]> (); // the first row on show, once scrolled
+		readonly List<(ListView list, int top, int total)> lists = new List<(ListView, int, int)> ();
 		(SearchContentPage page, string[] query) searchInput;
 
 		public string Render ()
@@ -35,6 +37,7 @@ namespace NorvoNo.Start
 			targets.Clear ();
 			inputs.Clear ();
 			rows.Clear ();
+			lists.Clear ();
 			searchInput = default;
 			var platform = Platform.Current;
 			if (platform?.TopPage == null)
@@ -45,6 +48,7 @@ namespace NorvoNo.Start
 			if (dialogs.Count + popups.Count > 0) {
 				targets.Clear (); // a dialog takes every touch
 				inputs.Clear ();
+				lists.Clear ();
 			}
 			foreach (var dialog in dialogs) {
 				Line ("[dialog] " + Q (dialog.Title));
@@ -128,7 +132,10 @@ namespace NorvoNo.Start
 				return "no entry to type in: " + id;
 			if (input is TagsInputView tags) // as its renderer does once tags are typed
 				tags.Tags = value.Split (tags.TagSeparators ?? new[] { ',' }, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList ();
-			else
+			else if (input is NorvoNo.FroalaHtmlEditorView rich) { // as its renderer does when the editor's text changes
+				rich.Html = "<p>" + System.Net.WebUtility.HtmlEncode (value) + "</p>";
+				rich.InvokeHtmlChanged (rich.Html);
+			} else
 				((IElementController) input).SetValueFromRenderer (InputView.TextProperty, value);
 			return null;
 		}
@@ -250,6 +257,13 @@ namespace NorvoNo.Start
 				if (indicator.IsRunning)
 					Line ("(busy)");
 				return;
+			case NorvoNo.FroalaHtmlEditorView rich: // the rich text editor inside its web view takes typed text
+				Line ("RichText" + Id (id) + " " + Q (rich.Html ?? "") + (string.IsNullOrEmpty (rich.Placeholder) ? "" : " (" + rich.Placeholder + ")"));
+				inputs.Add (rich);
+				return;
+			case NorvoNo.FroalaView shown: // a web view that shows HTML, as its text
+				Line ("WebView" + Id (id) + " " + Q (System.Net.WebUtility.HtmlDecode (System.Text.RegularExpressions.Regex.Replace (shown.Html ?? "", "<[^>]*>", " ")).Trim ()));
+				return;
 			case WebView web:
 				Line ("WebView" + Id (id) + " " + Q ((web.Source as UrlWebViewSource)?.Url ?? "(html)"));
 				return;
@@ -291,22 +305,22 @@ namespace NorvoNo.Start
 			if (list.Header is View header)
 				Walk (header);
 			var items = ((ITemplatedItemsView<Cell>) list).TemplatedItems;
-			int shown = 0, total = 0;
+			int total = 0, top = Top (list, list.IsGroupingEnabled ? Enumerable.Range (0, items.Count).Sum (g => items.GetGroup (g).Count) : items.Count);
+			bool OnShow (int row) => row >= top && row < top + MaxRows;
 			if (list.IsGroupingEnabled)
 				for (int g = 0; g < items.Count; g++) {
 					var group = items.GetGroup (g);
-					if (group.HeaderContent != null && shown < MaxRows)
+					if (group.HeaderContent != null && OnShow (total))
 						Line ("  group: " + CellText (group.HeaderContent));
 					for (int i = 0; i < group.Count; i++, total++)
-						if (shown++ < MaxRows)
+						if (OnShow (total))
 							Row (list, group[i], g, i);
 				}
 			else
 				for (int i = 0; i < items.Count; i++, total++)
-					if (shown++ < MaxRows)
+					if (OnShow (total))
 						Row (list, items[i], 0, i);
-			if (total > MaxRows)
-				Line ("  (" + (total - MaxRows) + " more rows below)");
+			Below (top, total);
 			if (list.Footer is View footer)
 				Walk (footer);
 		}
@@ -328,21 +342,21 @@ namespace NorvoNo.Start
 		void ShowModelList (AlrivanListView list)
 		{
 			Line ("List" + Id (list.AutomationId) + (list.IsRefreshing ? " (refreshing)" : ""));
-			int position = 0;
-			if (list.IncludeWildcardOption != WildcardOption.NoWildcard) {
+			var model = list.ListViewModel;
+			int count = model?.GetItemCount () ?? 0, top = Top (list, count);
+			int position = top == 0 ? 0 : top + (list.IncludeWildcardOption != WildcardOption.NoWildcard ? 1 : 0) + (list.ShowAddNewCell ? 1 : 0); // those rows scroll away above
+			if (top == 0 && list.IncludeWildcardOption != WildcardOption.NoWildcard) {
 				ModelRow (new WildcardCell { BindingContext = list.IncludeWildcardOption }, () => list.SelectListItem (list.IncludeWildcardOption, -1));
 				position++;
 			}
-			if (list.ShowAddNewCell) {
+			if (top == 0 && list.ShowAddNewCell) {
 				var addNew = new AddNewCell { BindingContext = list };
 				addNew.BindAlrivanListView ();
 				ModelRow (addNew, list.SelectAddNew);
 				position++;
 			}
-			var model = list.ListViewModel;
-			int count = model?.GetItemCount () ?? 0;
 			var made = cells.GetOrCreateValue (list);
-			for (int i = 0; i < count && i < MaxRows; i++, position++) {
+			for (int i = top; i < count && i < top + MaxRows; i++, position++) {
 				var item = model.GetItem (i);
 				if (item is NorvoNo.BL.ListHeaderGroup header) {
 					if (header.GROUP_NAME != null) // an unnamed one is a divider within the group
@@ -360,8 +374,43 @@ namespace NorvoNo.Start
 				int at = position;
 				ModelRow (cell, cell.IsEnabled ? () => list.SelectListItem (item, at) : (Action) null);
 			}
-			if (count > MaxRows)
-				Line ("  (" + (count - MaxRows) + " more rows below)");
+			Below (top, count);
+		}
+
+		/// <summary>The first row on show of a list of total rows: where it was scrolled to, at most the last screenful; says the rows above.</summary>
+		int Top (ListView list, int total)
+		{
+			int top = tops.TryGetValue (list, out var at) ? Math.Max (0, Math.Min (at[0], total - MaxRows)) : 0;
+			lists.Add ((list, top, total));
+			if (top > 0)
+				Line ("  (" + top + " rows above)");
+			return top;
+		}
+
+		void Below (int top, int total)
+		{
+			if (total > top + MaxRows)
+				Line ("  (" + (total - top - MaxRows) + " more rows below)");
+		}
+
+		/// <summary>A finger swipes the first list on show that can move so: a screenful of rows down (or up); the rows that
+		/// come into view appear (as the renderer draws them) and the list tells of the scroll.</summary>
+		public string Scroll (bool up)
+		{
+			Render ();
+			foreach (var (list, top, total) in lists) {
+				int next = up ? Math.Max (0, top - MaxRows) : Math.Max (0, Math.Min (top + MaxRows, total - MaxRows));
+				if (next == top)
+					continue;
+				tops.AddOrUpdate (list, new[] { next });
+				if (list is AlrivanListView modelList)
+					modelList.InvokeScrolled (0, next);
+				else
+					list.SendScrolled (new ScrolledEventArgs (0, next));
+				Render ();
+				return null;
+			}
+			return "nothing to scroll";
 		}
 
 		void ModelRow (Cell cell, Action tap)
@@ -455,7 +504,7 @@ namespace NorvoNo.Start
 		static string Glyphs (string s) => s == null ? null : string.Concat (s.Select (c => c >= '\ue000' && c <= '\uf8ff' ? "\\u" + ((int) c).ToString ("X4") : c.ToString ()));
 		static string Id (string id) => string.IsNullOrEmpty (id) ? "" : " #" + id;
 		static string Q (string s) => "\"" + (s ?? "").Replace ("\n", " / ") + "\"";
-		static string Placeholder (Element e) => (e as Entry)?.Placeholder ?? (e as Editor)?.Placeholder ?? (e as SearchBar)?.Placeholder ?? (e as TagsInputView)?.Placeholder;
+		static string Placeholder (Element e) => (e as Entry)?.Placeholder ?? (e as Editor)?.Placeholder ?? (e as SearchBar)?.Placeholder ?? (e as TagsInputView)?.Placeholder ?? (e as NorvoNo.FroalaHtmlEditorView)?.Placeholder;
 
 		static string LabelText (Label label) =>
 			label.FormattedText != null ? string.Concat (label.FormattedText.Spans.Select (span => span.Text)) : label.Text;

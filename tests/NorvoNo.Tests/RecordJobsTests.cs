@@ -32,5 +32,15 @@ namespace NorvoNo.Tests
 			Assert.Contains("RecycleBinPage", screens[11]);
 			Assert.Contains("Quinn", screens[11]);
 		}
+
+		[Fact]
+		public void ScrollingTheContactListLoadsItsNextPage()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "scroll");
+
+			Assert.Contains("more rows below", screens[1]);
+			Assert.DoesNotContain("Sample Person 51", screens[1]);
+			Assert.Contains("Sample Person 51", screens[2]);
+		}
 	}
 }
