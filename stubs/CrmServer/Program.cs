@@ -530,10 +530,10 @@ Dictionary<string, object> Create(ObjectDef def, UserAccount me, IEnumerable<Edi
     foreach (var f in def.Fields.Where(f => f.Default != null)) rec[f.Id] = f.Default;
     if (def.Field("OWNER_USER_ID") != null) rec["OWNER_USER_ID"] = (long)me.Id;
     rec["ID"] = def.NextId;
-    if (def.Name == "TICKET") { rec["TICKET_NUMBER"] = (1000 + def.NextId).ToString(); rec["DATE_CREATED_UTC"] = DateTime.UtcNow; } // tickets are numbered from 1001
     var e = store.Apply(def, rec, fields.Where(f => f != null).ToList(), me);
     errors.AddRange(e);
     if (e.Count > 0) return null;
+    if (def.Name == "TICKET") { rec["TICKET_NUMBER"] = Store.Get(rec, "TICKET_NUMBER") ?? (1000 + def.NextId).ToString(); rec["DATE_CREATED_UTC"] = Store.Get(rec, "DATE_CREATED_UTC") ?? DateTime.UtcNow; } // tickets are numbered from 1001
     def.NextId++;
     def.Records.Add(rec);
     store.NotifyOwner(def, rec, me, true);

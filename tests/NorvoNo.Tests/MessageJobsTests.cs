@@ -17,5 +17,16 @@ namespace NorvoNo.Tests
 			Assert.Contains("toast: Send email page email queued message", screens[8]);
 			Assert.Contains("DetailsPage \"Clara Jensen\"", screens[8]);
 		}
+
+		[Fact]
+		public void ATicketReplyIsStoredWithTheStatusChosenOnSending()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap Cannot sign in to the portal", "tap Reply",
+				"type Detail reply editor placeholder The reset link works now, thanks!", "tap send", "tap Pending");
+
+			Assert.Contains("#1001", screens[1]);
+			Assert.Contains("#AutomationId_TicketDetail_CommentBody \"The reset link works now, thanks!\"", screens[6]);
+			Assert.Contains("Label \"Pending\"", screens[6]);
+		}
 	}
 }
