@@ -1,14 +1,11 @@
 using System;
 using System.Text;
-using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 
 namespace NorvoNo
 {
     public static class UtilityFunctions
     {
-        static readonly Regex EmailRegex = new Regex(@"^[^@\s]+@[^@\s]+\.[^@\s]+$", RegexOptions.Compiled);
-
         /// <summary>
         /// Base64 of the UTF-8 bytes of the text.
         /// </summary>
@@ -35,7 +32,7 @@ namespace NorvoNo
 
         public static bool IsValidEmailAddress(string value)
         {
-            return !string.IsNullOrWhiteSpace(value) && EmailRegex.IsMatch(value.Trim());
+            return !string.IsNullOrWhiteSpace(value) && value.Trim().IsEmail();
         }
 
         /// <summary>
