@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using Android.Content;
 using Android.Runtime;
@@ -227,15 +228,25 @@ namespace NorvoNo.Start
 			return "pushed: " + (data.Count == 0 ? "(no data)" : string.Join (", ", data.Select (d => d.Key + "=" + d.Value)));
 		}
 
-		/// <summary>Waits until the UI thread is idle with no web request in flight, then renders the screen.</summary>
+		/// <summary>Waits as a person at the phone waits: until no progress dialog or busy indicator is on screen, no web
+		/// request is in flight and the work the last command started (UI queue, thread pool work, the app's own delays
+		/// and throttles) has ended, all of it for SettleTime on end, up to the timeout; then renders the screen.</summary>
 		string Settle ()
 		{
 			var end = DateTime.UtcNow + Timeout;
+			DateTime? quietSince = null;
+			long changes = NetworkWatch.Changes;
 			while (DateTime.UtcNow < end) {
-				long changes = NetworkWatch.Changes;
-				if (NetworkWatch.InFlight == 0 && UiThread.WaitForIdle (SettleTime, end - DateTime.UtcNow) && NetworkWatch.Changes == changes)
+				bool quiet = UiThread.WaitForIdle (TimeSpan.Zero, end - DateTime.UtcNow) && NetworkWatch.InFlight == 0
+					&& PendingWork.None (Timeout) && !UiThread.Invoke (screen.Busy) && NetworkWatch.Changes == changes;
+				changes = NetworkWatch.Changes;
+				if (!quiet)
+					quietSince = null;
+				else if (quietSince == null)
+					quietSince = DateTime.UtcNow;
+				else if (DateTime.UtcNow - quietSince >= SettleTime)
 					break;
-				Thread.Sleep (50);
+				Thread.Sleep (20);
 			}
 			string text = UiThread.Invoke (screen.Render);
 			lock (notes) {
@@ -283,6 +294,54 @@ namespace NorvoNo.Start
 			} catch (Exception ex) when (ex is SocketException || ex is AggregateException) {
 				return false;
 			}
+		}
+	}
+
+	/// <summary>The work the process has still to do: thread pool work running or queued, and one-shot timers (Task.Delay,
+	/// delayed posts to the UI thread, throttles) due within a horizon. Repeating timers (a recording's clock) are not work.</summary>
+	static class PendingWork
+	{
+		static readonly Type queueType = typeof (Timer).Assembly.GetType ("System.Threading.TimerQueue"), timerType = typeof (Timer).Assembly.GetType ("System.Threading.TimerQueueTimer");
+		static readonly PropertyInfo instances = queueType.GetProperty ("Instances", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic), sharedLock = queueType.GetProperty ("SharedLock", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), tickCount = queueType.GetProperty ("TickCount64", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+		static readonly FieldInfo[] lists = { queueType.GetField ("_shortTimers", BindingFlags.Instance | BindingFlags.NonPublic), queueType.GetField ("_longTimers", BindingFlags.Instance | BindingFlags.NonPublic) };
+		static readonly FieldInfo next = timerType.GetField ("_next", BindingFlags.Instance | BindingFlags.NonPublic), start = timerType.GetField ("_startTicks", BindingFlags.Instance | BindingFlags.NonPublic),
+			due = timerType.GetField ("_dueTime", BindingFlags.Instance | BindingFlags.NonPublic), period = timerType.GetField ("_period", BindingFlags.Instance | BindingFlags.NonPublic),
+			callback = timerType.GetField ("_timerCallback", BindingFlags.Instance | BindingFlags.NonPublic);
+
+		public static bool None (TimeSpan horizon)
+		{
+			ThreadPool.GetMaxThreads (out int max, out _);
+			ThreadPool.GetAvailableThreads (out int available, out _);
+			return max - available == 0 && ThreadPool.PendingWorkItemCount == 0 && !TimerDue (horizon);
+		}
+
+		static bool TimerDue (TimeSpan horizon)
+		{
+			long now = (long) tickCount.GetValue (null), limit = now + (long) horizon.TotalMilliseconds;
+			foreach (var queue in (Array) instances.GetValue (null)) {
+				using (((Lock) sharedLock.GetValue (queue)).EnterScope ())
+					foreach (var list in lists)
+						for (var timer = list.GetValue (queue); timer != null; timer = next.GetValue (timer))
+							if ((uint) period.GetValue (timer) == uint.MaxValue && (uint) due.GetValue (timer) != uint.MaxValue
+								&& (long) start.GetValue (timer) + (uint) due.GetValue (timer) <= limit && IsWork ((Delegate) callback.GetValue (timer)))
+								return true;
+			}
+			return false;
+		}
+
+		/// <summary>Task.Delay, System.Timers.Timer and the program's own timers are work; the runtime's housekeeping
+		/// (connection pool cleaning, cancellation timeouts) is not.</summary>
+		static bool IsWork (Delegate callback)
+		{
+			var type = callback?.Method.DeclaringType;
+			if (type == null)
+				return false;
+			if (type.Assembly == typeof (object).Assembly)
+				return type.FullName.Contains ("DelayPromise");
+			if (type.Assembly == typeof (System.Timers.Timer).Assembly)
+				return type == typeof (System.Timers.Timer);
+			var name = type.Assembly.GetName ().Name;
+			return !name.StartsWith ("System.") && !name.StartsWith ("Microsoft.");
 		}
 	}
 

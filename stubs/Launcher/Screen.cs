@@ -30,10 +30,19 @@ namespace NorvoNo.Start
 		readonly ConditionalWeakTable<ListView, int[]> tops = new ConditionalWeakTable<ListView, int[]> (); // the first row on show, once scrolled
 		readonly List<(ListView list, int top, int total)> lists = new List<(ListView, int, int)> ();
 		(SearchContentPage page, string[] query) searchInput;
+		bool busy;
+
+		/// <summary>True while a progress dialog, a busy page, a running activity indicator or a refreshing list is on show.</summary>
+		public bool Busy ()
+		{
+			Render ();
+			return busy;
+		}
 
 		public string Render ()
 		{
 			text.Clear ();
+			busy = false;
 			targets.Clear ();
 			inputs.Clear ();
 			rows.Clear ();
@@ -60,6 +69,7 @@ namespace NorvoNo.Start
 				}
 				if (dialog.View != null)
 					Line ("  (a view of its own)");
+				busy |= HoldsProgressBar (dialog.View);
 				foreach (var button in dialog.ButtonTexts.OrderBy (b => b.Key)) {
 					int which = button.Key;
 					Target ("  button", null, button.Value, null, () => dialog.PerformClick (which));
@@ -169,7 +179,7 @@ namespace NorvoNo.Start
 			var inner = chain[chain.Count - 1];
 			Line ("== " + string.Join (" > ", chain.Select (p => p.GetType ().Name)) + (string.IsNullOrEmpty (inner.Title) ? "" : " " + Q (inner.Title)));
 			if (inner.IsBusy)
-				Line ("(busy)");
+				Busy ("(busy)");
 			foreach (var p in chain) {
 				if (p is FlyoutPage flyout)
 					Target ("bar", "menu", flyout.IsPresented ? "close menu" : "open menu", null, () => flyout.IsPresented = !flyout.IsPresented);
@@ -255,7 +265,7 @@ namespace NorvoNo.Start
 				return;
 			case ActivityIndicator indicator:
 				if (indicator.IsRunning)
-					Line ("(busy)");
+					Busy ("(busy)");
 				return;
 			case NorvoNo.FroalaHtmlEditorView rich: // the rich text editor inside its web view takes typed text
 				Line ("RichText" + Id (id) + " " + Q (rich.Html ?? "") + (string.IsNullOrEmpty (rich.Placeholder) ? "" : " (" + rich.Placeholder + ")"));
@@ -302,6 +312,7 @@ namespace NorvoNo.Start
 		void ShowList (ListView list)
 		{
 			Line ("List" + Id (list.AutomationId) + (list.IsRefreshing ? " (refreshing)" : ""));
+			busy |= list.IsRefreshing;
 			if (list.Header is View header)
 				Walk (header);
 			var items = ((ITemplatedItemsView<Cell>) list).TemplatedItems;
@@ -342,6 +353,7 @@ namespace NorvoNo.Start
 		void ShowModelList (AlrivanListView list)
 		{
 			Line ("List" + Id (list.AutomationId) + (list.IsRefreshing ? " (refreshing)" : ""));
+			busy |= list.IsRefreshing;
 			var model = list.ListViewModel;
 			int count = model?.GetItemCount () ?? 0, top = Top (list, count);
 			int position = top == 0 ? 0 : top + (list.IncludeWildcardOption != WildcardOption.NoWildcard ? 1 : 0) + (list.ShowAddNewCell ? 1 : 0); // those rows scroll away above
@@ -363,7 +375,10 @@ namespace NorvoNo.Start
 						Line ("  group: " + Q (header.GROUP_NAME));
 					continue;
 				}
-				if (item == null || !made.TryGetValue (item, out var cell)) {
+				if (item != null && made.TryGetValue (item, out var cell)) {
+					if (!ReferenceEquals (cell.BindingContext, item)) // an equal item of a reloaded list: the row shows its values
+						cell.BindingContext = item;
+				} else {
 					var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate (item, list) : list.ItemTemplate;
 					cell = template?.CreateContent () as Cell ?? new TextCell { Text = item?.ToString () };
 					cell.BindingContext = item;
@@ -443,7 +458,10 @@ namespace NorvoNo.Start
 				foreach (var item in grouped ? ((entry as IEnumerable)?.Cast<object> () ?? Enumerable.Empty<object> ()) : new[] { entry }) {
 					if (shown++ >= MaxRows)
 						break;
-					if (!made.TryGetValue (item, out var itemView)) {
+					if (made.TryGetValue (item, out var itemView)) {
+						if (!ReferenceEquals (itemView.BindingContext, item))
+							itemView.BindingContext = item;
+					} else {
 						var template = view.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate (item, view) : view.ItemTemplate;
 						itemView = template?.CreateContent () as View ?? new Label { Text = item?.ToString () };
 						itemView.BindingContext = item;
@@ -500,6 +518,9 @@ namespace NorvoNo.Start
 		}
 
 		void Line (string line) => text.Append (pad).Append (line).Append ('\n');
+		void Busy (string line) { busy = true; Line (line); }
+		static bool HoldsProgressBar (Android.Views.View view) =>
+			view != null && view.IsShown && (view is Android.Widget.ProgressBar || view is Android.Views.ViewGroup group && Enumerable.Range (0, group.ChildCount).Any (i => HoldsProgressBar (group.GetChildAt (i))));
 		/// <summary>Icon-font glyphs (private use characters) written as \uXXXX.</summary>
 		static string Glyphs (string s) => s == null ? null : string.Concat (s.Select (c => c >= '\ue000' && c <= '\uf8ff' ? "\\u" + ((int) c).ToString ("X4") : c.ToString ()));
 		static string Id (string id) => string.IsNullOrEmpty (id) ? "" : " #" + id;
