@@ -31,6 +31,12 @@ namespace CrmServer
 
         static readonly string[] NameParts = { "SALUTATION", "FIRST_NAME", "LAST_NAME" };
 
+        // Lookups the edit form shows with pickers of their own: an opportunity's pipeline, and its stage (from that pipeline's stages).
+        static readonly Dictionary<string, string> EditPickers = new Dictionary<string, string> { ["Pipeline"] = "PIPELINE", ["PipelineStage"] = "PIPELINE_STAGE_SET" };
+
+        // The field a list row carries for the app to read: a ticket's status badge, a price book's standard flag.
+        static readonly Dictionary<string, string> RowFields = new Dictionary<string, string> { ["TICKET"] = "TICKET_STATUS", ["PRICEBOOK"] = "IS_STANDARD" };
+
         public static EntityField Field(Store s, FieldDef f, object v, UserAccount me = null, bool isNew = false)
         {
             var ef = new EntityField
@@ -84,7 +90,7 @@ namespace CrmServer
                 SUBSUBTITLE = o.List.Count > 2 ? Slot(1) : null,
                 SIDE_DETAIL = Slot(o.List.Count > 2 ? 2 : 1),
                 ICON = new IconValue { ICON_NAME = o.Name.ToLowerInvariant(), ACTIVITY_COMPLETED = Store.Get(r, "COMPLETED") as bool? },
-                ENTITY_FIELDS = o.Name == "TICKET" ? new List<EntityField> { Field(s, o.Field("TICKET_STATUS"), Store.Get(r, "TICKET_STATUS")) } : null, // the ticket row's status badge
+                ENTITY_FIELDS = RowFields.TryGetValue(o.Name, out var rowField) ? new List<EntityField> { Field(s, o.Field(rowField), Store.Get(r, rowField)) } : null,
                 GROUP_BY = group == null ? null : new FieldValue { STRING_VALUE = s.Display(group, Store.Get(r, group.Id)) ?? "" }
             };
         }
@@ -119,8 +125,8 @@ namespace CrmServer
                         continue;
                     }
                     var v = Store.Get(r, f.Id);
-                    if (!edit && v == null || edit && f.When != null) continue;
-                    items.Add(Item(f, edit ? Types[f.Type].Edit : Types[f.Type].Detail, new List<EntityField> { Field(s, f, v, me, isNew) }));
+                    if (!edit && v == null || edit && (f.When != null || f.Hidden)) continue;
+                    items.Add(Item(f, edit ? EditPickers.GetValueOrDefault(f.Object ?? "", Types[f.Type].Edit) : Types[f.Type].Detail, new List<EntityField> { Field(s, f, v, me, isNew) }));
                 }
                 if (items.Count > 0)
                     sections.Add(new EntitySection { SECTION_ID = name.ToUpperInvariant().Replace(' ', '_'), SECTION_LABEL = name, RENDER_ITEMS = items, SECTION_DEFINITION = new EntitySectionDefinition { SECTION_VISIBLE = true } });
@@ -210,10 +216,15 @@ namespace CrmServer
             }
             var files = Files(s, o, id);
             sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "FILE", SECTION_LABEL = "Files", RECORD_TYPE = "FILE", CAN_ADD = true, TOTAL_COUNT = files.Count, FILE_ATTACHMENTS = files.Take(Shown).ToList() });
+            if (o.Name == "OPPORTUNITY" && s.Obj("OPPORTUNITYLINEITEM") != null) // its products; adding a product goes through the price book
+            {
+                var products = LineItems(s, id);
+                sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "OPPORTUNITYLINEITEM", SECTION_LABEL = "Products", RECORD_TYPE = "Product", CAN_ADD = true, TOTAL_COUNT = products.Count, OPPORTUNITY_LINE_ITEMS = products.Take(Shown).ToList() });
+            }
             var history = History(s, o, id);
             if (history.Count > 0)
                 sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "SYSTEMAUDITLOG", SECTION_LABEL = "History", RECORD_TYPE = "SystemAuditLog", TOTAL_COUNT = history.Count, AUDIT_LOGS = history.Take(Shown).ToList() });
-            foreach (var (u, f) in s.Objects.Values.SelectMany(u => u.Fields.Where(f => f.Type == "lookup" && f.Object == o.Name).Select(f => (u, f))))
+            foreach (var (u, f) in s.Objects.Values.Where(u => u.Menu).SelectMany(u => u.Fields.Where(f => f.Type == "lookup" && f.Object == o.Name).Select(f => (u, f)))) // records kept on others (line items) have their own sections
             {
                 var all = Lookups(s, o, id, u.Name + "." + f.Id);
                 sections.Add(new RelatedTabSection
@@ -243,6 +254,18 @@ namespace CrmServer
                 RECORD_ID = a.Id, CHANGED_RECORD_TYPE = a.Type, CHANGED_RECORD_ID = a.RecordId, DATE_CREATED_UTC = a.At, USER_NAME = s.UserById(a.User)?.Name, APPLICATION = "Mobile", OPERATION = a.Operation,
                 CHANGESET_VALUE = string.Join("; ", a.Changes.Select(c => $"{c.Field.Label}: {s.Display(c.Field, c.Old) ?? "-"} > {s.Display(c.Field, c.New) ?? "-"}"))
             }).ToList();
+
+        /// <summary>An opportunity's products: its line items, each priced from a price book entry.</summary>
+        public static List<RelatedOpportunityLineItem> LineItems(Store s, long id)
+        {
+            var items = s.Obj("OPPORTUNITYLINEITEM");
+            string Shown(Dictionary<string, object> r, string f) => s.Display(items.Field(f), Store.Get(r, f));
+            return items.Records.Where(r => Store.Get(r, "OPPORTUNITY_ID") is long o && o == id).Select(r => new RelatedOpportunityLineItem
+            {
+                RECORD_ID = (long)r["ID"], CAN_EDIT = true, CAN_DELETE = true, OPPORTUNITY_ID = id, PRODUCT_ID = Store.Get(r, "PRODUCT_ID") as long? ?? 0, PRODUCT_NAME = Shown(r, "PRODUCT_ID"),
+                SERVICE_DATE = Store.Get(r, "SERVICE_DATE") as DateTime?, UNIT_PRICE_FORMATTED = Shown(r, "UNIT_PRICE"), QUANTITY_FORMATTED = Shown(r, "QUANTITY")
+            }).ToList();
+        }
 
         public static List<RelatedNote> Notes(Store s, ObjectDef o, long id) => s.Linked(o, id, s.Obj("NOTE")).Select(x => new RelatedNote
         {
@@ -302,6 +325,7 @@ namespace CrmServer
             foreach (var p in preset ?? Enumerable.Empty<KeyValuePair<string, string>>())
                 if (isNew && o.Field(p.Key) is FieldDef f)
                     Store.Set(o, values, new[] { new EditField { FIELD_ID = f.Id, STRING_VALUE = p.Value } });
+            if (isNew) s.DefaultPipeline(o, values);
             return new Edit { RECORD_TYPE = o.Name, RECORD_ID = recordId, SECTIONS = Sections(s, o, values, true, me, isNew) };
         }
 
@@ -313,9 +337,9 @@ namespace CrmServer
                 new FilterViewGroup { GROUP_NAME = o.Plural, ITEMS = o.Views.Select(v => new FilterView { VIEW_ID = v.Id, NAME = v.Name, IS_DEFAULT = v.Default }).ToList() }
             },
             CAN_FILTER_BY_TAGS = true,
-            // what the bulk endpoints do; OWNER (responsible user) where a record has an owner field
-            BULK_OPTIONS = new[] { ("EDIT", "Edit"), ("ADD_TAGS", "Add tags"), ("ADD_LINKS", "Add links"), ("ADD_NOTES", "Add notes"), ("RECORD_OWNER", "Change record owner"), ("OWNER", "Change responsible user"), ("DELETE", "Delete") }
-                .Where(b => b.Item1 != "RECORD_OWNER" && b.Item1 != "OWNER" || o.Field("OWNER_USER_ID") != null)
+            // what the bulk endpoints do; OWNER (responsible user) where a record has an owner field; macros on tickets
+            BULK_OPTIONS = new[] { ("EDIT", "Edit"), ("ADD_TAGS", "Add tags"), ("ADD_LINKS", "Add links"), ("ADD_NOTES", "Add notes"), ("RECORD_OWNER", "Change record owner"), ("OWNER", "Change responsible user"), ("APPLY_MACRO", "Apply macro"), ("DELETE", "Delete") }
+                .Where(b => b.Item1 != "RECORD_OWNER" && b.Item1 != "OWNER" || o.Field("OWNER_USER_ID") != null).Where(b => b.Item1 != "APPLY_MACRO" || o.Name == "TICKET")
                 .Select(b => new BulkActionMenuItem { ACTION_TYPE = b.Item1, ACTION_LABEL = b.Item2 }).ToList()
         };
     }

@@ -172,6 +172,7 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
         {
             USER_ID = me.Id, FIRST_NAME = me.First, LAST_NAME = me.Last, EMAIL_ADDRESS = me.Email, ADMINISTRATOR = me.Admin, ACCOUNT_OWNER = me.Admin,
             ACTIVE = true, TIMEZONE_ID = "UTC", USER_CURRENCY = "USD", DATE_CREATED_UTC = created, DATE_UPDATED_UTC = created,
+            CONTACT_ID = me.Id, // the user's own record (USER in the seed) has the user's id
             EMAIL_DROPBOX_IDENTIFIER = me.Id.ToString() // the user's BCC mailbox is named after the user id
         },
         REFERRAL = store.ReferralDiscount is decimal discount ? new Referral { CODE = $"{store.InstanceId}-{me.Id}", DISCOUNT_AMOUNT = discount, URL = $"{ctx.Request.Scheme}://{ctx.Request.Host}/referral/{store.InstanceId}-{me.Id}" } : null
@@ -241,6 +242,8 @@ IResult List(HttpContext ctx, string name)
             group, string.Equals(q["group_direction"], "desc", StringComparison.OrdinalIgnoreCase));
         if (!string.IsNullOrEmpty(q["group_id"])) // "load all" of one compact list group
             rows = rows.Where(r => CompactGroup(o, o.Field(q["sort_field_name"].ToString()), r) == q["group_id"]).ToList();
+        if (long.TryParse(q["pricebook_id"], out var pricebook)) // the entries of one price book
+            rows = rows.Where(r => Store.Get(r, "PRICEBOOK_ID") as long? == pricebook).ToList();
         // A group's name comes on its first row only; the rows after it (null) are drawn under it.
         var list = rows.Select(r => Layouts.Row(store, o, r, group)).ToList();
         for (int i = list.Count - 1; i > 0; i--)
@@ -319,6 +322,7 @@ app.MapGet("/Entities/{o}/{id:long}/Related/{renderId}/", (HttpContext ctx, stri
         if (renderId.Contains('.')) return Page(ctx, Layouts.Lookups(store, def, id, renderId));
         if (renderId == "FILE") return Page(ctx, Layouts.Files(store, def, id));
         if (renderId == "SYSTEMAUDITLOG") return Page(ctx, Layouts.History(store, def, id));
+        if (renderId == "OPPORTUNITYLINEITEM") return Page(ctx, Layouts.LineItems(store, id));
         var other = store.Obj(renderId);
         return other == null ? Results.NotFound() : other.Name == "NOTE" ? Page(ctx, Layouts.Notes(store, def, id)) : Page(ctx, Layouts.Links(store, def, id, other));
     }
@@ -533,6 +537,13 @@ Dictionary<string, object> Create(ObjectDef def, UserAccount me, IEnumerable<Edi
     var e = store.Apply(def, rec, fields.Where(f => f != null).ToList(), me);
     errors.AddRange(e);
     if (e.Count > 0) return null;
+    store.DefaultPipeline(def, rec);
+    if (def.Name == "OPPORTUNITYLINEITEM" && store.Find(store.Obj("PRICEBOOKENTRY"), Store.Get(rec, "PRICEBOOK_ENTRY_ID") as long? ?? 0) is Dictionary<string, object> entry)
+    { // a product on an opportunity is priced from its price book entry
+        rec["PRODUCT_ID"] = entry["PRODUCT_ID"];
+        rec["UNIT_PRICE"] = Store.Get(rec, "UNIT_PRICE") ?? Store.Get(entry, "PRICE");
+        rec["QUANTITY"] = Store.Get(rec, "QUANTITY") ?? 1m;
+    }
     if (def.Name == "TICKET") { rec["TICKET_NUMBER"] = Store.Get(rec, "TICKET_NUMBER") ?? (1000 + def.NextId).ToString(); rec["DATE_CREATED_UTC"] = Store.Get(rec, "DATE_CREATED_UTC") ?? DateTime.UtcNow; } // tickets are numbered from 1001
     def.NextId++;
     def.Records.Add(rec);
@@ -698,6 +709,22 @@ app.MapPost("/Entities/{o}/{id:long}/ActivitySet", async (HttpContext ctx, strin
         if (errors.Count > 0) return Invalid(errors);
         ctx.Response.StatusCode = 201;
         return Reply(ctx, Layouts.Detail(store, def, rec, false, false, activity: true, me: me).ACTIVITY_TAB_INFO ?? new ActivityTabInfo());
+    }
+});
+// An action custom button (any kind but a hyperlink) sets the record's fields as its SET in the seed says.
+app.MapPost("/Entities/{o}/{id:long}/CustomButton", async (HttpContext ctx, string o, long id) =>
+{
+    var button = await ReadBody<CustomButton>(ctx);
+    lock (store.Lock)
+    {
+        var def = store.Obj(o);
+        var rec = def == null ? null : store.Find(def, id);
+        var set = def?.Buttons == null ? null : JArray.Parse(def.Buttons).FirstOrDefault(b => (long)b["BUTTON_ID"] == button?.BUTTON_ID)?["SET"] as JObject;
+        if (rec == null || set == null) return Results.NotFound();
+        var errors = store.Apply(def, rec, set.Properties().Select(p => Ef(p.Name, ((JValue)p.Value).Value)).ToList(), Me(ctx));
+        if (errors.Count > 0) return Invalid(errors);
+        store.NotifyOwner(def, rec, Me(ctx), false);
+        return Reply(ctx, new RequestResult { SUCCESS = true, MESSAGE = string.Join(", ", set.Properties().Select(p => $"{def.Field(p.Name)?.Label} set to {store.Display(def.Field(p.Name), Store.Get(rec, p.Name))}")) + "." });
     }
 });
 // The price book an opportunity's products are priced from
@@ -1217,6 +1244,8 @@ app.MapPost("/BulkActions/{o}/BulkEdit/Edit", async (HttpContext ctx, string o) 
             FIELDS = def.Fields.Where(f => f.When == null).Select(f => Layouts.Field(store, f, null)).ToList()
         });
 });
+app.MapGet("/BulkActions/{o}/BulkApplyMacro/Edit", (HttpContext ctx, string o) => store.Obj(o)?.Field("TICKET_STATUS") is FieldDef status
+    ? Reply(ctx, new BulkApplyMacro { TICKET_STATUS_OPTIONS = status.Options.Select(x => new DropdownOption { OPTION_VALUE = x.Key, OPTION_DISPLAY = x.Value }).ToList() }) : Results.NotFound());
 app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, string action) =>
 {
     var def = store.Obj(o);
@@ -1287,6 +1316,16 @@ app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, strin
                 foreach (var r in recs)
                     if (Create(note, me, fields, errors) is Dictionary<string, object> n) store.Link(def, (long)r["ID"], note, (long)n["ID"]);
                     else break;
+                break;
+            case "BULKAPPLYMACRO": // the macro's fields as the user left them: subject, status, and a reply or an internal note on each ticket
+                Func<string, string> macro = id => fields.FirstOrDefault(f => f.FIELD_ID == id)?.STRING_VALUE;
+                if (!store.Macros.Any(m => m.Macro.MACRO_ID.ToString() == macro("MACRO_ID"))) { errors.Add(new ValidationResult { FIELD_NAME = "MACRO_ID", MESSAGE = "Choose a macro." }); break; }
+                foreach (var r in recs)
+                {
+                    Apply(r, new[] { ("SUBJECT", macro("SUBJECT")), ("TICKET_STATUS", macro("STATUS")) }.Where(x => !string.IsNullOrEmpty(x.Item2)).Select(x => Ef(x.Item1, x.Item2)).ToArray());
+                    foreach (var c in new[] { "PUBLIC_COMMENT", "PRIVATE_COMMENT" }.Where(c => !string.IsNullOrEmpty(macro(c))))
+                        store.TicketComments.Add(((long)r["ID"], store.TicketComment(me, null, macro(c), c == "PUBLIC_COMMENT")));
+                }
                 break;
             default: return Results.NotFound();
         }

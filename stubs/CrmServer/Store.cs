@@ -19,7 +19,7 @@ namespace CrmServer
     public sealed class FieldDef
     {
         public string Id, Label, Type, Section, Object, Default;
-        public bool Required, Title, Header;
+        public bool Required, Title, Header, Hidden; // Hidden: kept off the edit form (set from where the form was opened)
         public KeyValuePair<string, string>? When; // a flag set while another field has this value
         public List<KeyValuePair<string, string>> Options;
     }
@@ -124,7 +124,7 @@ namespace CrmServer
                     Fields = e.GetProperty("fields").EnumerateArray().Select(f => new FieldDef
                     {
                         Id = Str(f, "id"), Label = Str(f, "label"), Type = Str(f, "type"), Section = Str(f, "section"), Object = Str(f, "object"), Default = Str(f, "default"),
-                        Required = Bool(f, "required"), Title = Bool(f, "title"), Header = Bool(f, "header"),
+                        Required = Bool(f, "required"), Title = Bool(f, "title"), Header = Bool(f, "header"), Hidden = Bool(f, "hidden"),
                         Options = Pairs(f, "options"), When = Pairs(f, "when")?.First()
                     }).ToList()
                 };
@@ -271,6 +271,15 @@ namespace CrmServer
                 case "date": case "datetime": return DateTime.Parse(v.GetString(), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
                 default: return v.GetString();
             }
+        }
+
+        /// <summary>An opportunity without a pipeline gets the default one (the first for opportunities), and without a stage its pipeline's first stage, as the CRM does.</summary>
+        public void DefaultPipeline(ObjectDef o, Dictionary<string, object> r)
+        {
+            if (o.Name != "OPPORTUNITY" || !Reference.TryGetValue("Pipelines", out var pipelines) || !Reference.TryGetValue("PipelineStages", out var stages)) return;
+            r["PIPELINE_ID"] = Get(r, "PIPELINE_ID") ?? Newtonsoft.Json.JsonConvert.DeserializeObject<List<Pipeline>>(pipelines.Value).Where(p => p.FOR_OPPORTUNITIES).Select(p => (object)p.PIPELINE_ID).FirstOrDefault();
+            r["STAGE_ID"] = Get(r, "STAGE_ID") ?? Newtonsoft.Json.JsonConvert.DeserializeObject<List<PipelineStage>>(stages.Value)
+                .Where(x => x.PIPELINE_ID == (Get(r, "PIPELINE_ID") as long? ?? 0)).OrderBy(x => x.STAGE_ORDER).Select(x => (object)x.STAGE_ID).FirstOrDefault();
         }
 
         public ObjectDef Obj(string name) => name != null && Objects.TryGetValue(name, out var o) ? o : null;
