@@ -1,0 +1,35 @@
+using Xunit;
+
+namespace NorvoNo.Tests
+{
+	/// <summary>Opportunity and ticket jobs followed through the launcher as a person at the phone would.</summary>
+	public class OpportunityAndTicketJobsTests
+	{
+		[Fact]
+		public void AConvertedLeadLandsOnItsOpportunityWithTheStageBar()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Leads", "tap Greta Holm", "tap Lead convert convert button text",
+				"type Field task name Call Greta", "tap AutomationId_NavigationBar_Done", "screen");
+
+			Assert.Contains("DetailsPage \"Holm Bakery Greta Holm opportunity\"", screens[6]);
+			Assert.Contains("Label \"Qualify\"", screens[6]);
+			Assert.Contains("Label \"Negotiate\"", screens[6]);
+			Assert.DoesNotContain("error:", screens[5] + screens[6]);
+		}
+
+		[Fact]
+		public void AMacroAppliedInBulkSolvesTwoTicketsWithItsReply()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap D", "tap E", "tap flash-auto", "tap Macro", "tap Solved, thank you",
+				"tap AutomationId_NavigationBar_Done", "tap Solved", "tap Invoice 2026-118 shows the wrong address", "back", "tap Backup failed overnight");
+
+			Assert.Contains("action mode \"2\"", screens[3]);
+			Assert.Contains("toast: 2 tickets updated.", screens[8]);
+			foreach (var ticket in new[] { screens[9], screens[11] })
+			{
+				Assert.Contains("Label \"Solved\"", ticket);
+				Assert.Contains("Glad we could help. We are closing this ticket now.", ticket);
+			}
+		}
+	}
+}
