@@ -62,6 +62,8 @@ namespace NorvoNo.Start
 					((Android.Content.BroadcastReceiver) Activator.CreateInstance (type)).OnReceive (context, intent);
 				else if (activity != null && intent?.Component?.Type is Type main && main.IsInstanceOfType (activity)) // the single-task main activity gets the intent in place
 					UiThread.InvokeAsync (() => Deliver (intent));
+				else if (intent?.Component == null && intent?.Action != null) // an intent for another app: the store, contacts, system settings
+					Note ("opened: " + intent.Action + (intent.Data == null ? "" : " " + intent.Data));
 			};
 			AndroidX.Work.WorkManager.WorkFinished += (work, result, ex) => { if (ex != null) { Note ("work failed: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); } };
 			UiThread.UnhandledException += ex => { Note ("error: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); };
@@ -121,6 +123,9 @@ namespace NorvoNo.Start
 							link.PutExtra (pair [0], pair [1]);
 					Deliver (link);
 					break;
+				case "share": // another app shares text, or a file on this machine: share <text|path>
+					said = Share (rest);
+					break;
 				case "shortcut": // one of the app's shortcuts chosen on the launcher icon
 					Deliver (new Intent (Xamarin.Essentials.Platform.AppActionIntentAction).PutExtra (Xamarin.Essentials.Platform.AppActionIdExtra, rest));
 					break;
@@ -128,7 +133,7 @@ namespace NorvoNo.Start
 					Stop ();
 					return "stopped";
 				default:
-					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | scroll [up] | push <key=value ...> | notification <text> | widget | open <uri> [key=value ...] | shortcut <id> | quit";
+					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | scroll [up] | push <key=value ...> | notification <text> | widget | open <uri> [key=value ...] | share <text|path> | shortcut <id> | quit";
 					break;
 				}
 			} catch (Exception ex) {
@@ -182,6 +187,34 @@ namespace NorvoNo.Start
 		}
 
 		void Note (string text) { lock (notes) notes.Add (text); }
+
+		/// <summary>ACTION_SEND from another app, with text or with a file as its stream (a .vcf file is a vCard): the OS
+		/// starts the app's activity whose intent filter takes the action and the type, as Android does.</summary>
+		string Share (string what)
+		{
+			var intent = new Intent (Intent.ActionSend);
+			if (File.Exists (what)) {
+				var uri = Android.Net.Uri.FromFile (new Java.IO.File (Path.GetFullPath (what)));
+				intent.SetType (Path.GetExtension (what).ToLowerInvariant () == ".vcf" ? "text/x-vcard" : "application/octet-stream");
+				intent.PutExtra (Intent.ExtraStream, uri);
+				intent.ClipData = new ClipData ("", new ClipData.Item (uri));
+			} else {
+				intent.SetType ("text/plain");
+				intent.PutExtra ("android.intent.extra.TEXT", what);
+				intent.ClipData = ClipData.NewPlainText ("", what);
+			}
+			var type = typeof (MainActivity).Assembly.GetTypes ().FirstOrDefault (t => typeof (Android.App.Activity).IsAssignableFrom (t)
+				&& t.GetCustomAttributes<Android.App.IntentFilterAttribute> ().Any (f => f.Actions.Contains (intent.Action) && (f.DataMimeType == null || f.DataMimeType == intent.Type)));
+			if (type == null)
+				return "no app can take " + intent.Type;
+			UiThread.Invoke (() => {
+				var shared = (Android.App.Activity) Activator.CreateInstance (type);
+				shared.Intent = intent;
+				shared.PerformCreate (null);
+				shared.PerformResume ();
+			});
+			return "shared " + intent.Type + " with " + type.Name;
+		}
 
 		/// <summary>What a home screen does with the app's widget (id 1): enable and update it through the provider, then fill its
 		/// list from the widget service's factory, off the UI thread; returns the rows' texts.</summary>
@@ -272,8 +305,9 @@ namespace NorvoNo.Start
 			info.Environment["CRMSERVER_PORT"] = Port.ToString ();
 			var said = new List<string> ();
 			server = Process.Start (info);
-			server.OutputDataReceived += (s, e) => { lock (said) if (e.Data != null) said.Add (e.Data); };
-			server.ErrorDataReceived += (s, e) => { lock (said) if (e.Data != null) said.Add (e.Data); };
+			DataReceivedEventHandler log = (s, e) => { if (e.Data != null) { lock (said) said.Add (e.Data); Console.Error.WriteLine (e.Data); } }; // its console goes on to the launcher's log
+			server.OutputDataReceived += log;
+			server.ErrorDataReceived += log;
 			server.BeginOutputReadLine ();
 			server.BeginErrorReadLine ();
 			AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { if (server != null && !server.HasExited) server.Kill (true); } catch (InvalidOperationException) { } };

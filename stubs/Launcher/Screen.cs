@@ -69,6 +69,8 @@ namespace NorvoNo.Start
 				}
 				if (dialog.View != null)
 					Line ("  (a view of its own)");
+				foreach (var shown in NativeTexts (dialog.View))
+					Line ("    " + Q (shown));
 				busy |= HoldsProgressBar (dialog.View);
 				foreach (var button in dialog.ButtonTexts.OrderBy (b => b.Key)) {
 					int which = button.Key;
@@ -519,6 +521,11 @@ namespace NorvoNo.Start
 
 		void Line (string line) => text.Append (pad).Append (line).Append ('\n');
 		void Busy (string line) { busy = true; Line (line); }
+		/// <summary>The texts of the visible text views in a native view.</summary>
+		static IEnumerable<string> NativeTexts (Android.Views.View view) =>
+			view == null || !view.IsShown ? Enumerable.Empty<string> ()
+			: view is Android.Widget.TextView t ? (string.IsNullOrWhiteSpace (t.Text) ? Enumerable.Empty<string> () : new[] { t.Text.Trim () })
+			: view is Android.Views.ViewGroup g ? Enumerable.Range (0, g.ChildCount).SelectMany (i => NativeTexts (g.GetChildAt (i))) : Enumerable.Empty<string> ();
 		static bool HoldsProgressBar (Android.Views.View view) =>
 			view != null && view.IsShown && (view is Android.Widget.ProgressBar || view is Android.Views.ViewGroup group && Enumerable.Range (0, group.ChildCount).Any (i => HoldsProgressBar (group.GetChildAt (i))));
 		/// <summary>Icon-font glyphs (private use characters) written as \uXXXX.</summary>
