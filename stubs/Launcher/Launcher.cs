@@ -63,7 +63,7 @@ namespace NorvoNo.Start
 				else if (activity != null && intent?.Component?.Type is Type main && main.IsInstanceOfType (activity)) // the single-task main activity gets the intent in place
 					UiThread.InvokeAsync (() => Deliver (intent));
 				else if (intent?.Component == null && intent?.Action != null) // an intent for another app: the store, contacts, system settings
-					Note ("opened: " + intent.Action + (intent.Data == null ? "" : " " + intent.Data));
+					Note ("opened: " + intent.Action + " " + (intent.Data?.ToString () ?? intent.Type));
 			};
 			AndroidX.Work.WorkManager.WorkFinished += (work, result, ex) => { if (ex != null) { Note ("work failed: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); } };
 			UiThread.UnhandledException += ex => { Note ("error: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); };
