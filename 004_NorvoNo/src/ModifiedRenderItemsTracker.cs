@@ -139,6 +139,8 @@ namespace NorvoNo
                         result.Add(this.CreateDateToRememberEditField(p.Value));
                         break;
                     case LayoutRenderType.LOOKUP:
+                    case LayoutRenderType.PIPELINE:
+                    case LayoutRenderType.PIPELINE_STAGE_SET:
                         result.Add(this.CreateLookupEditField(p.Value));
                         break;
                     case LayoutRenderType.DROPDOWN:
