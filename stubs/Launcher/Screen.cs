@@ -45,7 +45,8 @@ namespace NorvoNo.Start
 			ShowPage (platform.TopPage);
 			var dialogs = AlertDialog.Shown;
 			var popups = PopupMenu.Shown;
-			if (dialogs.Count + popups.Count > 0) {
+			var pickers = Android.App.AlertDialog.Shown;
+			if (dialogs.Count + popups.Count + pickers.Count > 0) {
 				targets.Clear (); // a dialog takes every touch
 				inputs.Clear ();
 				lists.Clear ();
@@ -65,6 +66,14 @@ namespace NorvoNo.Start
 					Target ("  button", null, button.Value, null, () => dialog.PerformClick (which));
 				}
 			}
+			foreach (var picker in pickers) { // the date and time dialogs: type a date or time, then OK
+				Line ("[dialog] " + (picker is Android.App.DatePickerDialog date ? "date " + Q (date.DatePicker.DateTime.ToString ("yyyy-MM-dd"))
+					: picker is Android.App.TimePickerDialog time ? "time " + Q (time.TimePicker.Hour.ToString ("00") + ":" + time.TimePicker.Minute.ToString ("00")) : ""));
+				foreach (var button in picker.ButtonTexts.OrderBy (b => b.Key)) {
+					int which = button.Key;
+					Target ("  button", null, button.Value, null, () => picker.PerformClick (which));
+				}
+			}
 			foreach (var popup in popups) {
 				Line ("[menu]");
 				for (int i = 0; i < popup.Menu.Size (); i++) {
@@ -82,7 +91,7 @@ namespace NorvoNo.Start
 			var target = Find (what, targets.Where (t => t.tap != null || t.element != null).ToList ());
 			if (target.text == null && target.id == null)
 				return "nothing to tap: " + what;
-			var tap = target.tap ?? FindTap (target.element);
+			var tap = NativeClick (target.element) ?? target.tap ?? FindTap (target.element);
 			if (tap == null) { // a caption that does nothing: the field of that name that does something
 				var live = Find (what, targets.Where (t => (t.tap ?? (t.element == null ? null : FindTap (t.element))) != null).ToList ());
 				tap = live.tap ?? (live.element == null ? null : FindTap (live.element));
@@ -119,6 +128,19 @@ namespace NorvoNo.Start
 			if (id == "search" && searchInput.page != null) {
 				searchInput.query[0] = value;
 				searchInput.page.OnSearchBarTextChanged (value);
+				return null;
+			}
+			if (Android.App.AlertDialog.Shown.LastOrDefault () is Android.App.AlertDialog picker) { // a date or time dialog takes what is typed
+				var typed = (id + " " + value).Trim ();
+				if (picker is Android.App.DatePickerDialog date && DateTime.TryParse (typed, out var day)) {
+					date.DatePicker.Year = day.Year;
+					date.DatePicker.Month = day.Month - 1;
+					date.DatePicker.DayOfMonth = day.Day;
+				} else if (picker is Android.App.TimePickerDialog time && DateTime.TryParse (typed, out var clock)) {
+					time.TimePicker.Hour = clock.Hour;
+					time.TimePicker.Minute = clock.Minute;
+				} else
+					return "not a " + (picker is Android.App.TimePickerDialog ? "time" : "date") + ": " + typed;
 				return null;
 			}
 			var input = inputs.FirstOrDefault (e => e.AutomationId == id)
@@ -490,6 +512,22 @@ namespace NorvoNo.Start
 					return row;
 			}
 			return null;
+		}
+
+		/// <summary>A click listener that the element's renderer set on its native view (or a view inside it): a tap goes there.</summary>
+		static Action NativeClick (Element e)
+		{
+			Android.Views.View Clickable (Android.Views.View view)
+			{
+				if (view == null || view.HasOnClickListeners ())
+					return view;
+				for (int i = 0; view is Android.Views.ViewGroup group && i < group.ChildCount; i++)
+					if (Clickable (group.GetChildAt (i)) is Android.Views.View found)
+						return found;
+				return null;
+			}
+			var clickable = Clickable ((e as VisualElement)?.GetRenderer ()?.View);
+			return clickable == null ? null : () => clickable.PerformClick ();
 		}
 
 		void Target (string kind, string id, string label, Element element, Action tap, string matchText = null)

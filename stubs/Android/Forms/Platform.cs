@@ -1,9 +1,12 @@
 // Stand-in of Xamarin.Forms.Platform.Android (Platform): keeps the page on show and the modal stack, and sends
-// Appearing/Disappearing to the pages on show as their renderers would when they are attached/detached.
+// Appearing/Disappearing to the pages on show as their renderers would when they are attached/detached. Each element
+// of a page on show gets the renderer the app registered for its type (ExportRenderer), which is disposed when the
+// element leaves its page or the page is popped.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Android.Content;
 
@@ -22,12 +25,19 @@ namespace Xamarin.Forms.Platform.Android
 		readonly List<Page> modals = new List<Page> ();
 		List<Page> shown = new List<Page> ();
 		readonly HashSet<NavigationPage> watched = new HashSet<NavigationPage> ();
+		readonly Dictionary<VisualElement, IVisualElementRenderer> renderers = new Dictionary<VisualElement, IVisualElementRenderer> ();
+		readonly HashSet<Page> tracked = new HashSet<Page> ();
 		bool refreshPosted;
+		static bool registered;
 
 		public Platform (Context context)
 		{
 			Context = context;
 			Current = this;
+			if (registered)
+				return;
+			registered = true; // as Forms.Init does: the renderers the loaded assemblies export
+			Internals.Registrar.RegisterRenderers (AppDomain.CurrentDomain.GetAssemblies ().SelectMany (a => a.GetCustomAttributes<ExportRendererAttribute> ()).ToArray ());
 		}
 
 		public Context Context { get; }
@@ -57,6 +67,9 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			if (Page == page)
 				return;
+			Dispose (Page);
+			foreach (var modal in modals)
+				Dispose (modal);
 			Page = page;
 			modals.Clear ();
 			if (page?.RealParent is Application application)
@@ -93,6 +106,7 @@ namespace Xamarin.Forms.Platform.Android
 					page.PropertyChanged += OnPagePropertyChanged;
 					if (page is NavigationPage navigation && watched.Add (navigation))
 						((INavigationPageController) navigation).PopRequested += OnPopRequested;
+					Attach (page);
 					// A page's Appearing may already have navigated away from the pages after it.
 					var current = new List<Page> ();
 					Collect (TopPage, current);
@@ -135,6 +149,55 @@ namespace Xamarin.Forms.Platform.Android
 				PostRefresh ();
 		}
 
+		/// <summary>Creates the renderers of the element and what it holds that have none yet and keeps them up to date
+		/// as children come and go; a renderer that fails on the headless host is left out and its error written.</summary>
+		void Attach (Element element)
+		{
+			if (element is Page page && tracked.Add (page)) {
+				page.DescendantAdded += OnDescendantAdded;
+				page.DescendantRemoved += OnDescendantRemoved;
+			}
+			if (element is VisualElement visual && !renderers.ContainsKey (visual) && GetRenderer (visual) == null
+				&& Internals.Registrar.Registered.GetHandlerTypeForObject (visual) is Type type && typeof (IVisualElementRenderer).IsAssignableFrom (type)) {
+				IVisualElementRenderer renderer = null;
+				try {
+					renderer = (IVisualElementRenderer) Activator.CreateInstance (type, Context);
+					renderers[visual] = renderer;
+					renderer.SetElement (visual);
+					if (GetRenderer (visual) == null)
+						SetRenderer (visual, renderer);
+				} catch (Exception ex) {
+					Console.Error.WriteLine ("The renderer " + type.Name + " of " + visual.GetType ().Name + " failed: " + (ex.InnerException ?? ex));
+				}
+			}
+			foreach (var child in ((IElementController) element).LogicalChildren.ToList ())
+				Attach (child);
+		}
+
+		void OnDescendantAdded (object sender, ElementEventArgs e) => Attach (e.Element);
+		void OnDescendantRemoved (object sender, ElementEventArgs e) => Dispose (e.Element);
+
+		/// <summary>Disposes the renderers this platform made for the element and what it holds.</summary>
+		void Dispose (Element element)
+		{
+			if (element == null)
+				return;
+			foreach (var child in ((IElementController) element).LogicalChildren.ToList ())
+				Dispose (child);
+			if (element is Page page && tracked.Remove (page)) {
+				page.DescendantAdded -= OnDescendantAdded;
+				page.DescendantRemoved -= OnDescendantRemoved;
+			}
+			if (element is VisualElement visual && renderers.Remove (visual, out var renderer))
+				try {
+					if (GetRenderer (visual) == renderer)
+						SetRenderer (visual, null);
+					renderer.Dispose ();
+				} catch (Exception ex) {
+					Console.Error.WriteLine ("The renderer " + renderer.GetType ().Name + " of " + visual.GetType ().Name + " failed to dispose: " + ex);
+				}
+		}
+
 		public IReadOnlyList<Page> ModalStack => modals.ToList ();
 		public IReadOnlyList<Page> NavigationStack => new List<Page> ();
 
@@ -149,6 +212,7 @@ namespace Xamarin.Forms.Platform.Android
 			var modal = modals[modals.Count - 1];
 			modals.RemoveAt (modals.Count - 1);
 			Refresh ();
+			Dispose (modal);
 			return modal;
 		});
 

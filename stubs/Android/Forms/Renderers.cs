@@ -128,7 +128,9 @@ namespace Xamarin.Forms.Platform.Android
 
 	public abstract class ViewRenderer<TView, TNativeView> : VisualElementRenderer<TView>, IViewRenderer where TView : View where TNativeView : AView
 	{
+		readonly bool createsControl; // the platform's own renderers make their native control; the app's make theirs
 		protected ViewRenderer (Context context) : base (context) { }
+		private protected ViewRenderer (Context context, bool createsControl) : base (context) { this.createsControl = createsControl; }
 
 		public TNativeView Control { get; private set; }
 
@@ -145,7 +147,7 @@ namespace Xamarin.Forms.Platform.Android
 
 		protected override void OnElementChanged (ElementChangedEventArgs<TView> e)
 		{
-			if (e.NewElement != null && Control == null) {
+			if (createsControl && e.NewElement != null && Control == null) {
 				var control = CreateNativeControl ();
 				if (control != null)
 					SetNativeControl (control);
@@ -182,13 +184,13 @@ namespace Xamarin.Forms.Platform.Android
 
 	public class ButtonRenderer : ViewRenderer<Button, AppCompatButton>
 	{
-		public ButtonRenderer (Context context) : base (context) { }
+		public ButtonRenderer (Context context) : base (context, true) { }
 		protected override AppCompatButton CreateNativeControl () => new AppCompatButton (Context);
 	}
 
 	public class ImageButtonRenderer : ViewRenderer<ImageButton, AppCompatImageButton>
 	{
-		public ImageButtonRenderer (Context context) : base (context) { }
+		public ImageButtonRenderer (Context context) : base (context, true) { }
 		protected override AppCompatImageButton CreateNativeControl () => new AppCompatImageButton (Context);
 	}
 
@@ -199,7 +201,7 @@ namespace Xamarin.Forms.Platform.Android
 
 	public abstract class EntryRendererBase<TControl> : ViewRenderer<Entry, TControl> where TControl : AView
 	{
-		protected EntryRendererBase (Context context) : base (context) { }
+		protected EntryRendererBase (Context context) : base (context, true) { }
 	}
 
 	public class EntryRenderer : EntryRendererBase<FormsEditText>
@@ -210,7 +212,7 @@ namespace Xamarin.Forms.Platform.Android
 
 	public abstract class EditorRendererBase<TControl> : ViewRenderer<Editor, TControl> where TControl : AView
 	{
-		protected EditorRendererBase (Context context) : base (context) { }
+		protected EditorRendererBase (Context context) : base (context, true) { }
 	}
 
 	public class EditorRenderer : EditorRendererBase<FormsEditText>
@@ -221,7 +223,7 @@ namespace Xamarin.Forms.Platform.Android
 
 	public abstract class DatePickerRendererBase<TControl> : ViewRenderer<DatePicker, TControl> where TControl : AView
 	{
-		protected DatePickerRendererBase (Context context) : base (context) { }
+		protected DatePickerRendererBase (Context context) : base (context, true) { }
 	}
 
 	public class DatePickerRenderer : DatePickerRendererBase<EditText>
@@ -232,7 +234,7 @@ namespace Xamarin.Forms.Platform.Android
 
 	public class WebViewRenderer : ViewRenderer<WebView, global::Android.Webkit.WebView>
 	{
-		public WebViewRenderer (Context context) : base (context) { }
+		public WebViewRenderer (Context context) : base (context, true) { }
 		protected override global::Android.Webkit.WebView CreateNativeControl () => new global::Android.Webkit.WebView (Context);
 	}
 

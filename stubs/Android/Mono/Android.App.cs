@@ -2,6 +2,7 @@
 // services (alarms, notifications, jobs) keep what they are given so the program can run without a device.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
@@ -373,14 +374,29 @@ namespace Android.App
 		public T FindViewById<T> (int id) where T : View => Window.FindViewById<T> (id);
 	}
 
+	/// <summary>A platform alert dialog (the date and time pickers are ones); <see cref="Shown"/> lists those on show,
+	/// newest last, and PerformClick presses a button (DialogButtonType) as a user would.</summary>
 	public class AlertDialog : Dialog
 	{
+		static readonly List<AlertDialog> shown = new List<AlertDialog> ();
+		public static IReadOnlyList<AlertDialog> Shown { get { lock (shown) return shown.ToList (); } }
 		readonly Dictionary<int, Android.Widget.Button> buttons = new Dictionary<int, Android.Widget.Button> ();
+		readonly Dictionary<int, (string text, EventHandler<DialogClickEventArgs> handler)> actions = new Dictionary<int, (string, EventHandler<DialogClickEventArgs>)> ();
 		public AlertDialog (Context context) : base (context) { }
 		public Android.Widget.Button GetButton (int whichButton) => buttons.TryGetValue (whichButton, out var b) ? b : buttons [whichButton] = new Android.Widget.Button (Context);
 		public void SetMessage (Java.Lang.ICharSequence message) { }
 		public void SetMessage (string message) { }
-		public void SetButton (int whichButton, string text, EventHandler<DialogClickEventArgs> handler) { }
+		public void SetButton (int whichButton, string text, EventHandler<DialogClickEventArgs> handler) => actions [whichButton] = (text, handler);
+		public IReadOnlyDictionary<int, string> ButtonTexts => actions.ToDictionary (b => b.Key, b => b.Value.text);
+		public void PerformClick (int which)
+		{
+			if (!actions.TryGetValue (which, out var b))
+				return;
+			b.handler?.Invoke (this, new DialogClickEventArgs (which));
+			Dismiss ();
+		}
+		public override void Show () { lock (shown) if (!shown.Contains (this)) shown.Add (this); base.Show (); }
+		public override void Dismiss () { lock (shown) shown.Remove (this); base.Dismiss (); }
 		public void SetButton (int whichButton, Java.Lang.ICharSequence text, IDialogInterfaceOnClickListener listener) { }
 		public void SetView (View view) { }
 
@@ -412,6 +428,8 @@ namespace Android.App
 		{
 			DatePicker = new Android.Widget.DatePicker (context) { Year = year, Month = monthOfYear, DayOfMonth = dayOfMonth };
 			DateSet += callBack;
+			SetButton ((int) DialogButtonType.Positive, "OK", (s, e) => DateSet?.Invoke (this, new DateSetEventArgs (DatePicker.Year, DatePicker.Month, DatePicker.DayOfMonth)));
+			SetButton ((int) DialogButtonType.Negative, "Cancel", null);
 		}
 		public Android.Widget.DatePicker DatePicker { get; }
 		public event EventHandler<DateSetEventArgs> DateSet;
@@ -428,7 +446,15 @@ namespace Android.App
 	public class TimePickerDialog : AlertDialog
 	{
 		public TimePickerDialog (Context context, int theme, EventHandler<TimeSetEventArgs> callBack, int hourOfDay, int minute, bool is24HourView) : this (context, callBack, hourOfDay, minute, is24HourView) { }
-		public TimePickerDialog (Context context, EventHandler<TimeSetEventArgs> callBack, int hourOfDay, int minute, bool is24HourView) : base (context) { TimeSet += callBack; }
+		public TimePickerDialog (Context context, EventHandler<TimeSetEventArgs> callBack, int hourOfDay, int minute, bool is24HourView) : base (context)
+		{
+			TimePicker = new Android.Widget.TimePicker (context) { Hour = hourOfDay, Minute = minute };
+			TimeSet += callBack;
+			SetButton ((int) DialogButtonType.Positive, "OK", (s, e) => TimeSet?.Invoke (this, new TimeSetEventArgs (TimePicker.Hour, TimePicker.Minute)));
+			SetButton ((int) DialogButtonType.Negative, "Cancel", null);
+		}
+		/// <summary>The dialog's clock (the platform keeps it inside the dialog).</summary>
+		public Android.Widget.TimePicker TimePicker { get; }
 		public event EventHandler<TimeSetEventArgs> TimeSet;
 		public class TimeSetEventArgs : EventArgs
 		{

@@ -99,6 +99,7 @@ namespace Android.Views
 
 		IOnClickListener clickListener;
 		public void SetOnClickListener (IOnClickListener l) { clickListener = l; Clickable = true; }
+		public bool HasOnClickListeners () => clickListener != null || Click != null;
 		public virtual bool PerformClick ()
 		{
 			if (!Enabled) return false;
