@@ -298,6 +298,9 @@ namespace NorvoNo.Start
 					Target ("tab", id, bar.Tabs[i] + (i == bar.Selection ? " (selected)" : ""), null, () => { bar.Selection = at; bar.SelectionCommand?.Execute (at); }, bar.Tabs[i]);
 				}
 				return;
+			case NorvoNo.CalendarView calendar: // its renderer's native grid of days, a week a line; a tap on a day touches the grid there
+				ShowCalendar (calendar);
+				return;
 			case CalendarHorizontalScrollView days: // its renderer shows the selected day's list (the days beside it slide in)
 				Walk (days.ListView, inRow);
 				return;
@@ -512,6 +515,37 @@ namespace NorvoNo.Start
 					return row;
 			}
 			return null;
+		}
+
+		void ShowCalendar (NorvoNo.CalendarView calendar)
+		{
+			if (!((calendar.GetRenderer () as Android.Views.ViewGroup)?.GetChildAt (0) is NorvoNo.Shared.Droid.CalendarView grid))
+				return;
+			var spec = Android.Views.View.MeasureSpec.MakeMeasureSpec (1080, Android.Views.MeasureSpecMode.Exactly); // laid out across the screen
+			grid.Measure (spec, Android.Views.View.MeasureSpec.MakeMeasureSpec (0, Android.Views.MeasureSpecMode.Unspecified));
+			grid.Layout (0, 0, grid.MeasuredWidth, grid.MeasuredHeight);
+			var days = new List<Android.Widget.TextView> ();
+			void Collect (Android.Views.View view)
+			{
+				if (view.Visibility != Android.Views.ViewStates.Visible)
+					return;
+				if (view is Android.Widget.TextView day && day.ContentDescription == NorvoNo.Reference.AutomationIds.Calendar_CalendarDay)
+					days.Add (day);
+				for (int i = 0; view is Android.Views.ViewGroup group && i < group.ChildCount; i++)
+					Collect (group.GetChildAt (i));
+			}
+			Collect (grid);
+			Line ("Calendar" + Id (calendar.AutomationId) + " " + Q (calendar.SelectedDate.ToString ("yyyy-MM-dd")));
+			foreach (var week in days.GroupBy (d => (int) d.GetY ()).OrderBy (w => w.Key)) {
+				Line ("  " + string.Join (" ", week.OrderBy (d => d.GetX ()).Select (d => d.Text)));
+				foreach (var day in week.OrderBy (d => d.GetX ())) {
+					float x = day.GetX () + day.Width / 2f, y = day.GetY () + day.Height / 2f;
+					targets.Add ((null, day.Text, null, () => {
+						foreach (var action in new[] { Android.Views.MotionEventActions.Down, Android.Views.MotionEventActions.Up })
+							grid.DispatchTouchEvent (Android.Views.MotionEvent.Obtain (0, 0, action, x, y, 0));
+					}));
+				}
+			}
 		}
 
 		/// <summary>A click listener that the element's renderer set on its native view (or a view inside it): a tap goes there.</summary>

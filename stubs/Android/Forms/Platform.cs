@@ -166,6 +166,8 @@ namespace Xamarin.Forms.Platform.Android
 					renderer.SetElement (visual);
 					if (GetRenderer (visual) == null)
 						SetRenderer (visual, renderer);
+					if (renderer.View?.IsAttachedToWindow == false) // its page's view is in the activity's window
+						renderer.View.DispatchAttached (true);
 				} catch (Exception ex) {
 					Console.Error.WriteLine ("The renderer " + type.Name + " of " + visual.GetType ().Name + " failed: " + (ex.InnerException ?? ex));
 				}
@@ -192,6 +194,8 @@ namespace Xamarin.Forms.Platform.Android
 				try {
 					if (GetRenderer (visual) == renderer)
 						SetRenderer (visual, null);
+					if (renderer.View?.IsAttachedToWindow == true)
+						renderer.View.DispatchAttached (false);
 					renderer.Dispose ();
 				} catch (Exception ex) {
 					Console.Error.WriteLine ("The renderer " + renderer.GetType ().Name + " of " + visual.GetType ().Name + " failed to dispose: " + ex);

@@ -704,7 +704,19 @@ namespace Android.Views
 		readonly IOnGestureListener listener;
 		public GestureDetector (Context context, IOnGestureListener listener) { this.listener = listener; }
 		public GestureDetector (IOnGestureListener listener) { this.listener = listener; }
-		public bool OnTouchEvent (MotionEvent e) => false;
+		MotionEvent down;
+		/// <summary>A down and an up at about the same place make a single tap; nothing else is detected.</summary>
+		public bool OnTouchEvent (MotionEvent e)
+		{
+			if (e.ActionMasked == MotionEventActions.Down) {
+				down = MotionEvent.Obtain (e);
+				return listener.OnDown (e);
+			}
+			bool tap = e.ActionMasked == MotionEventActions.Up && down != null && Math.Abs (e.GetX () - down.GetX ()) < 10 && Math.Abs (e.GetY () - down.GetY ()) < 10;
+			if (e.ActionMasked == MotionEventActions.Up || e.ActionMasked == MotionEventActions.Cancel)
+				down = null;
+			return tap && listener.OnSingleTapUp (e);
+		}
 		public interface IOnGestureListener : IJavaObject
 		{
 			bool OnDown (MotionEvent e);
