@@ -288,6 +288,8 @@ namespace NorvoNo.Start
 				return;
 			case WebView web:
 				Line ("WebView" + Id (id) + " " + Q ((web.Source as UrlWebViewSource)?.Url ?? "(html)"));
+				if ((web.GetRenderer () as WebViewRenderer)?.Control?.PageText is string page) // what the page shows, as text
+					Line ("  " + Q (System.Text.RegularExpressions.Regex.Replace (System.Net.WebUtility.HtmlDecode (System.Text.RegularExpressions.Regex.Replace (page, "<[^>]*>", " ")), @"\s+", " ").Trim ()));
 				return;
 			case ThemedRadioButton radio:
 				Target ("Radio", id, radio.IsChecked ? "checked" : "unchecked", e, null);

@@ -205,10 +205,13 @@ namespace Xamarin.Forms.Platform.Android
 		public IReadOnlyList<Page> ModalStack => modals.ToList ();
 		public IReadOnlyList<Page> NavigationStack => new List<Page> ();
 
-		public Task PushModalAsync (Page modal, bool animated) => UiThread.InvokeAsync (() => {
-			modals.Add (modal);
-			Refresh ();
-		});
+		public Task PushModalAsync (Page modal, bool animated)
+		{
+			if (!UiThread.IsCurrent)
+				return UiThread.InvokeAsync (() => { modals.Add (modal); Refresh (); });
+			modals.Add (modal); // at once, as the platform's navigation model takes it: a page whose Appearing pushes it hides what is under it
+			return UiThread.InvokeAsync (Refresh);
+		}
 
 		public Task<Page> PopModalAsync (bool animated) => UiThread.InvokeAsync (() => {
 			if (modals.Count == 0)

@@ -232,10 +232,27 @@ namespace Xamarin.Forms.Platform.Android
 		protected override EditText CreateNativeControl () => new EditText (Context);
 	}
 
-	public class WebViewRenderer : ViewRenderer<WebView, global::Android.Webkit.WebView>
+	/// <summary>Loads the element's source into the native web view, at first and whenever the source changes.</summary>
+	public class WebViewRenderer : ViewRenderer<WebView, global::Android.Webkit.WebView>, IWebViewDelegate
 	{
 		public WebViewRenderer (Context context) : base (context, true) { }
 		protected override global::Android.Webkit.WebView CreateNativeControl () => new global::Android.Webkit.WebView (Context);
+
+		protected override void OnElementChanged (ElementChangedEventArgs<WebView> e)
+		{
+			base.OnElementChanged (e);
+			e.NewElement?.Source?.Load (this);
+		}
+
+		protected override void OnElementPropertyChanged (object sender, PropertyChangedEventArgs e)
+		{
+			base.OnElementPropertyChanged (sender, e);
+			if (e.PropertyName == WebView.SourceProperty.PropertyName)
+				Element.Source?.Load (this);
+		}
+
+		public void LoadHtml (string html, string baseUrl) => Control?.LoadDataWithBaseURL (baseUrl ?? "file:///android_asset/", html, "text/html", "UTF-8", null);
+		public void LoadUrl (string url) => Control?.LoadUrl (url);
 	}
 
 	public class CellRenderer : IRegisterable

@@ -115,7 +115,9 @@ namespace Android.Webkit
 	[AttributeUsage (AttributeTargets.Method)]
 	public sealed class JavascriptInterfaceAttribute : Attribute { }
 
-	/// <summary>No engine: a page load tells the client that the page started and finished; scripts return null.</summary>
+	/// <summary>No engine: a page load fetches a web address (GET with the headers given, or the response the client
+	/// gives for the request) and keeps its text, then tells the client that the page started and finished; scripts
+	/// return null.</summary>
 	public class WebView : AbsoluteLayoutBase
 	{
 		WebViewClient client;
@@ -132,21 +134,58 @@ namespace Android.Webkit
 		public WebViewClient WebViewClient => client;
 		public void AddJavascriptInterface (Java.Lang.Object @object, string name) => interfaces [name] = @object;
 		public void RemoveJavascriptInterface (string name) => interfaces.Remove (name);
-		public void LoadUrl (string url) => Load (url);
-		public void LoadUrl (string url, IDictionary<string, string> additionalHttpHeaders) => Load (url);
-		public void LoadData (string data, string mimeType, string encoding) => Load ("data:" + mimeType);
-		public void Reload () => Load (Url);
+		/// <summary>The text of the page on show (HTML as loaded), or null.</summary>
+		public string PageText { get; private set; }
+		public void LoadUrl (string url) => Load (url, null);
+		public void LoadUrl (string url, IDictionary<string, string> additionalHttpHeaders) => Load (url, additionalHttpHeaders);
+		public void LoadData (string data, string mimeType, string encoding) => Load ("data:" + mimeType, null);
+		public void LoadDataWithBaseURL (string baseUrl, string data, string mimeType, string encoding, string historyUrl) => Show (baseUrl ?? "about:blank", data);
+		public void Reload () => Load (Url, null);
 		public void EvaluateJavascript (string script, IValueCallback resultCallback) => Android.OS.Looper.MainLooper.Post (() => resultCallback?.OnReceiveValue (null));
 		public void ClearCache (bool includeDiskFiles) { }
 		public void Destroy () { }
-		void Load (string url)
+		static readonly System.Net.Http.HttpClient http = new System.Net.Http.HttpClient ();
+		void Load (string url, IDictionary<string, string> headers)
 		{
 			Url = url;
-			Android.OS.Looper.MainLooper.Post (() => {
-				client?.OnPageStarted (this, url, null);
-				Progress = 100;
-				client?.OnPageFinished (this, url);
+			if (!(url?.StartsWith ("http", StringComparison.OrdinalIgnoreCase) ?? false)) {
+				Show (url, null);
+				return;
+			}
+			var request = new Request (url, headers);
+			System.Threading.Tasks.Task.Run (async () => { // the engine loads off the UI thread; the client may answer the request itself
+				string text = null;
+				try {
+					var response = client?.ShouldInterceptRequest (this, request);
+					if (response?.Data != null)
+						text = await new StreamReader (response.Data).ReadToEndAsync ();
+					else {
+						var get = new System.Net.Http.HttpRequestMessage (System.Net.Http.HttpMethod.Get, url);
+						foreach (var header in request.RequestHeaders)
+							get.Headers.TryAddWithoutValidation (header.Key, header.Value);
+						using var answer = await http.SendAsync (get);
+						text = await answer.Content.ReadAsStringAsync ();
+					}
+				} catch (Exception ex) when (ex is System.Net.Http.HttpRequestException || ex is System.Net.WebException || ex is IOException) {
+				}
+				Show (url, text);
 			});
+		}
+		void Show (string url, string text) => Android.OS.Looper.MainLooper.Post (() => {
+			client?.OnPageStarted (this, url, null);
+			PageText = text;
+			Progress = 100;
+			client?.OnPageFinished (this, url);
+		});
+		sealed class Request : Java.Lang.Object, IWebResourceRequest
+		{
+			public Request (string url, IDictionary<string, string> headers) { Url = Android.Net.Uri.Parse (url); RequestHeaders = headers ?? new Dictionary<string, string> (); }
+			public Android.Net.Uri Url { get; }
+			public string Method => "GET";
+			public IDictionary<string, string> RequestHeaders { get; }
+			public bool IsForMainFrame => true;
+			public bool HasGesture => false;
+			public bool IsRedirect => false;
 		}
 	}
 
