@@ -1,0 +1,34 @@
+using System;
+using Xunit;
+
+namespace NorvoNo.Tests
+{
+	/// <summary>Jobs that rest on the app's renderers (date fields, the calendar), followed through the launcher.</summary>
+	public class RendererJobsTests
+	{
+		[Fact]
+		public void ANewEventSavesTheStartDateChosenInTheDateDialog()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Events", "tap AutomationId_MainAddNewButton", "type AutomationId_Edit_TITLE Board lunch",
+				"tap AutomationId_Edit_START_DATE_UTC", "type 2027-03-05", "tap OK", "tap AutomationId_NavigationBar_Done", "screen");
+
+			Assert.Contains("[dialog] date \"2027-03-05\"", screens[5]);
+			Assert.Contains("DetailsPage \"Board lunch\"", screens[8]);
+			Assert.Contains("03/05/2027", screens[8]);
+		}
+
+		[Fact]
+		public void TheCalendarListsTheEventsOfTheDayTappedInIt()
+		{
+			var other = DateTime.Today.AddDays(DateTime.Today.DayOfWeek == DayOfWeek.Sunday ? 1 : -1); // a day of the same week
+			var screens = Programs.SignedIn("tap menu", "tap Events", "tap AutomationId_MainAddNewButton", "type AutomationId_Edit_TITLE Stand-up",
+				"tap AutomationId_Edit_START_DATE_UTC", "tap OK", "tap AutomationId_NavigationBar_Done", "tap menu", "tap Calendar", "screen",
+				"tap " + other.Day, "screen");
+
+			Assert.Contains("Calendar \"" + DateTime.Today.ToString("yyyy-MM-dd") + "\"", screens[9]);
+			Assert.Contains("Stand-up", screens[9]);
+			Assert.Contains("Calendar \"" + other.ToString("yyyy-MM-dd") + "\"", screens[11]);
+			Assert.DoesNotContain("Stand-up", screens[11]);
+		}
+	}
+}
