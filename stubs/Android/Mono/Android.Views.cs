@@ -187,8 +187,13 @@ namespace Android.Views
 		public WindowInsets RootWindowInsets => new WindowInsets ();
 		public ActionMode StartActionMode (ActionMode.ICallback callback)
 		{
-			var mode = new ActionMode ();
-			return callback == null || callback.OnCreateActionMode (mode, null) ? mode : null;
+			var mode = new ActionMode { Menu = new AndroidX.AppCompat.View.Menu.MenuBuilder (Context) };
+			try {
+				return callback == null || callback.OnCreateActionMode (mode, mode.Menu) ? mode : null;
+			} catch (System.IO.IOException ex) { // an asset of the app's package that this host has not (the icon font)
+				Console.Error.WriteLine ("The action mode's menu is left incomplete: " + ex.Message);
+				return mode;
+			}
 		}
 
 		public interface IOnClickListener : IJavaObject { void OnClick (View v); }
@@ -687,7 +692,7 @@ namespace Android.Views
 	{
 		public Java.Lang.ICharSequence TitleFormatted { get; set; }
 		public string Title { get => TitleFormatted?.ToString (); set => TitleFormatted = value == null ? null : new Java.Lang.String (value); }
-		public IMenu Menu => null;
+		public IMenu Menu { get; internal set; }
 		public void Finish () { }
 		public void Invalidate () { }
 		public interface ICallback : IJavaObject
