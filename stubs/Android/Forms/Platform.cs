@@ -159,9 +159,8 @@ namespace Xamarin.Forms.Platform.Android
 			}
 			if (element is VisualElement visual && !renderers.ContainsKey (visual) && GetRenderer (visual) == null
 				&& Internals.Registrar.Registered.GetHandlerTypeForObject (visual) is Type type && typeof (IVisualElementRenderer).IsAssignableFrom (type)) {
-				IVisualElementRenderer renderer = null;
 				try {
-					renderer = (IVisualElementRenderer) Activator.CreateInstance (type, Context);
+					var renderer = (IVisualElementRenderer) Activator.CreateInstance (type, Context);
 					renderers[visual] = renderer;
 					renderer.SetElement (visual);
 					if (GetRenderer (visual) == null)
