@@ -169,13 +169,16 @@ namespace NorvoNo.Start
 		void Back ()
 		{
 			var dialog = AlertDialog.Shown.LastOrDefault ();
+			var picker = Android.App.AlertDialog.Shown.LastOrDefault (); // a date or time dialog
 			var popup = AndroidX.AppCompat.Widget.PopupMenu.Shown.LastOrDefault ();
 			var drawer = Screen.Chain (Platform.Current?.TopPage).OfType<Xamarin.Forms.FlyoutPage> ().LastOrDefault (f => f.IsPresented);
 			var actionMode = Screen.Chain (Platform.Current?.TopPage).OfType<SearchContentPage> ().LastOrDefault (p => p.ActionModeActive);
 			if (dialog != null) {
 				if (dialog.Cancelable)
 					dialog.Cancel ();
-			} else if (popup != null)
+			} else if (picker != null)
+				picker.Cancel ();
+			else if (popup != null)
 				popup.Dismiss ();
 			else if (drawer != null)
 				drawer.IsPresented = false;

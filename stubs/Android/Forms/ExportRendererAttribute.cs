@@ -1,5 +1,6 @@
 // Stand-in of the Android host: the attribute with which the Android platform of Xamarin.Forms joins a renderer to the
-// Forms element it draws. Nothing draws here, so the registration is only recorded as Forms records any handler.
+// Forms element it draws. The platform stand-in registers these with Forms and creates the renderer of each element on
+// show; nothing draws.
 using System;
 
 namespace Xamarin.Forms

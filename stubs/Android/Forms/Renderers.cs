@@ -12,6 +12,8 @@ using AndroidX.AppCompat.Widget;
 using Xamarin.Forms.Internals;
 using AView = Android.Views.View;
 
+[assembly: Xamarin.Forms.ExportRenderer (typeof (Xamarin.Forms.WebView), typeof (Xamarin.Forms.Platform.Android.WebViewRenderer))]
+
 namespace Xamarin.Forms.Platform.Android
 {
 	public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
