@@ -73,6 +73,7 @@ namespace NorvoNo.Shared.Droid
         private void Element_SetSelectedDateRequested(DateTime date, bool animated)
         {
             Control.SetSelectedDate(date, animated);
+            Element.SelectedDate = Control.SelectedDate;
         }
 
         private void Element_ReloadDataRequested()

@@ -317,6 +317,9 @@ namespace NorvoNo.Start
 				return;
 			case CalendarHorizontalScrollView days: // its renderer shows the selected day's list (the days beside it slide in)
 				Walk (days.ListView, inRow);
+				if ((days.ListView?.GetRenderer () as NorvoNo.Shared.Droid.AlrivanListViewRenderer)?.ListView is Android.Widget.ListView dayList
+					&& dayList.Adapter?.Count == 0 && dayList.EmptyView is Android.Widget.TextView nothing) // the list's empty view
+					Line ("Label " + Q (nothing.Text));
 				return;
 			case AlrivanListView modelList:
 				ShowModelList (modelList);
