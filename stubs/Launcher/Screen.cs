@@ -54,7 +54,8 @@ namespace NorvoNo.Start
 			ShowPage (platform.TopPage);
 			var dialogs = AlertDialog.Shown;
 			var popups = PopupMenu.Shown;
-			if (dialogs.Count + popups.Count > 0) {
+			var pickers = Android.App.AlertDialog.Shown;
+			if (dialogs.Count + popups.Count + pickers.Count > 0) {
 				targets.Clear (); // a dialog takes every touch
 				inputs.Clear ();
 				lists.Clear ();
@@ -77,6 +78,14 @@ namespace NorvoNo.Start
 					Target ("  button", null, button.Value, null, () => dialog.PerformClick (which));
 				}
 			}
+			foreach (var picker in pickers) { // the date and time dialogs: type a date or time, then OK
+				Line ("[dialog] " + (picker is Android.App.DatePickerDialog date ? "date " + Q (date.DatePicker.DateTime.ToString ("yyyy-MM-dd"))
+					: picker is Android.App.TimePickerDialog time ? "time " + Q (time.TimePicker.Hour.ToString ("00") + ":" + time.TimePicker.Minute.ToString ("00")) : ""));
+				foreach (var button in picker.ButtonTexts.OrderBy (b => b.Key)) {
+					int which = button.Key;
+					Target ("  button", null, button.Value, null, () => picker.PerformClick (which));
+				}
+			}
 			foreach (var popup in popups) {
 				Line ("[menu]");
 				for (int i = 0; i < popup.Menu.Size (); i++) {
@@ -94,7 +103,7 @@ namespace NorvoNo.Start
 			var target = Find (what, targets.Where (t => t.tap != null || t.element != null).ToList ());
 			if (target.text == null && target.id == null)
 				return "nothing to tap: " + what;
-			var tap = target.tap ?? FindTap (target.element);
+			var tap = NativeClick (target.element) ?? target.tap ?? FindTap (target.element);
 			if (tap == null) { // a caption that does nothing: the field of that name that does something
 				var live = Find (what, targets.Where (t => (t.tap ?? (t.element == null ? null : FindTap (t.element))) != null).ToList ());
 				tap = live.tap ?? (live.element == null ? null : FindTap (live.element));
@@ -131,6 +140,19 @@ namespace NorvoNo.Start
 			if (id == "search" && searchInput.page != null) {
 				searchInput.query[0] = value;
 				searchInput.page.OnSearchBarTextChanged (value);
+				return null;
+			}
+			if (Android.App.AlertDialog.Shown.LastOrDefault () is Android.App.AlertDialog picker) { // a date or time dialog takes what is typed
+				var typed = (id + " " + value).Trim ();
+				if (picker is Android.App.DatePickerDialog date && DateTime.TryParse (typed, out var day)) {
+					date.DatePicker.Year = day.Year;
+					date.DatePicker.Month = day.Month - 1;
+					date.DatePicker.DayOfMonth = day.Day;
+				} else if (picker is Android.App.TimePickerDialog time && DateTime.TryParse (typed, out var clock)) {
+					time.TimePicker.Hour = clock.Hour;
+					time.TimePicker.Minute = clock.Minute;
+				} else
+					return "not a " + (picker is Android.App.TimePickerDialog ? "time" : "date") + ": " + typed;
 				return null;
 			}
 			var input = inputs.FirstOrDefault (e => e.AutomationId == id)
@@ -278,6 +300,8 @@ namespace NorvoNo.Start
 				return;
 			case WebView web:
 				Line ("WebView" + Id (id) + " " + Q ((web.Source as UrlWebViewSource)?.Url ?? "(html)"));
+				if ((web.GetRenderer () as WebViewRenderer)?.Control?.PageText is string page) // what the page shows, as text
+					Line ("  " + Q (System.Text.RegularExpressions.Regex.Replace (System.Net.WebUtility.HtmlDecode (System.Text.RegularExpressions.Regex.Replace (page, "<[^>]*>", " ")), @"\s+", " ").Trim ()));
 				return;
 			case ThemedRadioButton radio:
 				Target ("Radio", id, radio.IsChecked ? "checked" : "unchecked", e, null);
@@ -288,8 +312,14 @@ namespace NorvoNo.Start
 					Target ("tab", id, bar.Tabs[i] + (i == bar.Selection ? " (selected)" : ""), null, () => { bar.Selection = at; bar.SelectionCommand?.Execute (at); }, bar.Tabs[i]);
 				}
 				return;
+			case NorvoNo.CalendarView calendar: // its renderer's native grid of days, a week a line; a tap on a day touches the grid there
+				ShowCalendar (calendar);
+				return;
 			case CalendarHorizontalScrollView days: // its renderer shows the selected day's list (the days beside it slide in)
 				Walk (days.ListView, inRow);
+				if ((days.ListView?.GetRenderer () as NorvoNo.Shared.Droid.AlrivanListViewRenderer)?.ListView is Android.Widget.ListView dayList
+					&& dayList.Adapter?.Count == 0 && dayList.EmptyView is Android.Widget.TextView nothing) // the list's empty view
+					Line ("Label " + Q (nothing.Text));
 				return;
 			case AlrivanListView modelList:
 				ShowModelList (modelList);
@@ -510,6 +540,53 @@ namespace NorvoNo.Start
 					return row;
 			}
 			return null;
+		}
+
+		void ShowCalendar (NorvoNo.CalendarView calendar)
+		{
+			if (!((calendar.GetRenderer () as Android.Views.ViewGroup)?.GetChildAt (0) is NorvoNo.Shared.Droid.CalendarView grid))
+				return;
+			var spec = Android.Views.View.MeasureSpec.MakeMeasureSpec (1080, Android.Views.MeasureSpecMode.Exactly); // laid out across the screen
+			grid.Measure (spec, Android.Views.View.MeasureSpec.MakeMeasureSpec (0, Android.Views.MeasureSpecMode.Unspecified));
+			grid.Layout (0, 0, grid.MeasuredWidth, grid.MeasuredHeight);
+			var days = new List<Android.Widget.TextView> ();
+			void Collect (Android.Views.View view)
+			{
+				if (view.Visibility != Android.Views.ViewStates.Visible)
+					return;
+				if (view is Android.Widget.TextView day && day.ContentDescription == NorvoNo.Reference.AutomationIds.Calendar_CalendarDay)
+					days.Add (day);
+				for (int i = 0; view is Android.Views.ViewGroup group && i < group.ChildCount; i++)
+					Collect (group.GetChildAt (i));
+			}
+			Collect (grid);
+			Line ("Calendar" + Id (calendar.AutomationId) + " " + Q (calendar.SelectedDate.ToString ("yyyy-MM-dd")));
+			foreach (var week in days.GroupBy (d => (int) d.GetY ()).OrderBy (w => w.Key)) {
+				Line ("  " + string.Join (" ", week.OrderBy (d => d.GetX ()).Select (d => d.Text)));
+				foreach (var day in week.OrderBy (d => d.GetX ())) {
+					float x = day.GetX () + day.Width / 2f, y = day.GetY () + day.Height / 2f;
+					targets.Add ((null, day.Text, null, () => {
+						foreach (var action in new[] { Android.Views.MotionEventActions.Down, Android.Views.MotionEventActions.Up })
+							grid.DispatchTouchEvent (Android.Views.MotionEvent.Obtain (0, 0, action, x, y, 0));
+					}));
+				}
+			}
+		}
+
+		/// <summary>A click listener that the element's renderer set on its native view (or a view inside it): a tap goes there.</summary>
+		static Action NativeClick (Element e)
+		{
+			Android.Views.View Clickable (Android.Views.View view)
+			{
+				if (view == null || view.HasOnClickListeners ())
+					return view;
+				for (int i = 0; view is Android.Views.ViewGroup group && i < group.ChildCount; i++)
+					if (Clickable (group.GetChildAt (i)) is Android.Views.View found)
+						return found;
+				return null;
+			}
+			var clickable = Clickable ((e as VisualElement)?.GetRenderer ()?.View);
+			return clickable == null ? null : () => clickable.PerformClick ();
 		}
 
 		void Target (string kind, string id, string label, Element element, Action tap, string matchText = null)

@@ -99,6 +99,7 @@ namespace Android.Views
 
 		IOnClickListener clickListener;
 		public void SetOnClickListener (IOnClickListener l) { clickListener = l; Clickable = true; }
+		public bool HasOnClickListeners () => clickListener != null || Click != null;
 		public virtual bool PerformClick ()
 		{
 			if (!Enabled) return false;
@@ -186,8 +187,13 @@ namespace Android.Views
 		public WindowInsets RootWindowInsets => new WindowInsets ();
 		public ActionMode StartActionMode (ActionMode.ICallback callback)
 		{
-			var mode = new ActionMode ();
-			return callback == null || callback.OnCreateActionMode (mode, null) ? mode : null;
+			var mode = new ActionMode { Menu = new AndroidX.AppCompat.View.Menu.MenuBuilder (Context) };
+			try {
+				return callback == null || callback.OnCreateActionMode (mode, mode.Menu) ? mode : null;
+			} catch (System.IO.IOException ex) { // an asset of the app's package that this host has not (the icon font)
+				Console.Error.WriteLine ("The action mode's menu is left incomplete: " + ex.Message);
+				return mode;
+			}
 		}
 
 		public interface IOnClickListener : IJavaObject { void OnClick (View v); }
@@ -686,7 +692,7 @@ namespace Android.Views
 	{
 		public Java.Lang.ICharSequence TitleFormatted { get; set; }
 		public string Title { get => TitleFormatted?.ToString (); set => TitleFormatted = value == null ? null : new Java.Lang.String (value); }
-		public IMenu Menu => null;
+		public IMenu Menu { get; internal set; }
 		public void Finish () { }
 		public void Invalidate () { }
 		public interface ICallback : IJavaObject
@@ -703,7 +709,19 @@ namespace Android.Views
 		readonly IOnGestureListener listener;
 		public GestureDetector (Context context, IOnGestureListener listener) { this.listener = listener; }
 		public GestureDetector (IOnGestureListener listener) { this.listener = listener; }
-		public bool OnTouchEvent (MotionEvent e) => false;
+		MotionEvent down;
+		/// <summary>A down and an up at about the same place make a single tap; nothing else is detected.</summary>
+		public bool OnTouchEvent (MotionEvent e)
+		{
+			if (e.ActionMasked == MotionEventActions.Down) {
+				down = MotionEvent.Obtain (e);
+				return listener.OnDown (e);
+			}
+			bool tap = e.ActionMasked == MotionEventActions.Up && down != null && Math.Abs (e.GetX () - down.GetX ()) < 10 && Math.Abs (e.GetY () - down.GetY ()) < 10;
+			if (e.ActionMasked == MotionEventActions.Up || e.ActionMasked == MotionEventActions.Cancel)
+				down = null;
+			return tap && listener.OnSingleTapUp (e);
+		}
 		public interface IOnGestureListener : IJavaObject
 		{
 			bool OnDown (MotionEvent e);
