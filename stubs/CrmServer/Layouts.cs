@@ -150,6 +150,7 @@ namespace CrmServer
                 result.HEADER_INFO = new DetailHeaderInfo
                 {
                     CAN_EDIT = true, CAN_DELETE = true, FIELDS = fields, CAN_FOLLOW = me != null,
+                    ENABLE_AVATAR = o.Avatar, IMAGE_URL = s.Images.TryGetValue((o.Name, (long)r["ID"]), out var image) ? image.Url : null,
                     FOLLOW_ID = me == null ? null : s.Follows.Where(f => f.User == me.Id && f.Type == o.Name && f.RecordId == (long)r["ID"]).Select(f => (long?)f.Id).FirstOrDefault(),
                     ACTION_MENU_ITEMS = o.Actions.Select(a => new EntityActionMenuItem { ACTION_TYPE = a.Key, ACTION_LABEL = a.Value }).ToList(),
                     CUSTOM_BUTTONS = o.Buttons == null ? null : Newtonsoft.Json.JsonConvert.DeserializeObject<List<CustomButton>>(o.Buttons)

@@ -1,7 +1,8 @@
 // Working replacement of the CRM web API: an ASP.NET Core minimal API on 127.0.0.1 (port from
 // CRMSERVER_PORT, default 5080, or --urls) that keeps its records in memory, seeded from
 // seed.json, and answers in protobuf written by protobuf-net from the app's own BL classes, or in
-// JSON where the app asks for JSON.
+// JSON where the app asks for JSON. Business cards' text is not read: that recognition service is not rebuilt, and
+// the card's answer is a plain stand-in that fills no field.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -1131,6 +1132,67 @@ app.MapGet("/FileAttachments/{id:long}/Detail", (HttpContext ctx, long id) =>
 {
     lock (store.Lock) return store.Files.FirstOrDefault(f => f.FILE_ID == id) is FileAttachment f ? Reply(ctx, f) : Results.NotFound();
 });
+// Record images (the avatar of a contact, organisation, opportunity or custom object): PUT {R}/{id}/Image/{name}
+// keeps the image behind a link on this server, which the record's detail header shows; DELETE {R}/{id}/Image drops it.
+ObjectDef ImageObject(string resource) => resource.StartsWith("Entities/", StringComparison.OrdinalIgnoreCase) ? store.Obj(resource.Substring(9)) : store.ByResource(resource);
+IResult ImageReply(HttpContext ctx, ObjectDef def, long id, string url)
+{
+    var entity = (NorvoNo.BL.Contracts.IEntityWithAvatar)Activator.CreateInstance(def.Name switch { "CONTACT" => typeof(Contact), "ORGANISATION" => typeof(Organisation), "OPPORTUNITY" => typeof(Opportunity), _ => typeof(Entity) });
+    entity.IMAGE_URL = url;
+    if (entity is Entity e) e.RECORD_ID = id;
+    return Reply(ctx, entity);
+}
+async Task<IResult> PutImage(HttpContext ctx, string resource, long id, string name)
+{
+    using var ms = new MemoryStream();
+    await ctx.Request.Body.CopyToAsync(ms);
+    var def = ImageObject(resource);
+    lock (store.Lock)
+    {
+        if (def?.Avatar != true || store.Find(def, id) == null) return Results.NotFound();
+        if (store.Images.TryGetValue((def.Name, id), out var old)) store.Uploads.Remove(old.Key);
+        var key = $"images/{def.Name}/{id}/{Guid.NewGuid():N}/{name}";
+        var token = Guid.NewGuid();
+        store.Uploads[key] = (token, ctx.Request.ContentType, ms.ToArray());
+        var url = $"{ctx.Request.Scheme}://{ctx.Request.Host}/uploads/{key}?token={token}";
+        store.Images[(def.Name, id)] = (key, url);
+        ctx.Response.StatusCode = 201;
+        return ImageReply(ctx, def, id, url);
+    }
+}
+IResult DeleteImage(HttpContext ctx, string resource, long id)
+{
+    var def = ImageObject(resource);
+    lock (store.Lock)
+    {
+        if (def?.Avatar != true || store.Find(def, id) == null) return Results.NotFound();
+        if (store.Images.Remove((def.Name, id), out var old)) store.Uploads.Remove(old.Key);
+        return ImageReply(ctx, def, id, null);
+    }
+}
+app.MapPut("/{resource}/{id:long}/Image/{name}", async (HttpContext ctx, string resource, long id, string name) => { return await PutImage(ctx, resource, id, name); });
+app.MapPut("/Entities/{o}/{id:long}/Image/{name}", async (HttpContext ctx, string o, long id, string name) => { return await PutImage(ctx, "Entities/" + o, id, name); });
+app.MapDelete("/{resource}/{id:long}/Image", (HttpContext ctx, string resource, long id) => DeleteImage(ctx, resource, id));
+app.MapDelete("/Entities/{o}/{id:long}/Image", (HttpContext ctx, string o, long id) => DeleteImage(ctx, "Entities/" + o, id));
+
+// Business cards: an upload link on this server for the card's photo, then the new-record edit form of the object
+// named. Reading the card's text is a recognition service that is not rebuilt: this stand-in fills no field from the
+// image, so the form comes back as empty as the "new" form and the user fills it in by hand.
+app.MapGet("/BusinessCards/S3Url", (HttpContext ctx) => UploadLink(ctx));
+app.MapPost("/BusinessCards/Edit", async (HttpContext ctx) =>
+{
+    var card = JsonConvert.DeserializeObject<BusinessCard>(await new StreamReader(ctx.Request.Body).ReadToEndAsync());
+    var def = store.Obj(card?.ObjectName);
+    lock (store.Lock)
+    {
+        if (def == null) return Results.NotFound();
+        if (card.S3Url?.KEY == null || !store.Uploads.TryGetValue(card.S3Url.KEY, out var u) || u.Data == null)
+            return Invalid(new List<ValidationResult> { new ValidationResult { FIELD_NAME = "S3Url", MESSAGE = "The card has not been uploaded." } });
+        ctx.Response.StatusCode = 201;
+        return Reply(ctx, Layouts.Edit(store, def, null, 0, Me(ctx), Enumerable.Empty<KeyValuePair<string, string>>()));
+    }
+});
+
 // A merge document: the template's name over the record's fields as they stand, kept as a file on the record.
 app.MapPost("/Entities/{o}/{id:long}/GenerateMergeDocument", async (HttpContext ctx, string o, long id) =>
 {

@@ -47,6 +47,7 @@ namespace CrmServer
         public FieldDef Field(string id) => Fields.FirstOrDefault(f => string.Equals(f.Id, id, StringComparison.OrdinalIgnoreCase));
         public bool PersonName => Fields.Any(f => f.Type == "name");
         public bool Activity => Name == "TASK" || Name == "EVENT";
+        public bool Avatar => Name == "CONTACT" || Name == "ORGANISATION" || Name == "OPPORTUNITY" || Resource.StartsWith("Entities/"); // objects with a record image
         public FieldDef DateField => Fields.FirstOrDefault(f => f.Type == "date" || f.Type == "datetime");
     }
 
@@ -79,6 +80,7 @@ namespace CrmServer
         public List<(long User, EmailPreviewMessage Message, DateTime SendAtUtc)> Outbox = new List<(long, EmailPreviewMessage, DateTime)>();
         public Dictionary<string, (Guid Token, string ContentType, byte[] Data)> Uploads = new Dictionary<string, (Guid, string, byte[])>();
         public List<FileAttachment> Files = new List<FileAttachment>();
+        public Dictionary<(string Type, long Id), (string Key, string Url)> Images = new Dictionary<(string, long), (string, string)>(); // record images: upload key and link
         public long NextLinkId = 1;
         public Dictionary<string, KeyValuePair<string, string>> Reference = new Dictionary<string, KeyValuePair<string, string>>(StringComparer.OrdinalIgnoreCase);
         public List<(long Ticket, TicketCommentDetail Comment)> TicketComments = new List<(long, TicketCommentDetail)>(); // replies and internal notes, by ticket

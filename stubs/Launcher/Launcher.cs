@@ -123,6 +123,10 @@ namespace NorvoNo.Start
 				case "shortcut": // one of the app's shortcuts chosen on the launcher icon
 					Deliver (new Intent (Xamarin.Essentials.Platform.AppActionIntentAction).PutExtra (Xamarin.Essentials.Platform.AppActionIdExtra, rest));
 					break;
+				case "pick": // the file the device's camera and pickers give from now on (NORVONO_PICK_FILE); "pick" alone: none, they cancel
+					Environment.SetEnvironmentVariable ("NORVONO_PICK_FILE", rest.Length == 0 ? null : rest);
+					said = rest.Length == 0 ? "pick: none" : "pick: " + rest + (File.Exists (rest) ? "" : " (no such file)");
+					break;
 				case "quit":
 					Stop ();
 					return "stopped";

@@ -1,6 +1,6 @@
 // Stand-in of Xamarin.Essentials (the served package is only a reference assembly on net10.0).
-// Called members only; device features answer as an Android device with no dialer, camera or pickers would,
-// and everything the app asks to open is recorded in Launcher.Opened as a URI.
+// Called members only; device features answer as an Android device with no dialer would, the camera and pickers
+// give the file NORVONO_PICK_FILE names (see MediaPicker), and everything the app asks to open is recorded in Launcher.Opened as a URI.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -214,16 +214,29 @@ namespace Xamarin.Essentials
 		public string Title { get; set; }
 	}
 
-	// No camera and no pickers: a pick ends as if the user cancelled it.
+	// The device's camera roll is the one file NORVONO_PICK_FILE names: when it is set, the camera is there and a
+	// capture or a pick gives that file; when it is not, there is no camera and a pick ends as if the user cancelled it.
 	public static class MediaPicker
 	{
-		public static bool IsCaptureSupported => false;
-		public static Task<FileResult> PickPhotoAsync(MediaPickerOptions options = null) => Task.FromResult<FileResult>(null);
+		internal static FileResult Picked()
+		{
+			string path = Environment.GetEnvironmentVariable("NORVONO_PICK_FILE");
+			return string.IsNullOrEmpty(path) ? null : new FileResult(Path.GetFullPath(path), ContentTypes.TryGetValue(Path.GetExtension(path).ToLowerInvariant(), out var type) ? type : "application/octet-stream");
+		}
+
+		static readonly Dictionary<string, string> ContentTypes = new Dictionary<string, string>
+		{
+			[".png"] = "image/png", [".jpg"] = "image/jpeg", [".jpeg"] = "image/jpeg", [".pdf"] = "application/pdf", [".txt"] = "text/plain",
+		};
+
+		public static bool IsCaptureSupported => !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("NORVONO_PICK_FILE"));
+		public static Task<FileResult> CapturePhotoAsync(MediaPickerOptions options = null) => Task.FromResult(Picked());
+		public static Task<FileResult> PickPhotoAsync(MediaPickerOptions options = null) => Task.FromResult(Picked());
 	}
 
 	public static class FilePicker
 	{
-		public static Task<FileResult> PickAsync(PickOptions options = null) => Task.FromResult<FileResult>(null);
+		public static Task<FileResult> PickAsync(PickOptions options = null) => Task.FromResult(MediaPicker.Picked());
 	}
 
 	public class AppAction
