@@ -47,7 +47,7 @@ namespace CrmServer
         public FieldDef Field(string id) => Fields.FirstOrDefault(f => string.Equals(f.Id, id, StringComparison.OrdinalIgnoreCase));
         public bool PersonName => Fields.Any(f => f.Type == "name");
         public bool Activity => Name == "TASK" || Name == "EVENT";
-        public bool Avatar => Name == "CONTACT" || Name == "ORGANISATION" || Name == "OPPORTUNITY" || Resource.StartsWith("Entities/"); // objects with a record image
+        public bool Avatar => Name == "CONTACT" || Name == "ORGANISATION" || Name == "OPPORTUNITY" || Resource?.StartsWith("Entities/") == true; // objects with a record image
         public FieldDef DateField => Fields.FirstOrDefault(f => f.Type == "date" || f.Type == "datetime");
     }
 

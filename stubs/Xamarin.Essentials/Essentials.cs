@@ -1,6 +1,7 @@
 // Stand-in of Xamarin.Essentials (the served package is only a reference assembly on net10.0).
-// Called members only; device features answer as an Android device with no dialer would, the camera and pickers
-// give the file NORVONO_PICK_FILE names (see MediaPicker), and everything the app asks to open is recorded in Launcher.Opened as a URI.
+// Called members only; device features answer as an Android device with no dialer would, the camera and pickers give
+// the file NORVONO_PICK_FILE names (see MediaPicker), and everything the app asks to open is recorded in
+// Launcher.Opened as a URI.
 using System;
 using System.Collections.Generic;
 using System.IO;
