@@ -70,8 +70,7 @@ namespace NorvoNo.Start
 				}
 				if (dialog.View != null)
 					Line ("  (a view of its own)");
-				foreach (var shown in NativeTexts (dialog.View))
-					Line ("    " + Q (shown));
+				NativeView (dialog.View);
 				busy |= HoldsProgressBar (dialog.View);
 				foreach (var button in dialog.ButtonTexts.OrderBy (b => b.Key)) {
 					int which = button.Key;
@@ -81,6 +80,7 @@ namespace NorvoNo.Start
 			foreach (var picker in pickers) { // the date and time dialogs: type a date or time, then OK
 				Line ("[dialog] " + (picker is Android.App.DatePickerDialog date ? "date " + Q (date.DatePicker.DateTime.ToString ("yyyy-MM-dd"))
 					: picker is Android.App.TimePickerDialog time ? "time " + Q (time.TimePicker.Hour.ToString ("00") + ":" + time.TimePicker.Minute.ToString ("00")) : ""));
+				NativeView (picker.View);
 				foreach (var button in picker.ButtonTexts.OrderBy (b => b.Key)) {
 					int which = button.Key;
 					Target ("  button", null, button.Value, null, () => picker.PerformClick (which));
@@ -598,6 +598,20 @@ namespace NorvoNo.Start
 
 		void Line (string line) => text.Append (pad).Append (line).Append ('\n');
 		void Busy (string line) { busy = true; Line (line); }
+		/// <summary>A dialog's own native view: its visible texts, and the parts with a click listener as targets.</summary>
+		void NativeView (Android.Views.View view)
+		{
+			if (view == null || !view.IsShown)
+				return;
+			if (view.HasOnClickListeners ())
+				Target ("  view", null, string.Join (" | ", NativeTexts (view)), null, () => view.PerformClick ());
+			else if (view is Android.Widget.TextView t && !string.IsNullOrWhiteSpace (t.Text))
+				Line ("    " + Q (t.Text.Trim ()));
+			else
+				for (int i = 0; view is Android.Views.ViewGroup group && i < group.ChildCount; i++)
+					NativeView (group.GetChildAt (i));
+		}
+
 		/// <summary>The texts of the visible text views in a native view.</summary>
 		static IEnumerable<string> NativeTexts (Android.Views.View view) =>
 			view == null || !view.IsShown ? Enumerable.Empty<string> ()

@@ -398,10 +398,13 @@ namespace Android.App
 		public override void Show () { lock (shown) if (!shown.Contains (this)) shown.Add (this); base.Show (); }
 		public override void Dismiss () { lock (shown) shown.Remove (this); base.Dismiss (); }
 		public void SetButton (int whichButton, Java.Lang.ICharSequence text, IDialogInterfaceOnClickListener listener) { }
-		public void SetView (View view) { }
+		/// <summary>The dialog's own view, if it was given one.</summary>
+		public View View { get; private set; }
+		public void SetView (View view) => View = view;
 
 		public class Builder : Java.Lang.Object
 		{
+			View view;
 			public Builder (Context context) { Context = context; }
 			public Builder (Context context, int themeResId) { Context = context; }
 			public Context Context { get; }
@@ -409,14 +412,14 @@ namespace Android.App
 			public Builder SetTitle (int titleId) => this;
 			public Builder SetMessage (string message) => this;
 			public Builder SetMessage (int messageId) => this;
-			public Builder SetView (View view) => this;
+			public Builder SetView (View view) { this.view = view; return this; }
 			public Builder SetView (int layoutResId) => this;
 			public Builder SetCancelable (bool cancelable) => this;
 			public Builder SetPositiveButton (string text, EventHandler<DialogClickEventArgs> handler) => this;
 			public Builder SetNegativeButton (string text, EventHandler<DialogClickEventArgs> handler) => this;
 			public Builder SetNeutralButton (string text, EventHandler<DialogClickEventArgs> handler) => this;
 			public Builder SetItems (string [] items, EventHandler<DialogClickEventArgs> handler) => this;
-			public AlertDialog Create () => new AlertDialog (Context);
+			public AlertDialog Create () { var dialog = new AlertDialog (Context); dialog.SetView (view); return dialog; }
 			public AlertDialog Show () { var d = Create (); d.Show (); return d; }
 		}
 	}
