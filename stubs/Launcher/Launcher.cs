@@ -29,6 +29,7 @@ namespace NorvoNo.Start
 		MainActivity activity;
 		bool stopped;
 		int opened;
+		bool away; // an app the app opened (dialer, browser, mail) covers the activity until back
 
 		public Launcher (int port = 0, string deviceData = null)
 		{
@@ -148,7 +149,7 @@ namespace NorvoNo.Start
 		}
 
 		/// <summary>Hands an intent to the single-task main activity in place, as Android does.</summary>
-		void Deliver (Intent intent) => UiThread.Invoke (() => { activity.PerformPause (); activity.PerformNewIntent (intent); activity.PerformResume (); });
+		void Deliver (Intent intent) => UiThread.Invoke (() => { if (!away) activity.PerformPause (); away = false; activity.PerformNewIntent (intent); activity.PerformResume (); });
 
 		/// <summary>Pauses, stops and destroys the activity, then ends the server if this launcher started it.</summary>
 		public void Stop ()
@@ -169,9 +170,15 @@ namespace NorvoNo.Start
 			}
 		}
 
-		/// <summary>The back key: closes an open dialog, popup menu, drawer or action mode first, else goes to the activity.</summary>
+		/// <summary>The back key: in the app the app opened, returns to the activity (it resumes); else closes an open dialog,
+		/// popup menu, drawer or action mode first, else goes to the activity.</summary>
 		void Back ()
 		{
+			if (away) {
+				away = false;
+				activity.PerformResume ();
+				return;
+			}
 			var dialog = AlertDialog.Shown.LastOrDefault ();
 			var picker = Android.App.AlertDialog.Shown.LastOrDefault (); // a date or time dialog
 			var popup = AndroidX.AppCompat.Widget.PopupMenu.Shown.LastOrDefault ();
@@ -287,6 +294,10 @@ namespace NorvoNo.Start
 				else if (DateTime.UtcNow - quietSince >= SettleTime)
 					break;
 				Thread.Sleep (20);
+			}
+			if (!away && activity != null && Xamarin.Essentials.Launcher.Opened.Count > opened) { // the app the app opened covers it: the activity pauses
+				away = true;
+				UiThread.Invoke (activity.PerformPause);
 			}
 			string text = UiThread.Invoke (screen.Render);
 			lock (notes) {
