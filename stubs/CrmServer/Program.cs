@@ -948,6 +948,7 @@ app.MapPost("/feedback", async (HttpContext ctx) =>
 {
     var feedback = await ReadBody<Feedback>(ctx);
     lock (store.Lock) store.Feedback.Add((Me(ctx).Id, feedback));
+    Console.WriteLine($"Feedback from {Me(ctx).Email}: {feedback?.BODY}"); // what the people who read the feedback get
     return Results.NoContent();
 });
 app.MapPost("/Follows", async (HttpContext ctx) =>
