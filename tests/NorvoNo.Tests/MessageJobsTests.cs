@@ -1,8 +1,11 @@
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace NorvoNo.Tests
 {
-	/// <summary>Email and document jobs followed through the launcher.</summary>
+	/// <summary>Email, ticket and feedback jobs followed through the launcher.</summary>
 	public class MessageJobsTests
 	{
 		[Fact]
@@ -27,6 +30,56 @@ namespace NorvoNo.Tests
 			Assert.Contains("#1001", screens[1]);
 			Assert.Contains("#AutomationId_TicketDetail_CommentBody \"The reset link works now, thanks!\"", screens[6]);
 			Assert.Contains("Label \"Pending\"", screens[6]);
+		}
+
+		[Fact]
+		public void AMacroSetsTheTicketsStatusAndReplyAndSpamListsItUnderSpam()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap Cannot sign in to the portal", "tap flash-auto", "tap Ask for more details",
+				"tap Move ticket to spam queue", "back", "tap All tickets", "tap Spam");
+
+			Assert.Contains("Label \"Open\"", screens[2]);
+			Assert.Contains("Label \"Pending\"", screens[4]);
+			Assert.Contains("\"Waiting for details from the requester.\"", screens[4]);
+			Assert.Contains("RichText \"<p>Could you tell us a little more", screens[4]);
+			Assert.Contains("Label \"Spam\"", screens[8]);
+			Assert.Contains("row \"C | Cannot sign in to the portal | #1001", screens[8]);
+			Assert.DoesNotContain("Backup failed overnight", screens[8]);
+		}
+
+		[Fact]
+		public void AFollowUpOfAClosedTicketIsANewOpenTicket()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap Backup failed overnight", "tap Follow up ticket button", "back", "back");
+
+			Assert.Contains("Label \"Closed\"", screens[2]);
+			Assert.Contains("TicketDetailsPage \"#1004\"", screens[3]);
+			Assert.Contains("Label #AutomationId_Details_Header_Title \"Backup failed overnight\"", screens[3]);
+			Assert.Contains("Label \"Open\"", screens[3]);
+			Assert.Contains("\"Follow-up to ticket #1003.\"", screens[3]);
+			Assert.Contains("Label \"Closed\"", screens[4]);
+			Assert.Contains("Backup failed overnight | #1004", screens[5]);
+		}
+
+		[Fact]
+		public void AnEmptySuggestionIsNotSentAndAWrittenOneReachesTheServer()
+		{
+			var port = Programs.FreePort();
+			var log = new StringBuilder();
+			string[] screens;
+			using (var server = ShellJobsTests.Server(port, log))
+			{
+				screens = Programs.Launch(port, Programs.NewFolder(), ShellJobsTests.SignIn.Concat(new[] { "tap menu", "tap AutomationId_NavigationDrawer_Feedback",
+					"tap Tx help and feedback suggestion header", "tap Submit", "type Tell us how we can improve Please add a dark widget.", "tap Submit", "quit" })
+					.ToArray()).Split("\n> ");
+				server.Kill(true);
+				server.WaitForExit();
+			}
+
+			Assert.Contains("CancelableContentPage \"Feedback\"", screens[9]);
+			Assert.Contains("HelpAndFeedbackPage", screens[11]);
+			Assert.Single(Regex.Matches(log.ToString(), "Feedback from alice@example.com"));
+			Assert.Contains("Please add a dark widget.", log.ToString());
 		}
 	}
 }

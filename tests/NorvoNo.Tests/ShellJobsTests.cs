@@ -1,12 +1,42 @@
+using System.Diagnostics;
 using System.Linq;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using Xunit;
 
 namespace NorvoNo.Tests
 {
-	/// <summary>Session jobs that reach the app from outside: the external sign-in's return link, the app's shortcuts, and
-	/// logout, followed through the launcher.</summary>
+	/// <summary>Session jobs that reach the app from outside: the external sign-in's return link, the app's shortcuts, a
+	/// record's link, the return from the dialer, logout and a restart, followed through the launcher.</summary>
 	public class ShellJobsTests
 	{
+		internal static readonly string[] SignIn = { "tap Login", "type AutomationId_Signin_Email alice@example.com", "type AutomationId_Signin_Password alice-pass",
+			"tap AutomationId_Signin_LoginButton", "tap NotNow" };
+
+		/// <summary>Starts a CRM replacement of the test's own, which outlives the launcher's restarts; its console goes to the log.</summary>
+		internal static Process Server(int port, StringBuilder log)
+		{
+			var server = Process.Start(Programs.Dotnet(Programs.Output("CrmServer", "CrmServer.dll"), port));
+			DataReceivedEventHandler append = (s, e) => { lock (log) log.AppendLine(e.Data); };
+			server.OutputDataReceived += append;
+			server.ErrorDataReceived += append;
+			server.BeginOutputReadLine();
+			server.BeginErrorReadLine();
+			for (var tries = 0; ; tries++)
+			{
+				try
+				{
+					using (new TcpClient("127.0.0.1", port))
+						return server;
+				}
+				catch (SocketException) when (tries < 600)
+				{
+					Thread.Sleep(100);
+				}
+			}
+		}
+
 		[Fact]
 		public void TheAuthLinkSignsInAShortcutOpensSearchAndLogoutReturnsToSignIn()
 		{
@@ -23,6 +53,48 @@ namespace NorvoNo.Tests
 			Assert.Contains("GlobalSearchPage", screens[5]);
 			Assert.Contains("bruno@example.com", screens[6]);
 			Assert.Contains("SigninPage", screens.Last());
+		}
+
+		[Fact]
+		public void ARecordsLinkOpenedInAnotherAppOpensThatRecordsDetails()
+		{
+			var screens = Programs.SignedIn("open https://crm.crmhost.example/details/contact/2");
+
+			Assert.Contains("DetailsPage \"David Okafor\"", screens[0]);
+			Assert.Contains("Label #AutomationId_TextElement_Value \"CTO\"", screens[0]);
+		}
+
+		[Fact]
+		public void ACallFromAPhoneFieldIsLoggedOnReturnAsACompletedTaskOfTheRecord()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap Clara Jensen", "tap +45 3311 2200", "tap Call", "back",
+				"tap Global yes btn text", "back", "tap AutomationId_Details_Tab_Activities");
+
+			Assert.Contains("opened: tel:+45 3311 2200", screens[4]);
+			Assert.Contains("Alice Admin called contact Clara Jensen +45 3311 2200 Phone on", screens[5]);
+			Assert.Contains("DetailsPage \"Call log: contact Clara Jensen +45 3311 2200 Phone\"", screens[6]);
+			Assert.Contains("Label #AutomationId_TextElement_Value \"Completed\"", screens[6]);
+			Assert.Contains("Label \"Call log: contact Clara Jensen +45 3311 2200 Phone\"", screens[8]);
+			Assert.Contains("TASKS (2)", screens[8]);
+		}
+
+		[Fact]
+		public void ANotificationSwitchTurnedOffIsStillOffAfterARestart()
+		{
+			int port = Programs.FreePort();
+			string device = Programs.NewFolder(), before, after;
+			var open = new[] { "tap menu", "tap AutomationId_NavigationDrawer_Settings", "tap AutomationId_Settings_Notifications_NotifyMeWhen" };
+			using (var server = Server(port, new StringBuilder()))
+			{
+				before = Programs.Launch(port, device, SignIn.Concat(open).Append("tap on").Append("quit").ToArray());
+				after = Programs.Launch(port, device, open.Append("quit").ToArray());
+				server.Kill(true);
+			}
+
+			Assert.Contains("Label \"Name task reminders\"\nSwitch \"on\"", before.Split("\n> ")[8]);
+			Assert.Contains("Label \"Name task reminders\"\nSwitch \"off\"", before.Split("\n> ")[9]);
+			Assert.Contains("Label \"Name task reminders\"\nSwitch \"off\"", after.Split("\n> ")[3]);
+			Assert.Contains("Label \"Name task assignment\"\nSwitch \"on\"", after.Split("\n> ")[3]);
 		}
 	}
 }
