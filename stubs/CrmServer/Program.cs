@@ -174,7 +174,7 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
             ACTIVE = true, TIMEZONE_ID = "UTC", USER_CURRENCY = "USD", DATE_CREATED_UTC = created, DATE_UPDATED_UTC = created,
             EMAIL_DROPBOX_IDENTIFIER = me.Id.ToString() // the user's BCC mailbox is named after the user id
         },
-        REFERRAL = store.ReferralDiscount is decimal discount ? new Referral { CODE = $"{store.InstanceId}-{me.Id}", DISCOUNT_AMOUNT = discount, URL = $"{ctx.Request.Scheme}://{ctx.Request.Host}/referral/{store.InstanceId}-{me.Id}" } : null
+        REFERRAL = store.ReferralDiscount is decimal discount ? new Referral { CODE = $"{store.InstanceId}-{me.Id}", DISCOUNT_AMOUNT = discount, CREDIT_THRESHOLD = store.ReferralCreditThreshold, CREDIT_AMOUNT = store.ReferralCreditAmount, URL = $"{ctx.Request.Scheme}://{ctx.Request.Host}/referral/{store.InstanceId}-{me.Id}" } : null
     });
 });
 app.MapPost("/accounts/securitylog", () => Results.Ok());
@@ -751,6 +751,8 @@ app.MapGet("/PushNotifications", (HttpContext ctx) =>
                 row.ENTITY_FIELDS = x.o.Fields.Where(f => f.When == null && Store.Get(x.r, f.Id) != null).Select(f => Layouts.Field(store, f, Store.Get(x.r, f.Id))).ToList();
                 return row;
             }).ToList();
+        // and the users, whom the payloads name by USER_ID
+        related.AddRange(store.Users.Select(u => new ListHeader { ID = u.Id, OBJECT_NAME = "USER", TITLE = new FieldValue { STRING_VALUE = u.Name } }));
         return Reply(ctx, new GetNotificationsResponse { NOTIFICATIONS = notes, RELATED = related });
     }
 });
@@ -920,6 +922,7 @@ app.MapPost("/feedback", async (HttpContext ctx) =>
 {
     var feedback = await ReadBody<Feedback>(ctx);
     lock (store.Lock) store.Feedback.Add((Me(ctx).Id, feedback));
+    ctx.Response.ContentType = "application/x-protobuf"; // no content, in the format the app asked for
     return Results.NoContent();
 });
 app.MapPost("/Follows", async (HttpContext ctx) =>
@@ -1067,9 +1070,9 @@ app.MapPut("/messages/schedulesend", async (HttpContext ctx) =>
     lock (store.Lock)
     {
         if (!store.EmailSessions.Remove(ctx.Request.Query["sessionId"].ToString(), out var session) || session.User != Me(ctx).Id) return Results.NotFound();
-        var at = schedule?.SCHEDULE_DATE_UTC ?? DateTime.UtcNow;
+        var at = schedule?.SCHEDULE_DATE_UTC ?? DateTime.UtcNow.AddHours(schedule?.EmailScheduleType == EmailScheduleType.In3Hours ? 3 : 0); // "Delay" is in 3 hours
         store.Outbox.AddRange(session.Messages.Select(m => (session.User, m, at)));
-        return Reply(ctx, schedule ?? new EmailSchedule());
+        return Reply(ctx, new EmailSchedule { EMAIL_SCHEDULE = schedule?.EMAIL_SCHEDULE, SCHEDULE_DATE_UTC = at });
     }
 });
 

@@ -24,7 +24,7 @@ namespace CrmServer
         public List<KeyValuePair<string, string>> Options;
     }
 
-    public sealed class ViewDef { public string Id, Name, Field, Value; public bool Default; }
+    public sealed class ViewDef { public string Id, Name, Field, Value, And; public bool Default; } // And: another view whose records alone it takes
 
     public sealed class LinkDef { public long Id, ParentId, ChildId; public string ParentType, ChildType, Role, Details; }
 
@@ -72,6 +72,7 @@ namespace CrmServer
         public long NextFollowId = 1;
         public int RecordLimit = 5000, ImportBatch = 200;
         public decimal? ReferralDiscount; // the instance's refer-a-friend offer, if any
+        public decimal ReferralCreditThreshold, ReferralCreditAmount; // the referrer's credit, once the friend has paid the threshold
         public List<(AppMetadata App, List<string> Objects)> Apps = new List<(AppMetadata, List<string>)>(); // custom apps and the objects in their menus
         public List<(long User, Feedback Feedback)> Feedback = new List<(long, Feedback)>();
         public List<EmailTemplate> EmailTemplates = new List<EmailTemplate>();
@@ -118,7 +119,7 @@ namespace CrmServer
                     Buttons = e.TryGetProperty("buttons", out var buttons) ? buttons.GetRawText() : null,
                     Views = e.GetProperty("views").EnumerateArray().Select(v => new ViewDef
                     {
-                        Id = Str(v, "id"), Name = Str(v, "name"), Field = Str(v, "field"), Value = Str(v, "value"),
+                        Id = Str(v, "id"), Name = Str(v, "name"), Field = Str(v, "field"), Value = Str(v, "value"), And = Str(v, "and"),
                         Default = v.TryGetProperty("default", out var d) && d.GetBoolean()
                     }).ToList(),
                     Fields = e.GetProperty("fields").EnumerateArray().Select(f => new FieldDef
@@ -152,6 +153,8 @@ namespace CrmServer
             if (root.GetProperty("instance").TryGetProperty("recordLimit", out var limit)) s.RecordLimit = limit.GetInt32();
             if (root.GetProperty("instance").TryGetProperty("importBatch", out var batch)) s.ImportBatch = batch.GetInt32();
             if (root.GetProperty("instance").TryGetProperty("referralDiscount", out var discount)) s.ReferralDiscount = discount.GetDecimal();
+            if (root.GetProperty("instance").TryGetProperty("referralCreditThreshold", out var threshold)) s.ReferralCreditThreshold = threshold.GetDecimal();
+            if (root.GetProperty("instance").TryGetProperty("referralCreditAmount", out var credit)) s.ReferralCreditAmount = credit.GetDecimal();
             if (root.TryGetProperty("apps", out var apps))
                 foreach (var a in apps.EnumerateArray())
                     s.Apps.Add((new AppMetadata { ID = a.GetProperty("id").GetInt64().ToString(), CUSTOM_APP_ID = a.GetProperty("id").GetInt64(), LABEL = Str(a, "label"), HEX_COLOR = Str(a, "color"), ICON = Str(a, "icon") },
@@ -181,14 +184,14 @@ namespace CrmServer
             if (root.TryGetProperty("notifications", out var notes))
                 foreach (var n in notes.EnumerateArray())
                 {
-                    var when = DateTime.Parse(Str(n, "date"), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
+                    var when = SeedDate(Str(n, "date"));
                     s.Notify(n.GetProperty("user").GetInt64(), Str(n, "type"), Str(n, "subject"), n.GetProperty("subjectId").GetInt64(), Str(n, "message"), when);
                 }
             if (root.TryGetProperty("ticketComments", out var comments))
                 foreach (var c in comments.EnumerateArray())
                 {
                     var comment = s.TicketComment(c.TryGetProperty("user", out var u) ? s.UserById(u.GetInt64()) : null, c.TryGetProperty("contact", out var ct) ? ct.GetInt64() : (long?)null, Str(c, "body"), Bool(c, "public"),
-                        DateTime.Parse(Str(c, "date"), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal));
+                        SeedDate(Str(c, "date")));
                     comment.RECORD_ID = c.GetProperty("id").GetInt64();
                     s.TicketComments.Add((c.GetProperty("ticket").GetInt64(), comment));
                 }
@@ -201,7 +204,7 @@ namespace CrmServer
                     s.Csat[(long)ticket["ID"]] = new TicketCsat
                     {
                         COMMENT = Str(c, "comment"), REQUESTER_CONTACT_ID = contact, REQUESTER_CONTACT_NAME = s.Display(s.Obj("TICKET").Field("CONTACT_ID"), contact), BADGE_VALUE = Str(c, "rating"),
-                        BADGE_COLOR = Str(c, "rating") == "Good" ? "#4CAF50" : "#F44336", DATE_CREATED_UTC = DateTime.Parse(Str(c, "date"), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal)
+                        BADGE_COLOR = Str(c, "rating") == "Good" ? "#4CAF50" : "#F44336", DATE_CREATED_UTC = SeedDate(Str(c, "date"))
                     };
                 }
             if (root.TryGetProperty("macros", out var macros))
@@ -233,26 +236,32 @@ namespace CrmServer
             }));
         }
 
-        /// <summary>Tells the owner of a record that someone else assigned it to them, or changed it.</summary>
+        /// <summary>
+        /// Tells the owner of a record that someone else assigned it to them, or changed it, and its followers that
+        /// it changed: in the types the app's schedulers take (TaskAssigned, LeadAssigned, OpportunityAssigned,
+        /// ProjectAssigned, else RECORD_UPDATED) with their payload, the user who did it.
+        /// </summary>
         public void NotifyOwner(ObjectDef o, Dictionary<string, object> r, UserAccount by, bool assigned)
         {
             var owner = Get(r, "OWNER_USER_ID") as long? ?? 0;
+            var payload = $"{{\"USER_ID\":{by.Id}}}";
             foreach (var f in Follows.Where(f => f.Type == o.Name && f.RecordId == (long)r["ID"] && f.User != by.Id && f.User != owner).Select(f => f.User).Distinct().ToList())
-                Notify(f, "RecordUpdated", o.Name, (long)r["ID"], $"{by.Name} updated the {o.Label.ToLowerInvariant()} \"{RecordName(o, r)}\" you follow");
+                Notify(f, "RECORD_UPDATED", o.Name, (long)r["ID"], payload);
             if (owner == 0 || owner == by.Id) return;
-            var label = o.Label.ToLowerInvariant();
-            var type = (assigned ? "AssignedTo" : "") + o.Label + (assigned ? "" : "Updated");
-            Notify(owner, Enum.GetNames(typeof(NorvoNo.Notifications.NotificationType)).Contains(type) ? type : "RecordUpdated", o.Name, (long)r["ID"],
-                $"{by.Name} {(assigned ? "assigned you" : "updated")} the {label} \"{RecordName(o, r)}\"");
+            var type = o.Label + "Assigned";
+            Notify(owner, assigned && Enum.GetNames(typeof(NorvoNo.Notifications.NotificationType)).Contains(type) ? type : "RECORD_UPDATED", o.Name, (long)r["ID"], payload);
         }
 
-        /// <summary>Task reminders that have fallen due for a user become notifications, once per reminder time.</summary>
+        /// <summary>
+        /// The reminders set on a user's open tasks become notifications (once per reminder time) ahead of time: the
+        /// app presents each at its task's reminder time, by an alarm while that lies ahead.
+        /// </summary>
         public void DueReminders(UserAccount me)
         {
             if (!(Obj("TASK") is ObjectDef tasks)) return;
             foreach (var r in tasks.Records.Where(r => Get(r, "OWNER_USER_ID") is long u && u == me.Id && Get(r, "COMPLETED") as bool? != true))
-                if (Get(r, "REMINDER_DATE_UTC") is DateTime due && due <= DateTime.UtcNow && reminded.Add(((long)r["ID"], due)))
-                    Notify(me.Id, "Reminder", tasks.Name, (long)r["ID"], $"Reminder: {RecordName(tasks, r)}", due, DateTime.UtcNow);
+                if (Get(r, "REMINDER_DATE_UTC") is DateTime due && reminded.Add(((long)r["ID"], due)))
+                    Notify(me.Id, "Reminder", tasks.Name, (long)r["ID"], $"Reminder: {RecordName(tasks, r)}");
         }
 
         static string Str(JsonElement e, string name) => e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : null;
@@ -268,9 +277,28 @@ namespace CrmServer
                 case "number": return v.GetDecimal();
                 case "bool": return v.GetBoolean();
                 case "lookup": case "user": return v.GetInt64();
-                case "date": case "datetime": return DateTime.Parse(v.GetString(), CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
+                case "date": case "datetime": return SeedDate(v.GetString());
                 default: return v.GetString();
             }
+        }
+
+        /// <summary>When the server started: the seed's relative dates count from it.</summary>
+        public static readonly DateTime Started = DateTime.UtcNow;
+
+        /// <summary>
+        /// A date of the seed: "today+2" or "today-3T08:12" (days from the day the server started, at a time of
+        /// day, UTC), "now-00:40" (a time span before or after the moment it started), else the date as written.
+        /// </summary>
+        static DateTime SeedDate(string s)
+        {
+            if (s.StartsWith("today", StringComparison.Ordinal))
+            {
+                var p = s.Substring(5).Split('T');
+                return Started.Date.AddDays(p[0].Length == 0 ? 0 : int.Parse(p[0], CultureInfo.InvariantCulture)) + (p.Length > 1 ? TimeSpan.Parse(p[1], CultureInfo.InvariantCulture) : TimeSpan.Zero);
+            }
+            if (s.StartsWith("now", StringComparison.Ordinal))
+                return Started + (s[3] == '-' ? -1 : 1) * TimeSpan.Parse(s.Substring(4), CultureInfo.InvariantCulture);
+            return DateTime.Parse(s, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
         }
 
         public ObjectDef Obj(string name) => name != null && Objects.TryGetValue(name, out var o) ? o : null;
@@ -353,6 +381,7 @@ namespace CrmServer
             if (viewId != null && viewId.StartsWith("TAGS", StringComparison.Ordinal))
                 return viewId.Substring(4).Split("||", StringSplitOptions.RemoveEmptyEntries).Any(t => t == "none" ? o.Tags(r).Count == 0 : o.Tags(r).Contains(t, StringComparer.OrdinalIgnoreCase));
             var view = o.Views.FirstOrDefault(v => string.Equals(v.Id, viewId, StringComparison.OrdinalIgnoreCase));
+            if (view?.And != null && !InView(o, r, view.And, me)) return false;
             if (view?.Field == null) return true;
             var value = Get(r, view.Field);
             if (view.Value == "@me") return value is long id && id == me.Id;

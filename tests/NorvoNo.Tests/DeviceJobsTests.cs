@@ -13,17 +13,19 @@ namespace NorvoNo.Tests
 
 			Assert.Contains("notification: Notification reminder", screens[0]);
 			Assert.Contains("[Mark task done]", screens[0]);
-			Assert.Contains("assigned you the task \"Call Clara about the renewal\"", screens[0]);
+			Assert.Contains("New Task Call Clara about the renewal from Bruno Sales", screens[0]);
 			Assert.Contains("notification: Mark not done", screens[1]);
 		}
 
 		[Fact]
 		public void TheWidgetListsTheOpenTasks()
 		{
-			var screens = Programs.SignedIn("widget");
+			var screens = Programs.SignedIn("push silent=1", "notification Mark task done", "widget");
 
-			Assert.Contains("row Call Clara about the renewal | High", screens[0]);
-			Assert.Contains("row Send Bluepeak the invoice", screens[0]);
+			Assert.Contains("row Call Clara about the renewal | High", screens[2]);
+			Assert.DoesNotContain("Prepare showroom quote", screens[2]); // done from its reminder
+			Assert.DoesNotContain("Send Bluepeak the invoice", screens[2]); // Bruno's, done
+			Assert.DoesNotContain("Book flights to Copenhagen", screens[2]); // Bruno's
 		}
 	}
 }
