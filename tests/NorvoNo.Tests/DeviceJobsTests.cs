@@ -20,12 +20,12 @@ namespace NorvoNo.Tests
 		[Fact]
 		public void TheWidgetListsTheOpenTasks()
 		{
-			var screens = Programs.SignedIn("push silent=1", "notification Mark task done", "widget");
+			var widget = Programs.SignedIn("push silent=1", "notification Mark task done", "widget")[2].Split("\n==")[0]; // the rows, not the page behind
 
-			Assert.Contains("row Call Clara about the renewal | High", screens[2]);
-			Assert.DoesNotContain("Prepare showroom quote", screens[2]); // done from its reminder
-			Assert.DoesNotContain("Send Bluepeak the invoice", screens[2]); // Bruno's, done
-			Assert.DoesNotContain("Book flights to Copenhagen", screens[2]); // Bruno's
+			Assert.Contains("row Call Clara about the renewal | High", widget);
+			Assert.DoesNotContain("Prepare showroom quote", widget); // done from its reminder
+			Assert.DoesNotContain("Send Bluepeak the invoice", widget); // Bruno's, done
+			Assert.DoesNotContain("Book flights to Copenhagen", widget); // Bruno's
 		}
 	}
 }
