@@ -43,6 +43,13 @@ namespace NorvoNo.App.Crm.Droid
             WhatsNewManager.Initialize();
             AppRatingManager.Initialize();
             RegisterActivityLifecycleCallbacks(new SyncActivityLifecycleCallback());
+            // A signed-in session (sign-in, or the start with a saved login) gets the sync account,
+            // with sync on for this edition's provider, so the sync adapter continues the queue.
+            Xamarin.Forms.MessagingCenter.Subscribe<Tuple<NorvoNo.BL.AccountInfo, NorvoNo.BL.AccountInfo>>(this, Constants.Messaging_AccountInfoChanged, x =>
+            {
+                if (x.Item2 != null)
+                    ContentResolver.SetSyncAutomatically(AuthenticatorService.CreateSyncAccount(this, GetString(Resource.String.app_name), Xamarin.Essentials.AppInfo.PackageName), StandardApp.CRM.ToServiceProviderIdentifier(), true);
+            });
             // Registered on the application context, so the receiver lives as long as the process
             // and is never unregistered here.
             RegisterReceiver(timeZoneChangedReceiver,  new IntentFilter(Intent.ActionTimezoneChanged));

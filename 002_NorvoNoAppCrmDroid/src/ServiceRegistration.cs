@@ -82,6 +82,8 @@ namespace NorvoNo.App.Crm.Droid
 				ServiceContainer.Register<ICoreNotificationCenter>(() => new NorvoNo.Shared.Droid.AndroidCoreNotificationCenter(context));
 				ServiceContainer.Register<NorvoNo.Glider.IAPICallScheduler>(() => new NorvoNo.Glider.DefaultAPICallScheduler());
 				ServiceContainer.Register<IAppAnalytics>(() => new NorvoNo.Shared.Droid.FirebaseAppAnalytics());
+				// Who-is-viewing: the API's host on its web socket path (ws for http, wss for https).
+				ServiceContainer.Register(() => new WebSocket(new Uri("ws" + OperatingEnvironment.APIEndpoint.Substring(4) + "/WebSocket")));
 
 				ServiceContainer.Register<NorvoNo.Notifications.PushRegistrationService>(() => new AndroidPushRegistrationService(context));
 				ServiceContainer.Register<IViewUtilityProvider>(() => new NorvoNo.Shared.Droid.AndroidViewUtilityProvider());

@@ -328,6 +328,17 @@ namespace NorvoNo
                     {
                         AlrivanServices.UserAnalytics.PostAction(UserAction.ChangeOpportunityStage);
                     }
+                    // Saved notes (audio notes come with their recording attached) and opportunities
+                    // that turn won count toward the rating prompt.
+                    if (FullObjectType.ObjectType == ObjectType.Note)
+                    {
+                        AppRatingManager.OnNoteSaved(IsNew, fileAttachments != null);
+                    }
+                    else if (FullObjectType.ObjectType == ObjectType.Opportunity)
+                    {
+                        var originalState = EditModel?.SECTIONS?.SelectMany(x => x.RENDER_ITEMS ?? Enumerable.Empty<EntityRenderItem>()).SelectMany(x => x?.FIELDS ?? Enumerable.Empty<EntityField>()).ToList().GetFieldStringValue("OPPORTUNITY_STATE") ?? string.Empty;
+                        AppRatingManager.OnOpportunitySaved(IsNew, originalState, modifiedFields?.FirstOrDefault(x => x.FIELD_ID.Matches("OPPORTUNITY_STATE", true))?.STRING_VALUE ?? originalState);
+                    }
                 }
                 return (Success: success, savedDetail: detail);
             }

@@ -1296,4 +1296,62 @@ app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, strin
     }
 });
 
+// Who-is-viewing: a web socket at /WebSocket on the API's host. A client says which record it views or has left
+// ({"Action":"RealTimeEntityViewAddNewUser" or "RealTimeEntityViewRemoveUser","EntityId":1,"EntityType":"Ticket"});
+// each viewer of that record is then sent the others viewing it as a SocketMessage. A closed socket views nothing.
+var viewers = new Dictionary<(string Type, long Id), List<(System.Net.WebSockets.WebSocket Socket, UserAccount User)>>();
+var socketSend = new System.Threading.SemaphoreSlim(1, 1);
+async System.Threading.Tasks.Task SendViewers((string Type, long Id) record)
+{
+    List<(System.Net.WebSockets.WebSocket Socket, UserAccount User)> now;
+    lock (viewers) now = viewers.TryGetValue(record, out var list) ? list.ToList() : new();
+    foreach (var viewer in now)
+    {
+        var others = now.Select(v => v.User).Where(u => u.Id != viewer.User.Id).Distinct()
+            .Select(u => new NorvoNo.RealTimeEntityViewUser { UserId = u.Id, UserName = u.Email, UserContactName = u.Name }).ToList();
+        var text = JsonConvert.SerializeObject(new NorvoNo.SocketMessage { WebSocketNotificationType = "RealTimeEntityView", EntityId = record.Id, RealTimeEntityViewUsers = others });
+        await socketSend.WaitAsync();
+        try { await viewer.Socket.SendAsync(System.Text.Encoding.UTF8.GetBytes(text), System.Net.WebSockets.WebSocketMessageType.Text, true, default); }
+        catch (Exception ex) when (ex is System.Net.WebSockets.WebSocketException || ex is ObjectDisposedException) { }
+        finally { socketSend.Release(); }
+    }
+}
+app.UseWebSockets();
+app.Map("/WebSocket", async (HttpContext ctx) =>
+{
+    if (!ctx.WebSockets.IsWebSocketRequest)
+    {
+        ctx.Response.StatusCode = 400;
+        return;
+    }
+    using var socket = await ctx.WebSockets.AcceptWebSocketAsync();
+    var me = Me(ctx);
+    var buffer = new byte[8192];
+    var text = new System.Text.StringBuilder();
+    try
+    {
+        while (socket.State == System.Net.WebSockets.WebSocketState.Open)
+        {
+            var result = await socket.ReceiveAsync(new ArraySegment<byte>(buffer), ctx.RequestAborted);
+            if (result.MessageType == System.Net.WebSockets.WebSocketMessageType.Close) break;
+            text.Append(System.Text.Encoding.UTF8.GetString(buffer, 0, result.Count));
+            if (!result.EndOfMessage) continue;
+            var said = JObject.Parse(text.ToString());
+            text.Clear();
+            var record = (((string)said["EntityType"] ?? "").ToUpperInvariant(), (long?)said["EntityId"] ?? 0);
+            lock (viewers)
+            {
+                if (!viewers.TryGetValue(record, out var list)) viewers[record] = list = new();
+                list.RemoveAll(v => v.Socket == socket);
+                if ((string)said["Action"] == "RealTimeEntityViewAddNewUser") list.Add((socket, me));
+            }
+            await SendViewers(record);
+        }
+    }
+    catch (Exception ex) when (ex is System.Net.WebSockets.WebSocketException || ex is OperationCanceledException || ex is JsonException) { }
+    List<(string, long)> left;
+    lock (viewers) left = viewers.Where(v => v.Value.RemoveAll(x => x.Socket == socket) > 0).Select(v => v.Key).ToList();
+    foreach (var record in left) await SendViewers(record);
+});
+
 app.Run();

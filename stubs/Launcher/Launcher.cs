@@ -123,6 +123,26 @@ namespace NorvoNo.Start
 				case "shortcut": // one of the app's shortcuts chosen on the launcher icon
 					Deliver (new Intent (Xamarin.Essentials.Platform.AppActionIntentAction).PutExtra (Xamarin.Essentials.Platform.AppActionIdExtra, rest));
 					break;
+				case "offline": // the device loses its network, or gets it back; with it back, the sync framework runs the syncs held for it
+				case "online":
+					Xamarin.Essentials.Connectivity.Switch (verb == "online");
+					said = "network: " + verb;
+					if (verb == "online")
+						goto case "sync";
+					break;
+				case "sync": // the sync framework: binds the app's sync service for each account of its adapter's type with sync on, and syncs it
+					var adapter = System.Xml.Linq.XElement.Load (Path.Combine (AppContext.BaseDirectory, "Resources", "002", "xml", "syncadapter.xml"));
+					System.Xml.Linq.XNamespace android = "http://schemas.android.com/apk/res/android";
+					string authority = (string) adapter.Attribute (android + "contentAuthority"), accountType = (string) adapter.Attribute (android + "accountType");
+					var synced = new List<string> ();
+					foreach (var account in Android.Accounts.AccountManager.Get (Android.App.Application.Context).GetAccounts ().Where (a => a.Type == accountType && ContentResolver.GetSyncAutomatically (a, authority))) {
+						var syncService = new SyncService ();
+						syncService.OnCreate ();
+						((AbstractThreadedSyncAdapter.SyncAdapterStub) syncService.OnBind (new Intent ("android.content.SyncAdapter"))).StartSync (account, authority, new Android.OS.Bundle ());
+						synced.Add ("sync: ran the sync adapter for " + account.Name + " (" + account.Type + ") on " + authority);
+					}
+					said = (said == null ? "" : said + "\n") + (synced.Count == 0 ? "sync: no account with sync on" : string.Join ("\n", synced));
+					break;
 				case "quit":
 					Stop ();
 					return "stopped";

@@ -57,7 +57,21 @@ namespace Xamarin.Essentials
 
 	public static class Connectivity
 	{
-		public static NetworkAccess NetworkAccess => NetworkAccess.Internet;
+		public static NetworkAccess NetworkAccess { get; private set; } = NetworkAccess.Internet;
+		public static event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged;
+
+		/// <summary>The device's network going off or on (the launcher's offline and online commands).</summary>
+		public static void Switch(bool online)
+		{
+			NetworkAccess = online ? NetworkAccess.Internet : NetworkAccess.None;
+			ConnectivityChanged?.Invoke(null, new ConnectivityChangedEventArgs(NetworkAccess));
+		}
+	}
+
+	public class ConnectivityChangedEventArgs : EventArgs
+	{
+		public ConnectivityChangedEventArgs(NetworkAccess access) => NetworkAccess = access;
+		public NetworkAccess NetworkAccess { get; }
 	}
 
 	public static class Clipboard

@@ -497,6 +497,12 @@ namespace Android.Content
 		public Stream OpenInputStream (Android.Net.Uri uri) => uri?.Scheme == "file" || uri?.Scheme == null ? File.OpenRead (uri.Path) : null;
 		public Stream OpenOutputStream (Android.Net.Uri uri) => uri?.Scheme == "file" || uri?.Scheme == null ? File.Create (uri.Path) : null;
 		public string GetType (Android.Net.Uri uri) => null;
+
+		// Sync settings (account, authority -> sync on), kept like the accounts for the process's lifetime; the launcher's
+		// sync command runs the adapters of the accounts with sync on.
+		static readonly Dictionary<(string, string, string), bool> syncAutomatically = new Dictionary<(string, string, string), bool> ();
+		public static void SetSyncAutomatically (Android.Accounts.Account account, string authority, bool sync) { lock (syncAutomatically) syncAutomatically [(account.Name, account.Type, authority)] = sync; }
+		public static bool GetSyncAutomatically (Android.Accounts.Account account, string authority) { lock (syncAutomatically) return syncAutomatically.TryGetValue ((account.Name, account.Type, authority), out var sync) && sync; }
 	}
 
 	public class ContentProviderClient : Java.Lang.Object
@@ -524,8 +530,17 @@ namespace Android.Content
 		protected AbstractThreadedSyncAdapter (Context context, bool autoInitialize) { Context = context; }
 		protected AbstractThreadedSyncAdapter (Context context, bool autoInitialize, bool allowParallelSyncs) { Context = context; }
 		public Context Context { get; }
-		public IBinder SyncAdapterBinder { get; } = new Binder ();
+		public IBinder SyncAdapterBinder => new SyncAdapterStub (this);
 		public abstract void OnPerformSync (Android.Accounts.Account account, Bundle extras, string authority, ContentProviderClient provider, SyncResult syncResult);
+
+		/// <summary>The binder the sync framework talks to: StartSync runs the adapter's OnPerformSync on a thread of its own and waits for it.</summary>
+		public sealed class SyncAdapterStub : Binder
+		{
+			readonly AbstractThreadedSyncAdapter adapter;
+			internal SyncAdapterStub (AbstractThreadedSyncAdapter adapter) { this.adapter = adapter; }
+			public void StartSync (Android.Accounts.Account account, string authority, Bundle extras) =>
+				System.Threading.Tasks.Task.Factory.StartNew (() => adapter.OnPerformSync (account, extras, authority, null, new SyncResult ()), System.Threading.Tasks.TaskCreationOptions.LongRunning).Wait ();
+		}
 	}
 
 	public class SyncResult : Java.Lang.Object
