@@ -1,7 +1,8 @@
 // Working replacement of the CRM web API: an ASP.NET Core minimal API on 127.0.0.1 (port from
 // CRMSERVER_PORT, default 5080, or --urls) that keeps its records in memory, seeded from
 // seed.json, and answers in protobuf written by protobuf-net from the app's own BL classes, or in
-// JSON where the app asks for JSON.
+// JSON where the app asks for JSON. Business cards' text is not read: that recognition service is not rebuilt, and
+// the card's answer is a plain stand-in that fills no field.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -172,6 +173,7 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
         {
             USER_ID = me.Id, FIRST_NAME = me.First, LAST_NAME = me.Last, EMAIL_ADDRESS = me.Email, ADMINISTRATOR = me.Admin, ACCOUNT_OWNER = me.Admin,
             ACTIVE = true, TIMEZONE_ID = "UTC", USER_CURRENCY = "USD", DATE_CREATED_UTC = created, DATE_UPDATED_UTC = created,
+            CONTACT_ID = me.Id, // the user's own record (USER in the seed) has the user's id
             EMAIL_DROPBOX_IDENTIFIER = me.Id.ToString() // the user's BCC mailbox is named after the user id
         },
         REFERRAL = store.ReferralDiscount is decimal discount ? new Referral { CODE = $"{store.InstanceId}-{me.Id}", DISCOUNT_AMOUNT = discount, URL = $"{ctx.Request.Scheme}://{ctx.Request.Host}/referral/{store.InstanceId}-{me.Id}" } : null
@@ -241,6 +243,8 @@ IResult List(HttpContext ctx, string name)
             group, string.Equals(q["group_direction"], "desc", StringComparison.OrdinalIgnoreCase));
         if (!string.IsNullOrEmpty(q["group_id"])) // "load all" of one compact list group
             rows = rows.Where(r => CompactGroup(o, o.Field(q["sort_field_name"].ToString()), r) == q["group_id"]).ToList();
+        if (long.TryParse(q["pricebook_id"], out var pricebook)) // the entries of one price book
+            rows = rows.Where(r => Store.Get(r, "PRICEBOOK_ID") as long? == pricebook).ToList();
         // A group's name comes on its first row only; the rows after it (null) are drawn under it.
         var list = rows.Select(r => Layouts.Row(store, o, r, group)).ToList();
         for (int i = list.Count - 1; i > 0; i--)
@@ -319,6 +323,7 @@ app.MapGet("/Entities/{o}/{id:long}/Related/{renderId}/", (HttpContext ctx, stri
         if (renderId.Contains('.')) return Page(ctx, Layouts.Lookups(store, def, id, renderId));
         if (renderId == "FILE") return Page(ctx, Layouts.Files(store, def, id));
         if (renderId == "SYSTEMAUDITLOG") return Page(ctx, Layouts.History(store, def, id));
+        if (renderId == "OPPORTUNITYLINEITEM") return Page(ctx, Layouts.LineItems(store, id));
         var other = store.Obj(renderId);
         return other == null ? Results.NotFound() : other.Name == "NOTE" ? Page(ctx, Layouts.Notes(store, def, id)) : Page(ctx, Layouts.Links(store, def, id, other));
     }
@@ -533,6 +538,13 @@ Dictionary<string, object> Create(ObjectDef def, UserAccount me, IEnumerable<Edi
     var e = store.Apply(def, rec, fields.Where(f => f != null).ToList(), me);
     errors.AddRange(e);
     if (e.Count > 0) return null;
+    store.DefaultPipeline(def, rec);
+    if (def.Name == "OPPORTUNITYLINEITEM" && store.Find(store.Obj("PRICEBOOKENTRY"), Store.Get(rec, "PRICEBOOK_ENTRY_ID") as long? ?? 0) is Dictionary<string, object> entry)
+    { // a product on an opportunity is priced from its price book entry
+        rec["PRODUCT_ID"] = entry["PRODUCT_ID"];
+        rec["UNIT_PRICE"] = Store.Get(rec, "UNIT_PRICE") ?? Store.Get(entry, "PRICE");
+        rec["QUANTITY"] = Store.Get(rec, "QUANTITY") ?? 1m;
+    }
     if (def.Name == "TICKET") { rec["TICKET_NUMBER"] = Store.Get(rec, "TICKET_NUMBER") ?? (1000 + def.NextId).ToString(); rec["DATE_CREATED_UTC"] = Store.Get(rec, "DATE_CREATED_UTC") ?? DateTime.UtcNow; } // tickets are numbered from 1001
     def.NextId++;
     def.Records.Add(rec);
@@ -698,6 +710,22 @@ app.MapPost("/Entities/{o}/{id:long}/ActivitySet", async (HttpContext ctx, strin
         if (errors.Count > 0) return Invalid(errors);
         ctx.Response.StatusCode = 201;
         return Reply(ctx, Layouts.Detail(store, def, rec, false, false, activity: true, me: me).ACTIVITY_TAB_INFO ?? new ActivityTabInfo());
+    }
+});
+// An action custom button (any kind but a hyperlink) sets the record's fields as its SET in the seed says.
+app.MapPost("/Entities/{o}/{id:long}/CustomButton", async (HttpContext ctx, string o, long id) =>
+{
+    var button = await ReadBody<CustomButton>(ctx);
+    lock (store.Lock)
+    {
+        var def = store.Obj(o);
+        var rec = def == null ? null : store.Find(def, id);
+        var set = def?.Buttons == null ? null : JArray.Parse(def.Buttons).FirstOrDefault(b => (long)b["BUTTON_ID"] == button?.BUTTON_ID)?["SET"] as JObject;
+        if (rec == null || set == null) return Results.NotFound();
+        var errors = store.Apply(def, rec, set.Properties().Select(p => Ef(p.Name, ((JValue)p.Value).Value)).ToList(), Me(ctx));
+        if (errors.Count > 0) return Invalid(errors);
+        store.NotifyOwner(def, rec, Me(ctx), false);
+        return Reply(ctx, new RequestResult { SUCCESS = true, MESSAGE = string.Join(", ", set.Properties().Select(p => $"{def.Field(p.Name)?.Label} set to {store.Display(def.Field(p.Name), Store.Get(rec, p.Name))}")) + "." });
     }
 });
 // The price book an opportunity's products are priced from
@@ -1131,6 +1159,67 @@ app.MapGet("/FileAttachments/{id:long}/Detail", (HttpContext ctx, long id) =>
 {
     lock (store.Lock) return store.Files.FirstOrDefault(f => f.FILE_ID == id) is FileAttachment f ? Reply(ctx, f) : Results.NotFound();
 });
+// Record images (the avatar of a contact, organisation, opportunity or custom object): PUT {R}/{id}/Image/{name}
+// keeps the image behind a link on this server, which the record's detail header shows; DELETE {R}/{id}/Image drops it.
+ObjectDef ImageObject(string resource) => resource.StartsWith("Entities/", StringComparison.OrdinalIgnoreCase) ? store.Obj(resource.Substring(9)) : store.ByResource(resource);
+IResult ImageReply(HttpContext ctx, ObjectDef def, long id, string url)
+{
+    var entity = (NorvoNo.BL.Contracts.IEntityWithAvatar)Activator.CreateInstance(def.Name switch { "CONTACT" => typeof(Contact), "ORGANISATION" => typeof(Organisation), "OPPORTUNITY" => typeof(Opportunity), _ => typeof(Entity) });
+    entity.IMAGE_URL = url;
+    if (entity is Entity e) e.RECORD_ID = id;
+    return Reply(ctx, entity);
+}
+async Task<IResult> PutImage(HttpContext ctx, string resource, long id, string name)
+{
+    using var ms = new MemoryStream();
+    await ctx.Request.Body.CopyToAsync(ms);
+    var def = ImageObject(resource);
+    lock (store.Lock)
+    {
+        if (def?.Avatar != true || store.Find(def, id) == null) return Results.NotFound();
+        if (store.Images.TryGetValue((def.Name, id), out var old)) store.Uploads.Remove(old.Key);
+        var key = $"images/{def.Name}/{id}/{Guid.NewGuid():N}/{name}";
+        var token = Guid.NewGuid();
+        store.Uploads[key] = (token, ctx.Request.ContentType, ms.ToArray());
+        var url = $"{ctx.Request.Scheme}://{ctx.Request.Host}/uploads/{key}?token={token}";
+        store.Images[(def.Name, id)] = (key, url);
+        ctx.Response.StatusCode = 201;
+        return ImageReply(ctx, def, id, url);
+    }
+}
+IResult DeleteImage(HttpContext ctx, string resource, long id)
+{
+    var def = ImageObject(resource);
+    lock (store.Lock)
+    {
+        if (def?.Avatar != true || store.Find(def, id) == null) return Results.NotFound();
+        if (store.Images.Remove((def.Name, id), out var old)) store.Uploads.Remove(old.Key);
+        return ImageReply(ctx, def, id, null);
+    }
+}
+app.MapPut("/{resource}/{id:long}/Image/{name}", async (HttpContext ctx, string resource, long id, string name) => { return await PutImage(ctx, resource, id, name); });
+app.MapPut("/Entities/{o}/{id:long}/Image/{name}", async (HttpContext ctx, string o, long id, string name) => { return await PutImage(ctx, "Entities/" + o, id, name); });
+app.MapDelete("/{resource}/{id:long}/Image", (HttpContext ctx, string resource, long id) => DeleteImage(ctx, resource, id));
+app.MapDelete("/Entities/{o}/{id:long}/Image", (HttpContext ctx, string o, long id) => DeleteImage(ctx, "Entities/" + o, id));
+
+// Business cards: an upload link on this server for the card's photo, then the new-record edit form of the object
+// named. Reading the card's text is a recognition service that is not rebuilt: this stand-in fills no field from the
+// image, so the form comes back as empty as the "new" form and the user fills it in by hand.
+app.MapGet("/BusinessCards/S3Url", (HttpContext ctx) => UploadLink(ctx));
+app.MapPost("/BusinessCards/Edit", async (HttpContext ctx) =>
+{
+    var card = JsonConvert.DeserializeObject<BusinessCard>(await new StreamReader(ctx.Request.Body).ReadToEndAsync());
+    var def = store.Obj(card?.ObjectName);
+    lock (store.Lock)
+    {
+        if (def == null) return Results.NotFound();
+        if (card.S3Url?.KEY == null || !store.Uploads.TryGetValue(card.S3Url.KEY, out var u) || u.Data == null)
+            return Invalid(new List<ValidationResult> { new ValidationResult { FIELD_NAME = "S3Url", MESSAGE = "The card has not been uploaded." } });
+        ctx.Response.StatusCode = 201;
+        return Reply(ctx, Layouts.Edit(store, def, null, 0, Me(ctx), Enumerable.Empty<KeyValuePair<string, string>>()));
+    }
+});
+
 // A merge document: the template's name over the record's fields as they stand, kept as a file on the record.
 app.MapPost("/Entities/{o}/{id:long}/GenerateMergeDocument", async (HttpContext ctx, string o, long id) =>
 {
@@ -1217,6 +1306,8 @@ app.MapPost("/BulkActions/{o}/BulkEdit/Edit", async (HttpContext ctx, string o) 
             FIELDS = def.Fields.Where(f => f.When == null).Select(f => Layouts.Field(store, f, null)).ToList()
         });
 });
+app.MapGet("/BulkActions/{o}/BulkApplyMacro/Edit", (HttpContext ctx, string o) => store.Obj(o)?.Field("TICKET_STATUS") is FieldDef status
+    ? Reply(ctx, new BulkApplyMacro { TICKET_STATUS_OPTIONS = status.Options.Select(x => new DropdownOption { OPTION_VALUE = x.Key, OPTION_DISPLAY = x.Value }).ToList() }) : Results.NotFound());
 app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, string action) =>
 {
     var def = store.Obj(o);
@@ -1287,6 +1378,16 @@ app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, strin
                 foreach (var r in recs)
                     if (Create(note, me, fields, errors) is Dictionary<string, object> n) store.Link(def, (long)r["ID"], note, (long)n["ID"]);
                     else break;
+                break;
+            case "BULKAPPLYMACRO": // the macro's fields as the user left them: subject, status, and a reply or an internal note on each ticket
+                Func<string, string> macro = id => fields.FirstOrDefault(f => f.FIELD_ID == id)?.STRING_VALUE;
+                if (!store.Macros.Any(m => m.Macro.MACRO_ID.ToString() == macro("MACRO_ID"))) { errors.Add(new ValidationResult { FIELD_NAME = "MACRO_ID", MESSAGE = "Choose a macro." }); break; }
+                foreach (var r in recs)
+                {
+                    Apply(r, new[] { ("SUBJECT", macro("SUBJECT")), ("TICKET_STATUS", macro("STATUS")) }.Where(x => !string.IsNullOrEmpty(x.Item2)).Select(x => Ef(x.Item1, x.Item2)).ToArray());
+                    foreach (var c in new[] { "PUBLIC_COMMENT", "PRIVATE_COMMENT" }.Where(c => !string.IsNullOrEmpty(macro(c))))
+                        store.TicketComments.Add(((long)r["ID"], store.TicketComment(me, null, macro(c), c == "PUBLIC_COMMENT")));
+                }
                 break;
             default: return Results.NotFound();
         }

@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using Android.Content;
 using Android.Runtime;
@@ -61,6 +62,8 @@ namespace NorvoNo.Start
 					((Android.Content.BroadcastReceiver) Activator.CreateInstance (type)).OnReceive (context, intent);
 				else if (activity != null && intent?.Component?.Type is Type main && main.IsInstanceOfType (activity)) // the single-task main activity gets the intent in place
 					UiThread.InvokeAsync (() => Deliver (intent));
+				else if (intent?.Component == null && intent?.Action != null) // an intent for another app: the store, contacts, system settings
+					Note ("opened: " + intent.Action + " " + (intent.Data?.ToString () ?? intent.Type));
 			};
 			AndroidX.Work.WorkManager.WorkFinished += (work, result, ex) => { if (ex != null) { Note ("work failed: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); } };
 			UiThread.UnhandledException += ex => { Note ("error: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); };
@@ -120,8 +123,15 @@ namespace NorvoNo.Start
 							link.PutExtra (pair [0], pair [1]);
 					Deliver (link);
 					break;
+				case "share": // another app shares text, or a file on this machine: share <text|path>
+					said = Share (rest);
+					break;
 				case "shortcut": // one of the app's shortcuts chosen on the launcher icon
 					Deliver (new Intent (Xamarin.Essentials.Platform.AppActionIntentAction).PutExtra (Xamarin.Essentials.Platform.AppActionIdExtra, rest));
+					break;
+				case "pick": // the file the device's camera and pickers give from now on (NORVONO_PICK_FILE); "pick" alone: none, they cancel
+					Environment.SetEnvironmentVariable ("NORVONO_PICK_FILE", rest.Length == 0 ? null : rest);
+					said = rest.Length == 0 ? "pick: none" : "pick: " + rest + (File.Exists (rest) ? "" : " (no such file)");
 					break;
 				case "offline": // the device loses its network, or gets it back; with it back, the sync framework runs the syncs held for it
 				case "online":
@@ -147,7 +157,7 @@ namespace NorvoNo.Start
 					Stop ();
 					return "stopped";
 				default:
-					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | scroll [up] | push <key=value ...> | notification <text> | widget | open <uri> [key=value ...] | shortcut <id> | quit";
+					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | scroll [up] | push <key=value ...> | notification <text> | widget | open <uri> [key=value ...] | share <text|path> | pick [path] | shortcut <id> | quit";
 					break;
 				}
 			} catch (Exception ex) {
@@ -183,13 +193,16 @@ namespace NorvoNo.Start
 		void Back ()
 		{
 			var dialog = AlertDialog.Shown.LastOrDefault ();
+			var picker = Android.App.AlertDialog.Shown.LastOrDefault (); // a date or time dialog
 			var popup = AndroidX.AppCompat.Widget.PopupMenu.Shown.LastOrDefault ();
 			var drawer = Screen.Chain (Platform.Current?.TopPage).OfType<Xamarin.Forms.FlyoutPage> ().LastOrDefault (f => f.IsPresented);
 			var actionMode = Screen.Chain (Platform.Current?.TopPage).OfType<SearchContentPage> ().LastOrDefault (p => p.ActionModeActive);
 			if (dialog != null) {
 				if (dialog.Cancelable)
 					dialog.Cancel ();
-			} else if (popup != null)
+			} else if (picker != null)
+				picker.Cancel ();
+			else if (popup != null)
 				popup.Dismiss ();
 			else if (drawer != null)
 				drawer.IsPresented = false;
@@ -201,6 +214,34 @@ namespace NorvoNo.Start
 		}
 
 		void Note (string text) { lock (notes) notes.Add (text); }
+
+		/// <summary>ACTION_SEND from another app, with text or with a file as its stream (a .vcf file is a vCard): the OS
+		/// starts the app's activity whose intent filter takes the action and the type, as Android does.</summary>
+		string Share (string what)
+		{
+			var intent = new Intent (Intent.ActionSend);
+			if (File.Exists (what)) {
+				var uri = Android.Net.Uri.FromFile (new Java.IO.File (Path.GetFullPath (what)));
+				intent.SetType (Path.GetExtension (what).ToLowerInvariant () == ".vcf" ? "text/x-vcard" : "application/octet-stream");
+				intent.PutExtra (Intent.ExtraStream, uri);
+				intent.ClipData = new ClipData ("", new ClipData.Item (uri));
+			} else {
+				intent.SetType ("text/plain");
+				intent.PutExtra ("android.intent.extra.TEXT", what);
+				intent.ClipData = ClipData.NewPlainText ("", what);
+			}
+			var type = typeof (MainActivity).Assembly.GetTypes ().FirstOrDefault (t => typeof (Android.App.Activity).IsAssignableFrom (t)
+				&& t.GetCustomAttributes<Android.App.IntentFilterAttribute> ().Any (f => f.Actions.Contains (intent.Action) && (f.DataMimeType == null || f.DataMimeType == intent.Type)));
+			if (type == null)
+				return "no app can take " + intent.Type;
+			UiThread.Invoke (() => {
+				var shared = (Android.App.Activity) Activator.CreateInstance (type);
+				shared.Intent = intent;
+				shared.PerformCreate (null);
+				shared.PerformResume ();
+			});
+			return "shared " + intent.Type + " with " + type.Name;
+		}
 
 		/// <summary>What a home screen does with the app's widget (id 1): enable and update it through the provider, then fill its
 		/// list from the widget service's factory, off the UI thread; returns the rows' texts.</summary>
@@ -247,15 +288,25 @@ namespace NorvoNo.Start
 			return "pushed: " + (data.Count == 0 ? "(no data)" : string.Join (", ", data.Select (d => d.Key + "=" + d.Value)));
 		}
 
-		/// <summary>Waits until the UI thread is idle with no web request in flight, then renders the screen.</summary>
+		/// <summary>Waits as a person at the phone waits: until no progress dialog or busy indicator is on screen, no web
+		/// request is in flight and the work the last command started (UI queue, thread pool work, the app's own delays
+		/// and throttles) has ended, all of it for SettleTime on end, up to the timeout; then renders the screen.</summary>
 		string Settle ()
 		{
 			var end = DateTime.UtcNow + Timeout;
+			DateTime? quietSince = null;
+			long changes = NetworkWatch.Changes;
 			while (DateTime.UtcNow < end) {
-				long changes = NetworkWatch.Changes;
-				if (NetworkWatch.InFlight == 0 && UiThread.WaitForIdle (SettleTime, end - DateTime.UtcNow) && NetworkWatch.Changes == changes)
+				bool quiet = UiThread.WaitForIdle (TimeSpan.Zero, end - DateTime.UtcNow) && NetworkWatch.InFlight == 0
+					&& PendingWork.None (Timeout) && !UiThread.Invoke (screen.Busy) && NetworkWatch.Changes == changes;
+				changes = NetworkWatch.Changes;
+				if (!quiet)
+					quietSince = null;
+				else if (quietSince == null)
+					quietSince = DateTime.UtcNow;
+				else if (DateTime.UtcNow - quietSince >= SettleTime)
 					break;
-				Thread.Sleep (50);
+				Thread.Sleep (20);
 			}
 			string text = UiThread.Invoke (screen.Render);
 			lock (notes) {
@@ -281,8 +332,9 @@ namespace NorvoNo.Start
 			info.Environment["CRMSERVER_PORT"] = Port.ToString ();
 			var said = new List<string> ();
 			server = Process.Start (info);
-			server.OutputDataReceived += (s, e) => { lock (said) if (e.Data != null) said.Add (e.Data); };
-			server.ErrorDataReceived += (s, e) => { lock (said) if (e.Data != null) said.Add (e.Data); };
+			DataReceivedEventHandler log = (s, e) => { if (e.Data != null) { lock (said) said.Add (e.Data); Console.Error.WriteLine (e.Data); } }; // its console goes on to the launcher's log
+			server.OutputDataReceived += log;
+			server.ErrorDataReceived += log;
 			server.BeginOutputReadLine ();
 			server.BeginErrorReadLine ();
 			AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { if (server != null && !server.HasExited) server.Kill (true); } catch (InvalidOperationException) { } };
@@ -303,6 +355,54 @@ namespace NorvoNo.Start
 			} catch (Exception ex) when (ex is SocketException || ex is AggregateException) {
 				return false;
 			}
+		}
+	}
+
+	/// <summary>The work the process has still to do: thread pool work running or queued, and one-shot timers (Task.Delay,
+	/// delayed posts to the UI thread, throttles) due within a horizon. Repeating timers (a recording's clock) are not work.</summary>
+	static class PendingWork
+	{
+		static readonly Type queueType = typeof (Timer).Assembly.GetType ("System.Threading.TimerQueue"), timerType = typeof (Timer).Assembly.GetType ("System.Threading.TimerQueueTimer");
+		static readonly PropertyInfo instances = queueType.GetProperty ("Instances", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic), sharedLock = queueType.GetProperty ("SharedLock", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), tickCount = queueType.GetProperty ("TickCount64", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+		static readonly FieldInfo[] lists = { queueType.GetField ("_shortTimers", BindingFlags.Instance | BindingFlags.NonPublic), queueType.GetField ("_longTimers", BindingFlags.Instance | BindingFlags.NonPublic) };
+		static readonly FieldInfo next = timerType.GetField ("_next", BindingFlags.Instance | BindingFlags.NonPublic), start = timerType.GetField ("_startTicks", BindingFlags.Instance | BindingFlags.NonPublic),
+			due = timerType.GetField ("_dueTime", BindingFlags.Instance | BindingFlags.NonPublic), period = timerType.GetField ("_period", BindingFlags.Instance | BindingFlags.NonPublic),
+			callback = timerType.GetField ("_timerCallback", BindingFlags.Instance | BindingFlags.NonPublic);
+
+		public static bool None (TimeSpan horizon)
+		{
+			ThreadPool.GetMaxThreads (out int max, out _);
+			ThreadPool.GetAvailableThreads (out int available, out _);
+			return max - available == 0 && ThreadPool.PendingWorkItemCount == 0 && !TimerDue (horizon);
+		}
+
+		static bool TimerDue (TimeSpan horizon)
+		{
+			long now = (long) tickCount.GetValue (null), limit = now + (long) horizon.TotalMilliseconds;
+			foreach (var queue in (Array) instances.GetValue (null)) {
+				using (((Lock) sharedLock.GetValue (queue)).EnterScope ())
+					foreach (var list in lists)
+						for (var timer = list.GetValue (queue); timer != null; timer = next.GetValue (timer))
+							if ((uint) period.GetValue (timer) == uint.MaxValue && (uint) due.GetValue (timer) != uint.MaxValue
+								&& (long) start.GetValue (timer) + (uint) due.GetValue (timer) <= limit && IsWork ((Delegate) callback.GetValue (timer)))
+								return true;
+			}
+			return false;
+		}
+
+		/// <summary>Task.Delay, System.Timers.Timer and the program's own timers are work; the runtime's housekeeping
+		/// (connection pool cleaning, cancellation timeouts) is not.</summary>
+		static bool IsWork (Delegate callback)
+		{
+			var type = callback?.Method.DeclaringType;
+			if (type == null)
+				return false;
+			if (type.Assembly == typeof (object).Assembly)
+				return type.FullName.Contains ("DelayPromise");
+			if (type.Assembly == typeof (System.Timers.Timer).Assembly)
+				return type == typeof (System.Timers.Timer);
+			var name = type.Assembly.GetName ().Name;
+			return !name.StartsWith ("System.") && !name.StartsWith ("Microsoft.");
 		}
 	}
 

@@ -30,10 +30,19 @@ namespace NorvoNo.Start
 		readonly ConditionalWeakTable<ListView, int[]> tops = new ConditionalWeakTable<ListView, int[]> (); // the first row on show, once scrolled
 		readonly List<(ListView list, int top, int total)> lists = new List<(ListView, int, int)> ();
 		(SearchContentPage page, string[] query) searchInput;
+		bool busy;
+
+		/// <summary>True while a progress dialog, a busy page, a running activity indicator or a refreshing list is on show.</summary>
+		public bool Busy ()
+		{
+			Render ();
+			return busy;
+		}
 
 		public string Render ()
 		{
 			text.Clear ();
+			busy = false;
 			targets.Clear ();
 			inputs.Clear ();
 			rows.Clear ();
@@ -45,7 +54,8 @@ namespace NorvoNo.Start
 			ShowPage (platform.TopPage);
 			var dialogs = AlertDialog.Shown;
 			var popups = PopupMenu.Shown;
-			if (dialogs.Count + popups.Count > 0) {
+			var pickers = Android.App.AlertDialog.Shown;
+			if (dialogs.Count + popups.Count + pickers.Count > 0) {
 				targets.Clear (); // a dialog takes every touch
 				inputs.Clear ();
 				lists.Clear ();
@@ -60,9 +70,20 @@ namespace NorvoNo.Start
 				}
 				if (dialog.View != null)
 					Line ("  (a view of its own)");
+				NativeView (dialog.View);
+				busy |= HoldsProgressBar (dialog.View);
 				foreach (var button in dialog.ButtonTexts.OrderBy (b => b.Key)) {
 					int which = button.Key;
 					Target ("  button", null, button.Value, null, () => dialog.PerformClick (which));
+				}
+			}
+			foreach (var picker in pickers) { // the date and time dialogs: type a date or time, then OK
+				Line ("[dialog] " + (picker is Android.App.DatePickerDialog date ? "date " + Q (date.DatePicker.DateTime.ToString ("yyyy-MM-dd"))
+					: picker is Android.App.TimePickerDialog time ? "time " + Q (time.TimePicker.Hour.ToString ("00") + ":" + time.TimePicker.Minute.ToString ("00")) : ""));
+				NativeView (picker.View);
+				foreach (var button in picker.ButtonTexts.OrderBy (b => b.Key)) {
+					int which = button.Key;
+					Target ("  button", null, button.Value, null, () => picker.PerformClick (which));
 				}
 			}
 			foreach (var popup in popups) {
@@ -82,7 +103,7 @@ namespace NorvoNo.Start
 			var target = Find (what, targets.Where (t => t.tap != null || t.element != null).ToList ());
 			if (target.text == null && target.id == null)
 				return "nothing to tap: " + what;
-			var tap = target.tap ?? FindTap (target.element);
+			var tap = NativeClick (target.element) ?? target.tap ?? FindTap (target.element);
 			if (tap == null) { // a caption that does nothing: the field of that name that does something
 				var live = Find (what, targets.Where (t => (t.tap ?? (t.element == null ? null : FindTap (t.element))) != null).ToList ());
 				tap = live.tap ?? (live.element == null ? null : FindTap (live.element));
@@ -119,6 +140,19 @@ namespace NorvoNo.Start
 			if (id == "search" && searchInput.page != null) {
 				searchInput.query[0] = value;
 				searchInput.page.OnSearchBarTextChanged (value);
+				return null;
+			}
+			if (Android.App.AlertDialog.Shown.LastOrDefault () is Android.App.AlertDialog picker) { // a date or time dialog takes what is typed
+				var typed = (id + " " + value).Trim ();
+				if (picker is Android.App.DatePickerDialog date && DateTime.TryParse (typed, out var day)) {
+					date.DatePicker.Year = day.Year;
+					date.DatePicker.Month = day.Month - 1;
+					date.DatePicker.DayOfMonth = day.Day;
+				} else if (picker is Android.App.TimePickerDialog time && DateTime.TryParse (typed, out var clock)) {
+					time.TimePicker.Hour = clock.Hour;
+					time.TimePicker.Minute = clock.Minute;
+				} else
+					return "not a " + (picker is Android.App.TimePickerDialog ? "time" : "date") + ": " + typed;
 				return null;
 			}
 			var input = inputs.FirstOrDefault (e => e.AutomationId == id)
@@ -169,7 +203,7 @@ namespace NorvoNo.Start
 			var inner = chain[chain.Count - 1];
 			Line ("== " + string.Join (" > ", chain.Select (p => p.GetType ().Name)) + (string.IsNullOrEmpty (inner.Title) ? "" : " " + Q (inner.Title)));
 			if (inner.IsBusy)
-				Line ("(busy)");
+				Busy ("(busy)");
 			foreach (var p in chain) {
 				if (p is FlyoutPage flyout)
 					Target ("bar", "menu", flyout.IsPresented ? "close menu" : "open menu", null, () => flyout.IsPresented = !flyout.IsPresented);
@@ -255,7 +289,7 @@ namespace NorvoNo.Start
 				return;
 			case ActivityIndicator indicator:
 				if (indicator.IsRunning)
-					Line ("(busy)");
+					Busy ("(busy)");
 				return;
 			case NorvoNo.FroalaHtmlEditorView rich: // the rich text editor inside its web view takes typed text
 				Line ("RichText" + Id (id) + " " + Q (rich.Html ?? "") + (string.IsNullOrEmpty (rich.Placeholder) ? "" : " (" + rich.Placeholder + ")"));
@@ -266,6 +300,8 @@ namespace NorvoNo.Start
 				return;
 			case WebView web:
 				Line ("WebView" + Id (id) + " " + Q ((web.Source as UrlWebViewSource)?.Url ?? "(html)"));
+				if ((web.GetRenderer () as WebViewRenderer)?.Control?.PageText is string page) // what the page shows, as text
+					Line ("  " + Q (System.Text.RegularExpressions.Regex.Replace (System.Net.WebUtility.HtmlDecode (System.Text.RegularExpressions.Regex.Replace (page, "<[^>]*>", " ")), @"\s+", " ").Trim ()));
 				return;
 			case ThemedRadioButton radio:
 				Target ("Radio", id, radio.IsChecked ? "checked" : "unchecked", e, null);
@@ -276,8 +312,14 @@ namespace NorvoNo.Start
 					Target ("tab", id, bar.Tabs[i] + (i == bar.Selection ? " (selected)" : ""), null, () => { bar.Selection = at; bar.SelectionCommand?.Execute (at); }, bar.Tabs[i]);
 				}
 				return;
+			case NorvoNo.CalendarView calendar: // its renderer's native grid of days, a week a line; a tap on a day touches the grid there
+				ShowCalendar (calendar);
+				return;
 			case CalendarHorizontalScrollView days: // its renderer shows the selected day's list (the days beside it slide in)
 				Walk (days.ListView, inRow);
+				if ((days.ListView?.GetRenderer () as NorvoNo.Shared.Droid.AlrivanListViewRenderer)?.ListView is Android.Widget.ListView dayList
+					&& dayList.Adapter?.Count == 0 && dayList.EmptyView is Android.Widget.TextView nothing) // the list's empty view
+					Line ("Label " + Q (nothing.Text));
 				return;
 			case AlrivanListView modelList:
 				ShowModelList (modelList);
@@ -302,6 +344,7 @@ namespace NorvoNo.Start
 		void ShowList (ListView list)
 		{
 			Line ("List" + Id (list.AutomationId) + (list.IsRefreshing ? " (refreshing)" : ""));
+			busy |= list.IsRefreshing;
 			if (list.Header is View header)
 				Walk (header);
 			var items = ((ITemplatedItemsView<Cell>) list).TemplatedItems;
@@ -342,6 +385,7 @@ namespace NorvoNo.Start
 		void ShowModelList (AlrivanListView list)
 		{
 			Line ("List" + Id (list.AutomationId) + (list.IsRefreshing ? " (refreshing)" : ""));
+			busy |= list.IsRefreshing;
 			var model = list.ListViewModel;
 			int count = model?.GetItemCount () ?? 0, top = Top (list, count);
 			int position = top == 0 ? 0 : top + (list.IncludeWildcardOption != WildcardOption.NoWildcard ? 1 : 0) + (list.ShowAddNewCell ? 1 : 0); // those rows scroll away above
@@ -363,7 +407,10 @@ namespace NorvoNo.Start
 						Line ("  group: " + Q (header.GROUP_NAME));
 					continue;
 				}
-				if (item == null || !made.TryGetValue (item, out var cell)) {
+				if (item != null && made.TryGetValue (item, out var cell)) {
+					if (!ReferenceEquals (cell.BindingContext, item)) // an equal item of a reloaded list: the row shows its values
+						cell.BindingContext = item;
+				} else {
 					var template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate (item, list) : list.ItemTemplate;
 					cell = template?.CreateContent () as Cell ?? new TextCell { Text = item?.ToString () };
 					cell.BindingContext = item;
@@ -443,7 +490,10 @@ namespace NorvoNo.Start
 				foreach (var item in grouped ? ((entry as IEnumerable)?.Cast<object> () ?? Enumerable.Empty<object> ()) : new[] { entry }) {
 					if (shown++ >= MaxRows)
 						break;
-					if (!made.TryGetValue (item, out var itemView)) {
+					if (made.TryGetValue (item, out var itemView)) {
+						if (!ReferenceEquals (itemView.BindingContext, item))
+							itemView.BindingContext = item;
+					} else {
 						var template = view.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate (item, view) : view.ItemTemplate;
 						itemView = template?.CreateContent () as View ?? new Label { Text = item?.ToString () };
 						itemView.BindingContext = item;
@@ -492,6 +542,53 @@ namespace NorvoNo.Start
 			return null;
 		}
 
+		void ShowCalendar (NorvoNo.CalendarView calendar)
+		{
+			if (!((calendar.GetRenderer () as Android.Views.ViewGroup)?.GetChildAt (0) is NorvoNo.Shared.Droid.CalendarView grid))
+				return;
+			var spec = Android.Views.View.MeasureSpec.MakeMeasureSpec (1080, Android.Views.MeasureSpecMode.Exactly); // laid out across the screen
+			grid.Measure (spec, Android.Views.View.MeasureSpec.MakeMeasureSpec (0, Android.Views.MeasureSpecMode.Unspecified));
+			grid.Layout (0, 0, grid.MeasuredWidth, grid.MeasuredHeight);
+			var days = new List<Android.Widget.TextView> ();
+			void Collect (Android.Views.View view)
+			{
+				if (view.Visibility != Android.Views.ViewStates.Visible)
+					return;
+				if (view is Android.Widget.TextView day && day.ContentDescription == NorvoNo.Reference.AutomationIds.Calendar_CalendarDay)
+					days.Add (day);
+				for (int i = 0; view is Android.Views.ViewGroup group && i < group.ChildCount; i++)
+					Collect (group.GetChildAt (i));
+			}
+			Collect (grid);
+			Line ("Calendar" + Id (calendar.AutomationId) + " " + Q (calendar.SelectedDate.ToString ("yyyy-MM-dd")));
+			foreach (var week in days.GroupBy (d => (int) d.GetY ()).OrderBy (w => w.Key)) {
+				Line ("  " + string.Join (" ", week.OrderBy (d => d.GetX ()).Select (d => d.Text)));
+				foreach (var day in week.OrderBy (d => d.GetX ())) {
+					float x = day.GetX () + day.Width / 2f, y = day.GetY () + day.Height / 2f;
+					targets.Add ((null, day.Text, null, () => {
+						foreach (var action in new[] { Android.Views.MotionEventActions.Down, Android.Views.MotionEventActions.Up })
+							grid.DispatchTouchEvent (Android.Views.MotionEvent.Obtain (0, 0, action, x, y, 0));
+					}));
+				}
+			}
+		}
+
+		/// <summary>A click listener that the element's renderer set on its native view (or a view inside it): a tap goes there.</summary>
+		static Action NativeClick (Element e)
+		{
+			Android.Views.View Clickable (Android.Views.View view)
+			{
+				if (view == null || view.HasOnClickListeners ())
+					return view;
+				for (int i = 0; view is Android.Views.ViewGroup group && i < group.ChildCount; i++)
+					if (Clickable (group.GetChildAt (i)) is Android.Views.View found)
+						return found;
+				return null;
+			}
+			var clickable = Clickable ((e as VisualElement)?.GetRenderer ()?.View);
+			return clickable == null ? null : () => clickable.PerformClick ();
+		}
+
 		void Target (string kind, string id, string label, Element element, Action tap, string matchText = null)
 		{
 			label = Glyphs (label);
@@ -500,6 +597,28 @@ namespace NorvoNo.Start
 		}
 
 		void Line (string line) => text.Append (pad).Append (line).Append ('\n');
+		void Busy (string line) { busy = true; Line (line); }
+		/// <summary>A dialog's own native view: its visible texts, and the parts with a click listener as targets.</summary>
+		void NativeView (Android.Views.View view)
+		{
+			if (view == null || !view.IsShown)
+				return;
+			if (view.HasOnClickListeners ())
+				Target ("  view", null, string.Join (" | ", NativeTexts (view)), null, () => view.PerformClick ());
+			else if (view is Android.Widget.TextView t && !string.IsNullOrWhiteSpace (t.Text))
+				Line ("    " + Q (t.Text.Trim ()));
+			else
+				for (int i = 0; view is Android.Views.ViewGroup group && i < group.ChildCount; i++)
+					NativeView (group.GetChildAt (i));
+		}
+
+		/// <summary>The texts of the visible text views in a native view.</summary>
+		static IEnumerable<string> NativeTexts (Android.Views.View view) =>
+			view == null || !view.IsShown ? Enumerable.Empty<string> ()
+			: view is Android.Widget.TextView t ? (string.IsNullOrWhiteSpace (t.Text) ? Enumerable.Empty<string> () : new[] { t.Text.Trim () })
+			: view is Android.Views.ViewGroup g ? Enumerable.Range (0, g.ChildCount).SelectMany (i => NativeTexts (g.GetChildAt (i))) : Enumerable.Empty<string> ();
+		static bool HoldsProgressBar (Android.Views.View view) =>
+			view != null && view.IsShown && (view is Android.Widget.ProgressBar || view is Android.Views.ViewGroup group && Enumerable.Range (0, group.ChildCount).Any (i => HoldsProgressBar (group.GetChildAt (i))));
 		/// <summary>Icon-font glyphs (private use characters) written as \uXXXX.</summary>
 		static string Glyphs (string s) => s == null ? null : string.Concat (s.Select (c => c >= '\ue000' && c <= '\uf8ff' ? "\\u" + ((int) c).ToString ("X4") : c.ToString ()));
 		static string Id (string id) => string.IsNullOrEmpty (id) ? "" : " #" + id;
