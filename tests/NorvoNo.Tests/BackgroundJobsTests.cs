@@ -1,0 +1,137 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Xunit;
+
+namespace NorvoNo.Tests
+{
+	/// <summary>Background jobs (the action queue offline, who-is-viewing) followed through launchers that share one CRM replacement.</summary>
+	public class BackgroundJobsTests
+	{
+		static string[] SignIn(string user) => new[] { "tap Login", "type AutomationId_Signin_Email " + user + "@example.com",
+			"type AutomationId_Signin_Password " + user + "-pass", "tap AutomationId_Signin_LoginButton", "tap NotNow" };
+
+		static readonly string[] NotificationSettings = { "tap menu", "tap AutomationId_NavigationDrawer_Settings", "tap AutomationId_Settings_Notifications_NotifyMeWhen" };
+		static readonly string[] Ticket1001 = { "tap menu", "tap Tickets", "tap Cannot sign in to the portal" };
+
+		[Fact]
+		public void ANotificationSettingChangedOfflineIsHeldAndReachesTheServerWhenOnline()
+		{
+			using (var server = new SharedServer())
+			using (var alice = new Device(server.Port))
+			{
+				alice.Do(SignIn("alice").Concat(NotificationSettings).Append("offline").Append("tap on").ToArray());
+				var whileOffline = Settings(server.Port);
+				alice.Do("online");
+				var afterOnline = Settings(server.Port);
+
+				Assert.Contains("Label \"Name task reminders\"\nSwitch \"off\"", alice.Screens.Single(s => s.StartsWith("tap on")));
+				Assert.Contains("Label \"Name task reminders\"\nSwitch \"on\"", whileOffline);
+				Assert.Contains("Label \"Name task reminders\"\nSwitch \"off\"", afterOnline);
+			}
+		}
+
+		[Fact]
+		public void TwoUsersOnATicketSeeEachOtherUntilOneGoesBack()
+		{
+			Device alice, bruno;
+			using (var server = new SharedServer())
+			using (alice = new Device(server.Port))
+			using (bruno = new Device(server.Port))
+			{
+				alice.Do(SignIn("alice").Concat(Ticket1001).ToArray());
+				bruno.Do(SignIn("bruno").Concat(Ticket1001).ToArray());
+				alice.Do();
+				bruno.Do("back");
+				alice.Do();
+			}
+
+			// The strip of viewers is drawn under the ticket's created date.
+			var viewer = "#AutomationId_Details_CreatedDate .*\nLabel \"{0}\"\n";
+			bool OnTicket(string screen) => screen.StartsWith("screen\n") && screen.Contains("TicketDetailsPage \"#1001\"");
+			var aliceSaw = alice.Screens.Where(OnTicket).ToArray();
+			Assert.DoesNotMatch(string.Format(viewer, "B"), aliceSaw[0]);
+			Assert.Matches(string.Format(viewer, "A"), bruno.Screens.First(OnTicket));
+			Assert.Matches(string.Format(viewer, "B"), aliceSaw[1]);
+			Assert.DoesNotMatch(string.Format(viewer, "B"), aliceSaw[2]);
+		}
+
+		/// <summary>Alice's notification settings as a second device of hers shows them after signing in.</summary>
+		static string Settings(int port) =>
+			Programs.Launch(port, Programs.NewFolder(), SignIn("alice").Concat(NotificationSettings).Append("quit").ToArray())
+				.Split("\n> ").Single(s => s.StartsWith(NotificationSettings.Last()));
+
+		/// <summary>A CRM replacement on a free port, for launchers that share it.</summary>
+		sealed class SharedServer : IDisposable
+		{
+			readonly Process process;
+
+			public SharedServer()
+			{
+				Port = Programs.FreePort();
+				process = Process.Start(Programs.Dotnet(Programs.Output("CrmServer", "CrmServer.dll"), Port));
+				for (var tries = 0; ; tries++)
+				{
+					try
+					{
+						using (new TcpClient("127.0.0.1", Port))
+							break;
+					}
+					catch (SocketException) when (tries < 300)
+					{
+						Thread.Sleep(100);
+					}
+				}
+			}
+
+			public int Port { get; }
+
+			public void Dispose() => process.Kill(true);
+		}
+
+		/// <summary>A launcher of its own (its own device folder) that takes commands while it runs.</summary>
+		sealed class Device : IDisposable
+		{
+			readonly Process process;
+			readonly StringBuilder output = new StringBuilder();
+			int typed;
+
+			public Device(int port)
+			{
+				process = Process.Start(Programs.Dotnet(Programs.Output("Launcher", "Launcher.dll"), port, Programs.NewFolder()));
+				process.OutputDataReceived += (s, e) => { lock (output) output.Append(e.Data).Append('\n'); };
+				process.ErrorDataReceived += (s, e) => { };
+				process.BeginOutputReadLine();
+				process.BeginErrorReadLine();
+			}
+
+			/// <summary>Types the commands and a `screen`, and returns once that screen is shown whole (it ends in a blank line).</summary>
+			public void Do(params string[] commands)
+			{
+				foreach (var command in commands.Append("screen"))
+					process.StandardInput.WriteLine(command);
+				typed += commands.Length + 1;
+				var end = DateTime.UtcNow.AddMinutes(4);
+				for (var shown = Read().Split("\n> "); (shown.Length - 1 < typed || !shown.Last().EndsWith("\n\n")) && DateTime.UtcNow < end; shown = Read().Split("\n> "))
+					Thread.Sleep(200);
+			}
+
+			/// <summary>Each command with what it showed (the last one whole once the launcher has quit).</summary>
+			public string[] Screens => Read().Split("\n> ").Skip(1).ToArray();
+
+			string Read() { lock (output) return output.ToString(); }
+
+			public void Dispose()
+			{
+				process.StandardInput.WriteLine("quit");
+				process.StandardInput.Close();
+				if (!process.WaitForExit(60000))
+					process.Kill(true);
+				process.WaitForExit();
+			}
+		}
+	}
+}
