@@ -158,7 +158,7 @@ namespace NorvoNo.Start
 					Stop ();
 					return "stopped";
 				default:
-					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | scroll [up] | push <key=value ...> | notification <text> | widget | open <uri> [key=value ...] | share <text|path> | pick [path] | shortcut <id> | quit";
+					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | scroll [up] | push <key=value ...> | notification <text> | widget | open <uri> [key=value ...] | share <text|path> | pick [path] | sync | offline | online | shortcut <id> | quit";
 					break;
 				}
 			} catch (Exception ex) {
