@@ -147,7 +147,7 @@ namespace CrmServer
             {
                 var fields = new List<EntityField> { new EntityField { FIELD_ID = "RECORD_NAME", FIELD_TYPE = "TEXT", STRING_VALUE = s.RecordName(o, r) } };
                 fields.AddRange(o.Fields.Where(f => f.Header || f.Id == "OWNER_USER_ID").Select(f => Field(s, f, Store.Get(r, f.Id))));
-                if (o.Name == "OPPORTUNITY" && o.Field("STATE") is FieldDef state) // the state, under the name the app's stage bar reads
+                if (o.Name == "OPPORTUNITY" && o.Field("OPPORTUNITY_STATE") is FieldDef state) // the state, which the app's stage bar reads
                 {
                     var sf = Field(s, state, Store.Get(r, state.Id));
                     sf.FIELD_ID = "OPPORTUNITY_STATE";

@@ -676,7 +676,7 @@ app.MapPost("/Opportunities/{id:long}/Convert", async (HttpContext ctx, long id)
         if (Store.Get(opp, "CONTACT_ID") is long contact && !store.Linked(projects, pid, store.Obj("CONTACT")).Any(x => (long)x.Rec["ID"] == contact))
             store.Link(projects, pid, store.Obj("CONTACT"), contact);
         store.Link(opps, id, projects, pid);
-        store.Apply(opps, opp, new List<EditField> { Ef("STATE", "WON"), Ef("STATE_REASON", reason?.STATE_REASON) }, me);
+        store.Apply(opps, opp, new List<EditField> { Ef("OPPORTUNITY_STATE", "WON"), Ef("STATE_REASON", reason?.STATE_REASON) }, me);
         ctx.Response.StatusCode = 201;
         return Reply(ctx, new OpportunityConversionResult
         {
@@ -751,11 +751,11 @@ app.MapPost("/Entities/OPPORTUNITY/OpportunityState", async (HttpContext ctx) =>
         var opps = store.Obj("OPPORTUNITY");
         var opp = st == null ? null : store.Find(opps, st.OPPORTUNITY_ID);
         if (opp == null) return Results.NotFound();
-        var state = opps.Field("STATE").Options.FirstOrDefault(x => string.Equals(x.Key, st.FOR_OPPORTUNITY_STATE, StringComparison.OrdinalIgnoreCase)).Key;
+        var state = opps.Field("OPPORTUNITY_STATE").Options.FirstOrDefault(x => string.Equals(x.Key, st.FOR_OPPORTUNITY_STATE, StringComparison.OrdinalIgnoreCase)).Key;
         var reason = OpportunityReasons().FirstOrDefault(r => r.STATE_REASON_ID == st.STATE_REASON_ID && string.Equals(r.FOR_OPPORTUNITY_STATE, state, StringComparison.OrdinalIgnoreCase));
         if (state == null || st.STATE_REASON_ID != null && reason == null)
-            return Invalid(new List<ValidationResult> { new ValidationResult { FIELD_NAME = state == null ? "STATE" : "STATE_REASON_ID", MESSAGE = state == null ? "Unknown state." : "That reason is not for this state." } });
-        store.Apply(opps, opp, new List<EditField> { Ef("STATE", state), Ef("STATE_REASON", reason?.STATE_REASON ?? st.STATE_REASON) }, Me(ctx));
+            return Invalid(new List<ValidationResult> { new ValidationResult { FIELD_NAME = state == null ? "OPPORTUNITY_STATE" : "STATE_REASON_ID", MESSAGE = state == null ? "Unknown state." : "That reason is not for this state." } });
+        store.Apply(opps, opp, new List<EditField> { Ef("OPPORTUNITY_STATE", state), Ef("STATE_REASON", reason?.STATE_REASON ?? st.STATE_REASON) }, Me(ctx));
         store.NotifyOwner(opps, opp, Me(ctx), false);
         return Reply(ctx, Layouts.Detail(store, opps, opp, true, true, me: Me(ctx)));
     }
