@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace NorvoNo.Tests
@@ -41,6 +42,122 @@ namespace NorvoNo.Tests
 			Assert.Contains("more rows below", screens[1]);
 			Assert.DoesNotContain("Sample Person 51", screens[1]);
 			Assert.Contains("Sample Person 51", screens[2]);
+		}
+
+		[Fact]
+		public void GlobalSearchFindsAWordAcrossTypesAndNothingForAWordWithNoMatch()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap AutomationId_NavigationDrawer_Search", "tap search", "type search Jensen", "type search zzqx");
+
+			Assert.Contains("row \"Clara Jensen\"", screens[3]);
+			Assert.Contains("row \"Nordwind fleet renewal\"", screens[3]);
+			Assert.Contains("row \"Cannot sign in to the portal\"", screens[3]);
+			Assert.DoesNotContain("David Okafor", screens[3]);
+			Assert.DoesNotContain("row ", screens[4]);
+		}
+
+		[Fact]
+		public void AFilterViewNarrowsTheContactsASortOrderChangesTheFirstRowAndGroupingShowsHeaders()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap All contacts", "tap My contacts",
+				"tap AutomationId_Filter_Banner_Sort", "tap Last name", "tap arrow-up", "back",
+				"tap AutomationId_Filter_Banner_Sort", "tap Page title grouping", "tap Organisation", "back");
+
+			Assert.Contains("David Okafor", screens[1]);
+			Assert.Contains("Label \"My contacts\"", screens[3]);
+			Assert.DoesNotContain("David Okafor", screens[3]);
+			Assert.StartsWith("  row \"C | Clara Jensen", FirstRow(screens[3]));
+			Assert.StartsWith("  row \"S | Sample Person 5", FirstRow(screens[7]));
+			Assert.Contains("group: \"Nordwind Trading\"", screens[11]);
+			Assert.DoesNotContain("group: \"Bluepeak Software\"", screens[11]);
+		}
+
+		static string FirstRow(string screen) => screen.Split('\n').First(line => line.StartsWith("  row "));
+
+		[Fact]
+		public void AnEditedFieldReadsBackAndTheHistoryShowsItsOldAndNewValue()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap David Okafor", "tap AutomationId_Details_EditButton",
+				"type AutomationId_Edit_TITLE CEO", "tap AutomationId_NavigationBar_Done", "tap AutomationId_Details_Tab_Related");
+
+			Assert.Contains("Label #AutomationId_TextElement_Value \"CTO\"", screens[2]);
+			Assert.Contains("Label #AutomationId_TextElement_Value \"CEO\"", screens[5]);
+			Assert.Contains("Label \"Title: CTO > CEO\"", screens[6]);
+			Assert.Contains("Label \"HISTORY (1)\"", screens[6]);
+		}
+
+		[Fact]
+		public void AChosenOrganisationReadsBackAndALinkWithARoleShowsOnBothRelatedTabs()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap Clara Jensen", "tap AutomationId_Details_EditButton",
+				"tap AutomationId_Edit_ORGANISATION_ID", "tap Cedar Works", "tap AutomationId_NavigationBar_Done",
+				"tap AutomationId_Details_Tab_Related", "tap add_black_24dp.svg", "tap Project", "tap AutomationId_Edit_LINK_CHILD_ID",
+				"tap Nordwind rollout", "type AutomationId_Edit_ROLE Sponsor", "tap AutomationId_NavigationBar_Done",
+				"tap Nordwind rollout", "tap AutomationId_Details_Tab_Related");
+
+			Assert.Contains("Label \"Organisation\"\nLabel \"Nordwind Trading\"", screens[2]);
+			Assert.Contains("Label \"Organisation\"\nLabel \"Cedar Works\"", screens[6]);
+			Assert.Contains("Label \"Nordwind rollout\"\nLabel \"Sponsor\"\nLabel \"PROJECTS (1)\"", screens[13]);
+			Assert.Contains("DetailsPage \"Nordwind rollout\"", screens[15]);
+			Assert.Contains("Label \"Clara Jensen\"\nLabel \"Sponsor\"\nLabel \"CONTACTS (1)\"", screens[15]);
+		}
+
+		[Fact]
+		public void TheFollowStarStaysAfterReopeningAndANewOwnerShowsInTheHeader()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap David Okafor", "tap AutomationId_Details_Header_FollowStar",
+				"back", "tap David Okafor", "tap Entity action menu change record owner", "tap Alice Admin");
+
+			Assert.Contains("FollowStar \"\\uE90D\"", screens[2]);
+			Assert.Contains("Common owner: Bruno Sales", screens[2]);
+			Assert.Contains("toast: Following Contact", screens[3]);
+			Assert.Contains("FollowStar \"\\uE90C\"", screens[5]);
+			Assert.Contains("Common owner: Alice Admin", screens[7]);
+		}
+
+		[Fact]
+		public void AStageChosenOnTheStageBarIsSavedAndLostWithAReasonReadsBack()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Opportunities", "tap Cedar Works showroom", "tap Negotiate",
+				"tap AutomationId_NavigationBar_Done", "back", "tap Cedar Works showroom", "tap Open", "tap None", "tap Lost",
+				"tap Lost to competitor", "tap No budget", "tap AutomationId_NavigationBar_Done", "back");
+
+			Assert.Contains("Label #AutomationId_TextElement_Value \"Propose\"", screens[2]);
+			Assert.Contains("Label #AutomationId_TextElement_Value \"Negotiate\"", screens[6]);
+			Assert.Contains("Label #AutomationId_TextElement_Title \"State reason\"\nLabel #AutomationId_TextElement_Value \"No budget\"", screens[12]);
+			Assert.Contains("row \"C | Cedar Works showroom | Cedar Works | Lost\"", screens[13]);
+		}
+
+		[Fact]
+		public void AMilestoneWithNoTitleIsRefusedThenAddedAndMarkedCompleted()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Projects", "tap Nordwind rollout", "tap AutomationId_Details_Tab_Milestone",
+				"tap add_black_24dp.svg", "tap AutomationId_NavigationBar_Done", "tap Continue", "type Milestone title Depot two",
+				"tap AutomationId_NavigationBar_Done", "tap Depot two", "tap Mark General tasks completed");
+
+			Assert.Contains("Title is required.", screens[5]);
+			Assert.Contains("Label \"MILESTONES (2)\"", screens[8]);
+			Assert.DoesNotContain("Completed", screens[8]);
+			Assert.Contains("Label \"Depot two\"\nLabel \"Completed\"", screens[10]);
+		}
+
+		[Fact]
+		public void TwoSelectedContactsGetAFieldEditedATagAddedAndANoteAdded()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap C", "tap E", "tap edit_black_24dp.svg", "tap Edit field info",
+				"tap None", "tap Title", "type Bulk edit value placeholder Buyer", "tap Add tag", "type Tag trade fair",
+				"tap AutomationId_NavigationBar_Done", "tap C", "tap E", "tap file-document", "type Note Met at the trade fair",
+				"tap AutomationId_NavigationBar_Done", "tap AutomationId_Filter_Banner_FilterByTags", "tap trade fair", "tap Loc ok",
+				"tap Emma Laurent", "tap AutomationId_Details_Tab_Related", "back", "tap Clara Jensen", "tap AutomationId_Details_Tab_Related");
+
+			Assert.Contains("action mode \"2\"", screens[3]);
+			Assert.Contains("Clara Jensen", screens[19]);
+			Assert.Contains("Emma Laurent", screens[19]);
+			Assert.DoesNotContain("David Okafor", screens[19]);
+			foreach (var contact in new[] { screens[20], screens[23] })
+				Assert.Contains("Label #AutomationId_TextElement_Title \"Title\"\nLabel #AutomationId_TextElement_Value \"Buyer\"", contact);
+			foreach (var related in new[] { screens[21], screens[24] })
+				Assert.Contains("Label \"Met at the trade fair\"", related);
 		}
 	}
 }

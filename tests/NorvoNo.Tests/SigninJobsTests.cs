@@ -1,0 +1,46 @@
+using System.Diagnostics;
+using System.Net.Sockets;
+using System.Threading;
+using Xunit;
+
+namespace NorvoNo.Tests
+{
+	/// <summary>Sign-in jobs followed through the launcher as a person at the phone would.</summary>
+	public class SigninJobsTests
+	{
+		[Fact]
+		public void TheResetLinkSentToAKnownAddressSetsAPasswordThatSignsIn()
+		{
+			var port = Programs.FreePort();
+			using (var server = Process.Start(Programs.Dotnet(Programs.Output("CrmServer", "CrmServer.dll"), port)))
+			{
+				try
+				{
+					for (var answers = false; !answers; Thread.Sleep(100))
+						try { using (new TcpClient("127.0.0.1", port)) answers = true; } catch (SocketException) { }
+					var request = Programs.Launch(port, Programs.NewFolder(), "tap Login", "tap Sync settings forgot password button title",
+						"type Email nobody@example.com", "tap OK", "type Email alice@example.com", "tap OK", "quit").Split("\n> ");
+					var read = server.StandardOutput.ReadLineAsync(); // the reset mail, as the server writes it to its console
+					Assert.True(read.Wait(30000));
+					var mail = read.Result;
+					var reset = Programs.Launch(port, Programs.NewFolder(), "open " + mail.Substring(mail.IndexOf("http")),
+						"type Ui common password text new-pass-1", "type Ui login confirm label new-pass-1", "tap Ui login reset button", "back",
+						"tap Login", "type AutomationId_Signin_Email alice@example.com", "type AutomationId_Signin_Password alice-pass",
+						"tap AutomationId_Signin_LoginButton", "type AutomationId_Signin_Password new-pass-1", "tap AutomationId_Signin_LoginButton", "quit").Split("\n> ");
+
+					Assert.Contains("Msg email account not found", request[4]);
+					Assert.Contains("Reset password link sent to alice@example.com", request[6]);
+					Assert.Contains("Password reset link for alice@example.com", mail);
+					Assert.Contains("ResetPasswordConfirmPage", reset[1]);
+					Assert.Contains("Ui login reset password success message", reset[4]);
+					Assert.Contains("Msg invalid credentials", reset[9]);
+					Assert.Contains("WhatsNewPage", reset[11]);
+				}
+				finally
+				{
+					server.Kill(true);
+				}
+			}
+		}
+	}
+}
