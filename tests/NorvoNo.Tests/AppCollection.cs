@@ -1,7 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Net.Sockets;
-using System.Threading;
 using Android.Runtime;
 using NorvoNo.App.Crm.Droid;
 using Xunit;
@@ -26,19 +24,7 @@ namespace NorvoNo.Tests
 			Environment.SetEnvironmentVariable("NORVONO_DEVICE_DATA", Programs.NewFolder());
 			Environment.SetEnvironmentVariable("APIEndpoint", "http://127.0.0.1:" + Port);
 			Environment.SetEnvironmentVariable("APILoginMobileEndpoint", "http://127.0.0.1:" + Port + "/mobile");
-			server = Process.Start(Programs.Dotnet(Programs.Output("CrmServer", "CrmServer.dll"), Port));
-			for (var tries = 0; ; tries++)
-			{
-				try
-				{
-					using (new TcpClient("127.0.0.1", Port))
-						break;
-				}
-				catch (SocketException) when (tries < 300)
-				{
-					Thread.Sleep(100);
-				}
-			}
+			server = Programs.Server(Port);
 			Android.Content.Res.Resources.ResourcesDirectory = System.IO.Path.Combine(Programs.Root, "006_NorvoNoSharedDroid", "Resources")
 				+ System.IO.Path.PathSeparator + System.IO.Path.Combine(Programs.Root, "002_NorvoNoAppCrmDroid", "Resources");
 			new CrmApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer).OnCreate();

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Xunit;
@@ -72,19 +71,7 @@ namespace NorvoNo.Tests
 			public SharedServer()
 			{
 				Port = Programs.FreePort();
-				process = Process.Start(Programs.Dotnet(Programs.Output("CrmServer", "CrmServer.dll"), Port));
-				for (var tries = 0; ; tries++)
-				{
-					try
-					{
-						using (new TcpClient("127.0.0.1", Port))
-							break;
-					}
-					catch (SocketException) when (tries < 300)
-					{
-						Thread.Sleep(100);
-					}
-				}
+				process = Programs.Server(Port);
 			}
 
 			public int Port { get; }

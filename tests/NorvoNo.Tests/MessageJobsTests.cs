@@ -67,7 +67,7 @@ namespace NorvoNo.Tests
 			var port = Programs.FreePort();
 			var log = new StringBuilder();
 			string[] screens;
-			using (var server = ShellJobsTests.Server(port, log))
+			using (var server = Programs.Server(port, log))
 			{
 				screens = Programs.Launch(port, Programs.NewFolder(), ShellJobsTests.SignIn.Concat(new[] { "tap menu", "tap AutomationId_NavigationDrawer_Feedback",
 					"tap Tx help and feedback suggestion header", "tap Submit", "type Tell us how we can improve Please add a dark widget.", "tap Submit", "quit" })

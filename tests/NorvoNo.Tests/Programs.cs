@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 
 namespace NorvoNo.Tests
 {
@@ -56,6 +58,31 @@ namespace NorvoNo.Tests
 			if (deviceData != null)
 				info.Environment["NORVONO_DEVICE_DATA"] = deviceData;
 			return info;
+		}
+
+		/// <summary>Starts a CRM replacement on the port, for launchers that share it or restart against it, and waits until
+		/// it answers; its console goes to the log.</summary>
+		public static Process Server(int port, StringBuilder log = null)
+		{
+			log ??= new StringBuilder();
+			var server = Process.Start(Dotnet(Output("CrmServer", "CrmServer.dll"), port));
+			DataReceivedEventHandler append = (s, e) => { lock (log) log.AppendLine(e.Data); };
+			server.OutputDataReceived += append;
+			server.ErrorDataReceived += append;
+			server.BeginOutputReadLine();
+			server.BeginErrorReadLine();
+			for (var tries = 0; ; tries++)
+			{
+				try
+				{
+					using (new TcpClient("127.0.0.1", port))
+						return server;
+				}
+				catch (SocketException) when (tries < 600)
+				{
+					Thread.Sleep(100);
+				}
+			}
 		}
 
 		/// <summary>Signs alice in on a CRM replacement of its own, then types the commands; returns each command's screen.</summary>

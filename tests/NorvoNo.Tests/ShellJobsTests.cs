@@ -1,8 +1,5 @@
 using System.Diagnostics;
 using System.Linq;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using Xunit;
 
 namespace NorvoNo.Tests
@@ -13,29 +10,6 @@ namespace NorvoNo.Tests
 	{
 		internal static readonly string[] SignIn = { "tap Login", "type AutomationId_Signin_Email alice@example.com", "type AutomationId_Signin_Password alice-pass",
 			"tap AutomationId_Signin_LoginButton", "tap NotNow" };
-
-		/// <summary>Starts a CRM replacement of the test's own, which outlives the launcher's restarts; its console goes to the log.</summary>
-		internal static Process Server(int port, StringBuilder log)
-		{
-			var server = Process.Start(Programs.Dotnet(Programs.Output("CrmServer", "CrmServer.dll"), port));
-			DataReceivedEventHandler append = (s, e) => { lock (log) log.AppendLine(e.Data); };
-			server.OutputDataReceived += append;
-			server.ErrorDataReceived += append;
-			server.BeginOutputReadLine();
-			server.BeginErrorReadLine();
-			for (var tries = 0; ; tries++)
-			{
-				try
-				{
-					using (new TcpClient("127.0.0.1", port))
-						return server;
-				}
-				catch (SocketException) when (tries < 600)
-				{
-					Thread.Sleep(100);
-				}
-			}
-		}
 
 		[Fact]
 		public void TheAuthLinkSignsInAShortcutOpensSearchAndLogoutReturnsToSignIn()
@@ -84,7 +58,7 @@ namespace NorvoNo.Tests
 			int port = Programs.FreePort();
 			string device = Programs.NewFolder(), before, after;
 			var open = new[] { "tap menu", "tap AutomationId_NavigationDrawer_Settings", "tap AutomationId_Settings_Notifications_NotifyMeWhen" };
-			using (var server = Server(port, new StringBuilder()))
+			using (var server = Programs.Server(port))
 			{
 				before = Programs.Launch(port, device, SignIn.Concat(open).Append("tap on").Append("quit").ToArray());
 				after = Programs.Launch(port, device, open.Append("quit").ToArray());

@@ -1,5 +1,5 @@
-using System.Diagnostics;
-using System.Net.Sockets;
+using System.Linq;
+using System.Text;
 using System.Threading;
 using Xunit;
 
@@ -12,17 +12,18 @@ namespace NorvoNo.Tests
 		public void TheResetLinkSentToAKnownAddressSetsAPasswordThatSignsIn()
 		{
 			var port = Programs.FreePort();
-			using (var server = Process.Start(Programs.Dotnet(Programs.Output("CrmServer", "CrmServer.dll"), port)))
+			var log = new StringBuilder();
+			using (var server = Programs.Server(port, log))
 			{
 				try
 				{
-					for (var answers = false; !answers; Thread.Sleep(100))
-						try { using (new TcpClient("127.0.0.1", port)) answers = true; } catch (SocketException) { }
 					var request = Programs.Launch(port, Programs.NewFolder(), "tap Login", "tap Sync settings forgot password button title",
 						"type Email nobody@example.com", "tap OK", "type Email alice@example.com", "tap OK", "quit").Split("\n> ");
-					var read = server.StandardOutput.ReadLineAsync(); // the reset mail, as the server writes it to its console
-					Assert.True(read.Wait(30000));
-					var mail = read.Result;
+					string mail = null; // the reset mail, as the server writes it to its console
+					for (var tries = 0; mail == null && tries < 300; tries++, Thread.Sleep(100))
+						lock (log)
+							mail = log.ToString().Split('\n').FirstOrDefault(l => l.Contains("Password reset link"));
+					Assert.NotNull(mail);
 					var reset = Programs.Launch(port, Programs.NewFolder(), "open " + mail.Substring(mail.IndexOf("http")),
 						"type Ui common password text new-pass-1", "type Ui login confirm label new-pass-1", "tap Ui login reset button", "back",
 						"tap Login", "type AutomationId_Signin_Email alice@example.com", "type AutomationId_Signin_Password alice-pass",
