@@ -71,20 +71,14 @@ namespace NorvoNo.Start
 				if (dialog.View != null)
 					Line ("  (a view of its own)");
 				NativeView (dialog.View);
-				busy |= HoldsProgressBar (dialog.View);
-				foreach (var button in dialog.ButtonTexts.OrderBy (b => b.Key)) {
-					int which = button.Key;
-					Target ("  button", null, button.Value, null, () => dialog.PerformClick (which));
-				}
+				busy |= ShownViews (dialog.View).Any (v => v is Android.Widget.ProgressBar);
+				Buttons (dialog.ButtonTexts, dialog.PerformClick);
 			}
 			foreach (var picker in pickers) { // the date and time dialogs: type a date or time, then OK
 				Line ("[dialog] " + (picker is Android.App.DatePickerDialog date ? "date " + Q (date.DatePicker.DateTime.ToString ("yyyy-MM-dd"))
 					: picker is Android.App.TimePickerDialog time ? "time " + Q (time.TimePicker.Hour.ToString ("00") + ":" + time.TimePicker.Minute.ToString ("00")) : ""));
 				NativeView (picker.View);
-				foreach (var button in picker.ButtonTexts.OrderBy (b => b.Key)) {
-					int which = button.Key;
-					Target ("  button", null, button.Value, null, () => picker.PerformClick (which));
-				}
+				Buttons (picker.ButtonTexts, picker.PerformClick);
 			}
 			foreach (var popup in popups) {
 				Line ("[menu]");
@@ -549,17 +543,7 @@ namespace NorvoNo.Start
 			var spec = Android.Views.View.MeasureSpec.MakeMeasureSpec (1080, Android.Views.MeasureSpecMode.Exactly); // laid out across the screen
 			grid.Measure (spec, Android.Views.View.MeasureSpec.MakeMeasureSpec (0, Android.Views.MeasureSpecMode.Unspecified));
 			grid.Layout (0, 0, grid.MeasuredWidth, grid.MeasuredHeight);
-			var days = new List<Android.Widget.TextView> ();
-			void Collect (Android.Views.View view)
-			{
-				if (view.Visibility != Android.Views.ViewStates.Visible)
-					return;
-				if (view is Android.Widget.TextView day && day.ContentDescription == NorvoNo.Reference.AutomationIds.Calendar_CalendarDay)
-					days.Add (day);
-				for (int i = 0; view is Android.Views.ViewGroup group && i < group.ChildCount; i++)
-					Collect (group.GetChildAt (i));
-			}
-			Collect (grid);
+			var days = ShownViews (grid).OfType<Android.Widget.TextView> ().Where (d => d.ContentDescription == NorvoNo.Reference.AutomationIds.Calendar_CalendarDay).ToList ();
 			Line ("Calendar" + Id (calendar.AutomationId) + " " + Q (calendar.SelectedDate.ToString ("yyyy-MM-dd")));
 			foreach (var week in days.GroupBy (d => (int) d.GetY ()).OrderBy (w => w.Key)) {
 				Line ("  " + string.Join (" ", week.OrderBy (d => d.GetX ()).Select (d => d.Text)));
@@ -614,11 +598,21 @@ namespace NorvoNo.Start
 
 		/// <summary>The texts of the visible text views in a native view.</summary>
 		static IEnumerable<string> NativeTexts (Android.Views.View view) =>
-			view == null || !view.IsShown ? Enumerable.Empty<string> ()
-			: view is Android.Widget.TextView t ? (string.IsNullOrWhiteSpace (t.Text) ? Enumerable.Empty<string> () : new[] { t.Text.Trim () })
-			: view is Android.Views.ViewGroup g ? Enumerable.Range (0, g.ChildCount).SelectMany (i => NativeTexts (g.GetChildAt (i))) : Enumerable.Empty<string> ();
-		static bool HoldsProgressBar (Android.Views.View view) =>
-			view != null && view.IsShown && (view is Android.Widget.ProgressBar || view is Android.Views.ViewGroup group && Enumerable.Range (0, group.ChildCount).Any (i => HoldsProgressBar (group.GetChildAt (i))));
+			ShownViews (view).OfType<Android.Widget.TextView> ().Where (t => !string.IsNullOrWhiteSpace (t.Text)).Select (t => t.Text.Trim ());
+
+		/// <summary>A native view and the views inside it that are on show, depth first.</summary>
+		static IEnumerable<Android.Views.View> ShownViews (Android.Views.View view) =>
+			view == null || !view.IsShown ? Enumerable.Empty<Android.Views.View> ()
+			: new[] { view }.Concat (Enumerable.Range (0, (view as Android.Views.ViewGroup)?.ChildCount ?? 0).SelectMany (i => ShownViews (((Android.Views.ViewGroup) view).GetChildAt (i))));
+
+		/// <summary>A dialog's buttons, in the order of their kind; a tap presses one.</summary>
+		void Buttons (IReadOnlyDictionary<int, string> texts, Action<int> press)
+		{
+			foreach (var button in texts.OrderBy (b => b.Key)) {
+				int which = button.Key;
+				Target ("  button", null, button.Value, null, () => press (which));
+			}
+		}
 		/// <summary>Icon-font glyphs (private use characters) written as \uXXXX.</summary>
 		static string Glyphs (string s) => s == null ? null : string.Concat (s.Select (c => c >= '\ue000' && c <= '\uf8ff' ? "\\u" + ((int) c).ToString ("X4") : c.ToString ()));
 		static string Id (string id) => string.IsNullOrEmpty (id) ? "" : " #" + id;
