@@ -10,9 +10,6 @@ namespace NorvoNo.Tests
 	/// <summary>Background jobs (the action queue offline, who-is-viewing) followed through launchers that share one CRM replacement.</summary>
 	public class BackgroundJobsTests
 	{
-		static string[] SignIn(string user) => new[] { "tap Login", "type AutomationId_Signin_Email " + user + "@example.com",
-			"type AutomationId_Signin_Password " + user + "-pass", "tap AutomationId_Signin_LoginButton", "tap NotNow" };
-
 		static readonly string[] NotificationSettings = { "tap menu", "tap AutomationId_NavigationDrawer_Settings", "tap AutomationId_Settings_Notifications_NotifyMeWhen" };
 		static readonly string[] Ticket1001 = { "tap menu", "tap Tickets", "tap Cannot sign in to the portal" };
 
@@ -22,7 +19,7 @@ namespace NorvoNo.Tests
 			using (var server = new SharedServer())
 			using (var alice = new Device(server.Port))
 			{
-				alice.Do(SignIn("alice").Concat(NotificationSettings).Append("offline").Append("tap on").ToArray());
+				alice.Do(Programs.SignIn("alice").Concat(NotificationSettings).Append("offline").Append("tap on").ToArray());
 				var whileOffline = Settings(server.Port);
 				alice.Do("online");
 				var afterOnline = Settings(server.Port);
@@ -41,8 +38,8 @@ namespace NorvoNo.Tests
 			using (alice = new Device(server.Port))
 			using (bruno = new Device(server.Port))
 			{
-				alice.Do(SignIn("alice").Concat(Ticket1001).ToArray());
-				bruno.Do(SignIn("bruno").Concat(Ticket1001).ToArray());
+				alice.Do(Programs.SignIn("alice").Concat(Ticket1001).ToArray());
+				bruno.Do(Programs.SignIn("bruno").Concat(Ticket1001).ToArray());
 				alice.Do();
 				bruno.Do("back");
 				alice.Do();
@@ -60,7 +57,7 @@ namespace NorvoNo.Tests
 
 		/// <summary>Alice's notification settings as a second device of hers shows them after signing in.</summary>
 		static string Settings(int port) =>
-			Programs.Launch(port, Programs.NewFolder(), SignIn("alice").Concat(NotificationSettings).Append("quit").ToArray())
+			Programs.Launch(port, Programs.NewFolder(), Programs.SignIn("alice").Concat(NotificationSettings).Append("quit").ToArray())
 				.Split("\n> ").Single(s => s.StartsWith(NotificationSettings.Last()));
 
 		/// <summary>A CRM replacement on a free port, for launchers that share it.</summary>

@@ -27,7 +27,7 @@ namespace NorvoNo.Tests
 		public void AMergeDocumentForAContactDownloadsWithTheContactsValues()
 		{
 			var device = Programs.NewFolder();
-			var screens = Programs.Launch(Programs.FreePort(), device, ShellJobsTests.SignIn.Concat(new[] { "tap menu", "tap Contacts", "tap Clara Jensen",
+			var screens = Programs.Launch(Programs.FreePort(), device, Programs.SignIn().Concat(new[] { "tap menu", "tap Contacts", "tap Clara Jensen",
 				"tap Alrivan generate merge document", "tap AutomationId_NavigationBar_Done", "quit" }).ToArray()).Split("\n> ");
 			var document = Directory.GetFiles(Path.Combine(device, "external"), "*.txt", SearchOption.AllDirectories);
 

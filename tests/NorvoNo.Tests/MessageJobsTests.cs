@@ -69,7 +69,7 @@ namespace NorvoNo.Tests
 			string[] screens;
 			using (var server = Programs.Server(port, log))
 			{
-				screens = Programs.Launch(port, Programs.NewFolder(), ShellJobsTests.SignIn.Concat(new[] { "tap menu", "tap AutomationId_NavigationDrawer_Feedback",
+				screens = Programs.Launch(port, Programs.NewFolder(), Programs.SignIn().Concat(new[] { "tap menu", "tap AutomationId_NavigationDrawer_Feedback",
 					"tap Tx help and feedback suggestion header", "tap Submit", "type Tell us how we can improve Please add a dark widget.", "tap Submit", "quit" })
 					.ToArray()).Split("\n> ");
 				server.Kill(true);

@@ -85,11 +85,14 @@ namespace NorvoNo.Tests
 			}
 		}
 
+		/// <summary>The commands that sign a seeded user (alice, bruno) in and pass the what's-new page.</summary>
+		public static string[] SignIn(string user = "alice") => new[] { "tap Login", "type AutomationId_Signin_Email " + user + "@example.com",
+			"type AutomationId_Signin_Password " + user + "-pass", "tap AutomationId_Signin_LoginButton", "tap NotNow" };
+
 		/// <summary>Signs alice in on a CRM replacement of its own, then types the commands; returns each command's screen.</summary>
 		public static string[] SignedIn(params string[] commands)
 		{
-			var signIn = new[] { "tap Login", "type AutomationId_Signin_Email alice@example.com", "type AutomationId_Signin_Password alice-pass",
-				"tap AutomationId_Signin_LoginButton", "tap NotNow" };
+			var signIn = SignIn();
 			var screens = Launch(FreePort(), NewFolder(), signIn.Concat(commands).Append("quit").ToArray()).Split("\n> ");
 			return screens.Skip(signIn.Length + 1).ToArray();
 		}

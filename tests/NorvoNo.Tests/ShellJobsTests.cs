@@ -8,9 +8,6 @@ namespace NorvoNo.Tests
 	/// record's link, the return from the dialer, logout and a restart, followed through the launcher.</summary>
 	public class ShellJobsTests
 	{
-		internal static readonly string[] SignIn = { "tap Login", "type AutomationId_Signin_Email alice@example.com", "type AutomationId_Signin_Password alice-pass",
-			"tap AutomationId_Signin_LoginButton", "tap NotNow" };
-
 		[Fact]
 		public void TheAuthLinkSignsInAShortcutOpensSearchAndLogoutReturnsToSignIn()
 		{
@@ -60,7 +57,7 @@ namespace NorvoNo.Tests
 			var open = new[] { "tap menu", "tap AutomationId_NavigationDrawer_Settings", "tap AutomationId_Settings_Notifications_NotifyMeWhen" };
 			using (var server = Programs.Server(port))
 			{
-				before = Programs.Launch(port, device, SignIn.Concat(open).Append("tap on").Append("quit").ToArray());
+				before = Programs.Launch(port, device, Programs.SignIn().Concat(open).Append("tap on").Append("quit").ToArray());
 				after = Programs.Launch(port, device, open.Append("quit").ToArray());
 				server.Kill(true);
 			}
