@@ -502,9 +502,9 @@ namespace NorvoNo
         /// <returns>true if successfuly, false if not successful or cancelled.</returns>
         public async Task<(bool successful, ActivityTabInfo result)> Done()
         {
-            // A key of 0 counts as no selection and is reported as a required-field error without
-            // calling the server.
-            if (activitySetElement.SelectedKey == 0)
+            // No key or a key of 0 counts as no selection and is reported as a required-field
+            // error without calling the server.
+            if ((activitySetElement.SelectedKey ?? 0) == 0)
             {
                 activitySetElement.ErrorMessage = string.Format(ResourceName.RequiredFormat.ToLocalized(), ResourceName.ActivitySet.ToLocalized());
                 return (false, null);

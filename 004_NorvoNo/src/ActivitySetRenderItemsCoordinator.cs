@@ -297,10 +297,10 @@ namespace NorvoNo
 
 		ActivitySetApplyViewModel CreateAndInitActivitySetApplyViewModel()
 		{
-			// Returns null when no stage is selected or the stage has no activity set entry.
+			// Returns null when no stage is selected or the stage has no activity set.
 			var pipelineStageId = pipelineStageElement.SelectedKey;
 			
-			if (pipelineStageId != null && pipelineStageIdToActivitySet.TryGetValue(pipelineStageId.Value, out var activitySet))
+			if (pipelineStageId != null && pipelineStageIdToActivitySet.TryGetValue(pipelineStageId.Value, out var activitySet) && activitySet != null)
 			{
 				var activitySetApplyViewModel = new ActivitySetApplyViewModel
 				{

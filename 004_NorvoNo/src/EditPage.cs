@@ -35,6 +35,7 @@ namespace NorvoNo
         private List<ValidationResult> preloadValidationResults;
         private bool isFirstAppearance;
         private IRichTextEditor focusedRichTextEditor;
+        private string originalOpportunityState;
 
         public FullObjectType FullObjectType { get; private set; }
 
@@ -336,8 +337,7 @@ namespace NorvoNo
                     }
                     else if (FullObjectType.ObjectType == ObjectType.Opportunity)
                     {
-                        var originalState = EditModel?.SECTIONS?.SelectMany(x => x.RENDER_ITEMS ?? Enumerable.Empty<EntityRenderItem>()).SelectMany(x => x?.FIELDS ?? Enumerable.Empty<EntityField>()).ToList().GetFieldStringValue("OPPORTUNITY_STATE") ?? string.Empty;
-                        AppRatingManager.OnOpportunitySaved(IsNew, originalState, modifiedFields?.FirstOrDefault(x => x.FIELD_ID.Matches("OPPORTUNITY_STATE", true))?.STRING_VALUE ?? originalState);
+                        AppRatingManager.OnOpportunitySaved(IsNew, originalOpportunityState, modifiedFields?.FirstOrDefault(x => x.FIELD_ID.Matches("OPPORTUNITY_STATE", true))?.STRING_VALUE ?? originalOpportunityState);
                     }
                 }
                 return (Success: success, savedDetail: detail);
@@ -441,6 +441,7 @@ namespace NorvoNo
             // calling thread.
             if (await Task.Run(LoadModel))
             {
+                originalOpportunityState = EditModel.SECTIONS?.SelectMany(x => x.RENDER_ITEMS ?? Enumerable.Empty<EntityRenderItem>()).SelectMany(x => x?.FIELDS ?? Enumerable.Empty<EntityField>()).ToList().GetFieldStringValue("OPPORTUNITY_STATE") ?? string.Empty;
                 StackLayout contentStackLayout = editInfoProcessor.CreateView(EditModel);
                 OnContentViewsCreated(contentStackLayout);
                 if (await TryLoadChildViews())

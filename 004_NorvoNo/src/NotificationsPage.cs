@@ -109,10 +109,10 @@ namespace NorvoNo
         /// </summary>
         private void OnMarkAll()
         {
-            AlrivanServices.DialogPresenter.ShowOkCancel(null,
-                ResourceName.MARK_ALL.ToLocalized(),
+            AlrivanServices.DialogPresenter.ShowOkCancel(ResourceName.MARK_ALL.ToLocalized(),
                 ResourceName.MARK_ALL_AS_READ_QUESTION.ToLocalized(),
                 ResourceName.YES.ToLocalized(),
+                ResourceName.Cancel.ToLocalized(),
                 async () =>
                 {
                     markAllToolbarItem.IsEnabled = false;

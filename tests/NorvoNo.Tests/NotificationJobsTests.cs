@@ -1,3 +1,8 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
 using Xunit;
 
 namespace NorvoNo.Tests
@@ -12,6 +17,33 @@ namespace NorvoNo.Tests
 
 			Assert.Contains("DetailsPage \"Call Clara about the renewal\"", screens[1]);
 			Assert.Contains("Label #AutomationId_Details_Header_ObjectName \"Task\"", screens[1]);
+		}
+
+		[Fact]
+		public void MarkAllWithYesMarksEveryNotificationReadOnTheServer()
+		{
+			var port = Programs.FreePort();
+			string[] screens;
+			string notifications;
+			using (var server = Programs.Server(port))
+			{
+				screens = Programs.Launch(port, Programs.NewFolder(), Programs.SignIn().Concat(new[] { "push silent=1", "tap menu",
+					"tap AutomationId_NavigationElement_NotificationsIcon", "tap mark_all.png", "tap Yes", "quit" }).ToArray()).Split("\n> ");
+				using (var http = new HttpClient())
+				{
+					// alice's API key in the seed, as the app sends it
+					http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes("6f1c2a7e-3b1d-4c55-9e0a-1a2b3c4d5e01:")));
+					http.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+					notifications = http.GetStringAsync("http://127.0.0.1:" + port + "/PushNotifications").Result;
+				}
+				server.Kill(true);
+				server.WaitForExit();
+			}
+
+			Assert.Contains("[dialog] \"Mark all\"", screens[9]);
+			Assert.Contains("button \"Yes\"", screens[9]);
+			Assert.Contains("\"IS_READ\":true", notifications);
+			Assert.DoesNotContain("\"IS_READ\":false", notifications);
 		}
 	}
 }

@@ -18,6 +18,19 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void AnOpportunityAtAStageWithNoActivitySetIsClonedAndOpened()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Opportunities", "tap Nordwind fleet renewal", "tap Clone Opportunity template",
+				"type AutomationId_Edit_OPPORTUNITY_NAME Nordwind second fleet", "tap AutomationId_NavigationBar_Done", "back", "back");
+
+			Assert.Contains("Pick #AutomationId_Edit_STAGE_ID \"Qualify\"", screens[3]);
+			Assert.Contains("DetailsPage \"Nordwind second fleet\"", screens[5]);
+			Assert.DoesNotContain("[dialog]", screens[5]);
+			Assert.Contains("Nordwind fleet renewal | Nordwind Trading", screens[7]);
+			Assert.Contains("Nordwind second fleet | Nordwind Trading", screens[7]);
+		}
+
+		[Fact]
 		public void AMacroAppliedInBulkSolvesTwoTicketsWithItsReply()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap D", "tap E", "tap flash-auto", "tap Macro", "tap Solved, thank you",
