@@ -61,7 +61,8 @@ namespace Xamarin.Essentials
 		public static NetworkAccess NetworkAccess { get; private set; } = NetworkAccess.Internet;
 		public static event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged;
 
-		/// <summary>The device's network going off or on (the launcher's offline and online commands).</summary>
+		/// <summary>The device's network going off or on (the launcher's offline and online commands); while it is off, the
+		/// host's HTTP handler (AndroidClientHandler in stubs/Android) fails each request as a phone with no network does.</summary>
 		public static void Switch(bool online)
 		{
 			NetworkAccess = online ? NetworkAccess.Internet : NetworkAccess.None;

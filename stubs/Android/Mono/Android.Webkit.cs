@@ -144,7 +144,7 @@ namespace Android.Webkit
 		public void EvaluateJavascript (string script, IValueCallback resultCallback) => Android.OS.Looper.MainLooper.Post (() => resultCallback?.OnReceiveValue (null));
 		public void ClearCache (bool includeDiskFiles) { }
 		public void Destroy () { }
-		static readonly System.Net.Http.HttpClient http = new System.Net.Http.HttpClient ();
+		static readonly System.Net.Http.HttpClient http = new System.Net.Http.HttpClient (new global::Xamarin.Android.Net.AndroidClientHandler ());
 		void Load (string url, IDictionary<string, string> headers)
 		{
 			Url = url;
