@@ -212,15 +212,16 @@ namespace Xamarin.Forms.Platform.Android
 			return UiThread.InvokeAsync (Refresh);
 		}
 
-		public Task<Page> PopModalAsync (bool animated) => UiThread.InvokeAsync (() => {
+		public Task<Page> PopModalAsync (bool animated)
+		{
+			if (!UiThread.IsCurrent)
+				return UiThread.InvokeAsync (() => PopModalAsync (animated)).Unwrap ();
 			if (modals.Count == 0)
-				throw new InvalidOperationException ("The modal stack is empty.");
+				return Task.FromException<Page> (new InvalidOperationException ("The modal stack is empty."));
 			var modal = modals[modals.Count - 1];
-			modals.RemoveAt (modals.Count - 1);
-			Refresh ();
-			Dispose (modal);
-			return modal;
-		});
+			modals.RemoveAt (modals.Count - 1); // at once, as the platform's navigation model takes it: a modal pushed right after goes on the page under it
+			return UiThread.InvokeAsync (() => { Refresh (); Dispose (modal); return modal; });
+		}
 
 		public Task PushModalAsync (Page modal) => PushModalAsync (modal, true);
 		public Task<Page> PopModalAsync () => PopModalAsync (true);
