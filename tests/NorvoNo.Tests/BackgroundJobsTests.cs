@@ -7,11 +7,12 @@ using Xunit;
 
 namespace NorvoNo.Tests
 {
-	/// <summary>Background jobs (the action queue offline, who-is-viewing) followed through launchers that share one CRM replacement.</summary>
+	/// <summary>Background jobs (the action queue and a save offline, who-is-viewing) followed through launchers that share one CRM replacement.</summary>
 	public class BackgroundJobsTests
 	{
 		static readonly string[] NotificationSettings = { "tap menu", "tap AutomationId_NavigationDrawer_Settings", "tap AutomationId_Settings_Notifications_NotifyMeWhen" };
 		static readonly string[] Ticket1001 = { "tap menu", "tap Tickets", "tap Cannot sign in to the portal" };
+		static readonly string[] DavidOkafor = { "tap menu", "tap Contacts", "tap David Okafor" };
 
 		[Fact]
 		public void ANotificationSettingChangedOfflineIsHeldAndReachesTheServerWhenOnline()
@@ -20,13 +21,32 @@ namespace NorvoNo.Tests
 			using (var alice = new Device(server.Port))
 			{
 				alice.Do(Programs.SignIn("alice").Concat(NotificationSettings).Append("offline").Append("tap on").ToArray());
-				var whileOffline = Settings(server.Port);
+				var whileOffline = Shown(server.Port, NotificationSettings);
 				alice.Do("online");
-				var afterOnline = Settings(server.Port);
+				var afterOnline = Shown(server.Port, NotificationSettings);
 
 				Assert.Contains("Label \"Name task reminders\"\nSwitch \"off\"", alice.Screens.Single(s => s.StartsWith("tap on")));
 				Assert.Contains("Label \"Name task reminders\"\nSwitch \"on\"", whileOffline);
 				Assert.Contains("Label \"Name task reminders\"\nSwitch \"off\"", afterOnline);
+			}
+		}
+
+		[Fact]
+		public void AContactSavedOfflineMeetsTheConnectionErrorAndReachesTheServerOnRetryOnceOnline()
+		{
+			using (var server = new SharedServer())
+			using (var alice = new Device(server.Port))
+			{
+				alice.Do(Programs.SignIn("alice").Concat(DavidOkafor).Concat(new[] { "tap AutomationId_Details_EditButton", "offline",
+					"type AutomationId_Edit_TITLE CEO", "tap AutomationId_NavigationBar_Done" }).ToArray());
+				var whileOffline = Shown(server.Port, DavidOkafor);
+				alice.Do("online", "tap Retry");
+				var afterRetry = Shown(server.Port, DavidOkafor);
+
+				Assert.Contains("[dialog] \"\"\n  \"Connection error.\"\n  button \"Cancel\"\n  button \"Retry\"", alice.Screens.Single(s => s.StartsWith("tap AutomationId_NavigationBar_Done")));
+				Assert.Contains("IsRooted=False", alice.Log); // the crash reporter's warning of the failed save, with what it attaches
+				Assert.Contains("Label #AutomationId_TextElement_Value \"CTO\"", whileOffline);
+				Assert.Contains("Label #AutomationId_TextElement_Value \"CEO\"", afterRetry);
 			}
 		}
 
@@ -55,10 +75,10 @@ namespace NorvoNo.Tests
 			Assert.DoesNotMatch(string.Format(viewer, "B"), aliceSaw[2]);
 		}
 
-		/// <summary>Alice's notification settings as a second device of hers shows them after signing in.</summary>
-		static string Settings(int port) =>
-			Programs.Launch(port, Programs.NewFolder(), Programs.SignIn("alice").Concat(NotificationSettings).Append("quit").ToArray())
-				.Split("\n> ").Single(s => s.StartsWith(NotificationSettings.Last()));
+		/// <summary>What a second device of alice's shows after signing in and typing the commands.</summary>
+		static string Shown(int port, string[] commands) =>
+			Programs.Launch(port, Programs.NewFolder(), Programs.SignIn("alice").Concat(commands).Append("quit").ToArray())
+				.Split("\n> ").Single(s => s.StartsWith(commands.Last()));
 
 		/// <summary>A CRM replacement on a free port, for launchers that share it.</summary>
 		sealed class SharedServer : IDisposable
@@ -80,14 +100,14 @@ namespace NorvoNo.Tests
 		sealed class Device : IDisposable
 		{
 			readonly Process process;
-			readonly StringBuilder output = new StringBuilder();
+			readonly StringBuilder output = new StringBuilder(), log = new StringBuilder();
 			int typed;
 
 			public Device(int port)
 			{
 				process = Process.Start(Programs.Dotnet(Programs.Output("Launcher", "Launcher.dll"), port, Programs.NewFolder()));
 				process.OutputDataReceived += (s, e) => { lock (output) output.Append(e.Data).Append('\n'); };
-				process.ErrorDataReceived += (s, e) => { };
+				process.ErrorDataReceived += (s, e) => { lock (log) log.Append(e.Data).Append('\n'); };
 				process.BeginOutputReadLine();
 				process.BeginErrorReadLine();
 			}
@@ -105,6 +125,9 @@ namespace NorvoNo.Tests
 
 			/// <summary>Each command with what it showed (the last one whole once the launcher has quit).</summary>
 			public string[] Screens => Read().Split("\n> ").Skip(1).ToArray();
+
+			/// <summary>What the launcher wrote to its log (stderr) so far.</summary>
+			public string Log { get { lock (log) return log.ToString(); } }
 
 			string Read() { lock (output) return output.ToString(); }
 
