@@ -2,7 +2,8 @@
 // CRMSERVER_PORT, default 5080, or --urls) that keeps its records in memory, seeded from
 // seed.json, and answers in protobuf written by protobuf-net from the app's own BL classes, or in
 // JSON where the app asks for JSON. Business cards' text is not read: that recognition service is not rebuilt, and
-// the card's answer is a plain stand-in that fills no field.
+// the card's answer is a plain stand-in that fills no field. Every account is on the free plan, which the app reads as
+// unpaid; only a test's own call (PUT /Accounts/Plan, below) puts an account on a paid one.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -109,7 +110,15 @@ foreach (var auth in new[] { "/mobile/auth", "/auth" })
             result = new { Status = "invalid_credentials" };
         return Results.Text(JsonConvert.SerializeObject(result), "application/json");
     });
-    app.MapGet(auth + "/eligibility", () => Results.Text("{\"IsEligible\":true,\"MinimumAppVersion\":0}", "application/json"));
+    // The app may sign in when its version is at least the seed's minimum; it sends its version code in its User-Agent
+    // ("NorvoNo/4000000 (...)": major, then minor, patch and build in two digits each). An older app, or one whose version
+    // cannot be read, is not eligible and is told the minimum, so it shows its upgrade notice.
+    app.MapGet(auth + "/eligibility", (HttpContext ctx) =>
+    {
+        var agent = System.Text.RegularExpressions.Regex.Match(ctx.Request.Headers.UserAgent.ToString(), @"^NorvoNo/(\d{1,18})\b");
+        var eligible = agent.Success && long.Parse(agent.Groups[1].Value, CultureInfo.InvariantCulture) >= store.MinimumAppVersion;
+        return Results.Text(JsonConvert.SerializeObject(new AuthEligibility { IsEligible = eligible, MinimumAppVersion = (int)store.MinimumAppVersion }), "application/json");
+    });
     app.MapPost(auth + "/resetpassword", async (HttpContext ctx) =>
     {
         var email = ((string)JObject.Parse(await new StreamReader(ctx.Request.Body).ReadToEndAsync()).GetValue("Email", StringComparison.OrdinalIgnoreCase))?.Trim();
@@ -161,7 +170,7 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
     var me = Me(ctx);
     return Reply(ctx, new AccountInfo
     {
-        USER_ID = me.Id, INSTANCE_ID = store.InstanceId, INSTANCE_NAME = store.InstanceName, PLAN = "Professional",
+        USER_ID = me.Id, INSTANCE_ID = store.InstanceId, INSTANCE_NAME = store.InstanceName, PLAN = Plan(me),
         NUM_USERS = store.Users.Count, NUM_ADMINS = store.Users.Count(u => u.Admin), IS_ADMIN = me.Admin, IS_OWNER = me.Admin,
         ACCOUNT_CREATED_UTC = created,
         SETTINGS = new AccountSettings { TASK_FIRST_WEEK_OF_YEAR = 0, PUSH_NOTIFICATION_SETTINGS = PushSettings(me.Id), AVAILABLE_APP_COUNT = 1 + store.Apps.Count, HAS_ENABLED_SMTP_SETTINGS = true },
@@ -178,6 +187,17 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
         },
         REFERRAL = store.ReferralDiscount is decimal discount ? new Referral { CODE = $"{store.InstanceId}-{me.Id}", DISCOUNT_AMOUNT = discount, CREDIT_THRESHOLD = store.ReferralCreditThreshold, CREDIT_AMOUNT = store.ReferralCreditAmount, URL = $"{ctx.Request.Scheme}://{ctx.Request.Host}/referral/{store.InstanceId}-{me.Id}" } : null
     });
+});
+// The account's plan: the free one unless a test's own call has put the account on another. That call, PUT /Accounts/Plan
+// with the account's API key and the plan's name as its body, is made by tests alone (before they start the launcher):
+// the app never makes it, and no seed value, setting, start argument or launcher command sets a plan.
+string Plan(UserAccount me) { lock (store.Lock) return store.Plans.GetValueOrDefault(me.Id, Store.FreePlan); }
+app.MapPut("/Accounts/Plan", async (HttpContext ctx) =>
+{
+    var plan = (await new StreamReader(ctx.Request.Body).ReadToEndAsync()).Trim();
+    if (plan.Length == 0) return Results.BadRequest();
+    lock (store.Lock) store.Plans[Me(ctx).Id] = plan;
+    return Results.StatusCode(204);
 });
 app.MapPost("/accounts/securitylog", () => Results.Ok());
 app.MapPost("/Analytics/UserAnalytics", () => Results.Ok());

@@ -74,6 +74,11 @@ namespace CrmServer
         public int RecordLimit = 5000, ImportBatch = 200;
         public decimal? ReferralDiscount; // the instance's refer-a-friend offer, if any
         public decimal ReferralCreditThreshold, ReferralCreditAmount; // the referrer's credit, once the friend has paid the threshold
+        // Every account is on the free plan, which the app names "Gratis" and reads as unpaid. No seed value, setting or
+        // start argument changes that: only a test's own call (PUT /Accounts/Plan) puts one account on another plan.
+        public const string FreePlan = "Gratis";
+        public Dictionary<long, string> Plans = new Dictionary<long, string>(); // by user id, the accounts a test has put on a plan
+        public long MinimumAppVersion; // the oldest app version code (as the app's User-Agent carries it) that may sign in
         public List<(AppMetadata App, List<string> Objects)> Apps = new List<(AppMetadata, List<string>)>(); // custom apps and the objects in their menus
         public List<(long User, Feedback Feedback)> Feedback = new List<(long, Feedback)>();
         public List<EmailTemplate> EmailTemplates = new List<EmailTemplate>();
@@ -157,6 +162,7 @@ namespace CrmServer
             if (root.GetProperty("instance").TryGetProperty("referralDiscount", out var discount)) s.ReferralDiscount = discount.GetDecimal();
             if (root.GetProperty("instance").TryGetProperty("referralCreditThreshold", out var threshold)) s.ReferralCreditThreshold = threshold.GetDecimal();
             if (root.GetProperty("instance").TryGetProperty("referralCreditAmount", out var credit)) s.ReferralCreditAmount = credit.GetDecimal();
+            s.MinimumAppVersion = root.GetProperty("instance").GetProperty("minimumAppVersion").GetInt64();
             if (root.TryGetProperty("apps", out var apps))
                 foreach (var a in apps.EnumerateArray())
                     s.Apps.Add((new AppMetadata { ID = a.GetProperty("id").GetInt64().ToString(), CUSTOM_APP_ID = a.GetProperty("id").GetInt64(), LABEL = Str(a, "label"), HEX_COLOR = Str(a, "color"), ICON = Str(a, "icon") },

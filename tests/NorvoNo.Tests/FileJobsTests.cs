@@ -8,7 +8,7 @@ namespace NorvoNo.Tests
 	public class FileJobsTests
 	{
 		// A 4x4 red PNG, 73 bytes.
-		static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGP4z8AARwzEcQCukw/x0F8jngAAAABJRU5ErkJggg==");
+		internal static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAQAAAAECAIAAAAmkwkpAAAAEElEQVR4nGP4z8AARwzEcQCukw/x0F8jngAAAABJRU5ErkJggg==");
 
 		[Fact]
 		public void AFilePickedOnTheRelatedTabUploadsAndListsWithItsNameAndSize()
@@ -25,6 +25,21 @@ namespace NorvoNo.Tests
 			Assert.Contains("FILES (2)", screens[10]);
 			Assert.Contains("FileAttachmentDetailsPage", screens[11]);
 			Assert.Contains("Label #AutomationId_TextElement_Value \"73 bytes\"", screens[11]);
+		}
+
+		[Fact]
+		public void ABusinessCardScannedFromTheContactsOpensTheNewContactFormThatSaves()
+		{
+			var path = Path.Combine(Programs.NewFolder(), "card.png");
+			File.WriteAllBytes(path, Png);
+
+			var screens = ShellJobsTests.SignedInPaid("pick " + path, "tap menu", "tap Contacts", "tap Business card scanner", "tap AutomationId_NavigationBar_Done",
+				"type AutomationId_Edit_FIRST_NAME Nina", "type AutomationId_Edit_LAST_NAME Berg", "tap AutomationId_NavigationBar_Done");
+
+			Assert.Contains("BusinessCardScannerPhotoReviewPage", screens[3]);
+			Assert.Contains("SubmitBusinessCardsPage", screens[4]);
+			Assert.Contains("Entry #AutomationId_Edit_LAST_NAME \"\"", screens[4]);
+			Assert.Contains("DetailsPage \"Nina Berg\"", screens[7]);
 		}
 	}
 }

@@ -1,5 +1,11 @@
+using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
 using Xunit;
 
 namespace NorvoNo.Tests
@@ -38,7 +44,7 @@ namespace NorvoNo.Tests
 		[Fact]
 		public void ACallFromAPhoneFieldIsLoggedOnReturnAsACompletedTaskOfTheRecord()
 		{
-			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap Clara Jensen", "tap +45 3311 2200", "tap Call", "back",
+			var screens = SignedInPaid("tap menu", "tap Contacts", "tap Clara Jensen", "tap +45 3311 2200", "tap Call", "back",
 				"tap Global yes btn text", "back", "tap AutomationId_Details_Tab_Activities");
 
 			Assert.Contains("opened: tel:+45 3311 2200", screens[4]);
@@ -48,6 +54,46 @@ namespace NorvoNo.Tests
 			Assert.Contains("Label \"Call log: contact Clara Jensen +45 3311 2200 Phone\"", screens[8]);
 			Assert.Contains("TASKS (2)", screens[8]);
 		}
+
+		[Fact]
+		public void OnTheFreePlanACallBringsNoCallLogOfferAndTheContactsHaveNoCardScanner()
+		{
+			var photo = Path.Combine(Programs.NewFolder(), "card.png");
+			File.WriteAllBytes(photo, FileJobsTests.Png);
+
+			var screens = Programs.SignedIn("pick " + photo, "tap menu", "tap Contacts", "tap Clara Jensen", "tap +45 3311 2200", "tap Call", "back");
+
+			Assert.Contains("item \"Import contact\"", screens[2]);
+			Assert.DoesNotContain("Business card scanner", screens[2]);
+			Assert.Contains("opened: tel:+45 3311 2200", screens[5]);
+			Assert.Contains("DetailsPage \"Clara Jensen\"", screens[6]);
+			Assert.DoesNotContain("CallLogPage", screens[6]);
+		}
+
+		/// <summary>Signs alice in as Programs.SignedIn does, on a CRM replacement of the test's own where the test's own call
+		/// has first put her account on a paid plan (the app never makes that call; every account is on the free plan
+		/// otherwise); returns each command's screen.</summary>
+		internal static string[] SignedInPaid(params string[] commands)
+		{
+			int port = Programs.FreePort();
+			var server = Programs.Server(port);
+			try
+			{
+				using (var http = new HttpClient())
+				{
+					http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(AliceApiKey + ":")));
+					Assert.Equal(HttpStatusCode.NoContent, http.PutAsync("http://127.0.0.1:" + port + "/Accounts/Plan", new StringContent("Professional")).Result.StatusCode);
+				}
+				var signIn = Programs.SignIn();
+				return Programs.Launch(port, Programs.NewFolder(), signIn.Concat(commands).Append("quit").ToArray()).Split("\n> ").Skip(signIn.Length + 1).ToArray();
+			}
+			finally
+			{
+				server.Kill(true);
+			}
+		}
+
+		const string AliceApiKey = "6f1c2a7e-3b1d-4c55-9e0a-1a2b3c4d5e01"; // the seed's
 
 		[Fact]
 		public void ANotificationSwitchTurnedOffIsStillOffAfterARestart()
