@@ -19,6 +19,7 @@ namespace CrmServer
             ["phone"] = ("PHONE", "PHONE_WITH_ACTIONS", "PHONE"),
             ["url"] = ("URL", "WEBSITE", "WEBSITE"),
             ["multiline"] = ("MULTILINETEXT", "LONG_TEXT", "MULTILINE_TEXT"),
+            ["html"] = ("MULTILINETEXT", "REDACTOR_TEXT", "REDACTOR"), // rich text, which the app shows and edits as HTML
             ["date"] = ("DATE", "DATE", "DATE"),
             ["datetime"] = ("DATETIME", "DATE_TIME", "DATETIME"),
             ["bool"] = ("BIT", "CHECKBOX", "BIT"),
@@ -74,8 +75,19 @@ namespace CrmServer
         }
 
         static FieldValue Value(Store s, FieldDef f, object v) =>
-            v == null ? null : v is DateTime d ? new FieldValue { DATE_VALUE = d } : v is bool b ? new FieldValue { BOOLEAN_VALUE = b, STRING_VALUE = f.Label }
+            v == null ? null : v is DateTime d ? new FieldValue { DATE_VALUE = d, STRING_VALUE = ListDate(f, d) } : v is bool b ? new FieldValue { BOOLEAN_VALUE = b, STRING_VALUE = f.Label }
             : new FieldValue { STRING_VALUE = s.Display(f, v), DECIMAL_VALUE = v as decimal? };
+
+        /// <summary>
+        /// A date as the app's own list rows show one (its ToListDateString and ToListDateTimeString), in the user's time
+        /// zone (UTC): "Mar 5" in this year, else the short date; a date and time of today shows its time.
+        /// </summary>
+        static string ListDate(FieldDef f, DateTime d)
+        {
+            var today = DateTime.UtcNow.Date;
+            if (f.Type == "datetime" && d.Date == today) return d.ToString("t", CultureInfo.InvariantCulture);
+            return d.ToString(d.Year == today.Year ? "MMM d" : "d", CultureInfo.InvariantCulture);
+        }
 
         public static ListHeader Row(Store s, ObjectDef o, Dictionary<string, object> r, string groupField = null)
         {
@@ -158,7 +170,9 @@ namespace CrmServer
                     CAN_EDIT = true, CAN_DELETE = true, FIELDS = fields, CAN_FOLLOW = me != null,
                     ENABLE_AVATAR = o.Avatar, IMAGE_URL = s.Images.TryGetValue((o.Name, (long)r["ID"]), out var image) ? image.Url : null,
                     FOLLOW_ID = me == null ? null : s.Follows.Where(f => f.User == me.Id && f.Type == o.Name && f.RecordId == (long)r["ID"]).Select(f => (long?)f.Id).FirstOrDefault(),
-                    ACTION_MENU_ITEMS = o.Actions.Select(a => new EntityActionMenuItem { ACTION_TYPE = a.Key, ACTION_LABEL = a.Value }).ToList(),
+                    // a ticket in the spam queue is offered that queue's actions: all but moving it to spam
+                    ACTION_MENU_ITEMS = o.Actions.Where(a => a.Key != "MoveTicketToSpam" || Store.Get(r, "QUEUE") as string != "Spam")
+                        .Select(a => new EntityActionMenuItem { ACTION_TYPE = a.Key, ACTION_LABEL = a.Value }).ToList(),
                     CUSTOM_BUTTONS = o.Buttons == null ? null : Newtonsoft.Json.JsonConvert.DeserializeObject<List<CustomButton>>(o.Buttons)
                 };
             }

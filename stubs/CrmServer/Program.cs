@@ -251,6 +251,9 @@ app.MapGet("/{resource}", (HttpContext ctx, string resource) =>
 });
 
 // Record lists, search, details and edits
+// The app escapes a view id twice (once when it keeps it, again when it builds the query), so after the query's own
+// decoding it is decoded once more: a tag filter "TAGSkey account||trade fair" arrives as "TAGSkey+account%257c%257c...".
+string ViewId(HttpContext ctx) => System.Net.WebUtility.UrlDecode(ctx.Request.Query["view_id"].ToString());
 IResult List(HttpContext ctx, string name)
 {
     var o = store.Obj(name);
@@ -259,7 +262,7 @@ IResult List(HttpContext ctx, string name)
     string group = q["group_field_name"];
     lock (store.Lock)
     {
-        var rows = store.Query(o, Me(ctx), q["view_id"], q["query"], q["sort_field_name"], string.Equals(q["sort_direction"], "desc", StringComparison.OrdinalIgnoreCase),
+        var rows = store.Query(o, Me(ctx), ViewId(ctx), q["query"], q["sort_field_name"], string.Equals(q["sort_direction"], "desc", StringComparison.OrdinalIgnoreCase),
             group, string.Equals(q["group_direction"], "desc", StringComparison.OrdinalIgnoreCase));
         if (!string.IsNullOrEmpty(q["group_id"])) // "load all" of one compact list group
             rows = rows.Where(r => CompactGroup(o, o.Field(q["sort_field_name"].ToString()), r) == q["group_id"]).ToList();
@@ -287,7 +290,7 @@ app.MapGet("/Entities/{o}/Compact", (HttpContext ctx, string o) =>
     var q = ctx.Request.Query;
     var by = def.Field(q["sort_field_name"].ToString());
     lock (store.Lock)
-        return Reply(ctx, store.Query(def, Me(ctx), q["view_id"], null, by?.Id, string.Equals(q["sort_direction"], "desc", StringComparison.OrdinalIgnoreCase), null, false)
+        return Reply(ctx, store.Query(def, Me(ctx), ViewId(ctx), null, by?.Id, string.Equals(q["sort_direction"], "desc", StringComparison.OrdinalIgnoreCase), null, false)
             .GroupBy(r => CompactGroup(def, by, r))
             .Select(g => new ListHeaderGroup { GROUP_ID = g.Key, GROUP_NAME = g.Key, TOTAL_COUNT = g.Count(), ITEMS = g.Take(CompactShown).Select(r => Layouts.Row(store, def, r)).ToList() }).ToList());
 });
@@ -576,13 +579,22 @@ static EditField Ef(string id, object v) => v switch
     DateTime d => new EditField { FIELD_ID = id, DATE_VALUE = d }, bool b => new EditField { FIELD_ID = id, BOOLEAN_VALUE = b },
     decimal or long or int or short => new EditField { FIELD_ID = id, DECIMAL_VALUE = Convert.ToDecimal(v) }, _ => new EditField { FIELD_ID = id, STRING_VALUE = v?.ToString() }
 };
-// The values of one record carried into another type's fields of the same name.
-IEnumerable<EditField> Carry(ObjectDef from, Dictionary<string, object> rec, ObjectDef to) =>
-    from.Fields.Where(f => to.Field(f.Id) is FieldDef t && t.Type == f.Type && t.Object == f.Object && f.When == null && Store.Get(rec, f.Id) != null).Select(f => Ef(f.Id, Store.Get(rec, f.Id)));
-// A record changed into another type goes away; its links move to the record it became.
-void Replace(ObjectDef from, Dictionary<string, object> rec, ObjectDef to, long toId)
+// A contact's fields and a lead's that hold the same thing under other names (the app fills both from one device
+// contact value, DeviceContactMapper; the lead's layouts name its organisation ORGANISATION_NAME).
+static string SameField(string id) => id switch
 {
-    from.Records.Remove(rec);
+    "PHONE" => "PHONE_NUMBER", "PHONE_MOBILE" => "MOBILE_PHONE_NUMBER", "PHONE_FAX" => "FAX_NUMBER", "ORGANIZATION_NAME" => "ORGANISATION_NAME",
+    "PHONE_NUMBER" => "PHONE", "MOBILE_PHONE_NUMBER" => "PHONE_MOBILE", "FAX_NUMBER" => "PHONE_FAX", "ORGANISATION_NAME" => "ORGANIZATION_NAME", _ => null
+};
+// The values of one record carried into another type's fields of the same name (or its counterpart there).
+IEnumerable<EditField> Carry(ObjectDef from, Dictionary<string, object> rec, ObjectDef to) =>
+    from.Fields.Select(f => (f, t: to.Field(f.Id) ?? to.Field(SameField(f.Id))))
+        .Where(x => x.t != null && x.t.Type == x.f.Type && x.t.Object == x.f.Object && x.f.When == null && Store.Get(rec, x.f.Id) != null).Select(x => Ef(x.t.Id, Store.Get(rec, x.f.Id)));
+// A record changed into another type goes away (a converted lead stays, with its status); its links move to the record
+// it became.
+void Replace(ObjectDef from, Dictionary<string, object> rec, ObjectDef to, long toId, bool keep = false)
+{
+    if (!keep) from.Records.Remove(rec);
     foreach (var l in store.Links)
     {
         if (l.ParentType == from.Name && l.ParentId == (long)rec["ID"]) { l.ParentType = to.Name; l.ParentId = toId; }
@@ -629,7 +641,7 @@ app.MapPost("/Entities/{o}/Edit", (HttpContext ctx, string o) => Save(ctx, o, tr
 app.MapPut("/Entities/{o}/Edit", (HttpContext ctx, string o) => Save(ctx, o, false));
 
 // Lead conversion: a contact (or the chosen one), an organisation and opportunity if named, a
-// follow-up task; the lead goes and its links move to the contact. 201 is the app's success.
+// follow-up task; the lead stays with the converted status and its links move to the contact. 201 is the app's success.
 app.MapPost("/Leads/{id:long}/Convert", async (HttpContext ctx, long id) =>
 {
     var c = await ReadBody<LeadConversion>(ctx);
@@ -650,16 +662,17 @@ app.MapPost("/Leads/{id:long}/Convert", async (HttpContext ctx, long id) =>
         Dictionary<string, object> task = null;
         if (!string.IsNullOrWhiteSpace(c.TASK_NAME) && contact != null)
         {
-            var priority = tasks.Field("PRIORITY").Options; // the app's priorities count from 1 (lowest)
             task = Create(tasks, me, new[] { Ef("TITLE", c.TASK_NAME), owner, c.TASK_DUE_DATE == null ? null : Ef("DUE_DATE", c.TASK_DUE_DATE.Value), c.REMINDER_DATE_UTC == null ? null : Ef("REMINDER_DATE_UTC", c.REMINDER_DATE_UTC.Value),
-                c.PERCENT_COMPLETE == null ? null : Ef("PERCENT_COMPLETE", c.PERCENT_COMPLETE.Value), c.PRIORITY is short p && p >= 1 && p <= priority.Count ? Ef("PRIORITY", priority[p - 1].Key) : null,
+                c.PERCENT_COMPLETE == null ? null : Ef("PERCENT_COMPLETE", c.PERCENT_COMPLETE.Value), c.PRIORITY is short p && tasks.Field("PRIORITY").Options.Any(x => x.Key == p.ToString()) ? Ef("PRIORITY", p.ToString()) : null,
                 tasks.Field("STATUS").Options.FirstOrDefault(x => string.Equals(x.Key, c.STATUS, StringComparison.OrdinalIgnoreCase)).Key is string st ? Ef("STATUS", st) : null }, errors);
         }
         if (errors.Count > 0 || contact == null) return Invalid(errors);
         if (opp != null) store.Link(contacts, (long)contact["ID"], opps, (long)opp["ID"]);
         if (task != null) store.Link(tasks, (long)task["ID"], contacts, (long)contact["ID"]);
         if (task != null && opp != null) store.Link(tasks, (long)task["ID"], opps, (long)opp["ID"]);
-        Replace(leads, lead, contacts, (long)contact["ID"]);
+        Replace(leads, lead, contacts, (long)contact["ID"], keep: true);
+        if (store.Reference.TryGetValue("LeadStatuses", out var statuses) && JArray.Parse(statuses.Value).FirstOrDefault(x => string.Equals((string)x["LEAD_STATUS"], "Converted", StringComparison.OrdinalIgnoreCase)) is JToken converted)
+            store.Apply(leads, lead, new List<EditField> { Ef("LEAD_STATUS_ID", (long)converted["LEAD_STATUS_ID"]) }, me); // the status the app reads as converted
         ctx.Response.StatusCode = 201;
         return Reply(ctx, new LeadConversionResult
         {
@@ -1008,9 +1021,11 @@ app.MapPost("/Import/{what}", async (HttpContext ctx, string what) =>
         return Json(new JObject { [what.ToUpperInvariant()] = new JArray(made.Where(r => r != null).Select(r => new JObject { [key] = (long)r["ID"], ["FIRST_NAME"] = Store.Get(r, "FIRST_NAME") as string, ["LAST_NAME"] = Store.Get(r, "LAST_NAME") as string })) }, 201);
     }
 });
-// A user or lookup given as 0 is not set (a client's empty id), so the owner stays the caller.
-IEnumerable<EditField> FromJson(ObjectDef def, JObject c) => def.Fields.Where(f => f.When == null && c[f.Id] is JValue v && v.Value != null && !((f.Type == "user" || f.Type == "lookup") && v.ToString() == "0"))
-    .Select(f => f.Type == "date" || f.Type == "datetime" ? Ef(f.Id, DateTime.Parse(c[f.Id].ToString(), CultureInfo.InvariantCulture)) : f.Type == "bool" ? Ef(f.Id, (bool)c[f.Id]) : Ef(f.Id, c[f.Id].ToString()));
+// A user or lookup given as 0 is not set (a client's empty id), so the owner stays the caller. A field is read under the
+// name the app's BL class gives it.
+IEnumerable<EditField> FromJson(ObjectDef def, JObject c) => def.Fields.Select(f => (f, v: c[f.Bl ?? f.Id] as JValue))
+    .Where(x => x.f.When == null && x.v?.Value != null && !((x.f.Type == "user" || x.f.Type == "lookup") && x.v.ToString() == "0"))
+    .Select(x => x.f.Type == "date" || x.f.Type == "datetime" ? Ef(x.f.Id, DateTime.Parse(x.v.ToString(), CultureInfo.InvariantCulture)) : x.f.Type == "bool" ? Ef(x.f.Id, (bool)x.v) : Ef(x.f.Id, x.v.ToString()));
 // POST {resource} (API.CreateRecord, e.g. a contact or lead shared into the app): one record from the JSON fields of the same name; 201 and the record as JSON.
 app.MapPost("/{resource}", async (HttpContext ctx, string resource) =>
 {
@@ -1024,7 +1039,7 @@ app.MapPost("/{resource}", async (HttpContext ctx, string resource) =>
         if (rec == null) return Invalid(errors);
         var reply = new JObject { [def.Name + "_ID"] = (long)rec["ID"] };
         foreach (var f in def.Fields.Where(f => f.When == null && Store.Get(rec, f.Id) != null && !(Store.Get(rec, f.Id) is System.Collections.IEnumerable && !(Store.Get(rec, f.Id) is string))))
-            reply[f.Id] = JToken.FromObject(Store.Get(rec, f.Id));
+            reply[f.Bl ?? f.Id] = JToken.FromObject(Store.Get(rec, f.Id));
         return Json(reply, 201);
     }
 });
@@ -1179,9 +1194,25 @@ app.MapGet("/FileAttachments/{id:long}/Url/", (HttpContext ctx, long id) =>
 {
     lock (store.Lock) return store.Files.FirstOrDefault(f => f.FILE_ID == id) is FileAttachment f ? Reply(ctx, new FileAttachmentUrl { URL = f.URL }) : Results.NotFound();
 });
+// A file's category is its type, from its content type, else its name's extension: "Text (TXT)", "Images (PNG)".
+string FileCategory(FileAttachment f)
+{
+    var ext = Path.GetExtension(f.FILE_NAME ?? "").TrimStart('.').ToUpperInvariant();
+    var kind = (f.CONTENT_TYPE ?? "").Split('/')[0].ToLowerInvariant() switch
+    {
+        "text" => "Text", "image" => "Images", "audio" => "Audio", "video" => "Video",
+        _ => ext switch { "TXT" or "CSV" or "MD" => "Text", "PNG" or "JPG" or "JPEG" or "GIF" or "BMP" or "WEBP" => "Images", _ => "Documents" }
+    };
+    return ext.Length == 0 ? kind : $"{kind} ({ext})";
+}
 app.MapGet("/FileAttachments/{id:long}/Detail", (HttpContext ctx, long id) =>
 {
-    lock (store.Lock) return store.Files.FirstOrDefault(f => f.FILE_ID == id) is FileAttachment f ? Reply(ctx, f) : Results.NotFound();
+    lock (store.Lock)
+    {
+        if (!(store.Files.FirstOrDefault(f => f.FILE_ID == id) is FileAttachment f)) return Results.NotFound();
+        f.FILE_CATEGORY ??= FileCategory(f);
+        return Reply(ctx, f);
+    }
 });
 // Record images (the avatar of a contact, organisation, opportunity or custom object): PUT {R}/{id}/Image/{name}
 // keeps the image behind a link on this server, which the record's detail header shows; DELETE {R}/{id}/Image drops it.
@@ -1291,7 +1322,7 @@ List<BinItem> InBin(HttpContext ctx, string view, string query) => store.Bin
 app.MapGet("/RecycleBin", (HttpContext ctx) =>
 {
     lock (store.Lock)
-        return Page(ctx, InBin(ctx, ctx.Request.Query["view_id"], ctx.Request.Query["query"]).Select(b =>
+        return Page(ctx, InBin(ctx, ViewId(ctx), ctx.Request.Query["query"]).Select(b =>
         {
             var row = Layouts.Row(store, b.Obj, b.Rec);
             row.SIDE_DETAIL = new FieldValue { DATE_VALUE = b.At };

@@ -19,6 +19,7 @@ namespace CrmServer
     public sealed class FieldDef
     {
         public string Id, Label, Type, Section, Object, Default;
+        public string Bl; // the name the app's BL class (Contact, Lead) gives the field when it creates a record, where that differs from Id
         public bool Required, Title, Header, Hidden; // Hidden: kept off the edit form (set from where the form was opened)
         public KeyValuePair<string, string>? When; // a flag set while another field has this value
         public List<KeyValuePair<string, string>> Options;
@@ -131,7 +132,7 @@ namespace CrmServer
                     }).ToList(),
                     Fields = e.GetProperty("fields").EnumerateArray().Select(f => new FieldDef
                     {
-                        Id = Str(f, "id"), Label = Str(f, "label"), Type = Str(f, "type"), Section = Str(f, "section"), Object = Str(f, "object"), Default = Str(f, "default"),
+                        Id = Str(f, "id"), Label = Str(f, "label"), Type = Str(f, "type"), Section = Str(f, "section"), Object = Str(f, "object"), Default = Str(f, "default"), Bl = Str(f, "bl"),
                         Required = Bool(f, "required"), Title = Bool(f, "title"), Header = Bool(f, "header"), Hidden = Bool(f, "hidden"),
                         Options = Pairs(f, "options"), When = Pairs(f, "when")?.First()
                     }).ToList()

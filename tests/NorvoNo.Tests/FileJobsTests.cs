@@ -25,6 +25,7 @@ namespace NorvoNo.Tests
 			Assert.Contains("FILES (2)", screens[10]);
 			Assert.Contains("FileAttachmentDetailsPage", screens[11]);
 			Assert.Contains("Label #AutomationId_TextElement_Value \"73 bytes\"", screens[11]);
+			Assert.Contains("Label #AutomationId_TextElement_Title \"Category\"\nLabel #AutomationId_TextElement_Value \"Images (PNG)\"", screens[11]);
 		}
 
 		[Fact]

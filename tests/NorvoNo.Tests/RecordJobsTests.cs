@@ -7,15 +7,27 @@ namespace NorvoNo.Tests
 	public class RecordJobsTests
 	{
 		[Fact]
-		public void TheTagsFilterNarrowsTheContactList()
+		public void TheTagsFilterWithTwoTagsListsTheContactsWithEither()
 		{
-			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap AutomationId_Filter_Banner_FilterByTags", "tap key account", "tap Loc ok");
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap D", "tap E", "tap tag", "type Tag input placeholder partner",
+				"tap AutomationId_NavigationBar_Done", "tap AutomationId_Filter_Banner_FilterByTags", "tap key account", "tap partner", "tap Loc ok");
 
-			Assert.Contains("David Okafor", screens[1]);
-			Assert.Contains("TagsFilterPage", screens[2]);
-			Assert.Contains("Tags: key account", screens[4]);
-			Assert.Contains("Clara Jensen", screens[4]);
-			Assert.DoesNotContain("David Okafor", screens[4]);
+			Assert.Contains("Farid Haddad", screens[1]);
+			Assert.Contains("toast: 2 contacts updated.", screens[6]);
+			Assert.Contains("TagsFilterPage", screens[7]);
+			Assert.Contains("Tags: key account,partner", screens[10]);
+			foreach (var contact in new[] { "Clara Jensen", "David Okafor", "Emma Laurent" })
+				Assert.Contains(contact, screens[10]);
+			Assert.DoesNotContain("Farid Haddad", screens[10]);
+		}
+
+		[Fact]
+		public void TheEventsAndTasksListsShowTheirDates()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Events", "tap menu", "tap Tasks");
+
+			Assert.Matches("row \"Q \\| Quarterly review with Nordwind \\| Copenhagen office \\| [A-Z0-9]", screens[1]);
+			Assert.Matches("row \"Call Clara about the renewal \\| High \\| [A-Z0-9]", screens[3]);
 		}
 
 		[Fact]
@@ -72,6 +84,21 @@ namespace NorvoNo.Tests
 			Assert.DoesNotContain("group: \"Bluepeak Software\"", screens[11]);
 		}
 
+		[Fact]
+		public void ATicketMovedToSpamListsOnlyUnderSpamAndIsNotOfferedTheMoveAgain()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap Invoice 2026-118 shows the wrong address", "tap Move ticket to spam queue",
+				"back", "tap All tickets", "tap Spam", "tap Invoice 2026-118 shows the wrong address");
+
+			Assert.Contains("toolbar (more) \"Move ticket to spam queue\"", screens[2]);
+			Assert.DoesNotContain("toolbar (more) \"Move ticket to spam queue\"", screens[3]);
+			Assert.Contains("Cannot sign in to the portal", screens[4]);
+			Assert.DoesNotContain("Invoice 2026-118", screens[4]);
+			Assert.Contains("Invoice 2026-118 shows the wrong address", screens[6]);
+			Assert.Contains("TicketDetailsPage \"#1002\"", screens[7]);
+			Assert.DoesNotContain("toolbar (more) \"Move ticket to spam queue\"", screens[7]);
+		}
+
 		static string FirstRow(string screen) => screen.Split('\n').First(line => line.StartsWith("  row "));
 
 		[Fact]
@@ -125,7 +152,7 @@ namespace NorvoNo.Tests
 			Assert.Contains("Label #AutomationId_TextElement_Value \"Propose\"", screens[2]);
 			Assert.Contains("Label #AutomationId_TextElement_Value \"Negotiate\"", screens[6]);
 			Assert.Contains("Label #AutomationId_TextElement_Title \"State reason\"\nLabel #AutomationId_TextElement_Value \"No budget\"", screens[12]);
-			Assert.Contains("row \"C | Cedar Works showroom | Cedar Works | Lost\"", screens[13]);
+			Assert.Contains("row \"C | Cedar Works showroom | Cedar Works | Lost | ", screens[13]); // then its close date
 		}
 
 		[Fact]

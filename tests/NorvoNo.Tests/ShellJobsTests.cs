@@ -51,6 +51,9 @@ namespace NorvoNo.Tests
 			Assert.Contains("Alice Admin called contact Clara Jensen +45 3311 2200 Phone on", screens[5]);
 			Assert.Contains("DetailsPage \"Call log: contact Clara Jensen +45 3311 2200 Phone\"", screens[6]);
 			Assert.Contains("Label #AutomationId_TextElement_Value \"Completed\"", screens[6]);
+			Assert.Contains("Label #AutomationId_TextElement_Title \"Priority\"\nLabel #AutomationId_TextElement_Value \"Normal\"", screens[6]);
+			Assert.Contains("Label \"Details\"\nWebView", screens[6]); // the details are shown as HTML, not as their tags
+			Assert.DoesNotContain("<p>", screens[6]);
 			Assert.Contains("Label \"Call log: contact Clara Jensen +45 3311 2200 Phone\"", screens[8]);
 			Assert.Contains("TASKS (2)", screens[8]);
 		}
@@ -68,6 +71,26 @@ namespace NorvoNo.Tests
 			Assert.Contains("opened: tel:+45 3311 2200", screens[5]);
 			Assert.Contains("DetailsPage \"Clara Jensen\"", screens[6]);
 			Assert.DoesNotContain("CallLogPage", screens[6]);
+		}
+
+		[Fact]
+		public void ASharedCardKeepsItsMobilePhoneAndOrganisationAsAContactAndAsALead()
+		{
+			var card = Path.Combine(Programs.NewFolder(), "paula.vcf");
+			File.WriteAllText(card, "BEGIN:VCARD\r\nVERSION:3.0\r\nN:Winter;Paula;;;\r\nFN:Paula Winter\r\nORG:Frost Analytics\r\n" +
+				"TEL;TYPE=CELL:+46 70 123 4567\r\nEMAIL:paula@frost.example\r\nEND:VCARD\r\n");
+
+			var screens = Programs.SignedIn("share " + card, "tap Add as Contact", "tap Added as Contact | View",
+				"share " + card, "tap Add as Lead", "tap Added as Lead | View");
+
+			foreach (var record in new[] { screens[2], screens[5] })
+			{
+				Assert.Contains("DetailsPage \"Paula Winter\"", record);
+				Assert.Contains("Label \"Mobile\"\nLabel \"+46 70 123 4567\"", record);
+				Assert.Contains("Label #AutomationId_TextElement_Value \"Frost Analytics\"", record);
+			}
+			Assert.Contains("Label #AutomationId_Details_Header_ObjectName \"Contact\"", screens[2]);
+			Assert.Contains("Label #AutomationId_Details_Header_ObjectName \"Lead\"", screens[5]);
 		}
 
 		/// <summary>Signs alice in as Programs.SignedIn does, on a CRM replacement of the test's own where the test's own call
