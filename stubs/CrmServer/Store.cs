@@ -19,6 +19,7 @@ namespace CrmServer
     public sealed class FieldDef
     {
         public string Id, Label, Type, Section, Object, Default;
+        public string Bl; // the name the app's BL class (Contact, Lead) gives the field when it creates a record, where that differs from Id
         public bool Required, Title, Header, Hidden; // Hidden: kept off the edit form (set from where the form was opened)
         public KeyValuePair<string, string>? When; // a flag set while another field has this value
         public List<KeyValuePair<string, string>> Options;
@@ -74,6 +75,11 @@ namespace CrmServer
         public int RecordLimit = 5000, ImportBatch = 200;
         public decimal? ReferralDiscount; // the instance's refer-a-friend offer, if any
         public decimal ReferralCreditThreshold, ReferralCreditAmount; // the referrer's credit, once the friend has paid the threshold
+        // Every account is on the free plan, which the app names "Gratis" and reads as unpaid. No seed value, setting or
+        // start argument changes that: only a test's own call (PUT /Accounts/Plan) puts one account on another plan.
+        public const string FreePlan = "Gratis";
+        public Dictionary<long, string> Plans = new Dictionary<long, string>(); // by user id, the accounts a test has put on a plan
+        public long MinimumAppVersion; // the oldest app version code (as the app's User-Agent carries it) that may sign in
         public List<(AppMetadata App, List<string> Objects)> Apps = new List<(AppMetadata, List<string>)>(); // custom apps and the objects in their menus
         public List<(long User, Feedback Feedback)> Feedback = new List<(long, Feedback)>();
         public List<EmailTemplate> EmailTemplates = new List<EmailTemplate>();
@@ -126,7 +132,7 @@ namespace CrmServer
                     }).ToList(),
                     Fields = e.GetProperty("fields").EnumerateArray().Select(f => new FieldDef
                     {
-                        Id = Str(f, "id"), Label = Str(f, "label"), Type = Str(f, "type"), Section = Str(f, "section"), Object = Str(f, "object"), Default = Str(f, "default"),
+                        Id = Str(f, "id"), Label = Str(f, "label"), Type = Str(f, "type"), Section = Str(f, "section"), Object = Str(f, "object"), Default = Str(f, "default"), Bl = Str(f, "bl"),
                         Required = Bool(f, "required"), Title = Bool(f, "title"), Header = Bool(f, "header"), Hidden = Bool(f, "hidden"),
                         Options = Pairs(f, "options"), When = Pairs(f, "when")?.First()
                     }).ToList()
@@ -157,6 +163,7 @@ namespace CrmServer
             if (root.GetProperty("instance").TryGetProperty("referralDiscount", out var discount)) s.ReferralDiscount = discount.GetDecimal();
             if (root.GetProperty("instance").TryGetProperty("referralCreditThreshold", out var threshold)) s.ReferralCreditThreshold = threshold.GetDecimal();
             if (root.GetProperty("instance").TryGetProperty("referralCreditAmount", out var credit)) s.ReferralCreditAmount = credit.GetDecimal();
+            s.MinimumAppVersion = root.GetProperty("instance").GetProperty("minimumAppVersion").GetInt64();
             if (root.TryGetProperty("apps", out var apps))
                 foreach (var a in apps.EnumerateArray())
                     s.Apps.Add((new AppMetadata { ID = a.GetProperty("id").GetInt64().ToString(), CUSTOM_APP_ID = a.GetProperty("id").GetInt64(), LABEL = Str(a, "label"), HEX_COLOR = Str(a, "color"), ICON = Str(a, "icon") },
