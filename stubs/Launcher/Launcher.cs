@@ -30,6 +30,7 @@ namespace NorvoNo.Start
 		bool stopped;
 		int opened;
 		bool away; // an app the app opened (dialer, browser, mail) covers the activity until back
+		bool covered; // an intent went to another app (the store, contacts, system settings) since the last screen
 
 		public Launcher (int port = 0, string deviceData = null)
 		{
@@ -64,7 +65,10 @@ namespace NorvoNo.Start
 				else if (activity != null && intent?.Component?.Type is Type main && main.IsInstanceOfType (activity)) // the single-task main activity gets the intent in place
 					UiThread.InvokeAsync (() => Deliver (intent));
 				else if (intent?.Component == null && intent?.Action != null) // an intent for another app: the store, contacts, system settings
-					Note ("opened: " + intent.Action + " " + (intent.Data?.ToString () ?? intent.Type));
+					lock (notes) {
+						notes.Add ("opened: " + intent.Action + " " + (intent.Data?.ToString () ?? intent.Type));
+						covered = true;
+					}
 			};
 			AndroidX.Work.WorkManager.WorkFinished += (work, result, ex) => { if (ex != null) { Note ("work failed: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); } };
 			UiThread.UnhandledException += ex => { Note ("error: " + ex.GetType ().Name + ": " + ex.Message); Console.Error.WriteLine (ex); };
@@ -114,7 +118,7 @@ namespace NorvoNo.Start
 				case "notification": // a touch on a posted notification, or on one of its action buttons
 					said = UiThread.Invoke (() => TouchNotification (rest));
 					break;
-				case "open": // a link opened in another app (browser, mail) that the app's intent filters take: open <uri> [key=value ...]
+				case "open": // a link opened in another app (browser, mail) goes to the activity whose intent filter takes it: open <uri> [key=value ...]
 					var words = rest.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 					var link = new Intent (Intent.ActionView).SetData (Android.Net.Uri.Parse (words [0]));
 					foreach (var pair in words.Skip (1).Select (w => w.Split ('=', 2)).Where (p => p.Length == 2))
@@ -122,13 +126,20 @@ namespace NorvoNo.Start
 							link.PutExtra (pair [0], number);
 						else
 							link.PutExtra (pair [0], pair [1]);
-					Deliver (link);
+					var taker = Resolve (f => f.Actions.Contains (link.Action) && TakesLink (f, link.Data));
+					if (taker == null)
+						said = "no app takes " + words [0];
+					else
+						Start (taker, link);
 					break;
 				case "share": // another app shares text, or a file on this machine: share <text|path>
 					said = Share (rest);
 					break;
-				case "shortcut": // one of the app's shortcuts chosen on the launcher icon
-					Deliver (new Intent (Xamarin.Essentials.Platform.AppActionIntentAction).PutExtra (Xamarin.Essentials.Platform.AppActionIdExtra, rest));
+				case "shortcut": // one of the shortcuts the app set for its launcher icon
+					if (Xamarin.Essentials.AppActions.Current.Any (a => a.Id == rest))
+						Deliver (new Intent (Xamarin.Essentials.Platform.AppActionIntentAction).PutExtra (Xamarin.Essentials.Platform.AppActionIdExtra, rest));
+					else
+						said = "no shortcut " + rest + "; the icon's shortcuts: " + string.Join (", ", Xamarin.Essentials.AppActions.Current.Select (a => a.Id));
 					break;
 				case "pick": // the file the device's camera and pickers give from now on (NORVONO_PICK_FILE); "pick" alone: none, they cancel
 					Environment.SetEnvironmentVariable ("NORVONO_PICK_FILE", rest.Length == 0 ? null : rest);
@@ -237,17 +248,45 @@ namespace NorvoNo.Start
 				intent.PutExtra ("android.intent.extra.TEXT", what);
 				intent.ClipData = ClipData.NewPlainText ("", what);
 			}
-			var type = typeof (MainActivity).Assembly.GetTypes ().FirstOrDefault (t => typeof (Android.App.Activity).IsAssignableFrom (t)
-				&& t.GetCustomAttributes<Android.App.IntentFilterAttribute> ().Any (f => f.Actions.Contains (intent.Action) && (f.DataMimeType == null || f.DataMimeType == intent.Type)));
+			var type = Resolve (f => f.Actions.Contains (intent.Action) && (f.DataMimeType == null || f.DataMimeType == intent.Type));
 			if (type == null)
 				return "no app can take " + intent.Type;
-			UiThread.Invoke (() => {
-				var shared = (Android.App.Activity) Activator.CreateInstance (type);
-				shared.Intent = intent;
-				shared.PerformCreate (null);
-				shared.PerformResume ();
-			});
+			Start (type, intent);
 			return "shared " + intent.Type + " with " + type.Name;
+		}
+
+		/// <summary>The app's activity with an intent filter that takes an intent, as the OS resolves an implicit one; null when none does.</summary>
+		static Type Resolve (Func<Android.App.IntentFilterAttribute, bool> takes) =>
+			typeof (MainActivity).Assembly.GetTypes ().FirstOrDefault (t => typeof (Android.App.Activity).IsAssignableFrom (t) && t.GetCustomAttributes<Android.App.IntentFilterAttribute> ().Any (takes));
+
+		/// <summary>Whether a filter takes a link's data as Android matches it: the scheme; then, where the filter names
+		/// hosts, the host (case aside; "*.example" takes any host under example); then, where it names paths too, a path
+		/// that starts with one of them.</summary>
+		static bool TakesLink (Android.App.IntentFilterAttribute filter, Android.Net.Uri uri)
+		{
+			if (filter.DataScheme == null || filter.DataScheme != uri.Scheme)
+				return false;
+			if (filter.DataHosts == null)
+				return true;
+			string host = uri.Host ?? "";
+			if (!filter.DataHosts.Any (h => h.StartsWith ("*") ? host.EndsWith (h.Substring (1), StringComparison.OrdinalIgnoreCase) : string.Equals (host, h, StringComparison.OrdinalIgnoreCase)))
+				return false;
+			return filter.DataPathPrefixes == null || uri.Path != null && filter.DataPathPrefixes.Any (p => uri.Path.StartsWith (p, StringComparison.Ordinal));
+		}
+
+		/// <summary>Starts the activity with the intent: the single-task main activity gets it in place, another is created.</summary>
+		void Start (Type type, Intent intent)
+		{
+			if (type.IsInstanceOfType (activity)) {
+				Deliver (intent);
+				return;
+			}
+			UiThread.Invoke (() => {
+				var started = (Android.App.Activity) Activator.CreateInstance (type);
+				started.Intent = intent;
+				started.PerformCreate (null);
+				started.PerformResume ();
+			});
 		}
 
 		/// <summary>What a home screen does with the app's widget (id 1): enable and update it through the provider, then fill its
@@ -315,7 +354,12 @@ namespace NorvoNo.Start
 					break;
 				Thread.Sleep (20);
 			}
-			if (!away && activity != null && Xamarin.Essentials.Launcher.Opened.Count > opened) { // the app the app opened covers it: the activity pauses
+			bool intentOut;
+			lock (notes) {
+				intentOut = covered;
+				covered = false;
+			}
+			if (!away && activity != null && (intentOut || Xamarin.Essentials.Launcher.Opened.Count > opened)) { // the app the app opened covers it: the activity pauses
 				away = true;
 				UiThread.Invoke (activity.PerformPause);
 			}
@@ -369,7 +413,7 @@ namespace NorvoNo.Start
 		}
 	}
 
-	/// <summary>The work the process has still to do: thread pool work running or queued, and one-shot timers (Task.Delay,
+	/// <summary>The work the process has still to do: thread pool work queued or running, and one-shot timers (Task.Delay,
 	/// delayed posts to the UI thread, throttles) due within a horizon. Repeating timers (a recording's clock) are not work.</summary>
 	static class PendingWork
 	{
@@ -380,11 +424,30 @@ namespace NorvoNo.Start
 			due = timerType.GetField ("_dueTime", BindingFlags.Instance | BindingFlags.NonPublic), period = timerType.GetField ("_period", BindingFlags.Instance | BindingFlags.NonPublic),
 			callback = timerType.GetField ("_timerCallback", BindingFlags.Instance | BindingFlags.NonPublic);
 
-		public static bool None (TimeSpan horizon)
+		public static bool None (TimeSpan horizon) => ThreadPool.PendingWorkItemCount == 0 && !PoolThreadRuns () && !TimerDue (horizon);
+
+		/// <summary>A busy pool thread that runs (or reads the disk); one parked in a wait (an event, a sleep, a lock) is
+		/// not working. Linux tells each thread's state in /proc; where there is none, every busy pool thread counts.</summary>
+		static bool PoolThreadRuns ()
 		{
 			ThreadPool.GetMaxThreads (out int max, out _);
 			ThreadPool.GetAvailableThreads (out int available, out _);
-			return max - available == 0 && ThreadPool.PendingWorkItemCount == 0 && !TimerDue (horizon);
+			if (max == available)
+				return false;
+			if (!Directory.Exists ("/proc/self/task"))
+				return true;
+			foreach (var task in Directory.EnumerateDirectories ("/proc/self/task")) {
+				string stat;
+				try {
+					stat = File.ReadAllText (Path.Combine (task, "stat")); // "tid (name) state ..."
+				} catch (IOException) { // the thread ended
+					continue;
+				}
+				int open = stat.IndexOf ('('), close = stat.LastIndexOf (')');
+				if (stat.Substring (open + 1, close - open - 1) == ".NET TP Worker" && (stat[close + 2] == 'R' || stat[close + 2] == 'D'))
+					return true;
+			}
+			return false;
 		}
 
 		static bool TimerDue (TimeSpan horizon)

@@ -149,12 +149,13 @@ namespace NorvoNo.Start
 					return "not a " + (picker is Android.App.TimePickerDialog ? "time" : "date") + ": " + typed;
 				return null;
 			}
-			var input = inputs.FirstOrDefault (e => e.AutomationId == id)
-				?? inputs.FirstOrDefault (e => string.Equals (Placeholder (e), id, StringComparison.OrdinalIgnoreCase));
-			var spaced = input == null ? inputs.FirstOrDefault (e => Placeholder (e)?.Contains (' ') == true && (id + " " + value).StartsWith (Placeholder (e) + " ", StringComparison.OrdinalIgnoreCase)) : null;
-			if (spaced != null) { // a placeholder of several words
-				value = (id + " " + value).Substring (Placeholder (spaced).Length + 1);
-				input = spaced;
+			var input = inputs.FirstOrDefault (e => e.AutomationId == id);
+			if (input == null) { // by the name a person reads it by, which may have several words; the longest that fits
+				string typed = value.Length == 0 ? id : id + " " + value;
+				input = inputs.Where (e => Name (e) is string name && name.Length > 0 && (typed.Equals (name, StringComparison.OrdinalIgnoreCase) || typed.StartsWith (name + " ", StringComparison.OrdinalIgnoreCase)))
+					.OrderByDescending (e => Name (e).Length).FirstOrDefault ();
+				if (input != null)
+					value = typed.Substring (Math.Min (typed.Length, Name (input).Length + 1));
 			}
 			if (input == null)
 				return "no entry to type in: " + id;
@@ -325,6 +326,8 @@ namespace NorvoNo.Start
 				ShowItems (items);
 				return;
 			}
+			foreach (var error in ShownViews ((e as VisualElement)?.GetRenderer ()?.View).OfType<Android.Widget.TextView> ().Where (t => !string.IsNullOrEmpty (t.Error)))
+				Line ("Error" + Id (id) + " " + Q (error.Error)); // the error its renderer set on a native view (its marker, and the message on a touch)
 			if (e is MoreOptionsView more && Platform.GetRenderer (more) == null) // its renderer gives the "more" icon its touch (a popup menu)
 				new NorvoNo.Shared.Droid.MoreOptionsRenderer (Android.App.Application.Context).SetElement (more);
 			var icon = e as Image ?? (e as ContentView)?.Content as Image; // an icon, or an icon in a tappable frame
@@ -617,6 +620,11 @@ namespace NorvoNo.Start
 		static string Glyphs (string s) => s == null ? null : string.Concat (s.Select (c => c >= '\ue000' && c <= '\uf8ff' ? "\\u" + ((int) c).ToString ("X4") : c.ToString ()));
 		static string Id (string id) => string.IsNullOrEmpty (id) ? "" : " #" + id;
 		static string Q (string s) => "\"" + (s ?? "").Replace ("\n", " / ") + "\"";
+		/// <summary>What a person reads an input by: its placeholder, else (with no AutomationId either) the label just before it.</summary>
+		static string Name (Element e) =>
+			!string.IsNullOrEmpty (Placeholder (e)) ? Placeholder (e)
+			: string.IsNullOrEmpty (e.AutomationId) && (e.Parent as Layout<View>)?.Children is IList<View> siblings && siblings.IndexOf (e as View) is int at && at > 0 && siblings[at - 1] is Label label ? LabelText (label)?.Trim ()
+			: null;
 		static string Placeholder (Element e) => (e as Entry)?.Placeholder ?? (e as Editor)?.Placeholder ?? (e as SearchBar)?.Placeholder ?? (e as TagsInputView)?.Placeholder ?? (e as NorvoNo.FroalaHtmlEditorView)?.Placeholder;
 
 		static string LabelText (Label label) =>
