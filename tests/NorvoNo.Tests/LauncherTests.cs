@@ -35,5 +35,27 @@ namespace NorvoNo.Tests
 			Assert.StartsWith("== AuthPageRouter > AuthorizedMainPage", again);
 			Assert.DoesNotContain("SigninPage", again);
 		}
+
+		[Fact]
+		public void OnlyWhatTheAppClaimsReachesItAndAnAppItOpensCoversItUntilBack()
+		{
+			var screens = Programs.SignedIn("open https://crm.unrelated.example/details/contact/2", "shortcut nosuchid", "tap menu",
+				"tap AutomationId_NavigationDrawer_Settings", "tap alice-1@mailbox.example", "back");
+
+			Assert.Contains("no app takes https://crm.unrelated.example/details/contact/2", screens[0]);
+			Assert.Contains("no shortcut nosuchid", screens[1]);
+			Assert.Contains("DashboardPage", screens[1]);
+			Assert.Contains("opened: android.intent.action.INSERT", screens[4]);
+			Assert.Contains("SettingsPage", screens[5]);
+			Assert.DoesNotContain("(the activity finished)", screens[5]);
+		}
+
+		[Fact]
+		public void TheHackPanelOpensTheRecordWhoseIdIsTyped()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Hack Panel", "tap Navigate to Details", "type Object Name contact", "type Object Id 2", "tap done");
+
+			Assert.Contains("DetailsPage \"David Okafor\"", screens[5]);
+		}
 	}
 }

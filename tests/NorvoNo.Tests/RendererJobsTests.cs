@@ -18,6 +18,14 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void AnOpportunityStateLeftEmptyShowsItsRequiredMessage()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Opportunities", "tap Cedar Works showroom", "tap Open", "tap AutomationId_NavigationBar_Done");
+
+			Assert.Contains("Pick \"None\" (State)\nError \"State is required\"", screens[4]);
+		}
+
+		[Fact]
 		public void TheCalendarListsTheEventsOfTheDayTappedInIt()
 		{
 			var other = DateTime.Today.AddDays(DateTime.Today.DayOfWeek == DayOfWeek.Sunday ? 1 : -1); // a day of the same week

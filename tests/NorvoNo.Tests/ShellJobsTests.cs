@@ -13,7 +13,7 @@ namespace NorvoNo.Tests
 		{
 			var screens = Programs.Launch(Programs.FreePort(), Programs.NewFolder(), "tap Login",
 				"tap Login google apps login button title",
-				"open alrivancrm://authcomplete USER_API_GUID=6f1c2a7e-3b1d-4c55-9e0a-1a2b3c4d5e02 USER_ID=2 INSTANCE_ID=1",
+				"open alrivancrm://authcomplete/ USER_API_GUID=6f1c2a7e-3b1d-4c55-9e0a-1a2b3c4d5e02 USER_ID=2 INSTANCE_ID=1",
 				"tap NotNow", "shortcut search", "tap menu", "tap AutomationId_NavigationDrawer_Settings",
 				"tap AutomationId_Settings_LogOut", "quit").Split("\n> ");
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text;
 using System.Threading;
@@ -24,7 +25,9 @@ namespace NorvoNo.Tests
 						lock (log)
 							mail = log.ToString().Split('\n').FirstOrDefault(l => l.Contains("Password reset link"));
 					Assert.NotNull(mail);
-					var reset = Programs.Launch(port, Programs.NewFolder(), "open " + mail.Substring(mail.IndexOf("http")),
+					// The mailed link on the CRM's web host, which the app's intent filter claims (the replacement names its own address).
+					var link = "https://crm.crmhost.example" + new Uri(mail.Substring(mail.IndexOf("http")).Trim()).PathAndQuery;
+					var reset = Programs.Launch(port, Programs.NewFolder(), "open " + link,
 						"type Ui common password text new-pass-1", "type Ui login confirm label new-pass-1", "tap Ui login reset button", "back",
 						"tap Login", "type AutomationId_Signin_Email alice@example.com", "type AutomationId_Signin_Password alice-pass",
 						"tap AutomationId_Signin_LoginButton", "type AutomationId_Signin_Password new-pass-1", "tap AutomationId_Signin_LoginButton", "quit").Split("\n> ");
