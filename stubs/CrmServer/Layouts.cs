@@ -170,8 +170,9 @@ namespace CrmServer
                     CAN_EDIT = true, CAN_DELETE = true, FIELDS = fields, CAN_FOLLOW = me != null,
                     ENABLE_AVATAR = o.Avatar, IMAGE_URL = s.Images.TryGetValue((o.Name, (long)r["ID"]), out var image) ? image.Url : null,
                     FOLLOW_ID = me == null ? null : s.Follows.Where(f => f.User == me.Id && f.Type == o.Name && f.RecordId == (long)r["ID"]).Select(f => (long?)f.Id).FirstOrDefault(),
-                    // a ticket in the spam queue is offered that queue's actions: all but moving it to spam
+                    // a ticket in the spam queue is offered that queue's actions: all but moving it to spam; a converted lead is not converted again
                     ACTION_MENU_ITEMS = o.Actions.Where(a => a.Key != "MoveTicketToSpam" || Store.Get(r, "QUEUE") as string != "Spam")
+                        .Where(a => a.Key != "ConvertLead" || !string.Equals(fields.FirstOrDefault(x => x.FIELD_ID == "LEAD_STATUS_ID")?.STRING_VALUE, "Converted", StringComparison.OrdinalIgnoreCase))
                         .Select(a => new EntityActionMenuItem { ACTION_TYPE = a.Key, ACTION_LABEL = a.Value }).ToList(),
                     CUSTOM_BUTTONS = o.Buttons == null ? null : Newtonsoft.Json.JsonConvert.DeserializeObject<List<CustomButton>>(o.Buttons)
                 };

@@ -129,7 +129,7 @@ foreach (var auth in new[] { "/mobile/auth", "/auth" })
         {
             var id = Guid.NewGuid();
             lock (store.Lock) resets[id] = (user.Id, DateTime.UtcNow.AddHours(24));
-            Console.WriteLine($"Password reset link for {user.Email}: {ctx.Request.Scheme}://{ctx.Request.Host}/user/passwordreset/{id}"); // the mail a person would get
+            Console.WriteLine($"Password reset link for {user.Email}: https://crm.crmhost.example/user/passwordreset/{id}"); // the mail a person would get, on the CRM's web host, which the app's intent filter claims
             result = new { Status = "success" };
         }
         else

@@ -296,11 +296,7 @@ namespace NorvoNo.Start
 			case WebView web:
 				Line ("WebView" + Id (id) + " " + Q ((web.Source as UrlWebViewSource)?.Url ?? "(html)"));
 				if ((web.GetRenderer () as WebViewRenderer)?.Control?.PageText is string page) // what the page shows, as text
-					Line ("  " + Q (System.Text.RegularExpressions.Regex.Replace (System.Net.WebUtility.HtmlDecode (System.Text.RegularExpressions.Regex.Replace (page, "<[^>]*>", " ")), @"\s+", " ").Trim ()));
-				return;
-			case EditFieldErrorView fieldError: // its renderer puts the message on its native view's error marker
-				if ((Platform.GetRenderer (fieldError) as NorvoNo.Shared.Droid.EditFieldErrorRenderer)?.Control?.Error is string error && error != "")
-					Target ("Error", id, error, e, null);
+					Line ("  " + Q (System.Text.RegularExpressions.Regex.Replace (System.Net.WebUtility.HtmlDecode (System.Text.RegularExpressions.Regex.Replace (page, "<(style|script)[^>]*>.*?</\\1>|<[^>]*>", " ", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase)), @"\s+", " ").Trim ()));
 				return;
 			case ThemedRadioButton radio:
 				Target ("Radio", id, radio.IsChecked ? "checked" : "unchecked", e, null);

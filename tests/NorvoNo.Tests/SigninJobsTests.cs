@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using System.Text;
 using System.Threading;
@@ -25,11 +24,10 @@ namespace NorvoNo.Tests
 						lock (log)
 							mail = log.ToString().Split('\n').FirstOrDefault(l => l.Contains("Password reset link"));
 					Assert.NotNull(mail);
-					// The mailed link on the CRM's web host, which the app's intent filter claims (the replacement names its own address).
-					var link = "https://crm.crmhost.example" + new Uri(mail.Substring(mail.IndexOf("http")).Trim()).PathAndQuery;
+					var link = mail.Substring(mail.IndexOf("https://")).Trim();
 					var reset = Programs.Launch(port, Programs.NewFolder(), "open " + link,
 						"type Ui common password text new-pass-1", "type Ui login confirm label new-pass-1", "tap Ui login reset button", "back",
-						"tap Login", "type AutomationId_Signin_Email alice@example.com", "type AutomationId_Signin_Password alice-pass",
+						"open " + link, "back", "tap Login", "type AutomationId_Signin_Email alice@example.com", "type AutomationId_Signin_Password alice-pass",
 						"tap AutomationId_Signin_LoginButton", "type AutomationId_Signin_Password new-pass-1", "tap AutomationId_Signin_LoginButton", "quit").Split("\n> ");
 
 					Assert.Contains("Msg email account not found", request[4]);
@@ -37,8 +35,9 @@ namespace NorvoNo.Tests
 					Assert.Contains("Password reset link for alice@example.com", mail);
 					Assert.Contains("ResetPasswordConfirmPage", reset[1]);
 					Assert.Contains("Ui login reset password success message", reset[4]);
-					Assert.Contains("Msg invalid credentials", reset[9]);
-					Assert.Contains("WhatsNewPage", reset[11]);
+					Assert.Contains("== ResetPasswordDialogPage\nLabel \"Link expired\"", reset[6]); // a used link
+					Assert.Contains("Msg invalid credentials", reset[11]);
+					Assert.Contains("WhatsNewPage", reset[13]);
 				}
 				finally
 				{

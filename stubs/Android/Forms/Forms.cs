@@ -45,7 +45,7 @@ namespace Xamarin.Forms.Platform.Android
 {
 	public class AndroidPlatformServices : IPlatformServices
 	{
-		static readonly HttpClient http = new HttpClient (new global::Xamarin.Android.Net.AndroidClientHandler ());
+		static readonly HttpClient http = new HttpClient ();
 
 		public bool IsInvokeRequired => !UiThread.IsCurrent;
 		public string RuntimePlatform => Device.Android;

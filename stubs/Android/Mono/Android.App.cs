@@ -22,6 +22,22 @@ namespace Android.App
 		/// <summary>The application context: the Application instance once one is created.</summary>
 		public static Context Context { get => current ??= new Application (); set => current = value; }
 
+		/// <summary>The device's network, for every HTTP client and web socket of the app's process (the platform's handler, a
+		/// plain HttpClient, WebClient, HttpWebRequest, ClientWebSocket all take the default proxy): while Connectivity
+		/// reports no network, each connection is refused, as a phone with no network makes none.</summary>
+		static Application () => System.Net.Http.HttpClient.DefaultProxy = new DeviceNetwork (System.Net.Http.HttpClient.DefaultProxy);
+
+		sealed class DeviceNetwork : System.Net.IWebProxy
+		{
+			readonly System.Net.IWebProxy system; // the machine's own proxy settings, while the network is on
+			readonly System.Net.Sockets.Socket none = new System.Net.Sockets.Socket (System.Net.Sockets.AddressFamily.InterNetwork, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp); // bound and never listening: it refuses each connection
+			public DeviceNetwork (System.Net.IWebProxy system) { this.system = system; none.Bind (new System.Net.IPEndPoint (System.Net.IPAddress.Loopback, 0)); }
+			static bool Off => Xamarin.Essentials.Connectivity.NetworkAccess == Xamarin.Essentials.NetworkAccess.None;
+			public System.Net.ICredentials Credentials { get => system.Credentials; set => system.Credentials = value; }
+			public Uri GetProxy (Uri destination) => Off ? new Uri ("http://" + none.LocalEndPoint) : system.GetProxy (destination);
+			public bool IsBypassed (Uri host) => !Off && system.IsBypassed (host);
+		}
+
 		public Application () : base (null) { current = this; }
 		public Application (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { current = this; }
 

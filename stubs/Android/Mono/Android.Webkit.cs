@@ -138,13 +138,13 @@ namespace Android.Webkit
 		public string PageText { get; private set; }
 		public void LoadUrl (string url) => Load (url, null);
 		public void LoadUrl (string url, IDictionary<string, string> additionalHttpHeaders) => Load (url, additionalHttpHeaders);
-		public void LoadData (string data, string mimeType, string encoding) => Load ("data:" + mimeType, null);
+		public void LoadData (string data, string mimeType, string encoding) => Show ("data:" + mimeType, encoding == "base64" ? System.Text.Encoding.UTF8.GetString (Convert.FromBase64String (data)) : data);
 		public void LoadDataWithBaseURL (string baseUrl, string data, string mimeType, string encoding, string historyUrl) => Show (baseUrl ?? "about:blank", data);
 		public void Reload () => Load (Url, null);
 		public void EvaluateJavascript (string script, IValueCallback resultCallback) => Android.OS.Looper.MainLooper.Post (() => resultCallback?.OnReceiveValue (null));
 		public void ClearCache (bool includeDiskFiles) { }
 		public void Destroy () { }
-		static readonly System.Net.Http.HttpClient http = new System.Net.Http.HttpClient (new global::Xamarin.Android.Net.AndroidClientHandler ());
+		static readonly System.Net.Http.HttpClient http = new System.Net.Http.HttpClient ();
 		void Load (string url, IDictionary<string, string> headers)
 		{
 			Url = url;

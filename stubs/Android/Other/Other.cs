@@ -1,9 +1,7 @@
 // Stand-in of libraries the Android app head uses and that are not served for net10.0: Microsoft.AppCenter
 // (crash reports and analytics: tracked errors go to stderr with the properties the app attaches, nothing is sent),
-// Xamarin.Android.Net's AndroidClientHandler (the .NET handler; while Connectivity reports no network its requests fail
-// as on a phone with no network, and the host's web view and image loaders go through it too), Koush UrlImageViewHelper
-// (loads the image over HTTP and hands it on), SkiaSharp.Views.Android (SKBitmap to Bitmap) and SkiaSharp.Extended.Svg
-// (reads the canvas size; draws nothing).
+// Xamarin.Android.Net's AndroidClientHandler (the .NET handler), Koush UrlImageViewHelper (loads the image over HTTP and
+// hands it on), SkiaSharp.Views.Android (SKBitmap to Bitmap) and SkiaSharp.Extended.Svg (reads the canvas size; draws nothing).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -65,13 +63,7 @@ namespace Microsoft.AppCenter.Crashes
 
 namespace Xamarin.Android.Net
 {
-	public class AndroidClientHandler : HttpClientHandler
-	{
-		protected override System.Threading.Tasks.Task<HttpResponseMessage> SendAsync (HttpRequestMessage request, System.Threading.CancellationToken cancellationToken) =>
-			Xamarin.Essentials.Connectivity.NetworkAccess == Xamarin.Essentials.NetworkAccess.None
-				? throw new HttpRequestException ("Network is unreachable (" + request.RequestUri?.Authority + ")", new System.Net.Sockets.SocketException ((int) System.Net.Sockets.SocketError.NetworkUnreachable))
-				: base.SendAsync (request, cancellationToken);
-	}
+	public class AndroidClientHandler : HttpClientHandler { }
 }
 
 namespace Koush
@@ -83,7 +75,7 @@ namespace Koush
 
 	public static class UrlImageViewHelper
 	{
-		static readonly HttpClient http = new HttpClient (new global::Xamarin.Android.Net.AndroidClientHandler ());
+		static readonly HttpClient http = new HttpClient ();
 		static readonly Dictionary<string, (Bitmap bitmap, DateTime until)> cache = new Dictionary<string, (Bitmap, DateTime)> ();
 
 		public static void SetUrlDrawable (ImageView imageView, string url, int defaultResource, long cacheDurationMs, IUrlImageViewCallback callback)
