@@ -52,8 +52,7 @@ namespace NorvoNo.Tests
 			Assert.Contains("DetailsPage \"Call log: contact Clara Jensen +45 3311 2200 Phone\"", screens[6]);
 			Assert.Contains("Label #AutomationId_TextElement_Value \"Completed\"", screens[6]);
 			Assert.Contains("Label #AutomationId_TextElement_Title \"Priority\"\nLabel #AutomationId_TextElement_Value \"Normal\"", screens[6]);
-			Assert.Contains("Label \"Details\"\nWebView", screens[6]); // the details are shown as HTML, not as their tags
-			Assert.DoesNotContain("<p>", screens[6]);
+			Assert.Contains("Label \"Details\"\nWebView \"(html)\"\n  \"Alice Admin called contact Clara Jensen +45 3311 2200 Phone on", screens[6]); // HTML, shown as its text
 			Assert.Contains("Label \"Call log: contact Clara Jensen +45 3311 2200 Phone\"", screens[8]);
 			Assert.Contains("TASKS (2)", screens[8]);
 		}
