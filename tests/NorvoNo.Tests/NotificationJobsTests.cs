@@ -31,8 +31,7 @@ namespace NorvoNo.Tests
 					"tap AutomationId_NavigationElement_NotificationsIcon", "tap mark_all.png", "tap Yes", "quit" }).ToArray()).Split("\n> ");
 				using (var http = new HttpClient())
 				{
-					// alice's API key in the seed, as the app sends it
-					http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes("6f1c2a7e-3b1d-4c55-9e0a-1a2b3c4d5e01:")));
+					http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(ShellJobsTests.AliceApiKey + ":"))); // as the app sends it
 					http.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 					notifications = http.GetStringAsync("http://127.0.0.1:" + port + "/PushNotifications").Result;
 				}

@@ -115,7 +115,7 @@ namespace NorvoNo.Tests
 			}
 		}
 
-		const string AliceApiKey = "6f1c2a7e-3b1d-4c55-9e0a-1a2b3c4d5e01"; // the seed's
+		internal const string AliceApiKey = "6f1c2a7e-3b1d-4c55-9e0a-1a2b3c4d5e01"; // the seed's
 
 		[Fact]
 		public void ANotificationSwitchTurnedOffIsStillOffAfterARestart()
