@@ -1,8 +1,5 @@
-using System;
 using System.Linq;
-using System.Net.Http;
 using System.Net.Http.Headers;
-using System.Text;
 using Xunit;
 
 namespace NorvoNo.Tests
@@ -29,11 +26,10 @@ namespace NorvoNo.Tests
 			{
 				screens = Programs.Launch(port, Programs.NewFolder(), Programs.SignIn().Concat(new[] { "push silent=1", "tap menu",
 					"tap AutomationId_NavigationElement_NotificationsIcon", "tap mark_all.png", "tap Yes", "quit" }).ToArray()).Split("\n> ");
-				using (var http = new HttpClient())
+				using (var http = Programs.AsAlice(port))
 				{
-					http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(ShellJobsTests.AliceApiKey + ":"))); // as the app sends it
 					http.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-					notifications = http.GetStringAsync("http://127.0.0.1:" + port + "/PushNotifications").Result;
+					notifications = http.GetStringAsync("/PushNotifications").Result;
 				}
 				server.Kill(true);
 				server.WaitForExit();

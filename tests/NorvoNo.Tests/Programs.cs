@@ -3,6 +3,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -84,6 +86,14 @@ namespace NorvoNo.Tests
 				}
 			}
 		}
+
+		/// <summary>A client of the CRM replacement on the port that signs its calls with alice's API key in the seed, as the
+		/// app does.</summary>
+		public static HttpClient AsAlice(int port) => new HttpClient
+		{
+			BaseAddress = new Uri("http://127.0.0.1:" + port),
+			DefaultRequestHeaders = { Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes("6f1c2a7e-3b1d-4c55-9e0a-1a2b3c4d5e01:"))) },
+		};
 
 		/// <summary>The commands that sign a seeded user (alice, bruno) in and pass the what's-new page.</summary>
 		public static string[] SignIn(string user = "alice") => new[] { "tap Login", "type AutomationId_Signin_Email " + user + "@example.com",

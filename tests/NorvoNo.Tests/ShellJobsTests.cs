@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Text;
 using Xunit;
 
 namespace NorvoNo.Tests
@@ -101,11 +99,8 @@ namespace NorvoNo.Tests
 			var server = Programs.Server(port);
 			try
 			{
-				using (var http = new HttpClient())
-				{
-					http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(AliceApiKey + ":")));
-					Assert.Equal(HttpStatusCode.NoContent, http.PutAsync("http://127.0.0.1:" + port + "/Accounts/Plan", new StringContent("Professional")).Result.StatusCode);
-				}
+				using (var http = Programs.AsAlice(port))
+					Assert.Equal(HttpStatusCode.NoContent, http.PutAsync("/Accounts/Plan", new StringContent("Professional")).Result.StatusCode);
 				var signIn = Programs.SignIn();
 				return Programs.Launch(port, Programs.NewFolder(), signIn.Concat(commands).Append("quit").ToArray()).Split("\n> ").Skip(signIn.Length + 1).ToArray();
 			}
@@ -114,8 +109,6 @@ namespace NorvoNo.Tests
 				server.Kill(true);
 			}
 		}
-
-		internal const string AliceApiKey = "6f1c2a7e-3b1d-4c55-9e0a-1a2b3c4d5e01"; // the seed's
 
 		[Fact]
 		public void ANotificationSwitchTurnedOffIsStillOffAfterARestart()
