@@ -308,12 +308,12 @@ namespace NorvoNo.Start
 			return "widget:\n" + string.Join ("\n", rows);
 		}
 
-		/// <summary>The latest posted notification whose title, text or action title holds the words; a touch on the action, else on the notification.</summary>
+		/// <summary>The latest posted notification, not cancelled since, whose title, text or action title holds the words; a touch on the action, else on the notification.</summary>
 		string TouchNotification (string words)
 		{
 			bool Has (string s) => s?.IndexOf (words, StringComparison.OrdinalIgnoreCase) >= 0;
 			Android.App.Notification n;
-			lock (posted) n = posted.LastOrDefault (x => Has (x.Title) || Has (x.Text) || x.Actions.Any (a => Has (a.title)));
+			lock (posted) n = posted.LastOrDefault (x => Android.App.NotificationManager.IsActive (x) && (Has (x.Title) || Has (x.Text) || x.Actions.Any (a => Has (a.title))));
 			if (n == null)
 				return "no notification: " + words;
 			var action = n.Actions.FirstOrDefault (a => Has (a.title));

@@ -164,6 +164,9 @@ namespace NorvoNo.Start
 			else if (input is NorvoNo.FroalaHtmlEditorView rich) { // as its renderer does when the editor's text changes
 				rich.Html = "<p>" + System.Net.WebUtility.HtmlEncode (value) + "</p>";
 				rich.InvokeHtmlChanged (rich.Html);
+			} else if (input is NorvoNo.RedactorHtmlEditorView redactor) { // the same, for the other rich text editor
+				redactor.Html = "<p>" + System.Net.WebUtility.HtmlEncode (value) + "</p>";
+				redactor.InvokeHtmlChanged (redactor.Html);
 			} else
 				((IElementController) input).SetValueFromRenderer (InputView.TextProperty, value);
 			return null;
@@ -289,6 +292,10 @@ namespace NorvoNo.Start
 			case NorvoNo.FroalaHtmlEditorView rich: // the rich text editor inside its web view takes typed text
 				Line ("RichText" + Id (id) + " " + Q (rich.Html ?? "") + (string.IsNullOrEmpty (rich.Placeholder) ? "" : " (" + rich.Placeholder + ")"));
 				inputs.Add (rich);
+				return;
+			case NorvoNo.RedactorHtmlEditorView redactor:
+				Line ("RichText" + Id (id) + " " + Q (redactor.Html ?? "") + (string.IsNullOrEmpty (redactor.Placeholder) ? "" : " (" + redactor.Placeholder + ")"));
+				inputs.Add (redactor);
 				return;
 			case NorvoNo.FroalaView shown: // a web view that shows HTML, as its text
 				Line ("WebView" + Id (id) + " " + Q (System.Net.WebUtility.HtmlDecode (System.Text.RegularExpressions.Regex.Replace (shown.Html ?? "", "<[^>]*>", " ")).Trim ()));

@@ -341,12 +341,15 @@ namespace Android.App
 	[Flags]
 	public enum NotificationFlags { AutoCancel = 16, ForegroundService = 64, Insistent = 4, NoClear = 32, OngoingEvent = 2, OnlyAlertOnce = 8, ShowLights = 1 }
 
-	/// <summary>Keeps posted notifications; the launcher may show them.</summary>
+	/// <summary>Keeps the posted notifications, one set for the device as the system's service does; the launcher may show
+	/// them, and a cancelled one leaves what it can touch.</summary>
 	public class NotificationManager : Java.Lang.Object
 	{
-		readonly Dictionary<(string, int), Notification> active = new Dictionary<(string, int), Notification> ();
+		static readonly Dictionary<(string, int), Notification> active = new Dictionary<(string, int), Notification> ();
 		readonly Dictionary<string, NotificationChannel> channels = new Dictionary<string, NotificationChannel> ();
 		public static event Action<int, Notification> Posted;
+		/// <summary>True while the notification is posted and not cancelled.</summary>
+		public static bool IsActive (Notification notification) { lock (active) return active.ContainsValue (notification); }
 		public void Notify (int id, Notification notification) => Notify (null, id, notification);
 		public void Notify (string tag, int id, Notification notification) { lock (active) active [(tag, id)] = notification; Posted?.Invoke (id, notification); }
 		public void Cancel (int id) => Cancel (null, id);
