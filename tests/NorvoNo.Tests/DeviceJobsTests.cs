@@ -18,6 +18,14 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void ASnoozedReminderCanNoLongerMarkTheTaskDone()
+		{
+			var screens = Programs.SignedIn("push silent=1", "notification Snooze", "notification Mark task done");
+
+			Assert.Contains("no notification: Mark task done", screens[2]);
+		}
+
+		[Fact]
 		public void TheWidgetListsTheOpenTasks()
 		{
 			var widget = Programs.SignedIn("push silent=1", "notification Mark task done", "widget")[2].Split("\n==")[0]; // the rows, not the page behind
