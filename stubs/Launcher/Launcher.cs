@@ -84,7 +84,7 @@ namespace NorvoNo.Start
 			return Settle ();
 		}
 
-		/// <summary>Runs one command (screen, tap, type, back, scroll, quit); returns what it said and the screen after it settled.</summary>
+		/// <summary>Runs one command (screen, tap, type, back, scroll, swipe, quit); returns what it said and the screen after it settled.</summary>
 		public string Execute (string command)
 		{
 			var line = (command ?? "").Trim ();
@@ -108,6 +108,10 @@ namespace NorvoNo.Start
 				case "scroll": // a swipe on the list on show: a screenful down, or up with "scroll up"
 					said = UiThread.Invoke (() => screen.Scroll (rest == "up"));
 					Thread.Sleep (ScrollTime); // rows that came into view may wait for the list to rest before they load
+					break;
+				case "swipe": // a finger's fling across the view on show that takes it, or the one named: swipe <left|right|up|down> [what]
+					int gap = rest.IndexOf (' ');
+					said = UiThread.Invoke (() => screen.Swipe (gap < 0 ? rest : rest.Substring (0, gap), gap < 0 ? "" : rest.Substring (gap + 1)));
 					break;
 				case "push": // a message from the push service (Firebase), e.g. push silent=1
 					said = Push (rest);
@@ -169,7 +173,7 @@ namespace NorvoNo.Start
 					Stop ();
 					return "stopped";
 				default:
-					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | scroll [up] | push <key=value ...> | notification <text> | widget | open <uri> [key=value ...] | share <text|path> | pick [path] | sync | offline | online | shortcut <id> | quit";
+					said = "unknown command; use: screen | tap <id|text> | type <id> <text> | back | scroll [up] | swipe <left|right|up|down> [what] | push <key=value ...> | notification <text> | widget | open <uri> [key=value ...] | share <text|path> | pick [path] | sync | offline | online | shortcut <id> | quit";
 					break;
 				}
 			} catch (Exception ex) {

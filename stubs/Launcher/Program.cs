@@ -1,5 +1,5 @@
 // The start of the program, standing in for the Android OS: starts the app, prints the screen and passes each line
-// typed on stdin (screen, tap <id|text>, type <id> <text>, back, scroll [up], push <key=value ...>, notification <text>, widget, open <uri> [key=value ...], share <text|path>, pick [path], sync, offline, online, shortcut <id>, quit) on as a person at the phone would.
+// typed on stdin (screen, tap <id|text>, type <id> <text>, back, scroll [up], swipe <left|right|up|down> [what], push <key=value ...>, notification <text>, widget, open <uri> [key=value ...], share <text|path>, pick [path], sync, offline, online, shortcut <id>, quit) on as a person at the phone would.
 using System;
 
 namespace NorvoNo.Start

@@ -29,6 +29,7 @@ namespace NorvoNo.Start
 		readonly ConditionalWeakTable<SearchContentPage, string[]> searches = new ConditionalWeakTable<SearchContentPage, string[]> ();
 		readonly ConditionalWeakTable<ListView, int[]> tops = new ConditionalWeakTable<ListView, int[]> (); // the first row on show, once scrolled
 		readonly List<(ListView list, int top, int total)> lists = new List<(ListView, int, int)> ();
+		readonly List<(string id, int line, Android.Views.View view)> surfaces = new List<(string, int, Android.Views.View)> (); // the native views on show, in order, with where their lines start
 		(SearchContentPage page, string[] query) searchInput;
 		bool busy;
 
@@ -47,6 +48,7 @@ namespace NorvoNo.Start
 			inputs.Clear ();
 			rows.Clear ();
 			lists.Clear ();
+			surfaces.Clear ();
 			searchInput = default;
 			var platform = Platform.Current;
 			if (platform?.TopPage == null)
@@ -59,6 +61,7 @@ namespace NorvoNo.Start
 				targets.Clear (); // a dialog takes every touch
 				inputs.Clear ();
 				lists.Clear ();
+				surfaces.Clear ();
 			}
 			foreach (var dialog in dialogs) {
 				Line ("[dialog] " + Q (dialog.Title));
@@ -205,6 +208,11 @@ namespace NorvoNo.Start
 			foreach (var p in chain) {
 				if (p is FlyoutPage flyout)
 					Target ("bar", "menu", flyout.IsPresented ? "close menu" : "open menu", null, () => flyout.IsPresented = !flyout.IsPresented);
+				else if (p is NavigationPage navigation && NavigationPage.GetTitleView (navigation.CurrentPage) is View title && title.IsVisible) { // the bar's title view, then the tappable parts inside it
+					Target ("bar", "title", VisibleText (title), title, null);
+					foreach (var part in ((IElementController) title).LogicalChildren.ToList ())
+						Controls (part as View);
+				}
 				else if (p is TabbedPage tabs)
 					foreach (var child in tabs.Children)
 						Target ("tab", child.AutomationId, child.Title + (child == tabs.CurrentPage ? " (selected)" : ""), null, () => tabs.CurrentPage = child, child.Title);
@@ -232,6 +240,8 @@ namespace NorvoNo.Start
 			if (e == null || e is VisualElement ve && !ve.IsVisible)
 				return;
 			string id = e.AutomationId;
+			if ((e as VisualElement)?.GetRenderer ()?.View is Android.Views.View native)
+				surfaces.Add ((id, text.Length, native));
 			switch (e) {
 			case Label label:
 				var s = LabelText (label);
@@ -553,7 +563,8 @@ namespace NorvoNo.Start
 			var spec = Android.Views.View.MeasureSpec.MakeMeasureSpec (1080, Android.Views.MeasureSpecMode.Exactly); // laid out across the screen
 			grid.Measure (spec, Android.Views.View.MeasureSpec.MakeMeasureSpec (0, Android.Views.MeasureSpecMode.Unspecified));
 			grid.Layout (0, 0, grid.MeasuredWidth, grid.MeasuredHeight);
-			var days = ShownViews (grid).OfType<Android.Widget.TextView> ().Where (d => d.ContentDescription == NorvoNo.Reference.AutomationIds.Calendar_CalendarDay).ToList ();
+			var days = ShownViews (grid).OfType<Android.Widget.TextView> ().Where (d => d.ContentDescription == NorvoNo.Reference.AutomationIds.Calendar_CalendarDay
+				&& d.GetX () + d.Width > 0 && d.GetX () < grid.Width).ToList (); // not the days slid off the grid's sides
 			Line ("Calendar" + Id (calendar.AutomationId) + " " + Q (calendar.SelectedDate.ToString ("yyyy-MM-dd")));
 			foreach (var week in days.GroupBy (d => (int) d.GetY ()).OrderBy (w => w.Key)) {
 				Line ("  " + string.Join (" ", week.OrderBy (d => d.GetX ()).Select (d => d.Text)));
@@ -565,6 +576,44 @@ namespace NorvoNo.Start
 					}));
 				}
 			}
+		}
+
+		/// <summary>A finger swipes (left, right, up or down) across the middle of the first view on show whose native view
+		/// takes its touch, or of the first one whose AutomationId or line holds what is named: a down there, as on Android
+		/// offered first to the views inside it, then within 100 ms moves over half the screen's width or height and an up,
+		/// to the view that took the down.</summary>
+		public string Swipe (string direction, string what)
+		{
+			int dx = direction == "left" ? -1 : direction == "right" ? 1 : 0, dy = direction == "up" ? -1 : direction == "down" ? 1 : 0;
+			if (dx == 0 && dy == 0)
+				return "swipe left, right, up or down";
+			Render ();
+			var shown = text + "\n";
+			float width = (float) Device.Info.PixelScreenSize.Width, height = (float) Device.Info.PixelScreenSize.Height;
+			long time = Environment.TickCount64;
+			Android.Views.MotionEvent At (Android.Views.View v, int step, Android.Views.MotionEventActions action) => // the finger at step 0 to 10: from a quarter of the screen before the view's middle to a quarter past it
+				Android.Views.MotionEvent.Obtain (time, time + step * 10, action, (v.Width > 0 ? v.Width : width) / 2 + dx * width * (step - 5) / 20, (v.Height > 0 ? v.Height : height) / 2 + dy * height * (step - 5) / 20, 0);
+			Android.Views.View Taker (Android.Views.View v)
+			{
+				if (v == null || !v.IsShown)
+					return null;
+				for (int i = (v as Android.Views.ViewGroup)?.ChildCount - 1 ?? -1; i >= 0; i--)
+					if (Taker (((Android.Views.ViewGroup) v).GetChildAt (i)) is Android.Views.View inside)
+						return inside;
+				return v.DispatchTouchEvent (At (v, 0, Android.Views.MotionEventActions.Down)) ? v : null;
+			}
+			foreach (var (id, line, view) in surfaces) {
+				if (what.Length > 0 && id != what && shown.Substring (line, shown.IndexOf ('\n', line) - line).IndexOf (what, StringComparison.OrdinalIgnoreCase) < 0)
+					continue;
+				var taker = Taker (view);
+				if (taker == null)
+					continue;
+				for (int step = 1; step <= 10; step++)
+					taker.DispatchTouchEvent (At (taker, step, Android.Views.MotionEventActions.Move));
+				taker.DispatchTouchEvent (At (taker, 10, Android.Views.MotionEventActions.Up));
+				return null;
+			}
+			return "nothing to swipe" + (what.Length > 0 ? ": " + what : "");
 		}
 
 		/// <summary>A click listener that the element's renderer set on its native view (or a view inside it): a tap goes there.</summary>

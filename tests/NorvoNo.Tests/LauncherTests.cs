@@ -57,5 +57,16 @@ namespace NorvoNo.Tests
 
 			Assert.Contains("DetailsPage \"David Okafor\"", screens[5]);
 		}
+
+		[Fact]
+		public void ASwipeOnTheCalendarShowsTheNextWeekAndATapOnItsTitleTheMonth()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Calendar", "swipe left", "swipe right", "tap title");
+			string[] Week(string screen, int line = 1) => screen.Split('\n').SkipWhile(l => !l.StartsWith("Calendar ")).ElementAt(line).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+
+			Assert.Contains(DateTime.Today.AddDays(7).Day.ToString(), Week(screens[2]));
+			Assert.Contains(DateTime.Today.Day.ToString(), Week(screens[3]));
+			Assert.Equal(7, Week(screens[4], 4).Length); // a month shows four weeks or more
+		}
 	}
 }

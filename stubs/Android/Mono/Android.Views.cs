@@ -709,18 +709,39 @@ namespace Android.Views
 		readonly IOnGestureListener listener;
 		public GestureDetector (Context context, IOnGestureListener listener) { this.listener = listener; }
 		public GestureDetector (IOnGestureListener listener) { this.listener = listener; }
+		const float TapSlop = 10, MinFlingVelocity = 50; // pixels, and pixels a second
 		MotionEvent down;
-		/// <summary>A down and an up at about the same place make a single tap; nothing else is detected.</summary>
+		readonly List<MotionEvent> moves = new List<MotionEvent> ();
+		/// <summary>A down and an up at about the same place make a single tap; a finger that moves further scrolls
+		/// (from the last place it scrolled to), and one that leaves the screen still moving faster than the fling minimum,
+		/// over its last 100 ms, flings.</summary>
 		public bool OnTouchEvent (MotionEvent e)
 		{
 			if (e.ActionMasked == MotionEventActions.Down) {
 				down = MotionEvent.Obtain (e);
+				moves.Clear ();
+				moves.Add (down);
 				return listener.OnDown (e);
 			}
-			bool tap = e.ActionMasked == MotionEventActions.Up && down != null && Math.Abs (e.GetX () - down.GetX ()) < 10 && Math.Abs (e.GetY () - down.GetY ()) < 10;
-			if (e.ActionMasked == MotionEventActions.Up || e.ActionMasked == MotionEventActions.Cancel)
-				down = null;
-			return tap && listener.OnSingleTapUp (e);
+			if (down == null)
+				return false;
+			bool inTap = moves.Count == 1 && Math.Abs (e.GetX () - down.GetX ()) < TapSlop && Math.Abs (e.GetY () - down.GetY ()) < TapSlop;
+			if (e.ActionMasked == MotionEventActions.Move && !inTap) {
+				var last = moves[moves.Count - 1];
+				moves.Add (MotionEvent.Obtain (e));
+				return listener.OnScroll (down, e, last.GetX () - e.GetX (), last.GetY () - e.GetY ());
+			}
+			if (e.ActionMasked != MotionEventActions.Up && e.ActionMasked != MotionEventActions.Cancel)
+				return false;
+			var first = down;
+			down = null;
+			if (e.ActionMasked == MotionEventActions.Cancel)
+				return false;
+			if (inTap)
+				return listener.OnSingleTapUp (e);
+			var from = moves.First (m => e.EventTime - m.EventTime <= 100 || m == moves[moves.Count - 1]);
+			float seconds = Math.Max (1, e.EventTime - from.EventTime) / 1000f, vx = (e.GetX () - from.GetX ()) / seconds, vy = (e.GetY () - from.GetY ()) / seconds;
+			return (Math.Abs (vx) > MinFlingVelocity || Math.Abs (vy) > MinFlingVelocity) && listener.OnFling (first, e, vx, vy);
 		}
 		public interface IOnGestureListener : IJavaObject
 		{
