@@ -681,7 +681,7 @@ namespace NorvoNo.Start
 			!string.IsNullOrEmpty (Placeholder (e)) ? Placeholder (e)
 			: string.IsNullOrEmpty (e.AutomationId) && (e.Parent as Layout<View>)?.Children is IList<View> siblings && siblings.IndexOf (e as View) is int at && at > 0 && siblings[at - 1] is Label label ? LabelText (label)?.Trim ()
 			: null;
-		static string Placeholder (Element e) => (e as Entry)?.Placeholder ?? (e as Editor)?.Placeholder ?? (e as SearchBar)?.Placeholder ?? (e as TagsInputView)?.Placeholder ?? (e as NorvoNo.FroalaHtmlEditorView)?.Placeholder;
+		static string Placeholder (Element e) => (e as Entry)?.Placeholder ?? (e as Editor)?.Placeholder ?? (e as SearchBar)?.Placeholder ?? (e as TagsInputView)?.Placeholder ?? (e as NorvoNo.FroalaHtmlEditorView)?.Placeholder ?? (e as NorvoNo.RedactorHtmlEditorView)?.Placeholder;
 
 		static string LabelText (Label label) =>
 			label.FormattedText != null ? string.Concat (label.FormattedText.Spans.Select (span => span.Text)) : label.Text;
