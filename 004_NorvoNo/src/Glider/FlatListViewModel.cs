@@ -335,6 +335,7 @@ namespace NorvoNo.Glider
 				cacheHeadIndex = 0;
 				for (int i = 0; i < cachedPages.Length; i++)
 					cachedPages [i] = null;
+				actionThrottler = null;
 
 				if (UseLoadMoreStrategy) {
 					CalculatedItemCount = DefaultPageSize;
