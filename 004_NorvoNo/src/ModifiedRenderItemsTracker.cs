@@ -127,6 +127,8 @@ namespace NorvoNo
                     case LayoutRenderType.REGULAR_EXPRESSION:
                     case LayoutRenderType.VIDEO:
                     case LayoutRenderType.AUDIO:
+                    case LayoutRenderType.REDACTOR:
+                    case LayoutRenderType.FROALA:
                         result.Add(this.CreateTextEditField(p.Value));
                         break;
                     case LayoutRenderType.DATE:
