@@ -320,7 +320,7 @@ namespace NorvoNo
                 {
                     // The instructions dialog is closed before system settings opens, so the app
                     // is not left showing a stale dialog when the user returns.
-                    await navigation.DismissEditorPage();
+                    await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
                     // Supplying reference ensures we don't get the wrong instance if the constructor is set to "weak shared".
                     var systemSettingsLauncher = ServiceContainer.Resolve<ISystemSettingsLauncher>(true);
                     systemSettingsLauncher?.OpenSettings();
@@ -428,7 +428,7 @@ namespace NorvoNo
                 };
                 enableSettingInstructionspage.OkTapped += async () =>
                 {
-                    await navigation.DismissEditorPage();
+                    await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
                     // Supplying reference ensures we don't get the wrong instance if the constructor is set to "weak shared".
                     var systemSettingsLauncher = ServiceContainer.Resolve<ISystemSettingsLauncher>(true);
                     systemSettingsLauncher?.OpenSettings();
@@ -540,7 +540,7 @@ namespace NorvoNo
                 };
                 enableSettingInstructionspage.OkTapped += async () =>
                 {
-                    await navigation.DismissEditorPage();
+                    await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
                     // Supplying reference ensures we don't get the wrong instance if the constructor is set to "weak shared".
                     var systemSettingsLauncher = ServiceContainer.Resolve<ISystemSettingsLauncher>(true);
                     systemSettingsLauncher?.OpenSettings();
