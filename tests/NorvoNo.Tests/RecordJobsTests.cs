@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Net.Http.Headers;
 using Xunit;
 
 namespace NorvoNo.Tests
@@ -97,6 +98,39 @@ namespace NorvoNo.Tests
 			Assert.Contains("Invoice 2026-118 shows the wrong address", screens[6]);
 			Assert.Contains("TicketDetailsPage \"#1002\"", screens[7]);
 			Assert.DoesNotContain("toolbar (more) \"Move ticket to spam queue\"", screens[7]);
+		}
+
+		[Fact]
+		public void AfterANewSortTheNextPageIsLoadedAgain()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap AutomationId_Filter_Banner_Sort", "tap Last name", "back", "scroll",
+				"tap AutomationId_Filter_Banner_Sort", "tap arrow-up", "back", "scroll");
+
+			Assert.Contains("row \"S | Sample Person 01\"", screens[9]);
+			Assert.Contains("row \"F | Farid Haddad", screens[9]);
+			Assert.DoesNotContain("  row\n", screens[9]);
+		}
+
+		[Fact]
+		public void ATasksTypedDetailsReachTheServer()
+		{
+			var port = Programs.FreePort();
+			string task;
+			using (var server = Programs.Server(port))
+			{
+				Programs.Launch(port, Programs.NewFolder(), Programs.SignIn().Concat(new[] { "tap menu", "tap Tasks", "tap AutomationId_MainAddNewButton",
+					"type AutomationId_Edit_TITLE Order samples", "type Details Ask for the blue fabric", "tap AutomationId_NavigationBar_Done", "quit" }).ToArray());
+				using (var http = Programs.AsAlice(port))
+				{
+					http.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+					task = http.GetStringAsync("/Entities/TASK/5/Detail").Result;
+				}
+				server.Kill(true);
+				server.WaitForExit();
+			}
+
+			Assert.Contains("Order samples", task);
+			Assert.Contains("\"STRING_VALUE\":\"<p>Ask for the blue fabric</p>\"", task);
 		}
 
 		static string FirstRow(string screen) => screen.Split('\n').First(line => line.StartsWith("  row "));
