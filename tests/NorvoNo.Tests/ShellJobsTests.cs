@@ -90,6 +90,19 @@ namespace NorvoNo.Tests
 			Assert.Contains("Label #AutomationId_Details_Header_ObjectName \"Lead\"", screens[5]);
 		}
 
+		[Fact]
+		public void AfterAFailedAddLeadTheShareScreenGoesWithItsDialogs()
+		{
+			var card = Path.Combine(Programs.NewFolder(), "ann.vcf");
+			File.WriteAllText(card, "BEGIN:VCARD\r\nVERSION:3.0\r\nN:;Ann;;;\r\nFN:Ann\r\nEND:VCARD\r\n");
+
+			var screens = Programs.SignedIn("share " + card, "tap Add as Lead", "tap Continue");
+
+			Assert.Contains("[dialog] \"Add Lead failed\"", screens[1]);
+			Assert.Contains("DashboardPage", screens[2]);
+			Assert.DoesNotContain("[dialog]", screens[2]);
+		}
+
 		/// <summary>Signs alice in as Programs.SignedIn does, on a CRM replacement of the test's own where the test's own call
 		/// has first put her account on a paid plan (the app never makes that call; every account is on the free plan
 		/// otherwise); returns each command's screen.</summary>

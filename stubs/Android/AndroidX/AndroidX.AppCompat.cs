@@ -139,6 +139,13 @@ namespace AndroidX.AppCompat.App
 			base.Dismiss ();
 		}
 
+		internal override void CloseWindow ()
+		{
+			lock (shown)
+				shown.Remove (this);
+			base.CloseWindow ();
+		}
+
 		public new void SetCancelable (bool flag) { Cancelable = flag; base.SetCancelable (flag); }
 
 		public class Builder : Java.Lang.Object

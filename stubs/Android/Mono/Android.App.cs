@@ -71,6 +71,7 @@ namespace Android.App
 	public class Activity : ContextThemeWrapper
 	{
 		Window window;
+		bool resumed;
 		public Activity () : base (Application.Context, 0) { }
 		protected Activity (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 
@@ -110,14 +111,29 @@ namespace Android.App
 
 		/// <summary>Launcher entry points: the OS would call these lifecycle methods.</summary>
 		public void PerformCreate (Bundle savedInstanceState) { OnCreate (savedInstanceState); OnStart (); OnPostCreate (savedInstanceState); }
-		public void PerformResume () => OnResume ();
-		public void PerformPause () => OnPause ();
-		public void PerformStop () => OnStop ();
-		public void PerformDestroy () => OnDestroy ();
+		public void PerformResume () { resumed = true; OnResume (); }
+		public void PerformPause () { if (IsDestroyed) return; resumed = false; OnPause (); }
+		public void PerformStop () { if (!IsDestroyed) OnStop (); }
+		public void PerformDestroy () { if (!IsDestroyed) OnDestroy (); }
 		public void PerformNewIntent (Intent intent) { Intent = intent; OnNewIntent (intent); }
 		public void PerformActivityResult (int requestCode, Result resultCode, Intent data) => OnActivityResult (requestCode, resultCode, data);
 
-		public virtual void Finish () => IsFinishing = true;
+		/// <summary>As the system does once the call returns, a finished activity goes: it pauses, stops and is destroyed, and the
+		/// window manager removes its windows, so its dialogs go too (with no dismiss callback); what is under it shows.</summary>
+		public virtual void Finish ()
+		{
+			IsFinishing = true;
+			Looper.MainLooper.Post (() => {
+				if (IsDestroyed)
+					return;
+				if (resumed)
+					PerformPause ();
+				PerformStop ();
+				PerformDestroy ();
+				foreach (var dialog in AndroidX.AppCompat.App.AlertDialog.Shown.Concat<Dialog> (AlertDialog.Shown).Where (d => d.Of (this)))
+					dialog.CloseWindow ();
+			});
+		}
 		public void SetResult (Result resultCode) => ResultCode = resultCode;
 		public void SetResult (Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
 		public virtual void SetContentView (int layoutResID) => Window.SetContentView (LayoutInflater.Inflate (layoutResID, null));
@@ -391,6 +407,16 @@ namespace Android.App
 		public void SetOnDismissListener (IDialogInterfaceOnDismissListener listener) => DismissEvent += (s, e) => listener?.OnDismiss (this);
 		public void SetOnCancelListener (IDialogInterfaceOnCancelListener listener) => CancelEvent += (s, e) => listener?.OnCancel (this);
 		public T FindViewById<T> (int id) where T : View => Window.FindViewById<T> (id);
+		/// <summary>True when the dialog was made in the activity's context (or one wrapping it).</summary>
+		internal bool Of (Activity activity)
+		{
+			for (var c = Context; c != null; c = (c as ContextWrapper)?.BaseContext)
+				if (c == activity)
+					return true;
+			return false;
+		}
+		/// <summary>Its window is removed, as when its activity is destroyed.</summary>
+		internal virtual void CloseWindow () => IsShowing = false;
 	}
 
 	/// <summary>A platform alert dialog (the date and time pickers are ones); <see cref="Shown"/> lists those on show,
@@ -416,6 +442,7 @@ namespace Android.App
 		}
 		public override void Show () { lock (shown) if (!shown.Contains (this)) shown.Add (this); base.Show (); }
 		public override void Dismiss () { lock (shown) shown.Remove (this); base.Dismiss (); }
+		internal override void CloseWindow () { lock (shown) shown.Remove (this); base.CloseWindow (); }
 		public void SetButton (int whichButton, Java.Lang.ICharSequence text, IDialogInterfaceOnClickListener listener) { }
 		/// <summary>The dialog's own view, if it was given one.</summary>
 		public View View { get; private set; }

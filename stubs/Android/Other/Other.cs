@@ -1,7 +1,8 @@
 // Stand-in of libraries the Android app head uses and that are not served for net10.0: Microsoft.AppCenter
 // (crash reports and analytics: tracked errors go to stderr with the properties the app attaches, nothing is sent),
-// Xamarin.Android.Net's AndroidClientHandler (the .NET handler), Koush UrlImageViewHelper (loads the image over HTTP and
-// hands it on), SkiaSharp.Views.Android (SKBitmap to Bitmap) and SkiaSharp.Extended.Svg (reads the canvas size; draws nothing).
+// Xamarin.Android.Net's AndroidClientHandler (the .NET handler; it stands in for one page of the store too, the
+// store's page of the app, see there), Koush UrlImageViewHelper (loads the image over HTTP and hands it on),
+// SkiaSharp.Views.Android (SKBitmap to Bitmap) and SkiaSharp.Extended.Svg (reads the canvas size; draws nothing).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -63,7 +64,29 @@ namespace Microsoft.AppCenter.Crashes
 
 namespace Xamarin.Android.Net
 {
-	public class AndroidClientHandler : HttpClientHandler { }
+	/// <summary>The .NET handler, on the device's network. The store is not here and is not rebuilt: one page of it stands in,
+	/// the store's page of the installed app (play.google.com/store/apps/details with the id of the manifest's package), which the
+	/// app's update check reads. It says the version in the form the store's page has it: the installed app's version
+	/// from its manifest, unless NORVONO_STORE_VERSION names another. Every other address goes out as before, so a host
+	/// that is not here fails, and so does this page while the device's network is off.</summary>
+	public class AndroidClientHandler : HttpClientHandler
+	{
+		protected override System.Threading.Tasks.Task<HttpResponseMessage> SendAsync (HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
+		{
+			var uri = request.RequestUri;
+			var manifest = System.IO.Path.Combine (AppContext.BaseDirectory, "AndroidManifest.xml"); // the installed app, as the host's package manager reads it
+			if (uri.Host != "play.google.com" || uri.AbsolutePath != "/store/apps/details" || !File.Exists (manifest) || Xamarin.Essentials.Connectivity.NetworkAccess == Xamarin.Essentials.NetworkAccess.None)
+				return base.SendAsync (request, cancellationToken);
+			var app = XDocument.Load (manifest).Root;
+			if (System.Web.HttpUtility.ParseQueryString (uri.Query)["id"] != (string) app.Attribute ("package"))
+				return base.SendAsync (request, cancellationToken);
+			var version = Environment.GetEnvironmentVariable ("NORVONO_STORE_VERSION");
+			if (string.IsNullOrEmpty (version))
+				version = (string) app.Attribute (XName.Get ("versionName", "http://schemas.android.com/apk/res/android"));
+			var page = "<!DOCTYPE html><html><body><div class=\"content\" itemprop=\"softwareVersion\">" + System.Net.WebUtility.HtmlEncode (version) + "</div></body></html>";
+			return System.Threading.Tasks.Task.FromResult (new HttpResponseMessage (System.Net.HttpStatusCode.OK) { RequestMessage = request, Content = new StringContent (page, System.Text.Encoding.UTF8, "text/html") });
+		}
+	}
 }
 
 namespace Koush
