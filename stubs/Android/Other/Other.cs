@@ -64,11 +64,11 @@ namespace Microsoft.AppCenter.Crashes
 
 namespace Xamarin.Android.Net
 {
-	/// <summary>The .NET handler, on the device's network. The store is not here and is not rebuilt: one page of it stands in,
-	/// the store's page of the installed app (play.google.com/store/apps/details with the id of the manifest's package), which the
-	/// app's update check reads. It says the version in the form the store's page has it: the installed app's version
-	/// from its manifest, unless NORVONO_STORE_VERSION names another. Every other address goes out as before, so a host
-	/// that is not here fails, and so does this page while the device's network is off.</summary>
+	/// <summary>The .NET handler, on the device's network. The store is not here and is not rebuilt: one page of it stands
+	/// in, the store's page of the installed app (play.google.com/store/apps/details with the id of the manifest's
+	/// package), which the app's update check reads. It says the version in the form the store's page has it: the
+	/// installed app's version from its manifest, unless NORVONO_STORE_VERSION names another. Every other address goes
+	/// out as before, so a host that is not here fails, and so does this page while the device's network is off.</summary>
 	public class AndroidClientHandler : HttpClientHandler
 	{
 		protected override System.Threading.Tasks.Task<HttpResponseMessage> SendAsync (HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
