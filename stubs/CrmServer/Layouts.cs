@@ -150,9 +150,9 @@ namespace CrmServer
 
         public static Detail Detail(Store s, ObjectDef o, Dictionary<string, object> r, bool header, bool detail, bool related = false, bool activity = false, bool milestone = false, UserAccount me = null)
         {
-            // Tab names as the app itself prints them; activities (tasks, events) have no activity tab.
+            // Tab names as the app itself prints them; tasks and events have no activity tab.
             var tabs = new List<NorvoNo.Reference.DetailTabType> { NorvoNo.Reference.DetailTabType.Details, NorvoNo.Reference.DetailTabType.Related };
-            if (!o.Activity && o.Menu) tabs.Add(NorvoNo.Reference.DetailTabType.Activity);
+            if (o.HasActivities && o.Menu) tabs.Add(NorvoNo.Reference.DetailTabType.Activity);
             if (o.Name == "PROJECT") tabs.Add(NorvoNo.Reference.DetailTabType.Milestone);
             var result = new Detail { RECORD_TYPE = o.Name, RECORD_ID = (long)r["ID"], TAB_OPTIONS = tabs.Select(t => t.ToString()).ToList() };
             if (header)
@@ -181,12 +181,12 @@ namespace CrmServer
                 result.DETAIL_TAB_INFO = new DetailTabInfo { SECTIONS = Sections(s, o, r, false, null, false) };
             if (related)
                 result.RELATED_TAB_INFO = Related(s, o, (long)r["ID"]);
-            if (activity && !o.Activity)
+            if (activity && o.HasActivities)
                 result.ACTIVITY_TAB_INFO = new ActivityTabInfo
                 {
-                    SECTIONS = s.Objects.Values.Where(u => u.Activity).Select(u => (u, all: Activities(s, o, (long)r["ID"], u)))
+                    SECTIONS = s.Objects.Values.Where(u => u.Activity && u != o).Select(u => (u, all: Activities(s, o, (long)r["ID"], u)))
                         .Select(x => new ActivityTabSection { SECTION_RENDER_ID = x.u.Name, SECTION_LABEL = x.u.Plural, TOTAL_COUNT = x.all.Count, ACTIVITIES = x.all.Take(Shown).ToList() }).ToList(),
-                    ADD_OPTIONS = s.Objects.Values.Where(u => u.Activity).Select(u => new ActivityAddOption { RECORD_TYPE = u.Name, CAN_ADD = true }).ToList()
+                    ADD_OPTIONS = s.Objects.Values.Where(u => u.Activity && u.Name != "EMAIL").Select(u => new ActivityAddOption { RECORD_TYPE = u.Name, CAN_ADD = true }).ToList() // an email is sent, not added here
                 };
             if (milestone && o.Name == "PROJECT")
                 result.MILESTONE_TAB_INFO = new MilestoneTabInfo
@@ -299,7 +299,7 @@ namespace CrmServer
                 .Select(r => new RelatedLookup { RECORD_ID = (long)r["ID"], CAN_EDIT = true, CAN_DELETE = true, TITLE = s.RecordName(u, r) }).ToList();
         }
 
-        /// <summary>The linked tasks or events of a record, by date (undated last).</summary>
+        /// <summary>The linked tasks, events or emails of a record, by date (undated last).</summary>
         public static List<ActivityItem> Activities(Store s, ObjectDef o, long id, ObjectDef u) => s.Linked(o, id, u)
             .Select(x => x.Rec).OrderBy(r => Store.Get(r, u.DateField?.Id) as DateTime? ?? DateTime.MaxValue)
             .Select(r => new ActivityItem

@@ -174,9 +174,9 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
         NUM_USERS = store.Users.Count, NUM_ADMINS = store.Users.Count(u => u.Admin), IS_ADMIN = me.Admin, IS_OWNER = me.Admin,
         ACCOUNT_CREATED_UTC = created,
         SETTINGS = new AccountSettings { TASK_FIRST_WEEK_OF_YEAR = 0, PUSH_NOTIFICATION_SETTINGS = PushSettings(me.Id), AVAILABLE_APP_COUNT = 1 + store.Apps.Count, HAS_ENABLED_SMTP_SETTINGS = true },
-        // Every user of this store has every right on its objects, on emails (the outbox) and on files.
+        // Every user of this store has every right on its objects (emails among them), on comments and on files.
         PERMISSIONS = new Permissions { USER_PERMISSIONS = new UserPermissions { USER_ID = (int)me.Id, OBJECT_PERMISSIONS = store.Objects.Values.Select(o => (o.Name, o.Label, o.Plural))
-            .Concat(new[] { ("EMAIL", "Email", "Emails"), ("COMMENT", "Comment", "Comments"), ("FILEATTACHMENT", "File", "Files") })
+            .Concat(new[] { ("COMMENT", "Comment", "Comments"), ("FILEATTACHMENT", "File", "Files") })
             .Select(o => new ObjectPermissions { OBJECT_TYPE = o.Item1, OBJECT_SINGULAR_LABEL = o.Item2, OBJECT_PLURAL_LABEL = o.Item3, CAN_READ = true, CAN_CREATE = true, CAN_EDIT = true, CAN_DELETE = true }).ToList() } },
         USER = new User
         {
@@ -623,6 +623,11 @@ async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
             var subject = store.Obj(fields.FirstOrDefault(f => f.FIELD_ID == "LINK_SUBJECT_TYPE")?.STRING_VALUE);
             var subjectId = (long)(fields.FirstOrDefault(f => f.FIELD_ID == "LINK_SUBJECT_ID")?.DECIMAL_VALUE ?? 0);
             if (rec != null && subject != null && store.Find(subject, subjectId) != null) store.Link(subject, subjectId, def, (long)rec["ID"]);
+            // So is a task added from an email or a note (RELATED_ENTITY_ID names it; from an email's own activity tab, EMAIL_ID).
+            var related = source.Item2 == null ? fields.FirstOrDefault(f => f.FIELD_ID == "RELATED_ENTITY_ID" || f.FIELD_ID == "EMAIL_ID") : null;
+            var relatedDef = store.Obj(related?.FIELD_ID == "EMAIL_ID" ? "EMAIL" : related?.STRING_VALUE);
+            var relatedId = (long)(related?.DECIMAL_VALUE ?? 0);
+            if (rec != null && relatedDef != null && store.Find(relatedDef, relatedId) != null) store.Link(relatedDef, relatedId, def, (long)rec["ID"]);
         }
         else
         {
@@ -875,7 +880,7 @@ PushNotificationSettings PushSettings(long user)
 }
 
 // Calendar: events, tasks and milestones of the chosen users (default: the caller) in a UTC
-// range; task and milestone due dates are local days (utc_offset is in ticks).
+// range; task start and due dates and milestone due dates are local days (utc_offset is in ticks).
 CalendarItems Calendar(HttpContext ctx, bool search)
 {
     var q = ctx.Request.Query;
@@ -895,8 +900,8 @@ CalendarItems Calendar(HttpContext ctx, bool search)
             }).ToList();
     if (search) return items;
     if (q["include_tasks"] == "True" && store.Obj("TASK") is ObjectDef tk)
-        items.TASKS = tk.Records.Where(r => Mine(r) && Store.Get(r, "DUE_DATE") is DateTime d && d.Date >= dayFrom && d.Date <= dayTo)
-            .Select(r => new CalendarTaskLite { TASK_ID = (long)r["ID"], TITLE = store.RecordName(tk, r), DUE_DATE = (DateTime)r["DUE_DATE"] }).ToList();
+        items.TASKS = tk.Records.Where(r => Mine(r) && new[] { "START_DATE", "DUE_DATE" }.Any(f => Store.Get(r, f) is DateTime d && d.Date >= dayFrom && d.Date <= dayTo)) // on the day it starts and the day it is due
+            .Select(r => new CalendarTaskLite { TASK_ID = (long)r["ID"], TITLE = store.RecordName(tk, r), DUE_DATE = Store.Get(r, "DUE_DATE") as DateTime?, START_DATE = Store.Get(r, "START_DATE") as DateTime? }).ToList();
     if (q["include_milestones"] == "True" && store.Obj("PROJECT") is ObjectDef pr)
         items.MILESTONES = store.Milestones.Select(m => (m, p: store.Find(pr, m.PROJECT_ID ?? 0)))
             .Where(x => users.Contains(x.m.RESPONSIBLE_USER_ID ?? Store.Get(x.p, "OWNER_USER_ID") as long? ?? 0) && x.m.DUE_DATE.Date >= dayFrom && x.m.DUE_DATE.Date <= dayTo)
@@ -1136,6 +1141,13 @@ app.MapPut("/messages/schedulesend", async (HttpContext ctx) =>
         if (!store.EmailSessions.Remove(ctx.Request.Query["sessionId"].ToString(), out var session) || session.User != Me(ctx).Id) return Results.NotFound();
         var at = schedule?.SCHEDULE_DATE_UTC ?? DateTime.UtcNow.AddHours(schedule?.EmailScheduleType == EmailScheduleType.In3Hours ? 3 : 0); // "Delay" is in 3 hours
         store.Outbox.AddRange(session.Messages.Select(m => (session.User, m, at)));
+        // Each message is kept as an email record, dated when it is sent, on the recipient's record.
+        if (store.Obj("EMAIL") is ObjectDef emails)
+            foreach (var m in session.Messages)
+                if (Create(emails, Me(ctx), new[] { Ef("SUBJECT", m.SUBJECT), Ef("EMAIL_FROM", session.Compose.FROM_EMAIL ?? Me(ctx).Email), Ef("EMAIL_TO", m.TO?.EMAIL), Ef("EMAIL_CC", m.CC),
+                        Ef("BODY", m.BODY), Ef("EMAIL_DATE_UTC", at), at > DateTime.UtcNow ? Ef("QUEUED_SEND_DATE_UTC", at) : null }, new List<ValidationResult>()) is Dictionary<string, object> email
+                    && store.Obj(m.TO?.OBJECT_NAME) is ObjectDef to && store.Find(to, m.TO.ID) != null)
+                    store.Link(emails, (long)email["ID"], to, m.TO.ID);
         return Reply(ctx, new EmailSchedule { EMAIL_SCHEDULE = schedule?.EMAIL_SCHEDULE, SCHEDULE_DATE_UTC = at });
     }
 });
@@ -1454,7 +1466,8 @@ app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, strin
 
 // Who-is-viewing: a web socket at /WebSocket on the API's host. A client says which record it views or has left
 // ({"Action":"RealTimeEntityViewAddNewUser" or "RealTimeEntityViewRemoveUser","EntityId":1,"EntityType":"Ticket"});
-// each viewer of that record is then sent the others viewing it as a SocketMessage. A closed socket views nothing.
+// each viewer of that record is then sent the others viewing it, with each one's own contact record, as a SocketMessage.
+// A closed socket views nothing.
 var viewers = new Dictionary<(string Type, long Id), List<(System.Net.WebSockets.WebSocket Socket, UserAccount User)>>();
 var socketSend = new System.Threading.SemaphoreSlim(1, 1);
 async System.Threading.Tasks.Task SendViewers((string Type, long Id) record)
@@ -1464,7 +1477,7 @@ async System.Threading.Tasks.Task SendViewers((string Type, long Id) record)
     foreach (var viewer in now)
     {
         var others = now.Select(v => v.User).Where(u => u.Id != viewer.User.Id).Distinct()
-            .Select(u => new NorvoNo.RealTimeEntityViewUser { UserId = u.Id, UserName = u.Email, UserContactName = u.Name }).ToList();
+            .Select(u => new NorvoNo.RealTimeEntityViewUser { UserId = u.Id, ContactId = u.ContactId, UserName = u.Email, UserContactName = u.Name }).ToList();
         var text = JsonConvert.SerializeObject(new NorvoNo.SocketMessage { WebSocketNotificationType = "RealTimeEntityView", EntityId = record.Id, RealTimeEntityViewUsers = others });
         await socketSend.WaitAsync();
         try { await viewer.Socket.SendAsync(System.Text.Encoding.UTF8.GetBytes(text), System.Net.WebSockets.WebSocketMessageType.Text, true, default); }

@@ -13,6 +13,7 @@ namespace CrmServer
     public sealed class UserAccount
     {
         public int Id; public string First, Last, Email, Password; public Guid ApiKey; public bool Admin;
+        public long ContactId; // the user's own contact record
         public string Name => $"{First} {Last}".Trim();
     }
 
@@ -47,7 +48,8 @@ namespace CrmServer
         public long NextId;
         public FieldDef Field(string id) => Fields.FirstOrDefault(f => string.Equals(f.Id, id, StringComparison.OrdinalIgnoreCase));
         public bool PersonName => Fields.Any(f => f.Type == "name");
-        public bool Activity => Name == "TASK" || Name == "EVENT";
+        public bool Activity => Name == "TASK" || Name == "EVENT" || Name == "EMAIL"; // listed on the activity tabs of the records they are linked to
+        public bool HasActivities => Name != "TASK" && Name != "EVENT"; // has activities of its own (an email: its tasks and events)
         public bool Avatar => Name == "CONTACT" || Name == "ORGANISATION" || Name == "OPPORTUNITY" || Resource?.StartsWith("Entities/") == true; // objects with a record image
         public FieldDef DateField => Fields.FirstOrDefault(f => f.Type == "date" || f.Type == "datetime");
     }
@@ -108,7 +110,8 @@ namespace CrmServer
                 s.Users.Add(new UserAccount
                 {
                     Id = u.GetProperty("id").GetInt32(), First = Str(u, "first"), Last = Str(u, "last"), Email = Str(u, "email"),
-                    Password = Str(u, "password"), ApiKey = Guid.Parse(Str(u, "apiKey")), Admin = u.TryGetProperty("admin", out var a) && a.GetBoolean()
+                    Password = Str(u, "password"), ApiKey = Guid.Parse(Str(u, "apiKey")), Admin = u.TryGetProperty("admin", out var a) && a.GetBoolean(),
+                    ContactId = u.TryGetProperty("contact", out var c) ? c.GetInt64() : 0
                 });
             foreach (var t in root.GetProperty("teams").EnumerateArray())
                 s.Teams.Add(new KeyValuePair<long, string>(t.GetProperty("id").GetInt64(), Str(t, "name")));

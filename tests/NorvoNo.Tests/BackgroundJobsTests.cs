@@ -61,6 +61,7 @@ namespace NorvoNo.Tests
 				alice.Do(Programs.SignIn("alice").Concat(Ticket1001).ToArray());
 				bruno.Do(Programs.SignIn("bruno").Concat(Ticket1001).ToArray());
 				alice.Do();
+				alice.Do("tap B", "back"); // bruno's avatar opens his contact record
 				bruno.Do("back");
 				alice.Do();
 			}
@@ -72,7 +73,8 @@ namespace NorvoNo.Tests
 			Assert.DoesNotMatch(string.Format(viewer, "B"), aliceSaw[0]);
 			Assert.Matches(string.Format(viewer, "A"), bruno.Screens.First(OnTicket));
 			Assert.Matches(string.Format(viewer, "B"), aliceSaw[1]);
-			Assert.DoesNotMatch(string.Format(viewer, "B"), aliceSaw[2]);
+			Assert.Contains("DetailsPage \"Bruno Sales\"", alice.Screens.Single(s => s.StartsWith("tap B")));
+			Assert.DoesNotMatch(string.Format(viewer, "B"), aliceSaw.Last());
 		}
 
 		/// <summary>What a second device of alice's shows after signing in and typing the commands.</summary>

@@ -9,16 +9,21 @@ namespace NorvoNo.Tests
 	public class MessageJobsTests
 	{
 		[Fact]
-		public void AnEmailFromATemplateIsPreviewedForTheContactAndQueued()
+		public void AnEmailFromATemplateIsPreviewedForTheContactQueuedAndKeptAsAnEmailOfHers()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap Clara Jensen", "tap Entity action menu send email",
-				"tap SendEmail_ComposeTemplateField", "tap Follow-up", "tap Next", "tap Next", "tap Send");
+				"tap SendEmail_ComposeTemplateField", "tap Follow-up", "tap Next", "tap Next", "tap Send",
+				"tap AutomationId_Details_Tab_Activities", "tap menu", "tap Emails", "tap Following up, Clara");
 
 			Assert.Contains("Tags \"Clara Jensen (clara@nordwind.example)\" (To)", screens[3]);
 			Assert.Contains("row \"Meeting request\"", screens[4]);
 			Assert.Contains("#AutomationId_SendEmail_PreviewToLabel \"clara@nordwind.example\"", screens[6]);
 			Assert.Contains("toast: Send email page email queued message", screens[8]);
 			Assert.Contains("DetailsPage \"Clara Jensen\"", screens[8]);
+			Assert.Contains("Label \"Following up, Clara\"\nLabel \"alice@example.com\"", screens[9]);
+			Assert.Contains("row \"F | Following up, Clara | alice@example.com | clara@nordwind.example", screens[11]);
+			Assert.Contains("DetailsPage \"Following up, Clara\"", screens[12]);
+			Assert.Contains("Thanks for your time today.", screens[12]);
 		}
 
 		[Fact]

@@ -38,5 +38,16 @@ namespace NorvoNo.Tests
 			Assert.Contains("Calendar \"" + other.ToString("yyyy-MM-dd") + "\"", screens[11]);
 			Assert.DoesNotContain("Stand-up", screens[11]);
 		}
+
+		[Fact]
+		public void ATaskAddedFromTheCalendarOnADayIsListedOnThatDay()
+		{
+			var day = DateTime.Today.AddDays(DateTime.Today.DayOfWeek == DayOfWeek.Saturday ? -1 : 1); // another day of the same week
+			var screens = Programs.SignedIn("tap menu", "tap Calendar", "tap " + day.Day, "tap Add new Task", "type AutomationId_Edit_TITLE Call the depot",
+				"tap AutomationId_NavigationBar_Done", "back");
+
+			Assert.Contains("Calendar \"" + day.ToString("yyyy-MM-dd") + "\"", screens[6]);
+			Assert.Contains("| Call the depot\"", screens[6]);
+		}
 	}
 }
