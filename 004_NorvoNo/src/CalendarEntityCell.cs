@@ -74,7 +74,7 @@ namespace NorvoNo
 								FontSize = FormThemes.ListItemTitleSize,
 								LineBreakMode = LineBreakMode.TailTruncation
 							}.RowCol(row : 1, column : 1)
-							.Bind(Label.TextProperty, nameof (CalendarEntryViewModel.Location)) //LABEL2
+							.Bind(Label.TextProperty, nameof (CalendarEntryViewModel.Description)) //LABEL2
 
 						}
 					},

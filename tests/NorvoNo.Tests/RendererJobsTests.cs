@@ -47,7 +47,7 @@ namespace NorvoNo.Tests
 				"tap AutomationId_NavigationBar_Done", "back");
 
 			Assert.Contains("Calendar \"" + day.ToString("yyyy-MM-dd") + "\"", screens[6]);
-			Assert.Contains("| Call the depot\"", screens[6]);
+			Assert.Contains("| Call the depot | Task start date on " + day.ToString("d"), screens[6]);
 		}
 	}
 }
