@@ -299,13 +299,11 @@ namespace NorvoNo.Start
 				if (indicator.IsRunning)
 					Busy ("(busy)");
 				return;
-			case NorvoNo.FroalaHtmlEditorView rich: // the rich text editor inside its web view takes typed text
-				Line ("RichText" + Id (id) + " " + Q (rich.Html ?? "") + (string.IsNullOrEmpty (rich.Placeholder) ? "" : " (" + rich.Placeholder + ")"));
-				inputs.Add (rich);
+			case NorvoNo.FroalaHtmlEditorView rich: // the rich text editors inside their web views take typed text
+				RichText (id, rich, rich.Html, rich.Placeholder);
 				return;
 			case NorvoNo.RedactorHtmlEditorView redactor:
-				Line ("RichText" + Id (id) + " " + Q (redactor.Html ?? "") + (string.IsNullOrEmpty (redactor.Placeholder) ? "" : " (" + redactor.Placeholder + ")"));
-				inputs.Add (redactor);
+				RichText (id, redactor, redactor.Html, redactor.Placeholder);
 				return;
 			case NorvoNo.FroalaView shown: // a web view that shows HTML, as its text
 				Line ("WebView" + Id (id) + " " + Q (System.Net.WebUtility.HtmlDecode (System.Text.RegularExpressions.Regex.Replace (shown.Html ?? "", "<[^>]*>", " ")).Trim ()));
@@ -452,6 +450,12 @@ namespace NorvoNo.Start
 		{
 			if (total > top + MaxRows)
 				Line ("  (" + (total - top - MaxRows) + " more rows below)");
+		}
+
+		void RichText (string id, Element editor, string html, string placeholder)
+		{
+			Line ("RichText" + Id (id) + " " + Q (html ?? "") + (string.IsNullOrEmpty (placeholder) ? "" : " (" + placeholder + ")"));
+			inputs.Add (editor);
 		}
 
 		/// <summary>A finger swipes the first list on show that can move so: a screenful of rows down (or up); the rows that
