@@ -1,5 +1,3 @@
-using System.Linq;
-using System.Net.Http.Headers;
 using Xunit;
 
 namespace NorvoNo.Tests
@@ -19,24 +17,11 @@ namespace NorvoNo.Tests
 		[Fact]
 		public void MarkAllWithYesMarksEveryNotificationReadOnTheServer()
 		{
-			var port = Programs.FreePort();
-			string[] screens;
-			string notifications;
-			using (var server = Programs.Server(port))
-			{
-				screens = Programs.Launch(port, Programs.NewFolder(), Programs.SignIn().Concat(new[] { "push silent=1", "tap menu",
-					"tap AutomationId_NavigationElement_NotificationsIcon", "tap mark_all.png", "tap Yes", "quit" }).ToArray()).Split("\n> ");
-				using (var http = Programs.AsAlice(port))
-				{
-					http.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-					notifications = http.GetStringAsync("/PushNotifications").Result;
-				}
-				server.Kill(true);
-				server.WaitForExit();
-			}
+			var (screens, notifications) = Programs.SignedInThenRead("/PushNotifications", "push silent=1", "tap menu",
+				"tap AutomationId_NavigationElement_NotificationsIcon", "tap mark_all.png", "tap Yes");
 
-			Assert.Contains("[dialog] \"Mark all\"", screens[9]);
-			Assert.Contains("button \"Yes\"", screens[9]);
+			Assert.Contains("[dialog] \"Mark all\"", screens[3]);
+			Assert.Contains("button \"Yes\"", screens[3]);
 			Assert.Contains("\"IS_READ\":true", notifications);
 			Assert.DoesNotContain("\"IS_READ\":false", notifications);
 		}

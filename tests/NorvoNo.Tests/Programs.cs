@@ -107,6 +107,31 @@ namespace NorvoNo.Tests
 			return screens.Skip(signIn.Length + 1).ToArray();
 		}
 
+		/// <summary>Signs alice in on a CRM replacement of the test's own and types the commands, then reads the path from that
+		/// replacement as JSON, signed as alice; returns each command's screen and what the path gave.</summary>
+		public static (string[] Screens, string Json) SignedInThenRead(string path, params string[] commands)
+		{
+			var port = FreePort();
+			var signIn = SignIn();
+			using (var server = Server(port))
+			{
+				try
+				{
+					var screens = Launch(port, NewFolder(), signIn.Concat(commands).Append("quit").ToArray()).Split("\n> ").Skip(signIn.Length + 1).ToArray();
+					using (var http = AsAlice(port))
+					{
+						http.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+						return (screens, http.GetStringAsync(path).Result);
+					}
+				}
+				finally
+				{
+					server.Kill(true);
+					server.WaitForExit();
+				}
+			}
+		}
+
 		/// <summary>Starts the launcher, types the commands and returns what it showed.</summary>
 		public static string Launch(int port, string deviceData, params string[] commands)
 		{

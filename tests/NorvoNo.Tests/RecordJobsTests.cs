@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Net.Http.Headers;
 using Xunit;
 
 namespace NorvoNo.Tests
@@ -114,20 +113,8 @@ namespace NorvoNo.Tests
 		[Fact]
 		public void ATasksTypedDetailsReachTheServer()
 		{
-			var port = Programs.FreePort();
-			string task;
-			using (var server = Programs.Server(port))
-			{
-				Programs.Launch(port, Programs.NewFolder(), Programs.SignIn().Concat(new[] { "tap menu", "tap Tasks", "tap AutomationId_MainAddNewButton",
-					"type AutomationId_Edit_TITLE Order samples", "type Details Ask for the blue fabric", "tap AutomationId_NavigationBar_Done", "quit" }).ToArray());
-				using (var http = Programs.AsAlice(port))
-				{
-					http.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-					task = http.GetStringAsync("/Entities/TASK/5/Detail").Result;
-				}
-				server.Kill(true);
-				server.WaitForExit();
-			}
+			var task = Programs.SignedInThenRead("/Entities/TASK/5/Detail", "tap menu", "tap Tasks", "tap AutomationId_MainAddNewButton",
+				"type AutomationId_Edit_TITLE Order samples", "type Details Ask for the blue fabric", "tap AutomationId_NavigationBar_Done").Json;
 
 			Assert.Contains("Order samples", task);
 			Assert.Contains("\"STRING_VALUE\":\"<p>Ask for the blue fabric</p>\"", task);
