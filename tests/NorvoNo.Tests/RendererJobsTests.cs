@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using Xunit;
 
 namespace NorvoNo.Tests
@@ -40,14 +41,18 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
-		public void ATaskAddedFromTheCalendarOnADayIsListedOnThatDay()
+		public void ATaskAddedFromTheCalendarOnADayIsListedOnTheDayItStarts()
 		{
-			var day = DateTime.Today.AddDays(DateTime.Today.DayOfWeek == DayOfWeek.Saturday ? -1 : 1); // another day of the same week
+			while (DateTime.Now.Minute == 59 && DateTime.Now.Hour is 22 or 23) // the task is added within the minute, so its day doesn't turn meanwhile
+				Thread.Sleep(1000);
+			var now = DateTime.Now;
+			var day = now.Date.AddDays(now.DayOfWeek >= DayOfWeek.Friday ? -2 : 1); // another day of the same week, as is the day after it
+			var start = day.AddHours(Math.Ceiling((now - now.Date).TotalHours)).Date; // the next whole hour on that day: from 23:00, the day after
 			var screens = Programs.SignedIn("tap menu", "tap Calendar", "tap " + day.Day, "tap Add new Task", "type AutomationId_Edit_TITLE Call the depot",
-				"tap AutomationId_NavigationBar_Done", "back");
+				"tap AutomationId_NavigationBar_Done", "back", "tap " + start.Day);
 
-			Assert.Contains("Calendar \"" + day.ToString("yyyy-MM-dd") + "\"", screens[6]);
-			Assert.Contains("| Call the depot | Task start date on " + day.ToString("d"), screens[6]);
+			Assert.Contains("Calendar \"" + start.ToString("yyyy-MM-dd") + "\"", screens[7]);
+			Assert.Contains("| Call the depot | Task start date on " + start.ToString("d"), screens[7]);
 		}
 	}
 }
