@@ -45,6 +45,7 @@ namespace NorvoNo.Tests
 			var screens = SignedInPaid("tap menu", "tap Contacts", "tap Clara Jensen", "tap +45 3311 2200", "tap Call", "back",
 				"tap Global yes btn text", "back", "tap AutomationId_Details_Tab_Activities");
 
+			Assert.Contains("item \"Call\"\n  item \"Text\"\n  item \"Copy\"", screens[3]);
 			Assert.Contains("opened: tel:+45 3311 2200", screens[4]);
 			Assert.Contains("Alice Admin called contact Clara Jensen +45 3311 2200 Phone on", screens[5]);
 			Assert.Contains("DetailsPage \"Call log: contact Clara Jensen +45 3311 2200 Phone\"", screens[6]);
