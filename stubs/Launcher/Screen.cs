@@ -175,16 +175,19 @@ namespace NorvoNo.Start
 			return null;
 		}
 
+		/// <summary>What is named, by AutomationId or text; "2nd <what>" (any ordinal) is the second of its matches on show, top down.</summary>
 		static (string id, string text, Element element, Action tap) Find (string what, List<(string id, string text, Element element, Action tap)> list)
 		{
-			var found = list.FirstOrDefault (t => t.id == what);
-			if (found.id == null && found.text == null)
-				found = list.FirstOrDefault (t => string.Equals (t.text?.Trim (), what, StringComparison.OrdinalIgnoreCase));
-			if (found.id == null && found.text == null)
-				found = list.FirstOrDefault (t => t.text != null && t.text.IndexOf (what, StringComparison.OrdinalIgnoreCase) >= 0);
-			if (found.id == null && found.text == null)
-				found = list.FirstOrDefault (t => t.id != null && t.id.EndsWith ("_" + what, StringComparison.OrdinalIgnoreCase));
-			return found;
+			var nth = System.Text.RegularExpressions.Regex.Match (what, @"^(\d+)(?:st|nd|rd|th) (.+)$");
+			what = nth.Success ? nth.Groups[2].Value : what;
+			var matches = list.Where (t => t.id == what).ToList ();
+			if (matches.Count == 0)
+				matches = list.Where (t => string.Equals (t.text?.Trim (), what, StringComparison.OrdinalIgnoreCase)).ToList ();
+			if (matches.Count == 0)
+				matches = list.Where (t => t.text != null && t.text.IndexOf (what, StringComparison.OrdinalIgnoreCase) >= 0).ToList ();
+			if (matches.Count == 0)
+				matches = list.Where (t => t.id != null && t.id.EndsWith ("_" + what, StringComparison.OrdinalIgnoreCase)).ToList ();
+			return matches.ElementAtOrDefault (nth.Success ? int.Parse (nth.Groups[1].Value) - 1 : 0);
 		}
 
 		/// <summary>The page and the pages on show inside it: flyout (when open) or detail, navigation and tab current pages.</summary>

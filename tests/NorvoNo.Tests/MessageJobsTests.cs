@@ -27,6 +27,18 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void AnEmailBelowATaskAndAnEventInTheContactsActivitiesIsRepliedToInTheMailApp()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap Clara Jensen", "tap AutomationId_Details_Tab_Activities",
+				"tap 3rd more_vert_black_24dp.svg", "tap Reply to Email");
+
+			Assert.Contains("TASKS (1)", screens[3]);
+			Assert.Contains("EVENTS (1)", screens[3]);
+			Assert.Contains("opened: mailto:clara@nordwind.example?", screens[5]);
+			Assert.Contains("subject=Renewal%20terms%20for%202027", screens[5]);
+		}
+
+		[Fact]
 		public void ATicketReplyIsStoredWithTheStatusChosenOnSending()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap Cannot sign in to the portal", "tap Reply",
