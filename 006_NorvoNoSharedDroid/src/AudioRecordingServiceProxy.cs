@@ -380,6 +380,9 @@ namespace NorvoNo.Shared.Droid
 					ReloadOptions = new ReloadOptions { FullObjectType = related.ToFullObjectType(), ObjectId = related.ObjectId },
 					NavigateToDetailsWhenDone = true
 				};
+				recordingFullObjectType = null;
+				related = null;
+				RecordingName = null;
 				return options;
 			}
 			return null;

@@ -1,9 +1,10 @@
+using System.Linq;
 using Xunit;
 
 namespace NorvoNo.Tests
 {
-	/// <summary>Jobs that the device starts (a push arriving, a notification's button, the home-screen widget), followed
-	/// through the launcher.</summary>
+	/// <summary>Jobs that the device starts (a push arriving, a notification's button, the home-screen widget, the
+	/// microphone), followed through the launcher.</summary>
 	public class DeviceJobsTests
 	{
 		[Fact]
@@ -34,6 +35,23 @@ namespace NorvoNo.Tests
 			Assert.DoesNotContain("Prepare showroom quote", widget); // done from its reminder
 			Assert.DoesNotContain("Send Bluepeak the invoice", widget); // Bruno's, done
 			Assert.DoesNotContain("Book flights to Copenhagen", widget); // Bruno's
+		}
+
+		[Fact]
+		public void EachVoiceNoteIsSavedWithItsOwnTitleAndFileOnItsOwnRecord()
+		{
+			var (screens, davidsNotes) = Programs.SignedInThenRead("/Entities/CONTACT/2/Related/NOTE/", "tap menu", "tap Organisations",
+				"tap Nordwind Trading", "tap AutomationId_Details_Tab_Related", "tap add_black_24dp.svg", "tap Add voice note to Note", "tap RecordButton",
+				"type Audio recording page title placeholder Nordwind call", "tap Dialog save", "tap AutomationId_NavigationBar_Done",
+				"tap menu", "tap Contacts", "tap David Okafor", "tap AutomationId_Details_Tab_Related", "tap add_black_24dp.svg", "tap Add voice note to Note",
+				"tap RecordButton", "type Audio recording page title placeholder David call", "tap Dialog save", "tap AutomationId_NavigationBar_Done");
+
+			Assert.Contains("DetailsPage \"Recording on Nordwind call\"", screens[9]);
+			Assert.Contains("Entry \"\" (Audio recording page title placeholder)", screens[15]); // not the last note's title
+			Assert.Contains("Label \"00:00.000\"", screens[15]); // nor its recorded length
+			Assert.Equal(new[] { "Label \"David call.3g2\"" }, screens[18].Split('\n').Where(l => l.Contains(".3g2"))); // not parts added to the last one's
+			Assert.Contains("\"TITLE\":\"Recording on David call\"", davidsNotes);
+			Assert.DoesNotContain("Nordwind", davidsNotes);
 		}
 	}
 }

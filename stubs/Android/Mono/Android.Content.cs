@@ -100,7 +100,7 @@ namespace Android.Content
 		public virtual void StartActivity (Type type) => Raise (this, new Intent (this, type));
 		public virtual ComponentName StartService (Intent service) { Raise (this, service); return service?.Component; }
 		public virtual ComponentName StartForegroundService (Intent service) { Raise (this, service); return service?.Component; }
-		/// <summary>Binding to one of the app's services: created once (OnCreate), OnBind, then the connection hears of it on the main looper.</summary>
+		/// <summary>Binding to one of the app's services: created when none runs (OnCreate), OnBind, then the connection hears of it on the main looper.</summary>
 		public virtual bool BindService (Intent service, IServiceConnection conn, Bind flags)
 		{
 			Raise (this, service);
@@ -108,17 +108,29 @@ namespace Android.Content
 			if (type == null || !typeof (Service).IsAssignableFrom (type))
 				return false;
 			Service running;
-			lock (BoundServices)
+			lock (BoundServices) {
 				if (!BoundServices.TryGetValue (type, out running)) {
 					BoundServices[type] = running = (Service) Activator.CreateInstance (type);
 					running.OnCreate ();
 				}
+				Connections[conn] = running;
+			}
 			var binder = running.OnBind (service);
 			new Handler (Looper.MainLooper).Post (() => conn.OnServiceConnected (service.Component, binder));
 			return true;
 		}
 		static readonly Dictionary<Type, Service> BoundServices = new Dictionary<Type, Service> ();
-		public virtual void UnbindService (IServiceConnection conn) { }
+		static readonly Dictionary<IServiceConnection, Service> Connections = new Dictionary<IServiceConnection, Service> ();
+		/// <summary>Releases the connection; a service that has stopped itself and has no bound client left is destroyed (OnDestroy), so
+		/// a later bind creates a new one.</summary>
+		public virtual void UnbindService (IServiceConnection conn)
+		{
+			Service running;
+			lock (BoundServices)
+				if (!Connections.Remove (conn, out running) || !running.Stopped || Connections.ContainsValue (running) || !BoundServices.Remove (running.GetType ()))
+					return;
+			running.OnDestroy ();
+		}
 		public virtual void SendBroadcast (Intent intent) => BroadcastReceiver.Dispatch (this, intent);
 		public virtual Intent RegisterReceiver (BroadcastReceiver receiver, IntentFilter filter) { BroadcastReceiver.Register (receiver, filter); return null; }
 		public virtual Intent RegisterReceiver (BroadcastReceiver receiver, IntentFilter filter, ActivityFlags flags) => RegisterReceiver (receiver, filter);
