@@ -139,6 +139,7 @@ namespace CrmServer
                     var v = Store.Get(r, f.Id);
                     if (!edit && v == null || edit && (f.When != null || f.Hidden)) continue;
                     items.Add(Item(f, edit ? EditPickers.GetValueOrDefault(f.Object ?? "", Types[f.Type].Edit) : Types[f.Type].Detail, new List<EntityField> { Field(s, f, v, me, isNew) }));
+                    if (f.Type == "datetime" && o.Field("ALL_DAY") is FieldDef allDay) items[^1].FIELDS.Add(Field(s, allDay, Store.Get(r, allDay.Id))); // the all-day flag rides on the start and end items too, where the app's form and details read it
                 }
                 if (items.Count > 0)
                     sections.Add(new EntitySection { SECTION_ID = name.ToUpperInvariant().Replace(' ', '_'), SECTION_LABEL = name, RENDER_ITEMS = items, SECTION_DEFINITION = new EntitySectionDefinition { SECTION_VISIBLE = true } });
@@ -206,7 +207,7 @@ namespace CrmServer
 
         const int Shown = 5; // items per related/activity section; the rest come page by page
         // Linked standard types and the RelatedTabSection list each one is shown in.
-        static readonly Dictionary<string, string> LinkLists = new Dictionary<string, string>
+        public static readonly Dictionary<string, string> LinkLists = new Dictionary<string, string>
         {
             ["CONTACT"] = "CONTACTS", ["ORGANISATION"] = "ORGANISATIONS", ["OPPORTUNITY"] = "OPPORTUNITIES", ["PROJECT"] = "PROJECTS", ["LEAD"] = "LEADS"
         };

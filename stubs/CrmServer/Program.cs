@@ -322,7 +322,8 @@ app.MapGet("/links/{o}/search", (HttpContext ctx, string o) =>
     var def = store.Obj(o);
     if (def == null) return Results.NotFound();
     lock (store.Lock)
-        return Reply(ctx, store.Query(def, Me(ctx), null, ctx.Request.Query["query"], null, false, null, false).Take(50).Select(r => Layouts.Row(store, def, r)).ToList());
+        return Reply(ctx, store.Objects.Values.Where(u => Layouts.LinkLists.ContainsKey(u.Name)) // every type a record can be linked to, as its related tab offers them
+            .SelectMany(u => store.Query(u, Me(ctx), null, ctx.Request.Query["query"], null, false, null, false).Select(r => Layouts.Row(store, u, r))).Take(50).ToList());
 });
 app.MapGet("/Entities/{o}/{id:long}/Detail", (HttpContext ctx, string o, long id) =>
 {
@@ -896,7 +897,8 @@ CalendarItems Calendar(HttpContext ctx, bool search)
             .OrderBy(r => (DateTime)r["START_DATE_UTC"]).Select(r => new CalendarEventLite
             {
                 EVENT_ID = (long)r["ID"], TITLE = store.RecordName(ev, r), LOCATION = Store.Get(r, "LOCATION") as string, START_DATE_UTC = (DateTime)r["START_DATE_UTC"],
-                END_DATE_UTC = Store.Get(r, "END_DATE_UTC") as DateTime? ?? (DateTime)r["START_DATE_UTC"], OWNER_USER_ID = (int)(long)r["OWNER_USER_ID"], OWNER_USER_NAME = store.UserById((long)r["OWNER_USER_ID"])?.Name
+                END_DATE_UTC = Store.Get(r, "END_DATE_UTC") as DateTime? ?? (DateTime)r["START_DATE_UTC"], OWNER_USER_ID = (int)(long)r["OWNER_USER_ID"], OWNER_USER_NAME = store.UserById((long)r["OWNER_USER_ID"])?.Name,
+                ALL_DAY = Store.Get(r, "ALL_DAY") is true
             }).ToList();
     if (search) return items;
     if (q["include_tasks"] == "True" && store.Obj("TASK") is ObjectDef tk)
@@ -1140,14 +1142,28 @@ app.MapPut("/messages/schedulesend", async (HttpContext ctx) =>
     {
         if (!store.EmailSessions.Remove(ctx.Request.Query["sessionId"].ToString(), out var session) || session.User != Me(ctx).Id) return Results.NotFound();
         var at = schedule?.SCHEDULE_DATE_UTC ?? DateTime.UtcNow.AddHours(schedule?.EmailScheduleType == EmailScheduleType.In3Hours ? 3 : 0); // "Delay" is in 3 hours
-        store.Outbox.AddRange(session.Messages.Select(m => (session.User, m, at)));
-        // Each message is kept as an email record, dated when it is sent, on the recipient's record.
+        // The compose's files, uploaded with it or already on a record, go with each message.
+        var files = (session.Compose.UPLOADED_FILES ?? new List<string>()).Where(k => store.Uploads.TryGetValue(k, out var u) && u.Data != null).Select(k => new FileAttachment
+            {
+                FILE_NAME = k.Substring(k.IndexOf('/') + 1), CONTENT_TYPE = store.Uploads[k].ContentType, FILE_SIZE = store.Uploads[k].Data.Length,
+                URL = $"{ctx.Request.Scheme}://{ctx.Request.Host}/uploads/{k}?token={store.Uploads[k].Token}"
+            }).Concat(store.Files.Where(f => session.Compose.EXISTING_FILES?.Contains(f.FILE_ID) == true)).ToList();
+        store.Outbox.AddRange(session.Messages.Select(m => (session.User, m, at, files)));
+        // Each message is kept as an email record, dated when it is sent, on the recipient's record, with the files as its own.
         if (store.Obj("EMAIL") is ObjectDef emails)
             foreach (var m in session.Messages)
                 if (Create(emails, Me(ctx), new[] { Ef("SUBJECT", m.SUBJECT), Ef("EMAIL_FROM", session.Compose.FROM_EMAIL ?? Me(ctx).Email), Ef("EMAIL_TO", m.TO?.EMAIL), Ef("EMAIL_CC", m.CC),
-                        Ef("BODY", m.BODY), Ef("EMAIL_DATE_UTC", at), at > DateTime.UtcNow ? Ef("QUEUED_SEND_DATE_UTC", at) : null }, new List<ValidationResult>()) is Dictionary<string, object> email
-                    && store.Obj(m.TO?.OBJECT_NAME) is ObjectDef to && store.Find(to, m.TO.ID) != null)
-                    store.Link(emails, (long)email["ID"], to, m.TO.ID);
+                        Ef("BODY", m.BODY), Ef("EMAIL_DATE_UTC", at), at > DateTime.UtcNow ? Ef("QUEUED_SEND_DATE_UTC", at) : null }, new List<ValidationResult>()) is Dictionary<string, object> email)
+                {
+                    foreach (var f in files)
+                        store.Files.Add(new FileAttachment
+                        {
+                            FILE_ID = store.Files.Select(x => x.FILE_ID).DefaultIfEmpty(0).Max() + 1, FILE_NAME = f.FILE_NAME, CONTENT_TYPE = f.CONTENT_TYPE, FILE_SIZE = f.FILE_SIZE, OWNER_USER_ID = Me(ctx).Id, AUTHOR = Me(ctx).Name,
+                            DATE_CREATED_UTC = DateTime.UtcNow, DATE_UPDATED_UTC = DateTime.UtcNow, CAN_EDIT = true, CAN_DELETE = true, RECORD_TYPE = emails.Name, RECORD_ID = (long)email["ID"], URL = f.URL
+                        });
+                    if (store.Obj(m.TO?.OBJECT_NAME) is ObjectDef to && store.Find(to, m.TO.ID) != null)
+                        store.Link(emails, (long)email["ID"], to, m.TO.ID);
+                }
         return Reply(ctx, new EmailSchedule { EMAIL_SCHEDULE = schedule?.EMAIL_SCHEDULE, SCHEDULE_DATE_UTC = at });
     }
 });

@@ -86,7 +86,7 @@ namespace CrmServer
         public List<(long User, Feedback Feedback)> Feedback = new List<(long, Feedback)>();
         public List<EmailTemplate> EmailTemplates = new List<EmailTemplate>();
         public Dictionary<string, (long User, EmailCompose Compose, List<EmailPreviewMessage> Messages)> EmailSessions = new Dictionary<string, (long, EmailCompose, List<EmailPreviewMessage>)>();
-        public List<(long User, EmailPreviewMessage Message, DateTime SendAtUtc)> Outbox = new List<(long, EmailPreviewMessage, DateTime)>();
+        public List<(long User, EmailPreviewMessage Message, DateTime SendAtUtc, List<FileAttachment> Files)> Outbox = new List<(long, EmailPreviewMessage, DateTime, List<FileAttachment>)>();
         public Dictionary<string, (Guid Token, string ContentType, byte[] Data)> Uploads = new Dictionary<string, (Guid, string, byte[])>();
         public List<FileAttachment> Files = new List<FileAttachment>();
         public Dictionary<(string Type, long Id), (string Key, string Url)> Images = new Dictionary<(string, long), (string, string)>(); // record images: upload key and link

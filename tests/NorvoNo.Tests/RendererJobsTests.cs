@@ -29,14 +29,15 @@ namespace NorvoNo.Tests
 		public void TheCalendarListsTheEventsOfTheDayTappedInIt()
 		{
 			var other = DateTime.Today.AddDays(DateTime.Today.DayOfWeek == DayOfWeek.Sunday ? 1 : -1); // a day of the same week
-			var screens = Programs.SignedIn("tap menu", "tap Events", "tap AutomationId_MainAddNewButton", "type AutomationId_Edit_TITLE Stand-up",
+			var screens = Programs.SignedIn("tap menu", "tap Events", "tap AutomationId_MainAddNewButton", "type AutomationId_Edit_TITLE Stand-up", "tap unchecked",
 				"tap AutomationId_Edit_START_DATE_UTC", "tap OK", "tap AutomationId_NavigationBar_Done", "tap menu", "tap Calendar", "screen",
 				"tap " + other.Day, "screen");
 
-			Assert.Contains("Calendar \"" + DateTime.Today.ToString("yyyy-MM-dd") + "\"", screens[9]);
-			Assert.Contains("Stand-up", screens[9]);
-			Assert.Contains("Calendar \"" + other.ToString("yyyy-MM-dd") + "\"", screens[11]);
-			Assert.DoesNotContain("Stand-up", screens[11]);
+			Assert.Contains("(Starts)\nLabel \"Ends\"", screens[6]); // all day: no time to pick
+			Assert.Contains("Calendar \"" + DateTime.Today.ToString("yyyy-MM-dd") + "\"", screens[10]);
+			Assert.Contains("all day | Stand-up", screens[10]);
+			Assert.Contains("Calendar \"" + other.ToString("yyyy-MM-dd") + "\"", screens[12]);
+			Assert.DoesNotContain("Stand-up", screens[12]);
 		}
 
 		[Fact]
