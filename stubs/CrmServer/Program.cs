@@ -182,7 +182,7 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
         {
             USER_ID = me.Id, FIRST_NAME = me.First, LAST_NAME = me.Last, EMAIL_ADDRESS = me.Email, ADMINISTRATOR = me.Admin, ACCOUNT_OWNER = me.Admin,
             ACTIVE = true, TIMEZONE_ID = "UTC", USER_CURRENCY = "USD", DATE_CREATED_UTC = created, DATE_UPDATED_UTC = created,
-            CONTACT_ID = me.Id, // the user's own record (USER in the seed) has the user's id
+            CONTACT_ID = me.ContactId, // the user's own contact (the seed's users' contact), also the id of the user's own USER record, which the drawer opens by it
             EMAIL_DROPBOX_IDENTIFIER = me.Id.ToString() // the user's BCC mailbox is named after the user id
         },
         REFERRAL = store.ReferralDiscount is decimal discount ? new Referral { CODE = $"{store.InstanceId}-{me.Id}", DISCOUNT_AMOUNT = discount, CREDIT_THRESHOLD = store.ReferralCreditThreshold, CREDIT_AMOUNT = store.ReferralCreditAmount, URL = $"{ctx.Request.Scheme}://{ctx.Request.Host}/referral/{store.InstanceId}-{me.Id}" } : null
@@ -233,12 +233,12 @@ app.MapGet("/dashboards/{id}", (HttpContext ctx, string id) =>
 // Reference lists (DataRing)
 app.MapGet("/Users/Lite", (HttpContext ctx) => Page(ctx, store.Users.Select(u => new UserLite
 {
-    USER_ID = u.Id, NAME = u.Name, EMAIL_ADDRESS = u.Email, ACTIVE = true, PRODUCT_TYPES = new List<string> { "CRM_SUBSCRIPTION" }
+    USER_ID = u.Id, NAME = u.Name, EMAIL_ADDRESS = u.Email, ACTIVE = true, PRODUCT_TYPES = new List<string> { "CRM_SUBSCRIPTION", "SERVICE_SUBSCRIPTION" } // every user answers tickets too
 }).ToList()));
 app.MapGet("/Teams/Lite", (HttpContext ctx) => Page(ctx, store.Teams.Select(t => new TeamLite { TEAM_ID = t.Key, TEAM_NAME = t.Value }).ToList()));
 app.MapGet("/Users", (HttpContext ctx) => Page(ctx, store.Users.Select(u => new User
 {
-    USER_ID = u.Id, FIRST_NAME = u.First, LAST_NAME = u.Last, EMAIL_ADDRESS = u.Email, ADMINISTRATOR = u.Admin, ACTIVE = true, TIMEZONE_ID = "UTC", DATE_CREATED_UTC = created, DATE_UPDATED_UTC = created
+    USER_ID = u.Id, FIRST_NAME = u.First, LAST_NAME = u.Last, EMAIL_ADDRESS = u.Email, ADMINISTRATOR = u.Admin, ACTIVE = true, TIMEZONE_ID = "UTC", DATE_CREATED_UTC = created, DATE_UPDATED_UTC = created, CONTACT_ID = u.ContactId
 }).ToList()));
 app.MapGet("/{resource}", (HttpContext ctx, string resource) =>
 {
@@ -961,6 +961,7 @@ async Task<IResult> SaveMilestone(HttpContext ctx, bool isNew)
                     while (m.SKIP_WEEKENDS && later.DUE_DATE.DayOfWeek is DayOfWeek.Saturday or DayOfWeek.Sunday) later.DUE_DATE = later.DUE_DATE.AddDays(1);
                 }
             m.DATE_CREATED_UTC = old.DATE_CREATED_UTC;
+            (m.PROJECT_ID, m.COMPLETED, m.COMPLETED_DATE_UTC) = (old.PROJECT_ID, old.COMPLETED, old.COMPLETED_DATE_UTC); // the edit form sends neither
             store.Milestones[store.Milestones.IndexOf(old)] = m;
         }
         return Reply(ctx, m);
@@ -1423,7 +1424,8 @@ app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, strin
                             if (fd == null) break;
                             foreach (var r in recs)
                             {
-                                if (u.CHANGE_IS_ENABLED && u.NEW_VALUE != null) { u.NEW_VALUE.FIELD_ID = fd.Id; Apply(r, u.NEW_VALUE); }
+                                // only the text editors have the switches; the other editors (dropdown, lookup...) send a new value alone
+                                if ((u.CHANGE_IS_ENABLED || !u.REPLACE_IS_ENABLED && !u.REMOVE_WHITESPACE_IS_ENABLED) && u.NEW_VALUE != null) { u.NEW_VALUE.FIELD_ID = fd.Id; Apply(r, u.NEW_VALUE); }
                                 if (u.REPLACE_IS_ENABLED && !string.IsNullOrEmpty(u.FIND_THIS_VALUE?.STRING_VALUE) && Store.Get(r, fd.Id) is string text)
                                     Apply(r, new EditField { FIELD_ID = fd.Id, STRING_VALUE = text.Replace(u.FIND_THIS_VALUE.STRING_VALUE, u.REPLACE_THIS_VALUE?.STRING_VALUE ?? "") });
                                 if (u.REMOVE_WHITESPACE_IS_ENABLED && Store.Get(r, fd.Id) is string spaced)

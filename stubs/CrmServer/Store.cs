@@ -233,7 +233,7 @@ namespace CrmServer
             var rec = contact is long id ? Find(contacts, id) : null;
             return new TicketCommentDetail
             {
-                RECORD_ID = NextTicketCommentId++, DATE_CREATED_UTC = when ?? DateTime.UtcNow, AUTHOR_CONTACT_ID = contact, AUTHOR_IS_AGENT = agent != null,
+                RECORD_ID = NextTicketCommentId++, DATE_CREATED_UTC = when ?? DateTime.UtcNow, AUTHOR_CONTACT_ID = contact ?? agent?.ContactId, AUTHOR_IS_AGENT = agent != null,
                 AUTHOR_CONTACT_NAME = agent?.Name ?? (rec == null ? null : RecordName(contacts, rec)), BODY_HTML = body, PUBLIC_COMMENT = isPublic,
                 CHANNEL_ICON_NAME = "email", CHANNEL_ICON_TITLE = "Email", FILE_ATTACHMENTS = new List<RelatedFileAttachment>()
             };

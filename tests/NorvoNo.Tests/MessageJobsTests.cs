@@ -27,14 +27,15 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
-		public void ATicketReplyIsStoredWithTheStatusChosenOnSending()
+		public void ATicketReplyIsStoredWithTheStatusChosenOnSendingAndItsAuthorOpensHerContact()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap Cannot sign in to the portal", "tap Reply",
-				"type Detail reply editor placeholder The reset link works now, thanks!", "tap send", "tap Pending");
+				"type Detail reply editor placeholder The reset link works now, thanks!", "tap send", "tap Pending", "tap Alice Admin");
 
 			Assert.Contains("#1001", screens[1]);
 			Assert.Contains("#AutomationId_TicketDetail_CommentBody \"The reset link works now, thanks!\"", screens[6]);
 			Assert.Contains("Label \"Pending\"", screens[6]);
+			Assert.Contains("Label #AutomationId_Details_Header_ObjectName \"Contact\"\nLabel #AutomationId_Details_Header_Title \"Alice Admin\"", screens[7]);
 		}
 
 		[Fact]

@@ -31,16 +31,18 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
-		public void AMacroAppliedInBulkSolvesTwoTicketsWithItsReply()
+		public void AMacroAppliedInBulkSolvesTwoTicketsWithItsReplyAndABulkEditMakesThemUrgent()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap D", "tap E", "tap flash-auto", "tap Macro", "tap Solved, thank you",
-				"tap AutomationId_NavigationBar_Done", "tap Solved", "tap Invoice 2026-118 shows the wrong address", "back", "tap Backup failed overnight");
+				"tap AutomationId_NavigationBar_Done", "tap Solved", "tap D", "tap E", "tap edit_black_24dp.svg", "tap Edit field info", "tap None", "tap Priority",
+				"tap Label title", "tap Urgent", "tap AutomationId_NavigationBar_Done", "tap Invoice 2026-118 shows the wrong address", "back", "tap Backup failed overnight");
 
 			Assert.Contains("action mode \"2\"", screens[3]);
 			Assert.Contains("toast: 2 tickets updated.", screens[8]);
-			foreach (var ticket in new[] { screens[9], screens[11] })
+			foreach (var ticket in new[] { screens[18], screens[20] })
 			{
 				Assert.Contains("Label \"Solved\"", ticket);
+				Assert.Contains("Label \"Urgent\"", ticket);
 				Assert.Contains("Glad we could help. We are closing this ticket now.", ticket);
 			}
 		}

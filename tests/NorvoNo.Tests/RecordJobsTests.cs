@@ -177,16 +177,19 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
-		public void AMilestoneWithNoTitleIsRefusedThenAddedAndMarkedCompleted()
+		public void AMilestoneWithNoTitleIsRefusedThenAddedMarkedCompletedAndRenamed()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Projects", "tap Nordwind rollout", "tap AutomationId_Details_Tab_Milestone",
 				"tap add_black_24dp.svg", "tap AutomationId_NavigationBar_Done", "tap Continue", "type Milestone title Depot two",
-				"tap AutomationId_NavigationBar_Done", "tap Depot two", "tap Mark General tasks completed");
+				"tap AutomationId_NavigationBar_Done", "tap Depot two", "tap Mark General tasks completed", "tap Depot two", "tap Edit General tasks",
+				"type Milestone title Depot two north", "tap AutomationId_NavigationBar_Done");
 
 			Assert.Contains("Title is required.", screens[5]);
 			Assert.Contains("Label \"MILESTONES (2)\"", screens[8]);
 			Assert.DoesNotContain("Completed", screens[8]);
 			Assert.Contains("Label \"Depot two\"\nLabel \"Completed\"", screens[10]);
+			Assert.Contains("Label \"Depot two north\"\nLabel \"Completed\"", screens[14]);
+			Assert.Contains("Label \"MILESTONES (2)\"", screens[14]);
 		}
 
 		[Fact]
