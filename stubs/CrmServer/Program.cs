@@ -1157,11 +1157,7 @@ app.MapPut("/messages/schedulesend", async (HttpContext ctx) =>
                         Ef("BODY", m.BODY), Ef("EMAIL_DATE_UTC", at), at > DateTime.UtcNow ? Ef("QUEUED_SEND_DATE_UTC", at) : null }, new List<ValidationResult>()) is Dictionary<string, object> email)
                 {
                     foreach (var f in files)
-                        store.Files.Add(new FileAttachment
-                        {
-                            FILE_ID = store.Files.Select(x => x.FILE_ID).DefaultIfEmpty(0).Max() + 1, FILE_NAME = f.FILE_NAME, CONTENT_TYPE = f.CONTENT_TYPE, FILE_SIZE = f.FILE_SIZE, OWNER_USER_ID = Me(ctx).Id, AUTHOR = Me(ctx).Name,
-                            DATE_CREATED_UTC = DateTime.UtcNow, DATE_UPDATED_UTC = DateTime.UtcNow, CAN_EDIT = true, CAN_DELETE = true, RECORD_TYPE = emails.Name, RECORD_ID = (long)email["ID"], URL = f.URL
-                        });
+                        AddFile(Me(ctx), emails, (long)email["ID"], f.FILE_NAME, f.CONTENT_TYPE, f.FILE_SIZE, f.URL);
                     if (store.Obj(m.TO?.OBJECT_NAME) is ObjectDef to && store.Find(to, m.TO.ID) != null)
                         store.Link(emails, (long)email["ID"], to, m.TO.ID);
                 }
@@ -1207,18 +1203,23 @@ app.MapPost("/FileAttachments/S3Url", async (HttpContext ctx) =>
         if (def == null || !long.TryParse(q["objectId"], out var id) || store.Find(def, id) == null) return Results.NotFound();
         if (file?.S3_URL?.KEY == null || !store.Uploads.TryGetValue(file.S3_URL.KEY, out var u) || u.Data == null)
             return Invalid(new List<ValidationResult> { new ValidationResult { FIELD_NAME = "S3_URL", MESSAGE = "The file has not been uploaded." } });
-        var me = Me(ctx);
-        var made = new FileAttachment
-        {
-            FILE_ID = store.Files.Select(f => f.FILE_ID).DefaultIfEmpty(0).Max() + 1, FILE_NAME = file.FILE_NAME, CONTENT_TYPE = u.ContentType ?? file.CONTENT_TYPE, FILE_SIZE = u.Data.Length,
-            OWNER_USER_ID = me.Id, AUTHOR = me.Name, DATE_CREATED_UTC = DateTime.UtcNow, DATE_UPDATED_UTC = DateTime.UtcNow, CAN_EDIT = true, CAN_DELETE = true, RECORD_TYPE = def.Name, RECORD_ID = id,
-            URL = $"{ctx.Request.Scheme}://{ctx.Request.Host}/uploads/{file.S3_URL.KEY}?token={u.Token}"
-        };
-        store.Files.Add(made);
+        var made = AddFile(Me(ctx), def, id, file.FILE_NAME, u.ContentType ?? file.CONTENT_TYPE, u.Data.Length, $"{ctx.Request.Scheme}://{ctx.Request.Host}/uploads/{file.S3_URL.KEY}?token={u.Token}");
         ctx.Response.StatusCode = 201;
         return Reply(ctx, made);
     }
 });
+// A file of the record, added by the user, whose link is the upload's.
+FileAttachment AddFile(UserAccount me, ObjectDef def, long id, string name, string contentType, long size, string url)
+{
+    var made = new FileAttachment
+    {
+        FILE_ID = store.Files.Select(f => f.FILE_ID).DefaultIfEmpty(0).Max() + 1, FILE_NAME = name, CONTENT_TYPE = contentType, FILE_SIZE = size,
+        OWNER_USER_ID = me.Id, AUTHOR = me.Name, DATE_CREATED_UTC = DateTime.UtcNow, DATE_UPDATED_UTC = DateTime.UtcNow, CAN_EDIT = true, CAN_DELETE = true, RECORD_TYPE = def.Name, RECORD_ID = id,
+        URL = url
+    };
+    store.Files.Add(made);
+    return made;
+}
 app.MapGet("/FileAttachments/{id:long}/Url/", (HttpContext ctx, long id) =>
 {
     lock (store.Lock) return store.Files.FirstOrDefault(f => f.FILE_ID == id) is FileAttachment f ? Reply(ctx, new FileAttachmentUrl { URL = f.URL }) : Results.NotFound();
@@ -1321,15 +1322,7 @@ app.MapPost("/Entities/{o}/{id:long}/GenerateMergeDocument", async (HttpContext 
         var token = Guid.NewGuid();
         var data = System.Text.Encoding.UTF8.GetBytes(text);
         store.Uploads[key] = (token, "text/plain", data);
-        var me = Me(ctx);
-        var made = new FileAttachment
-        {
-            FILE_ID = store.Files.Select(f => f.FILE_ID).DefaultIfEmpty(0).Max() + 1, FILE_NAME = $"{template.TEMPLATE_NAME} - {name}.txt", CONTENT_TYPE = "text/plain", FILE_SIZE = data.Length,
-            OWNER_USER_ID = me.Id, AUTHOR = me.Name, DATE_CREATED_UTC = DateTime.UtcNow, DATE_UPDATED_UTC = DateTime.UtcNow, CAN_EDIT = true, CAN_DELETE = true, RECORD_TYPE = def.Name, RECORD_ID = id,
-            URL = $"{ctx.Request.Scheme}://{ctx.Request.Host}/uploads/{key}?token={token}"
-        };
-        store.Files.Add(made);
-        return Reply(ctx, made);
+        return Reply(ctx, AddFile(Me(ctx), def, id, $"{template.TEMPLATE_NAME} - {name}.txt", "text/plain", data.Length, $"{ctx.Request.Scheme}://{ctx.Request.Host}/uploads/{key}?token={token}"));
     }
 });
 app.MapDelete("/FileAttachments/{id:long}", (long id) => { lock (store.Lock) return store.Files.RemoveAll(f => f.FILE_ID == id) > 0 ? Results.StatusCode(202) : Results.NotFound(); });
