@@ -717,8 +717,8 @@ namespace NorvoNo
             {
                 return new List<EntityField>
                 {
-                    new EntityField{FIELD_ID = "PERCENT_COMPLETE", DECIMAL_VALUE = 0m},
-                    new EntityField { FIELD_ID = "STATUS", DROPDOWN_OPTION_VALUE = new DropdownOption { OPTION_VALUE = "NOT STARTED" } }
+                    new EntityField{FIELD_ID = "PERCENT_COMPLETE", STRING_VALUE = "0"},
+                    new EntityField { FIELD_ID = "STATUS", STRING_VALUE = "NOT STARTED", DROPDOWN_OPTION_VALUE = new DropdownOption { OPTION_VALUE = "NOT STARTED" } }
                 };
 	        }
 
