@@ -113,11 +113,13 @@ namespace NorvoNo.Tests
 		[Fact]
 		public void ATasksTypedDetailsReachTheServer()
 		{
-			var task = Programs.SignedInThenRead("/Entities/TASK/5/Detail", "tap menu", "tap Tasks", "tap AutomationId_MainAddNewButton",
-				"type AutomationId_Edit_TITLE Order samples", "type Details Ask for the blue fabric", "tap AutomationId_NavigationBar_Done").Json;
+			var (screens, task) = Programs.SignedInThenRead("/Entities/TASK/5/Detail", "tap menu", "tap Tasks", "tap AutomationId_MainAddNewButton",
+				"type AutomationId_Edit_TITLE Order samples", "type Details Ask for the blue fabric", "tap AutomationId_NavigationBar_Done",
+				"back", "tap Call Clara about the renewal", "tap Clone Task template", "tap AutomationId_NavigationBar_Done");
 
 			Assert.Contains("Order samples", task);
 			Assert.Contains("\"STRING_VALUE\":\"<p>Ask for the blue fabric</p>\"", task);
+			Assert.Contains("\"Not started\"\nLabel #AutomationId_TextElement_Title \"% complete\"\nLabel #AutomationId_TextElement_Value \"0\"", screens[9]);
 		}
 
 		static string FirstRow(string screen) => screen.Split('\n').First(line => line.StartsWith("  row "));
