@@ -581,11 +581,11 @@ static EditField Ef(string id, object v) => v switch
     decimal or long or int or short => new EditField { FIELD_ID = id, DECIMAL_VALUE = Convert.ToDecimal(v) }, _ => new EditField { FIELD_ID = id, STRING_VALUE = v?.ToString() }
 };
 // A contact's fields and a lead's that hold the same thing under other names (the app fills both from one device
-// contact value, DeviceContactMapper; the lead's layouts name its organisation ORGANISATION_NAME).
+// contact value, DeviceContactMapper; the lead's layouts name its organisation ORGANISATION_NAME and its address EMAIL).
 static string SameField(string id) => id switch
 {
-    "PHONE" => "PHONE_NUMBER", "PHONE_MOBILE" => "MOBILE_PHONE_NUMBER", "PHONE_FAX" => "FAX_NUMBER", "ORGANIZATION_NAME" => "ORGANISATION_NAME",
-    "PHONE_NUMBER" => "PHONE", "MOBILE_PHONE_NUMBER" => "PHONE_MOBILE", "FAX_NUMBER" => "PHONE_FAX", "ORGANISATION_NAME" => "ORGANIZATION_NAME", _ => null
+    "PHONE" => "PHONE_NUMBER", "PHONE_MOBILE" => "MOBILE_PHONE_NUMBER", "PHONE_FAX" => "FAX_NUMBER", "ORGANIZATION_NAME" => "ORGANISATION_NAME", "EMAIL_ADDRESS" => "EMAIL",
+    "PHONE_NUMBER" => "PHONE", "MOBILE_PHONE_NUMBER" => "PHONE_MOBILE", "FAX_NUMBER" => "PHONE_FAX", "ORGANISATION_NAME" => "ORGANIZATION_NAME", "EMAIL" => "EMAIL_ADDRESS", _ => null
 };
 // The values of one record carried into another type's fields of the same name (or its counterpart there).
 IEnumerable<EditField> Carry(ObjectDef from, Dictionary<string, object> rec, ObjectDef to) =>
@@ -1077,7 +1077,7 @@ app.MapGet("/messages/compose", (HttpContext ctx) =>
     {
         EMAIL_COMPOSE_SESSION_ID = Guid.NewGuid().ToString("N"), FROM_EMAIL = me.Email, FROM_NAME = me.Name, FROM_EMAIL_OPTIONS = new List<string> { me.Email },
         // The templates serve every kind of record that has an email address (their merge fields are looked up on the recipient).
-        EMAIL_TEMPLATE_OPTIONS = store.Objects.Values.Where(o => o.Field("EMAIL_ADDRESS") != null).Select(o => new EmailTemplateGroup { GROUP_NAME = "Templates", OBJECT_NAME = o.Label, ITEMS = store.EmailTemplates.Select(t => new EmailTemplate { TEMPLATE_ID = t.TEMPLATE_ID, NAME = t.NAME }).ToList() }).ToList(),
+        EMAIL_TEMPLATE_OPTIONS = store.Objects.Values.Where(o => o.Address != null).Select(o => new EmailTemplateGroup { GROUP_NAME = "Templates", OBJECT_NAME = o.Label, ITEMS = store.EmailTemplates.Select(t => new EmailTemplate { TEMPLATE_ID = t.TEMPLATE_ID, NAME = t.NAME }).ToList() }).ToList(),
         EMAIL_SCHEDULE_OPTIONS = new List<KeyValue> { new KeyValue { KEY = "NOW", VALUE = "Send now" }, new KeyValue { KEY = "CUSTOM", VALUE = "Pick a time" } },
         ALLOW_SCHEDULE_EMAILS = true, EMAIL_LIMIT_PER_DAY = 200, MAX_RECIPIENTS_ALLOWED = 50, MAX_EMAIL_ATTACHMENT_FILENAME_LENGTH = 200, COLLECTIVE_ATTACHMENT_SIZE_LIMIT_MB = 25
     };
@@ -1094,9 +1094,9 @@ app.MapGet("/messages/recipients/search", (HttpContext ctx) =>
 {
     var q = ctx.Request.Query;
     lock (store.Lock)
-        return Reply(ctx, store.Objects.Values.Where(o => o.Field("EMAIL_ADDRESS") != null && (string.IsNullOrEmpty(q["objectName"]) || string.Equals(o.Name, q["objectName"], StringComparison.OrdinalIgnoreCase)))
-            .SelectMany(o => store.Query(o, Me(ctx), null, q["query"], null, false, null, false).Where(r => Store.Get(r, "EMAIL_ADDRESS") != null)
-                .Select(r => new EmailRecipient { ID = (long)r["ID"], OBJECT_NAME = o.Name, DISPLAY_NAME = store.RecordName(o, r), EMAIL = (string)r["EMAIL_ADDRESS"] }))
+        return Reply(ctx, store.Objects.Values.Where(o => o.Address != null && (string.IsNullOrEmpty(q["objectName"]) || string.Equals(o.Name, q["objectName"], StringComparison.OrdinalIgnoreCase)))
+            .SelectMany(o => store.Query(o, Me(ctx), null, q["query"], null, false, null, false).Where(r => Store.Get(r, o.Address.Id) != null)
+                .Select(r => new EmailRecipient { ID = (long)r["ID"], OBJECT_NAME = o.Name, DISPLAY_NAME = store.RecordName(o, r), EMAIL = (string)r[o.Address.Id] }))
             .Take(int.TryParse(q["top"], out var top) ? top : 20).ToList());
 });
 // {{FIELD_ID}} in the subject and body become the recipient record's values.

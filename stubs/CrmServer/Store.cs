@@ -52,6 +52,7 @@ namespace CrmServer
         public bool HasActivities => Name != "TASK" && Name != "EVENT"; // has activities of its own (an email: its tasks and events)
         public bool Avatar => Name == "CONTACT" || Name == "ORGANISATION" || Name == "OPPORTUNITY" || Resource?.StartsWith("Entities/") == true; // objects with a record image
         public FieldDef DateField => Fields.FirstOrDefault(f => f.Type == "date" || f.Type == "datetime");
+        public FieldDef Address => Fields.FirstOrDefault(f => (f.Bl ?? f.Id) == "EMAIL_ADDRESS"); // a record's email address, EMAIL_ADDRESS in the app's BL Contact and Lead (a lead's details name it EMAIL)
     }
 
     public sealed class Store
