@@ -9,11 +9,13 @@ namespace NorvoNo.Tests
 	public class MessageJobsTests
 	{
 		[Fact]
-		public void AnEmailFromATemplateIsPreviewedForTheContactQueuedAndKeptAsAnEmailOfHers()
+		public void AnEmailFromATemplateToTheContactOrTheLeadIsPreviewedQueuedAndKeptAsAnEmailOfTheirs()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap Clara Jensen", "tap Entity action menu send email",
 				"tap SendEmail_ComposeTemplateField", "tap Follow-up", "tap Next", "tap Next", "tap Send",
-				"tap AutomationId_Details_Tab_Activities", "tap menu", "tap Emails", "tap Following up, Clara");
+				"tap AutomationId_Details_Tab_Activities", "tap menu", "tap Leads", "tap Ines Costa", "tap Entity action menu send email",
+				"tap SendEmail_ComposeTemplateField", "tap Follow-up", "tap Next", "tap Next", "tap Send",
+				"tap menu", "tap Emails", "tap Following up, Clara");
 
 			Assert.Contains("Tags \"Clara Jensen (clara@nordwind.example)\" (To)", screens[3]);
 			Assert.Contains("row \"Meeting request\"", screens[4]);
@@ -21,9 +23,11 @@ namespace NorvoNo.Tests
 			Assert.Contains("toast: Send email page email queued message", screens[8]);
 			Assert.Contains("DetailsPage \"Clara Jensen\"", screens[8]);
 			Assert.Contains("Label \"Following up, Clara\"\nLabel \"alice@example.com\"", screens[9]);
-			Assert.Contains("row \"F | Following up, Clara | alice@example.com | clara@nordwind.example", screens[11]);
-			Assert.Contains("DetailsPage \"Following up, Clara\"", screens[12]);
-			Assert.Contains("Thanks for your time today.", screens[12]);
+			Assert.Contains("Tags \"Ines Costa (ines@costa.example)\" (To)", screens[13]);
+			Assert.Contains("row \"F | Following up, Clara | alice@example.com | clara@nordwind.example", screens[20]);
+			Assert.Contains("row \"F | Following up, Ines | alice@example.com | ines@costa.example", screens[20]);
+			Assert.Contains("DetailsPage \"Following up, Clara\"", screens[21]);
+			Assert.Contains("Thanks for your time today.", screens[21]);
 		}
 
 		[Fact]
