@@ -205,8 +205,8 @@ namespace NorvoNo.Start
 			}
 		}
 
-		/// <summary>The back key: in the app the app opened, returns to the activity (it resumes); else closes an open dialog,
-		/// popup menu, drawer or action mode first, else goes to the activity.</summary>
+		/// <summary>The back key: in the app the app opened, returns to the activity (it resumes); else closes an open dialog
+		/// (one the app made non-cancelable stays), popup menu, drawer or action mode first, else goes to the activity.</summary>
 		void Back ()
 		{
 			if (away) {
@@ -222,9 +222,10 @@ namespace NorvoNo.Start
 			if (dialog != null) {
 				if (dialog.Cancelable)
 					dialog.Cancel ();
-			} else if (picker != null)
-				picker.Cancel ();
-			else if (popup != null)
+			} else if (picker != null) {
+				if (picker.Cancelable)
+					picker.Cancel ();
+			} else if (popup != null)
 				popup.Dismiss ();
 			else if (drawer != null)
 				drawer.IsPresented = false;

@@ -94,7 +94,6 @@ namespace AndroidX.AppCompat.App
 		public string[] Items { get; internal set; }
 		public int CheckedItem { get; internal set; } = -1;
 		public Android.Views.View View { get; internal set; }
-		public bool Cancelable { get; internal set; } = true;
 		public IReadOnlyDictionary<int, string> ButtonTexts => buttons.ToDictionary (b => b.Key, b => b.Value.text);
 
 		public Button GetButton (int whichButton)
@@ -145,8 +144,6 @@ namespace AndroidX.AppCompat.App
 				shown.Remove (this);
 			base.CloseWindow ();
 		}
-
-		public new void SetCancelable (bool flag) { Cancelable = flag; base.SetCancelable (flag); }
 
 		public class Builder : Java.Lang.Object
 		{

@@ -390,6 +390,8 @@ namespace Android.App
 		public Dialog (Context context, int themeResId) { Context = context; }
 		public Context Context { get; }
 		public bool IsShowing { get; private set; }
+		/// <summary>False when the app made it non-cancelable: then the back key leaves it where it is.</summary>
+		public bool Cancelable { get; private set; } = true;
 		public Window Window { get; } = new Window (null);
 		public event EventHandler ShowEvent;
 		public event EventHandler DismissEvent;
@@ -398,7 +400,7 @@ namespace Android.App
 		public virtual void Dismiss () { if (!IsShowing) return; IsShowing = false; DismissEvent?.Invoke (this, EventArgs.Empty); }
 		public virtual void Cancel () { CancelEvent?.Invoke (this, EventArgs.Empty); Dismiss (); }
 		public void Hide () => IsShowing = false;
-		public void SetCancelable (bool flag) { }
+		public void SetCancelable (bool flag) => Cancelable = flag;
 		public void SetTitle (int titleId) { }
 		public virtual void SetTitle (Java.Lang.ICharSequence title) { }
 		public void SetTitle (string title) { }
