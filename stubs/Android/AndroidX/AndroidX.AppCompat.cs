@@ -98,10 +98,9 @@ namespace AndroidX.AppCompat.App
 
 		public Button GetButton (int whichButton)
 		{
-			if (!buttons.TryGetValue (whichButton, out var b))
-				return null;
 			if (!buttonViews.TryGetValue (whichButton, out var view)) {
-				buttonViews[whichButton] = view = new Button (Context) { Text = b.text };
+				var set = buttons.TryGetValue (whichButton, out var b); // a button that was not set is there but gone, as on Android
+				buttonViews[whichButton] = view = new Button (Context) { Text = b.text, Visibility = set ? ViewStates.Visible : ViewStates.Gone };
 				view.Click += (s, e) => PerformClick (whichButton);
 			}
 			return view;
@@ -183,7 +182,8 @@ namespace AndroidX.AppCompat.App
 					content.AddView (data.View);
 				dialog.SetContentView (content);
 				foreach (var b in data.Buttons)
-					dialog.buttons[b.Key] = b.Value;
+					if (!string.IsNullOrEmpty (b.Value.Item1)) // Android adds no button without text
+						dialog.buttons[b.Key] = b.Value;
 				dialog.SetCancelable (data.Cancelable);
 				return dialog;
 			}
