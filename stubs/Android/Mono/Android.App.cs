@@ -16,8 +16,10 @@ namespace Android.App
 		static Context current;
 		readonly List<IActivityLifecycleCallbacks> lifecycleCallbacks = new List<IActivityLifecycleCallbacks> ();
 
-		/// <summary>The package name of the stand-in device's app; the launcher may set it.</summary>
-		public static string StandInPackageName { get; set; } = "norvono.glider";
+		/// <summary>The package name of the stand-in device's app: the one its manifest beside the launcher declares, which the
+		/// package manager reads too (else norvono.glider); the launcher may set it.</summary>
+		public static string StandInPackageName { get; set; } = System.IO.File.Exists (Manifest) ? (string) System.Xml.Linq.XDocument.Load (Manifest).Root.Attribute ("package") : "norvono.glider";
+		static string Manifest => System.IO.Path.Combine (AppContext.BaseDirectory, "AndroidManifest.xml");
 
 		/// <summary>The application context: the Application instance once one is created.</summary>
 		public static Context Context { get => current ??= new Application (); set => current = value; }
