@@ -165,10 +165,10 @@ namespace NorvoNo.Start
 			if (input is TagsInputView tags) // as its renderer does once tags are typed
 				tags.Tags = value.Split (tags.TagSeparators ?? new[] { ',' }, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList ();
 			else if (input is NorvoNo.FroalaHtmlEditorView rich) { // as its renderer does when the editor's text changes
-				rich.Html = "<p>" + System.Net.WebUtility.HtmlEncode (value) + "</p>";
+				rich.Html = value.Length == 0 ? "" : "<p>" + System.Net.WebUtility.HtmlEncode (value) + "</p>";
 				rich.InvokeHtmlChanged (rich.Html);
 			} else if (input is NorvoNo.RedactorHtmlEditorView redactor) { // the same, for the other rich text editor
-				redactor.Html = "<p>" + System.Net.WebUtility.HtmlEncode (value) + "</p>";
+				redactor.Html = value.Length == 0 ? "" : "<p>" + System.Net.WebUtility.HtmlEncode (value) + "</p>";
 				redactor.InvokeHtmlChanged (redactor.Html);
 			} else
 				((IElementController) input).SetValueFromRenderer (InputView.TextProperty, value);
