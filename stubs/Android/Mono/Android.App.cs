@@ -16,8 +16,10 @@ namespace Android.App
 		static Context current;
 		readonly List<IActivityLifecycleCallbacks> lifecycleCallbacks = new List<IActivityLifecycleCallbacks> ();
 
-		/// <summary>The package name of the stand-in device's app; the launcher may set it.</summary>
-		public static string StandInPackageName { get; set; } = "norvono.glider";
+		/// <summary>The package name of the stand-in device's app: the one its manifest beside the launcher declares, which the
+		/// package manager reads too (else norvono.glider); the launcher may set it.</summary>
+		public static string StandInPackageName { get; set; } = System.IO.File.Exists (Manifest) ? (string) System.Xml.Linq.XDocument.Load (Manifest).Root.Attribute ("package") : "norvono.glider";
+		static string Manifest => System.IO.Path.Combine (AppContext.BaseDirectory, "AndroidManifest.xml");
 
 		/// <summary>The application context: the Application instance once one is created.</summary>
 		public static Context Context { get => current ??= new Application (); set => current = value; }
@@ -390,6 +392,8 @@ namespace Android.App
 		public Dialog (Context context, int themeResId) { Context = context; }
 		public Context Context { get; }
 		public bool IsShowing { get; private set; }
+		/// <summary>False when the app made it non-cancelable: then the back key leaves it where it is.</summary>
+		public bool Cancelable { get; private set; } = true;
 		public Window Window { get; } = new Window (null);
 		public event EventHandler ShowEvent;
 		public event EventHandler DismissEvent;
@@ -398,7 +402,7 @@ namespace Android.App
 		public virtual void Dismiss () { if (!IsShowing) return; IsShowing = false; DismissEvent?.Invoke (this, EventArgs.Empty); }
 		public virtual void Cancel () { CancelEvent?.Invoke (this, EventArgs.Empty); Dismiss (); }
 		public void Hide () => IsShowing = false;
-		public void SetCancelable (bool flag) { }
+		public void SetCancelable (bool flag) => Cancelable = flag;
 		public void SetTitle (int titleId) { }
 		public virtual void SetTitle (Java.Lang.ICharSequence title) { }
 		public void SetTitle (string title) { }
