@@ -185,6 +185,14 @@ namespace Android.Runtime
 		public static void CopyArray (Array src, Type elementType, IntPtr dest) { }
 	}
 
+	/// <summary>A managed value handed to Java (as an adapter's item), which gives it back by its Instance.</summary>
+	sealed class JavaObject : Java.Lang.Object
+	{
+		public JavaObject (object instance) { Instance = instance; }
+		public object Instance { get; }
+		public override string ToString () => Instance.ToString ();
+	}
+
 	public class JavaList : Java.Lang.Object, IList
 	{
 		readonly ArrayList items = new ArrayList ();

@@ -185,17 +185,80 @@ namespace Android.Widget
 		protected EditText (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 	}
 
-	public class AutoCompleteTextView : EditText
+	/// <summary>As Android's: once its text is at least Threshold long, a change of it filters the adapter with the adapter's
+	/// own filter, and when the filtered adapter has items the view shows them in its dropdown while it has focus; a touch on
+	/// one (PerformItemClick) puts its text in the view, goes to the item click listener and dismisses the dropdown.</summary>
+	public class AutoCompleteTextView : EditText, Filter.IFilterListener
 	{
-		public AutoCompleteTextView (Context context, IAttributeSet attrs, int defStyleAttr) : base (context, attrs, defStyleAttr) { }
-		public AutoCompleteTextView (Context context) : base (context) { }
-		public AutoCompleteTextView (Context context, IAttributeSet attrs) : base (context, attrs) { }
+		IListAdapter adapter;
+		Filter filter;
+		PopupDataSetObserver observer;
+		bool blockCompletion;
+		public AutoCompleteTextView (Context context, IAttributeSet attrs, int defStyleAttr) : base (context, attrs, defStyleAttr) { AfterTextChanged += (s, e) => DoAfterTextChanged (); }
+		public AutoCompleteTextView (Context context) : base (context) { AfterTextChanged += (s, e) => DoAfterTextChanged (); }
+		public AutoCompleteTextView (Context context, IAttributeSet attrs) : base (context, attrs) { AfterTextChanged += (s, e) => DoAfterTextChanged (); }
 		protected AutoCompleteTextView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
-		public IListAdapter Adapter { get; set; }
+		public IListAdapter Adapter {
+			get => adapter;
+			set {
+				observer ??= new PopupDataSetObserver (this);
+				adapter?.UnregisterDataSetObserver (observer);
+				adapter = value;
+				filter = (value as IFilterable)?.Filter;
+				adapter?.RegisterDataSetObserver (observer);
+			}
+		}
 		public void SetAdapter<T> (T adapter) where T : IListAdapter, IFilterable => Adapter = adapter;
 		public int Threshold { get; set; } = 2;
-		public void PerformItemClick (int position) => ItemClick?.Invoke (this, new AdapterView.ItemClickEventArgs (null, null, position, Adapter?.GetItemId (position) ?? position));
+		public bool IsPopupShowing { get; private set; }
+		public bool EnoughToFilter () => Text.Length >= Threshold;
+		public void ShowDropDown () => IsPopupShowing = true;
+		public void DismissDropDown () => IsPopupShowing = false;
+
+		void DoAfterTextChanged ()
+		{
+			if (blockCompletion)
+				return;
+			if (EnoughToFilter ())
+				filter?.InvokeFilter (TextFormatted, this);
+			else {
+				DismissDropDown ();
+				filter?.InvokeFilter ((ICharSequence) null);
+			}
+		}
+
+		public void OnFilterComplete (int count) => UpdateDropDownForFilter (count);
+
+		void UpdateDropDownForFilter (int count)
+		{
+			if (count > 0 && EnoughToFilter ()) {
+				if (HasFocus)
+					ShowDropDown ();
+			} else if (IsPopupShowing)
+				DismissDropDown ();
+		}
+
+		/// <summary>A touch on the dropdown's item at the position.</summary>
+		public void PerformItemClick (int position)
+		{
+			if (IsPopupShowing) {
+				blockCompletion = true;
+				Text = filter.ConvertResultToStringFormatted (adapter.GetItem (position))?.ToString ();
+				SetSelection (Text.Length);
+				blockCompletion = false;
+				ItemClick?.Invoke (this, new AdapterView.ItemClickEventArgs (null, null, position, adapter.GetItemId (position)));
+			}
+			DismissDropDown ();
+		}
+
+		/// <summary>The adapter's data changed (its filter published): the dropdown follows its count, after the change.</summary>
+		sealed class PopupDataSetObserver : Android.Database.DataSetObserver
+		{
+			readonly AutoCompleteTextView view;
+			public PopupDataSetObserver (AutoCompleteTextView view) { this.view = view; }
+			public override void OnChanged () => view.Post (() => { if (view.adapter != null) view.UpdateDropDownForFilter (view.adapter.Count); });
+		}
 	}
 
 	public class Button : TextView
@@ -382,7 +445,7 @@ namespace Android.Widget
 	{
 		protected BaseAdapter () { }
 		public abstract T this [int position] { get; }
-		public override Java.Lang.Object GetItem (int position) => this [position] as Java.Lang.Object;
+		public override Java.Lang.Object GetItem (int position) => this [position] is object item ? item as Java.Lang.Object ?? new JavaObject (item) : null;
 	}
 
 	public class ArrayAdapter : BaseAdapter, IFilterable
@@ -410,14 +473,18 @@ namespace Android.Widget
 		protected Filter (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		protected abstract FilterResults PerformFiltering (ICharSequence constraint);
 		protected abstract void PublishResults (ICharSequence constraint, FilterResults results);
-		public void InvokeFilter (ICharSequence constraint)
+		public void InvokeFilter (ICharSequence constraint) => InvokeFilter (constraint, null);
+		public void InvokeFilter (string constraint) => InvokeFilter (constraint == null ? null : new Java.Lang.String (constraint));
+		/// <summary>Filters off the UI thread, publishes the results on it, then tells the listener their count (-1 with none).</summary>
+		public void InvokeFilter (ICharSequence constraint, IFilterListener listener)
 		{
 			System.Threading.Tasks.Task.Run (() => {
 				var r = PerformFiltering (constraint);
-				Android.OS.Looper.MainLooper.Post (() => PublishResults (constraint, r));
+				Android.OS.Looper.MainLooper.Post (() => { PublishResults (constraint, r); listener?.OnFilterComplete (r == null ? -1 : r.Count); });
 			});
 		}
-		public void InvokeFilter (string constraint) => InvokeFilter (constraint == null ? null : new Java.Lang.String (constraint));
+		public virtual ICharSequence ConvertResultToStringFormatted (Java.Lang.Object resultValue) => new Java.Lang.String (resultValue?.ToString () ?? "");
+		public interface IFilterListener : IJavaObject { void OnFilterComplete (int count); }
 		public class FilterResults : Java.Lang.Object
 		{
 			public int Count;
