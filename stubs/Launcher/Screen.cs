@@ -162,9 +162,12 @@ namespace NorvoNo.Start
 			}
 			if (input == null)
 				return "no entry to type in: " + id;
-			if (input is TagsInputView tags) // as its renderer does once tags are typed
-				tags.Tags = value.Split (tags.TagSeparators ?? new[] { ',' }, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList ();
-			else if (input is NorvoNo.FroalaHtmlEditorView rich) { // as its renderer does when the editor's text changes
+			if (input is TagsInputView tags) { // as the keyboard does: the field's native input takes the focus, then the text
+				var field = TagsField (tags);
+				if (!field.HasFocus)
+					field.RequestFocus ();
+				field.Text = value;
+			} else if (input is NorvoNo.FroalaHtmlEditorView rich) { // as its renderer does when the editor's text changes
 				rich.Html = "<p>" + System.Net.WebUtility.HtmlEncode (value) + "</p>";
 				rich.InvokeHtmlChanged (rich.Html);
 			} else if (input is NorvoNo.RedactorHtmlEditorView redactor) { // the same, for the other rich text editor
@@ -174,6 +177,9 @@ namespace NorvoNo.Start
 				((IElementController) input).SetValueFromRenderer (InputView.TextProperty, value);
 			return null;
 		}
+
+		/// <summary>The text input inside a tags view's native view.</summary>
+		static Android.Widget.AutoCompleteTextView TagsField (TagsInputView tags) => ((NorvoNo.Shared.Droid.TagsInputViewRenderer) tags.GetRenderer ()).Control.AutoCompleteTextView;
 
 		/// <summary>What is named, by AutomationId or text; "2nd <what>" (any ordinal) is the second of its matches on show, top down.</summary>
 		static (string id, string text, Element element, Action tap) Find (string what, List<(string id, string text, Element element, Action tap)> list)
@@ -267,6 +273,12 @@ namespace NorvoNo.Start
 			case TagsInputView tags:
 				Line ("Tags" + Id (id) + " " + Q (string.Join (", ", tags.Tags ?? Enumerable.Empty<string> ())) + (string.IsNullOrEmpty (tags.Placeholder) ? "" : " (" + tags.Placeholder + ")"));
 				inputs.Add (tags);
+				var tagsField = TagsField (tags);
+				targets.Add ((id, tags.Placeholder ?? "", null, () => tagsField.RequestFocus ())); // a touch gives its input the focus
+				for (int i = 0; tagsField.IsPopupShowing && i < tagsField.Adapter.Count; i++) { // the input's dropdown of suggestions
+					int at = i;
+					Target ("  suggestion", null, string.Join (" | ", NativeTexts (tagsField.Adapter.GetView (i, null, null))), null, () => tagsField.PerformItemClick (at));
+				}
 				return;
 			case Button button:
 				Target ("Button", id, string.IsNullOrEmpty (button.Text) ? Source (button.ImageSource) : button.Text, e, button.IsEnabled ? () => ((IButtonController) button).SendClicked () : (Action) null);
