@@ -27,6 +27,16 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void AnEmailFromTheEmailsListReachesTheRecipientPickedFromTheSuggestionsInTo()
+		{
+			var (screens, email) = Programs.SignedInThenRead("/Entities/EMAIL/3/Detail", "tap menu", "tap Emails", "tap AutomationId_MainAddNewButton",
+				"tap To", "type To Cla", "tap Clara Jensen", "type Subject Hello Clara", "tap Next", "tap Next", "tap Send");
+
+			Assert.Contains("Tags \"Cla\" (To)\n  suggestion \"Clara Jensen (clara@nordwind.example)\"", screens[4]);
+			Assert.Contains("\"FIELD_ID\":\"EMAIL_TO\",\"FIELD_TYPE\":\"EMAIL\",\"STRING_VALUE\":\"clara@nordwind.example\"", email);
+		}
+
+		[Fact]
 		public void AnEmailBelowATaskAndAnEventInTheContactsActivitiesIsRepliedToInTheMailApp()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap Clara Jensen", "tap AutomationId_Details_Tab_Activities",
