@@ -25,9 +25,9 @@ namespace NorvoNo.Tests
 				alice.Do("online");
 				var afterOnline = Shown(server.Port, NotificationSettings);
 
-				Assert.Contains("Label \"Name task reminders\"\nSwitch \"off\"", alice.Screens.Single(s => s.StartsWith("tap on")));
-				Assert.Contains("Label \"Name task reminders\"\nSwitch \"on\"", whileOffline);
-				Assert.Contains("Label \"Name task reminders\"\nSwitch \"off\"", afterOnline);
+				Assert.Contains("Label \"Task reminders\"\nSwitch \"off\"", alice.Screens.Single(s => s.StartsWith("tap on")));
+				Assert.Contains("Label \"Task reminders\"\nSwitch \"on\"", whileOffline);
+				Assert.Contains("Label \"Task reminders\"\nSwitch \"off\"", afterOnline);
 			}
 		}
 

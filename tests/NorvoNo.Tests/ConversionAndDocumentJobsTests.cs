@@ -10,7 +10,7 @@ namespace NorvoNo.Tests
 		[Fact]
 		public void AConvertedOpportunityIsWonAndItsProjectTakesItsLinks()
 		{
-			var screens = Programs.SignedIn("tap menu", "tap Opportunities", "tap Nordwind fleet renewal", "tap Opportunity convert convert button text",
+			var screens = Programs.SignedIn("tap menu", "tap Opportunities", "tap Nordwind fleet renewal", "tap Convert to project",
 				"type Project name Nordwind fleet project", "tap AutomationId_OpportunityConvert_StateReason", "tap Best price",
 				"tap AutomationId_NavigationBar_Done", "tap AutomationId_Details_Tab_Related", "back");
 
@@ -28,11 +28,11 @@ namespace NorvoNo.Tests
 		{
 			var device = Programs.NewFolder();
 			var screens = Programs.Launch(Programs.FreePort(), device, Programs.SignIn().Concat(new[] { "tap menu", "tap Contacts", "tap Clara Jensen",
-				"tap Alrivan generate merge document", "tap AutomationId_NavigationBar_Done", "quit" }).ToArray()).Split("\n> ");
+				"tap Generate document", "tap AutomationId_NavigationBar_Done", "quit" }).ToArray()).Split("\n> ");
 			var document = Directory.GetFiles(Path.Combine(device, "external"), "*.txt", SearchOption.AllDirectories);
 
 			Assert.Contains("Pick #AutomationId_MergeDocument_Template \"Contact summary\"", screens[9]);
-			Assert.Contains("toast: Common downloaded to device message", screens[10]);
+			Assert.Contains("toast: File saved to Downloads.", screens[10]);
 			Assert.Contains("Label \"Contact summary - Clara Jensen.txt\"", screens[10]);
 			Assert.Equal("Contact summary - Clara Jensen.txt", Path.GetFileName(Assert.Single(document)));
 			Assert.Contains("Clara Jensen", File.ReadAllText(document[0]));

@@ -15,7 +15,7 @@ namespace NorvoNo.Tests
 			Assert.Contains("notification: Notification reminder", screens[0]);
 			Assert.Contains("[Mark task done]", screens[0]);
 			Assert.Contains("New Task Call Clara about the renewal from Bruno Sales", screens[0]);
-			Assert.Contains("notification: Mark not done", screens[1]);
+			Assert.Contains("notification: Task marked done.", screens[1]);
 		}
 
 		[Fact]
@@ -42,12 +42,12 @@ namespace NorvoNo.Tests
 		{
 			var (screens, davidsNotes) = Programs.SignedInThenRead("/Entities/CONTACT/2/Related/NOTE/", "tap menu", "tap Organisations",
 				"tap Nordwind Trading", "tap AutomationId_Details_Tab_Related", "tap add_black_24dp.svg", "tap Add voice note to Note", "tap RecordButton",
-				"type Audio recording page title placeholder Nordwind call", "tap Dialog save", "tap AutomationId_NavigationBar_Done",
+				"type Name this recording Nordwind call", "tap Dialog save", "tap AutomationId_NavigationBar_Done",
 				"tap menu", "tap Contacts", "tap David Okafor", "tap AutomationId_Details_Tab_Related", "tap add_black_24dp.svg", "tap Add voice note to Note",
-				"tap RecordButton", "type Audio recording page title placeholder David call", "tap Dialog save", "tap AutomationId_NavigationBar_Done");
+				"tap RecordButton", "type Name this recording David call", "tap Dialog save", "tap AutomationId_NavigationBar_Done");
 
 			Assert.Contains("DetailsPage \"Recording on Nordwind call\"", screens[9]);
-			Assert.Contains("Entry \"\" (Audio recording page title placeholder)", screens[15]); // not the last note's title
+			Assert.Contains("Entry \"\" (Name this recording)", screens[15]); // not the last note's title
 			Assert.Contains("Label \"00:00.000\"", screens[15]); // nor its recorded length
 			Assert.Equal(new[] { "Label \"David call.3g2\"" }, screens[18].Split('\n').Where(l => l.Contains(".3g2"))); // not parts added to the last one's
 			Assert.Contains("\"TITLE\":\"Recording on David call\"", davidsNotes);

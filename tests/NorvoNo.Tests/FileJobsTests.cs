@@ -17,7 +17,7 @@ namespace NorvoNo.Tests
 			File.WriteAllBytes(path, Png);
 
 			var screens = Programs.SignedIn("pick " + path, "tap menu", "tap Contacts", "tap Clara Jensen", "tap AutomationId_Details_Tab_Related",
-				"tap add_black_24dp.svg", "tap File", "tap File picker select file", "back", "tap Clara Jensen", "tap AutomationId_Details_Tab_Related",
+				"tap add_black_24dp.svg", "tap File", "tap Choose file", "back", "tap Clara Jensen", "tap AutomationId_Details_Tab_Related",
 				"tap receipt.png");
 
 			Assert.Contains("Upload attachment complete", screens[7]);
@@ -34,7 +34,7 @@ namespace NorvoNo.Tests
 			var path = Path.Combine(Programs.NewFolder(), "card.png");
 			File.WriteAllBytes(path, Png);
 
-			var screens = ShellJobsTests.SignedInPaid("pick " + path, "tap menu", "tap Contacts", "tap Business card scanner", "tap AutomationId_NavigationBar_Done",
+			var screens = ShellJobsTests.SignedInPaid("pick " + path, "tap menu", "tap Contacts", "tap Scan business card", "tap AutomationId_NavigationBar_Done",
 				"type AutomationId_Edit_FIRST_NAME Nina", "type AutomationId_Edit_LAST_NAME Berg", "tap AutomationId_NavigationBar_Done");
 
 			Assert.Contains("BusinessCardScannerPhotoReviewPage", screens[3]);

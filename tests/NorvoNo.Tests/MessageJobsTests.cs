@@ -11,16 +11,16 @@ namespace NorvoNo.Tests
 		[Fact]
 		public void AnEmailFromATemplateToTheContactOrTheLeadIsPreviewedQueuedAndKeptAsAnEmailOfTheirs()
 		{
-			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap Clara Jensen", "tap Entity action menu send email",
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap Clara Jensen", "tap Send email",
 				"tap SendEmail_ComposeTemplateField", "tap Follow-up", "tap Next", "tap Next", "tap Send",
-				"tap AutomationId_Details_Tab_Activities", "tap menu", "tap Leads", "tap Ines Costa", "tap Entity action menu send email",
+				"tap AutomationId_Details_Tab_Activities", "tap menu", "tap Leads", "tap Ines Costa", "tap Send email",
 				"tap SendEmail_ComposeTemplateField", "tap Follow-up", "tap Next", "tap Next", "tap Send",
 				"tap menu", "tap Emails", "tap Following up, Clara");
 
 			Assert.Contains("Tags \"Clara Jensen (clara@nordwind.example)\" (To)", screens[3]);
 			Assert.Contains("row \"Meeting request\"", screens[4]);
 			Assert.Contains("#AutomationId_SendEmail_PreviewToLabel \"clara@nordwind.example\"", screens[6]);
-			Assert.Contains("toast: Send email page email queued message", screens[8]);
+			Assert.Contains("toast: Email queued for sending.", screens[8]);
 			Assert.Contains("DetailsPage \"Clara Jensen\"", screens[8]);
 			Assert.Contains("Label \"Following up, Clara\"\nLabel \"alice@example.com\"", screens[9]);
 			Assert.Contains("Tags \"Ines Costa (ines@costa.example)\" (To)", screens[13]);
@@ -56,7 +56,7 @@ namespace NorvoNo.Tests
 		public void ATicketReplyIsStoredWithTheStatusChosenOnSendingAndItsAuthorOpensHerContact()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap Cannot sign in to the portal", "tap Reply",
-				"type Detail reply editor placeholder The reset link works now, thanks!", "tap send", "tap Pending", "tap Alice Admin");
+				"type Write a reply The reset link works now, thanks!", "tap send", "tap Pending", "tap Alice Admin");
 
 			Assert.Contains("#1001", screens[1]);
 			Assert.Contains("#AutomationId_TicketDetail_CommentBody \"The reset link works now, thanks!\"", screens[6]);
@@ -68,7 +68,7 @@ namespace NorvoNo.Tests
 		public void AMacroSetsTheTicketsStatusAndReplyAndSpamListsItUnderSpam()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap Cannot sign in to the portal", "tap flash-auto", "tap Ask for more details",
-				"tap Move ticket to spam queue", "back", "tap All tickets", "tap Spam");
+				"tap Move to spam", "back", "tap All tickets", "tap Spam");
 
 			Assert.Contains("Label \"Open\"", screens[2]);
 			Assert.Contains("Label \"Pending\"", screens[4]);
@@ -82,7 +82,7 @@ namespace NorvoNo.Tests
 		[Fact]
 		public void AFollowUpOfAClosedTicketIsANewOpenTicket()
 		{
-			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap Backup failed overnight", "tap Follow up ticket button", "back", "back");
+			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap Backup failed overnight", "tap Follow up", "back", "back");
 
 			Assert.Contains("Label \"Closed\"", screens[2]);
 			Assert.Contains("TicketDetailsPage \"#1004\"", screens[3]);
@@ -102,7 +102,7 @@ namespace NorvoNo.Tests
 			using (var server = Programs.Server(port, log))
 			{
 				screens = Programs.Launch(port, Programs.NewFolder(), Programs.SignIn().Concat(new[] { "tap menu", "tap AutomationId_NavigationDrawer_Feedback",
-					"tap Tx help and feedback suggestion header", "tap Submit", "type Tell us how we can improve Please add a dark widget.", "tap Submit", "quit" })
+					"tap Send a suggestion", "tap Submit", "type Tell us how we can improve Please add a dark widget.", "tap Submit", "quit" })
 					.ToArray()).Split("\n> ");
 				server.Kill(true);
 				server.WaitForExit();

@@ -20,7 +20,7 @@ namespace NorvoNo.Tests
 			var (screens, notifications) = Programs.SignedInThenRead("/PushNotifications", "push silent=1", "tap menu",
 				"tap AutomationId_NavigationElement_NotificationsIcon", "tap mark_all.png", "tap Yes");
 
-			Assert.Contains("[dialog] \"Mark all\"", screens[3]);
+			Assert.Contains("[dialog] \"Mark all as read\"", screens[3]);
 			Assert.Contains("button \"Yes\"", screens[3]);
 			Assert.Contains("\"IS_READ\":true", notifications);
 			Assert.DoesNotContain("\"IS_READ\":false", notifications);

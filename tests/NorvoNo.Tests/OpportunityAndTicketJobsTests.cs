@@ -8,8 +8,8 @@ namespace NorvoNo.Tests
 		[Fact]
 		public void AConvertedLeadLandsOnItsOpportunityWithTheStageBar()
 		{
-			var screens = Programs.SignedIn("tap menu", "tap Leads", "tap Greta Holm", "tap Lead convert convert button text",
-				"type Field task name Call Greta", "tap AutomationId_NavigationBar_Done", "screen");
+			var screens = Programs.SignedIn("tap menu", "tap Leads", "tap Greta Holm", "tap Convert lead",
+				"type Task name Call Greta", "tap AutomationId_NavigationBar_Done", "screen");
 
 			Assert.Contains("DetailsPage \"Holm Bakery Greta Holm opportunity\"", screens[6]);
 			Assert.Contains("Label \"Qualify\"", screens[6]);
@@ -20,7 +20,7 @@ namespace NorvoNo.Tests
 		[Fact]
 		public void AnOpportunityAtAStageWithNoActivitySetIsClonedAndOpened()
 		{
-			var screens = Programs.SignedIn("tap menu", "tap Opportunities", "tap Nordwind fleet renewal", "tap Clone Opportunity template",
+			var screens = Programs.SignedIn("tap menu", "tap Opportunities", "tap Nordwind fleet renewal", "tap Clone Opportunity",
 				"type AutomationId_Edit_OPPORTUNITY_NAME Nordwind second fleet", "tap AutomationId_NavigationBar_Done", "back", "back");
 
 			Assert.Contains("Pick #AutomationId_Edit_STAGE_ID \"Qualify\"", screens[3]);
@@ -34,8 +34,8 @@ namespace NorvoNo.Tests
 		public void AMacroAppliedInBulkSolvesTwoTicketsWithItsReplyAndABulkEditMakesThemUrgent()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap D", "tap E", "tap flash-auto", "tap Macro", "tap Solved, thank you",
-				"tap AutomationId_NavigationBar_Done", "tap Solved", "tap D", "tap E", "tap edit_black_24dp.svg", "tap Edit field info", "tap None", "tap Priority",
-				"tap Label title", "tap Urgent", "tap AutomationId_NavigationBar_Done", "tap Invoice 2026-118 shows the wrong address", "back", "tap Backup failed overnight");
+				"tap AutomationId_NavigationBar_Done", "tap Solved", "tap D", "tap E", "tap edit_black_24dp.svg", "tap Edit fields", "tap None", "tap Priority",
+				"tap Change to", "tap Urgent", "tap AutomationId_NavigationBar_Done", "tap Invoice 2026-118 shows the wrong address", "back", "tap Backup failed overnight");
 
 			Assert.Contains("action mode \"2\"", screens[3]);
 			Assert.Contains("toast: 2 tickets updated.", screens[8]);

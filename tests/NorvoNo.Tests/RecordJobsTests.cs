@@ -9,8 +9,8 @@ namespace NorvoNo.Tests
 		[Fact]
 		public void TheTagsFilterWithTwoTagsListsTheContactsWithEither()
 		{
-			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap D", "tap E", "tap tag", "type Tag input placeholder partner",
-				"tap AutomationId_NavigationBar_Done", "tap AutomationId_Filter_Banner_FilterByTags", "tap key account", "tap partner", "tap Loc ok");
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap D", "tap E", "tap tag", "type Add a tag partner",
+				"tap AutomationId_NavigationBar_Done", "tap AutomationId_Filter_Banner_FilterByTags", "tap key account", "tap partner", "tap OK");
 
 			Assert.Contains("Farid Haddad", screens[1]);
 			Assert.Contains("toast: 2 contacts updated.", screens[6]);
@@ -36,11 +36,11 @@ namespace NorvoNo.Tests
 			var screens = Programs.SignedIn("tap menu", "tap AutomationId_NavigationElement_AddButton",
 				"type AutomationId_Edit_FIRST_NAME Zoe", "tap AutomationId_NavigationBar_Done", "tap Continue",
 				"type AutomationId_Edit_LAST_NAME Quinn", "tap AutomationId_NavigationBar_Done",
-				"tap Alrivan delete", "tap Alrivan delete", "tap menu", "tap Contacts", "tap Recycle bin");
+				"tap Delete", "tap Delete", "tap menu", "tap Contacts", "tap Recycle bin");
 
 			Assert.Contains("Last name is required", screens[3]);
 			Assert.Contains("DetailsPage \"Zoe Quinn\"", screens[6]);
-			Assert.Contains("[dialog] \"Alrivan delete\"", screens[7]);
+			Assert.Contains("[dialog] \"Delete\"", screens[7]);
 			Assert.DoesNotContain("Zoe Quinn", screens[10]);
 			Assert.Contains("RecycleBinPage", screens[11]);
 			Assert.Contains("Quinn", screens[11]);
@@ -73,7 +73,7 @@ namespace NorvoNo.Tests
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap All contacts", "tap My contacts",
 				"tap AutomationId_Filter_Banner_Sort", "tap Last name", "tap arrow-up", "back",
-				"tap AutomationId_Filter_Banner_Sort", "tap Page title grouping", "tap Organisation", "back");
+				"tap AutomationId_Filter_Banner_Sort", "tap Grouping", "tap Organisation", "back");
 
 			Assert.Contains("David Okafor", screens[1]);
 			Assert.Contains("Label \"My contacts\"", screens[3]);
@@ -87,16 +87,16 @@ namespace NorvoNo.Tests
 		[Fact]
 		public void ATicketMovedToSpamListsOnlyUnderSpamAndIsNotOfferedTheMoveAgain()
 		{
-			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap Invoice 2026-118 shows the wrong address", "tap Move ticket to spam queue",
+			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap Invoice 2026-118 shows the wrong address", "tap Move to spam",
 				"back", "tap All tickets", "tap Spam", "tap Invoice 2026-118 shows the wrong address");
 
-			Assert.Contains("toolbar (more) \"Move ticket to spam queue\"", screens[2]);
-			Assert.DoesNotContain("toolbar (more) \"Move ticket to spam queue\"", screens[3]);
+			Assert.Contains("toolbar (more) \"Move to spam\"", screens[2]);
+			Assert.DoesNotContain("toolbar (more) \"Move to spam\"", screens[3]);
 			Assert.Contains("Cannot sign in to the portal", screens[4]);
 			Assert.DoesNotContain("Invoice 2026-118", screens[4]);
 			Assert.Contains("Invoice 2026-118 shows the wrong address", screens[6]);
 			Assert.Contains("TicketDetailsPage \"#1002\"", screens[7]);
-			Assert.DoesNotContain("toolbar (more) \"Move ticket to spam queue\"", screens[7]);
+			Assert.DoesNotContain("toolbar (more) \"Move to spam\"", screens[7]);
 		}
 
 		[Fact]
@@ -115,7 +115,7 @@ namespace NorvoNo.Tests
 		{
 			var (screens, task) = Programs.SignedInThenRead("/Entities/TASK/5/Detail", "tap menu", "tap Tasks", "tap AutomationId_MainAddNewButton",
 				"type AutomationId_Edit_TITLE Order samples", "type Details Ask for the blue fabric", "tap AutomationId_NavigationBar_Done",
-				"back", "tap Call Clara about the renewal", "tap Clone Task template", "tap AutomationId_NavigationBar_Done");
+				"back", "tap Call Clara about the renewal", "tap Clone Task", "tap AutomationId_NavigationBar_Done");
 
 			Assert.Contains("Order samples", task);
 			Assert.Contains("\"STRING_VALUE\":\"<p>Ask for the blue fabric</p>\"", task);
@@ -156,13 +156,13 @@ namespace NorvoNo.Tests
 		public void TheFollowStarStaysAfterReopeningAndANewOwnerShowsInTheHeader()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap David Okafor", "tap AutomationId_Details_Header_FollowStar",
-				"back", "tap David Okafor", "tap Entity action menu change record owner", "tap Alice Admin");
+				"back", "tap David Okafor", "tap Change owner", "tap Alice Admin");
 
 			Assert.Contains("FollowStar \"\\uE90D\"", screens[2]);
-			Assert.Contains("Common owner: Bruno Sales", screens[2]);
+			Assert.Contains("Owner: Bruno Sales", screens[2]);
 			Assert.Contains("toast: Following Contact", screens[3]);
 			Assert.Contains("FollowStar \"\\uE90C\"", screens[5]);
-			Assert.Contains("Common owner: Alice Admin", screens[7]);
+			Assert.Contains("Owner: Alice Admin", screens[7]);
 		}
 
 		[Fact]
@@ -183,7 +183,7 @@ namespace NorvoNo.Tests
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Projects", "tap Nordwind rollout", "tap AutomationId_Details_Tab_Milestone",
 				"tap add_black_24dp.svg", "tap AutomationId_NavigationBar_Done", "tap Continue", "type Milestone title Depot two",
-				"tap AutomationId_NavigationBar_Done", "tap Depot two", "tap Mark General tasks completed", "tap Depot two", "tap Edit General tasks",
+				"tap AutomationId_NavigationBar_Done", "tap Depot two", "tap Mark milestone completed", "tap Depot two", "tap Edit milestone",
 				"type Milestone title Depot two north", "tap AutomationId_NavigationBar_Done");
 
 			Assert.Contains("Title is required.", screens[5]);
@@ -197,10 +197,10 @@ namespace NorvoNo.Tests
 		[Fact]
 		public void TwoSelectedContactsGetAFieldEditedATagAddedAndANoteAdded()
 		{
-			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap C", "tap E", "tap edit_black_24dp.svg", "tap Edit field info",
-				"tap None", "tap Title", "type Bulk edit value placeholder Buyer", "tap Add tag", "type Tag trade fair",
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap C", "tap E", "tap edit_black_24dp.svg", "tap Edit fields",
+				"tap None", "tap Title", "type New value Buyer", "tap Add tag", "type Tag trade fair",
 				"tap AutomationId_NavigationBar_Done", "tap C", "tap E", "tap file-document", "type Note Met at the trade fair",
-				"tap AutomationId_NavigationBar_Done", "tap AutomationId_Filter_Banner_FilterByTags", "tap trade fair", "tap Loc ok",
+				"tap AutomationId_NavigationBar_Done", "tap AutomationId_Filter_Banner_FilterByTags", "tap trade fair", "tap OK",
 				"tap Emma Laurent", "tap AutomationId_Details_Tab_Related", "back", "tap Clara Jensen", "tap AutomationId_Details_Tab_Related");
 
 			Assert.Contains("action mode \"2\"", screens[3]);

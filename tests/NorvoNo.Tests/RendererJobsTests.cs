@@ -53,7 +53,7 @@ namespace NorvoNo.Tests
 				"tap AutomationId_NavigationBar_Done", "back", "tap " + start.Day);
 
 			Assert.Contains("Calendar \"" + start.ToString("yyyy-MM-dd") + "\"", screens[7]);
-			Assert.Contains("| Call the depot | Task start date on " + start.ToString("d"), screens[7]);
+			Assert.Contains("| Call the depot | Task starts " + start.ToString("d"), screens[7]);
 		}
 	}
 }

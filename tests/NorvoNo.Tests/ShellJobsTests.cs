@@ -16,7 +16,7 @@ namespace NorvoNo.Tests
 		public void TheAuthLinkSignsInAShortcutOpensSearchAndLogoutReturnsToSignIn()
 		{
 			var screens = Programs.Launch(Programs.FreePort(), Programs.NewFolder(), "tap Login",
-				"tap Login google apps login button title",
+				"tap Log in with Google",
 				"open alrivancrm://authcomplete/ USER_API_GUID=6f1c2a7e-3b1d-4c55-9e0a-1a2b3c4d5e02 USER_ID=2 INSTANCE_ID=1",
 				"tap NotNow", "shortcut search", "tap menu", "tap AutomationId_NavigationDrawer_Settings",
 				"tap AutomationId_Settings_LogOut", "quit").Split("\n> ");
@@ -43,7 +43,7 @@ namespace NorvoNo.Tests
 		public void ACallFromAPhoneFieldIsLoggedOnReturnAsACompletedTaskOfTheRecord()
 		{
 			var screens = SignedInPaid("tap menu", "tap Contacts", "tap Clara Jensen", "tap +45 3311 2200", "tap Call", "back",
-				"tap Global yes btn text", "back", "tap AutomationId_Details_Tab_Activities");
+				"tap Yes", "back", "tap AutomationId_Details_Tab_Activities");
 
 			Assert.Contains("item \"Call\"\n  item \"Text\"\n  item \"Copy\"", screens[3]);
 			Assert.Contains("opened: tel:+45 3311 2200", screens[4]);
@@ -65,7 +65,7 @@ namespace NorvoNo.Tests
 			var screens = Programs.SignedIn("pick " + photo, "tap menu", "tap Contacts", "tap Clara Jensen", "tap +45 3311 2200", "tap Call", "back");
 
 			Assert.Contains("item \"Import contact\"", screens[2]);
-			Assert.DoesNotContain("Business card scanner", screens[2]);
+			Assert.DoesNotContain("Scan business card", screens[2]);
 			Assert.Contains("opened: tel:+45 3311 2200", screens[5]);
 			Assert.Contains("DetailsPage \"Clara Jensen\"", screens[6]);
 			Assert.DoesNotContain("CallLogPage", screens[6]);
@@ -137,10 +137,10 @@ namespace NorvoNo.Tests
 				server.Kill(true);
 			}
 
-			Assert.Contains("Label \"Name task reminders\"\nSwitch \"on\"", before.Split("\n> ")[8]);
-			Assert.Contains("Label \"Name task reminders\"\nSwitch \"off\"", before.Split("\n> ")[9]);
-			Assert.Contains("Label \"Name task reminders\"\nSwitch \"off\"", after.Split("\n> ")[3]);
-			Assert.Contains("Label \"Name task assignment\"\nSwitch \"on\"", after.Split("\n> ")[3]);
+			Assert.Contains("Label \"Task reminders\"\nSwitch \"on\"", before.Split("\n> ")[8]);
+			Assert.Contains("Label \"Task reminders\"\nSwitch \"off\"", before.Split("\n> ")[9]);
+			Assert.Contains("Label \"Task reminders\"\nSwitch \"off\"", after.Split("\n> ")[3]);
+			Assert.Contains("Label \"Task assignment\"\nSwitch \"on\"", after.Split("\n> ")[3]);
 		}
 	}
 }

@@ -17,7 +17,7 @@ namespace NorvoNo.Tests
 			{
 				try
 				{
-					var request = Programs.Launch(port, Programs.NewFolder(), "tap Login", "tap Sync settings forgot password button title",
+					var request = Programs.Launch(port, Programs.NewFolder(), "tap Login", "tap Forgot your password?",
 						"type Email nobody@example.com", "tap OK", "type Email alice@example.com", "tap OK", "quit").Split("\n> ");
 					string mail = null; // the reset mail, as the server writes it to its console
 					for (var tries = 0; mail == null && tries < 300; tries++, Thread.Sleep(100))
@@ -26,17 +26,17 @@ namespace NorvoNo.Tests
 					Assert.NotNull(mail);
 					var link = mail.Substring(mail.IndexOf("https://")).Trim();
 					var reset = Programs.Launch(port, Programs.NewFolder(), "open " + link,
-						"type Ui common password text new-pass-1", "type Ui login confirm label new-pass-1", "tap Ui login reset button", "back",
+						"type New password new-pass-1", "type Confirm new password new-pass-1", "tap Reset password", "back",
 						"open " + link, "back", "tap Login", "type AutomationId_Signin_Email alice@example.com", "type AutomationId_Signin_Password alice-pass",
 						"tap AutomationId_Signin_LoginButton", "type AutomationId_Signin_Password new-pass-1", "tap AutomationId_Signin_LoginButton", "quit").Split("\n> ");
 
-					Assert.Contains("Msg email account not found", request[4]);
+					Assert.Contains("No account uses this email address.", request[4]);
 					Assert.Contains("Reset password link sent to alice@example.com", request[6]);
 					Assert.Contains("Password reset link for alice@example.com", mail);
 					Assert.Contains("ResetPasswordConfirmPage", reset[1]);
-					Assert.Contains("Ui login reset password success message", reset[4]);
+					Assert.Contains("Your password has been reset.", reset[4]);
 					Assert.Contains("== ResetPasswordDialogPage\nLabel \"Link expired\"", reset[6]); // a used link
-					Assert.Contains("Msg invalid credentials", reset[11]);
+					Assert.Contains("The email or password is incorrect.", reset[11]);
 					Assert.Contains("WhatsNewPage", reset[13]);
 				}
 				finally
