@@ -36,7 +36,7 @@ namespace NorvoNo.Tests
 
 			Assert.Contains("(Starts)\nLabel \"Ends\"", screens[6]); // all day: no time to pick
 			Assert.Contains("Calendar \"" + DateTime.Today.ToString("yyyy-MM-dd") + "\"", screens[10]);
-			Assert.Contains("all day | Stand-up", screens[10]);
+			Assert.Contains("All day | Stand-up", screens[10]);
 			Assert.Contains("Calendar \"" + other.ToString("yyyy-MM-dd") + "\"", screens[12]);
 			Assert.DoesNotContain("Stand-up", screens[12]);
 		}
