@@ -16,10 +16,13 @@ namespace Android.App
 		static Context current;
 		readonly List<IActivityLifecycleCallbacks> lifecycleCallbacks = new List<IActivityLifecycleCallbacks> ();
 
-		/// <summary>The package name of the stand-in device's app: the one its manifest beside the launcher declares, which the
-		/// package manager reads too (else norvono.glider); the launcher may set it.</summary>
-		public static string StandInPackageName { get; set; } = System.IO.File.Exists (Manifest) ? (string) System.Xml.Linq.XDocument.Load (Manifest).Root.Attribute ("package") : "norvono.glider";
-		static string Manifest => System.IO.Path.Combine (AppContext.BaseDirectory, "AndroidManifest.xml");
+		/// <summary>The installed app's manifest, beside the launcher (null where there is none, as in the in-process tests):
+		/// Android reads the app's package name and version from it.</summary>
+		internal static readonly System.Xml.Linq.XElement Manifest = Load (System.IO.Path.Combine (AppContext.BaseDirectory, "AndroidManifest.xml"));
+		static System.Xml.Linq.XElement Load (string path) => System.IO.File.Exists (path) ? System.Xml.Linq.XDocument.Load (path).Root : null;
+		/// <summary>The package name of the stand-in device's app: the one its manifest declares (else norvono.glider); the
+		/// launcher may set it.</summary>
+		public static string StandInPackageName { get; set; } = (string) Manifest?.Attribute ("package") ?? "norvono.glider";
 
 		/// <summary>The application context: the Application instance once one is created.</summary>
 		public static Context Context { get => current ??= new Application (); set => current = value; }

@@ -346,9 +346,8 @@ namespace Android.Content.PM
 		{
 			if (packageName != Android.App.Application.StandInPackageName)
 				throw new NameNotFoundException (packageName);
-			var manifest = global::System.IO.Path.Combine (AppContext.BaseDirectory, "AndroidManifest.xml"); // the app's versionCode/versionName, as Android reads them
 			XNamespace android = "http://schemas.android.com/apk/res/android";
-			var root = File.Exists (manifest) ? XDocument.Load (manifest).Root : null;
+			var root = Android.App.Application.Manifest; // the app's versionCode/versionName, as Android reads them
 			if (int.TryParse ((string) root?.Attribute (android + "versionCode"), out var code))
 				return new PackageInfo { PackageName = packageName, VersionName = (string) root.Attribute (android + "versionName"), VersionCode = code };
 			var v = (Assembly.GetEntryAssembly () ?? typeof (PackageManager).Assembly).GetName ().Version ?? new Version (1, 0);

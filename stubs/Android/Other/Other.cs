@@ -74,10 +74,9 @@ namespace Xamarin.Android.Net
 		protected override System.Threading.Tasks.Task<HttpResponseMessage> SendAsync (HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
 		{
 			var uri = request.RequestUri;
-			var manifest = System.IO.Path.Combine (AppContext.BaseDirectory, "AndroidManifest.xml"); // the installed app, as the host's package manager reads it
-			if (uri.Host != "play.google.com" || uri.AbsolutePath != "/store/apps/details" || !File.Exists (manifest) || Xamarin.Essentials.Connectivity.NetworkAccess == Xamarin.Essentials.NetworkAccess.None)
+			var app = global::Android.App.Application.Manifest; // the installed app, as the host's package manager reads it
+			if (uri.Host != "play.google.com" || uri.AbsolutePath != "/store/apps/details" || app == null || Xamarin.Essentials.Connectivity.NetworkAccess == Xamarin.Essentials.NetworkAccess.None)
 				return base.SendAsync (request, cancellationToken);
-			var app = XDocument.Load (manifest).Root;
 			if (System.Web.HttpUtility.ParseQueryString (uri.Query)["id"] != (string) app.Attribute ("package"))
 				return base.SendAsync (request, cancellationToken);
 			var version = Environment.GetEnvironmentVariable ("NORVONO_STORE_VERSION");
