@@ -168,15 +168,18 @@ namespace NorvoNo.Start
 					field.RequestFocus ();
 				field.Text = value;
 			} else if (input is NorvoNo.FroalaHtmlEditorView rich) { // as its renderer does when the editor's text changes
-				rich.Html = value.Length == 0 ? "" : "<p>" + System.Net.WebUtility.HtmlEncode (value) + "</p>";
+				rich.Html = EditorHtml (value);
 				rich.InvokeHtmlChanged (rich.Html);
 			} else if (input is NorvoNo.RedactorHtmlEditorView redactor) { // the same, for the other rich text editor
-				redactor.Html = value.Length == 0 ? "" : "<p>" + System.Net.WebUtility.HtmlEncode (value) + "</p>";
+				redactor.Html = EditorHtml (value);
 				redactor.InvokeHtmlChanged (redactor.Html);
 			} else
 				((IElementController) input).SetValueFromRenderer (InputView.TextProperty, value);
 			return null;
 		}
+
+		/// <summary>What a rich text editor holds once the text is typed in it: a paragraph, or no HTML once emptied.</summary>
+		static string EditorHtml (string typed) => typed.Length == 0 ? "" : "<p>" + System.Net.WebUtility.HtmlEncode (typed) + "</p>";
 
 		/// <summary>The text input inside a tags view's native view.</summary>
 		static Android.Widget.AutoCompleteTextView TagsField (TagsInputView tags) => ((NorvoNo.Shared.Droid.TagsInputViewRenderer) tags.GetRenderer ()).Control.AutoCompleteTextView;
