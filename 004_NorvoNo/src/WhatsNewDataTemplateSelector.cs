@@ -273,12 +273,12 @@ namespace NorvoNo
 		}
 
 		/// <summary>
-		/// Offers to open app settings when notifications can't be configured from here; otherwise
-		/// offers to enable them.
+		/// Offers to open app settings once push is registered or registering, as the button then
+		/// opens the notification settings; otherwise offers to enable them.
 		/// </summary>
 		private static string GetEnableNotificationsButtonText(PushRegistrationService registrationService)
 		{
-            if (!registrationService.CanConfigure)
+            if (registrationService.CanConfigure)
             {
                 return ResourceName.OpenAppSettings.ToLocalized().ToUpperInvariant();
             }
