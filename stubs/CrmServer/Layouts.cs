@@ -107,13 +107,15 @@ namespace CrmServer
             };
         }
 
-        static EntityRenderItem Item(FieldDef f, string type, List<EntityField> fields) => new EntityRenderItem
+        // An item is required only as a whole (an object's name where a first or a last name is enough); a required field is
+        // required on its field, so the app reports it once.
+        static EntityRenderItem Item(FieldDef f, string type, List<EntityField> fields, bool required = false) => new EntityRenderItem
         {
             RENDER_ITEM_ID = f.Type == "name" ? "FULL_NAME" : f.Id,
             RENDER_ITEM_LABEL = f.Type == "name" ? "Name" : f.Label,
             RENDER_ITEM_TYPE = type,
             FIELDS = fields,
-            RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition { REQUIRED = fields.Any(x => x.FIELD_DEFINITION.REQUIRED) }
+            RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition { REQUIRED = required }
         };
 
         /// <summary>
@@ -133,7 +135,7 @@ namespace CrmServer
                         if (items.Any(x => x.RENDER_ITEM_ID == "FULL_NAME")) continue;
                         var parts = NameParts.Select(id => Field(s, o.Field(id) ?? new FieldDef { Id = id, Label = "Salutation", Type = "name" }, Store.Get(r, id))).ToList();
                         if (edit || parts.Any(x => x.STRING_VALUE != null))
-                            items.Add(Item(f, edit ? Types[f.Type].Edit : Types[f.Type].Detail, parts));
+                            items.Add(Item(f, edit ? Types[f.Type].Edit : Types[f.Type].Detail, parts, o.NameRequired));
                         continue;
                     }
                     var v = Store.Get(r, f.Id);

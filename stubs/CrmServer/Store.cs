@@ -38,6 +38,7 @@ namespace CrmServer
     {
         public string Name, Resource, Label, Plural;
         public bool Menu = true; // false for notes, which live on other records
+        public bool NameRequired; // the name as a whole is required: a first or a last name is enough (a contact)
         public List<string> Tags(Dictionary<string, object> r) => r.TryGetValue("#TAGS", out var t) ? (List<string>)t : (List<string>)(r["#TAGS"] = new List<string>());
         public List<FieldDef> Fields;
         public List<string> List, Sort;
@@ -124,7 +125,7 @@ namespace CrmServer
                 var def = new ObjectDef
                 {
                     Name = o.Name.ToUpperInvariant(), Resource = Str(e, "resource"), Label = Str(e, "label"), Plural = Str(e, "plural"),
-                    Menu = !e.TryGetProperty("menu", out var menu) || menu.GetBoolean(),
+                    Menu = !e.TryGetProperty("menu", out var menu) || menu.GetBoolean(), NameRequired = Bool(e, "nameRequired"),
                     List = e.GetProperty("list").EnumerateArray().Select(x => x.GetString()).ToList(),
                     Sort = e.GetProperty("sort").EnumerateArray().Select(x => x.GetString()).ToList(),
                     Actions = Pairs(e, "actions") ?? new List<KeyValuePair<string, string>>(),
@@ -452,6 +453,8 @@ namespace CrmServer
             Set(o, r, fields);
             var errors = o.Fields.Where(f => f.Required && IsEmpty(Get(r, f.Id)))
                 .Select(f => new ValidationResult { FIELD_NAME = f.Id, MESSAGE = $"{f.Label} is required." }).ToList();
+            if (o.NameRequired && IsEmpty(Get(r, "FIRST_NAME")) && IsEmpty(Get(r, "LAST_NAME")))
+                errors.Add(new ValidationResult { FIELD_NAME = "FULL_NAME", MESSAGE = "Name is required." });
             if (errors.Count > 0) return errors;
             // What a user changed goes into the record's history (audit log).
             var changes = o.Fields.Where(f => Display(f, Get(target, f.Id)) != Display(f, Get(r, f.Id))).Select(f => (f, Get(target, f.Id), Get(r, f.Id))).ToList();

@@ -34,11 +34,11 @@ namespace NorvoNo.Tests
 		public void ANewContactIsValidatedSavedDeletedAndKeptInTheRecycleBin()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap AutomationId_NavigationElement_AddButton",
-				"type AutomationId_Edit_FIRST_NAME Zoe", "tap AutomationId_NavigationBar_Done", "tap Continue",
+				"tap AutomationId_NavigationBar_Done", "tap Continue", "type AutomationId_Edit_FIRST_NAME Zoe",
 				"type AutomationId_Edit_LAST_NAME Quinn", "tap AutomationId_NavigationBar_Done",
 				"tap Delete", "tap Delete", "tap menu", "tap Contacts", "tap Recycle bin");
 
-			Assert.Contains("Last name is required", screens[3]);
+			Assert.Contains("Label \"Name is required / \"", screens[3]); // a first or a last name is enough, and it is said once
 			Assert.Contains("DetailsPage \"Zoe Quinn\"", screens[6]);
 			Assert.Contains("[dialog] \"Delete\"", screens[7]);
 			Assert.DoesNotContain("Zoe Quinn", screens[10]);

@@ -77,9 +77,11 @@ namespace NorvoNo.Tests
 			var card = Path.Combine(Programs.NewFolder(), "paula.vcf");
 			File.WriteAllText(card, "BEGIN:VCARD\r\nVERSION:3.0\r\nN:Winter;Paula;;;\r\nFN:Paula Winter\r\nORG:Frost Analytics\r\n" +
 				"TEL;TYPE=CELL:+46 70 123 4567\r\nEMAIL:paula@frost.example\r\nEND:VCARD\r\n");
+			var lars = Path.Combine(Programs.NewFolder(), "lars.vcf");
+			File.WriteAllText(lars, "BEGIN:VCARD\r\nVERSION:3.0\r\nN:;Lars;;;\r\nFN:Lars\r\nEND:VCARD\r\n");
 
-			var screens = Programs.SignedIn("share " + card, "tap Add as Contact", "tap Added as Contact | View",
-				"share " + card, "tap Add as Lead", "tap Added as Lead | View");
+			var (screens, larsOnServer) = Programs.SignedInThenRead("/Entities/CONTACT/59/Detail", "share " + card, "tap Add as Contact", "tap Added as Contact | View",
+				"share " + card, "tap Add as Lead", "tap Added as Lead | View", "share " + lars, "tap Add as Contact");
 
 			foreach (var record in new[] { screens[2], screens[5] })
 			{
@@ -89,6 +91,8 @@ namespace NorvoNo.Tests
 			}
 			Assert.Contains("Label #AutomationId_Details_Header_ObjectName \"Contact\"", screens[2]);
 			Assert.Contains("Label #AutomationId_Details_Header_ObjectName \"Lead\"", screens[5]);
+			Assert.Contains("view \"Added as Contact | View\"", screens[7]); // a first name alone is a contact's name
+			Assert.Contains("\"FIELD_ID\":\"FIRST_NAME\",\"FIELD_TYPE\":\"TEXT\",\"STRING_VALUE\":\"Lars\"", larsOnServer);
 		}
 
 		[Fact]
