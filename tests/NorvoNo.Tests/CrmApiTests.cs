@@ -75,8 +75,8 @@ namespace NorvoNo.Tests
 		{
 			var key = SignIn();
 			var error = Assert.Throws<ValidationException>(() => API.SaveEdit(key, Contact, HttpMethod.Post,
-				new List<EditField> { new EditField { FIELD_ID = "FIRST_NAME", STRING_VALUE = "Zoe" } }));
-			Assert.Contains(error.ValidationResults, r => r.FIELD_NAME == "LAST_NAME");
+				new List<EditField> { new EditField { FIELD_ID = "TITLE", STRING_VALUE = "Buyer" } }));
+			Assert.Contains(error.ValidationResults, r => r.FIELD_NAME == "FULL_NAME"); // a first or a last name is enough; neither is refused
 		}
 	}
 }
