@@ -12,7 +12,7 @@ namespace NorvoNo.Tests
 		{
 			var screens = Programs.SignedIn("push silent=1", "notification Mark task done");
 
-			Assert.Contains("notification: Notification reminder", screens[0]);
+			Assert.Contains("notification: Alrivan CRM", screens[0]);
 			Assert.Contains("[Mark task done]", screens[0]);
 			Assert.Contains("New Task Call Clara about the renewal from Bruno Sales", screens[0]);
 			Assert.Contains("notification: Task marked done.", screens[1]);
@@ -41,10 +41,10 @@ namespace NorvoNo.Tests
 		public void EachVoiceNoteIsSavedWithItsOwnTitleAndFileOnItsOwnRecord()
 		{
 			var (screens, davidsNotes) = Programs.SignedInThenRead("/Entities/CONTACT/2/Related/NOTE/", "tap menu", "tap Organisations",
-				"tap Nordwind Trading", "tap AutomationId_Details_Tab_Related", "tap add_black_24dp.svg", "tap Add voice note to Note", "tap RecordButton",
-				"type Name this recording Nordwind call", "tap Dialog save", "tap AutomationId_NavigationBar_Done",
-				"tap menu", "tap Contacts", "tap David Okafor", "tap AutomationId_Details_Tab_Related", "tap add_black_24dp.svg", "tap Add voice note to Note",
-				"tap RecordButton", "type Name this recording David call", "tap Dialog save", "tap AutomationId_NavigationBar_Done");
+				"tap Nordwind Trading", "tap AutomationId_Details_Tab_Related", "tap add_black_24dp.svg", "tap Note with a voice recording", "tap RecordButton",
+				"type Name this recording Nordwind call", "tap Save", "tap AutomationId_NavigationBar_Done",
+				"tap menu", "tap Contacts", "tap David Okafor", "tap AutomationId_Details_Tab_Related", "tap add_black_24dp.svg", "tap Note with a voice recording",
+				"tap RecordButton", "type Name this recording David call", "tap Save", "tap AutomationId_NavigationBar_Done");
 
 			Assert.Contains("DetailsPage \"Recording on Nordwind call\"", screens[9]);
 			Assert.Contains("Entry \"\" (Name this recording)", screens[15]); // not the last note's title
