@@ -401,6 +401,19 @@ namespace NorvoNo
         }
 
         /// <summary>
+        /// Android's back asks Cancel first; the editor is dismissed only when it may be left.
+        /// </summary>
+        protected override bool OnBackButtonPressed()
+        {
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                if (await Cancel())
+                    await Navigation.DismissEditorPage();
+            });
+            return true;
+        }
+
+        /// <summary>
         /// Returns true when leaving is allowed: either nothing was modified, or the user chose
         /// Discard. Keep Editing returns false.
         /// </summary>

@@ -159,6 +159,19 @@ namespace NorvoNo
 			}
 		}
 
+		/// <summary>
+		/// Android's back asks CheckDiscard first; the page is popped only when it may be left.
+		/// </summary>
+		protected override bool OnBackButtonPressed()
+		{
+			Device.BeginInvokeOnMainThread(async () =>
+			{
+				if (await CheckDiscard())
+					await Navigation.PopAsync();
+			});
+			return true;
+		}
+
 		public void Cleanup()
 		{
 			// This flag is set first so busy-indicator and socket callbacks that are already

@@ -68,15 +68,15 @@ namespace NorvoNo.Tests
 		public void AMacroSetsTheTicketsStatusAndReplyAndSpamListsItUnderSpam()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap Cannot sign in to the portal", "tap flash-auto", "tap Ask for more details",
-				"tap Move to spam", "back", "tap All tickets", "tap Spam");
+				"tap Move to spam", "back", "tap Discard", "tap All tickets", "tap Spam");
 
 			Assert.Contains("Label \"Open\"", screens[2]);
 			Assert.Contains("Label \"Pending\"", screens[4]);
 			Assert.Contains("\"Waiting for details from the requester.\"", screens[4]);
 			Assert.Contains("RichText \"<p>Could you tell us a little more", screens[4]);
-			Assert.Contains("Label \"Spam\"", screens[8]);
-			Assert.Contains("row \"C | Cannot sign in to the portal | #1001", screens[8]);
-			Assert.DoesNotContain("Backup failed overnight", screens[8]);
+			Assert.Contains("Label \"Spam\"", screens[9]);
+			Assert.Contains("row \"C | Cannot sign in to the portal | #1001", screens[9]);
+			Assert.DoesNotContain("Backup failed overnight", screens[9]);
 		}
 
 		[Fact]

@@ -128,12 +128,15 @@ namespace NorvoNo.Tests
 		public void AnEditedFieldReadsBackAndTheHistoryShowsItsOldAndNewValue()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap David Okafor", "tap AutomationId_Details_EditButton",
-				"type AutomationId_Edit_TITLE CEO", "tap AutomationId_NavigationBar_Done", "tap AutomationId_Details_Tab_Related");
+				"type AutomationId_Edit_TITLE CEO", "back", "tap Keep editing", "tap AutomationId_NavigationBar_Done", "tap AutomationId_Details_Tab_Related");
 
 			Assert.Contains("Label #AutomationId_TextElement_Value \"CTO\"", screens[2]);
-			Assert.Contains("Label #AutomationId_TextElement_Value \"CEO\"", screens[5]);
-			Assert.Contains("Label \"Title: CTO > CEO\"", screens[6]);
-			Assert.Contains("Label \"HISTORY (1)\"", screens[6]);
+			Assert.Contains("[dialog] \"Unsaved changes\"\n  \"Your changes have not been saved. Do you want to discard them?\"\n  button \"Keep editing\"\n  button \"Discard\"", screens[5]);
+			Assert.Contains("EditPage \"Edit Contact\"", screens[6]);
+			Assert.Contains("Entry #AutomationId_Edit_TITLE \"CEO\"", screens[6]);
+			Assert.Contains("Label #AutomationId_TextElement_Value \"CEO\"", screens[7]);
+			Assert.Contains("Label \"Title: CTO > CEO\"", screens[8]);
+			Assert.Contains("Label \"HISTORY (1)\"", screens[8]);
 		}
 
 		[Fact]
