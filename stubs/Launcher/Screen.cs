@@ -152,11 +152,14 @@ namespace NorvoNo.Start
 					return "not a " + (picker is Android.App.TimePickerDialog ? "time" : "date") + ": " + typed;
 				return null;
 			}
-			var input = inputs.FirstOrDefault (e => e.AutomationId == id);
+			var nth = System.Text.RegularExpressions.Regex.Match (id + " " + value, @"^(\d+)(?:st|nd|rd|th) (\S+) ?(.*)$"); // "2nd <what>": the second input of that id or name, as tap takes it
+			int skip = nth.Success ? int.Parse (nth.Groups[1].Value) - 1 : 0;
+			(id, value) = nth.Success ? (nth.Groups[2].Value, nth.Groups[3].Value) : (id, value);
+			var input = inputs.Where (e => e.AutomationId == id).Skip (skip).FirstOrDefault ();
 			if (input == null) { // by the name a person reads it by, which may have several words; the longest that fits
 				string typed = value.Length == 0 ? id : id + " " + value;
 				input = inputs.Where (e => Name (e) is string name && name.Length > 0 && (typed.Equals (name, StringComparison.OrdinalIgnoreCase) || typed.StartsWith (name + " ", StringComparison.OrdinalIgnoreCase)))
-					.OrderByDescending (e => Name (e).Length).FirstOrDefault ();
+					.OrderByDescending (e => Name (e).Length).Skip (skip).FirstOrDefault ();
 				if (input != null)
 					value = typed.Substring (Math.Min (typed.Length, Name (input).Length + 1));
 			}
@@ -331,8 +334,11 @@ namespace NorvoNo.Start
 				if ((web.GetRenderer () as WebViewRenderer)?.Control?.PageText is string page) // what the page shows, as text
 					Line ("  " + Q (System.Text.RegularExpressions.Regex.Replace (System.Net.WebUtility.HtmlDecode (System.Text.RegularExpressions.Regex.Replace (page, "<(style|script)[^>]*>.*?</\\1>|<[^>]*>", " ", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase)), @"\s+", " ").Trim ()));
 				return;
-			case ThemedRadioButton radio:
-				Target ("Radio", id, radio.IsChecked ? "checked" : "unchecked", e, null);
+			case ThemedRadioButton radio: // "2nd radio" is the page's second radio button; its renderer's click listener takes the touch
+				Target ("Radio", id, radio.IsChecked ? "checked" : "unchecked", e, null, "radio");
+				return;
+			case RadioButton radio: // a touch checks it, as the native radio button does
+				Target ("Radio", id, radio.IsChecked ? "checked" : "unchecked", e, radio.IsEnabled ? () => radio.IsChecked = true : (Action) null, "radio");
 				return;
 			case TabBarView bar:
 				for (int i = 0; i < bar.Tabs.Count; i++) {

@@ -200,16 +200,21 @@ namespace NorvoNo.Tests
 			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap C", "tap E", "tap edit_black_24dp.svg", "tap Edit fields",
 				"tap None", "tap Title", "type New value Buyer", "tap Add tag", "type Tag trade fair",
 				"tap AutomationId_NavigationBar_Done", "tap C", "tap E", "tap file-document", "type Note Met at the trade fair",
-				"tap AutomationId_NavigationBar_Done", "tap AutomationId_Filter_Banner_FilterByTags", "tap trade fair", "tap OK",
+				"tap AutomationId_NavigationBar_Done", "tap C", "tap E", "tap edit_black_24dp.svg", "tap Edit fields", "tap None", "tap Email",
+				"tap 2nd radio", "type Value to find nordwind", "type 2nd New value northwind", "tap AutomationId_NavigationBar_Done",
+				"tap AutomationId_Filter_Banner_FilterByTags", "tap trade fair", "tap OK",
 				"tap Emma Laurent", "tap AutomationId_Details_Tab_Related", "back", "tap Clara Jensen", "tap AutomationId_Details_Tab_Related");
 
 			Assert.Contains("action mode \"2\"", screens[3]);
-			Assert.Contains("Clara Jensen", screens[19]);
-			Assert.Contains("Emma Laurent", screens[19]);
-			Assert.DoesNotContain("David Okafor", screens[19]);
-			foreach (var contact in new[] { screens[20], screens[23] })
+			Assert.Contains("Radio \"checked\"\nLabel \"Find\"", screens[23]);
+			Assert.Contains("Clara Jensen", screens[29]);
+			Assert.Contains("Emma Laurent", screens[29]);
+			Assert.DoesNotContain("David Okafor", screens[29]);
+			foreach (var contact in new[] { screens[30], screens[33] })
 				Assert.Contains("Label #AutomationId_TextElement_Title \"Title\"\nLabel #AutomationId_TextElement_Value \"Buyer\"", contact);
-			foreach (var related in new[] { screens[21], screens[24] })
+			Assert.Contains("Label \"Email\"\nLabel \"emma@northwind.example\"", screens[30]);
+			Assert.Contains("Label \"Email\"\nLabel \"clara@northwind.example\"", screens[33]);
+			foreach (var related in new[] { screens[31], screens[34] })
 				Assert.Contains("Label \"Met at the trade fair\"", related);
 		}
 	}
