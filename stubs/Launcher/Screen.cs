@@ -152,9 +152,11 @@ namespace NorvoNo.Start
 					return "not a " + (picker is Android.App.TimePickerDialog ? "time" : "date") + ": " + typed;
 				return null;
 			}
-			var nth = System.Text.RegularExpressions.Regex.Match (id + " " + value, @"^(\d+)(?:st|nd|rd|th) (\S+) ?(.*)$"); // "2nd <what>": the second input of that id or name, as tap takes it
-			int skip = nth.Success ? int.Parse (nth.Groups[1].Value) - 1 : 0;
-			(id, value) = nth.Success ? (nth.Groups[2].Value, nth.Groups[3].Value) : (id, value);
+			var (skip, named) = Ordinal (id + " " + value); // "2nd <what>": the second input of that id or name, as tap takes it
+			if (named != id + " " + value) {
+				var parts = named.Split (' ', 2);
+				(id, value) = (parts[0], parts.Length > 1 ? parts[1] : "");
+			}
 			var input = inputs.Where (e => e.AutomationId == id).Skip (skip).FirstOrDefault ();
 			if (input == null) { // by the name a person reads it by, which may have several words; the longest that fits
 				string typed = value.Length == 0 ? id : id + " " + value;
@@ -190,8 +192,7 @@ namespace NorvoNo.Start
 		/// <summary>What is named, by AutomationId or text; "2nd <what>" (any ordinal) is the second of its matches on show, top down.</summary>
 		static (string id, string text, Element element, Action tap) Find (string what, List<(string id, string text, Element element, Action tap)> list)
 		{
-			var nth = System.Text.RegularExpressions.Regex.Match (what, @"^(\d+)(?:st|nd|rd|th) (.+)$");
-			what = nth.Success ? nth.Groups[2].Value : what;
+			(int skip, what) = Ordinal (what);
 			var matches = list.Where (t => t.id == what).ToList ();
 			if (matches.Count == 0)
 				matches = list.Where (t => string.Equals (t.text?.Trim (), what, StringComparison.OrdinalIgnoreCase)).ToList ();
@@ -199,7 +200,14 @@ namespace NorvoNo.Start
 				matches = list.Where (t => t.text != null && t.text.IndexOf (what, StringComparison.OrdinalIgnoreCase) >= 0).ToList ();
 			if (matches.Count == 0)
 				matches = list.Where (t => t.id != null && t.id.EndsWith ("_" + what, StringComparison.OrdinalIgnoreCase)).ToList ();
-			return matches.ElementAtOrDefault (nth.Success ? int.Parse (nth.Groups[1].Value) - 1 : 0);
+			return matches.ElementAtOrDefault (skip);
+		}
+
+		/// <summary>"2nd <what>" (any ordinal): how many matches to pass over, and what is named; else none, and all of it.</summary>
+		static (int skip, string what) Ordinal (string what)
+		{
+			var nth = System.Text.RegularExpressions.Regex.Match (what, @"^(\d+)(?:st|nd|rd|th) (.+)$");
+			return nth.Success ? (int.Parse (nth.Groups[1].Value) - 1, nth.Groups[2].Value) : (0, what);
 		}
 
 		/// <summary>The page and the pages on show inside it: flyout (when open) or detail, navigation and tab current pages.</summary>
