@@ -400,7 +400,7 @@ namespace NorvoNo
                         Device.BeginInvokeOnMainThread(() =>
                         {
                             AlrivanServices.DialogPresenter.ShowOkCancel("DialogMessage_TitleWarning".ToLocalized(), confirmMessage,
-                                "Button_Cancel".ToLocalized(), "Button_OK".ToLocalized(), async () => await DownloadTemplate(), ()=>
+                                "Button_OK".ToLocalized(), "Button_Cancel".ToLocalized(), async () => await DownloadTemplate(), ()=>
                                 {
                                     // Cancelling clears the dropdown. TEMPLATE_ID, subject and
                                     // body stay unchanged.

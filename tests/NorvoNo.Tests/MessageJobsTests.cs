@@ -11,23 +11,24 @@ namespace NorvoNo.Tests
 		[Fact]
 		public void AnEmailFromATemplateToTheContactOrTheLeadIsPreviewedQueuedAndKeptAsAnEmailOfTheirs()
 		{
-			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap Clara Jensen", "tap Send email",
-				"tap SendEmail_ComposeTemplateField", "tap Follow-up", "tap Next", "tap Next", "tap Send",
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap Clara Jensen", "tap Send email", "type Subject Draft subject",
+				"tap SendEmail_ComposeTemplateField", "tap Follow-up", "tap OK", "tap Next", "tap Next", "tap Send",
 				"tap AutomationId_Details_Tab_Activities", "tap menu", "tap Leads", "tap Ines Costa", "tap Send email",
 				"tap SendEmail_ComposeTemplateField", "tap Follow-up", "tap Next", "tap Next", "tap Send",
 				"tap menu", "tap Emails", "tap Following up, Clara");
 
 			Assert.Contains("Tags \"Clara Jensen (clara@nordwind.example)\" (To)", screens[3]);
-			Assert.Contains("row \"Meeting request\"", screens[4]);
-			Assert.Contains("#AutomationId_SendEmail_PreviewToLabel \"clara@nordwind.example\"", screens[6]);
-			Assert.Contains("toast: Email queued for sending.", screens[8]);
-			Assert.Contains("DetailsPage \"Clara Jensen\"", screens[8]);
-			Assert.Contains("Label \"Following up, Clara\"\nLabel \"alice@example.com\"", screens[9]);
-			Assert.Contains("Tags \"Ines Costa (ines@costa.example)\" (To)", screens[13]);
-			Assert.Contains("row \"F | Following up, Clara | alice@example.com | clara@nordwind.example", screens[20]);
-			Assert.Contains("row \"F | Following up, Ines | alice@example.com | ines@costa.example", screens[20]);
-			Assert.Contains("DetailsPage \"Following up, Clara\"", screens[21]);
-			Assert.Contains("Thanks for your time today.", screens[21]);
+			Assert.Contains("row \"Meeting request\"", screens[5]);
+			Assert.Contains("\"The template replaces the subject and message. Continue?\"", screens[6]);
+			Assert.Contains("#AutomationId_SendEmail_PreviewToLabel \"clara@nordwind.example\"", screens[8]);
+			Assert.Contains("toast: Email queued for sending.", screens[10]);
+			Assert.Contains("DetailsPage \"Clara Jensen\"", screens[10]);
+			Assert.Contains("Label \"Following up, Clara\"\nLabel \"alice@example.com\"", screens[11]);
+			Assert.Contains("Tags \"Ines Costa (ines@costa.example)\" (To)", screens[15]);
+			Assert.Contains("row \"F | Following up, Clara | alice@example.com | clara@nordwind.example", screens[22]);
+			Assert.Contains("row \"F | Following up, Ines | alice@example.com | ines@costa.example", screens[22]);
+			Assert.Contains("DetailsPage \"Following up, Clara\"", screens[23]);
+			Assert.Contains("Thanks for your time today.", screens[23]);
 		}
 
 		[Fact]
