@@ -359,7 +359,8 @@ namespace CrmServer
             // what the bulk endpoints do; OWNER (responsible user) where a record has an owner field; macros on tickets
             BULK_OPTIONS = new[] { ("EDIT", "Edit"), ("ADD_TAGS", "Add tags"), ("ADD_LINKS", "Add links"), ("ADD_NOTES", "Add notes"), ("RECORD_OWNER", "Change record owner"), ("OWNER", "Change responsible user"), ("APPLY_MACRO", "Apply macro"), ("DELETE", "Delete") }
                 .Where(b => b.Item1 != "RECORD_OWNER" && b.Item1 != "OWNER" || o.Field("OWNER_USER_ID") != null).Where(b => b.Item1 != "APPLY_MACRO" || o.Name == "TICKET")
-                .Select(b => new BulkActionMenuItem { ACTION_TYPE = b.Item1, ACTION_LABEL = b.Item2 }).ToList()
+                .Select(b => new BulkActionMenuItem { ACTION_TYPE = b.Item1, ACTION_LABEL = b.Item2 })
+                .Concat(o.Views.Where(v => v.Id.StartsWith("QUEUE-", StringComparison.Ordinal)).Take(1).Select(v => new BulkActionMenuItem { ACTION_TYPE = "ACCEPT_QUEUE_LEADS", ACTION_LABEL = "Accept" })).ToList() // the app offers it on a queue's view
         };
     }
 }

@@ -233,7 +233,8 @@ app.MapGet("/dashboards/{id}", (HttpContext ctx, string id) =>
 // Reference lists (DataRing)
 app.MapGet("/Users/Lite", (HttpContext ctx) => Page(ctx, store.Users.Select(u => new UserLite
 {
-    USER_ID = u.Id, NAME = u.Name, EMAIL_ADDRESS = u.Email, ACTIVE = true, PRODUCT_TYPES = new List<string> { "CRM_SUBSCRIPTION", "SERVICE_SUBSCRIPTION" } // every user answers tickets too
+    USER_ID = u.Id, NAME = u.Name, EMAIL_ADDRESS = u.Email, ACTIVE = true, PRODUCT_TYPES = new List<string> { "CRM_SUBSCRIPTION", "SERVICE_SUBSCRIPTION" }, // every user answers tickets too
+    IS_QUEUE_USER = u.Queue != null, QUEUE_OBJECT_NAME = u.Queue
 }).ToList()));
 app.MapGet("/Teams/Lite", (HttpContext ctx) => Page(ctx, store.Teams.Select(t => new TeamLite { TEAM_ID = t.Key, TEAM_NAME = t.Value }).ToList()));
 app.MapGet("/Users", (HttpContext ctx) => Page(ctx, store.Users.Select(u => new User
@@ -1467,6 +1468,11 @@ app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, strin
                         store.TicketComments.Add(((long)r["ID"], store.TicketComment(me, null, macro(c), c == "PUBLIC_COMMENT")));
                 }
                 break;
+            case "BULKACCEPTQUEUE": // the signed-in user takes the chosen records that a queue holds
+                var queued = recs.Where(r => store.UserById(Store.Get(r, "OWNER_USER_ID") as long? ?? 0)?.Queue != null).ToList();
+                foreach (var r in queued) Apply(r, Ef("OWNER_USER_ID", me.Id));
+                if (errors.Count > 0) break;
+                return Reply(ctx, new RequestResult { SUCCESS = true, MESSAGE = $"{queued.Count} {(queued.Count == 1 ? def.Label : def.Plural).ToLowerInvariant()} accepted." });
             default: return Results.NotFound();
         }
         if (errors.Count > 0) return Results.Text(JsonConvert.SerializeObject(errors), "application/json", statusCode: 400);

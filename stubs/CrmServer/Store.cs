@@ -14,6 +14,7 @@ namespace CrmServer
     {
         public int Id; public string First, Last, Email, Password; public Guid ApiKey; public bool Admin;
         public long ContactId; // the user's own contact record
+        public string Queue; // a queue user holds the records of this object until a person accepts them; it never signs in
         public string Name => $"{First} {Last}".Trim();
     }
 
@@ -112,8 +113,8 @@ namespace CrmServer
                 s.Users.Add(new UserAccount
                 {
                     Id = u.GetProperty("id").GetInt32(), First = Str(u, "first"), Last = Str(u, "last"), Email = Str(u, "email"),
-                    Password = Str(u, "password"), ApiKey = Guid.Parse(Str(u, "apiKey")), Admin = u.TryGetProperty("admin", out var a) && a.GetBoolean(),
-                    ContactId = u.TryGetProperty("contact", out var c) ? c.GetInt64() : 0
+                    Password = Str(u, "password"), ApiKey = Guid.TryParse(Str(u, "apiKey"), out var key) ? key : Guid.Empty, Admin = u.TryGetProperty("admin", out var a) && a.GetBoolean(),
+                    ContactId = u.TryGetProperty("contact", out var c) ? c.GetInt64() : 0, Queue = Str(u, "queue")
                 });
             foreach (var t in root.GetProperty("teams").EnumerateArray())
                 s.Teams.Add(new KeyValuePair<long, string>(t.GetProperty("id").GetInt64(), Str(t, "name")));
@@ -326,7 +327,7 @@ namespace CrmServer
 
         public ObjectDef Obj(string name) => name != null && Objects.TryGetValue(name, out var o) ? o : null;
         public ObjectDef ByResource(string resource) => Objects.Values.FirstOrDefault(o => string.Equals(o.Resource, resource, StringComparison.OrdinalIgnoreCase));
-        public UserAccount UserByKey(Guid key) => Users.FirstOrDefault(u => u.ApiKey == key);
+        public UserAccount UserByKey(Guid key) => Users.FirstOrDefault(u => u.ApiKey == key && key != Guid.Empty);
         public UserAccount UserById(long id) => Users.FirstOrDefault(u => u.Id == id);
         public Dictionary<string, object> Find(ObjectDef o, long id) => o.Records.FirstOrDefault(r => (long)r["ID"] == id);
 

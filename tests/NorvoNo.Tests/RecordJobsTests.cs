@@ -122,6 +122,21 @@ namespace NorvoNo.Tests
 			Assert.Contains("\"Not started\"\nLabel #AutomationId_TextElement_Title \"% complete\"\nLabel #AutomationId_TextElement_Value \"0\"", screens[9]);
 		}
 
+		[Fact]
+		public void TwoLeadsAcceptedFromTheQueueViewBecomeTheSignedInUsersAndLeaveTheQueue()
+		{
+			var (screens, mine) = Programs.SignedInThenRead("/Entities/LEAD/List?view_id=MY", "tap menu", "tap Leads", "tap All leads", "tap Lead queue",
+				"tap J", "tap K", "tap Accept");
+
+			Assert.Contains("action (more) \"Accept\"", screens[5]);
+			Assert.Contains("toast: 2 leads accepted.", screens[6]);
+			Assert.DoesNotContain("Jonas Berg", screens[6]);
+			Assert.Contains("Lars Moen", screens[6]);
+			Assert.Contains("Jonas Berg", mine);
+			Assert.Contains("Katja Novak", mine);
+			Assert.DoesNotContain("Lars Moen", mine);
+		}
+
 		static string FirstRow(string screen) => screen.Split('\n').First(line => line.StartsWith("  row "));
 
 		[Fact]
