@@ -1370,6 +1370,19 @@ async Task<IResult> FromBin(HttpContext ctx, bool restore)
 app.MapPost("/RecycleBin/Restore", async (HttpContext ctx) => { return await FromBin(ctx, true); });
 app.MapPost("/RecycleBin/Delete", async (HttpContext ctx) => { return await FromBin(ctx, false); });
 
+// A contact's copy of its owner's phone numbers (each the owner's user record has), or of their address (as a whole),
+// into the contact's fields of the same name
+IEnumerable<EditField> FromOwner(ObjectDef def, Dictionary<string, object> r, bool phones)
+{
+    var users = store.Obj("USER");
+    var user = users != null && store.UserById(Store.Get(r, "OWNER_USER_ID") as long? ?? 0) is UserAccount owner ? store.Find(users, owner.ContactId) : null;
+    if (user == null) return Enumerable.Empty<EditField>();
+    var fields = users.Fields.Where(f => f.Id.StartsWith(phones ? "PHONE" : "ADDRESS_", StringComparison.Ordinal) && def.Field(f.Id) != null).ToList();
+    if (phones) fields = fields.Where(f => Store.Get(user, f.Id) != null).ToList();
+    else if (!fields.Any(f => Store.Get(user, f.Id) != null)) fields.Clear();
+    return fields.Select(f => Ef(f.Id, Store.Get(user, f.Id)));
+}
+
 // Bulk actions on the chosen records of one type
 app.MapPost("/BulkActions/{o}/BulkEdit/Edit", async (HttpContext ctx, string o) =>
 {
@@ -1380,6 +1393,7 @@ app.MapPost("/BulkActions/{o}/BulkEdit/Edit", async (HttpContext ctx, string o) 
         return Reply(ctx, new BulkEdit
         {
             CAN_ADD_TAGS = true, CAN_ADD_LINK = true, CAN_EDIT_FIELDS = true,
+            CAN_COPY_PHONES_AND_ADDRESSES = def.Name == "CONTACT", // from the owner's user record
             TAGS = def.Records.Where(r => ids.Contains((long)r["ID"])).SelectMany(r => def.Tags(r)).Distinct().OrderBy(t => t).ToList(),
             FIELDS = def.Fields.Where(f => f.When == null).Select(f => Layouts.Field(store, f, null)).ToList()
         });
@@ -1427,6 +1441,10 @@ app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, strin
                         case "BulkEditFieldId_AddTags": Tags(f.STRING_VALUES, true); break;
                         case "BulkEditFieldId_RemoveTags": Tags(f.STRING_VALUES, false); break;
                         case "BulkEditFieldId_AddLink": AddLink(f.JSON_VALUE); break;
+                        case "BulkEditFieldId_CopyPhones": case "BulkEditFieldId_CopyAddresses":
+                            foreach (var r in recs)
+                                if (FromOwner(def, r, f.FIELD_ID == "BulkEditFieldId_CopyPhones").ToArray() is { Length: > 0 } copy) Apply(r, copy);
+                            break;
                         case "BulkEditFieldId_EditFields":
                             // set a new value, and/or find and replace text, and/or collapse whitespace
                             var u = JsonConvert.DeserializeObject<BulkEditFieldUpdateValue>(f.JSON_VALUE);
