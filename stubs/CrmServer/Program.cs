@@ -1394,6 +1394,7 @@ app.MapPost("/BulkActions/{o}/BulkEdit/Edit", async (HttpContext ctx, string o) 
         {
             CAN_ADD_TAGS = true, CAN_ADD_LINK = true, CAN_EDIT_FIELDS = true,
             CAN_COPY_PHONES_AND_ADDRESSES = def.Name == "CONTACT", // from the owner's user record
+            CAN_TRIGGER_WORKFLOW = true,
             TAGS = def.Records.Where(r => ids.Contains((long)r["ID"])).SelectMany(r => def.Tags(r)).Distinct().OrderBy(t => t).ToList(),
             FIELDS = def.Fields.Where(f => f.When == null).Select(f => Layouts.Field(store, f, null)).ToList()
         });
@@ -1441,6 +1442,9 @@ app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, strin
                         case "BulkEditFieldId_AddTags": Tags(f.STRING_VALUES, true); break;
                         case "BulkEditFieldId_RemoveTags": Tags(f.STRING_VALUES, false); break;
                         case "BulkEditFieldId_AddLink": AddLink(f.JSON_VALUE); break;
+                        case "BulkEditFieldId_TriggerWorkflow": // the workflow engine is not rebuilt: the records go to the console
+                            Console.WriteLine($"Workflow triggered by {me.Email} on {def.Name} {string.Join(", ", recs.Select(r => (long)r["ID"]))}");
+                            break;
                         case "BulkEditFieldId_CopyPhones": case "BulkEditFieldId_CopyAddresses":
                             foreach (var r in recs)
                                 if (FromOwner(def, r, f.FIELD_ID == "BulkEditFieldId_CopyPhones").ToArray() is { Length: > 0 } copy) Apply(r, copy);
