@@ -1079,6 +1079,9 @@ app.MapGet("/messages/compose", (HttpContext ctx) =>
         EMAIL_COMPOSE_SESSION_ID = Guid.NewGuid().ToString("N"), FROM_EMAIL = me.Email, FROM_NAME = me.Name, FROM_EMAIL_OPTIONS = new List<string> { me.Email },
         // The templates serve every kind of record that has an email address (their merge fields are looked up on the recipient).
         EMAIL_TEMPLATE_OPTIONS = store.Objects.Values.Where(o => o.Address != null).Select(o => new EmailTemplateGroup { GROUP_NAME = "Templates", OBJECT_NAME = o.Label, ITEMS = store.EmailTemplates.Select(t => new EmailTemplate { TEMPLATE_ID = t.TEMPLATE_ID, NAME = t.NAME }).ToList() }).ToList(),
+        // and each template type's merge fields: the recipient's fields as {{FIELD_ID}}, which Merge fills in
+        ADVANCED_MENU_ITEMS = store.Objects.Values.Where(o => o.Address != null).SelectMany(o => o.Fields.Where(f => f.When == null && !f.Hidden && f.Type != "html")
+            .Select(f => new RichTextAdvancedMenuItem { NAME = "{{" + f.Id + "}}", TITLE = f.Label, DATA_TYPE = f.Type, OBJECT_NAME = o.Label })).ToList(),
         EMAIL_SCHEDULE_OPTIONS = new List<KeyValue> { new KeyValue { KEY = "NOW", VALUE = "Send now" }, new KeyValue { KEY = "CUSTOM", VALUE = "Pick a time" } },
         ALLOW_SCHEDULE_EMAILS = true, EMAIL_LIMIT_PER_DAY = 200, MAX_RECIPIENTS_ALLOWED = 50, MAX_EMAIL_ATTACHMENT_FILENAME_LENGTH = 200, COLLECTIVE_ATTACHMENT_SIZE_LIMIT_MB = 25
     };

@@ -28,6 +28,7 @@ namespace NorvoNo.Start
 		readonly ConditionalWeakTable<Cell, object> appeared = new ConditionalWeakTable<Cell, object> ();
 		readonly ConditionalWeakTable<SearchContentPage, string[]> searches = new ConditionalWeakTable<SearchContentPage, string[]> ();
 		readonly ConditionalWeakTable<ListView, int[]> tops = new ConditionalWeakTable<ListView, int[]> (); // the first row on show, once scrolled
+		readonly ConditionalWeakTable<NorvoNo.RedactorHtmlEditorView, object> editorPages = new ConditionalWeakTable<NorvoNo.RedactorHtmlEditorView, object> ();
 		readonly List<(ListView list, int top, int total)> lists = new List<(ListView, int, int)> ();
 		readonly List<(string id, int line, Android.Views.View view)> surfaces = new List<(string, int, Android.Views.View)> (); // the native views on show, in order, with where their lines start
 		(SearchContentPage page, string[] query) searchInput;
@@ -333,6 +334,7 @@ namespace NorvoNo.Start
 				return;
 			case NorvoNo.RedactorHtmlEditorView redactor:
 				RichText (id, redactor, redactor.Html, redactor.Placeholder);
+				EditorPage (id, redactor);
 				return;
 			case NorvoNo.FroalaView shown: // a web view that shows HTML, as its text
 				Line ("WebView" + Id (id) + " " + Q (System.Net.WebUtility.HtmlDecode (System.Text.RegularExpressions.Regex.Replace (shown.Html ?? "", "<[^>]*>", " ")).Trim ()));
@@ -488,6 +490,27 @@ namespace NorvoNo.Start
 		{
 			Line ("RichText" + Id (id) + " " + Q (html ?? "") + (string.IsNullOrEmpty (placeholder) ? "" : " (" + placeholder + ")"));
 			inputs.Add (editor);
+		}
+
+		/// <summary>What the editor's page does, whose script does not run here: a touch on it focuses the editor, as the page
+		/// tells its renderer (the app then shows its toolbar), and a merge field the app inserts (editor.insertTag(title, name))
+		/// goes in at the caret, after the text, as its name, and the page reports the new HTML.</summary>
+		void EditorPage (string id, NorvoNo.RedactorHtmlEditorView redactor)
+		{
+			if (!editorPages.TryGetValue (redactor, out _)) {
+				editorPages.Add (redactor, null);
+				redactor.EvaluateJavaScriptRequested += script => {
+					var tag = System.Text.RegularExpressions.Regex.Match (script, @"editor\.insertTag\(""(?:[^""\\]|\\.)*"",\s*(""(?:[^""\\]|\\.)*"")\)");
+					if (tag.Success) {
+						var name = System.Net.WebUtility.HtmlEncode (Newtonsoft.Json.JsonConvert.DeserializeObject<string> (tag.Groups[1].Value));
+						var html = redactor.Html ?? "";
+						redactor.Html = html.EndsWith ("</p>", StringComparison.Ordinal) ? html.Substring (0, html.Length - 4) + name + "</p>" : html + "<p>" + name + "</p>";
+						redactor.InvokeHtmlChanged (redactor.Html);
+					}
+					return System.Threading.Tasks.Task.FromResult<string> (null);
+				};
+			}
+			targets.Add ((string.IsNullOrEmpty (id) ? null : id, redactor.Placeholder ?? "", redactor, () => redactor.EditorHasFocus = true));
 		}
 
 		/// <summary>A finger swipes the first list on show that can move so: a screenful of rows down (or up); the rows that
