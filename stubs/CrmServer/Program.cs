@@ -233,7 +233,8 @@ app.MapGet("/dashboards/{id}", (HttpContext ctx, string id) =>
 // Reference lists (DataRing)
 app.MapGet("/Users/Lite", (HttpContext ctx) => Page(ctx, store.Users.Select(u => new UserLite
 {
-    USER_ID = u.Id, NAME = u.Name, EMAIL_ADDRESS = u.Email, ACTIVE = true, PRODUCT_TYPES = new List<string> { "CRM_SUBSCRIPTION", "SERVICE_SUBSCRIPTION" } // every user answers tickets too
+    USER_ID = u.Id, NAME = u.Name, EMAIL_ADDRESS = u.Email, ACTIVE = true, PRODUCT_TYPES = new List<string> { "CRM_SUBSCRIPTION", "SERVICE_SUBSCRIPTION" }, // every user answers tickets too
+    IS_QUEUE_USER = u.Queue != null, QUEUE_OBJECT_NAME = u.Queue
 }).ToList()));
 app.MapGet("/Teams/Lite", (HttpContext ctx) => Page(ctx, store.Teams.Select(t => new TeamLite { TEAM_ID = t.Key, TEAM_NAME = t.Value }).ToList()));
 app.MapGet("/Users", (HttpContext ctx) => Page(ctx, store.Users.Select(u => new User
@@ -1078,6 +1079,9 @@ app.MapGet("/messages/compose", (HttpContext ctx) =>
         EMAIL_COMPOSE_SESSION_ID = Guid.NewGuid().ToString("N"), FROM_EMAIL = me.Email, FROM_NAME = me.Name, FROM_EMAIL_OPTIONS = new List<string> { me.Email },
         // The templates serve every kind of record that has an email address (their merge fields are looked up on the recipient).
         EMAIL_TEMPLATE_OPTIONS = store.Objects.Values.Where(o => o.Address != null).Select(o => new EmailTemplateGroup { GROUP_NAME = "Templates", OBJECT_NAME = o.Label, ITEMS = store.EmailTemplates.Select(t => new EmailTemplate { TEMPLATE_ID = t.TEMPLATE_ID, NAME = t.NAME }).ToList() }).ToList(),
+        // and each template type's merge fields: the recipient's fields as {{FIELD_ID}}, which Merge fills in
+        ADVANCED_MENU_ITEMS = store.Objects.Values.Where(o => o.Address != null).SelectMany(o => o.Fields.Where(f => f.When == null && !f.Hidden && f.Type != "html")
+            .Select(f => new RichTextAdvancedMenuItem { NAME = "{{" + f.Id + "}}", TITLE = f.Label, DATA_TYPE = f.Type, OBJECT_NAME = o.Label })).ToList(),
         EMAIL_SCHEDULE_OPTIONS = new List<KeyValue> { new KeyValue { KEY = "NOW", VALUE = "Send now" }, new KeyValue { KEY = "CUSTOM", VALUE = "Pick a time" } },
         ALLOW_SCHEDULE_EMAILS = true, EMAIL_LIMIT_PER_DAY = 200, MAX_RECIPIENTS_ALLOWED = 50, MAX_EMAIL_ATTACHMENT_FILENAME_LENGTH = 200, COLLECTIVE_ATTACHMENT_SIZE_LIMIT_MB = 25
     };
@@ -1369,6 +1373,19 @@ async Task<IResult> FromBin(HttpContext ctx, bool restore)
 app.MapPost("/RecycleBin/Restore", async (HttpContext ctx) => { return await FromBin(ctx, true); });
 app.MapPost("/RecycleBin/Delete", async (HttpContext ctx) => { return await FromBin(ctx, false); });
 
+// A contact's copy of its owner's phone numbers (each the owner's user record has), or of their address (as a whole),
+// into the contact's fields of the same name
+IEnumerable<EditField> FromOwner(ObjectDef def, Dictionary<string, object> r, bool phones)
+{
+    var users = store.Obj("USER");
+    var user = users != null && store.UserById(Store.Get(r, "OWNER_USER_ID") as long? ?? 0) is UserAccount owner ? store.Find(users, owner.ContactId) : null;
+    if (user == null) return Enumerable.Empty<EditField>();
+    var fields = users.Fields.Where(f => f.Id.StartsWith(phones ? "PHONE" : "ADDRESS_", StringComparison.Ordinal) && def.Field(f.Id) != null).ToList();
+    if (phones) fields = fields.Where(f => Store.Get(user, f.Id) != null).ToList();
+    else if (!fields.Any(f => Store.Get(user, f.Id) != null)) fields.Clear();
+    return fields.Select(f => Ef(f.Id, Store.Get(user, f.Id)));
+}
+
 // Bulk actions on the chosen records of one type
 app.MapPost("/BulkActions/{o}/BulkEdit/Edit", async (HttpContext ctx, string o) =>
 {
@@ -1379,6 +1396,8 @@ app.MapPost("/BulkActions/{o}/BulkEdit/Edit", async (HttpContext ctx, string o) 
         return Reply(ctx, new BulkEdit
         {
             CAN_ADD_TAGS = true, CAN_ADD_LINK = true, CAN_EDIT_FIELDS = true,
+            CAN_COPY_PHONES_AND_ADDRESSES = def.Name == "CONTACT", // from the owner's user record
+            CAN_TRIGGER_WORKFLOW = true,
             TAGS = def.Records.Where(r => ids.Contains((long)r["ID"])).SelectMany(r => def.Tags(r)).Distinct().OrderBy(t => t).ToList(),
             FIELDS = def.Fields.Where(f => f.When == null).Select(f => Layouts.Field(store, f, null)).ToList()
         });
@@ -1426,6 +1445,13 @@ app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, strin
                         case "BulkEditFieldId_AddTags": Tags(f.STRING_VALUES, true); break;
                         case "BulkEditFieldId_RemoveTags": Tags(f.STRING_VALUES, false); break;
                         case "BulkEditFieldId_AddLink": AddLink(f.JSON_VALUE); break;
+                        case "BulkEditFieldId_TriggerWorkflow": // the workflow engine is not rebuilt: the records go to the console
+                            Console.WriteLine($"Workflow triggered by {me.Email} on {def.Name} {string.Join(", ", recs.Select(r => (long)r["ID"]))}");
+                            break;
+                        case "BulkEditFieldId_CopyPhones": case "BulkEditFieldId_CopyAddresses":
+                            foreach (var r in recs)
+                                if (FromOwner(def, r, f.FIELD_ID == "BulkEditFieldId_CopyPhones").ToArray() is { Length: > 0 } copy) Apply(r, copy);
+                            break;
                         case "BulkEditFieldId_EditFields":
                             // set a new value, and/or find and replace text, and/or collapse whitespace
                             var u = JsonConvert.DeserializeObject<BulkEditFieldUpdateValue>(f.JSON_VALUE);
@@ -1467,6 +1493,11 @@ app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, strin
                         store.TicketComments.Add(((long)r["ID"], store.TicketComment(me, null, macro(c), c == "PUBLIC_COMMENT")));
                 }
                 break;
+            case "BULKACCEPTQUEUE": // the signed-in user takes the chosen records that a queue holds
+                var queued = recs.Where(r => store.UserById(Store.Get(r, "OWNER_USER_ID") as long? ?? 0)?.Queue != null).ToList();
+                foreach (var r in queued) Apply(r, Ef("OWNER_USER_ID", me.Id));
+                if (errors.Count > 0) break;
+                return Reply(ctx, new RequestResult { SUCCESS = true, MESSAGE = $"{queued.Count} {(queued.Count == 1 ? def.Label : def.Plural).ToLowerInvariant()} accepted." });
             default: return Results.NotFound();
         }
         if (errors.Count > 0) return Results.Text(JsonConvert.SerializeObject(errors), "application/json", statusCode: 400);
