@@ -28,6 +28,13 @@ namespace CrmServer
             ["lookup"] = ("LOOKUP", "LINK", "LOOKUP"),
             ["user"] = ("LOOKUP", "LINKED_USER", "LOOKUP"),
             ["name"] = ("TEXT", "FULL_NAME", "FULL_NAME"),
+            ["dates"] = ("DATE", "DATE_TO_REMEMBER", "DATES_TO_REMEMBER"), // a contact's dates to remember, one field per date
+        };
+
+        // Items of several fields (a field's "part"): label, detail type (null: the details show each part alone) and edit type.
+        static readonly Dictionary<string, (string Label, string Detail, string Edit)> Parts = new Dictionary<string, (string, string, string)>
+        {
+            ["ADDRESS"] = ("Address", "ADDRESS", "ADDRESS"),
         };
 
         static readonly string[] NameParts = { "SALUTATION", "FIRST_NAME", "LAST_NAME" };
@@ -138,8 +145,18 @@ namespace CrmServer
                             items.Add(Item(f, edit ? Types[f.Type].Edit : Types[f.Type].Detail, parts, o.NameRequired));
                         continue;
                     }
+                    if (f.Part != null && (edit || Parts[f.Part].Detail != null))
+                    {
+                        if (!items.Any(x => x.RENDER_ITEM_ID == f.Part) && PartItem(s, o, r, f.Part, edit, me, isNew) is EntityRenderItem part) items.Add(part);
+                        continue;
+                    }
                     var v = Store.Get(r, f.Id);
                     if (!edit && v == null || edit && (f.When != null || f.Hidden)) continue;
+                    if (f.Type == "dates")
+                    {
+                        items.Add(Item(f, edit ? Types[f.Type].Edit : Types[f.Type].Detail, DateFields(f, v as List<DateToRemember>)));
+                        continue;
+                    }
                     items.Add(Item(f, edit ? EditPickers.GetValueOrDefault(f.Object ?? "", Types[f.Type].Edit) : Types[f.Type].Detail, new List<EntityField> { Field(s, f, v, me, isNew) }));
                     if (f.Type == "datetime" && o.Field("ALL_DAY") is FieldDef allDay) items[^1].FIELDS.Add(Field(s, allDay, Store.Get(r, allDay.Id))); // the all-day flag rides on the start and end items too, where the app's form and details read it
                 }
@@ -150,6 +167,27 @@ namespace CrmServer
                 sections.Add(new EntitySection { SECTION_ID = "MAIN", SECTION_LABEL = o.Label, RENDER_ITEMS = new List<EntityRenderItem>(), SECTION_DEFINITION = new EntitySectionDefinition { SECTION_VISIBLE = true } });
             return sections;
         }
+
+        /// <summary>The fields of one item of several parts, as one render item; in the details none when all its parts are empty.</summary>
+        static EntityRenderItem PartItem(Store s, ObjectDef o, Dictionary<string, object> r, string part, bool edit, UserAccount me, bool isNew)
+        {
+            var fields = o.Fields.Where(x => x.Part == part).Select(x => Field(s, x, Store.Get(r, x.Id), me, isNew)).ToList();
+            if (!edit && fields.All(x => string.IsNullOrEmpty(x.STRING_VALUE))) return null;
+            return new EntityRenderItem
+            {
+                RENDER_ITEM_ID = part, RENDER_ITEM_LABEL = Parts[part].Label, RENDER_ITEM_TYPE = edit ? Parts[part].Edit : Parts[part].Detail, FIELDS = fields,
+                RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition()
+            };
+        }
+
+        /// <summary>A record's dates to remember, a field each as the app reads one: name, date, its id and its two yearly flags.</summary>
+        static List<EntityField> DateFields(FieldDef f, List<DateToRemember> dates) => (dates ?? new List<DateToRemember>()).Select(d => new EntityField
+        {
+            FIELD_ID = f.Id, FIELD_LABEL = f.Label, FIELD_TYPE = Types[f.Type].Field, STRING_VALUE = d.OCCASION_NAME, DATE_VALUE = d.OCCASION_DATE,
+            RECORD_VALUE = new CompositeRecordKey { RECORD_TYPE = "IDateToRemember", RECORD_ID = d.DATE_ID ?? 0 },
+            SUBVALUES = new List<EntityFieldSubvalue> { new EntityFieldSubvalue { SUBVALUE_NAME = "REPEAT_YEARLY", BOOLEAN_VALUE = d.REPEAT_YEARLY }, new EntityFieldSubvalue { SUBVALUE_NAME = "CREATE_TASK_YEARLY", BOOLEAN_VALUE = d.CREATE_TASK_YEARLY } },
+            FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true }
+        }).ToList();
 
         public static Detail Detail(Store s, ObjectDef o, Dictionary<string, object> r, bool header, bool detail, bool related = false, bool activity = false, bool milestone = false, UserAccount me = null)
         {

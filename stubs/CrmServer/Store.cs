@@ -23,6 +23,7 @@ namespace CrmServer
         public string Bl; // the name the app's BL class (Contact, Lead) gives the field when it creates a record, where that differs from Id
         public bool Required, Title, Header, Hidden; // Hidden: kept off the edit form (set from where the form was opened)
         public KeyValuePair<string, string>? When; // a flag set while another field has this value
+        public string Part; // one part of an item of several fields (ADDRESS, OPPORTUNITY_VALUE), which the forms show as one
         public List<KeyValuePair<string, string>> Options;
     }
 
@@ -139,7 +140,8 @@ namespace CrmServer
                     {
                         Id = Str(f, "id"), Label = Str(f, "label"), Type = Str(f, "type"), Section = Str(f, "section"), Object = Str(f, "object"), Default = Str(f, "default"), Bl = Str(f, "bl"),
                         Required = Bool(f, "required"), Title = Bool(f, "title"), Header = Bool(f, "header"), Hidden = Bool(f, "hidden"),
-                        Options = Pairs(f, "options"), When = Pairs(f, "when")?.First()
+                        Options = Pairs(f, "options"), When = Pairs(f, "when")?.First(),
+                        Part = Str(f, "part")
                     }).ToList()
                 };
                 foreach (var rec in e.GetProperty("records").EnumerateArray())
@@ -378,6 +380,7 @@ namespace CrmServer
                 case long id when f.Type == "lookup" && Obj(f.Object) == null: return ReferenceName(f.Object, id);
                 case long id when f.Type == "lookup": var t = Obj(f.Object); var rec = t == null ? null : Find(t, id); return rec == null ? null : RecordName(t, rec);
                 case string s when f.Options != null: return f.Options.FirstOrDefault(x => x.Key == s).Value ?? s;
+                case List<DateToRemember> dates: return string.Join(", ", dates.Select(x => $"{x.OCCASION_NAME} {x.OCCASION_DATE:yyyy-MM-dd}"));
                 default: return Convert.ToString(v, CultureInfo.InvariantCulture);
             }
         }
@@ -455,6 +458,8 @@ namespace CrmServer
                 .Select(f => new ValidationResult { FIELD_NAME = f.Id, MESSAGE = $"{f.Label} is required." }).ToList();
             if (o.NameRequired && IsEmpty(Get(r, "FIRST_NAME")) && IsEmpty(Get(r, "LAST_NAME")))
                 errors.Add(new ValidationResult { FIELD_NAME = "FULL_NAME", MESSAGE = "Name is required." });
+            foreach (var f in o.Fields.Where(x => (Get(r, x.Id) as List<DateToRemember>)?.Any(d => string.IsNullOrWhiteSpace(d.OCCASION_NAME)) == true))
+                errors.Add(new ValidationResult { FIELD_NAME = f.Id, MESSAGE = "Occasion name is required." }); // each date to remember needs its name
             if (errors.Count > 0) return errors;
             // What a user changed goes into the record's history (audit log).
             var changes = o.Fields.Where(f => Display(f, Get(target, f.Id)) != Display(f, Get(r, f.Id))).Select(f => (f, Get(target, f.Id), Get(r, f.Id))).ToList();
@@ -478,6 +483,18 @@ namespace CrmServer
                 r[f.Id] = string.Equals(Get(r, f.When.Value.Key) as string, f.When.Value.Value, StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>A contact's dates to remember as saved: a new one (no id) takes the next id of the record's dates; none is null.</summary>
+        static List<DateToRemember> Dates(List<DateToRemember> dates)
+        {
+            if (dates == null || dates.Count == 0) return null;
+            var next = dates.Max(d => d.DATE_ID ?? 0) + 1;
+            return dates.Select(d => new DateToRemember
+            {
+                DATE_ID = d.DATE_ID > 0 ? d.DATE_ID : next++, OCCASION_NAME = d.OCCASION_NAME?.Trim(), REPEAT_YEARLY = d.REPEAT_YEARLY, CREATE_TASK_YEARLY = d.CREATE_TASK_YEARLY,
+                OCCASION_DATE = d.OCCASION_DATE.HasValue ? DateTime.SpecifyKind(d.OCCASION_DATE.Value.Date, DateTimeKind.Utc) : (DateTime?)null
+            }).ToList();
+        }
+
         static bool IsEmpty(object v) => v == null || v is string s && string.IsNullOrWhiteSpace(s);
 
         static object Value(FieldDef f, EditField ef)
@@ -494,6 +511,8 @@ namespace CrmServer
                 case "lookup": case "user":
                     var id = ef.DECIMAL_VALUE.HasValue ? (long)ef.DECIMAL_VALUE.Value : long.TryParse(text, out var l) ? l : 0;
                     return id == 0 ? null : (object)id;
+                case "dates":
+                    return Dates(ef.DATE_TO_REMEMBER_VALUES);
                 default:
                     return text;
             }

@@ -220,5 +220,30 @@ namespace NorvoNo.Tests
 			foreach (var related in new[] { screens[31], screens[34] })
 				Assert.Contains("Label \"Met at the trade fair\"", related);
 		}
+
+		[Fact]
+		public void ADateToRememberAndAnAddressWithAPickedCountryReachTheServer()
+		{
+			int port = Programs.FreePort();
+			string contact, organisation;
+			using (var server = Programs.Server(port))
+			{
+				Programs.Launch(port, Programs.NewFolder(), Programs.SignIn().Concat(new[] { "tap menu", "tap Contacts", "tap Clara Jensen",
+					"tap AutomationId_Details_EditButton", "tap Add new date", "type Occasion name Birthday", "tap 2nd off", "tap AutomationId_NavigationBar_Done",
+					"tap menu", "tap Organisations", "tap Nordwind Trading", "tap AutomationId_Details_EditButton", "type Street Strandgata 12",
+					"tap Denmark", "tap Norway", "tap AutomationId_NavigationBar_Done", "quit" }).ToArray());
+				using (var http = Programs.AsAlice(port))
+				{
+					http.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
+					contact = http.GetStringAsync("/Entities/CONTACT/1/Detail").Result;
+					organisation = http.GetStringAsync("/Entities/ORGANISATION/1/Detail").Result;
+				}
+				server.Kill(true);
+			}
+
+			Assert.Matches("\"RENDER_ITEM_TYPE\":\"DATE_TO_REMEMBER\",\"FIELDS\":\\[\\{[^}]*\"STRING_VALUE\":\"Birthday\".*\"SUBVALUE_NAME\":\"REPEAT_YEARLY\",\"BOOLEAN_VALUE\":true", contact);
+			Assert.Matches("\"FIELD_ID\":\"ADDRESS_STREET\",\"FIELD_TYPE\":\"TEXT\",\"STRING_VALUE\":\"Strandgata 12\"", organisation);
+			Assert.Matches("\"FIELD_ID\":\"ADDRESS_COUNTRY\",\"FIELD_TYPE\":\"TEXT\",\"STRING_VALUE\":\"Norway\"", organisation);
+		}
 	}
 }

@@ -228,10 +228,18 @@ namespace Xamarin.Forms.Platform.Android
 		protected DatePickerRendererBase (Context context) : base (context, true) { }
 	}
 
+	/// <summary>A touch on the field opens the date dialog at the element's date; its OK sets the element's date, as Forms' renderer does.</summary>
 	public class DatePickerRenderer : DatePickerRendererBase<EditText>
 	{
 		public DatePickerRenderer (Context context) : base (context) { }
 		protected override EditText CreateNativeControl () => new EditText (Context);
+
+		protected override void OnElementChanged (ElementChangedEventArgs<DatePicker> e)
+		{
+			base.OnElementChanged (e);
+			if (e.OldElement == null && Control != null)
+				Control.Click += (s, a) => new global::Android.App.DatePickerDialog (Context, (d, x) => Element.Date = x.Date, Element.Date.Year, Element.Date.Month - 1, Element.Date.Day).Show ();
+		}
 	}
 
 	/// <summary>Loads the element's source into the native web view, at first and whenever the source changes.</summary>
