@@ -29,6 +29,7 @@ namespace CrmServer
             ["user"] = ("LOOKUP", "LINKED_USER", "LOOKUP"),
             ["name"] = ("TEXT", "FULL_NAME", "FULL_NAME"),
             ["dates"] = ("DATE", "DATE_TO_REMEMBER", "DATES_TO_REMEMBER"), // a contact's dates to remember, one field per date
+            ["domains"] = ("LINK_EMAIL", "EMAIL_DOMAINS", "EMAIL_DOMAINS"), // an organisation's email domains, a list
         };
 
         // Items of several fields (a field's "part"): label, detail type (null: the details show each part alone) and edit type.
@@ -62,6 +63,7 @@ namespace CrmServer
                     ef.STRING_VALUE = s.Display(f, v);
                     break;
                 case "bool": ef.BOOLEAN_VALUE = (bool?)v; break;
+                case "domains": ef.STRING_VALUES = (v as List<string>)?.ToList(); break;
                 case "date": case "datetime": ef.DATE_VALUE = (DateTime?)v; break;
                 case "lookup": case "user":
                     var type = f.Type == "user" ? "USER" : f.Object;

@@ -380,6 +380,7 @@ namespace CrmServer
                 case long id when f.Type == "lookup" && Obj(f.Object) == null: return ReferenceName(f.Object, id);
                 case long id when f.Type == "lookup": var t = Obj(f.Object); var rec = t == null ? null : Find(t, id); return rec == null ? null : RecordName(t, rec);
                 case string s when f.Options != null: return f.Options.FirstOrDefault(x => x.Key == s).Value ?? s;
+                case List<string> list: return string.Join(", ", list);
                 case List<DateToRemember> dates: return string.Join(", ", dates.Select(x => $"{x.OCCASION_NAME} {x.OCCASION_DATE:yyyy-MM-dd}"));
                 default: return Convert.ToString(v, CultureInfo.InvariantCulture);
             }
@@ -513,6 +514,9 @@ namespace CrmServer
                     return id == 0 ? null : (object)id;
                 case "dates":
                     return Dates(ef.DATE_TO_REMEMBER_VALUES);
+                case "domains":
+                    var domains = (ef.STRING_VALUES ?? new List<string>()).Select(x => x?.Trim()).Where(x => !string.IsNullOrEmpty(x)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+                    return domains.Count == 0 ? null : domains;
                 default:
                     return text;
             }
