@@ -36,6 +36,7 @@ namespace CrmServer
         static readonly Dictionary<string, (string Label, string Detail, string Edit)> Parts = new Dictionary<string, (string, string, string)>
         {
             ["ADDRESS"] = ("Address", "ADDRESS", "ADDRESS"),
+            ["OPPORTUNITY_VALUE"] = ("Value", null, "OPPORTUNITY_VALUE"), // currency, amount, bid type and duration
         };
 
         static readonly string[] NameParts = { "SALUTATION", "FIRST_NAME", "LAST_NAME" };
