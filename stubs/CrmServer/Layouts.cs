@@ -168,6 +168,7 @@ namespace CrmServer
             }
             if (sections.Count == 0)
                 sections.Add(new EntitySection { SECTION_ID = "MAIN", SECTION_LABEL = o.Label, RENDER_ITEMS = new List<EntityRenderItem>(), SECTION_DEFINITION = new EntitySectionDefinition { SECTION_VISIBLE = true } });
+            if (TagsItem(o, r, edit) is EntityRenderItem tags) sections[0].RENDER_ITEMS.Add(tags);
             return sections;
         }
 
@@ -180,6 +181,18 @@ namespace CrmServer
             {
                 RENDER_ITEM_ID = part, RENDER_ITEM_LABEL = Parts[part].Label, RENDER_ITEM_TYPE = edit ? Parts[part].Edit : Parts[part].Detail, FIELDS = fields,
                 RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition()
+            };
+        }
+
+        /// <summary>A record's tags: in its details when it has any, and in the forms of objects whose forms edit them.</summary>
+        static EntityRenderItem TagsItem(ObjectDef o, Dictionary<string, object> r, bool edit)
+        {
+            var tags = Store.Get(r, "#TAGS") as List<string> ?? new List<string>();
+            if (edit ? !o.FormTags : tags.Count == 0) return null;
+            return new EntityRenderItem
+            {
+                RENDER_ITEM_ID = "TAGS", RENDER_ITEM_LABEL = "Tags", RENDER_ITEM_TYPE = edit ? "TAGS" : "TAG", RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition(),
+                FIELDS = new List<EntityField> { new EntityField { FIELD_ID = "TAGS", FIELD_LABEL = "Tags", FIELD_TYPE = "TAGS", STRING_VALUES = tags.ToList(), FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true } } }
             };
         }
 

@@ -40,6 +40,7 @@ namespace CrmServer
         public string Name, Resource, Label, Plural;
         public bool Menu = true; // false for notes, which live on other records
         public bool NameRequired; // the name as a whole is required: a first or a last name is enough (a contact)
+        public bool FormTags; // its form edits the record's tags
         public List<string> Tags(Dictionary<string, object> r) => r.TryGetValue("#TAGS", out var t) ? (List<string>)t : (List<string>)(r["#TAGS"] = new List<string>());
         public List<FieldDef> Fields;
         public List<string> List, Sort;
@@ -127,6 +128,7 @@ namespace CrmServer
                 {
                     Name = o.Name.ToUpperInvariant(), Resource = Str(e, "resource"), Label = Str(e, "label"), Plural = Str(e, "plural"),
                     Menu = !e.TryGetProperty("menu", out var menu) || menu.GetBoolean(), NameRequired = Bool(e, "nameRequired"),
+                    FormTags = Bool(e, "formTags"),
                     List = e.GetProperty("list").EnumerateArray().Select(x => x.GetString()).ToList(),
                     Sort = e.GetProperty("sort").EnumerateArray().Select(x => x.GetString()).ToList(),
                     Actions = Pairs(e, "actions") ?? new List<KeyValuePair<string, string>>(),
@@ -474,6 +476,8 @@ namespace CrmServer
         {
             foreach (var ef in fields ?? Enumerable.Empty<EditField>())
             {
+                if (string.Equals(ef.FIELD_ID, "TAGS", StringComparison.OrdinalIgnoreCase)) // a form's tags item: a new list, so that a refused edit leaves the record's tags as they were
+                    r["#TAGS"] = (ef.STRING_VALUES ?? new List<string>()).Select(t => t?.Trim()).Where(t => !string.IsNullOrEmpty(t)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
                 var f = o.Field(ef.FIELD_ID);
                 if (f == null && o.PersonName && string.Equals(ef.FIELD_ID, "SALUTATION", StringComparison.OrdinalIgnoreCase))
                     f = new FieldDef { Id = "SALUTATION", Type = "name" };
