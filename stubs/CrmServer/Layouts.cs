@@ -44,6 +44,10 @@ namespace CrmServer
         // Lookups the edit form shows with pickers of their own: an opportunity's pipeline, and its stage (from that pipeline's stages).
         static readonly Dictionary<string, string> EditPickers = new Dictionary<string, string> { ["Pipeline"] = "PIPELINE", ["PipelineStage"] = "PIPELINE_STAGE_SET" };
 
+        // Fields the details show in views of their own, by a lookup's object or a field's id: a lead's status (a tap sets
+        // another) and an opportunity's state (a tap opens its editor).
+        static readonly Dictionary<string, string> DetailViews = new Dictionary<string, string> { ["LeadStatus"] = "LEAD_STATUS", ["OPPORTUNITY_STATE"] = "OPPORTUNITY_STATE" };
+
         // The field a list row carries for the app to read: a ticket's status badge, a price book's standard flag.
         static readonly Dictionary<string, string> RowFields = new Dictionary<string, string> { ["TICKET"] = "TICKET_STATUS", ["PRICEBOOK"] = "IS_STANDARD" };
 
@@ -161,6 +165,7 @@ namespace CrmServer
                         continue;
                     }
                     items.Add(Item(f, edit ? EditPickers.GetValueOrDefault(f.Object ?? "", Types[f.Type].Edit) : Types[f.Type].Detail, new List<EntityField> { Field(s, f, v, me, isNew) }));
+                    if (!edit && DetailViews.TryGetValue(f.Object ?? f.Id, out var view)) items[^1].RENDER_ITEM_TYPE = view;
                     if (f.Type == "datetime" && o.Field("ALL_DAY") is FieldDef allDay) items[^1].FIELDS.Add(Field(s, allDay, Store.Get(r, allDay.Id))); // the all-day flag rides on the start and end items too, where the app's form and details read it
                 }
                 if (items.Count > 0)

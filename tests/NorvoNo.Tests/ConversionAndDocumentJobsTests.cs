@@ -19,7 +19,7 @@ namespace NorvoNo.Tests
 			Assert.Contains("Label \"Clara Jensen\"\nLabel \"Decision maker\"", screens[8]);
 			Assert.Contains("Label \"Budget approved for Q1.\"", screens[8]);
 			Assert.Contains("Label \"Nordwind fleet renewal\"", screens[8]);
-			Assert.Contains("Label #AutomationId_TextElement_Value \"Won\"", screens[9]);
+			Assert.Contains("Tap #AutomationId_Detail_OPPORTUNITY_STATE\nLabel \"State\"\nLabel \"Won\"", screens[9]);
 			Assert.Contains("Label #AutomationId_TextElement_Value \"Best price\"", screens[9]);
 		}
 
