@@ -28,12 +28,25 @@ namespace CrmServer
             ["lookup"] = ("LOOKUP", "LINK", "LOOKUP"),
             ["user"] = ("LOOKUP", "LINKED_USER", "LOOKUP"),
             ["name"] = ("TEXT", "FULL_NAME", "FULL_NAME"),
+            ["dates"] = ("DATE", "DATE_TO_REMEMBER", "DATES_TO_REMEMBER"), // a contact's dates to remember, one field per date
+            ["domains"] = ("LINK_EMAIL", "EMAIL_DOMAINS", "EMAIL_DOMAINS"), // an organisation's email domains, a list
+        };
+
+        // Items of several fields (a field's "part"): label, detail type (null: the details show each part alone) and edit type.
+        static readonly Dictionary<string, (string Label, string Detail, string Edit)> Parts = new Dictionary<string, (string, string, string)>
+        {
+            ["ADDRESS"] = ("Address", "ADDRESS", "ADDRESS"),
+            ["OPPORTUNITY_VALUE"] = ("Value", null, "OPPORTUNITY_VALUE"), // currency, amount, bid type and duration
         };
 
         static readonly string[] NameParts = { "SALUTATION", "FIRST_NAME", "LAST_NAME" };
 
         // Lookups the edit form shows with pickers of their own: an opportunity's pipeline, and its stage (from that pipeline's stages).
         static readonly Dictionary<string, string> EditPickers = new Dictionary<string, string> { ["Pipeline"] = "PIPELINE", ["PipelineStage"] = "PIPELINE_STAGE_SET" };
+
+        // Fields the details show in views of their own, by a lookup's object or a field's id: a lead's status (a tap sets
+        // another) and an opportunity's state (a tap opens its editor).
+        static readonly Dictionary<string, string> DetailViews = new Dictionary<string, string> { ["LeadStatus"] = "LEAD_STATUS", ["OPPORTUNITY_STATE"] = "OPPORTUNITY_STATE" };
 
         // The field a list row carries for the app to read: a ticket's status badge, a price book's standard flag.
         static readonly Dictionary<string, string> RowFields = new Dictionary<string, string> { ["TICKET"] = "TICKET_STATUS", ["PRICEBOOK"] = "IS_STANDARD" };
@@ -55,6 +68,7 @@ namespace CrmServer
                     ef.STRING_VALUE = s.Display(f, v);
                     break;
                 case "bool": ef.BOOLEAN_VALUE = (bool?)v; break;
+                case "domains": ef.STRING_VALUES = (v as List<string>)?.ToList(); break;
                 case "date": case "datetime": ef.DATE_VALUE = (DateTime?)v; break;
                 case "lookup": case "user":
                     var type = f.Type == "user" ? "USER" : f.Object;
@@ -138,9 +152,20 @@ namespace CrmServer
                             items.Add(Item(f, edit ? Types[f.Type].Edit : Types[f.Type].Detail, parts, o.NameRequired));
                         continue;
                     }
+                    if (f.Part != null && (edit || Parts[f.Part].Detail != null))
+                    {
+                        if (!items.Any(x => x.RENDER_ITEM_ID == f.Part) && PartItem(s, o, r, f.Part, edit, me, isNew) is EntityRenderItem part) items.Add(part);
+                        continue;
+                    }
                     var v = Store.Get(r, f.Id);
                     if (!edit && v == null || edit && (f.When != null || f.Hidden)) continue;
+                    if (f.Type == "dates")
+                    {
+                        items.Add(Item(f, edit ? Types[f.Type].Edit : Types[f.Type].Detail, DateFields(f, v as List<DateToRemember>)));
+                        continue;
+                    }
                     items.Add(Item(f, edit ? EditPickers.GetValueOrDefault(f.Object ?? "", Types[f.Type].Edit) : Types[f.Type].Detail, new List<EntityField> { Field(s, f, v, me, isNew) }));
+                    if (!edit && DetailViews.TryGetValue(f.Object ?? f.Id, out var view)) items[^1].RENDER_ITEM_TYPE = view;
                     if (f.Type == "datetime" && o.Field("ALL_DAY") is FieldDef allDay) items[^1].FIELDS.Add(Field(s, allDay, Store.Get(r, allDay.Id))); // the all-day flag rides on the start and end items too, where the app's form and details read it
                 }
                 if (items.Count > 0)
@@ -148,8 +173,42 @@ namespace CrmServer
             }
             if (sections.Count == 0)
                 sections.Add(new EntitySection { SECTION_ID = "MAIN", SECTION_LABEL = o.Label, RENDER_ITEMS = new List<EntityRenderItem>(), SECTION_DEFINITION = new EntitySectionDefinition { SECTION_VISIBLE = true } });
+            if (TagsItem(o, r, edit) is EntityRenderItem tags) sections[0].RENDER_ITEMS.Add(tags);
             return sections;
         }
+
+        /// <summary>The fields of one item of several parts, as one render item; in the details none when all its parts are empty.</summary>
+        static EntityRenderItem PartItem(Store s, ObjectDef o, Dictionary<string, object> r, string part, bool edit, UserAccount me, bool isNew)
+        {
+            var fields = o.Fields.Where(x => x.Part == part).Select(x => Field(s, x, Store.Get(r, x.Id), me, isNew)).ToList();
+            if (!edit && fields.All(x => string.IsNullOrEmpty(x.STRING_VALUE))) return null;
+            return new EntityRenderItem
+            {
+                RENDER_ITEM_ID = part, RENDER_ITEM_LABEL = Parts[part].Label, RENDER_ITEM_TYPE = edit ? Parts[part].Edit : Parts[part].Detail, FIELDS = fields,
+                RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition()
+            };
+        }
+
+        /// <summary>A record's tags: in its details when it has any, and in the forms of objects whose forms edit them.</summary>
+        static EntityRenderItem TagsItem(ObjectDef o, Dictionary<string, object> r, bool edit)
+        {
+            var tags = Store.Get(r, "#TAGS") as List<string> ?? new List<string>();
+            if (edit ? !o.FormTags : tags.Count == 0) return null;
+            return new EntityRenderItem
+            {
+                RENDER_ITEM_ID = "TAGS", RENDER_ITEM_LABEL = "Tags", RENDER_ITEM_TYPE = edit ? "TAGS" : "TAG", RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition(),
+                FIELDS = new List<EntityField> { new EntityField { FIELD_ID = "TAGS", FIELD_LABEL = "Tags", FIELD_TYPE = "TAGS", STRING_VALUES = tags.ToList(), FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true } } }
+            };
+        }
+
+        /// <summary>A record's dates to remember, a field each as the app reads one: name, date, its id and its two yearly flags.</summary>
+        static List<EntityField> DateFields(FieldDef f, List<DateToRemember> dates) => (dates ?? new List<DateToRemember>()).Select(d => new EntityField
+        {
+            FIELD_ID = f.Id, FIELD_LABEL = f.Label, FIELD_TYPE = Types[f.Type].Field, STRING_VALUE = d.OCCASION_NAME, DATE_VALUE = d.OCCASION_DATE,
+            RECORD_VALUE = new CompositeRecordKey { RECORD_TYPE = "IDateToRemember", RECORD_ID = d.DATE_ID ?? 0 },
+            SUBVALUES = new List<EntityFieldSubvalue> { new EntityFieldSubvalue { SUBVALUE_NAME = "REPEAT_YEARLY", BOOLEAN_VALUE = d.REPEAT_YEARLY }, new EntityFieldSubvalue { SUBVALUE_NAME = "CREATE_TASK_YEARLY", BOOLEAN_VALUE = d.CREATE_TASK_YEARLY } },
+            FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true }
+        }).ToList();
 
         public static Detail Detail(Store s, ObjectDef o, Dictionary<string, object> r, bool header, bool detail, bool related = false, bool activity = false, bool milestone = false, UserAccount me = null)
         {

@@ -24,6 +24,7 @@ namespace CrmServer
         public string Bl; // the name the app's BL class (Contact, Lead) gives the field when it creates a record, where that differs from Id
         public bool Required, Title, Header, Hidden; // Hidden: kept off the edit form (set from where the form was opened)
         public KeyValuePair<string, string>? When; // a flag set while another field has this value
+        public string Part; // one part of an item of several fields (ADDRESS, OPPORTUNITY_VALUE), which the forms show as one
         public List<KeyValuePair<string, string>> Options;
     }
 
@@ -40,6 +41,7 @@ namespace CrmServer
         public string Name, Resource, Label, Plural;
         public bool Menu = true; // false for notes, which live on other records
         public bool NameRequired; // the name as a whole is required: a first or a last name is enough (a contact)
+        public bool FormTags; // its form edits the record's tags
         public List<string> Tags(Dictionary<string, object> r) => r.TryGetValue("#TAGS", out var t) ? (List<string>)t : (List<string>)(r["#TAGS"] = new List<string>());
         public List<FieldDef> Fields;
         public List<string> List, Sort;
@@ -127,6 +129,7 @@ namespace CrmServer
                 {
                     Name = o.Name.ToUpperInvariant(), Resource = Str(e, "resource"), Label = Str(e, "label"), Plural = Str(e, "plural"),
                     Menu = !e.TryGetProperty("menu", out var menu) || menu.GetBoolean(), NameRequired = Bool(e, "nameRequired"),
+                    FormTags = Bool(e, "formTags"),
                     List = e.GetProperty("list").EnumerateArray().Select(x => x.GetString()).ToList(),
                     Sort = e.GetProperty("sort").EnumerateArray().Select(x => x.GetString()).ToList(),
                     Actions = Pairs(e, "actions") ?? new List<KeyValuePair<string, string>>(),
@@ -140,7 +143,8 @@ namespace CrmServer
                     {
                         Id = Str(f, "id"), Label = Str(f, "label"), Type = Str(f, "type"), Section = Str(f, "section"), Object = Str(f, "object"), Default = Str(f, "default"), Bl = Str(f, "bl"),
                         Required = Bool(f, "required"), Title = Bool(f, "title"), Header = Bool(f, "header"), Hidden = Bool(f, "hidden"),
-                        Options = Pairs(f, "options"), When = Pairs(f, "when")?.First()
+                        Options = Pairs(f, "options"), When = Pairs(f, "when")?.First(),
+                        Part = Str(f, "part")
                     }).ToList()
                 };
                 foreach (var rec in e.GetProperty("records").EnumerateArray())
@@ -379,6 +383,8 @@ namespace CrmServer
                 case long id when f.Type == "lookup" && Obj(f.Object) == null: return ReferenceName(f.Object, id);
                 case long id when f.Type == "lookup": var t = Obj(f.Object); var rec = t == null ? null : Find(t, id); return rec == null ? null : RecordName(t, rec);
                 case string s when f.Options != null: return f.Options.FirstOrDefault(x => x.Key == s).Value ?? s;
+                case List<string> list: return string.Join(", ", list);
+                case List<DateToRemember> dates: return string.Join(", ", dates.Select(x => $"{x.OCCASION_NAME} {x.OCCASION_DATE:yyyy-MM-dd}"));
                 default: return Convert.ToString(v, CultureInfo.InvariantCulture);
             }
         }
@@ -456,6 +462,8 @@ namespace CrmServer
                 .Select(f => new ValidationResult { FIELD_NAME = f.Id, MESSAGE = $"{f.Label} is required." }).ToList();
             if (o.NameRequired && IsEmpty(Get(r, "FIRST_NAME")) && IsEmpty(Get(r, "LAST_NAME")))
                 errors.Add(new ValidationResult { FIELD_NAME = "FULL_NAME", MESSAGE = "Name is required." });
+            foreach (var f in o.Fields.Where(x => (Get(r, x.Id) as List<DateToRemember>)?.Any(d => string.IsNullOrWhiteSpace(d.OCCASION_NAME)) == true))
+                errors.Add(new ValidationResult { FIELD_NAME = f.Id, MESSAGE = "Occasion name is required." }); // each date to remember needs its name
             if (errors.Count > 0) return errors;
             // What a user changed goes into the record's history (audit log).
             var changes = o.Fields.Where(f => Display(f, Get(target, f.Id)) != Display(f, Get(r, f.Id))).Select(f => (f, Get(target, f.Id), Get(r, f.Id))).ToList();
@@ -469,6 +477,8 @@ namespace CrmServer
         {
             foreach (var ef in fields ?? Enumerable.Empty<EditField>())
             {
+                if (string.Equals(ef.FIELD_ID, "TAGS", StringComparison.OrdinalIgnoreCase)) // a form's tags item: a new list, so that a refused edit leaves the record's tags as they were
+                    r["#TAGS"] = (ef.STRING_VALUES ?? new List<string>()).Select(t => t?.Trim()).Where(t => !string.IsNullOrEmpty(t)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
                 var f = o.Field(ef.FIELD_ID);
                 if (f == null && o.PersonName && string.Equals(ef.FIELD_ID, "SALUTATION", StringComparison.OrdinalIgnoreCase))
                     f = new FieldDef { Id = "SALUTATION", Type = "name" };
@@ -477,6 +487,18 @@ namespace CrmServer
             }
             foreach (var f in o.Fields.Where(x => x.When != null))
                 r[f.Id] = string.Equals(Get(r, f.When.Value.Key) as string, f.When.Value.Value, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>A contact's dates to remember as saved: a new one (no id) takes the next id of the record's dates; none is null.</summary>
+        static List<DateToRemember> Dates(List<DateToRemember> dates)
+        {
+            if (dates == null || dates.Count == 0) return null;
+            var next = dates.Max(d => d.DATE_ID ?? 0) + 1;
+            return dates.Select(d => new DateToRemember
+            {
+                DATE_ID = d.DATE_ID > 0 ? d.DATE_ID : next++, OCCASION_NAME = d.OCCASION_NAME?.Trim(), REPEAT_YEARLY = d.REPEAT_YEARLY, CREATE_TASK_YEARLY = d.CREATE_TASK_YEARLY,
+                OCCASION_DATE = d.OCCASION_DATE.HasValue ? DateTime.SpecifyKind(d.OCCASION_DATE.Value.Date, DateTimeKind.Utc) : (DateTime?)null
+            }).ToList();
         }
 
         static bool IsEmpty(object v) => v == null || v is string s && string.IsNullOrWhiteSpace(s);
@@ -495,6 +517,11 @@ namespace CrmServer
                 case "lookup": case "user":
                     var id = ef.DECIMAL_VALUE.HasValue ? (long)ef.DECIMAL_VALUE.Value : long.TryParse(text, out var l) ? l : 0;
                     return id == 0 ? null : (object)id;
+                case "dates":
+                    return Dates(ef.DATE_TO_REMEMBER_VALUES);
+                case "domains":
+                    var domains = (ef.STRING_VALUES ?? new List<string>()).Select(x => x?.Trim()).Where(x => !string.IsNullOrEmpty(x)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+                    return domains.Count == 0 ? null : domains;
                 default:
                     return text;
             }
