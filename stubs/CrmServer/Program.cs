@@ -389,7 +389,7 @@ TicketDetail TicketDetail(Dictionary<string, object> r, UserAccount me)
     return new TicketDetail
     {
         RECORD_ID = id, HEADER_INFO = header, PRIORITY = Item("PRIORITY"), CONTACT = Item("CONTACT_ID"), TICKET_STATUS = Item("TICKET_STATUS"), TICKET_TYPE = Item("TICKET_TYPE"),
-        TAGS = new EntityRenderItem { RENDER_ITEM_ID = "TAGS", RENDER_ITEM_TYPE = "TAGS", FIELDS = new List<EntityField> { new EntityField { FIELD_ID = "TAGS", FIELD_TYPE = "TAGS", STRING_VALUES = tags.ToList() } } },
+        TAGS = new EntityRenderItem { RENDER_ITEM_ID = "TAGS", RENDER_ITEM_LABEL = "Tags", RENDER_ITEM_TYPE = "TAGS", FIELDS = new List<EntityField> { new EntityField { FIELD_ID = "TAGS", FIELD_TYPE = "TAGS", STRING_VALUES = tags.ToList() } }, RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition() },
         TICKET_COMMENT_TOTAL_COUNT = comments.Count, TICKET_COMMENTS = comments.Count <= 2 ? comments : new List<TicketCommentDetail> { comments[0], comments[^1] },
         DATE_CREATED_UTC = Store.Get(r, "DATE_CREATED_UTC") as DateTime? ?? DateTime.UtcNow, TICKET_CSAT = store.Csat.TryGetValue(id, out var csat) ? csat : null
     };

@@ -473,6 +473,8 @@ namespace CrmServer
                     f = new FieldDef { Id = "SALUTATION", Type = "name" };
                 if (f != null && f.When == null)
                     r[f.Id] = Value(f, ef);
+                if (string.Equals(ef.FIELD_ID, "TAGS", StringComparison.OrdinalIgnoreCase)) // the record's tags, a new list so a failed Apply leaves the record's own
+                    r["#TAGS"] = (ef.STRING_VALUES ?? new List<string>()).Where(t => !string.IsNullOrWhiteSpace(t)).Select(t => t.Trim()).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
             }
             foreach (var f in o.Fields.Where(x => x.When != null))
                 r[f.Id] = string.Equals(Get(r, f.When.Value.Key) as string, f.When.Value.Value, StringComparison.OrdinalIgnoreCase);

@@ -289,6 +289,8 @@ namespace NorvoNo.Start
 				inputs.Add (tags);
 				var tagsField = TagsField (tags);
 				targets.Add ((id, tags.Placeholder ?? "", null, () => tagsField.RequestFocus ())); // a touch gives its input the focus
+				foreach (var label in ShownViews (((NorvoNo.Shared.Droid.TagsInputViewRenderer) tags.GetRenderer ()).Control).Where (v => v != tagsField && v.HasOnClickListeners ()).ToList ()) // each tag's label: a touch opens its menu
+					Target ("  tag", null, string.Join (" | ", NativeTexts (label)), null, () => label.PerformClick ());
 				for (int i = 0; tagsField.IsPopupShowing && i < tagsField.Adapter.Count; i++) { // the input's dropdown of suggestions
 					int at = i;
 					Target ("  suggestion", null, string.Join (" | ", NativeTexts (tagsField.Adapter.GetView (i, null, null))), null, () => tagsField.PerformItemClick (at));

@@ -115,6 +115,24 @@ namespace Android.Content.Res
 			return XDocument.Load (file).Root;
 		}
 
+		/// <summary>The items of menu/&lt;name&gt;.xml in the resource folders, each with the id the app's designer gives it
+		/// and its title; none when the file is not there.</summary>
+		internal List<(int id, string title)> MenuItems (int id)
+		{
+			Load ();
+			string name;
+			lock (gate) name = byId.TryGetValue (id, out var keys) ? keys.FirstOrDefault (k => k.type == "menu").name : null;
+			var file = name == null ? null : Folders ().Select (d => global::System.IO.Path.Combine (d, "menu", name + ".xml")).FirstOrDefault (File.Exists);
+			if (file == null) return new List<(int, string)> ();
+			const string android = "http://schemas.android.com/apk/res/android";
+			return XDocument.Load (file).Root.Elements ().Where (e => e.Name.LocalName == "item").Select (e => {
+				var item = (string) e.Attribute (XName.Get ("id", android));
+				int itemId = 0;
+				lock (gate) if (item != null) byName.TryGetValue (("id", item.Substring (item.IndexOf ('/') + 1)), out itemId);
+				return (itemId, Plain ((string) e.Attribute (XName.Get ("title", android))));
+			}).ToList ();
+		}
+
 		/// <summary>A value as written in a layout or attribute, with a reference to the app's values resolved.</summary>
 		internal string Plain (string v) { Load (); return v != null && v.StartsWith ("@") && !v.StartsWith ("@android:") ? Resolve (v, null) : v; }
 		internal float Dimension (string v) => ParseDimension (Plain (v));

@@ -644,10 +644,17 @@ namespace Android.Views
 		}
 	}
 
+	/// <summary>Inflates the app's menu files (Resources/menu): each item is added with its id and title.</summary>
 	public class MenuInflater : Java.Lang.Object
 	{
-		public MenuInflater (Context context) { }
-		public void Inflate (int menuRes, IMenu menu) { }
+		readonly Context context;
+		public MenuInflater (Context context) { this.context = context; }
+		public void Inflate (int menuRes, IMenu menu)
+		{
+			var items = (context?.Resources ?? Resources.Shared).MenuItems (menuRes);
+			for (int i = 0; i < items.Count; i++)
+				menu.Add (0, items [i].id, i, items [i].title);
+		}
 	}
 
 	public interface IMenu : IJavaObject
