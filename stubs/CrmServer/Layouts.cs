@@ -240,6 +240,11 @@ namespace CrmServer
                 var products = LineItems(s, id);
                 sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "OPPORTUNITYLINEITEM", SECTION_LABEL = "Products", RECORD_TYPE = "Product", CAN_ADD = true, TOTAL_COUNT = products.Count, OPPORTUNITY_LINE_ITEMS = products.Take(Shown).ToList() });
             }
+            if (s.Obj("TICKET") is ObjectDef ticket && o != ticket) // its tickets, as ticket rows
+            {
+                var tickets = Tickets(s, o, id);
+                sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "TICKETS", SECTION_LABEL = ticket.Plural, RECORD_TYPE = "Ticket", TOTAL_COUNT = tickets.Count, TICKETS = tickets.Take(Shown).ToList() });
+            }
             var history = History(s, o, id);
             if (history.Count > 0)
                 sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "SYSTEMAUDITLOG", SECTION_LABEL = "History", RECORD_TYPE = "SystemAuditLog", TOTAL_COUNT = history.Count, AUDIT_LOGS = history.Take(Shown).ToList() });
@@ -290,6 +295,22 @@ namespace CrmServer
         {
             RECORD_ID = (long)x.Rec["ID"], CAN_EDIT = true, CAN_DELETE = true, TITLE = s.RecordName(s.Obj("NOTE"), x.Rec), AUTHOR = s.UserById(Store.Get(x.Rec, "OWNER_USER_ID") as long? ?? 0)?.Name
         }).ToList();
+
+        /// <summary>A record's tickets: those linked to it (the link can be removed), then, for a contact, those it requested.</summary>
+        public static List<RelatedTicket> Tickets(Store s, ObjectDef o, long id)
+        {
+            var tickets = s.Obj("TICKET");
+            RelatedTicket Row(Dictionary<string, object> r, LinkDef l) => new RelatedTicket
+            {
+                TICKET_ID = (long)r["ID"], TICKET_NUMBER = long.TryParse(Store.Get(r, "TICKET_NUMBER") as string, out var n) ? n : 0, SUBJECT = s.RecordName(tickets, r),
+                STATUS = s.Display(tickets.Field("TICKET_STATUS"), Store.Get(r, "TICKET_STATUS")), DATE_CREATED_UTC = Store.Get(r, "DATE_CREATED_UTC") as DateTime? ?? DateTime.MinValue,
+                CAN_EDIT = true, CAN_DELETE = l != null, LINK_ID = l?.Id ?? 0
+            };
+            var linked = s.Linked(o, id, tickets);
+            return linked.Select(x => Row(x.Rec, x.Link))
+                .Concat(o.Name == "CONTACT" ? tickets.Records.Where(r => Store.Get(r, "CONTACT_ID") is long c && c == id && !linked.Any(x => x.Rec == r)).Select(r => Row(r, null)) : Enumerable.Empty<RelatedTicket>())
+                .ToList();
+        }
 
         /// <summary>The records whose lookup field (render id TYPE.FIELD) holds this record.</summary>
         public static List<RelatedLookup> Lookups(Store s, ObjectDef o, long id, string renderId)
@@ -345,8 +366,17 @@ namespace CrmServer
                 if (isNew && o.Field(p.Key) is FieldDef f)
                     Store.Set(o, values, new[] { new EditField { FIELD_ID = f.Id, STRING_VALUE = p.Value } });
             if (isNew) s.DefaultPipeline(o, values);
-            return new Edit { RECORD_TYPE = o.Name, RECORD_ID = recordId, SECTIONS = Sections(s, o, values, true, me, isNew) };
+            var edit = new Edit { RECORD_TYPE = o.Name, RECORD_ID = recordId, SECTIONS = Sections(s, o, values, true, me, isNew) };
+            if (isNew && o.Name == "TICKET") edit.SECTIONS[0].RENDER_ITEMS.Add(FirstComment());
+            return edit;
         }
+
+        /// <summary>A new ticket's first comment, in the rich text editor that the app sends as TicketCommentBodyHtml.</summary>
+        static EntityRenderItem FirstComment() => new EntityRenderItem
+        {
+            RENDER_ITEM_ID = "TicketCommentBodyHtml", RENDER_ITEM_LABEL = "Comment", RENDER_ITEM_TYPE = "FROALA", RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition(),
+            FIELDS = new List<EntityField> { new EntityField { FIELD_ID = "TicketCommentBodyHtml", FIELD_LABEL = "Comment", FIELD_TYPE = "MULTILINETEXT", FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true } } }
+        };
 
         public static FilterViewOptions Filters(ObjectDef o) => new FilterViewOptions
         {

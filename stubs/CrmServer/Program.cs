@@ -348,6 +348,7 @@ app.MapGet("/Entities/{o}/{id:long}/Related/{renderId}/", (HttpContext ctx, stri
         if (renderId == "FILE") return Page(ctx, Layouts.Files(store, def, id));
         if (renderId == "SYSTEMAUDITLOG") return Page(ctx, Layouts.History(store, def, id));
         if (renderId == "OPPORTUNITYLINEITEM") return Page(ctx, Layouts.LineItems(store, id));
+        if (renderId == "TICKETS") return Page(ctx, Layouts.Tickets(store, def, id));
         var other = store.Obj(renderId);
         return other == null ? Results.NotFound() : other.Name == "NOTE" ? Page(ctx, Layouts.Notes(store, def, id)) : Page(ctx, Layouts.Links(store, def, id, other));
     }
@@ -629,6 +630,9 @@ async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
             var relatedDef = store.Obj(related?.FIELD_ID == "EMAIL_ID" ? "EMAIL" : related?.STRING_VALUE);
             var relatedId = (long)(related?.DECIMAL_VALUE ?? 0);
             if (rec != null && relatedDef != null && store.Find(relatedDef, relatedId) != null) store.Link(relatedDef, relatedId, def, (long)rec["ID"]);
+            // A new ticket's first comment (its form's rich text), by the user who wrote it.
+            if (rec != null && def.Name == "TICKET" && fields.FirstOrDefault(f => f.FIELD_ID == "TicketCommentBodyHtml")?.STRING_VALUE is string body && body.Trim().Length > 0)
+                store.TicketComments.Add(((long)rec["ID"], store.TicketComment(Me(ctx), null, body, true)));
         }
         else
         {
