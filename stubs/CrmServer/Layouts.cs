@@ -28,6 +28,7 @@ namespace CrmServer
             ["lookup"] = ("LOOKUP", "LINK", "LOOKUP"),
             ["user"] = ("LOOKUP", "LINKED_USER", "LOOKUP"),
             ["name"] = ("TEXT", "FULL_NAME", "FULL_NAME"),
+            ["ccbcc"] = ("JSON", "TICKET_CC_BCC", "TICKET_CC_BCC"), // the people copied on a ticket, as the app's EmailRecipient list in JSON
         };
 
         static readonly string[] NameParts = { "SALUTATION", "FIRST_NAME", "LAST_NAME" };
@@ -69,6 +70,7 @@ namespace CrmServer
                     if (v is string key) ef.DROPDOWN_OPTION_VALUE = new DropdownOption { OPTION_VALUE = key, OPTION_DISPLAY = s.Display(f, v) };
                     if (isNew) def.DEFAULT_STRING_VALUE = f.Default;
                     break;
+                case "ccbcc": ef.JSON = v as string; break;
                 default: ef.STRING_VALUE = v as string; break;
             }
             return ef;

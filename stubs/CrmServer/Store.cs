@@ -378,6 +378,7 @@ namespace CrmServer
                 case long id when f.Type == "lookup" && Obj(f.Object) == null: return ReferenceName(f.Object, id);
                 case long id when f.Type == "lookup": var t = Obj(f.Object); var rec = t == null ? null : Find(t, id); return rec == null ? null : RecordName(t, rec);
                 case string s when f.Options != null: return f.Options.FirstOrDefault(x => x.Key == s).Value ?? s;
+                case string s when f.Type == "ccbcc": return string.Join(", ", Newtonsoft.Json.JsonConvert.DeserializeObject<List<EmailRecipient>>(s).Select(x => x.ToString()));
                 default: return Convert.ToString(v, CultureInfo.InvariantCulture);
             }
         }
@@ -496,6 +497,9 @@ namespace CrmServer
                 case "lookup": case "user":
                     var id = ef.DECIMAL_VALUE.HasValue ? (long)ef.DECIMAL_VALUE.Value : long.TryParse(text, out var l) ? l : 0;
                     return id == 0 ? null : (object)id;
+                case "ccbcc": // the app's EmailRecipient list in JSON; none is no value
+                    var json = ef.JSON_VALUE ?? text;
+                    return (Newtonsoft.Json.JsonConvert.DeserializeObject<List<EmailRecipient>>(json ?? "[]")?.Count ?? 0) == 0 ? null : json;
                 default:
                     return text;
             }
