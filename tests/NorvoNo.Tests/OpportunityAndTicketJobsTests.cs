@@ -46,5 +46,18 @@ namespace NorvoNo.Tests
 				Assert.Contains("Glad we could help. We are closing this ticket now.", ticket);
 			}
 		}
+
+		[Fact]
+		public void ATagAddedInATicketsTagsDialogIsKeptAndClaraJensensRelatedTabListsHerTickets()
+		{
+			var (screens, json) = Programs.SignedInThenRead("/Entities/Ticket/1/TicketDetail", "tap menu", "tap Tickets", "tap Cannot sign in to the portal", "tap TintedImageSource",
+				"tap Tags", "tap Add a tag", "type Add a tag vip,", "tap Ok", "back", "tap menu", "tap Contacts", "tap Clara Jensen", "tap Related", "tap 1001");
+
+			Assert.Contains("Tags \"vip\"", screens[6]);
+			Assert.Contains("\"STRING_VALUES\":[\"vip\"]", json);
+			Assert.Contains("Label \"TICKETS (1)\"", screens[12]);
+			Assert.Contains("Label \"Open\"", screens[12]);
+			Assert.Contains("TicketDetailsPage \"#1001\"", screens[13]);
+		}
 	}
 }
