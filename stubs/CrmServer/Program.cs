@@ -349,6 +349,7 @@ app.MapGet("/Entities/{o}/{id:long}/Related/{renderId}/", (HttpContext ctx, stri
         if (renderId == "FILE") return Page(ctx, Layouts.Files(store, def, id));
         if (renderId == "SYSTEMAUDITLOG") return Page(ctx, Layouts.History(store, def, id));
         if (renderId == "OPPORTUNITYLINEITEM") return Page(ctx, Layouts.LineItems(store, id));
+        if (renderId == "TICKETS") return Page(ctx, Layouts.Tickets(store, def, id));
         var other = store.Obj(renderId);
         return other == null ? Results.NotFound() : other.Name == "NOTE" ? Page(ctx, Layouts.Notes(store, def, id)) : Page(ctx, Layouts.Links(store, def, id, other));
     }
@@ -390,7 +391,7 @@ TicketDetail TicketDetail(Dictionary<string, object> r, UserAccount me)
     return new TicketDetail
     {
         RECORD_ID = id, HEADER_INFO = header, PRIORITY = Item("PRIORITY"), CONTACT = Item("CONTACT_ID"), TICKET_STATUS = Item("TICKET_STATUS"), TICKET_TYPE = Item("TICKET_TYPE"),
-        TAGS = new EntityRenderItem { RENDER_ITEM_ID = "TAGS", RENDER_ITEM_TYPE = "TAGS", FIELDS = new List<EntityField> { new EntityField { FIELD_ID = "TAGS", FIELD_TYPE = "TAGS", STRING_VALUES = tags.ToList() } } },
+        TAGS = new EntityRenderItem { RENDER_ITEM_ID = "TAGS", RENDER_ITEM_LABEL = "Tags", RENDER_ITEM_TYPE = "TAGS", FIELDS = new List<EntityField> { new EntityField { FIELD_ID = "TAGS", FIELD_TYPE = "TAGS", STRING_VALUES = tags.ToList() } }, RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition() },
         TICKET_COMMENT_TOTAL_COUNT = comments.Count, TICKET_COMMENTS = comments.Count <= 2 ? comments : new List<TicketCommentDetail> { comments[0], comments[^1] },
         DATE_CREATED_UTC = Store.Get(r, "DATE_CREATED_UTC") as DateTime? ?? DateTime.UtcNow, TICKET_CSAT = store.Csat.TryGetValue(id, out var csat) ? csat : null
     };
@@ -630,6 +631,9 @@ async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
             var relatedDef = store.Obj(related?.FIELD_ID == "EMAIL_ID" ? "EMAIL" : related?.STRING_VALUE);
             var relatedId = (long)(related?.DECIMAL_VALUE ?? 0);
             if (rec != null && relatedDef != null && store.Find(relatedDef, relatedId) != null) store.Link(relatedDef, relatedId, def, (long)rec["ID"]);
+            // A new ticket's first comment (its form's rich text), by the user who wrote it.
+            if (rec != null && def.Name == "TICKET" && fields.FirstOrDefault(f => f.FIELD_ID == "TicketCommentBodyHtml")?.STRING_VALUE is string body && body.Trim().Length > 0)
+                store.TicketComments.Add(((long)rec["ID"], store.TicketComment(Me(ctx), null, body, true)));
         }
         else
         {

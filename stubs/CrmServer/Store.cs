@@ -385,6 +385,7 @@ namespace CrmServer
                 case string s when f.Options != null: return f.Options.FirstOrDefault(x => x.Key == s).Value ?? s;
                 case List<string> list: return string.Join(", ", list);
                 case List<DateToRemember> dates: return string.Join(", ", dates.Select(x => $"{x.OCCASION_NAME} {x.OCCASION_DATE:yyyy-MM-dd}"));
+                case string s when f.Type == "ccbcc": return string.Join(", ", Newtonsoft.Json.JsonConvert.DeserializeObject<List<EmailRecipient>>(s).Select(x => x.ToString()));
                 default: return Convert.ToString(v, CultureInfo.InvariantCulture);
             }
         }
@@ -522,6 +523,9 @@ namespace CrmServer
                 case "domains":
                     var domains = (ef.STRING_VALUES ?? new List<string>()).Select(x => x?.Trim()).Where(x => !string.IsNullOrEmpty(x)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
                     return domains.Count == 0 ? null : domains;
+                case "ccbcc": // the app's EmailRecipient list in JSON; none is no value
+                    var json = ef.JSON_VALUE ?? text;
+                    return (Newtonsoft.Json.JsonConvert.DeserializeObject<List<EmailRecipient>>(json ?? "[]")?.Count ?? 0) == 0 ? null : json;
                 default:
                     return text;
             }
