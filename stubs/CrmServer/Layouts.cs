@@ -240,6 +240,23 @@ namespace CrmServer
                 var products = LineItems(s, id);
                 sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "OPPORTUNITYLINEITEM", SECTION_LABEL = "Products", RECORD_TYPE = "Product", CAN_ADD = true, TOTAL_COUNT = products.Count, OPPORTUNITY_LINE_ITEMS = products.Take(Shown).ToList() });
             }
+            if (s.Obj("COMMENT") is ObjectDef comment && comment.Fields.Any(f => f.Type == "lookup" && f.Object == o.Name)) // notes, tasks and emails have comments
+            {
+                var comments = Comments(s, o, id);
+                sections.Add(new RelatedTabSection { SECTION_RENDER_ID = comment.Name, SECTION_LABEL = comment.Plural, RECORD_TYPE = "Comment", CAN_ADD = true, TOTAL_COUNT = comments.Count, COMMENTS = comments.Take(Shown).ToList() });
+            }
+            if (o.Name == "OPPORTUNITY" && s.Obj("QUOTATION") is ObjectDef quote) // its quotes, added from the section's + with the opportunity preset
+            {
+                var quotes = Lookups(s, o, id, "QUOTATION.OPPORTUNITY_ID");
+                sections.Add(new RelatedTabSection { SECTION_RENDER_ID = quote.Name, SECTION_LABEL = quote.Plural, RECORD_TYPE = "Quotation", CAN_ADD = true, TOTAL_COUNT = quotes.Count, ENTITIES = quotes.Take(Shown).ToList() });
+            }
+            if (o.Name == "OPPORTUNITY") // its stage changes and the time spent in each stage
+            {
+                var stages = StageHistory(s, o, id);
+                sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "OPPORTUNITYHISTORY", SECTION_LABEL = "Stage history", RECORD_TYPE = "OpportunityHistory", TOTAL_COUNT = stages.Count, STAGE_HISTORY_ITEMS = stages.Take(Shown).ToList() });
+                var durations = StageDurations(s, o, id);
+                sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "OPPORTUNITYSTAGEDURATION", SECTION_LABEL = "Stage durations", RECORD_TYPE = "OpportunityStageDuration", TOTAL_COUNT = durations.Count, STAGE_DURATION_ITEMS = durations.Take(Shown).ToList() });
+            }
             var history = History(s, o, id);
             if (history.Count > 0)
                 sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "SYSTEMAUDITLOG", SECTION_LABEL = "History", RECORD_TYPE = "SystemAuditLog", TOTAL_COUNT = history.Count, AUDIT_LOGS = history.Take(Shown).ToList() });
@@ -273,6 +290,76 @@ namespace CrmServer
                 RECORD_ID = a.Id, CHANGED_RECORD_TYPE = a.Type, CHANGED_RECORD_ID = a.RecordId, DATE_CREATED_UTC = a.At, USER_NAME = s.UserById(a.User)?.Name, APPLICATION = "Mobile", OPERATION = a.Operation,
                 CHANGESET_VALUE = string.Join("; ", a.Changes.Select(c => $"{c.Field.Label}: {s.Display(c.Field, c.Old) ?? "-"} > {s.Display(c.Field, c.New) ?? "-"}"))
             }).ToList();
+
+        /// <summary>The comments on a note, task or email (the comment's NOTE_ID, TASK_ID or EMAIL_ID), newest first.</summary>
+        public static List<RelatedComment> Comments(Store s, ObjectDef o, long id)
+        {
+            var comments = s.Obj("COMMENT");
+            var f = comments?.Fields.FirstOrDefault(x => x.Type == "lookup" && x.Object == o.Name);
+            if (f == null) return new List<RelatedComment>();
+            return comments.Records.Where(r => Store.Get(r, f.Id) is long v && v == id)
+                .OrderByDescending(r => Store.Get(r, "DATE_CREATED_UTC") as DateTime? ?? DateTime.MinValue).ThenByDescending(r => (long)r["ID"])
+                .Select(r => new RelatedComment
+                {
+                    RECORD_ID = (long)r["ID"], CAN_EDIT = true, CAN_DELETE = true, BODY = Store.Get(r, "BODY") as string,
+                    AUTHOR = s.UserById(Store.Get(r, "OWNER_USER_ID") as long? ?? 0)?.Name, DATE_CREATED_UTC = Store.Get(r, "DATE_CREATED_UTC") as DateTime? ?? DateTime.MinValue
+                }).ToList();
+        }
+
+        /// <summary>
+        /// An opportunity's stage changes from its history (audit log), newest first, each with the date, the user and the
+        /// opportunity's values right after it (the record now, with the later changes taken back), and the stage it left.
+        /// </summary>
+        static List<(AuditEntry Entry, Dictionary<string, object> After, object From)> StageChanges(Store s, ObjectDef o, long id)
+        {
+            var state = new Dictionary<string, object>(s.Find(o, id), StringComparer.OrdinalIgnoreCase);
+            var result = new List<(AuditEntry, Dictionary<string, object>, object)>();
+            foreach (var a in s.Audit.Where(a => a.Type == o.Name && a.RecordId == id).OrderByDescending(a => a.Id))
+            {
+                var stage = a.Changes.Where(c => c.Field.Id == "STAGE_ID").ToList();
+                if (stage.Count > 0) result.Add((a, new Dictionary<string, object>(state, StringComparer.OrdinalIgnoreCase), stage[0].Old));
+                foreach (var c in a.Changes) state[c.Field.Id] = c.Old;
+            }
+            return result;
+        }
+
+        public static List<RelatedStageHistory> StageHistory(Store s, ObjectDef o, long id) => StageChanges(s, o, id).Select(x =>
+        {
+            var value = Store.Get(x.After, "VALUE") as decimal?;
+            var probability = Store.Get(x.After, "PROBABILITY") as decimal?;
+            return new RelatedStageHistory
+            {
+                PIPELINE_NAME = s.Display(o.Field("PIPELINE_ID"), Store.Get(x.After, "PIPELINE_ID")), PIPELINE_STAGE_NAME = s.Display(o.Field("STAGE_ID"), Store.Get(x.After, "STAGE_ID")),
+                AMOUNT_FORMATTED = s.Display(o.Field("VALUE"), value), PROBABILITY = (short?)probability,
+                EXPECTED_REVENUE_FORMATTED = value == null || probability == null ? null : (value.Value * probability.Value / 100).ToString(CultureInfo.InvariantCulture),
+                FORECAST_CLOSE_DATE = Store.Get(x.After, "FORECAST_CLOSE_DATE") as DateTime?, LAST_MODIFIED_DATE = x.Entry.At, LAST_MODIFIED_USER = s.UserById(x.Entry.User)?.Name
+            };
+        }).ToList();
+
+        /// <summary>
+        /// The stages an opportunity has been in, newest first: each from the change that moved it there (the first one from
+        /// when its history began, the server's start) to the next change, or to now, in whole days.
+        /// </summary>
+        public static List<RelatedStageDuration> StageDurations(Store s, ObjectDef o, long id)
+        {
+            var changes = StageChanges(s, o, id);
+            var now = DateTime.UtcNow;
+            var result = new List<RelatedStageDuration>();
+            RelatedStageDuration Period(Dictionary<string, object> r, object stage, DateTime start, string user) => new RelatedStageDuration
+            {
+                PIPELINE_NAME = s.Display(o.Field("PIPELINE_ID"), Store.Get(r, "PIPELINE_ID")), STAGE_NAME = s.Display(o.Field("STAGE_ID"), stage),
+                DAYS_IN_STAGE = (int)(now - start).TotalDays, STAGE_START_DATE = start, LAST_MODIFIED_USER = user
+            };
+            foreach (var x in changes)
+            {
+                if (Store.Get(x.After, "STAGE_ID") != null) result.Add(Period(x.After, Store.Get(x.After, "STAGE_ID"), x.Entry.At, s.UserById(x.Entry.User)?.Name));
+                now = x.Entry.At;
+            }
+            var first = changes.Count == 0 ? s.Find(o, id) : changes[^1].After;
+            var firstStage = changes.Count == 0 ? Store.Get(first, "STAGE_ID") : changes[^1].From;
+            if (firstStage != null) result.Add(Period(first, firstStage, Store.Started, null));
+            return result;
+        }
 
         /// <summary>An opportunity's products: its line items, each priced from a price book entry.</summary>
         public static List<RelatedOpportunityLineItem> LineItems(Store s, long id)

@@ -348,6 +348,10 @@ app.MapGet("/Entities/{o}/{id:long}/Related/{renderId}/", (HttpContext ctx, stri
         if (renderId == "FILE") return Page(ctx, Layouts.Files(store, def, id));
         if (renderId == "SYSTEMAUDITLOG") return Page(ctx, Layouts.History(store, def, id));
         if (renderId == "OPPORTUNITYLINEITEM") return Page(ctx, Layouts.LineItems(store, id));
+        if (renderId == "COMMENT") return Page(ctx, Layouts.Comments(store, def, id));
+        if (renderId == "QUOTATION") return Page(ctx, Layouts.Lookups(store, def, id, "QUOTATION.OPPORTUNITY_ID"));
+        if (renderId == "OPPORTUNITYHISTORY" && def.Name == "OPPORTUNITY") return Page(ctx, Layouts.StageHistory(store, def, id));
+        if (renderId == "OPPORTUNITYSTAGEDURATION" && def.Name == "OPPORTUNITY") return Page(ctx, Layouts.StageDurations(store, def, id));
         var other = store.Obj(renderId);
         return other == null ? Results.NotFound() : other.Name == "NOTE" ? Page(ctx, Layouts.Notes(store, def, id)) : Page(ctx, Layouts.Links(store, def, id, other));
     }
@@ -569,6 +573,7 @@ Dictionary<string, object> Create(ObjectDef def, UserAccount me, IEnumerable<Edi
         rec["UNIT_PRICE"] = Store.Get(rec, "UNIT_PRICE") ?? Store.Get(entry, "PRICE");
         rec["QUANTITY"] = Store.Get(rec, "QUANTITY") ?? 1m;
     }
+    if (def.Name == "COMMENT") rec["DATE_CREATED_UTC"] = DateTime.UtcNow; // a comment is dated when it is written
     if (def.Name == "TICKET") { rec["TICKET_NUMBER"] = Store.Get(rec, "TICKET_NUMBER") ?? (1000 + def.NextId).ToString(); rec["DATE_CREATED_UTC"] = Store.Get(rec, "DATE_CREATED_UTC") ?? DateTime.UtcNow; } // tickets are numbered from 1001
     def.NextId++;
     def.Records.Add(rec);

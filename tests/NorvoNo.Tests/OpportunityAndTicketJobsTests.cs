@@ -31,6 +31,19 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void AStageChangeIsInTheOpportunitysStageHistoryAndACommentOnItsNoteIsListedThere()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Opportunities", "tap Nordwind fleet renewal", "tap Negotiate", "tap AutomationId_NavigationBar_Done",
+				"tap AutomationId_Details_Tab_Related", "tap Budget approved for Q1.", "tap AutomationId_Details_Tab_Related", "tap add_black_24dp.svg", "tap Comment",
+				"type Comment Call Clara first", "tap AutomationId_NavigationBar_Done");
+
+			Assert.Contains("Label \"Pipeline stage\"\nLabel \"Negotiate\"\nLabel \"Modified by\"\nLabel \"Alice Admin\"\nLabel \"STAGE HISTORY (1)\"", screens[5]);
+			Assert.Contains("Label \"Stage\"\nLabel \"Qualify\"", screens[5]);
+			Assert.Contains("Label \"STAGE DURATIONS (2)\"", screens[5]);
+			Assert.Contains("Label \"Call Clara first\"\nLabel \"COMMENTS (1)\"", screens[11]);
+		}
+
+		[Fact]
 		public void AMacroAppliedInBulkSolvesTwoTicketsWithItsReplyAndABulkEditMakesThemUrgent()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap D", "tap E", "tap flash-auto", "tap Macro", "tap Solved, thank you",
