@@ -250,6 +250,11 @@ namespace CrmServer
                 var quotes = Lookups(s, o, id, "QUOTATION.OPPORTUNITY_ID");
                 sections.Add(new RelatedTabSection { SECTION_RENDER_ID = quote.Name, SECTION_LABEL = quote.Plural, RECORD_TYPE = "Quotation", CAN_ADD = true, TOTAL_COUNT = quotes.Count, ENTITIES = quotes.Take(Shown).ToList() });
             }
+            if (o.Name == "QUOTATION" && s.Obj("QUOTATIONLINEITEM") != null) // its products, added through its price book as an opportunity's are
+            {
+                var lines = QuoteLineItems(s, id);
+                sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "QUOTATIONLINEITEM", SECTION_LABEL = "Products", RECORD_TYPE = "Product", CAN_ADD = true, TOTAL_COUNT = lines.Count, QUOTE_LINE_ITEMS = lines.Take(Shown).ToList() });
+            }
             if (o.Name == "OPPORTUNITY") // its stage changes and the time spent in each stage
             {
                 var stages = StageHistory(s, o, id);
@@ -370,6 +375,19 @@ namespace CrmServer
             {
                 RECORD_ID = (long)r["ID"], CAN_EDIT = true, CAN_DELETE = true, OPPORTUNITY_ID = id, PRODUCT_ID = Store.Get(r, "PRODUCT_ID") as long? ?? 0, PRODUCT_NAME = Shown(r, "PRODUCT_ID"),
                 SERVICE_DATE = Store.Get(r, "SERVICE_DATE") as DateTime?, UNIT_PRICE_FORMATTED = Shown(r, "UNIT_PRICE"), QUANTITY_FORMATTED = Shown(r, "QUANTITY")
+            }).ToList();
+        }
+
+        /// <summary>A quote's products: its line items, each priced from a price book entry, less its discount (a percentage).</summary>
+        public static List<RelatedQuotationLineItem> QuoteLineItems(Store s, long id)
+        {
+            var items = s.Obj("QUOTATIONLINEITEM");
+            string Shown(Dictionary<string, object> r, string f) => s.Display(items.Field(f), Store.Get(r, f));
+            return items.Records.Where(r => Store.Get(r, "QUOTE_ID") is long q && q == id).Select(r => new RelatedQuotationLineItem
+            {
+                RECORD_ID = (long)r["ID"], CAN_EDIT = true, CAN_DELETE = true, QUOTE_ID = id, PRODUCT_ID = Store.Get(r, "PRODUCT_ID") as long? ?? 0, PRODUCT_NAME = Shown(r, "PRODUCT_ID"),
+                UNIT_PRICE_FORMATTED = Shown(r, "UNIT_PRICE"), QUANTITY_FORMATTED = Shown(r, "QUANTITY"), DISCOUNT_FORMATTED = Store.Get(r, "DISCOUNT") is decimal d ? $"{d.ToString(CultureInfo.InvariantCulture)}%" : null,
+                TOTAL_PRICE_FORMATTED = ((Store.Get(r, "QUANTITY") as decimal? ?? 0) * (Store.Get(r, "UNIT_PRICE") as decimal? ?? 0) * (100 - (Store.Get(r, "DISCOUNT") as decimal? ?? 0)) / 100).ToString("0.##", CultureInfo.InvariantCulture)
             }).ToList();
         }
 

@@ -350,6 +350,7 @@ app.MapGet("/Entities/{o}/{id:long}/Related/{renderId}/", (HttpContext ctx, stri
         if (renderId == "OPPORTUNITYLINEITEM") return Page(ctx, Layouts.LineItems(store, id));
         if (renderId == "COMMENT") return Page(ctx, Layouts.Comments(store, def, id));
         if (renderId == "QUOTATION") return Page(ctx, Layouts.Lookups(store, def, id, "QUOTATION.OPPORTUNITY_ID"));
+        if (renderId == "QUOTATIONLINEITEM") return Page(ctx, Layouts.QuoteLineItems(store, id));
         if (renderId == "OPPORTUNITYHISTORY" && def.Name == "OPPORTUNITY") return Page(ctx, Layouts.StageHistory(store, def, id));
         if (renderId == "OPPORTUNITYSTAGEDURATION" && def.Name == "OPPORTUNITY") return Page(ctx, Layouts.StageDurations(store, def, id));
         var other = store.Obj(renderId);
@@ -567,7 +568,7 @@ Dictionary<string, object> Create(ObjectDef def, UserAccount me, IEnumerable<Edi
     errors.AddRange(e);
     if (e.Count > 0) return null;
     store.DefaultPipeline(def, rec);
-    if (def.Name == "OPPORTUNITYLINEITEM" && store.Find(store.Obj("PRICEBOOKENTRY"), Store.Get(rec, "PRICEBOOK_ENTRY_ID") as long? ?? 0) is Dictionary<string, object> entry)
+    if ((def.Name == "OPPORTUNITYLINEITEM" || def.Name == "QUOTATIONLINEITEM") && store.Find(store.Obj("PRICEBOOKENTRY"), Store.Get(rec, "PRICEBOOK_ENTRY_ID") as long? ?? 0) is Dictionary<string, object> entry)
     { // a product on an opportunity is priced from its price book entry
         rec["PRODUCT_ID"] = entry["PRODUCT_ID"];
         rec["UNIT_PRICE"] = Store.Get(rec, "UNIT_PRICE") ?? Store.Get(entry, "PRICE");
@@ -785,6 +786,21 @@ app.MapPut("/Opportunities/Pricebook", async (HttpContext ctx) =>
             return Invalid(new List<ValidationResult> { new ValidationResult { FIELD_NAME = "PRICEBOOK_ID", MESSAGE = "Unknown price book." } });
         store.Apply(opps, opp, new List<EditField> { Ef("PRICEBOOK_ID", pb.PRICEBOOK_ID) }, Me(ctx));
         return Reply(ctx, new Opportunity { OPPORTUNITY_ID = pb.PARENT_ID, OPPORTUNITY_NAME = store.RecordName(opps, opp), PRICEBOOK_ID = pb.PRICEBOOK_ID });
+    }
+});
+// A quote's price book, from which its products are priced.
+app.MapPut("/Entities/Quotation/Pricebook", async (HttpContext ctx) =>
+{
+    var pb = await ReadBody<EntityPricebook>(ctx);
+    lock (store.Lock)
+    {
+        var quotes = store.Obj("QUOTATION");
+        var quote = pb == null || quotes == null ? null : store.Find(quotes, pb.PARENT_ID);
+        if (quote == null) return Results.NotFound();
+        if (pb.PRICEBOOK_ID is long pid && store.Find(store.Obj("PRICEBOOK"), pid) == null)
+            return Invalid(new List<ValidationResult> { new ValidationResult { FIELD_NAME = "PRICEBOOK_ID", MESSAGE = "Unknown price book." } });
+        store.Apply(quotes, quote, new List<EditField> { Ef("PRICEBOOK_ID", pb.PRICEBOOK_ID) }, Me(ctx));
+        return Reply(ctx, new Entity { RECORD_ID = pb.PARENT_ID });
     }
 });
 app.MapPost("/Entities/OPPORTUNITY/OpportunityState", async (HttpContext ctx) =>
