@@ -179,9 +179,8 @@ namespace NorvoNo
 
 							UpdateChildVisiblity();
 
-							// ConfigureActivitySet is passed in the slot that follows the label
-							// localized as Yes.
-							AlrivanServices.DialogPresenter.ShowOkCancel(null, ResourceName.ActivitySetApplyQuestion.ToLocalized(), ResourceName.No.ToLocalized(), ResourceName.Yes.ToLocalized(), ConfigureActivitySet, null);
+							// Yes opens the set's dates and assignments; No keeps the defaults.
+							AlrivanServices.DialogPresenter.ShowOkCancel(null, ResourceName.ActivitySetApplyQuestion.ToLocalized(), ResourceName.Yes.ToLocalized(), ResourceName.No.ToLocalized(), ConfigureActivitySet, null);
 						}
 						else
 						{

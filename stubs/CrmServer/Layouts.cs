@@ -118,6 +118,16 @@ namespace CrmServer
             RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition { REQUIRED = required }
         };
 
+        // The edit form's activity set item: no field of its own; the app fills it from the stage picked.
+        static EntityRenderItem ActivitySetItem() => new EntityRenderItem
+        {
+            RENDER_ITEM_ID = "ACTIVITY_SET",
+            RENDER_ITEM_LABEL = "Activity set",
+            RENDER_ITEM_TYPE = "ACTIVITY_SET",
+            FIELDS = new List<EntityField>(),
+            RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition()
+        };
+
         /// <summary>
         /// One section per distinct section name, in field order; the person-name parts form one
         /// FULL_NAME item (with SALUTATION, which the edit form needs). Detail skips empty values.
@@ -141,6 +151,7 @@ namespace CrmServer
                     var v = Store.Get(r, f.Id);
                     if (!edit && v == null || edit && (f.When != null || f.Hidden)) continue;
                     items.Add(Item(f, edit ? EditPickers.GetValueOrDefault(f.Object ?? "", Types[f.Type].Edit) : Types[f.Type].Detail, new List<EntityField> { Field(s, f, v, me, isNew) }));
+                    if (edit && f.Object == "PipelineStage") items.Add(ActivitySetItem()); // the picked stage's activity set, whose summary the app's form shows under the stage picker
                     if (f.Type == "datetime" && o.Field("ALL_DAY") is FieldDef allDay) items[^1].FIELDS.Add(Field(s, allDay, Store.Get(r, allDay.Id))); // the all-day flag rides on the start and end items too, where the app's form and details read it
                 }
                 if (items.Count > 0)
