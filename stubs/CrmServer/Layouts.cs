@@ -28,6 +28,8 @@ namespace CrmServer
             ["lookup"] = ("LOOKUP", "LINK", "LOOKUP"),
             ["user"] = ("LOOKUP", "LINKED_USER", "LOOKUP"),
             ["name"] = ("TEXT", "FULL_NAME", "FULL_NAME"),
+            ["multiselect"] = ("MULTISELECT", "MULTISELECT", "MULTISELECT"), // several of its options
+            ["rating"] = ("NUMBER", "NUMERIC", "RATING"), // a whole number in its range: a slider on the form, a number in bulk edit
         };
 
         static readonly string[] NameParts = { "SALUTATION", "FIRST_NAME", "LAST_NAME" };
@@ -68,6 +70,17 @@ namespace CrmServer
                     def.DROPDOWN_OPTIONS = f.Options.Select(o => new DropdownOption { OPTION_VALUE = o.Key, OPTION_DISPLAY = o.Value }).ToList();
                     if (v is string key) ef.DROPDOWN_OPTION_VALUE = new DropdownOption { OPTION_VALUE = key, OPTION_DISPLAY = s.Display(f, v) };
                     if (isNew) def.DEFAULT_STRING_VALUE = f.Default;
+                    break;
+                case "multiselect":
+                    ef.STRING_VALUES = v as List<string>;
+                    def.OPTIONS = f.Options.Select(o => o.Key).ToList();
+                    def.DROPDOWN_OPTIONS = f.Options.Select(o => new DropdownOption { OPTION_VALUE = o.Key, OPTION_DISPLAY = o.Value }).ToList();
+                    def.SEARCHABLE = false;
+                    break;
+                case "rating":
+                    ef.DECIMAL_VALUE = (decimal?)v;
+                    ef.STRING_VALUE = s.Display(f, v);
+                    def.NUMERIC_RANGE = new NumericRange { MIN = (int)(f.Min ?? 0), MAX = (int)(f.Max ?? 5) };
                     break;
                 default: ef.STRING_VALUE = v as string; break;
             }

@@ -23,6 +23,7 @@ namespace CrmServer
         public string Bl; // the name the app's BL class (Contact, Lead) gives the field when it creates a record, where that differs from Id
         public bool Required, Title, Header, Hidden; // Hidden: kept off the edit form (set from where the form was opened)
         public KeyValuePair<string, string>? When; // a flag set while another field has this value
+        public decimal? Min, Max; // a rating's range
         public List<KeyValuePair<string, string>> Options;
     }
 
@@ -139,7 +140,7 @@ namespace CrmServer
                     {
                         Id = Str(f, "id"), Label = Str(f, "label"), Type = Str(f, "type"), Section = Str(f, "section"), Object = Str(f, "object"), Default = Str(f, "default"), Bl = Str(f, "bl"),
                         Required = Bool(f, "required"), Title = Bool(f, "title"), Header = Bool(f, "header"), Hidden = Bool(f, "hidden"),
-                        Options = Pairs(f, "options"), When = Pairs(f, "when")?.First()
+                        Options = Pairs(f, "options"), When = Pairs(f, "when")?.First(), Min = Dec(f, "min"), Max = Dec(f, "max")
                     }).ToList()
                 };
                 foreach (var rec in e.GetProperty("records").EnumerateArray())
@@ -280,6 +281,7 @@ namespace CrmServer
 
         static string Str(JsonElement e, string name) => e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : null;
         static bool Bool(JsonElement e, string name) => e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.True;
+        static decimal? Dec(JsonElement e, string name) => e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetDecimal() : null;
         static List<KeyValuePair<string, string>> Pairs(JsonElement e, string name) =>
             e.TryGetProperty(name, out var v) ? v.EnumerateObject().Select(x => new KeyValuePair<string, string>(x.Name, x.Value.GetString())).ToList() : null;
 
@@ -292,6 +294,8 @@ namespace CrmServer
                 case "bool": return v.GetBoolean();
                 case "lookup": case "user": return v.GetInt64();
                 case "date": case "datetime": return SeedDate(v.GetString());
+                case "multiselect": return v.EnumerateArray().Select(x => x.GetString()).ToList();
+                case "rating": return v.GetDecimal();
                 default: return v.GetString();
             }
         }
@@ -378,6 +382,7 @@ namespace CrmServer
                 case long id when f.Type == "lookup" && Obj(f.Object) == null: return ReferenceName(f.Object, id);
                 case long id when f.Type == "lookup": var t = Obj(f.Object); var rec = t == null ? null : Find(t, id); return rec == null ? null : RecordName(t, rec);
                 case string s when f.Options != null: return f.Options.FirstOrDefault(x => x.Key == s).Value ?? s;
+                case List<string> chosen: return string.Join(", ", chosen.Select(x => f.Options?.FirstOrDefault(o => o.Key == x).Value ?? x));
                 default: return Convert.ToString(v, CultureInfo.InvariantCulture);
             }
         }
@@ -455,6 +460,7 @@ namespace CrmServer
                 .Select(f => new ValidationResult { FIELD_NAME = f.Id, MESSAGE = $"{f.Label} is required." }).ToList();
             if (o.NameRequired && IsEmpty(Get(r, "FIRST_NAME")) && IsEmpty(Get(r, "LAST_NAME")))
                 errors.Add(new ValidationResult { FIELD_NAME = "FULL_NAME", MESSAGE = "Name is required." });
+            errors.AddRange(OutOfRange(o, r));
             if (errors.Count > 0) return errors;
             // What a user changed goes into the record's history (audit log).
             var changes = o.Fields.Where(f => Display(f, Get(target, f.Id)) != Display(f, Get(r, f.Id))).Select(f => (f, Get(target, f.Id), Get(r, f.Id))).ToList();
@@ -478,6 +484,10 @@ namespace CrmServer
                 r[f.Id] = string.Equals(Get(r, f.When.Value.Key) as string, f.When.Value.Value, StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>A rating outside its field's range.</summary>
+        static IEnumerable<ValidationResult> OutOfRange(ObjectDef o, Dictionary<string, object> r) => o.Fields.Where(f => f.Type == "rating" && Get(r, f.Id) is decimal d && (d < (f.Min ?? 0) || d > (f.Max ?? 5)))
+            .Select(f => new ValidationResult { FIELD_NAME = f.Id, MESSAGE = $"{f.Label} must be between {f.Min ?? 0} and {f.Max ?? 5}." });
+
         static bool IsEmpty(object v) => v == null || v is string s && string.IsNullOrWhiteSpace(s);
 
         static object Value(FieldDef f, EditField ef)
@@ -491,6 +501,11 @@ namespace CrmServer
                     return ef.BOOLEAN_VALUE ?? (bool.TryParse(text, out var b) ? b : (bool?)null);
                 case "date": case "datetime":
                     return ef.DATE_VALUE.HasValue ? DateTime.SpecifyKind(ef.DATE_VALUE.Value, DateTimeKind.Utc) : (DateTime?)null;
+                case "multiselect": // the chosen options; none chosen is no value
+                    var chosen = ef.STRING_VALUES?.Where(x => !string.IsNullOrWhiteSpace(x)).ToList();
+                    return chosen?.Count > 0 ? chosen : null;
+                case "rating":
+                    return ef.DECIMAL_VALUE ?? (decimal.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out var stars) ? stars : (decimal?)null);
                 case "lookup": case "user":
                     var id = ef.DECIMAL_VALUE.HasValue ? (long)ef.DECIMAL_VALUE.Value : long.TryParse(text, out var l) ? l : 0;
                     return id == 0 ? null : (object)id;

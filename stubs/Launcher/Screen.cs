@@ -178,6 +178,10 @@ namespace NorvoNo.Start
 			} else if (input is NorvoNo.RedactorHtmlEditorView redactor) { // the same, for the other rich text editor
 				redactor.Html = EditorHtml (value);
 				redactor.InvokeHtmlChanged (redactor.Html);
+			} else if (input is Slider slider) { // as its renderer does when the thumb moves
+				if (!double.TryParse (value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var to))
+					return "not a number: " + value;
+				((IElementController) slider).SetValueFromRenderer (Slider.ValueProperty, to);
 			} else
 				((IElementController) input).SetValueFromRenderer (InputView.TextProperty, value);
 			return null;
@@ -323,6 +327,10 @@ namespace NorvoNo.Start
 				return;
 			case TimePicker time:
 				Target ("TimePicker", id, DateTime.Today.Add (time.Time).ToString (time.Format ?? "t"), e, null);
+				return;
+			case Slider slider: // a finger drags its thumb to a value, which the slider keeps within its range
+				Line ("Slider" + Id (id) + " " + Q (slider.Value.ToString (System.Globalization.CultureInfo.InvariantCulture)) + " (" + slider.Minimum + " to " + slider.Maximum + (Name (slider) is string named ? ", " + named : "") + ")");
+				inputs.Add (slider);
 				return;
 			case ActivityIndicator indicator:
 				if (indicator.IsRunning)
@@ -715,8 +723,20 @@ namespace NorvoNo.Start
 		/// <summary>What a person reads an input by: its placeholder, else (with no AutomationId either) the label just before it.</summary>
 		static string Name (Element e) =>
 			!string.IsNullOrEmpty (Placeholder (e)) ? Placeholder (e)
+			: e is Slider && string.IsNullOrEmpty (e.AutomationId) ? SliderTitle (e)
 			: string.IsNullOrEmpty (e.AutomationId) && (e.Parent as Layout<View>)?.Children is IList<View> siblings && siblings.IndexOf (e as View) is int at && at > 0 && siblings[at - 1] is Label label ? LabelText (label)?.Trim ()
 			: null;
+		/// <summary>A slider goes by its field's title: the first label of the form item it is in.</summary>
+		static string SliderTitle (Element e)
+		{
+			for (var x = e.Parent; x != null && !(x is Page); x = x.Parent)
+				if (x is NorvoNo.EntityRenderItemView item)
+					return ((IElementController) item).LogicalChildren.SelectMany (Descendants).OfType<Label> ().Select (l => LabelText (l)?.Trim ()).FirstOrDefault (t => !string.IsNullOrEmpty (t));
+			return null;
+		}
+
+		static IEnumerable<Element> Descendants (Element e) => new[] { e }.Concat (((IElementController) e).LogicalChildren.SelectMany (Descendants));
+
 		static string Placeholder (Element e) => (e as Entry)?.Placeholder ?? (e as Editor)?.Placeholder ?? (e as SearchBar)?.Placeholder ?? (e as TagsInputView)?.Placeholder ?? (e as NorvoNo.FroalaHtmlEditorView)?.Placeholder ?? (e as NorvoNo.RedactorHtmlEditorView)?.Placeholder;
 
 		static string LabelText (Label label) =>

@@ -122,6 +122,18 @@ namespace NorvoNo.Tests
 			Assert.Contains("\"Not started\"\nLabel #AutomationId_TextElement_Title \"% complete\"\nLabel #AutomationId_TextElement_Value \"0\"", screens[9]);
 		}
 
+		[Fact]
+		public void ANewVehicleKeepsTwoChosenOptionsAndARating()
+		{
+			var (screens, vehicle) = Programs.SignedInThenRead("/Entities/VEHICLE__C/3/Detail", "tap menu", "tap Vehicles", "tap AutomationId_MainAddNewButton",
+				"type AutomationId_Edit_VEHICLE_NAME Cargo bike", "tap EQUIPMENT", "tap Tow hitch", "tap Refrigeration", "tap OK", "type Condition 4",
+				"tap AutomationId_NavigationBar_Done");
+
+			Assert.Contains("Label #AutomationId_TextElement_Title \"Equipment\"\nLabel #AutomationId_TextElement_Value \"Tow hitch, Refrigeration\"", screens[9]);
+			Assert.Contains("\"STRING_VALUES\":[\"Tow hitch\",\"Refrigeration\"]", vehicle);
+			Assert.Contains("\"DECIMAL_VALUE\":4.0", vehicle);
+		}
+
 		static string FirstRow(string screen) => screen.Split('\n').First(line => line.StartsWith("  row "));
 
 		[Fact]
