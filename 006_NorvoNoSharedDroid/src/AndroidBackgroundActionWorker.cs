@@ -18,6 +18,7 @@ namespace NorvoNo.Shared.Droid
         /// Static so every worker instance can see which batch is already running and skip it.
         /// </summary>
         private static long? foregroundBatchID;
+        private static readonly object claimLock = new object();
         private NotificationCompat.Builder builder;                    // Reference to the currently building notification builder
         private BackgroundActionContext currentContext;                // Reference to the shared context to use for the notification
         private int currentProgress;                                   // Tracking variable to avoid spamming the notification with progress changes
@@ -39,9 +40,14 @@ namespace NorvoNo.Shared.Droid
             // Check the next batch
             var batch = queue.GetNextBatch();
             // Finishes at once with nothing to run or when another worker is already running the
-            // same batch.
-            if (batch == null || foregroundBatchID == batch.ID)
-                return Result.InvokeSuccess();
+            // same batch. The check and the claim are one step, so two workers started together
+            // (a Post and a Continue) do not both run it.
+            lock (claimLock)
+            {
+                if (batch == null || foregroundBatchID == batch.ID)
+                    return Result.InvokeSuccess();
+                foregroundBatchID = batch.ID;
+            }
 
             // Setup the notification in the case that batch is the first available
             builder = null;
@@ -54,7 +60,6 @@ namespace NorvoNo.Shared.Droid
             queue.ProgressChange += OnQueueProgressChange;
             // The handlers use the current fields, so the fields are set before subscribing.
             queue.BatchCompleted += OnBatchCompleted;
-            foregroundBatchID = batch.ID;
             bool isBatchCompleted = false;
             while (!isBatchCompleted)
             {

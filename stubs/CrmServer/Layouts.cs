@@ -30,6 +30,7 @@ namespace CrmServer
             ["name"] = ("TEXT", "FULL_NAME", "FULL_NAME"),
             ["multiselect"] = ("MULTISELECT", "MULTISELECT", "MULTISELECT"), // several of its options
             ["rating"] = ("NUMBER", "NUMERIC", "RATING"), // a whole number in its range: a slider on the form, a number in bulk edit
+            ["image"] = ("IMAGE", "IMAGE", "IMAGE"), // a picture: the id of its file, uploaded for the field
         };
 
         static readonly string[] NameParts = { "SALUTATION", "FIRST_NAME", "LAST_NAME" };
@@ -81,6 +82,9 @@ namespace CrmServer
                     ef.DECIMAL_VALUE = (decimal?)v;
                     ef.STRING_VALUE = s.Display(f, v);
                     def.NUMERIC_RANGE = new NumericRange { MIN = (int)(f.Min ?? 0), MAX = (int)(f.Max ?? 5) };
+                    break;
+                case "image":
+                    if (v is long file) { ef.RECORD_VALUE = new CompositeRecordKey { RECORD_TYPE = "FileAttachment", RECORD_ID = file }; ef.STRING_VALUE = s.Display(f, v); }
                     break;
                 default: ef.STRING_VALUE = v as string; break;
             }
@@ -276,7 +280,7 @@ namespace CrmServer
 
         public static List<RelatedLink> Links(Store s, ObjectDef o, long id, ObjectDef other) => s.Linked(o, id, other).Select(x => Link(s, other, x.Link, x.Rec)).ToList();
 
-        public static List<RelatedFileAttachment> Files(Store s, ObjectDef o, long id) => s.Files.Where(f => f.RECORD_TYPE == o.Name && f.RECORD_ID == id).OrderByDescending(f => f.DATE_CREATED_UTC)
+        public static List<RelatedFileAttachment> Files(Store s, ObjectDef o, long id) => s.Files.Where(f => f.RECORD_TYPE == o.Name && f.RECORD_ID == id && !s.FieldImages.ContainsKey(f.FILE_ID)).OrderByDescending(f => f.DATE_CREATED_UTC)
             .Select(f => new RelatedFileAttachment { RECORD_ID = f.FILE_ID, CAN_EDIT = true, CAN_DELETE = true, FILE_NAME = f.FILE_NAME, FILE_SIZE = f.FILE_SIZE, CONTENT_TYPE = f.CONTENT_TYPE, URL = f.URL }).ToList();
 
         /// <summary>The record's history, newest first; each entry lists the changed fields.</summary>

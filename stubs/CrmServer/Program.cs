@@ -1203,9 +1203,39 @@ app.MapPost("/FileAttachments/S3Url", async (HttpContext ctx) =>
         if (def == null || !long.TryParse(q["objectId"], out var id) || store.Find(def, id) == null) return Results.NotFound();
         if (file?.S3_URL?.KEY == null || !store.Uploads.TryGetValue(file.S3_URL.KEY, out var u) || u.Data == null)
             return Invalid(new List<ValidationResult> { new ValidationResult { FIELD_NAME = "S3_URL", MESSAGE = "The file has not been uploaded." } });
+        if (!string.IsNullOrEmpty(q["fieldId"]) && def.Field(q["fieldId"])?.Type != "image") return Results.NotFound();
         var made = AddFile(Me(ctx), def, id, file.FILE_NAME, u.ContentType ?? file.CONTENT_TYPE, u.Data.Length, $"{ctx.Request.Scheme}://{ctx.Request.Host}/uploads/{file.S3_URL.KEY}?token={u.Token}");
+        if (!string.IsNullOrEmpty(q["fieldId"])) FieldImage(Me(ctx), def, store.Find(def, id), def.Field(q["fieldId"]), made);
         ctx.Response.StatusCode = 201;
         return Reply(ctx, made);
+    }
+});
+// An image field's picture (the upload with fieldId): the field holds its file, in place of the one it held.
+void FieldImage(UserAccount me, ObjectDef def, Dictionary<string, object> rec, FieldDef field, FileAttachment made)
+{
+    var old = Store.Get(rec, field.Id) as long?;
+    store.FieldImages[made.FILE_ID] = made.FILE_NAME;
+    store.Apply(def, rec, new List<EditField> { Ef(field.Id, made.FILE_ID) }, me);
+    DropFieldImage(old);
+}
+// The file an image field held goes, with its bytes (its name stays for the record's history).
+void DropFieldImage(long? fileId)
+{
+    if (store.Files.FirstOrDefault(f => f.FILE_ID == fileId) is not FileAttachment file) return;
+    store.Files.Remove(file);
+    store.Uploads.Remove(store.Uploads.FirstOrDefault(x => file.URL?.Contains("/uploads/" + x.Key + "?") == true).Key ?? "");
+}
+app.MapDelete("/FileAttachments/{o}/{id:long}/{field}", (HttpContext ctx, string o, long id, string field) =>
+{
+    lock (store.Lock)
+    {
+        var def = store.Obj(o);
+        var rec = def == null ? null : store.Find(def, id);
+        if (rec == null || def.Field(field)?.Type != "image") return Results.NotFound();
+        var old = Store.Get(rec, def.Field(field).Id) as long?;
+        store.Apply(def, rec, new List<EditField> { new EditField { FIELD_ID = def.Field(field).Id } }, Me(ctx));
+        DropFieldImage(old);
+        return Results.StatusCode(202);
     }
 });
 // A file of the record, added by the user, whose link is the upload's.

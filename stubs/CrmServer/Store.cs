@@ -93,6 +93,7 @@ namespace CrmServer
         public Dictionary<string, (Guid Token, string ContentType, byte[] Data)> Uploads = new Dictionary<string, (Guid, string, byte[])>();
         public List<FileAttachment> Files = new List<FileAttachment>();
         public Dictionary<(string Type, long Id), (string Key, string Url)> Images = new Dictionary<(string, long), (string, string)>(); // record images: upload key and link
+        public Dictionary<long, string> FieldImages = new Dictionary<long, string>(); // the names of the files image fields hold (or held), which are not among their records' files
         public long NextLinkId = 1;
         public Dictionary<string, KeyValuePair<string, string>> Reference = new Dictionary<string, KeyValuePair<string, string>>(StringComparer.OrdinalIgnoreCase);
         public List<(long Ticket, TicketCommentDetail Comment)> TicketComments = new List<(long, TicketCommentDetail)>(); // replies and internal notes, by ticket
@@ -292,7 +293,7 @@ namespace CrmServer
             {
                 case "number": return v.GetDecimal();
                 case "bool": return v.GetBoolean();
-                case "lookup": case "user": return v.GetInt64();
+                case "lookup": case "user": case "image": return v.GetInt64();
                 case "date": case "datetime": return SeedDate(v.GetString());
                 case "multiselect": return v.EnumerateArray().Select(x => x.GetString()).ToList();
                 case "rating": return v.GetDecimal();
@@ -381,6 +382,7 @@ namespace CrmServer
                 case long id when f.Type == "user": return UserById(id)?.Name;
                 case long id when f.Type == "lookup" && Obj(f.Object) == null: return ReferenceName(f.Object, id);
                 case long id when f.Type == "lookup": var t = Obj(f.Object); var rec = t == null ? null : Find(t, id); return rec == null ? null : RecordName(t, rec);
+                case long id when f.Type == "image": return FieldImages.GetValueOrDefault(id);
                 case string s when f.Options != null: return f.Options.FirstOrDefault(x => x.Key == s).Value ?? s;
                 case List<string> chosen: return string.Join(", ", chosen.Select(x => f.Options?.FirstOrDefault(o => o.Key == x).Value ?? x));
                 default: return Convert.ToString(v, CultureInfo.InvariantCulture);
@@ -506,7 +508,7 @@ namespace CrmServer
                     return chosen?.Count > 0 ? chosen : null;
                 case "rating":
                     return ef.DECIMAL_VALUE ?? (decimal.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out var stars) ? stars : (decimal?)null);
-                case "lookup": case "user":
+                case "lookup": case "user": case "image":
                     var id = ef.DECIMAL_VALUE.HasValue ? (long)ef.DECIMAL_VALUE.Value : long.TryParse(text, out var l) ? l : 0;
                     return id == 0 ? null : (object)id;
                 default:
