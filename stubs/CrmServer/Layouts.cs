@@ -135,6 +135,13 @@ namespace CrmServer
             RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition { REQUIRED = required }
         };
 
+        /// <summary>A task's related-to item: its opportunity and stage, or its project and milestone, edited as one.</summary>
+        static EntityRenderItem RelatedTo(Store s, ObjectDef o, Dictionary<string, object> r, UserAccount me, bool isNew) => new EntityRenderItem
+        {
+            RENDER_ITEM_ID = "RELATED_TO", RENDER_ITEM_LABEL = "Related to", RENDER_ITEM_TYPE = "TASKRELATEDTO",
+            FIELDS = o.Fields.Where(f => f.RelatedTo).Select(f => Field(s, f, Store.Get(r, f.Id), me, isNew)).ToList(), RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition()
+        };
+
         /// <summary>
         /// One section per distinct section name, in field order; the person-name parts form one
         /// FULL_NAME item (with SALUTATION, which the edit form needs). Detail skips empty values.
@@ -153,6 +160,11 @@ namespace CrmServer
                         var parts = NameParts.Select(id => Field(s, o.Field(id) ?? new FieldDef { Id = id, Label = "Salutation", Type = "name" }, Store.Get(r, id))).ToList();
                         if (edit || parts.Any(x => x.STRING_VALUE != null))
                             items.Add(Item(f, edit ? Types[f.Type].Edit : Types[f.Type].Detail, parts, o.NameRequired));
+                        continue;
+                    }
+                    if (edit && f.RelatedTo)
+                    {
+                        if (!items.Any(x => x.RENDER_ITEM_TYPE == "TASKRELATEDTO")) items.Add(RelatedTo(s, o, r, me, isNew));
                         continue;
                     }
                     var v = Store.Get(r, f.Id);
@@ -260,7 +272,7 @@ namespace CrmServer
             var history = History(s, o, id);
             if (history.Count > 0)
                 sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "SYSTEMAUDITLOG", SECTION_LABEL = "History", RECORD_TYPE = "SystemAuditLog", TOTAL_COUNT = history.Count, AUDIT_LOGS = history.Take(Shown).ToList() });
-            foreach (var (u, f) in s.Objects.Values.Where(u => u.Menu).SelectMany(u => u.Fields.Where(f => f.Type == "lookup" && f.Object == o.Name).Select(f => (u, f)))) // records kept on others (line items) have their own sections
+            foreach (var (u, f) in s.Objects.Values.Where(u => u.Menu).SelectMany(u => u.Fields.Where(f => f.Type == "lookup" && f.Object == o.Name && !f.RelatedTo).Select(f => (u, f)))) // records kept on others (line items) have their own sections
             {
                 var all = Lookups(s, o, id, u.Name + "." + f.Id);
                 sections.Add(new RelatedTabSection

@@ -640,8 +640,16 @@ async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
             if (errors.Count == 0) store.NotifyOwner(def, rec, Me(ctx), !Equals(owner, Store.Get(rec, "OWNER_USER_ID")));
         }
         if (errors.Count > 0) return Invalid(errors);
+        LinkRelatedTo(def, rec);
         return Reply(ctx, Layouts.Detail(store, def, rec, true, true, me: Me(ctx)));
     }
+}
+// A task tied to an opportunity or a project (its related-to item) is linked to it, so it is among that record's activities.
+void LinkRelatedTo(ObjectDef def, Dictionary<string, object> rec)
+{
+    foreach (var f in def.Fields.Where(f => f.RelatedTo && store.Obj(f.Object) is ObjectDef t && Layouts.LinkLists.ContainsKey(t.Name)))
+        if (Store.Get(rec, f.Id) is long id && store.Obj(f.Object) is ObjectDef target && store.Find(target, id) != null && !store.Linked(def, (long)rec["ID"], target).Any(x => (long)x.Rec["ID"] == id))
+            store.Link(def, (long)rec["ID"], target, id);
 }
 app.MapPost("/Entities/{o}/Edit", (HttpContext ctx, string o) => Save(ctx, o, true));
 app.MapPut("/Entities/{o}/Edit", (HttpContext ctx, string o) => Save(ctx, o, false));

@@ -22,6 +22,7 @@ namespace CrmServer
         public string Id, Label, Type, Section, Object, Default;
         public string Bl; // the name the app's BL class (Contact, Lead) gives the field when it creates a record, where that differs from Id
         public bool Required, Title, Header, Hidden; // Hidden: kept off the edit form (set from where the form was opened)
+        public bool RelatedTo; // one of a task's related-to parts (opportunity and stage, project and milestone), which the form edits as one item
         public KeyValuePair<string, string>? When; // a flag set while another field has this value
         public decimal? Min, Max; // a rating's range
         public List<KeyValuePair<string, string>> Options;
@@ -140,7 +141,7 @@ namespace CrmServer
                     Fields = e.GetProperty("fields").EnumerateArray().Select(f => new FieldDef
                     {
                         Id = Str(f, "id"), Label = Str(f, "label"), Type = Str(f, "type"), Section = Str(f, "section"), Object = Str(f, "object"), Default = Str(f, "default"), Bl = Str(f, "bl"),
-                        Required = Bool(f, "required"), Title = Bool(f, "title"), Header = Bool(f, "header"), Hidden = Bool(f, "hidden"),
+                        Required = Bool(f, "required"), Title = Bool(f, "title"), Header = Bool(f, "header"), Hidden = Bool(f, "hidden"), RelatedTo = Bool(f, "relatedTo"),
                         Options = Pairs(f, "options"), When = Pairs(f, "when")?.First(), Min = Dec(f, "min"), Max = Dec(f, "max")
                     }).ToList()
                 };
@@ -380,6 +381,7 @@ namespace CrmServer
                 case decimal n: return n.ToString(CultureInfo.InvariantCulture);
                 case bool b: return b ? "Yes" : "No";
                 case long id when f.Type == "user": return UserById(id)?.Name;
+                case long id when f.Type == "lookup" && f.Object == "Milestone": return Milestones.FirstOrDefault(m => m.MILESTONE_ID == id)?.TITLE;
                 case long id when f.Type == "lookup" && Obj(f.Object) == null: return ReferenceName(f.Object, id);
                 case long id when f.Type == "lookup": var t = Obj(f.Object); var rec = t == null ? null : Find(t, id); return rec == null ? null : RecordName(t, rec);
                 case long id when f.Type == "image": return FieldImages.GetValueOrDefault(id);
