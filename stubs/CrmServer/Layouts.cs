@@ -211,6 +211,8 @@ namespace CrmServer
             }
             if (detail)
                 result.DETAIL_TAB_INFO = new DetailTabInfo { SECTIONS = Sections(s, o, r, false, null, false) };
+            if (detail && o.Name == "EMAIL")
+                result.DETAIL_TAB_INFO.SECTIONS.Add(EmailTracking(r));
             if (related)
                 result.RELATED_TAB_INFO = Related(s, o, (long)r["ID"]);
             if (activity && o.HasActivities)
@@ -226,6 +228,28 @@ namespace CrmServer
                     SECTIONS = new List<MilestoneTabSection> { new MilestoneTabSection { SECTION_RENDER_ID = "MILESTONE", SECTION_LABEL = "Milestones", MILESTONE_ITEMS = Milestones(s, (long)r["ID"]) } }
                 };
             return result;
+        }
+
+        /// <summary>An email's tracking item: its opens, clicked links and delivery errors, from the email's own events (none for one just sent).</summary>
+        static EntitySection EmailTracking(Dictionary<string, object> r)
+        {
+            var events = Store.Get(r, "#EVENTS") as Dictionary<string, List<EmailEvent>>;
+            EntityField Events(string kind) => new EntityField
+            {
+                FIELD_ID = "EMAIL_" + kind.ToUpperInvariant(), FIELD_TYPE = "TEXT", JSON = Newtonsoft.Json.JsonConvert.SerializeObject(events?.GetValueOrDefault(kind) ?? new List<EmailEvent>())
+            };
+            return new EntitySection
+            {
+                SECTION_ID = "TRACKING", SECTION_LABEL = "Tracking", SECTION_DEFINITION = new EntitySectionDefinition { SECTION_VISIBLE = true },
+                RENDER_ITEMS = new List<EntityRenderItem>
+                {
+                    new EntityRenderItem
+                    {
+                        RENDER_ITEM_ID = "EMAIL_ACTIONS", RENDER_ITEM_LABEL = "Opens and clicks", RENDER_ITEM_TYPE = "EMAIL_ACTIONS", RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition(),
+                        FIELDS = new List<EntityField> { Events("opened"), Events("clicked"), Events("errors") } // in the order the app reads them
+                    }
+                }
+            };
         }
 
         public static List<Milestone> ProjectMilestones(Store s, long projectId) => s.Milestones.Where(m => m.PROJECT_ID == projectId).OrderBy(m => m.DUE_DATE).ToList();

@@ -153,6 +153,11 @@ namespace CrmServer
                             r[f.Id] = Parse(f, p.Value);
                         else if (p.Name == "TAGS")
                             r["#TAGS"] = p.Value.EnumerateArray().Select(x => x.GetString()).ToList();
+                        else if (p.Name == "EVENTS") // a sent email's tracking: when it was opened, the links clicked, delivery errors
+                            r["#EVENTS"] = p.Value.EnumerateObject().ToDictionary(k => k.Name, k => k.Value.EnumerateArray().Select(x => new EmailEvent
+                            {
+                                EVENT_TIME_STAMP = SeedDate(Str(x, "EVENT_TIME_STAMP")), LOCATION = Str(x, "LOCATION"), BROWSER_OS = Str(x, "BROWSER_OS"), URL = Str(x, "URL"), ERROR = Str(x, "ERROR")
+                            }).ToList());
                     Set(def, r, null);
                     def.Records.Add(r);
                 }
