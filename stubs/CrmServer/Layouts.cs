@@ -31,6 +31,9 @@ namespace CrmServer
             ["dates"] = ("DATE", "DATE_TO_REMEMBER", "DATES_TO_REMEMBER"), // a contact's dates to remember, one field per date
             ["domains"] = ("LINK_EMAIL", "EMAIL_DOMAINS", "EMAIL_DOMAINS"), // an organisation's email domains, a list
             ["ccbcc"] = ("JSON", "TICKET_CC_BCC", "TICKET_CC_BCC"), // the people copied on a ticket, as the app's EmailRecipient list in JSON
+            ["multiselect"] = ("MULTISELECT", "MULTISELECT", "MULTISELECT"), // several of its options
+            ["rating"] = ("NUMBER", "NUMERIC", "RATING"), // a whole number in its range: a slider on the form, a number in bulk edit
+            ["image"] = ("IMAGE", "IMAGE", "IMAGE"), // a picture: the id of its file, uploaded for the field
         };
 
         // Items of several fields (a field's "part"): label, detail type (null: the details show each part alone) and edit type.
@@ -85,6 +88,20 @@ namespace CrmServer
                     if (isNew) def.DEFAULT_STRING_VALUE = f.Default;
                     break;
                 case "ccbcc": ef.JSON = v as string; break;
+                case "multiselect":
+                    ef.STRING_VALUES = v as List<string>;
+                    def.OPTIONS = f.Options.Select(o => o.Key).ToList();
+                    def.DROPDOWN_OPTIONS = f.Options.Select(o => new DropdownOption { OPTION_VALUE = o.Key, OPTION_DISPLAY = o.Value }).ToList();
+                    def.SEARCHABLE = false;
+                    break;
+                case "rating":
+                    ef.DECIMAL_VALUE = (decimal?)v;
+                    ef.STRING_VALUE = s.Display(f, v);
+                    def.NUMERIC_RANGE = new NumericRange { MIN = (int)(f.Min ?? 0), MAX = (int)(f.Max ?? 5) };
+                    break;
+                case "image":
+                    if (v is long file) { ef.RECORD_VALUE = new CompositeRecordKey { RECORD_TYPE = "FileAttachment", RECORD_ID = file }; ef.STRING_VALUE = s.Display(f, v); }
+                    break;
                 default: ef.STRING_VALUE = v as string; break;
             }
             return ef;
@@ -144,6 +161,13 @@ namespace CrmServer
             RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition()
         };
 
+        /// <summary>A task's related-to item: its opportunity and stage, or its project and milestone, edited as one.</summary>
+        static EntityRenderItem RelatedTo(Store s, ObjectDef o, Dictionary<string, object> r, UserAccount me, bool isNew) => new EntityRenderItem
+        {
+            RENDER_ITEM_ID = "RELATED_TO", RENDER_ITEM_LABEL = "Related to", RENDER_ITEM_TYPE = "TASKRELATEDTO",
+            FIELDS = o.Fields.Where(f => f.RelatedTo).Select(f => Field(s, f, Store.Get(r, f.Id), me, isNew)).ToList(), RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition()
+        };
+
         /// <summary>
         /// One section per distinct section name, in field order; the person-name parts form one
         /// FULL_NAME item (with SALUTATION, which the edit form needs). Detail skips empty values.
@@ -162,6 +186,11 @@ namespace CrmServer
                         var parts = NameParts.Select(id => Field(s, o.Field(id) ?? new FieldDef { Id = id, Label = "Salutation", Type = "name" }, Store.Get(r, id))).ToList();
                         if (edit || parts.Any(x => x.STRING_VALUE != null))
                             items.Add(Item(f, edit ? Types[f.Type].Edit : Types[f.Type].Detail, parts, o.NameRequired));
+                        continue;
+                    }
+                    if (edit && f.RelatedTo)
+                    {
+                        if (!items.Any(x => x.RENDER_ITEM_TYPE == "TASKRELATEDTO")) items.Add(RelatedTo(s, o, r, me, isNew));
                         continue;
                     }
                     if (f.Part != null && (edit || Parts[f.Part].Detail != null))
@@ -254,6 +283,8 @@ namespace CrmServer
             }
             if (detail)
                 result.DETAIL_TAB_INFO = new DetailTabInfo { SECTIONS = Sections(s, o, r, false, null, false) };
+            if (detail && o.Name == "EMAIL")
+                result.DETAIL_TAB_INFO.SECTIONS.Add(EmailTracking(r));
             if (related)
                 result.RELATED_TAB_INFO = Related(s, o, (long)r["ID"]);
             if (activity && o.HasActivities)
@@ -269,6 +300,28 @@ namespace CrmServer
                     SECTIONS = new List<MilestoneTabSection> { new MilestoneTabSection { SECTION_RENDER_ID = "MILESTONE", SECTION_LABEL = "Milestones", MILESTONE_ITEMS = Milestones(s, (long)r["ID"]) } }
                 };
             return result;
+        }
+
+        /// <summary>An email's tracking item: its opens, clicked links and delivery errors, from the email's own events (none for one just sent).</summary>
+        static EntitySection EmailTracking(Dictionary<string, object> r)
+        {
+            var events = Store.Get(r, "#EVENTS") as Dictionary<string, List<EmailEvent>>;
+            EntityField Events(string kind) => new EntityField
+            {
+                FIELD_ID = "EMAIL_" + kind.ToUpperInvariant(), FIELD_TYPE = "TEXT", JSON = Newtonsoft.Json.JsonConvert.SerializeObject(events?.GetValueOrDefault(kind) ?? new List<EmailEvent>())
+            };
+            return new EntitySection
+            {
+                SECTION_ID = "TRACKING", SECTION_LABEL = "Tracking", SECTION_DEFINITION = new EntitySectionDefinition { SECTION_VISIBLE = true },
+                RENDER_ITEMS = new List<EntityRenderItem>
+                {
+                    new EntityRenderItem
+                    {
+                        RENDER_ITEM_ID = "EMAIL_ACTIONS", RENDER_ITEM_LABEL = "Opens and clicks", RENDER_ITEM_TYPE = "EMAIL_ACTIONS", RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition(),
+                        FIELDS = new List<EntityField> { Events("opened"), Events("clicked"), Events("errors") } // in the order the app reads them
+                    }
+                }
+            };
         }
 
         public static List<Milestone> ProjectMilestones(Store s, long projectId) => s.Milestones.Where(m => m.PROJECT_ID == projectId).OrderBy(m => m.DUE_DATE).ToList();
@@ -342,7 +395,7 @@ namespace CrmServer
             var history = History(s, o, id);
             if (history.Count > 0)
                 sections.Add(new RelatedTabSection { SECTION_RENDER_ID = "SYSTEMAUDITLOG", SECTION_LABEL = "History", RECORD_TYPE = "SystemAuditLog", TOTAL_COUNT = history.Count, AUDIT_LOGS = history.Take(Shown).ToList() });
-            foreach (var (u, f) in s.Objects.Values.Where(u => u.Menu).SelectMany(u => u.Fields.Where(f => f.Type == "lookup" && f.Object == o.Name).Select(f => (u, f)))) // records kept on others (line items) have their own sections
+            foreach (var (u, f) in s.Objects.Values.Where(u => u.Menu).SelectMany(u => u.Fields.Where(f => f.Type == "lookup" && f.Object == o.Name && !f.RelatedTo).Select(f => (u, f)))) // records kept on others (line items) have their own sections
             {
                 var all = Lookups(s, o, id, u.Name + "." + f.Id);
                 sections.Add(new RelatedTabSection
@@ -362,7 +415,7 @@ namespace CrmServer
 
         public static List<RelatedLink> Links(Store s, ObjectDef o, long id, ObjectDef other) => s.Linked(o, id, other).Select(x => Link(s, other, x.Link, x.Rec)).ToList();
 
-        public static List<RelatedFileAttachment> Files(Store s, ObjectDef o, long id) => s.Files.Where(f => f.RECORD_TYPE == o.Name && f.RECORD_ID == id).OrderByDescending(f => f.DATE_CREATED_UTC)
+        public static List<RelatedFileAttachment> Files(Store s, ObjectDef o, long id) => s.Files.Where(f => f.RECORD_TYPE == o.Name && f.RECORD_ID == id && !s.FieldImages.ContainsKey(f.FILE_ID)).OrderByDescending(f => f.DATE_CREATED_UTC)
             .Select(f => new RelatedFileAttachment { RECORD_ID = f.FILE_ID, CAN_EDIT = true, CAN_DELETE = true, FILE_NAME = f.FILE_NAME, FILE_SIZE = f.FILE_SIZE, CONTENT_TYPE = f.CONTENT_TYPE, URL = f.URL }).ToList();
 
         /// <summary>The record's history, newest first; each entry lists the changed fields.</summary>

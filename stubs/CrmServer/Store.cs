@@ -23,8 +23,10 @@ namespace CrmServer
         public string Id, Label, Type, Section, Object, Default;
         public string Bl; // the name the app's BL class (Contact, Lead) gives the field when it creates a record, where that differs from Id
         public bool Required, Title, Header, Hidden; // Hidden: kept off the edit form (set from where the form was opened)
+        public bool RelatedTo; // one of a task's related-to parts (opportunity and stage, project and milestone), which the form edits as one item
         public KeyValuePair<string, string>? When; // a flag set while another field has this value
         public string Part; // one part of an item of several fields (ADDRESS, OPPORTUNITY_VALUE), which the forms show as one
+        public decimal? Min, Max; // a rating's range
         public List<KeyValuePair<string, string>> Options;
     }
 
@@ -95,6 +97,7 @@ namespace CrmServer
         public Dictionary<string, (Guid Token, string ContentType, byte[] Data)> Uploads = new Dictionary<string, (Guid, string, byte[])>();
         public List<FileAttachment> Files = new List<FileAttachment>();
         public Dictionary<(string Type, long Id), (string Key, string Url)> Images = new Dictionary<(string, long), (string, string)>(); // record images: upload key and link
+        public Dictionary<long, string> FieldImages = new Dictionary<long, string>(); // the names of the files image fields hold (or held), which are not among their records' files
         public long NextLinkId = 1;
         public Dictionary<string, KeyValuePair<string, string>> Reference = new Dictionary<string, KeyValuePair<string, string>>(StringComparer.OrdinalIgnoreCase);
         public List<(long Ticket, TicketCommentDetail Comment)> TicketComments = new List<(long, TicketCommentDetail)>(); // replies and internal notes, by ticket
@@ -142,8 +145,8 @@ namespace CrmServer
                     Fields = e.GetProperty("fields").EnumerateArray().Select(f => new FieldDef
                     {
                         Id = Str(f, "id"), Label = Str(f, "label"), Type = Str(f, "type"), Section = Str(f, "section"), Object = Str(f, "object"), Default = Str(f, "default"), Bl = Str(f, "bl"),
-                        Required = Bool(f, "required"), Title = Bool(f, "title"), Header = Bool(f, "header"), Hidden = Bool(f, "hidden"),
-                        Options = Pairs(f, "options"), When = Pairs(f, "when")?.First(),
+                        Required = Bool(f, "required"), Title = Bool(f, "title"), Header = Bool(f, "header"), Hidden = Bool(f, "hidden"), RelatedTo = Bool(f, "relatedTo"),
+                        Options = Pairs(f, "options"), When = Pairs(f, "when")?.First(), Min = Dec(f, "min"), Max = Dec(f, "max"),
                         Part = Str(f, "part")
                     }).ToList()
                 };
@@ -155,6 +158,11 @@ namespace CrmServer
                             r[f.Id] = Parse(f, p.Value);
                         else if (p.Name == "TAGS")
                             r["#TAGS"] = p.Value.EnumerateArray().Select(x => x.GetString()).ToList();
+                        else if (p.Name == "EVENTS") // a sent email's tracking: when it was opened, the links clicked, delivery errors
+                            r["#EVENTS"] = p.Value.EnumerateObject().ToDictionary(k => k.Name, k => k.Value.EnumerateArray().Select(x => new EmailEvent
+                            {
+                                EVENT_TIME_STAMP = SeedDate(Str(x, "EVENT_TIME_STAMP")), LOCATION = Str(x, "LOCATION"), BROWSER_OS = Str(x, "BROWSER_OS"), URL = Str(x, "URL"), ERROR = Str(x, "ERROR")
+                            }).ToList());
                     Set(def, r, null);
                     def.Records.Add(r);
                 }
@@ -285,6 +293,7 @@ namespace CrmServer
 
         static string Str(JsonElement e, string name) => e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : null;
         static bool Bool(JsonElement e, string name) => e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.True;
+        static decimal? Dec(JsonElement e, string name) => e.TryGetProperty(name, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetDecimal() : null;
         static List<KeyValuePair<string, string>> Pairs(JsonElement e, string name) =>
             e.TryGetProperty(name, out var v) ? v.EnumerateObject().Select(x => new KeyValuePair<string, string>(x.Name, x.Value.GetString())).ToList() : null;
 
@@ -295,8 +304,10 @@ namespace CrmServer
             {
                 case "number": return v.GetDecimal();
                 case "bool": return v.GetBoolean();
-                case "lookup": case "user": return v.GetInt64();
+                case "lookup": case "user": case "image": return v.GetInt64();
                 case "date": case "datetime": return SeedDate(v.GetString());
+                case "multiselect": return v.EnumerateArray().Select(x => x.GetString()).ToList();
+                case "rating": return v.GetDecimal();
                 default: return v.GetString();
             }
         }
@@ -380,10 +391,12 @@ namespace CrmServer
                 case decimal n: return n.ToString(CultureInfo.InvariantCulture);
                 case bool b: return b ? "Yes" : "No";
                 case long id when f.Type == "user": return UserById(id)?.Name;
+                case long id when f.Type == "lookup" && f.Object == "Milestone": return Milestones.FirstOrDefault(m => m.MILESTONE_ID == id)?.TITLE;
                 case long id when f.Type == "lookup" && Obj(f.Object) == null: return ReferenceName(f.Object, id);
                 case long id when f.Type == "lookup": var t = Obj(f.Object); var rec = t == null ? null : Find(t, id); return rec == null ? null : RecordName(t, rec);
+                case long id when f.Type == "image": return FieldImages.GetValueOrDefault(id);
                 case string s when f.Options != null: return f.Options.FirstOrDefault(x => x.Key == s).Value ?? s;
-                case List<string> list: return string.Join(", ", list);
+                case List<string> chosen: return string.Join(", ", chosen.Select(x => f.Options?.FirstOrDefault(o => o.Key == x).Value ?? x));
                 case List<DateToRemember> dates: return string.Join(", ", dates.Select(x => $"{x.OCCASION_NAME} {x.OCCASION_DATE:yyyy-MM-dd}"));
                 case string s when f.Type == "ccbcc": return string.Join(", ", Newtonsoft.Json.JsonConvert.DeserializeObject<List<EmailRecipient>>(s).Select(x => x.ToString()));
                 default: return Convert.ToString(v, CultureInfo.InvariantCulture);
@@ -465,6 +478,7 @@ namespace CrmServer
                 errors.Add(new ValidationResult { FIELD_NAME = "FULL_NAME", MESSAGE = "Name is required." });
             foreach (var f in o.Fields.Where(x => (Get(r, x.Id) as List<DateToRemember>)?.Any(d => string.IsNullOrWhiteSpace(d.OCCASION_NAME)) == true))
                 errors.Add(new ValidationResult { FIELD_NAME = f.Id, MESSAGE = "Occasion name is required." }); // each date to remember needs its name
+            errors.AddRange(OutOfRange(o, r));
             if (errors.Count > 0) return errors;
             // What a user changed goes into the record's history (audit log).
             var changes = o.Fields.Where(f => Display(f, Get(target, f.Id)) != Display(f, Get(r, f.Id))).Select(f => (f, Get(target, f.Id), Get(r, f.Id))).ToList();
@@ -502,6 +516,10 @@ namespace CrmServer
             }).ToList();
         }
 
+        /// <summary>A rating outside its field's range.</summary>
+        static IEnumerable<ValidationResult> OutOfRange(ObjectDef o, Dictionary<string, object> r) => o.Fields.Where(f => f.Type == "rating" && Get(r, f.Id) is decimal d && (d < (f.Min ?? 0) || d > (f.Max ?? 5)))
+            .Select(f => new ValidationResult { FIELD_NAME = f.Id, MESSAGE = $"{f.Label} must be between {f.Min ?? 0} and {f.Max ?? 5}." });
+
         static bool IsEmpty(object v) => v == null || v is string s && string.IsNullOrWhiteSpace(s);
 
         static object Value(FieldDef f, EditField ef)
@@ -515,7 +533,12 @@ namespace CrmServer
                     return ef.BOOLEAN_VALUE ?? (bool.TryParse(text, out var b) ? b : (bool?)null);
                 case "date": case "datetime":
                     return ef.DATE_VALUE.HasValue ? DateTime.SpecifyKind(ef.DATE_VALUE.Value, DateTimeKind.Utc) : (DateTime?)null;
-                case "lookup": case "user":
+                case "multiselect": // the chosen options; none chosen is no value
+                    var chosen = ef.STRING_VALUES?.Where(x => !string.IsNullOrWhiteSpace(x)).ToList();
+                    return chosen?.Count > 0 ? chosen : null;
+                case "rating":
+                    return ef.DECIMAL_VALUE ?? (decimal.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out var stars) ? stars : (decimal?)null);
+                case "lookup": case "user": case "image":
                     var id = ef.DECIMAL_VALUE.HasValue ? (long)ef.DECIMAL_VALUE.Value : long.TryParse(text, out var l) ? l : 0;
                     return id == 0 ? null : (object)id;
                 case "dates":
