@@ -142,6 +142,7 @@ namespace CrmServer
                     if (!edit && v == null || edit && (f.When != null || f.Hidden)) continue;
                     items.Add(Item(f, edit ? EditPickers.GetValueOrDefault(f.Object ?? "", Types[f.Type].Edit) : Types[f.Type].Detail, new List<EntityField> { Field(s, f, v, me, isNew) }));
                     if (f.Type == "datetime" && o.Field("ALL_DAY") is FieldDef allDay) items[^1].FIELDS.Add(Field(s, allDay, Store.Get(r, allDay.Id))); // the all-day flag rides on the start and end items too, where the app's form and details read it
+                    if (f.Id == "OWNER_USER_ID" && o.Secured) items.Add(Visibility(s, r, edit)); // who may see the record, under its owner
                 }
                 if (items.Count > 0)
                     sections.Add(new EntitySection { SECTION_ID = name.ToUpperInvariant().Replace(' ', '_'), SECTION_LABEL = name, RENDER_ITEMS = items, SECTION_DEFINITION = new EntitySectionDefinition { SECTION_VISIBLE = true } });
@@ -149,6 +150,29 @@ namespace CrmServer
             if (sections.Count == 0)
                 sections.Add(new EntitySection { SECTION_ID = "MAIN", SECTION_LABEL = o.Label, RENDER_ITEMS = new List<EntityRenderItem>(), SECTION_DEFINITION = new EntitySectionDefinition { SECTION_VISIBLE = true } });
             return sections;
+        }
+
+        /// <summary>
+        /// Who may see a record: on the form the app's SIMPLE_PERMISSIONS item (VISIBLE_TO, the team, the users' ids and
+        /// names), in the details its PUBLIC_VISIBILITY item, "true" (public) when everyone may.
+        /// </summary>
+        static EntityRenderItem Visibility(Store s, Dictionary<string, object> r, bool edit)
+        {
+            var to = Store.Get(r, "VISIBLE_TO") as string;
+            EntityField F(string id, string text) => new EntityField { FIELD_ID = id, FIELD_TYPE = "TEXT", STRING_VALUE = text, FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true } };
+            if (!edit)
+                return new EntityRenderItem { RENDER_ITEM_ID = "PUBLIC_VISIBILITY", RENDER_ITEM_LABEL = "Visibility", RENDER_ITEM_TYPE = "PUBLIC_VISIBILITY", FIELDS = new List<EntityField> { F("VISIBLE_TO", to == null || to == "EVERYONE" ? "true" : "false") }, RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition() };
+            var team = Store.Get(r, "VISIBLE_TEAM_ID") as long?;
+            var users = Store.Ids(Store.Get(r, "VISIBLE_USER_IDS") as string);
+            var teamField = F("VISIBLE_TEAM_ID", s.Teams.FirstOrDefault(t => t.Key == team).Value);
+            if (team != null) teamField.RECORD_VALUE = new CompositeRecordKey { RECORD_TYPE = "Security.Team", RECORD_ID = team.Value };
+            var userField = F("VISIBLE_USER_IDS", Store.Get(r, "VISIBLE_USER_IDS") as string);
+            userField.STRING_VALUES = users.Select(u => s.UserById(u)?.Name).Where(n => n != null).ToList();
+            return new EntityRenderItem
+            {
+                RENDER_ITEM_ID = "PERMISSIONS", RENDER_ITEM_LABEL = "Visibility", RENDER_ITEM_TYPE = "SIMPLE_PERMISSIONS",
+                FIELDS = new List<EntityField> { F("VISIBLE_TO", to), teamField, userField }, RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition()
+            };
         }
 
         public static Detail Detail(Store s, ObjectDef o, Dictionary<string, object> r, bool header, bool detail, bool related = false, bool activity = false, bool milestone = false, UserAccount me = null)

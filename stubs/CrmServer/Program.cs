@@ -175,7 +175,7 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
         ACCOUNT_CREATED_UTC = created,
         SETTINGS = new AccountSettings { TASK_FIRST_WEEK_OF_YEAR = 0, PUSH_NOTIFICATION_SETTINGS = PushSettings(me.Id), AVAILABLE_APP_COUNT = 1 + store.Apps.Count, HAS_ENABLED_SMTP_SETTINGS = true },
         // Every user of this store has every right on its objects (emails among them), on comments and on files.
-        PERMISSIONS = new Permissions { USER_PERMISSIONS = new UserPermissions { USER_ID = (int)me.Id, OBJECT_PERMISSIONS = store.Objects.Values.Select(o => (o.Name, o.Label, o.Plural))
+        PERMISSIONS = new Permissions { RECORD_PERMISSIONS_ENABLED = true, USER_PERMISSIONS = new UserPermissions { USER_ID = (int)me.Id, OBJECT_PERMISSIONS = store.Objects.Values.Select(o => (o.Name, o.Label, o.Plural))
             .Concat(new[] { ("COMMENT", "Comment", "Comments"), ("FILEATTACHMENT", "File", "Files") })
             .Select(o => new ObjectPermissions { OBJECT_TYPE = o.Item1, OBJECT_SINGULAR_LABEL = o.Item2, OBJECT_PLURAL_LABEL = o.Item3, CAN_READ = true, CAN_CREATE = true, CAN_EDIT = true, CAN_DELETE = true }).ToList() } },
         USER = new User
@@ -331,7 +331,7 @@ app.MapGet("/Entities/{o}/{id:long}/Detail", (HttpContext ctx, string o, long id
     lock (store.Lock)
     {
         var rec = def == null ? null : store.Find(def, id);
-        if (rec == null) return Results.NotFound();
+        if (rec == null || !store.Visible(rec, Me(ctx))) return Results.NotFound(); // a record the user may not see is not opened
         var q = ctx.Request.Query;
         bool header = q["header"] == "true", detail = q["detail"] == "true", none = q.Count == 0;
         return Reply(ctx, Layouts.Detail(store, def, rec, header || none, detail || none, q["related"] == "true", q["activity"] == "true", q["milestone"] == "true", Me(ctx)));
@@ -528,7 +528,7 @@ IResult EditLayout(HttpContext ctx, string o, long id, bool clone)
     lock (store.Lock)
     {
         var rec = id == 0 ? null : store.Find(def, id);
-        if (id != 0 && rec == null) return Results.NotFound();
+        if (id != 0 && (rec == null || !store.Visible(rec, Me(ctx)))) return Results.NotFound();
         var preset = ctx.Request.Query.Select(p => new KeyValuePair<string, string>(p.Key, p.Value.ToString()));
         return Reply(ctx, Layouts.Edit(store, def, rec, clone ? 0 : id, Me(ctx), preset));
     }
@@ -1378,7 +1378,7 @@ app.MapPost("/BulkActions/{o}/BulkEdit/Edit", async (HttpContext ctx, string o) 
     lock (store.Lock)
         return Reply(ctx, new BulkEdit
         {
-            CAN_ADD_TAGS = true, CAN_ADD_LINK = true, CAN_EDIT_FIELDS = true,
+            CAN_ADD_TAGS = true, CAN_ADD_LINK = true, CAN_EDIT_FIELDS = true, CAN_CHANGE_PERMISSIONS = def.Secured,
             TAGS = def.Records.Where(r => ids.Contains((long)r["ID"])).SelectMany(r => def.Tags(r)).Distinct().OrderBy(t => t).ToList(),
             FIELDS = def.Fields.Where(f => f.When == null).Select(f => Layouts.Field(store, f, null)).ToList()
         });
@@ -1426,6 +1426,14 @@ app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, strin
                         case "BulkEditFieldId_AddTags": Tags(f.STRING_VALUES, true); break;
                         case "BulkEditFieldId_RemoveTags": Tags(f.STRING_VALUES, false); break;
                         case "BulkEditFieldId_AddLink": AddLink(f.JSON_VALUE); break;
+                        case "BulkEditFieldId_ChangePermissions":
+                            // who may see each record: the app sends VISIBLE_TO with the team or the users it needs
+                            var p = JsonConvert.DeserializeObject<BulkEditSimplePermissions>(f.JSON_VALUE ?? "{}");
+                            if (!def.Secured) break;
+                            if (string.IsNullOrEmpty(p.VISIBLE_TO)) { errors.Add(new ValidationResult { MESSAGE = "Permissions required" }); break; }
+                            foreach (var r in recs)
+                                Apply(r, Ef("VISIBLE_TO", p.VISIBLE_TO), Ef("VISIBLE_TEAM_ID", p.VISIBLE_TEAM_ID), Ef("VISIBLE_USER_IDS", string.Join(",", p.USER_IDS ?? new List<int>())));
+                            break;
                         case "BulkEditFieldId_EditFields":
                             // set a new value, and/or find and replace text, and/or collapse whitespace
                             var u = JsonConvert.DeserializeObject<BulkEditFieldUpdateValue>(f.JSON_VALUE);

@@ -54,6 +54,10 @@ namespace CrmServer
         public bool Avatar => Name == "CONTACT" || Name == "ORGANISATION" || Name == "OPPORTUNITY" || Resource?.StartsWith("Entities/") == true; // objects with a record image
         public FieldDef DateField => Fields.FirstOrDefault(f => f.Type == "date" || f.Type == "datetime");
         public FieldDef Address => Fields.FirstOrDefault(f => (f.Bl ?? f.Id) == "EMAIL_ADDRESS"); // a record's email address, EMAIL_ADDRESS in the app's BL Contact and Lead (a lead's details name it EMAIL)
+        // Who may see a record is set on it (VISIBLE_TO, VISIBLE_TEAM_ID, VISIBLE_USER_IDS) where it has an owner and the app's BL
+        // class of it carries VISIBLE_TO (contacts, organisations, opportunities, projects; custom objects, the BL Entity).
+        public bool Secured => Menu && Field("OWNER_USER_ID") != null
+            && (typeof(Entity).Assembly.GetType("NorvoNo.BL." + Label)?.GetProperty("VISIBLE_TO") != null || Name.EndsWith("__C", StringComparison.Ordinal));
     }
 
     public sealed class Store
@@ -63,6 +67,7 @@ namespace CrmServer
         public string InstanceName;
         public List<UserAccount> Users = new List<UserAccount>();
         public List<KeyValuePair<long, string>> Teams = new List<KeyValuePair<long, string>>();
+        public Dictionary<long, List<long>> TeamMembers = new Dictionary<long, List<long>>(); // the user ids of each team
         public Dictionary<string, ObjectDef> Objects = new Dictionary<string, ObjectDef>(StringComparer.OrdinalIgnoreCase);
         public List<(long User, Notification Note)> Notifications = new List<(long, Notification)>();
         readonly HashSet<(long, DateTime)> reminded = new HashSet<(long, DateTime)>();
@@ -116,7 +121,10 @@ namespace CrmServer
                     ContactId = u.TryGetProperty("contact", out var c) ? c.GetInt64() : 0
                 });
             foreach (var t in root.GetProperty("teams").EnumerateArray())
+            {
                 s.Teams.Add(new KeyValuePair<long, string>(t.GetProperty("id").GetInt64(), Str(t, "name")));
+                s.TeamMembers[t.GetProperty("id").GetInt64()] = t.TryGetProperty("members", out var members) ? members.EnumerateArray().Select(m => m.GetInt64()).ToList() : new List<long>();
+            }
             foreach (var r in root.GetProperty("reference").EnumerateObject())
                 s.Reference[r.Name] = new KeyValuePair<string, string>(Str(r.Value, "type"), r.Value.GetProperty("items").GetRawText());
             foreach (var o in root.GetProperty("objects").EnumerateObject())
@@ -412,6 +420,36 @@ namespace CrmServer
             return string.Equals(text, view.Value, StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>
+        /// May the user see the record: its owner always; others as its VISIBLE_TO says: EVERYONE (or not set), OWNER (no one
+        /// else), TEAM (the members of VISIBLE_TEAM_ID) or INDIVIDUALS (the users in VISIBLE_USER_IDS). No user: the server itself.
+        /// </summary>
+        public bool Visible(Dictionary<string, object> r, UserAccount me)
+        {
+            if (me == null || Get(r, "OWNER_USER_ID") is long owner && owner == me.Id) return true;
+            switch (Get(r, "VISIBLE_TO") as string)
+            {
+                case "OWNER": return false;
+                case "TEAM": return TeamMembers.TryGetValue(Get(r, "VISIBLE_TEAM_ID") as long? ?? 0, out var members) && members.Contains(me.Id);
+                case "INDIVIDUALS": return Ids(Get(r, "VISIBLE_USER_IDS") as string).Contains(me.Id);
+                default: return true;
+            }
+        }
+
+        /// <summary>Ids written as the app writes them, comma-separated ("1,2").</summary>
+        public static List<long> Ids(string text) => (text ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(x => long.TryParse(x.Trim(), out var id) ? id : 0).Where(id => id > 0).ToList();
+
+        /// <summary>A visibility that needs a choice that is missing, with the app's own message for it (its PermissionsViewModel.Validate).</summary>
+        public List<ValidationResult> VisibilityErrors(Dictionary<string, object> r)
+        {
+            var errors = new List<ValidationResult>();
+            if (Get(r, "VISIBLE_TO") as string == "TEAM" && !Teams.Any(t => t.Key == (Get(r, "VISIBLE_TEAM_ID") as long? ?? 0)))
+                errors.Add(new ValidationResult { MESSAGE = "Choose the team that can see this record." });
+            if (Get(r, "VISIBLE_TO") as string == "INDIVIDUALS" && Ids(Get(r, "VISIBLE_USER_IDS") as string).Count == 0)
+                errors.Add(new ValidationResult { MESSAGE = "Choose the people who can see this record." });
+            return errors;
+        }
+
         /// <summary>Sort key of a field: the raw value for numbers, dates and flags, the shown text otherwise.</summary>
         object SortKey(ObjectDef o, Dictionary<string, object> r, string fieldId)
         {
@@ -425,7 +463,7 @@ namespace CrmServer
 
         public List<Dictionary<string, object>> Query(ObjectDef o, UserAccount me, string viewId, string query, string sortField, bool sortDesc, string groupField, bool groupDesc)
         {
-            var rows = o.Records.Where(r => InView(o, r, viewId, me) && Matches(o, r, query)).ToList();
+            var rows = o.Records.Where(r => InView(o, r, viewId, me) && Matches(o, r, query) && Visible(r, me)).ToList();
             Comparison<Dictionary<string, object>> bySort = (a, b) =>
             {
                 var c = CompareKeys(SortKey(o, a, sortField), SortKey(o, b, sortField));
@@ -455,6 +493,7 @@ namespace CrmServer
                 .Select(f => new ValidationResult { FIELD_NAME = f.Id, MESSAGE = $"{f.Label} is required." }).ToList();
             if (o.NameRequired && IsEmpty(Get(r, "FIRST_NAME")) && IsEmpty(Get(r, "LAST_NAME")))
                 errors.Add(new ValidationResult { FIELD_NAME = "FULL_NAME", MESSAGE = "Name is required." });
+            errors.AddRange(VisibilityErrors(r));
             if (errors.Count > 0) return errors;
             // What a user changed goes into the record's history (audit log).
             var changes = o.Fields.Where(f => Display(f, Get(target, f.Id)) != Display(f, Get(r, f.Id))).Select(f => (f, Get(target, f.Id), Get(r, f.Id))).ToList();
@@ -473,9 +512,22 @@ namespace CrmServer
                     f = new FieldDef { Id = "SALUTATION", Type = "name" };
                 if (f != null && f.When == null)
                     r[f.Id] = Value(f, ef);
+                else if (f == null && o.Secured)
+                    SetVisibility(r, ef);
             }
             foreach (var f in o.Fields.Where(x => x.When != null))
                 r[f.Id] = string.Equals(Get(r, f.When.Value.Key) as string, f.When.Value.Value, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>The visibility as the app's SIMPLE_PERMISSIONS item saves it: VISIBLE_TO, the team's id as a number, the users' ids as text.</summary>
+        static void SetVisibility(Dictionary<string, object> r, EditField ef)
+        {
+            switch (ef.FIELD_ID?.ToUpperInvariant())
+            {
+                case "VISIBLE_TO": r["VISIBLE_TO"] = string.IsNullOrWhiteSpace(ef.STRING_VALUE) ? null : ef.STRING_VALUE.Trim().ToUpperInvariant(); break;
+                case "VISIBLE_TEAM_ID": r["VISIBLE_TEAM_ID"] = ef.DECIMAL_VALUE is decimal team && team > 0 ? (long)team : null; break;
+                case "VISIBLE_USER_IDS": r["VISIBLE_USER_IDS"] = Ids(ef.STRING_VALUE).Count == 0 ? null : string.Join(",", Ids(ef.STRING_VALUE)); break;
+            }
         }
 
         static bool IsEmpty(object v) => v == null || v is string s && string.IsNullOrWhiteSpace(s);

@@ -220,5 +220,33 @@ namespace NorvoNo.Tests
 			foreach (var related in new[] { screens[31], screens[34] })
 				Assert.Contains("Label \"Met at the trade fair\"", related);
 		}
+
+		[Fact]
+		public void AContactAliceMakesVisibleToOnlyHerIsNotListedForBruno()
+		{
+			var port = Programs.FreePort();
+			using (var server = Programs.Server(port))
+			{
+				try
+				{
+					var alice = Programs.Launch(port, Programs.NewFolder(), Programs.SignIn().Concat(new[] { "tap menu", "tap AutomationId_NavigationElement_AddButton",
+						"type AutomationId_Edit_FIRST_NAME Olga", "type AutomationId_Edit_LAST_NAME Private", "tap Everyone", "tap Only me",
+						"tap AutomationId_NavigationBar_Done", "quit" }).ToArray()).Split("\n> ");
+					var bruno = Programs.Launch(port, Programs.NewFolder(), Programs.SignIn("bruno").Concat(new[] { "tap menu", "tap Contacts", "tap search",
+						"type search Olga", "quit" }).ToArray()).Split("\n> ");
+
+					Assert.Contains("Pick #AutomationId_ScrollView \"Only me\" (Visibility)", alice[11]);
+					Assert.Contains("DetailsPage \"Olga Private\"", alice[12]);
+					Assert.Contains("Label #AutomationId_TextElement_Title \"Visibility\"\nLabel #AutomationId_TextElement_Value \"Private\"", alice[12]);
+					Assert.Contains("search #search \"Olga\"", bruno[9]);
+					Assert.DoesNotContain("Olga Private", bruno[9]);
+				}
+				finally
+				{
+					server.Kill(true);
+					server.WaitForExit();
+				}
+			}
+		}
 	}
 }
