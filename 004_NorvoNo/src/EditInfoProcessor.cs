@@ -582,6 +582,8 @@ namespace NorvoNo
                                      responsibleUserIdField.RECORD_VALUE?.RECORD_ID, 
                                      assignedTeamIdField.RECORD_VALUE?.RECORD_ID, 
                                      copyToTeamField.STRING_VALUE);
+            // The saved owner visibility is shown, so that saving the item again keeps it.
+            renderItemView.OwnerVisible = ownerVisibleField.BOOLEAN_VALUE ?? false;
 
             renderItemView.OnModified += () =>
             {

@@ -74,6 +74,9 @@ namespace CrmServer
             return ef;
         }
 
+        // The team a record (a task) is given to, where it has no user of its own.
+        static FieldValue TeamValue(Store s, Dictionary<string, object> r) => Store.Get(r, "ASSIGNED_TEAM_ID") is long team ? new FieldValue { STRING_VALUE = s.Teams.FirstOrDefault(t => t.Key == team).Value } : null;
+
         static FieldValue Value(Store s, FieldDef f, object v) =>
             v == null ? null : v is DateTime d ? new FieldValue { DATE_VALUE = d, STRING_VALUE = ListDate(f, d) } : v is bool b ? new FieldValue { BOOLEAN_VALUE = b, STRING_VALUE = f.Label }
             : new FieldValue { STRING_VALUE = s.Display(f, v), DECIMAL_VALUE = v as decimal? };
@@ -91,7 +94,7 @@ namespace CrmServer
 
         public static ListHeader Row(Store s, ObjectDef o, Dictionary<string, object> r, string groupField = null)
         {
-            FieldValue Slot(int i) => i < o.List.Count && o.Field(o.List[i]) is FieldDef f ? Value(s, f, Store.Get(r, f.Id)) : null;
+            FieldValue Slot(int i) => i < o.List.Count && o.Field(o.List[i]) is FieldDef f ? Value(s, f, Store.Get(r, f.Id)) ?? (f.Id == "OWNER_USER_ID" ? TeamValue(s, r) : null) : null;
             var group = o.Field(groupField ?? "");
             return new ListHeader
             {
@@ -138,6 +141,11 @@ namespace CrmServer
                             items.Add(Item(f, edit ? Types[f.Type].Edit : Types[f.Type].Detail, parts, o.NameRequired));
                         continue;
                     }
+                    if (f.Id == "OWNER_USER_ID" && o.Name == "TASK") // a task is given to a user or a team
+                    {
+                        if (Assignment(s, f, r, edit, me, isNew) is EntityRenderItem assignment) items.Add(assignment);
+                        continue;
+                    }
                     var v = Store.Get(r, f.Id);
                     if (!edit && v == null || edit && (f.When != null || f.Hidden)) continue;
                     items.Add(Item(f, edit ? EditPickers.GetValueOrDefault(f.Object ?? "", Types[f.Type].Edit) : Types[f.Type].Detail, new List<EntityField> { Field(s, f, v, me, isNew) }));
@@ -173,6 +181,28 @@ namespace CrmServer
                 RENDER_ITEM_ID = "PERMISSIONS", RENDER_ITEM_LABEL = "Visibility", RENDER_ITEM_TYPE = "SIMPLE_PERMISSIONS",
                 FIELDS = new List<EntityField> { F("VISIBLE_TO", to), teamField, userField }, RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition()
             };
+        }
+
+        /// <summary>
+        /// A task's responsible user or team, the app's ASSIGNMENT item: on the form RESPONSIBLE_USER_ID (the task's owner
+        /// field), ASSIGNED_TEAM_ID and OWNER_VISIBLE (the app adds COPY_TO_TEAM); in the details the user, else the team.
+        /// </summary>
+        static EntityRenderItem Assignment(Store s, FieldDef f, Dictionary<string, object> r, bool edit, UserAccount me, bool isNew)
+        {
+            var user = Field(s, f, Store.Get(r, f.Id), me, isNew);
+            user.FIELD_ID = "RESPONSIBLE_USER_ID";
+            var teamId = Store.Get(r, "ASSIGNED_TEAM_ID") as long?;
+            var team = new EntityField
+            {
+                FIELD_ID = "ASSIGNED_TEAM_ID", FIELD_TYPE = "LOOKUP", STRING_VALUE = s.Teams.FirstOrDefault(t => t.Key == teamId).Value, FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true },
+                RECORD_VALUE = teamId == null ? null : new CompositeRecordKey { RECORD_TYPE = "Security.Team", RECORD_ID = teamId.Value }
+            };
+            if (!edit && user.RECORD_VALUE == null && teamId == null) return null;
+            var fields = !edit ? new List<EntityField> { user.RECORD_VALUE != null ? user : team } : new List<EntityField>
+            {
+                user, team, new EntityField { FIELD_ID = "OWNER_VISIBLE", FIELD_TYPE = "BIT", BOOLEAN_VALUE = Store.Get(r, "OWNER_VISIBLE") as bool? ?? false, FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true } }
+            };
+            return new EntityRenderItem { RENDER_ITEM_ID = "ASSIGNMENT", RENDER_ITEM_LABEL = f.Label, RENDER_ITEM_TYPE = "ASSIGNMENT", FIELDS = fields, RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition() };
         }
 
         public static Detail Detail(Store s, ObjectDef o, Dictionary<string, object> r, bool header, bool detail, bool related = false, bool activity = false, bool milestone = false, UserAccount me = null)
@@ -332,7 +362,7 @@ namespace CrmServer
             .Select(r => new ActivityItem
             {
                 RECORD_ID = (long)r["ID"], RECORD_TYPE = u.Name, CAN_EDIT = true, CAN_DELETE = true, TITLE = s.RecordName(u, r),
-                SUBTITLE = Row(s, u, r).SUBTITLE?.STRING_VALUE, USER_OR_TEAM = s.UserById(Store.Get(r, "OWNER_USER_ID") as long? ?? 0)?.Name,
+                SUBTITLE = Row(s, u, r).SUBTITLE?.STRING_VALUE, USER_OR_TEAM = s.UserById(Store.Get(r, "OWNER_USER_ID") as long? ?? 0)?.Name ?? TeamValue(s, r)?.STRING_VALUE,
                 ACTIVITY_COMPLETED = Store.Get(r, "COMPLETED") as bool? == true, ACTIVITY_DATE_UTC = Store.Get(r, u.DateField?.Id) as DateTime?, ALL_DAY = u.DateField?.Type == "date"
             }).ToList();
 

@@ -602,6 +602,23 @@ void Replace(ObjectDef from, Dictionary<string, object> rec, ObjectDef to, long 
         if (l.ChildType == from.Name && l.ChildId == (long)rec["ID"]) { l.ChildType = to.Name; l.ChildId = toId; }
     }
 }
+// A new task given to a team with "a copy for each member" (the app's COPY_TO_TEAM "copy"): it becomes the first member's, and
+// each other member gets a task of their own from the same fields, with the same links.
+void CopyToTeam(ObjectDef def, Dictionary<string, object> rec, List<EditField> fields, UserAccount me)
+{
+    if (!store.TeamMembers.TryGetValue(Store.Get(rec, "ASSIGNED_TEAM_ID") as long? ?? 0, out var members) || members.Count == 0) return;
+    var id = (long)rec["ID"];
+    rec["OWNER_USER_ID"] = members[0];
+    store.NotifyOwner(def, rec, me, true);
+    foreach (var member in members.Skip(1))
+        if (Create(def, me, fields.Append(Ef("RESPONSIBLE_USER_ID", member)), new List<ValidationResult>()) is Dictionary<string, object> copy)
+            foreach (var l in store.Links.Where(l => l.ParentType == def.Name && l.ParentId == id || l.ChildType == def.Name && l.ChildId == id).ToList())
+                store.Links.Add(new LinkDef
+                {
+                    Id = store.NextLinkId++, ParentType = l.ParentType, ParentId = l.ParentType == def.Name && l.ParentId == id ? (long)copy["ID"] : l.ParentId,
+                    ChildType = l.ChildType, ChildId = l.ChildType == def.Name && l.ChildId == id ? (long)copy["ID"] : l.ChildId, Role = l.Role, Details = l.Details
+                });
+}
 IResult Invalid(List<ValidationResult> errors) => Results.Text(JsonConvert.SerializeObject(errors), "application/json", statusCode: 400);
 async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
 {
@@ -629,6 +646,7 @@ async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
             var relatedDef = store.Obj(related?.FIELD_ID == "EMAIL_ID" ? "EMAIL" : related?.STRING_VALUE);
             var relatedId = (long)(related?.DECIMAL_VALUE ?? 0);
             if (rec != null && relatedDef != null && store.Find(relatedDef, relatedId) != null) store.Link(relatedDef, relatedId, def, (long)rec["ID"]);
+            if (rec != null && def.Name == "TASK" && fields.Any(f => f.FIELD_ID == "COPY_TO_TEAM" && f.STRING_VALUE == "copy")) CopyToTeam(def, rec, fields, Me(ctx));
         }
         else
         {

@@ -514,6 +514,8 @@ namespace CrmServer
                     r[f.Id] = Value(f, ef);
                 else if (f == null && o.Secured)
                     SetVisibility(r, ef);
+                else if (f == null && o.Name == "TASK")
+                    SetAssignment(o, r, ef);
             }
             foreach (var f in o.Fields.Where(x => x.When != null))
                 r[f.Id] = string.Equals(Get(r, f.When.Value.Key) as string, f.When.Value.Value, StringComparison.OrdinalIgnoreCase);
@@ -527,6 +529,20 @@ namespace CrmServer
                 case "VISIBLE_TO": r["VISIBLE_TO"] = string.IsNullOrWhiteSpace(ef.STRING_VALUE) ? null : ef.STRING_VALUE.Trim().ToUpperInvariant(); break;
                 case "VISIBLE_TEAM_ID": r["VISIBLE_TEAM_ID"] = ef.DECIMAL_VALUE is decimal team && team > 0 ? (long)team : null; break;
                 case "VISIBLE_USER_IDS": r["VISIBLE_USER_IDS"] = Ids(ef.STRING_VALUE).Count == 0 ? null : string.Join(",", Ids(ef.STRING_VALUE)); break;
+            }
+        }
+
+        /// <summary>
+        /// A task's assignment as the app's ASSIGNMENT item saves it: RESPONSIBLE_USER_ID is the task's owner field, ASSIGNED_TEAM_ID
+        /// the team it is given to (shared by its members, or copied to each of them on saving), OWNER_VISIBLE kept as sent.
+        /// </summary>
+        static void SetAssignment(ObjectDef o, Dictionary<string, object> r, EditField ef)
+        {
+            switch (ef.FIELD_ID?.ToUpperInvariant())
+            {
+                case "RESPONSIBLE_USER_ID": r["OWNER_USER_ID"] = Value(o.Field("OWNER_USER_ID"), ef); break;
+                case "ASSIGNED_TEAM_ID": r["ASSIGNED_TEAM_ID"] = Value(new FieldDef { Type = "lookup" }, ef); break;
+                case "OWNER_VISIBLE": r["OWNER_VISIBLE"] = ef.BOOLEAN_VALUE ?? false; break;
             }
         }
 
