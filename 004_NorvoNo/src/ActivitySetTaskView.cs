@@ -77,7 +77,10 @@ namespace NorvoNo
 					new EditLabel
 					{
 						BreaklineIsVisible = false,
-						Text = AlrivanServices.DataRing.GetAll<UserLite>(true).GetAwaiter().GetResult().Data.FirstOrDefault(x => x.USER_ID == viewModel.RESPONSIBLE_USER_ID)?.NAME,
+						// A task given to a team shows the team.
+						Text = viewModel.ASSIGNED_TEAM_ID.HasValue
+							? AlrivanServices.DataRing.GetAll<TeamLite>(true).GetAwaiter().GetResult().Data.FirstOrDefault(x => x.TEAM_ID == viewModel.ASSIGNED_TEAM_ID)?.TEAM_NAME
+							: AlrivanServices.DataRing.GetAll<UserLite>(true).GetAwaiter().GetResult().Data.FirstOrDefault(x => x.USER_ID == viewModel.RESPONSIBLE_USER_ID)?.NAME,
 						FontSize = 16,
 						TextColor = viewModel.CanChangeResponsibleUser ? PresentationTheme.CustomAppTheme.AccentColor : PresentationTheme.CustomAppTheme.TextColorPrimary,
 						VerticalOptions = LayoutOptions.Center,

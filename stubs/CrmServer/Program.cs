@@ -743,8 +743,10 @@ app.MapPost("/Opportunities/{id:long}/Convert", async (HttpContext ctx, long id)
     }
 });
 List<OpportunityStateReason> OpportunityReasons() => store.Reference.TryGetValue("OpportunityStateReasons", out var r) ? JsonConvert.DeserializeObject<List<OpportunityStateReason>>(r.Value) : new List<OpportunityStateReason>();
-// An activity set applied to a record: a task per task activity, due on the date the user chose (else the start
-// plus its days), for the user chosen (else the caller), linked to the record; replies with the record's activities.
+// An activity set applied to a record: a task per task activity, due on the date the user chose (a step whose date is set
+// when applied may have none), else on its days from the start or before the end, for the user or team chosen (else the
+// step's own, else the caller); an event per event activity on its day at its time, as long as its duration; each linked
+// to the record. Replies with the record's activities.
 app.MapPost("/Entities/{o}/{id:long}/ActivitySet", async (HttpContext ctx, string o, long id) =>
 {
     var a = await ReadBody<ActivitySetAssignment>(ctx);
@@ -752,23 +754,52 @@ app.MapPost("/Entities/{o}/{id:long}/ActivitySet", async (HttpContext ctx, strin
     var me = Me(ctx);
     lock (store.Lock)
     {
-        ObjectDef def = store.Obj(o), tasks = store.Obj("TASK");
+        ObjectDef def = store.Obj(o), tasks = store.Obj("TASK"), events = store.Obj("EVENT");
         var rec = def == null ? null : store.Find(def, id);
         var set = sets.FirstOrDefault(x => x.ACTIVITYSET_ID == a?.ACTIVITY_SET_ID);
         if (rec == null || set == null) return Results.NotFound();
         var errors = new List<ValidationResult>();
         foreach (var act in (set.ACTIVITIES ?? new List<ActivitySetActivity>()).Where(x => x.ACTIVITY_TYPE == "TASK"))
         {
-            var who = a.ASSIGNMENTS?.FirstOrDefault(x => x.ACTIVITY_ID == act.ACTIVITY_ID);
-            var due = a.ACTIVITY_DATES?.FirstOrDefault(x => x.ACTIVITY_ID == act.ACTIVITY_ID)?.DATE ?? a.START_DATE.Date.AddDays(act.DUE_DAYS_AFTER_START ?? 0);
-            if (Create(tasks, me, new[] { Ef("TITLE", act.ACTIVITY_NAME), Ef("DUE_DATE", due), Ef("DETAILS", act.ACTIVITY_DETAILS), Ef("OWNER_USER_ID", (long?)who?.RESPONSIBLE_USER_ID ?? me.Id) }.Where(f => f.STRING_VALUE != null || f.DATE_VALUE != null || f.DECIMAL_VALUE != null), errors) is Dictionary<string, object> t)
+            var who = a.ASSIGNMENTS?.FirstOrDefault(x => x.ACTIVITY_ID == act.ACTIVITY_ID && (x.RESPONSIBLE_USER_ID != null || x.ASSIGNED_TEAM_ID != null));
+            // a team wins over the user the app leaves on a step given to a team
+            var (user, team) = who?.ASSIGNED_TEAM_ID != null ? (null, who.ASSIGNED_TEAM_ID) : who != null ? ((long?)who.RESPONSIBLE_USER_ID, null) : act.RESPONSIBLE_USER_ID != null || act.ASSIGNED_TEAM_ID != null ? ((long?)act.RESPONSIBLE_USER_ID, act.ASSIGNED_TEAM_ID) : ((long?)me.Id, (long?)null);
+            var due = a.ACTIVITY_DATES?.FirstOrDefault(x => x.ACTIVITY_ID == act.ACTIVITY_ID)?.DATE ?? ActivityDay(act, a, true);
+            var fields = new[] { Ef("TITLE", act.ACTIVITY_NAME), due == null ? null : Ef("DUE_DATE", due.Value.Date), act.ACTIVITY_DETAILS == null ? null : Ef("DETAILS", act.ACTIVITY_DETAILS),
+                Ef("RESPONSIBLE_USER_ID", user), Ef("ASSIGNED_TEAM_ID", team), Ef("OWNER_VISIBLE", act.OWNER_VISIBLE) };
+            if (Create(tasks, me, fields, errors) is Dictionary<string, object> t)
                 store.Link(tasks, (long)t["ID"], def, id);
+        }
+        foreach (var act in (set.ACTIVITIES ?? new List<ActivitySetActivity>()).Where(x => x.ACTIVITY_TYPE == "EVENT" && events != null))
+        {
+            // at its time of day ("9:30 AM", else noon), for its hours (else one)
+            var day = ActivityDay(act, a, false) ?? a.START_DATE.Date;
+            var start = act.ALL_DAY == true ? day : day + (DateTime.TryParseExact(act.EVENT_TIME, "h:mm tt", CultureInfo.GetCultureInfo("en-US"), DateTimeStyles.AllowWhiteSpaces, out var at) ? at.TimeOfDay : TimeSpan.FromHours(12));
+            var fields = new[] { Ef("TITLE", act.ACTIVITY_NAME), Ef("START_DATE_UTC", start), Ef("END_DATE_UTC", act.ALL_DAY == true ? start : start.AddHours(act.DURATION ?? 1)), Ef("ALL_DAY", act.ALL_DAY == true),
+                act.ACTIVITY_DETAILS == null ? null : Ef("DETAILS", act.ACTIVITY_DETAILS), Ef("OWNER_USER_ID", (long?)act.RESPONSIBLE_USER_ID ?? me.Id) };
+            if (Create(events, me, fields, errors) is Dictionary<string, object> e)
+                store.Link(events, (long)e["ID"], def, id);
         }
         if (errors.Count > 0) return Invalid(errors);
         ctx.Response.StatusCode = 201;
         return Reply(ctx, Layouts.Detail(store, def, rec, false, false, activity: true, me: me).ACTIVITY_TAB_INFO ?? new ActivityTabInfo());
     }
 });
+// The day of a set's activity as the app reckons it: its days after the set's start, else before its end, counting only the
+// weekdays the activity does not skip; none without either.
+static DateTime? ActivityDay(ActivitySetActivity act, ActivitySetAssignment a, bool task)
+{
+    int? after = task ? act.DUE_DAYS_AFTER_START : act.EVENT_DAYS_AFTER_START, before = task ? act.DUE_DAYS_BEFORE_END : act.EVENT_DAYS_BEFORE_END;
+    var skip = new[] { act.SKIP_SUN, act.SKIP_MON, act.SKIP_TUE, act.SKIP_WED, act.SKIP_THU, act.SKIP_FRI, act.SKIP_SAT };
+    if (after == null && (before == null || a.END_DATE == null) || skip.All(x => x)) return null;
+    var day = (after != null ? a.START_DATE : a.END_DATE.Value).Date;
+    for (var days = after ?? before.Value; days > 0;)
+    {
+        day = day.AddDays(after != null ? 1 : -1);
+        if (!skip[(int)day.DayOfWeek]) days--;
+    }
+    return day;
+}
 // An action custom button (any kind but a hyperlink) sets the record's fields as its SET in the seed says.
 app.MapPost("/Entities/{o}/{id:long}/CustomButton", async (HttpContext ctx, string o, long id) =>
 {
