@@ -107,6 +107,9 @@ namespace CrmServer
             return ef;
         }
 
+        // The team a record (a task) is given to, where it has no user of its own.
+        static FieldValue TeamValue(Store s, Dictionary<string, object> r) => Store.Get(r, "ASSIGNED_TEAM_ID") is long team ? new FieldValue { STRING_VALUE = s.Teams.FirstOrDefault(t => t.Key == team).Value } : null;
+
         static FieldValue Value(Store s, FieldDef f, object v) =>
             v == null ? null : v is DateTime d ? new FieldValue { DATE_VALUE = d, STRING_VALUE = ListDate(f, d) } : v is bool b ? new FieldValue { BOOLEAN_VALUE = b, STRING_VALUE = f.Label }
             : new FieldValue { STRING_VALUE = s.Display(f, v), DECIMAL_VALUE = v as decimal? };
@@ -124,7 +127,7 @@ namespace CrmServer
 
         public static ListHeader Row(Store s, ObjectDef o, Dictionary<string, object> r, string groupField = null)
         {
-            FieldValue Slot(int i) => i < o.List.Count && o.Field(o.List[i]) is FieldDef f ? Value(s, f, Store.Get(r, f.Id)) : null;
+            FieldValue Slot(int i) => i < o.List.Count && o.Field(o.List[i]) is FieldDef f ? Value(s, f, Store.Get(r, f.Id)) ?? (f.Id == "OWNER_USER_ID" ? TeamValue(s, r) : null) : null;
             var group = o.Field(groupField ?? "");
             return new ListHeader
             {
@@ -198,6 +201,11 @@ namespace CrmServer
                         if (!items.Any(x => x.RENDER_ITEM_ID == f.Part) && PartItem(s, o, r, f.Part, edit, me, isNew) is EntityRenderItem part) items.Add(part);
                         continue;
                     }
+                    if (f.Id == "OWNER_USER_ID" && o.Name == "TASK") // a task is given to a user or a team
+                    {
+                        if (Assignment(s, f, r, edit, me, isNew) is EntityRenderItem assignment) items.Add(assignment);
+                        continue;
+                    }
                     var v = Store.Get(r, f.Id);
                     if (!edit && v == null || edit && (f.When != null || f.Hidden)) continue;
                     if (f.Type == "dates")
@@ -209,6 +217,7 @@ namespace CrmServer
                     if (!edit && DetailViews.TryGetValue(f.Object ?? f.Id, out var view)) items[^1].RENDER_ITEM_TYPE = view;
                     if (edit && f.Object == "PipelineStage") items.Add(ActivitySetItem()); // the picked stage's activity set, whose summary the app's form shows under the stage picker
                     if (f.Type == "datetime" && o.Field("ALL_DAY") is FieldDef allDay) items[^1].FIELDS.Add(Field(s, allDay, Store.Get(r, allDay.Id))); // the all-day flag rides on the start and end items too, where the app's form and details read it
+                    if (f.Id == "OWNER_USER_ID" && o.Secured) items.Add(Visibility(s, r, edit)); // who may see the record, under its owner
                 }
                 if (items.Count > 0)
                     sections.Add(new EntitySection { SECTION_ID = name.ToUpperInvariant().Replace(' ', '_'), SECTION_LABEL = name, RENDER_ITEMS = items, SECTION_DEFINITION = new EntitySectionDefinition { SECTION_VISIBLE = true } });
@@ -251,6 +260,51 @@ namespace CrmServer
             SUBVALUES = new List<EntityFieldSubvalue> { new EntityFieldSubvalue { SUBVALUE_NAME = "REPEAT_YEARLY", BOOLEAN_VALUE = d.REPEAT_YEARLY }, new EntityFieldSubvalue { SUBVALUE_NAME = "CREATE_TASK_YEARLY", BOOLEAN_VALUE = d.CREATE_TASK_YEARLY } },
             FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true }
         }).ToList();
+
+        /// <summary>
+        /// Who may see a record: on the form the app's SIMPLE_PERMISSIONS item (VISIBLE_TO, the team, the users' ids and
+        /// names), in the details its PUBLIC_VISIBILITY item, "true" (public) when everyone may.
+        /// </summary>
+        static EntityRenderItem Visibility(Store s, Dictionary<string, object> r, bool edit)
+        {
+            var to = Store.Get(r, "VISIBLE_TO") as string;
+            EntityField F(string id, string text) => new EntityField { FIELD_ID = id, FIELD_TYPE = "TEXT", STRING_VALUE = text, FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true } };
+            if (!edit)
+                return new EntityRenderItem { RENDER_ITEM_ID = "PUBLIC_VISIBILITY", RENDER_ITEM_LABEL = "Visibility", RENDER_ITEM_TYPE = "PUBLIC_VISIBILITY", FIELDS = new List<EntityField> { F("VISIBLE_TO", to == null || to == "EVERYONE" ? "true" : "false") }, RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition() };
+            var team = Store.Get(r, "VISIBLE_TEAM_ID") as long?;
+            var users = Store.Ids(Store.Get(r, "VISIBLE_USER_IDS") as string);
+            var teamField = F("VISIBLE_TEAM_ID", s.Teams.FirstOrDefault(t => t.Key == team).Value);
+            if (team != null) teamField.RECORD_VALUE = new CompositeRecordKey { RECORD_TYPE = "Security.Team", RECORD_ID = team.Value };
+            var userField = F("VISIBLE_USER_IDS", Store.Get(r, "VISIBLE_USER_IDS") as string);
+            userField.STRING_VALUES = users.Select(u => s.UserById(u)?.Name).Where(n => n != null).ToList();
+            return new EntityRenderItem
+            {
+                RENDER_ITEM_ID = "PERMISSIONS", RENDER_ITEM_LABEL = "Visibility", RENDER_ITEM_TYPE = "SIMPLE_PERMISSIONS",
+                FIELDS = new List<EntityField> { F("VISIBLE_TO", to), teamField, userField }, RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition()
+            };
+        }
+
+        /// <summary>
+        /// A task's responsible user or team, the app's ASSIGNMENT item: on the form RESPONSIBLE_USER_ID (the task's owner
+        /// field), ASSIGNED_TEAM_ID and OWNER_VISIBLE (the app adds COPY_TO_TEAM); in the details the user, else the team.
+        /// </summary>
+        static EntityRenderItem Assignment(Store s, FieldDef f, Dictionary<string, object> r, bool edit, UserAccount me, bool isNew)
+        {
+            var user = Field(s, f, Store.Get(r, f.Id), me, isNew);
+            user.FIELD_ID = "RESPONSIBLE_USER_ID";
+            var teamId = Store.Get(r, "ASSIGNED_TEAM_ID") as long?;
+            var team = new EntityField
+            {
+                FIELD_ID = "ASSIGNED_TEAM_ID", FIELD_TYPE = "LOOKUP", STRING_VALUE = s.Teams.FirstOrDefault(t => t.Key == teamId).Value, FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true },
+                RECORD_VALUE = teamId == null ? null : new CompositeRecordKey { RECORD_TYPE = "Security.Team", RECORD_ID = teamId.Value }
+            };
+            if (!edit && user.RECORD_VALUE == null && teamId == null) return null;
+            var fields = !edit ? new List<EntityField> { user.RECORD_VALUE != null ? user : team } : new List<EntityField>
+            {
+                user, team, new EntityField { FIELD_ID = "OWNER_VISIBLE", FIELD_TYPE = "BIT", BOOLEAN_VALUE = Store.Get(r, "OWNER_VISIBLE") as bool? ?? false, FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true } }
+            };
+            return new EntityRenderItem { RENDER_ITEM_ID = "ASSIGNMENT", RENDER_ITEM_LABEL = f.Label, RENDER_ITEM_TYPE = "ASSIGNMENT", FIELDS = fields, RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition() };
+        }
 
         public static Detail Detail(Store s, ObjectDef o, Dictionary<string, object> r, bool header, bool detail, bool related = false, bool activity = false, bool milestone = false, UserAccount me = null)
         {
@@ -559,7 +613,7 @@ namespace CrmServer
             .Select(r => new ActivityItem
             {
                 RECORD_ID = (long)r["ID"], RECORD_TYPE = u.Name, CAN_EDIT = true, CAN_DELETE = true, TITLE = s.RecordName(u, r),
-                SUBTITLE = Row(s, u, r).SUBTITLE?.STRING_VALUE, USER_OR_TEAM = s.UserById(Store.Get(r, "OWNER_USER_ID") as long? ?? 0)?.Name,
+                SUBTITLE = Row(s, u, r).SUBTITLE?.STRING_VALUE, USER_OR_TEAM = s.UserById(Store.Get(r, "OWNER_USER_ID") as long? ?? 0)?.Name ?? TeamValue(s, r)?.STRING_VALUE,
                 ACTIVITY_COMPLETED = Store.Get(r, "COMPLETED") as bool? == true, ACTIVITY_DATE_UTC = Store.Get(r, u.DateField?.Id) as DateTime?, ALL_DAY = u.DateField?.Type == "date"
             }).ToList();
 

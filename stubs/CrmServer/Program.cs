@@ -175,7 +175,7 @@ app.MapGet("/Accounts", (HttpContext ctx) =>
         ACCOUNT_CREATED_UTC = created,
         SETTINGS = new AccountSettings { TASK_FIRST_WEEK_OF_YEAR = 0, PUSH_NOTIFICATION_SETTINGS = PushSettings(me.Id), AVAILABLE_APP_COUNT = 1 + store.Apps.Count, HAS_ENABLED_SMTP_SETTINGS = true },
         // Every user of this store has every right on its objects (emails among them), on comments and on files.
-        PERMISSIONS = new Permissions { USER_PERMISSIONS = new UserPermissions { USER_ID = (int)me.Id, OBJECT_PERMISSIONS = store.Objects.Values.Select(o => (o.Name, o.Label, o.Plural))
+        PERMISSIONS = new Permissions { RECORD_PERMISSIONS_ENABLED = true, USER_PERMISSIONS = new UserPermissions { USER_ID = (int)me.Id, OBJECT_PERMISSIONS = store.Objects.Values.Select(o => (o.Name, o.Label, o.Plural))
             .Concat(new[] { ("COMMENT", "Comment", "Comments"), ("FILEATTACHMENT", "File", "Files") })
             .Select(o => new ObjectPermissions { OBJECT_TYPE = o.Item1, OBJECT_SINGULAR_LABEL = o.Item2, OBJECT_PLURAL_LABEL = o.Item3, CAN_READ = true, CAN_CREATE = true, CAN_EDIT = true, CAN_DELETE = true }).ToList() } },
         USER = new User
@@ -332,7 +332,7 @@ app.MapGet("/Entities/{o}/{id:long}/Detail", (HttpContext ctx, string o, long id
     lock (store.Lock)
     {
         var rec = def == null ? null : store.Find(def, id);
-        if (rec == null) return Results.NotFound();
+        if (rec == null || !store.Visible(rec, Me(ctx))) return Results.NotFound(); // a record the user may not see is not opened
         var q = ctx.Request.Query;
         bool header = q["header"] == "true", detail = q["detail"] == "true", none = q.Count == 0;
         return Reply(ctx, Layouts.Detail(store, def, rec, header || none, detail || none, q["related"] == "true", q["activity"] == "true", q["milestone"] == "true", Me(ctx)));
@@ -535,7 +535,7 @@ IResult EditLayout(HttpContext ctx, string o, long id, bool clone)
     lock (store.Lock)
     {
         var rec = id == 0 ? null : store.Find(def, id);
-        if (id != 0 && rec == null) return Results.NotFound();
+        if (id != 0 && (rec == null || !store.Visible(rec, Me(ctx)))) return Results.NotFound();
         var preset = ctx.Request.Query.Select(p => new KeyValuePair<string, string>(p.Key, p.Value.ToString()));
         return Reply(ctx, Layouts.Edit(store, def, rec, clone ? 0 : id, Me(ctx), preset));
     }
@@ -610,6 +610,23 @@ void Replace(ObjectDef from, Dictionary<string, object> rec, ObjectDef to, long 
         if (l.ChildType == from.Name && l.ChildId == (long)rec["ID"]) { l.ChildType = to.Name; l.ChildId = toId; }
     }
 }
+// A new task given to a team with "a copy for each member" (the app's COPY_TO_TEAM "copy"): it becomes the first member's, and
+// each other member gets a task of their own from the same fields, with the same links.
+void CopyToTeam(ObjectDef def, Dictionary<string, object> rec, List<EditField> fields, UserAccount me)
+{
+    if (!store.TeamMembers.TryGetValue(Store.Get(rec, "ASSIGNED_TEAM_ID") as long? ?? 0, out var members) || members.Count == 0) return;
+    var id = (long)rec["ID"];
+    rec["OWNER_USER_ID"] = members[0];
+    store.NotifyOwner(def, rec, me, true);
+    foreach (var member in members.Skip(1))
+        if (Create(def, me, fields.Append(Ef("RESPONSIBLE_USER_ID", member)), new List<ValidationResult>()) is Dictionary<string, object> copy)
+            foreach (var l in store.Links.Where(l => l.ParentType == def.Name && l.ParentId == id || l.ChildType == def.Name && l.ChildId == id).ToList())
+                store.Links.Add(new LinkDef
+                {
+                    Id = store.NextLinkId++, ParentType = l.ParentType, ParentId = l.ParentType == def.Name && l.ParentId == id ? (long)copy["ID"] : l.ParentId,
+                    ChildType = l.ChildType, ChildId = l.ChildType == def.Name && l.ChildId == id ? (long)copy["ID"] : l.ChildId, Role = l.Role, Details = l.Details
+                });
+}
 IResult Invalid(List<ValidationResult> errors) => Results.Text(JsonConvert.SerializeObject(errors), "application/json", statusCode: 400);
 async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
 {
@@ -640,6 +657,7 @@ async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
             // A new ticket's first comment (its form's rich text), by the user who wrote it.
             if (rec != null && def.Name == "TICKET" && fields.FirstOrDefault(f => f.FIELD_ID == "TicketCommentBodyHtml")?.STRING_VALUE is string body && body.Trim().Length > 0)
                 store.TicketComments.Add(((long)rec["ID"], store.TicketComment(Me(ctx), null, body, true)));
+            if (rec != null && def.Name == "TASK" && fields.Any(f => f.FIELD_ID == "COPY_TO_TEAM" && f.STRING_VALUE == "copy")) CopyToTeam(def, rec, fields, Me(ctx));
         }
         else
         {
@@ -744,8 +762,10 @@ app.MapPost("/Opportunities/{id:long}/Convert", async (HttpContext ctx, long id)
     }
 });
 List<OpportunityStateReason> OpportunityReasons() => store.Reference.TryGetValue("OpportunityStateReasons", out var r) ? JsonConvert.DeserializeObject<List<OpportunityStateReason>>(r.Value) : new List<OpportunityStateReason>();
-// An activity set applied to a record: a task per task activity, due on the date the user chose (else the start
-// plus its days), for the user chosen (else the caller), linked to the record; replies with the record's activities.
+// An activity set applied to a record: a task per task activity, due on the date the user chose (a step whose date is set
+// when applied may have none), else on its days from the start or before the end, for the user or team chosen (else the
+// step's own, else the caller); an event per event activity on its day at its time, as long as its duration; each linked
+// to the record. Replies with the record's activities.
 app.MapPost("/Entities/{o}/{id:long}/ActivitySet", async (HttpContext ctx, string o, long id) =>
 {
     var a = await ReadBody<ActivitySetAssignment>(ctx);
@@ -753,23 +773,52 @@ app.MapPost("/Entities/{o}/{id:long}/ActivitySet", async (HttpContext ctx, strin
     var me = Me(ctx);
     lock (store.Lock)
     {
-        ObjectDef def = store.Obj(o), tasks = store.Obj("TASK");
+        ObjectDef def = store.Obj(o), tasks = store.Obj("TASK"), events = store.Obj("EVENT");
         var rec = def == null ? null : store.Find(def, id);
         var set = sets.FirstOrDefault(x => x.ACTIVITYSET_ID == a?.ACTIVITY_SET_ID);
         if (rec == null || set == null) return Results.NotFound();
         var errors = new List<ValidationResult>();
         foreach (var act in (set.ACTIVITIES ?? new List<ActivitySetActivity>()).Where(x => x.ACTIVITY_TYPE == "TASK"))
         {
-            var who = a.ASSIGNMENTS?.FirstOrDefault(x => x.ACTIVITY_ID == act.ACTIVITY_ID);
-            var due = a.ACTIVITY_DATES?.FirstOrDefault(x => x.ACTIVITY_ID == act.ACTIVITY_ID)?.DATE ?? a.START_DATE.Date.AddDays(act.DUE_DAYS_AFTER_START ?? 0);
-            if (Create(tasks, me, new[] { Ef("TITLE", act.ACTIVITY_NAME), Ef("DUE_DATE", due), Ef("DETAILS", act.ACTIVITY_DETAILS), Ef("OWNER_USER_ID", (long?)who?.RESPONSIBLE_USER_ID ?? me.Id) }.Where(f => f.STRING_VALUE != null || f.DATE_VALUE != null || f.DECIMAL_VALUE != null), errors) is Dictionary<string, object> t)
+            var who = a.ASSIGNMENTS?.FirstOrDefault(x => x.ACTIVITY_ID == act.ACTIVITY_ID && (x.RESPONSIBLE_USER_ID != null || x.ASSIGNED_TEAM_ID != null));
+            // a team wins over the user the app leaves on a step given to a team
+            var (user, team) = who?.ASSIGNED_TEAM_ID != null ? (null, who.ASSIGNED_TEAM_ID) : who != null ? ((long?)who.RESPONSIBLE_USER_ID, null) : act.RESPONSIBLE_USER_ID != null || act.ASSIGNED_TEAM_ID != null ? ((long?)act.RESPONSIBLE_USER_ID, act.ASSIGNED_TEAM_ID) : ((long?)me.Id, (long?)null);
+            var due = a.ACTIVITY_DATES?.FirstOrDefault(x => x.ACTIVITY_ID == act.ACTIVITY_ID)?.DATE ?? ActivityDay(act, a, true);
+            var fields = new[] { Ef("TITLE", act.ACTIVITY_NAME), due == null ? null : Ef("DUE_DATE", due.Value.Date), act.ACTIVITY_DETAILS == null ? null : Ef("DETAILS", act.ACTIVITY_DETAILS),
+                Ef("RESPONSIBLE_USER_ID", user), Ef("ASSIGNED_TEAM_ID", team), Ef("OWNER_VISIBLE", act.OWNER_VISIBLE) };
+            if (Create(tasks, me, fields, errors) is Dictionary<string, object> t)
                 store.Link(tasks, (long)t["ID"], def, id);
+        }
+        foreach (var act in (set.ACTIVITIES ?? new List<ActivitySetActivity>()).Where(x => x.ACTIVITY_TYPE == "EVENT" && events != null))
+        {
+            // at its time of day ("9:30 AM", else noon), for its hours (else one)
+            var day = ActivityDay(act, a, false) ?? a.START_DATE.Date;
+            var start = act.ALL_DAY == true ? day : day + (DateTime.TryParseExact(act.EVENT_TIME, "h:mm tt", CultureInfo.GetCultureInfo("en-US"), DateTimeStyles.AllowWhiteSpaces, out var at) ? at.TimeOfDay : TimeSpan.FromHours(12));
+            var fields = new[] { Ef("TITLE", act.ACTIVITY_NAME), Ef("START_DATE_UTC", start), Ef("END_DATE_UTC", act.ALL_DAY == true ? start : start.AddHours(act.DURATION ?? 1)), Ef("ALL_DAY", act.ALL_DAY == true),
+                act.ACTIVITY_DETAILS == null ? null : Ef("DETAILS", act.ACTIVITY_DETAILS), Ef("OWNER_USER_ID", (long?)act.RESPONSIBLE_USER_ID ?? me.Id) };
+            if (Create(events, me, fields, errors) is Dictionary<string, object> e)
+                store.Link(events, (long)e["ID"], def, id);
         }
         if (errors.Count > 0) return Invalid(errors);
         ctx.Response.StatusCode = 201;
         return Reply(ctx, Layouts.Detail(store, def, rec, false, false, activity: true, me: me).ACTIVITY_TAB_INFO ?? new ActivityTabInfo());
     }
 });
+// The day of a set's activity as the app reckons it: its days after the set's start, else before its end, counting only the
+// weekdays the activity does not skip; none without either.
+static DateTime? ActivityDay(ActivitySetActivity act, ActivitySetAssignment a, bool task)
+{
+    int? after = task ? act.DUE_DAYS_AFTER_START : act.EVENT_DAYS_AFTER_START, before = task ? act.DUE_DAYS_BEFORE_END : act.EVENT_DAYS_BEFORE_END;
+    var skip = new[] { act.SKIP_SUN, act.SKIP_MON, act.SKIP_TUE, act.SKIP_WED, act.SKIP_THU, act.SKIP_FRI, act.SKIP_SAT };
+    if (after == null && (before == null || a.END_DATE == null) || skip.All(x => x)) return null;
+    var day = (after != null ? a.START_DATE : a.END_DATE.Value).Date;
+    for (var days = after ?? before.Value; days > 0;)
+    {
+        day = day.AddDays(after != null ? 1 : -1);
+        if (!skip[(int)day.DayOfWeek]) days--;
+    }
+    return day;
+}
 // An action custom button (any kind but a hyperlink) sets the record's fields as its SET in the seed says.
 app.MapPost("/Entities/{o}/{id:long}/CustomButton", async (HttpContext ctx, string o, long id) =>
 {
@@ -1458,7 +1507,7 @@ app.MapPost("/BulkActions/{o}/BulkEdit/Edit", async (HttpContext ctx, string o) 
     lock (store.Lock)
         return Reply(ctx, new BulkEdit
         {
-            CAN_ADD_TAGS = true, CAN_ADD_LINK = true, CAN_EDIT_FIELDS = true,
+            CAN_ADD_TAGS = true, CAN_ADD_LINK = true, CAN_EDIT_FIELDS = true, CAN_CHANGE_PERMISSIONS = def.Secured,
             CAN_COPY_PHONES_AND_ADDRESSES = def.Name == "CONTACT", // from the owner's user record
             CAN_TRIGGER_WORKFLOW = true,
             TAGS = def.Records.Where(r => ids.Contains((long)r["ID"])).SelectMany(r => def.Tags(r)).Distinct().OrderBy(t => t).ToList(),
@@ -1514,6 +1563,14 @@ app.MapPost("/BulkActions/{o}/{action}", async (HttpContext ctx, string o, strin
                         case "BulkEditFieldId_CopyPhones": case "BulkEditFieldId_CopyAddresses":
                             foreach (var r in recs)
                                 if (FromOwner(def, r, f.FIELD_ID == "BulkEditFieldId_CopyPhones").ToArray() is { Length: > 0 } copy) Apply(r, copy);
+                            break;
+                        case "BulkEditFieldId_ChangePermissions":
+                            // who may see each record: the app sends VISIBLE_TO with the team or the users it needs
+                            var p = JsonConvert.DeserializeObject<BulkEditSimplePermissions>(f.JSON_VALUE ?? "{}");
+                            if (!def.Secured) break;
+                            if (string.IsNullOrEmpty(p.VISIBLE_TO)) { errors.Add(new ValidationResult { MESSAGE = "Permissions required" }); break; }
+                            foreach (var r in recs)
+                                Apply(r, Ef("VISIBLE_TO", p.VISIBLE_TO), Ef("VISIBLE_TEAM_ID", p.VISIBLE_TEAM_ID), Ef("VISIBLE_USER_IDS", string.Join(",", p.USER_IDS ?? new List<int>())));
                             break;
                         case "BulkEditFieldId_EditFields":
                             // set a new value, and/or find and replace text, and/or collapse whitespace

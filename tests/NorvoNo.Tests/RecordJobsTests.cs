@@ -272,5 +272,33 @@ namespace NorvoNo.Tests
 			Assert.Matches("\"FIELD_ID\":\"ADDRESS_STREET\",\"FIELD_TYPE\":\"TEXT\",\"STRING_VALUE\":\"Strandgata 12\"", organisation);
 			Assert.Matches("\"FIELD_ID\":\"ADDRESS_COUNTRY\",\"FIELD_TYPE\":\"TEXT\",\"STRING_VALUE\":\"Norway\"", organisation);
 		}
+
+		[Fact]
+		public void AContactAliceMakesVisibleToOnlyHerIsNotListedForBruno()
+		{
+			var port = Programs.FreePort();
+			using (var server = Programs.Server(port))
+			{
+				try
+				{
+					var alice = Programs.Launch(port, Programs.NewFolder(), Programs.SignIn().Concat(new[] { "tap menu", "tap AutomationId_NavigationElement_AddButton",
+						"type AutomationId_Edit_FIRST_NAME Olga", "type AutomationId_Edit_LAST_NAME Private", "tap Everyone", "tap Only me",
+						"tap AutomationId_NavigationBar_Done", "quit" }).ToArray()).Split("\n> ");
+					var bruno = Programs.Launch(port, Programs.NewFolder(), Programs.SignIn("bruno").Concat(new[] { "tap menu", "tap Contacts", "tap search",
+						"type search Olga", "quit" }).ToArray()).Split("\n> ");
+
+					Assert.Contains("Pick #AutomationId_ScrollView \"Only me\" (Visibility)", alice[11]);
+					Assert.Contains("DetailsPage \"Olga Private\"", alice[12]);
+					Assert.Contains("Label #AutomationId_TextElement_Title \"Visibility\"\nLabel #AutomationId_TextElement_Value \"Private\"", alice[12]);
+					Assert.Contains("search #search \"Olga\"", bruno[9]);
+					Assert.DoesNotContain("Olga Private", bruno[9]);
+				}
+				finally
+				{
+					server.Kill(true);
+					server.WaitForExit();
+				}
+			}
+		}
 	}
 }
