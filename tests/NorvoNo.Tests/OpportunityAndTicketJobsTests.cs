@@ -47,14 +47,14 @@ namespace NorvoNo.Tests
 		public void AStageWithAnActivitySetPickedInTheFormAsksOpensItsTasksAndAppliesThemOnSave()
 		{
 			var (screens, tasks) = Programs.SignedInThenRead("/Entities/OPPORTUNITY/1/Activity/TASK/", "tap menu", "tap Opportunities",
-				"tap Nordwind fleet renewal", "tap Edit", "tap AutomationId_Edit_STAGE_ID", "tap Propose (2)", "tap Yes",
+				"tap Nordwind fleet renewal", "tap Edit", "tap AutomationId_Edit_STAGE_ID", "tap Propose (4)", "tap Yes",
 				"tap AutomationId_NavigationBar_Done", "tap AutomationId_NavigationBar_Done");
 
 			Assert.Contains("\"Open this stage's activity set to change its dates and assignments? No applies it with its defaults.\"", screens[5]);
 			Assert.Contains("ActivitySetApplyPage", screens[6]);
 			Assert.Contains("Label \"Send the proposal\"", screens[6]);
 			Assert.Contains("Label \"Call about the proposal\"", screens[6]);
-			Assert.Contains("Label #AutomationId_EditDetails_PipelineText \"2 tasks Edit\"", screens[7]);
+			Assert.Contains("Label #AutomationId_EditDetails_PipelineText \"3 tasks, 1 events Edit\"", screens[7]);
 			Assert.Contains("Send the proposal", tasks);
 			Assert.Contains("Call about the proposal", tasks);
 		}
