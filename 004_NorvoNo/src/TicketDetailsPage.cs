@@ -819,6 +819,9 @@ namespace NorvoNo
 		{
 			var activeEditInfoProcessor = SetupEditInfoProcessor();
 			var view = activeEditInfoProcessor.CreateRenderTypeView(ViewModel.TagsRenderItem).FirstOrDefault();
+			// The editor writes into the page's own tags item, so Cancel puts the tags shown before back.
+			var tagsField = ViewModel.TagsRenderItem?.FIELDS?.FirstOrDefault();
+			var tagsBefore = tagsField?.STRING_VALUES?.ToList();
 
 			if (view is TagsEditRenderItemView selectionInput)
 			{
@@ -851,6 +854,7 @@ namespace NorvoNo
 							FormThemes.CreateDialogButton(ResourceName.Cancel.ToLocalized()).Row(1).Col(0).Tap(new Command(async () =>
 							{
 								// Cancel and dismiss
+								if (tagsField != null) tagsField.STRING_VALUES = tagsBefore;
 								await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
 							})),
 							FormThemes.CreateDialogButton(ResourceName.OK.ToLocalized()).Row(1).Col(1).Tap(new Command(async () =>
