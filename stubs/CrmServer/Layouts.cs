@@ -514,12 +514,12 @@ namespace CrmServer
 
         public static List<RelatedStageHistory> StageHistory(Store s, ObjectDef o, long id) => StageChanges(s, o, id).Select(x =>
         {
-            var value = Store.Get(x.After, "VALUE") as decimal?;
+            var value = Store.Get(x.After, "BID_AMOUNT") as decimal?;
             var probability = Store.Get(x.After, "PROBABILITY") as decimal?;
             return new RelatedStageHistory
             {
                 PIPELINE_NAME = s.Display(o.Field("PIPELINE_ID"), Store.Get(x.After, "PIPELINE_ID")), PIPELINE_STAGE_NAME = s.Display(o.Field("STAGE_ID"), Store.Get(x.After, "STAGE_ID")),
-                AMOUNT_FORMATTED = s.Display(o.Field("VALUE"), value), PROBABILITY = (short?)probability,
+                AMOUNT_FORMATTED = s.Display(o.Field("BID_AMOUNT"), value), PROBABILITY = (short?)probability,
                 EXPECTED_REVENUE_FORMATTED = value == null || probability == null ? null : (value.Value * probability.Value / 100).ToString(CultureInfo.InvariantCulture),
                 FORECAST_CLOSE_DATE = Store.Get(x.After, "FORECAST_CLOSE_DATE") as DateTime?, LAST_MODIFIED_DATE = x.Entry.At, LAST_MODIFIED_USER = s.UserById(x.Entry.User)?.Name
             };
