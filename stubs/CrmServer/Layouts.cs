@@ -108,7 +108,7 @@ namespace CrmServer
         }
 
         // The team a record (a task) is given to, where it has no user of its own.
-        static FieldValue TeamValue(Store s, Dictionary<string, object> r) => Store.Get(r, "ASSIGNED_TEAM_ID") is long team ? new FieldValue { STRING_VALUE = s.Teams.FirstOrDefault(t => t.Key == team).Value } : null;
+        static FieldValue TeamValue(Store s, Dictionary<string, object> r) => Store.Get(r, "ASSIGNED_TEAM_ID") is long team ? new FieldValue { STRING_VALUE = s.TeamName(team) } : null;
 
         static FieldValue Value(Store s, FieldDef f, object v) =>
             v == null ? null : v is DateTime d ? new FieldValue { DATE_VALUE = d, STRING_VALUE = ListDate(f, d) } : v is bool b ? new FieldValue { BOOLEAN_VALUE = b, STRING_VALUE = f.Label }
@@ -273,7 +273,7 @@ namespace CrmServer
                 return new EntityRenderItem { RENDER_ITEM_ID = "PUBLIC_VISIBILITY", RENDER_ITEM_LABEL = "Visibility", RENDER_ITEM_TYPE = "PUBLIC_VISIBILITY", FIELDS = new List<EntityField> { F("VISIBLE_TO", to == null || to == "EVERYONE" ? "true" : "false") }, RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition() };
             var team = Store.Get(r, "VISIBLE_TEAM_ID") as long?;
             var users = Store.Ids(Store.Get(r, "VISIBLE_USER_IDS") as string);
-            var teamField = F("VISIBLE_TEAM_ID", s.Teams.FirstOrDefault(t => t.Key == team).Value);
+            var teamField = F("VISIBLE_TEAM_ID", s.TeamName(team));
             if (team != null) teamField.RECORD_VALUE = new CompositeRecordKey { RECORD_TYPE = "Security.Team", RECORD_ID = team.Value };
             var userField = F("VISIBLE_USER_IDS", Store.Get(r, "VISIBLE_USER_IDS") as string);
             userField.STRING_VALUES = users.Select(u => s.UserById(u)?.Name).Where(n => n != null).ToList();
@@ -295,7 +295,7 @@ namespace CrmServer
             var teamId = Store.Get(r, "ASSIGNED_TEAM_ID") as long?;
             var team = new EntityField
             {
-                FIELD_ID = "ASSIGNED_TEAM_ID", FIELD_TYPE = "LOOKUP", STRING_VALUE = s.Teams.FirstOrDefault(t => t.Key == teamId).Value, FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true },
+                FIELD_ID = "ASSIGNED_TEAM_ID", FIELD_TYPE = "LOOKUP", STRING_VALUE = s.TeamName(teamId), FIELD_DEFINITION = new EntityFieldDefinition { EDITABLE = true, VISIBLE = true },
                 RECORD_VALUE = teamId == null ? null : new CompositeRecordKey { RECORD_TYPE = "Security.Team", RECORD_ID = teamId.Value }
             };
             if (!edit && user.RECORD_VALUE == null && teamId == null) return null;

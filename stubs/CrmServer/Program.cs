@@ -676,8 +676,8 @@ async Task<IResult> Save(HttpContext ctx, string o, bool isNew)
 // A task tied to an opportunity or a project (its related-to item) is linked to it, so it is among that record's activities.
 void LinkRelatedTo(ObjectDef def, Dictionary<string, object> rec)
 {
-    foreach (var f in def.Fields.Where(f => f.RelatedTo && store.Obj(f.Object) is ObjectDef t && Layouts.LinkLists.ContainsKey(t.Name)))
-        if (Store.Get(rec, f.Id) is long id && store.Obj(f.Object) is ObjectDef target && store.Find(target, id) != null && !store.Linked(def, (long)rec["ID"], target).Any(x => (long)x.Rec["ID"] == id))
+    foreach (var f in def.Fields.Where(f => f.RelatedTo))
+        if (store.Obj(f.Object) is ObjectDef target && Layouts.LinkLists.ContainsKey(target.Name) && Store.Get(rec, f.Id) is long id && store.Find(target, id) != null && !store.Linked(def, (long)rec["ID"], target).Any(x => (long)x.Rec["ID"] == id))
             store.Link(def, (long)rec["ID"], target, id);
 }
 app.MapPost("/Entities/{o}/Edit", (HttpContext ctx, string o) => Save(ctx, o, true));

@@ -310,12 +310,11 @@ namespace CrmServer
             if (v.ValueKind == JsonValueKind.Null) return null;
             switch (f.Type)
             {
-                case "number": return v.GetDecimal();
+                case "number": case "rating": return v.GetDecimal();
                 case "bool": return v.GetBoolean();
                 case "lookup": case "user": case "image": return v.GetInt64();
                 case "date": case "datetime": return SeedDate(v.GetString());
                 case "multiselect": return v.EnumerateArray().Select(x => x.GetString()).ToList();
-                case "rating": return v.GetDecimal();
                 default: return v.GetString();
             }
         }
@@ -352,6 +351,7 @@ namespace CrmServer
         public ObjectDef ByResource(string resource) => Objects.Values.FirstOrDefault(o => string.Equals(o.Resource, resource, StringComparison.OrdinalIgnoreCase));
         public UserAccount UserByKey(Guid key) => Users.FirstOrDefault(u => u.ApiKey == key && key != Guid.Empty);
         public UserAccount UserById(long id) => Users.FirstOrDefault(u => u.Id == id);
+        public string TeamName(long? id) => Teams.FirstOrDefault(t => t.Key == id).Value;
         public Dictionary<string, object> Find(ObjectDef o, long id) => o.Records.FirstOrDefault(r => (long)r["ID"] == id);
 
         /// <summary>The records of type other linked to a record, from either end of the link, with the link.</summary>
@@ -464,7 +464,7 @@ namespace CrmServer
         public List<ValidationResult> VisibilityErrors(Dictionary<string, object> r)
         {
             var errors = new List<ValidationResult>();
-            if (Get(r, "VISIBLE_TO") as string == "TEAM" && !Teams.Any(t => t.Key == (Get(r, "VISIBLE_TEAM_ID") as long? ?? 0)))
+            if (Get(r, "VISIBLE_TO") as string == "TEAM" && TeamName(Get(r, "VISIBLE_TEAM_ID") as long?) == null)
                 errors.Add(new ValidationResult { MESSAGE = "Choose the team that can see this record." });
             if (Get(r, "VISIBLE_TO") as string == "INDIVIDUALS" && Ids(Get(r, "VISIBLE_USER_IDS") as string).Count == 0)
                 errors.Add(new ValidationResult { MESSAGE = "Choose the people who can see this record." });
@@ -532,7 +532,7 @@ namespace CrmServer
             foreach (var ef in fields ?? Enumerable.Empty<EditField>())
             {
                 if (string.Equals(ef.FIELD_ID, "TAGS", StringComparison.OrdinalIgnoreCase)) // a form's tags item: a new list, so that a refused edit leaves the record's tags as they were
-                    r["#TAGS"] = (ef.STRING_VALUES ?? new List<string>()).Select(t => t?.Trim()).Where(t => !string.IsNullOrEmpty(t)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+                    r["#TAGS"] = Texts(ef.STRING_VALUES);
                 var f = o.Field(ef.FIELD_ID);
                 if (f == null && o.PersonName && string.Equals(ef.FIELD_ID, "SALUTATION", StringComparison.OrdinalIgnoreCase))
                     f = new FieldDef { Id = "SALUTATION", Type = "name" };
@@ -588,6 +588,9 @@ namespace CrmServer
             }
         }
 
+        /// <summary>Texts typed as a list (tags, domains): trimmed, none empty, each once whatever its case; a new list.</summary>
+        static List<string> Texts(List<string> values) => (values ?? new List<string>()).Select(x => x?.Trim()).Where(x => !string.IsNullOrEmpty(x)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+
         static bool IsEmpty(object v) => v == null || v is string s && string.IsNullOrWhiteSpace(s);
 
         static object Value(FieldDef f, EditField ef)
@@ -595,7 +598,7 @@ namespace CrmServer
             var text = string.IsNullOrWhiteSpace(ef.STRING_VALUE) ? null : ef.STRING_VALUE.Trim();
             switch (f.Type)
             {
-                case "number":
+                case "number": case "rating":
                     return ef.DECIMAL_VALUE ?? (decimal.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out var n) ? n : (decimal?)null);
                 case "bool":
                     return ef.BOOLEAN_VALUE ?? (bool.TryParse(text, out var b) ? b : (bool?)null);
@@ -604,15 +607,13 @@ namespace CrmServer
                 case "multiselect": // the chosen options; none chosen is no value
                     var chosen = ef.STRING_VALUES?.Where(x => !string.IsNullOrWhiteSpace(x)).ToList();
                     return chosen?.Count > 0 ? chosen : null;
-                case "rating":
-                    return ef.DECIMAL_VALUE ?? (decimal.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out var stars) ? stars : (decimal?)null);
                 case "lookup": case "user": case "image":
                     var id = ef.DECIMAL_VALUE.HasValue ? (long)ef.DECIMAL_VALUE.Value : long.TryParse(text, out var l) ? l : 0;
                     return id == 0 ? null : (object)id;
                 case "dates":
                     return Dates(ef.DATE_TO_REMEMBER_VALUES);
                 case "domains":
-                    var domains = (ef.STRING_VALUES ?? new List<string>()).Select(x => x?.Trim()).Where(x => !string.IsNullOrEmpty(x)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+                    var domains = Texts(ef.STRING_VALUES);
                     return domains.Count == 0 ? null : domains;
                 case "ccbcc": // the app's EmailRecipient list in JSON; none is no value
                     var json = ef.JSON_VALUE ?? text;
