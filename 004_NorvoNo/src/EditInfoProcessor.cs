@@ -410,7 +410,7 @@ namespace NorvoNo
                                             AutomationIds.EditField(bidDurationField.FIELD_ID));
 
             // All four fields are written on every change, whichever part the user edited.
-            renderItemView.OnModified += () =>
+            Action writeValues = () =>
             {
                 currencyField.STRING_VALUE = renderItemView.SelectedCurrency;
                 amountField.STRING_VALUE = renderItemView.Amount;
@@ -419,6 +419,7 @@ namespace NorvoNo
 
                 modifiedRenderItemsTracker.AddModified(entityRenderItem);
             };
+            renderItemView.OnModified += writeValues;
 
             var hasAmountValue = string.IsNullOrEmpty(currencyField.STRING_VALUE);
 
@@ -428,12 +429,12 @@ namespace NorvoNo
                 && !string.IsNullOrEmpty(bidTypeField.FIELD_DEFINITION.DEFAULT_STRING_VALUE))
             {
                 renderItemView.SetValues(currencyField.FIELD_DEFINITION.DEFAULT_STRING_VALUE, null, bidTypeField.FIELD_DEFINITION.DEFAULT_STRING_VALUE, null);
-                modifiedRenderItemsTracker.AddModified(entityRenderItem);
+                writeValues();
             }
             else if (hasAmountValue)
             {
                 renderItemView.SetValues(currencyField.FIELD_DEFINITION.DEFAULT_STRING_VALUE, amountField.STRING_VALUE, (bidTypeField.STRING_VALUE ?? bidTypeField.FIELD_DEFINITION.DEFAULT_STRING_VALUE), bidDurationField.STRING_VALUE);
-                modifiedRenderItemsTracker.AddModified(entityRenderItem);
+                writeValues();
             }
 
             return renderItemView;

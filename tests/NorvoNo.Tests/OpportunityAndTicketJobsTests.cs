@@ -31,6 +31,15 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void ANewOpportunitySavedWithItsNameAloneHasTheDefaultBidTypeOnTheServer()
+		{
+			var (_, opportunity) = Programs.SignedInThenRead("/Entities/OPPORTUNITY/4/Detail", "tap menu", "tap Opportunities",
+				"tap AutomationId_MainAddNewButton", "type AutomationId_Edit_OPPORTUNITY_NAME Quay lamps", "tap AutomationId_NavigationBar_Done");
+
+			Assert.Contains("\"FIELD_ID\":\"BID_TYPE\",\"FIELD_TYPE\":\"DROPDOWN\",\"STRING_VALUE\":\"Fixed Bid\"", opportunity);
+		}
+
+		[Fact]
 		public void AStageChangeIsInTheOpportunitysStageHistoryAndACommentOnItsNoteIsListedThere()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Opportunities", "tap Nordwind fleet renewal", "tap Negotiate", "tap AutomationId_NavigationBar_Done",
