@@ -173,7 +173,8 @@ namespace CrmServer
 
         /// <summary>
         /// One section per distinct section name, in field order; the person-name parts form one
-        /// FULL_NAME item (with SALUTATION, which the edit form needs). Detail skips empty values.
+        /// FULL_NAME item (with SALUTATION, which the edit form needs). Detail skips empty values, but for an image
+        /// (the app shows its upload still going there).
         /// </summary>
         static List<EntitySection> Sections(Store s, ObjectDef o, Dictionary<string, object> r, bool edit, UserAccount me, bool isNew)
         {
@@ -207,7 +208,7 @@ namespace CrmServer
                         continue;
                     }
                     var v = Store.Get(r, f.Id);
-                    if (!edit && v == null || edit && (f.When != null || f.Hidden)) continue;
+                    if (!edit && v == null && f.Type != "image" || edit && (f.When != null || f.Hidden)) continue;
                     if (f.Type == "dates")
                     {
                         items.Add(Item(f, edit ? Types[f.Type].Edit : Types[f.Type].Detail, DateFields(f, v as List<DateToRemember>)));
@@ -280,7 +281,7 @@ namespace CrmServer
             return new EntityRenderItem
             {
                 RENDER_ITEM_ID = "PERMISSIONS", RENDER_ITEM_LABEL = "Visibility", RENDER_ITEM_TYPE = "SIMPLE_PERMISSIONS",
-                FIELDS = new List<EntityField> { F("VISIBLE_TO", to), teamField, userField }, RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition()
+                FIELDS = new List<EntityField> { F("VISIBLE_TO", to ?? "EVERYONE"), teamField, userField }, RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition()
             };
         }
 
@@ -317,6 +318,7 @@ namespace CrmServer
             {
                 var fields = new List<EntityField> { new EntityField { FIELD_ID = "RECORD_NAME", FIELD_TYPE = "TEXT", STRING_VALUE = s.RecordName(o, r) } };
                 fields.AddRange(o.Fields.Where(f => f.Header || f.Id == "OWNER_USER_ID").Select(f => Field(s, f, Store.Get(r, f.Id))));
+                if (fields.FirstOrDefault(x => x.FIELD_ID == "OWNER_USER_ID") is EntityField owner) owner.STRING_VALUE ??= TeamValue(s, r)?.STRING_VALUE; // a task given to a team shows the team
                 if (o.Name == "OPPORTUNITY" && o.Field("OPPORTUNITY_STATE") is FieldDef state) // the state, which the app's stage bar reads
                 {
                     var sf = Field(s, state, Store.Get(r, state.Id));
