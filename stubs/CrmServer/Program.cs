@@ -570,6 +570,8 @@ Dictionary<string, object> Create(ObjectDef def, UserAccount me, IEnumerable<Edi
     errors.AddRange(e);
     if (e.Count > 0) return null;
     store.DefaultPipeline(def, rec);
+    if (def.Name == "LEAD" && Store.Get(rec, "LEAD_STATUS_ID") == null && store.Reference.TryGetValue("LeadStatuses", out var statuses)) // a lead saved without a status has the default one
+        rec["LEAD_STATUS_ID"] = JArray.Parse(statuses.Value).Where(x => (bool?)x["DEFAULT_STATUS"] == true).Select(x => (long?)x["LEAD_STATUS_ID"]).FirstOrDefault();
     if ((def.Name == "OPPORTUNITYLINEITEM" || def.Name == "QUOTATIONLINEITEM") && store.Find(store.Obj("PRICEBOOKENTRY"), Store.Get(rec, "PRICEBOOK_ENTRY_ID") as long? ?? 0) is Dictionary<string, object> entry)
     { // a product on an opportunity is priced from its price book entry
         rec["PRODUCT_ID"] = entry["PRODUCT_ID"];
@@ -589,11 +591,14 @@ static EditField Ef(string id, object v) => v switch
     decimal or long or int or short => new EditField { FIELD_ID = id, DECIMAL_VALUE = Convert.ToDecimal(v) }, _ => new EditField { FIELD_ID = id, STRING_VALUE = v?.ToString() }
 };
 // A contact's fields and a lead's that hold the same thing under other names (the app fills both from one device
-// contact value, DeviceContactMapper; the lead's layouts name its organisation ORGANISATION_NAME and its address EMAIL).
+// contact value, DeviceContactMapper; the lead's layouts name its organisation ORGANISATION_NAME and its address EMAIL;
+// the lead's postal address, ADDRESS_*, is the contact's mail address, ADDRESS_MAIL_*).
 static string SameField(string id) => id switch
 {
     "PHONE" => "PHONE_NUMBER", "PHONE_MOBILE" => "MOBILE_PHONE_NUMBER", "PHONE_FAX" => "FAX_NUMBER", "ORGANIZATION_NAME" => "ORGANISATION_NAME", "EMAIL_ADDRESS" => "EMAIL",
-    "PHONE_NUMBER" => "PHONE", "MOBILE_PHONE_NUMBER" => "PHONE_MOBILE", "FAX_NUMBER" => "PHONE_FAX", "ORGANISATION_NAME" => "ORGANIZATION_NAME", "EMAIL" => "EMAIL_ADDRESS", _ => null
+    "ADDRESS_MAIL_STREET" => "ADDRESS_STREET", "ADDRESS_MAIL_CITY" => "ADDRESS_CITY", "ADDRESS_MAIL_POSTCODE" => "ADDRESS_POSTCODE", "ADDRESS_MAIL_COUNTRY" => "ADDRESS_COUNTRY",
+    "PHONE_NUMBER" => "PHONE", "MOBILE_PHONE_NUMBER" => "PHONE_MOBILE", "FAX_NUMBER" => "PHONE_FAX", "ORGANISATION_NAME" => "ORGANIZATION_NAME", "EMAIL" => "EMAIL_ADDRESS",
+    "ADDRESS_STREET" => "ADDRESS_MAIL_STREET", "ADDRESS_CITY" => "ADDRESS_MAIL_CITY", "ADDRESS_POSTCODE" => "ADDRESS_MAIL_POSTCODE", "ADDRESS_COUNTRY" => "ADDRESS_MAIL_COUNTRY", _ => null
 };
 // The values of one record carried into another type's fields of the same name (or its counterpart there).
 IEnumerable<EditField> Carry(ObjectDef from, Dictionary<string, object> rec, ObjectDef to) =>
@@ -697,7 +702,7 @@ app.MapPost("/Leads/{id:long}/Convert", async (HttpContext ctx, long id) =>
         var errors = new List<ValidationResult>();
         var owner = Ef("OWNER_USER_ID", c.RESPONSIBLE_USER_ID != 0 ? c.RESPONSIBLE_USER_ID : me.Id);
         var org = c.ORGANISATION_ID is long oid ? store.Find(orgs, oid)
-            : string.IsNullOrWhiteSpace(c.ORGANISATION_NAME) ? null : Create(orgs, me, new[] { Ef("ORGANISATION_NAME", c.ORGANISATION_NAME), owner }, errors);
+            : string.IsNullOrWhiteSpace(c.ORGANISATION_NAME) ? null : Create(orgs, me, Carry(leads, lead, orgs).Where(f => f.FIELD_ID.StartsWith("ADDRESS_")).Append(Ef("ORGANISATION_NAME", c.ORGANISATION_NAME)).Append(owner), errors);
         var orgId = org == null ? null : Ef("ORGANISATION_ID", org["ID"]);
         var contact = c.CONTACT_ID is long cid ? store.Find(contacts, cid) : Create(contacts, me, Carry(leads, lead, contacts).Append(owner).Append(orgId), errors);
         var opp = string.IsNullOrWhiteSpace(c.OPPORTUNITY_NAME) || contact == null ? null
