@@ -143,6 +143,9 @@ namespace NorvoNo.Start
 			if (Android.App.AlertDialog.Shown.LastOrDefault () is Android.App.AlertDialog picker) { // a date or time dialog takes what is typed
 				var typed = (id + " " + value).Trim ();
 				if (picker is Android.App.DatePickerDialog date && DateTime.TryParse (typed, out var day)) {
+					long ms = new DateTimeOffset (day).ToUnixTimeMilliseconds (), min = date.DatePicker.MinDate, max = date.DatePicker.MaxDate; // kept within the picker's minimum and maximum (0 while not set), as a phone's picker keeps it
+					if (min != 0 && ms < min || max != 0 && ms > max)
+						day = DateTimeOffset.FromUnixTimeMilliseconds (ms < min ? min : max).LocalDateTime;
 					date.DatePicker.Year = day.Year;
 					date.DatePicker.Month = day.Month - 1;
 					date.DatePicker.DayOfMonth = day.Day;
@@ -283,7 +286,7 @@ namespace NorvoNo.Start
 					for (Element x = pick; x != null && !(x is Page) && owner == null; x = x.Parent)
 						owner = string.IsNullOrEmpty (x.AutomationId) ? null : x.AutomationId;
 					Line ("Pick" + Id (owner) + " " + Q (value) + (string.IsNullOrEmpty (pick.Placeholder) ? "" : " (" + pick.Placeholder + ")"));
-					targets.Add ((owner, string.IsNullOrEmpty (value) ? pick.Placeholder ?? "" : value, pick, () => pick.Command.Execute (null)));
+					targets.Add ((owner, string.IsNullOrEmpty (value) ? pick.Placeholder ?? "" : value, pick, Enabled (pick) ? () => pick.Command.Execute (null) : (Action) null));
 					return;
 				}
 				Line ((input is Entry ? "Entry" : input.GetType ().Name) + Id (id) + " " + Q (value) + (string.IsNullOrEmpty (Placeholder (input)) ? "" : " (" + Placeholder (input) + ")"));
@@ -625,6 +628,15 @@ namespace NorvoNo.Start
 			return null;
 		}
 
+		/// <summary>Whether the element and the views it is in are enabled: a disabled view takes no touch, nor does anything inside it.</summary>
+		static bool Enabled (Element e)
+		{
+			for (var x = e; x != null && !(x is Page); x = x.Parent)
+				if (x is VisualElement v && !v.IsEnabled)
+					return false;
+			return true;
+		}
+
 		void ShowCalendar (NorvoNo.CalendarView calendar)
 		{
 			if (!((calendar.GetRenderer () as Android.Views.ViewGroup)?.GetChildAt (0) is NorvoNo.Shared.Droid.CalendarView grid))
@@ -697,7 +709,7 @@ namespace NorvoNo.Start
 						return found;
 				return null;
 			}
-			var clickable = Clickable ((e as VisualElement)?.GetRenderer ()?.View);
+			var clickable = Enabled (e) ? Clickable ((e as VisualElement)?.GetRenderer ()?.View) : null;
 			return clickable == null ? null : () => clickable.PerformClick ();
 		}
 
