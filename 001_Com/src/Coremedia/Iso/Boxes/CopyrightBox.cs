@@ -167,15 +167,19 @@ namespace Com.Coremedia.Iso.Boxes
 				} finally {
 				}
 			}
-			[Register ("setCopyright", "(Ljava/lang/String;)V", "GetSetCopyrightHandler")]
+			[Register("setCopyright", "(Ljava/lang/String;)V", "GetSetCopyright_Ljava_lang_String_Handler")]
 			set {
 				if (id_setCopyright_Ljava_lang_String_ == IntPtr.Zero)
-					id_setCopyright_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setCopyright", "(Ljava/lang/String;)V");
-				IntPtr native_value = JNIEnv.NewString (value);
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setCopyright_Ljava_lang_String_, new JValue (native_value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCopyright", "(Ljava/lang/String;)V"), new JValue (native_value));
+					id_setCopyright_Ljava_lang_String_ = JNIEnv.GetMethodID(class_ref, "setCopyright", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString(value);
+				try {
+					if (GetType() == ThresholdType)
+						JNIEnv.CallVoidMethod(Handle, id_setCopyright_Ljava_lang_String_, new JValue(native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod(Handle, ThresholdClass, JNIEnv.GetMethodID(ThresholdClass, "setCopyright", "(Ljava/lang/String;)V"), new JValue(native_value));
+				} finally {
+					JNIEnv.DeleteLocalRef(native_value);
+				}
 			}
 		}
 
@@ -219,15 +223,19 @@ namespace Com.Coremedia.Iso.Boxes
 				} finally {
 				}
 			}
-			[Register ("setLanguage", "(Ljava/lang/String;)V", "GetSetLanguageHandler")]
+			[Register("setLanguage", "(Ljava/lang/String;)V", "GetSetLanguage_Ljava_lang_String_Handler")]
 			set {
 				if (id_setLanguage_Ljava_lang_String_ == IntPtr.Zero)
-					id_setLanguage_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setLanguage", "(Ljava/lang/String;)V");
-				IntPtr native_value = JNIEnv.NewString (value);
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setLanguage_Ljava_lang_String_, new JValue (native_value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLanguage", "(Ljava/lang/String;)V"), new JValue (native_value));
+					id_setLanguage_Ljava_lang_String_ = JNIEnv.GetMethodID(class_ref, "setLanguage", "(Ljava/lang/String;)V");
+				IntPtr native_value = JNIEnv.NewString(value);
+				try {
+					if (GetType() == ThresholdType)
+						JNIEnv.CallVoidMethod(Handle, id_setLanguage_Ljava_lang_String_, new JValue(native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod(Handle, ThresholdClass, JNIEnv.GetMethodID(ThresholdClass, "setLanguage", "(Ljava/lang/String;)V"), new JValue(native_value));
+				} finally {
+					JNIEnv.DeleteLocalRef(native_value);
+				}
 			}
 		}
 
