@@ -116,8 +116,8 @@ namespace Com.Coremedia.Iso.Boxes {
 		static IntPtr id_getCompatibleBrands;
 		static IntPtr id_setCompatibleBrands_Ljava_util_List_;
 		/// <summary>
-		/// Only a getter is bound here. The setter callback still calls the CompatibleBrands
-		/// setter, so a subclass has to provide one for that callback to compile.
+		/// Both the getter and the setter are bound here. The setter callback calls the
+		/// CompatibleBrands setter.
 		/// </summary>
 		public virtual unsafe global::System.Collections.Generic.IList<string> CompatibleBrands {
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.coremedia.iso.boxes']/class[@name='FileTypeBox']/method[@name='getCompatibleBrands' and count(parameter)=0]"
@@ -138,15 +138,20 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
-			[Register ("setCompatibleBrands", "(Ljava/util/List;)V", "GetSetCompatibleBrandsHandler")]
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.coremedia.iso.boxes']/class[@name='FileTypeBox']/method[@name='setCompatibleBrands' and count(parameter)=1]"
+			[Register ("setCompatibleBrands", "(Ljava/util/List;)V", "GetSetCompatibleBrands_Ljava_util_List_Handler")]
 			set {
 				if (id_setCompatibleBrands_Ljava_util_List_ == IntPtr.Zero)
 					id_setCompatibleBrands_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setCompatibleBrands", "(Ljava/util/List;)V");
 				IntPtr native_value = global::Android.Runtime.JavaList<string>.ToLocalJniHandle (value);
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setCompatibleBrands_Ljava_util_List_, new JValue (native_value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCompatibleBrands", "(Ljava/util/List;)V"), new JValue (native_value));
+				try {
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setCompatibleBrands_Ljava_util_List_, new JValue (native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCompatibleBrands", "(Ljava/util/List;)V"), new JValue (native_value));
+				} finally {
+					JNIEnv.DeleteLocalRef (native_value);
+				}
 			}
 		}
 
@@ -227,8 +232,8 @@ namespace Com.Coremedia.Iso.Boxes {
 		static IntPtr id_getMajorBrand;
 		static IntPtr id_setMajorBrand_Ljava_lang_String_;
 		/// <summary>
-		/// As with CompatibleBrands, the setter callback relies on a setter this property does not
-		/// declare here.
+		/// As with CompatibleBrands, the setter callback calls the setter this property declares
+		/// here.
 		/// </summary>
 		public virtual unsafe string MajorBrand {
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.coremedia.iso.boxes']/class[@name='FileTypeBox']/method[@name='getMajorBrand' and count(parameter)=0]"
@@ -248,15 +253,20 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
-			[Register ("setMajorBrand", "(Ljava/lang/String;)V", "GetSetMajorBrandHandler")]
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.coremedia.iso.boxes']/class[@name='FileTypeBox']/method[@name='setMajorBrand' and count(parameter)=1]"
+			[Register ("setMajorBrand", "(Ljava/lang/String;)V", "GetSetMajorBrand_Ljava_lang_String_Handler")]
 			set {
 				if (id_setMajorBrand_Ljava_lang_String_ == IntPtr.Zero)
 					id_setMajorBrand_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setMajorBrand", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setMajorBrand_Ljava_lang_String_, new JValue (native_value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMajorBrand", "(Ljava/lang/String;)V"), new JValue (native_value));
+				try {
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setMajorBrand_Ljava_lang_String_, new JValue (native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMajorBrand", "(Ljava/lang/String;)V"), new JValue (native_value));
+				} finally {
+					JNIEnv.DeleteLocalRef (native_value);
+				}
 			}
 		}
 
