@@ -166,15 +166,22 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
-			[Register ("setLanguage", "(Ljava/lang/String;)V", "GetSetLanguageHandler")]
+			[Register ("setLanguage", "(Ljava/lang/String;)V", "GetSetLanguage_Ljava_lang_String_Handler")]
 			set {
 				if (id_setLanguage_Ljava_lang_String_ == IntPtr.Zero)
 					id_setLanguage_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setLanguage", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setLanguage_Ljava_lang_String_, new JValue (native_value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLanguage", "(Ljava/lang/String;)V"), new JValue (native_value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (native_value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setLanguage_Ljava_lang_String_, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLanguage", "(Ljava/lang/String;)V"), __args);
+				} finally {
+					JNIEnv.DeleteLocalRef (native_value);
+				}
 			}
 		}
 
@@ -227,15 +234,22 @@ namespace Com.Coremedia.Iso.Boxes {
 				} finally {
 				}
 			}
-			[Register ("setPerformer", "(Ljava/lang/String;)V", "GetSetPerformerHandler")]
+			[Register ("setPerformer", "(Ljava/lang/String;)V", "GetSetPerformer_Ljava_lang_String_Handler")]
 			set {
 				if (id_setPerformer_Ljava_lang_String_ == IntPtr.Zero)
 					id_setPerformer_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setPerformer", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setPerformer_Ljava_lang_String_, new JValue (native_value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setPerformer", "(Ljava/lang/String;)V"), new JValue (native_value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (native_value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setPerformer_Ljava_lang_String_, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setPerformer", "(Ljava/lang/String;)V"), __args);
+				} finally {
+					JNIEnv.DeleteLocalRef (native_value);
+				}
 			}
 		}
 
