@@ -126,7 +126,10 @@ namespace Com.Coremedia.Iso.Boxes
 					id_setRecordingYear_I = JNIEnv.GetMethodID (class_ref, "setRecordingYear", "(I)V");
 				// A primitive int goes by value, so no local reference needs freeing, unlike the
 				// string setters.
-				JNIEnv.CallVoidMethod (Handle, id_setRecordingYear_I, new JValue (value));
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setRecordingYear_I, new JValue (value));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRecordingYear", "(I)V"), new JValue (value));
 			}
 		}
 
