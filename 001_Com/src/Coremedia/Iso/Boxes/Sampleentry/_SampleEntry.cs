@@ -113,7 +113,7 @@ namespace Com.Coremedia.Iso.Boxes.Sampleentry{
 		IntPtr id_getDataReferenceIndex;
 		IntPtr id_setDataReferenceIndex_I;
 		/// <summary>
-		/// Only a getter is bound here even though the interface also declares a setter.
+		/// Both the getter and the setter declared by the interface are bound here.
 		/// </summary>
 		public unsafe int DataReferenceIndex {
 			get {
