@@ -309,8 +309,8 @@ namespace Com.Coremedia.Iso
 		[Register ("getBox", "(Ljava/nio/channels/WritableByteChannel;)V", "GetGetBox_Ljava_nio_channels_WritableByteChannel_Handler")]
 		public new virtual unsafe void GetBox (global::Java.Nio.Channels.IWritableByteChannel p0)
 		{
-			// GetBox has no ThresholdType check and always makes a virtual call, so a managed
-			// override is reached through Java dispatch.
+			// GetBox checks ThresholdType, so a managed subclass calls the Java method
+			// nonvirtually and a base call from an override does not recurse.
 			if (id_getBox_Ljava_nio_channels_WritableByteChannel_ == IntPtr.Zero)
 				id_getBox_Ljava_nio_channels_WritableByteChannel_ = JNIEnv.GetMethodID (class_ref, "getBox", "(Ljava/nio/channels/WritableByteChannel;)V");
 			try {
@@ -318,7 +318,10 @@ namespace Com.Coremedia.Iso
 				// and the channel stays owned by the caller.
 				JValue* __args = stackalloc JValue [1];
 				__args [0] = new JValue (p0);
-				JNIEnv.CallVoidMethod (Handle, id_getBox_Ljava_nio_channels_WritableByteChannel_, __args);
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_getBox_Ljava_nio_channels_WritableByteChannel_, __args);
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getBox", "(Ljava/nio/channels/WritableByteChannel;)V"), __args);
 			} finally {
 			}
 		}
