@@ -151,14 +151,20 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
-			[Register ("setCreationTime", "(Ljava/util/Date;)V", "GetSetCreationTimeHandler")]
+			[Register ("setCreationTime", "(Ljava/util/Date;)V", "GetSetCreationTime_Ljava_util_Date_Handler")]
 			set {
 				if (id_setCreationTime_Ljava_util_Date_ == IntPtr.Zero)
 					id_setCreationTime_Ljava_util_Date_ = JNIEnv.GetMethodID (class_ref, "setCreationTime", "(Ljava/util/Date;)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setCreationTime_Ljava_util_Date_, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCreationTime", "(Ljava/util/Date;)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setCreationTime_Ljava_util_Date_, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCreationTime", "(Ljava/util/Date;)V"), __args);
+				} finally {
+				}
 			}
 		}
 
@@ -221,14 +227,20 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
-			[Register ("setGroup", "(I)V", "GetSetGroupHandler")]
+			[Register ("setGroup", "(I)V", "GetSetGroup_IHandler")]
 			set {
 				if (id_setGroup_I == IntPtr.Zero)
 					id_setGroup_I = JNIEnv.GetMethodID (class_ref, "setGroup", "(I)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setGroup_I, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setGroup", "(I)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setGroup_I, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setGroup", "(I)V"), __args);
+				} finally {
+				}
 			}
 		}
 
@@ -291,14 +303,20 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
-			[Register ("setHeight", "(D)V", "GetSetHeightHandler")]
+			[Register ("setHeight", "(D)V", "GetSetHeight_DHandler")]
 			set {
 				if (id_setHeight_D == IntPtr.Zero)
 					id_setHeight_D = JNIEnv.GetMethodID (class_ref, "setHeight", "(D)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setHeight_D, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setHeight", "(D)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setHeight_D, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setHeight", "(D)V"), __args);
+				} finally {
+				}
 			}
 		}
 
@@ -360,15 +378,22 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
-			[Register ("setLanguage", "(Ljava/lang/String;)V", "GetSetLanguageHandler")]
+			[Register ("setLanguage", "(Ljava/lang/String;)V", "GetSetLanguage_Ljava_lang_String_Handler")]
 			set {
 				if (id_setLanguage_Ljava_lang_String_ == IntPtr.Zero)
 					id_setLanguage_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setLanguage", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setLanguage_Ljava_lang_String_, new JValue (native_value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLanguage", "(Ljava/lang/String;)V"), new JValue (native_value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (native_value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setLanguage_Ljava_lang_String_, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLanguage", "(Ljava/lang/String;)V"), __args);
+				} finally {
+					JNIEnv.DeleteLocalRef (native_value);
+				}
 			}
 		}
 
@@ -431,14 +456,20 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
-			[Register ("setLayer", "(I)V", "GetSetLayerHandler")]
+			[Register ("setLayer", "(I)V", "GetSetLayer_IHandler")]
 			set {
 				if (id_setLayer_I == IntPtr.Zero)
 					id_setLayer_I = JNIEnv.GetMethodID (class_ref, "setLayer", "(I)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setLayer_I, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLayer", "(I)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setLayer_I, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLayer", "(I)V"), __args);
+				} finally {
+				}
 			}
 		}
 
@@ -500,14 +531,20 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
-			[Register ("setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V", "GetSetMatrixHandler")]
+			[Register ("setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V", "GetSetMatrix_Lcom_googlecode_mp4parser_util_Matrix_Handler")]
 			set {
 				if (id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_ == IntPtr.Zero)
 					id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_ = JNIEnv.GetMethodID (class_ref, "setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setMatrix_Lcom_googlecode_mp4parser_util_Matrix_, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMatrix", "(Lcom/googlecode/mp4parser/util/Matrix;)V"), __args);
+				} finally {
+				}
 			}
 		}
 
@@ -571,14 +608,20 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
-			[Register ("setModificationTime", "(Ljava/util/Date;)V", "GetSetModificationTimeHandler")]
+			[Register ("setModificationTime", "(Ljava/util/Date;)V", "GetSetModificationTime_Ljava_util_Date_Handler")]
 			set {
 				if (id_setModificationTime_Ljava_util_Date_ == IntPtr.Zero)
 					id_setModificationTime_Ljava_util_Date_ = JNIEnv.GetMethodID (class_ref, "setModificationTime", "(Ljava/util/Date;)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setModificationTime_Ljava_util_Date_, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setModificationTime", "(Ljava/util/Date;)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setModificationTime_Ljava_util_Date_, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setModificationTime", "(Ljava/util/Date;)V"), __args);
+				} finally {
+				}
 			}
 		}
 
@@ -641,14 +684,20 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
-			[Register ("setTimescale", "(J)V", "GetSetTimescaleHandler")]
+			[Register ("setTimescale", "(J)V", "GetSetTimescale_JHandler")]
 			set {
 				if (id_setTimescale_J == IntPtr.Zero)
 					id_setTimescale_J = JNIEnv.GetMethodID (class_ref, "setTimescale", "(J)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setTimescale_J, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTimescale", "(J)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setTimescale_J, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTimescale", "(J)V"), __args);
+				} finally {
+				}
 			}
 		}
 
@@ -710,14 +759,20 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
-			[Register ("setTrackId", "(J)V", "GetSetTrackIdHandler")]
+			[Register ("setTrackId", "(J)V", "GetSetTrackId_JHandler")]
 			set {
 				if (id_setTrackId_J == IntPtr.Zero)
 					id_setTrackId_J = JNIEnv.GetMethodID (class_ref, "setTrackId", "(J)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setTrackId_J, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTrackId", "(J)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setTrackId_J, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTrackId", "(J)V"), __args);
+				} finally {
+				}
 			}
 		}
 
@@ -779,14 +834,20 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
-			[Register ("setVolume", "(F)V", "GetSetVolumeHandler")]
+			[Register ("setVolume", "(F)V", "GetSetVolume_FHandler")]
 			set {
 				if (id_setVolume_F == IntPtr.Zero)
 					id_setVolume_F = JNIEnv.GetMethodID (class_ref, "setVolume", "(F)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setVolume_F, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setVolume", "(F)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setVolume_F, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setVolume", "(F)V"), __args);
+				} finally {
+				}
 			}
 		}
 
@@ -847,14 +908,20 @@ namespace Com.Googlecode.Mp4parser.Authoring {
 				} finally {
 				}
 			}
-			[Register ("setWidth", "(D)V", "GetSetWidthHandler")]
+			[Register ("setWidth", "(D)V", "GetSetWidth_DHandler")]
 			set {
 				if (id_setWidth_D == IntPtr.Zero)
 					id_setWidth_D = JNIEnv.GetMethodID (class_ref, "setWidth", "(D)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setWidth_D, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setWidth", "(D)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setWidth_D, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setWidth", "(D)V"), __args);
+				} finally {
+				}
 			}
 		}
 
