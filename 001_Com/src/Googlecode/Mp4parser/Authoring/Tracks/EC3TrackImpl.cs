@@ -50,7 +50,7 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks
 				// a plain Java EC3TrackImpl whose overrides never reach the subclass.
 				if (GetType () != typeof (EC3TrackImpl)) {
 					SetHandle (
-							global::Android.Runtime.JNIEnv.StartCreateInstance ("com/googlecode/mp4parser/authoring/tracks/EC3TrackImpl", "(Lcom/googlecode/mp4parser/DataSource;)V", new global::Android.Runtime.JValue (p0)),
+							global::Android.Runtime.JNIEnv.StartCreateInstance (GetType (), "(Lcom/googlecode/mp4parser/DataSource;)V", new global::Android.Runtime.JValue (p0)),
 							JniHandleOwnership.TransferLocalRef);
 					// FinishCreateInstance runs the Java constructor with the same signature and
 					// argument as StartCreateInstance; the two strings must stay identical or the
