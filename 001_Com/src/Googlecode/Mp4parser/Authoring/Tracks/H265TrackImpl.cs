@@ -170,9 +170,12 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks
 			// finally block frees it even if the call throws.
 			IntPtr native_p0 = global::Android.Runtime.JavaList<global::Java.Nio.ByteBuffer>.ToLocalJniHandle (p0);
 			try {
-				// CreateSample always makes a virtual call, unlike GetFrameRate, so a managed
-				// subclass that calls base still lands in its own override.
-				return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.ISample> (JNIEnv.CallObjectMethod  (Handle, id_createSample_Ljava_util_List_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+				// Like GetFrameRate, a managed subclass gets a non-virtual call, so a managed
+				// override that calls base reaches the Java code and not itself.
+				if (GetType () == ThresholdType)
+					return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.ISample> (JNIEnv.CallObjectMethod  (Handle, id_createSample_Ljava_util_List_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+				else
+					return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.ISample> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "createSample", "(Ljava/util/List;)Lcom/googlecode/mp4parser/authoring/Sample;"), new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
 			} finally {
 				JNIEnv.DeleteLocalRef (native_p0);
 			}
@@ -241,9 +244,12 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks
 			if (id_getNalUnitHeader_Ljava_nio_ByteBuffer_ == IntPtr.Zero)
 				id_getNalUnitHeader_Ljava_nio_ByteBuffer_ = JNIEnv.GetMethodID (class_ref, "getNalUnitHeader", "(Ljava/nio/ByteBuffer;)Lcom/googlecode/mp4parser/authoring/tracks/H265TrackImpl$NalUnitHeader;");
 			try {
-				// This is a virtual call whatever the runtime type, and the returned local
+				// A managed subclass gets a non-virtual call, and the returned local
 				// reference is taken over by the wrapper.
-				return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Tracks.H265TrackImpl.NalUnitHeader> (JNIEnv.CallObjectMethod  (Handle, id_getNalUnitHeader_Ljava_nio_ByteBuffer_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+				if (GetType () == ThresholdType)
+					return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Tracks.H265TrackImpl.NalUnitHeader> (JNIEnv.CallObjectMethod  (Handle, id_getNalUnitHeader_Ljava_nio_ByteBuffer_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+				else
+					return global::Java.Lang.Object.GetObject<global::Com.Googlecode.Mp4parser.Authoring.Tracks.H265TrackImpl.NalUnitHeader> (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getNalUnitHeader", "(Ljava/nio/ByteBuffer;)Lcom/googlecode/mp4parser/authoring/tracks/H265TrackImpl$NalUnitHeader;"), new JValue (p0)), JniHandleOwnership.TransferLocalRef);
 			} finally {
 			}
 		}
