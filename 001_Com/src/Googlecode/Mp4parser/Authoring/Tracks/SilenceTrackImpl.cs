@@ -60,6 +60,11 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks {
 				return;
 
 			try {
+				if (GetType () != typeof (SilenceTrackImpl)) {
+					SetHandle (JNIEnv.StartCreateInstance (GetType (), "(Lcom/googlecode/mp4parser/authoring/Track;J)V", new JValue (p0), new JValue (p1)), JniHandleOwnership.TransferLocalRef);
+					JNIEnv.FinishCreateInstance (Handle, "(Lcom/googlecode/mp4parser/authoring/Track;J)V", new JValue (p0), new JValue (p1));
+					return;
+				}
 				// The method ID is looked up once and shared by all instances. If two threads race
 				// here, both store the same ID, so the extra lookup does no harm.
 				if (id_ctor_Lcom_googlecode_mp4parser_authoring_Track_J == IntPtr.Zero)
