@@ -185,14 +185,19 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 				} finally {
 				}
 			}
-			[Register ("setDiscardPriority", "(S)V", "GetSetDiscardPriorityHandler")]
+			[Register ("setDiscardPriority", "(S)V", "GetSetDiscardPriority_SHandler")]
 			set {
 				if (id_setDiscardPriority_S == IntPtr.Zero)
 					id_setDiscardPriority_S = JNIEnv.GetMethodID (class_ref, "setDiscardPriority", "(S)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setDiscardPriority_S, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDiscardPriority", "(S)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setDiscardPriority_S, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDiscardPriority", "(S)V"), __args);
+				} finally {
+				}
 			}
 		}
 
@@ -242,15 +247,21 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 				} finally {
 				}
 			}
-			[Register ("setEntries", "(Ljava/util/List;)V", "GetSetEntriesHandler")]
+			[Register ("setEntries", "(Ljava/util/List;)V", "GetSetEntries_Ljava_util_List_Handler")]
 			set {
 				if (id_setEntries_Ljava_util_List_ == IntPtr.Zero)
 					id_setEntries_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setEntries", "(Ljava/util/List;)V");
 				IntPtr native_value = global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping.RateShareEntry.Entry>.ToLocalJniHandle (value);
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setEntries_Ljava_util_List_, new JValue (native_value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setEntries", "(Ljava/util/List;)V"), new JValue (native_value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (native_value);
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setEntries_Ljava_util_List_, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setEntries", "(Ljava/util/List;)V"), __args);
+				} finally {
+					JNIEnv.DeleteLocalRef (native_value);
+				}
 			}
 		}
 
@@ -295,14 +306,19 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 				} finally {
 				}
 			}
-			[Register ("setMaximumBitrate", "(I)V", "GetSetMaximumBitrateHandler")]
+			[Register ("setMaximumBitrate", "(I)V", "GetSetMaximumBitrate_IHandler")]
 			set {
 				if (id_setMaximumBitrate_I == IntPtr.Zero)
 					id_setMaximumBitrate_I = JNIEnv.GetMethodID (class_ref, "setMaximumBitrate", "(I)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setMaximumBitrate_I, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMaximumBitrate", "(I)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setMaximumBitrate_I, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMaximumBitrate", "(I)V"), __args);
+				} finally {
+				}
 			}
 		}
 
@@ -347,14 +363,19 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 				} finally {
 				}
 			}
-			[Register ("setMinimumBitrate", "(I)V", "GetSetMinimumBitrateHandler")]
+			[Register ("setMinimumBitrate", "(I)V", "GetSetMinimumBitrate_IHandler")]
 			set {
 				if (id_setMinimumBitrate_I == IntPtr.Zero)
 					id_setMinimumBitrate_I = JNIEnv.GetMethodID (class_ref, "setMinimumBitrate", "(I)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setMinimumBitrate_I, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMinimumBitrate", "(I)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setMinimumBitrate_I, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMinimumBitrate", "(I)V"), __args);
+				} finally {
+				}
 			}
 		}
 
@@ -399,14 +420,19 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 				} finally {
 				}
 			}
-			[Register ("setOperationPointCut", "(S)V", "GetSetOperationPointCutHandler")]
+			[Register ("setOperationPointCut", "(S)V", "GetSetOperationPointCut_SHandler")]
 			set {
 				if (id_setOperationPointCut_S == IntPtr.Zero)
 					id_setOperationPointCut_S = JNIEnv.GetMethodID (class_ref, "setOperationPointCut", "(S)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setOperationPointCut_S, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setOperationPointCut", "(S)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setOperationPointCut_S, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setOperationPointCut", "(S)V"), __args);
+				} finally {
+				}
 			}
 		}
 
@@ -455,10 +481,15 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 			set {
 				if (id_setTargetRateShare_S == IntPtr.Zero)
 					id_setTargetRateShare_S = JNIEnv.GetMethodID (class_ref, "setTargetRateShare", "(S)V");
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setTargetRateShare_S, new JValue (value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTargetRateShare", "(S)V"), new JValue (value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (value);
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setTargetRateShare_S, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTargetRateShare", "(S)V"), __args);
+				} finally {
+				}
 			}
 		}
 
@@ -633,14 +664,19 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 					} finally {
 					}
 				}
-				[Register ("setAvailableBitrate", "(I)V", "GetSetAvailableBitrateHandler")]
+				[Register ("setAvailableBitrate", "(I)V", "GetSetAvailableBitrate_IHandler")]
 				set {
 					if (id_setAvailableBitrate_I == IntPtr.Zero)
 						id_setAvailableBitrate_I = JNIEnv.GetMethodID (class_ref, "setAvailableBitrate", "(I)V");
-					if (GetType () == ThresholdType)
-						JNIEnv.CallVoidMethod (Handle, id_setAvailableBitrate_I, new JValue (value));
-					else
-						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setAvailableBitrate", "(I)V"), new JValue (value));
+					try {
+						JValue* __args = stackalloc JValue [1];
+						__args [0] = new JValue (value);
+						if (GetType () == ThresholdType)
+							JNIEnv.CallVoidMethod  (Handle, id_setAvailableBitrate_I, __args);
+						else
+							JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setAvailableBitrate", "(I)V"), __args);
+					} finally {
+					}
 				}
 			}
 
@@ -691,10 +727,15 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
 				set {
 					if (id_setTargetRateShare_S == IntPtr.Zero)
 						id_setTargetRateShare_S = JNIEnv.GetMethodID (class_ref, "setTargetRateShare", "(S)V");
-					if (GetType () == ThresholdType)
-						JNIEnv.CallVoidMethod (Handle, id_setTargetRateShare_S, new JValue (value));
-					else
-						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTargetRateShare", "(S)V"), new JValue (value));
+					try {
+						JValue* __args = stackalloc JValue [1];
+						__args [0] = new JValue (value);
+						if (GetType () == ThresholdType)
+							JNIEnv.CallVoidMethod  (Handle, id_setTargetRateShare_S, __args);
+						else
+							JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTargetRateShare", "(S)V"), __args);
+					} finally {
+					}
 				}
 			}
 		}
