@@ -145,16 +145,20 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
                 } finally {
                 }
             }
-            
-        	[Register ("setRollDistance", "(S)V", "GetSetRollDistanceHandler")]
-        	set {
-        		if (id_setRollDistance_S == IntPtr.Zero)
-        			id_setRollDistance_S = JNIEnv.GetMethodID (class_ref, "setRollDistance", "(S)V");
-        		if (GetType () == ThresholdType)
-        			JNIEnv.CallVoidMethod (Handle, id_setRollDistance_S, new JValue (value));
-        		else
-        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRollDistance", "(S)V"), new JValue (value));
-        	}
+            [Register ("setRollDistance", "(S)V", "GetSetRollDistance_SHandler")]
+            set {
+                if (id_setRollDistance_S == IntPtr.Zero)
+                    id_setRollDistance_S = JNIEnv.GetMethodID (class_ref, "setRollDistance", "(S)V");
+                try {
+                    JValue[] __args = new JValue[] { new JValue (value) };
+
+                    if (GetType () == ThresholdType)
+                        JNIEnv.CallVoidMethod  (Handle, id_setRollDistance_S, __args);
+                    else
+                        JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRollDistance", "(S)V"), __args);
+                } finally {
+                }
+            }
         }
 
         static IntPtr id_getType;
