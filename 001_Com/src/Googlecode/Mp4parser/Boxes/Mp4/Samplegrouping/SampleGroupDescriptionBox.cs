@@ -166,16 +166,21 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
                 } finally {
                 }
             }
-            
-        	[Register ("setDefaultLength", "(I)V", "GetSetDefaultLengthHandler")]
-        	set {
-        		if (id_setDefaultLength_I == IntPtr.Zero)
-        			id_setDefaultLength_I = JNIEnv.GetMethodID (class_ref, "setDefaultLength", "(I)V");
-        		if (GetType () == ThresholdType)
-        			JNIEnv.CallVoidMethod (Handle, id_setDefaultLength_I, new JValue (value));
-        		else
-        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDefaultLength", "(I)V"), new JValue (value));
-        	}
+            [Register ("setDefaultLength", "(I)V", "GetSetDefaultLength_IHandler")]
+            set {
+                if (id_setDefaultLength_I == IntPtr.Zero)
+                    id_setDefaultLength_I = JNIEnv.GetMethodID (class_ref, "setDefaultLength", "(I)V");
+                try {
+                    JValue* __args = stackalloc JValue [1];
+                    __args [0] = new JValue (value);
+
+                    if (GetType () == ThresholdType)
+                        JNIEnv.CallVoidMethod  (Handle, id_setDefaultLength_I, __args);
+                    else
+                        JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setDefaultLength", "(I)V"), __args);
+                } finally {
+                }
+            }
         }
 
         /// <summary>
@@ -242,17 +247,23 @@ namespace Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping {
                 } finally {
                 }
             }
-            
-        	[Register ("setGroupEntries", "(Ljava/util/List;)V", "GetSetGroupEntriesHandler")]
-        	set {
-        		if (id_setGroupEntries_Ljava_util_List_ == IntPtr.Zero)
-        			id_setGroupEntries_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setGroupEntries", "(Ljava/util/List;)V");
-        		IntPtr native_value = global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping.GroupEntry>.ToLocalJniHandle (value);
-        		if (GetType () == ThresholdType)
-        			JNIEnv.CallVoidMethod (Handle, id_setGroupEntries_Ljava_util_List_, new JValue (native_value));
-        		else
-        			JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setGroupEntries", "(Ljava/util/List;)V"), new JValue (native_value));
-        	}
+            [Register ("setGroupEntries", "(Ljava/util/List;)V", "GetSetGroupEntries_Ljava_util_List_Handler")]
+            set {
+                if (id_setGroupEntries_Ljava_util_List_ == IntPtr.Zero)
+                    id_setGroupEntries_Ljava_util_List_ = JNIEnv.GetMethodID (class_ref, "setGroupEntries", "(Ljava/util/List;)V");
+                IntPtr native_value = global::Android.Runtime.JavaList<global::Com.Googlecode.Mp4parser.Boxes.Mp4.Samplegrouping.GroupEntry>.ToLocalJniHandle (value);
+                try {
+                    JValue* __args = stackalloc JValue [1];
+                    __args [0] = new JValue (native_value);
+
+                    if (GetType () == ThresholdType)
+                        JNIEnv.CallVoidMethod  (Handle, id_setGroupEntries_Ljava_util_List_, __args);
+                    else
+                        JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setGroupEntries", "(Ljava/util/List;)V"), __args);
+                } finally {
+                    JNIEnv.DeleteLocalRef (native_value);
+                }
+            }
         }
 
         static IntPtr id__parseDetails_Ljava_nio_ByteBuffer_;
