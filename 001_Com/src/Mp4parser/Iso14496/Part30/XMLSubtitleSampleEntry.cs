@@ -149,15 +149,22 @@ namespace Com.Mp4parser.Iso14496.Part30
 				} finally {
 				}
 			}
-			[Register ("setAuxiliaryMimeTypes", "(Ljava/lang/String;)V", "GetSetAuxiliaryMimeTypesHandler")]
+			[Register ("setAuxiliaryMimeTypes", "(Ljava/lang/String;)V", "GetSetAuxiliaryMimeTypes_Ljava_lang_String_Handler")]
 			set {
 				if (id_setAuxiliaryMimeTypes_Ljava_lang_String_ == IntPtr.Zero)
 					id_setAuxiliaryMimeTypes_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setAuxiliaryMimeTypes", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setAuxiliaryMimeTypes_Ljava_lang_String_, new JValue (native_value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setAuxiliaryMimeTypes", "(Ljava/lang/String;)V"), new JValue (native_value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (native_value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setAuxiliaryMimeTypes_Ljava_lang_String_, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setAuxiliaryMimeTypes", "(Ljava/lang/String;)V"), __args);
+				} finally {
+					JNIEnv.DeleteLocalRef (native_value);
+				}
 			}
 		}
 
@@ -209,15 +216,22 @@ namespace Com.Mp4parser.Iso14496.Part30
 				} finally {
 				}
 			}
-			[Register ("setNamespace", "(Ljava/lang/String;)V", "GetSetNamespaceHandler")]
+			[Register ("setNamespace", "(Ljava/lang/String;)V", "GetSetNamespace_Ljava_lang_String_Handler")]
 			set {
 				if (id_setNamespace_Ljava_lang_String_ == IntPtr.Zero)
 					id_setNamespace_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setNamespace", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setNamespace_Ljava_lang_String_, new JValue (native_value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setNamespace", "(Ljava/lang/String;)V"), new JValue (native_value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (native_value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setNamespace_Ljava_lang_String_, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setNamespace", "(Ljava/lang/String;)V"), __args);
+				} finally {
+					JNIEnv.DeleteLocalRef (native_value);
+				}
 			}
 		}
 
@@ -266,15 +280,22 @@ namespace Com.Mp4parser.Iso14496.Part30
 				} finally {
 				}
 			}
-			[Register ("setSchemaLocation", "(Ljava/lang/String;)V", "GetSetSchemaLocationHandler")]
+			[Register ("setSchemaLocation", "(Ljava/lang/String;)V", "GetSetSchemaLocation_Ljava_lang_String_Handler")]
 			set {
 				if (id_setSchemaLocation_Ljava_lang_String_ == IntPtr.Zero)
 					id_setSchemaLocation_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setSchemaLocation", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
-				if (GetType () == ThresholdType)
-					JNIEnv.CallVoidMethod (Handle, id_setSchemaLocation_Ljava_lang_String_, new JValue (native_value));
-				else
-					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSchemaLocation", "(Ljava/lang/String;)V"), new JValue (native_value));
+				try {
+					JValue* __args = stackalloc JValue [1];
+					__args [0] = new JValue (native_value);
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setSchemaLocation_Ljava_lang_String_, __args);
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSchemaLocation", "(Ljava/lang/String;)V"), __args);
+				} finally {
+					JNIEnv.DeleteLocalRef (native_value);
+				}
 			}
 		}
 
