@@ -454,11 +454,11 @@ namespace NorvoNo.App.Crm.Droid
             AlarmManager alarmManager = (AlarmManager)context.GetSystemService(Context.AlarmService);
 
             long fireTime = notification.FireDate.Value.ToUniversalTime().GetJavaSystemTimeMs();
-            // On Android 12 and later without exact-alarm permission, the notification is dropped
-            // without any message or fallback.
+            // On Android 12 and later without exact-alarm permission, an inexact alarm is used
+            // instead, so the notification may be shown somewhat later than FireDate.
             if (Build.VERSION.SdkInt >= BuildVersionCodes.S && !alarmManager.CanScheduleExactAlarms())
             {
-                return;
+                alarmManager.SetAndAllowWhileIdle(AlarmType.RtcWakeup, fireTime, intent);
             }
             else
             {

@@ -292,6 +292,7 @@ namespace Android.App
 		public bool CanScheduleExactAlarms () => true;
 		public void Set (AlarmType type, long triggerAtMillis, PendingIntent operation) => Schedule (triggerAtMillis, operation);
 		public void SetExact (AlarmType type, long triggerAtMillis, PendingIntent operation) => Schedule (triggerAtMillis, operation);
+		public void SetAndAllowWhileIdle (AlarmType type, long triggerAtMillis, PendingIntent operation) => Schedule (triggerAtMillis, operation);
 		public void Cancel (PendingIntent operation)
 		{
 			lock (timers) if (operation != null && timers.Remove (operation, out var t)) t.Dispose ();
