@@ -44,7 +44,8 @@ namespace NorvoNo.App.Crm.Droid
 			}
 			else
 			{
-				FirebaseMessaging.Instance.GetToken().AddOnSuccessListener(new TokenOnSuccess(context));
+				FirebaseMessaging.Instance.GetToken().AddOnSuccessListener(new TokenOnSuccess(context))
+					.AddOnFailureListener(new TokenOnFailure(this));
 			}
 		}
 
@@ -78,6 +79,21 @@ namespace NorvoNo.App.Crm.Droid
 			var uri = global::Android.Net.Uri.FromParts("package", activity.PackageName, null);
 			intent.SetData(uri);
 			activity.StartActivity(intent);
+		}
+
+		private class TokenOnFailure : Object, IOnFailureListener
+		{
+			private readonly AndroidPushRegistrationService service;
+
+			public TokenOnFailure(AndroidPushRegistrationService service)
+			{
+				this.service = service;
+			}
+
+			public void OnFailure(Java.Lang.Exception e)
+			{
+				service.CompleteRegistrationWithError(e?.Message);
+			}
 		}
 
 		public class TokenOnSuccess : Object, IOnSuccessListener, IJavaObject, IDisposableObject, IJavaPeerable

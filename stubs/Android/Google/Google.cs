@@ -108,7 +108,12 @@ namespace Android.Gms.Tasks
 		void OnSuccess (Java.Lang.Object result);
 	}
 
-	/// <summary>A task that is already done: success listeners get the result on the UI thread.</summary>
+	public interface IOnFailureListener : IJavaObject
+	{
+		void OnFailure (Java.Lang.Exception e);
+	}
+
+	/// <summary>A task that is already done: success listeners get the result on the UI thread; it never fails.</summary>
 	public class Task : Java.Lang.Object
 	{
 		public Task (Java.Lang.Object result) { Result = result; }
@@ -121,6 +126,8 @@ namespace Android.Gms.Tasks
 			Xamarin.Forms.Platform.Android.UiThread.Post (() => listener.OnSuccess (Result));
 			return this;
 		}
+
+		public Task AddOnFailureListener (IOnFailureListener listener) => this;
 	}
 }
 
