@@ -106,7 +106,7 @@ namespace NorvoNo.BL
             string statusValue = entityField?.STRING_VALUE;
             if (statusValue == "OnHold")
                 return "H";
-            return (statusValue?.FirstOrDefault() ?? '?').ToString().ToUpper();
+            return (string.IsNullOrEmpty(statusValue) ? '?' : statusValue[0]).ToString().ToUpper();
         }
     }
 }
