@@ -100,7 +100,7 @@ namespace NorvoNo.BL
         public FilterFieldOperator Operator {
             get {
                 FilterFieldOperator operatorType;
-                if ( !Enum.TryParse( OPERATOR, true, out operatorType  ) && !otherSupportedOperators.TryGetValue(OPERATOR, out operatorType) ) {
+                if ( !Enum.TryParse( OPERATOR, true, out operatorType  ) && (OPERATOR == null || !otherSupportedOperators.TryGetValue(OPERATOR, out operatorType)) ) {
                     operatorType = FilterFieldOperator.Unknown;
                 }
                 return operatorType;
