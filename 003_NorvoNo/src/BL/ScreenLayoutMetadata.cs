@@ -157,7 +157,7 @@ namespace NorvoNo.BL
 
     [Serializable]
     [ProtoContract]
-    [JsonObject( MemberSerialization.OptIn )]
+    [JsonObject( MemberSerialization.OptOut )]
     public class ScreenSectionLayoutMetadata
     {
         [ProtoMember( 1 )]
@@ -191,7 +191,7 @@ namespace NorvoNo.BL
 
     [Serializable]
     [ProtoContract]
-    [JsonObject( MemberSerialization.OptIn )]
+    [JsonObject( MemberSerialization.OptOut )]
     public class FieldLayoutMetadata
     {
         [ProtoMember( 1 )]
@@ -218,7 +218,7 @@ namespace NorvoNo.BL
 
     [Serializable]
     [ProtoContract]
-    [JsonObject( MemberSerialization.OptIn )]
+    [JsonObject( MemberSerialization.OptOut )]
     public class FieldChildLayoutMetadata
     {
         [ProtoMember( 1 )]
@@ -233,7 +233,7 @@ namespace NorvoNo.BL
     /// </summary>
     [Serializable]
     [ProtoContract]
-    [JsonObject( MemberSerialization.OptIn )]
+    [JsonObject( MemberSerialization.OptOut )]
     public class ScreenLayoutRule
     {
         [ProtoMember( 1 )]
@@ -250,7 +250,7 @@ namespace NorvoNo.BL
     }
 
     [Serializable]
-    [JsonObject( MemberSerialization.OptIn )]
+    [JsonObject( MemberSerialization.OptOut )]
     [ProtoContract]
     public class ScreenLayoutRulePageAction
     {
@@ -290,7 +290,7 @@ namespace NorvoNo.BL
     }
 
     [Serializable]
-    [JsonObject( MemberSerialization.OptIn )]
+    [JsonObject( MemberSerialization.OptOut )]
     [ProtoContract]
     public class ScreenRelatedSectionLayoutMetadata
     {
