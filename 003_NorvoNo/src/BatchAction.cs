@@ -11,10 +11,12 @@ namespace NorvoNo
     public class BatchAction
     {
         /// <summary>
-        /// Held weakly so the queue does not keep the title callback's owner alive; once that
-        /// target is collected, titles are no longer reported.
+        /// Reference to the title callback; the strong reference below keeps the delegate alive
+        /// for as long as it is assigned.
         /// </summary>
         private WeakReference<Action<string>> updateDialogTitleDelegate;
+
+        private Action<string> updateDialogTitleCallback;
 
         private Queue<(Func<bool> Condition, string Title, Action Work)> actions = new Queue<(Func<bool> Condition, string Title, Action Work)>();
 
@@ -31,6 +33,7 @@ namespace NorvoNo
             }
             set
             {
+                updateDialogTitleCallback = value;
                 updateDialogTitleDelegate = new WeakReference<Action<string>>(value);
             }
         }
