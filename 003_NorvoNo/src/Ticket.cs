@@ -19,7 +19,8 @@ namespace NorvoNo
         /// </summary>
         public object TICKET_STATUS { get; set; }
         /// <summary>
-        /// Get-only like the name, type and number properties; only TICKET_STATUS can be assigned.
+        /// Get-only like the name, type and number properties; only TICKET_STATUS and
+        /// TicketCommentBodyHtml can be assigned.
         /// </summary>
         public object DATE_CREATED_UTC { get; }
         /// <summary>
@@ -29,6 +30,6 @@ namespace NorvoNo
         /// is just a special type of comment in the engine itself.   Since this is the field that actually
         /// captures the body/description this field is the one to set.
         /// </summary>
-        public object TicketCommentBodyHtml { get; }
+        public object TicketCommentBodyHtml { get; set; }
     }
 }
