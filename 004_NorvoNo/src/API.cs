@@ -299,7 +299,7 @@ namespace NorvoNo
                                 ? wwwAuthenticateHeader.First()
                                 : string.Empty;
 
-                            if (response.StatusCode == HttpStatusCode.Unauthorized && authError)
+                            if (response.StatusCode == HttpStatusCode.Unauthorized && authError && httpParameters != null)
                             {
                                 //user/pass authenticate header invalid
                                 if (digestApiPasswordChanged = httpParameters.HasDefaultDigestAuthHeader)
@@ -423,8 +423,10 @@ namespace NorvoNo
             foreach (var str in header.Replace("\"", string.Empty).Split(',').Select(s => s.Trim()).ToList())
             {
                 var index = str.IndexOf("=");
-                // Every part must contain "=". A part without it makes IndexOf return -1, and
-                // Substring then throws.
+                // A part without "=" is the remainder of a quoted value that held a comma, and
+                // is skipped.
+                if (index < 0)
+                    continue;
                 var auth = str.Substring(0, index);
                 var val = str.Substring(index + 1); //+1 to skip the "=" sign
 
