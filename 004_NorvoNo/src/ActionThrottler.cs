@@ -55,8 +55,11 @@ namespace NorvoNo
         {
             lock (sync)
             {
-                // The handler is detached under the lock, but the action is invoked outside it, so
-                // a Throttle call landing in between can swap the action that runs.
+                // Only the current timer may run the action; the action itself is invoked outside the lock.
+                if (!ReferenceEquals(sender, timer))
+                {
+                    return;
+                }
                 ReleaseTimer();
             }
 
@@ -65,10 +68,20 @@ namespace NorvoNo
 
         protected virtual void InvokeAction()
         {
-            if (action != null)
+            Action toRun;
+            lock (sync)
             {
-                action();
+                if (timer != null)
+                {
+                    return;
+                }
+                toRun = action;
                 action = null;
+            }
+
+            if (toRun != null)
+            {
+                toRun();
             }
         }
     }
