@@ -402,7 +402,7 @@ namespace NorvoNo
 					this.pipelineStageElement.ItemsSource = Enumerable.Empty<KeyValuePair<long?, string>>();
 				}
 
-				pipelineElement.IsVisible = true;
+				SetRenderItemDefinitions(pipelineEntityRenderItem, pipelineElement, true);
 			}
 
 			pipelineStageActivityIndicator.IsVisible = false;
