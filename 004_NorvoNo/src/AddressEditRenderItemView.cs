@@ -173,6 +173,10 @@ namespace NorvoNo
 
 		private async void ShowCountrySelectionInput()
 		{
+			if (this.countriesSource == null)
+			{
+				return;
+			}
 			await AlrivanServices.DialogPresenter.ShowFormsPageDialogAsync(new SelectorPage<KeyValuePair<string, string>>(
 				ResourceName.EDIT_ADDRESS_COUNTRY.ToLocalized(),
 				this.OnCountrySelected)
