@@ -172,10 +172,10 @@ namespace NorvoNo
                 }
                 else
                 {
-                    // On non-Android platforms date and time share one label; only the time part
-                    // is converted to local time, so near midnight the date may not match the
+                    // On non-Android platforms date and time share one label; both parts
+                    // are converted to local time, so the date matches the
                     // shown time.
-                    DateLabel.Text = DateTime == null ? null : $"{DateTime.Value.ToEditDateString()} {DateTime.Value.ToLocalTime().ToEditTimeString()}";
+                    DateLabel.Text = DateTime == null ? null : $"{DateTime.Value.ToLocalTime().ToEditDateString()} {DateTime.Value.ToLocalTime().ToEditTimeString()}";
                 }
             }
             else
@@ -192,7 +192,7 @@ namespace NorvoNo
 
             // Covers values set through bindings, which skip the DateTime setter, so the labels
             // still follow the bound value.
-            if (propertyName == DateTimeProperty.PropertyName)
+            if (propertyName == DateTimeProperty.PropertyName || propertyName == IsTimeEditEnabledProperty.PropertyName)
             {
                 UpdateValue();
             }
