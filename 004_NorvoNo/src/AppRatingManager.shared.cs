@@ -189,6 +189,10 @@ namespace NorvoNo
                 AppRatingProvider.FeedbackGiven = true;
                 AlrivanServices.UserAnalytics.PostAction(UserAction.FeedbackEmailSent, showFromDetails);
             }
+            else
+            {
+                throw new InvalidOperationException("Feedback could not be posted.");
+            }
         }
 
         public static void LaunchFeedback()
