@@ -280,13 +280,13 @@ namespace NorvoNo.Backgrounding
         }
 
         /// <summary>
-        /// Returns true when at least one batch exists, the opposite of its name.
+        /// Returns true when no batch exists.
         /// </summary>
         public bool IsEmpty
         {
             get
             {
-                return BackgroundActionQueueStorage.BackgroundActionBatches.GetAll().Any();
+                return !BackgroundActionQueueStorage.BackgroundActionBatches.GetAll().Any();
             }
         }
 
