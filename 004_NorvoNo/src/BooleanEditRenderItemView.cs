@@ -79,6 +79,8 @@ namespace NorvoNo
         void ValueView_CheckedChanged(object sender, CheckedChangedEventArgs e)
         {
             CheckedChanged?.Invoke(e.Value);
+            Edited?.Invoke(this);
+            ErrorMessage = null;
         }
 
         /// <summary>
