@@ -62,6 +62,7 @@ namespace NorvoNo
         private async void OnDoneTapped()
         {
             RequestResult requestResult = null;
+            bool validationFailed = false;
 
             bool success = await AlrivanServices.DialogPresenter.ExecuteWithRetry(ResourceName.SavingPleaseWait.ToLocalized(), () =>
             {
@@ -72,6 +73,7 @@ namespace NorvoNo
 
                 catch (ValidationException ex)
                 {
+                    validationFailed = true;
                     ValidationResult validationMessage = ex.ValidationResults.FirstOrDefault();
 
                     if (validationMessage != null)
@@ -84,9 +86,9 @@ namespace NorvoNo
                 }
             });
 
-            // Unlike the links page, a null result after a validation failure still counts as
-            // success, so the page closes and the caller receives null.
-            if (success)
+            // As on the links page, a validation failure does not count as success, so the page
+            // stays open and the caller receives no result.
+            if (success && !validationFailed)
             {
                 // Detached before dismissal so the cleanup's cancel does not override the result
                 // set afterwards.
