@@ -353,7 +353,7 @@ namespace NorvoNo {
                     enableSettingsPage.OkTapped += async () => {
                         // The dialog is dismissed before leaving for the system settings; a
                         // missing launcher is skipped by the null check.
-                        await Navigation.DismissEditorPage ();
+                        await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync ();
                         ServiceContainer.Resolve<ISystemSettingsLauncher> (true)?.OpenSettings ();
                     };
 
