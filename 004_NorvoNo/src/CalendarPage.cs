@@ -761,8 +761,7 @@ namespace NorvoNo
         }
 
 		/// <summary>
-		/// Only the recents list is hidden here; the search results list keeps whatever visibility
-		/// it last had.
+		/// Both the recents list and the search results list are hidden here.
 		/// </summary>
 		public void HideSearch()
 		{
@@ -770,6 +769,7 @@ namespace NorvoNo
 			searchListModel.SearchQuery = null;
 
 			recentsListView.IsVisible = false;
+			searchResultListView.IsVisible = false;
 			refreshView.IsVisible = true;
 			calendarView.IsVisible = true;
 		}
