@@ -206,7 +206,7 @@ namespace NorvoNo
             // Matches both fixed spellings and the localized name, ignoring case; only an active
             // category is used, and with no match the task has no category.
             var phoneCallStrings = new List<string> { "PhoneCall", "Phone Call", phoneCallCategoryName };
-            var phoneCallCategory = taskCategories.FirstOrDefault(x => phoneCallStrings.Contains(x.CATEGORY_NAME, StringComparison.OrdinalIgnoreCase) && x.ACTIVE);
+            var phoneCallCategory = taskCategories?.FirstOrDefault(x => phoneCallStrings.Contains(x.CATEGORY_NAME, StringComparison.OrdinalIgnoreCase) && x.ACTIVE);
             if (phoneCallCategory != null)
             {
                 editData.Add(new EditField { FIELD_ID = "CATEGORY_ID", DECIMAL_VALUE = phoneCallCategory.CATEGORY_ID });
