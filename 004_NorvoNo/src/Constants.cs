@@ -35,7 +35,7 @@ namespace NorvoNo
 		/// <summary>
 		/// The expected date format (in DateTime.Parse() format) of the Web API.
 		/// </summary>
-		public const string API_DateFormat = "yyyy-MM-dd hh:mm:ss";
+		public const string API_DateFormat = "yyyy-MM-dd HH:mm:ss";
 
 		/// <summary>
 		/// The timeout limit (in milliseconds) for API requests.
