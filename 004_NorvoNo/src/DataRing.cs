@@ -117,7 +117,7 @@ namespace NorvoNo
             var users = new List<UserLite>();
             List<TeamLite> teams = null;
 
-            var userResult = AlrivanServices.DataRing.GetAll<UserLite>(true).GetAwaiter().GetResult();
+            var userResult = Task.Run(() => AlrivanServices.DataRing.GetAll<UserLite>(true)).GetAwaiter().GetResult();
             if (userResult.Success)
             {
                 users = userResult.Data.ToActiveUsers().ToList();
@@ -138,7 +138,7 @@ namespace NorvoNo
             // flag is set.
             if (AuthorizationService.AccountInfo?.PERMISSIONS?.RECORD_PERMISSIONS_ENABLED ?? true)
             {
-                var teamResult = AlrivanServices.DataRing.GetAll<TeamLite>(true).GetAwaiter().GetResult();
+                var teamResult = Task.Run(() => AlrivanServices.DataRing.GetAll<TeamLite>(true)).GetAwaiter().GetResult();
                 if (teamResult.Success)
                 {
                     teams = teamResult.Data.OrderBy(x => x.TEAM_NAME).ToList();
