@@ -219,8 +219,6 @@ namespace NorvoNo
 				repeatYearlySwitch.Behaviors.Add(new SwitchBehavior());
 
 				Children.Add(new BoxView { Color = PresentationTheme.CustomAppTheme.SeparatorLineColor }.RowCol(6, 0, 1, 2));
-
-				Children.Add(occasionNameEntry);
 			}
 		}
 
