@@ -52,6 +52,7 @@ namespace NorvoNo
             }
 
             stackLayout.Children.Add(addNewView);
+            UpdateAddViewVisibility();
         }
 
         /// <summary>
