@@ -534,6 +534,9 @@ namespace NorvoNo
                 }
             }
 
+            if (objectType == Reference.ObjectType.Entity && objectId > 0)
+                return $"{AlrivanServices.PlatformResolver.StandardApp.ToAlrivanDeepLinksUrl()}/details/{urlPath}/{objectId}";
+
             return $"{AlrivanServices.PlatformResolver.StandardApp.ToAlrivanDeepLinksUrl()}/{urlPath}{objectPath}";
         }
         
