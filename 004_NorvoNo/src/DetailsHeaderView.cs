@@ -497,7 +497,7 @@ namespace NorvoNo
             {
                 // CurrentItem is the dropdown option whose OPTION_VALUE equals the field's chosen
                 // value, or null when none matches.
-                this.stagesView.CurrentItem = quoteStatusField.FIELD_DEFINITION.DROPDOWN_OPTIONS.FirstOrDefault(x => x.OPTION_VALUE == quoteStatusField.DROPDOWN_OPTION_VALUE.OPTION_VALUE);
+                this.stagesView.CurrentItem = quoteStatusField.FIELD_DEFINITION.DROPDOWN_OPTIONS.FirstOrDefault(x => x.OPTION_VALUE == quoteStatusField.DROPDOWN_OPTION_VALUE?.OPTION_VALUE);
                 this.stagesView.ItemsSource = quoteStatusField.FIELD_DEFINITION.DROPDOWN_OPTIONS;
                 // Every quote step shows OPTION_DISPLAY in white text.
                 var template = new DataTemplate(() =>
@@ -519,7 +519,7 @@ namespace NorvoNo
 
                 // The match is exact and case-sensitive. A denied quote draws earlier steps grey
                 // and the current one red.
-                if (quoteStatusField.DROPDOWN_OPTION_VALUE.OPTION_VALUE == "Denied")
+                if (quoteStatusField.DROPDOWN_OPTION_VALUE?.OPTION_VALUE == "Denied")
                 {
                     this.stagesView.LeftOfCurrentColor = PresentationTheme.CustomAppTheme.TextColorSecondary;
                     this.stagesView.CurrentColor = Color.Red;
@@ -543,7 +543,7 @@ namespace NorvoNo
             var pipelineField = detailHeaderInfo.FIELDS?.FirstOrDefault(x => string.Equals(x.FIELD_ID, "PIPELINE_ID"));
             var stageField = detailHeaderInfo.FIELDS?.FirstOrDefault(x => string.Equals(x.FIELD_ID, "STAGE_ID"));
 
-            if (pipelineField != null && stageField != null)
+            if (pipelineField?.RECORD_VALUE != null && stageField?.RECORD_VALUE != null)
             {
                 var activitySetsResult = await AlrivanServices.DataRing.GetAll<ActivitySet>();
                 var stagesResult = await AlrivanServices.DataRing.GetAll<PipelineStage>();
