@@ -373,8 +373,14 @@ namespace NorvoNo
         public virtual async Task Reload()
         {
             ShowOverlayBusyIndicator();
-            await LoadAndRenderContents();
-            HideOverlayBusyIndicator();
+            try
+            {
+                await LoadAndRenderContents();
+            }
+            finally
+            {
+                HideOverlayBusyIndicator();
+            }
         }
 
         /// <summary>
@@ -464,6 +470,7 @@ namespace NorvoNo
             BackgroundColor = PresentationTheme.CustomAppTheme.ContentBackgroundColor;
 
             this.deviceEventId = deviceEventId;
+            this.fullObjectType = FullObjectType;
 
             this.calendarProvider = ServiceContainer.Resolve<Calendar.ICalendarProvider>(true);
 
