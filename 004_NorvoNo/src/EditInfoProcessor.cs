@@ -1661,7 +1661,7 @@ namespace NorvoNo
 
 			validationCoordinator.Register(entityRenderItem.RENDER_ITEM_ID, field.FIELD_ID, entityRenderItem.RENDER_ITEM_LABEL, renderItemView, renderItemView);
 
-			if (applyDefaultValues && field.FIELD_DEFINITION.DEFAULT_RECORD_VALUE.RECORD_ID != 0)
+			if (applyDefaultValues && field.FIELD_DEFINITION.DEFAULT_RECORD_VALUE != null && field.FIELD_DEFINITION.DEFAULT_RECORD_VALUE.RECORD_ID != 0)
 			{
                 field.STRING_VALUE = field.FIELD_DEFINITION.DEFAULT_STRING_VALUE;
                 field.RECORD_VALUE = new CompositeRecordKey { RECORD_ID = field.FIELD_DEFINITION.DEFAULT_RECORD_VALUE.RECORD_ID, RECORD_TYPE = field.FIELD_DEFINITION.DEFAULT_RECORD_VALUE.RECORD_TYPE };
