@@ -138,6 +138,7 @@ namespace NorvoNo
                 // The copy question is asked before the batch runs. Its answer goes into the same
                 // fields list that the save step later extends with the modified fields.
                 await DisplayPresaveDialog(fields);
+                var presaveFieldCount = fields.Count;
                 // The batch steps run in the order they are added. Saving comes first because the
                 // activity-set and link steps read detail.RECORD_ID from the save result.
                 batchAction.Add(ResourceName.cBatchActionSaving.ToLocalized(), () =>
@@ -151,6 +152,7 @@ namespace NorvoNo
                         // edit makes no save request.
                         if (IsNew || modifiedFields.Any())
                         {
+                            fields.RemoveRange(presaveFieldCount, fields.Count - presaveFieldCount);
                             fields.AddRange(modifiedFields);
 
                             if (!IsNew)
@@ -218,7 +220,7 @@ namespace NorvoNo
                 // added, so they see the state after the save step.
                 batchAction.Add(() => editInfoProcessor.ActivitySetApplyViewModel != null, ResourceName.cBatchActionApplyingActivitySet.ToLocalized(), () =>
                 {
-                    Glider.API.ActivitySetApply(AlrivanServices.UserSettings.ApiKey, FullObjectType, detail.RECORD_ID, editInfoProcessor.ActivitySetApplyViewModel.CreateAssignmentModel());
+                    Glider.API.ActivitySetApply(AlrivanServices.UserSettings.ApiKey, FullObjectType, detail?.RECORD_ID ?? ObjectId, editInfoProcessor.ActivitySetApplyViewModel.CreateAssignmentModel());
                 });
                 batchAction.Add(() => linkOptions?.ParentRelatedObject != null && linkOptions?.ChildRelatedObject != null, ResourceName.cBatchActionLinking.ToLocalized(), () =>
                 {
@@ -260,7 +262,7 @@ namespace NorvoNo
                 {
                     foreach (var attachment in fileAttachments)
                     {
-                        AlrivanServices.FileAttachmentUploader.Upload(new RelatedObject(FullObjectType, detail.RECORD_ID), null, attachment.CachedFilePath, attachment.FILE_NAME, attachment.CONTENT_TYPE);
+                        AlrivanServices.FileAttachmentUploader.Upload(new RelatedObject(FullObjectType, detail?.RECORD_ID ?? ObjectId), null, attachment.CachedFilePath, attachment.FILE_NAME, attachment.CONTENT_TYPE);
                     }
                 }
 
