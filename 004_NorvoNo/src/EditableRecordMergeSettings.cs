@@ -19,7 +19,13 @@ namespace NorvoNo
         private Dictionary<String, EditableRecordMergeSettings> childSettingsMap = new Dictionary<string, EditableRecordMergeSettings>();
 
         public EditableRecordMergeSettings(Type recordType)
+            : this(recordType, new Dictionary<Type, EditableRecordMergeSettings>())
         {
+        }
+
+        private EditableRecordMergeSettings(Type recordType, Dictionary<Type, EditableRecordMergeSettings> built)
+        {
+            built[recordType] = this;
             var properties = recordType.GetProperties();
             foreach (var property in properties)
             {
@@ -33,9 +39,12 @@ namespace NorvoNo
                    )
                 {
                     var childType = property.PropertyType.GenericTypeArguments[0];
-                    // Recurses for each child type, so a cycle of types that refer to each other
-                    // would never end.
-                    childSettingsMap[property.Name] = new EditableRecordMergeSettings(childType);
+                    // Recurses for each child type; settings already built for a type are reused,
+                    // so a cycle of types that refer to each other ends.
+                    EditableRecordMergeSettings existing;
+                    childSettingsMap[property.Name] = built.TryGetValue(childType, out existing)
+                        ? existing
+                        : new EditableRecordMergeSettings(childType, built);
                 }
             }
         }
