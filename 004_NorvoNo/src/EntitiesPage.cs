@@ -1429,19 +1429,28 @@ namespace NorvoNo
         {
             ShowOverlayBusyIndicator();
 
-            await Task.Run(() =>
+            try
             {
-                listScreenViewModel.SetFilterView(filterView);
-                ReloadListViewOrCompactViewData();
-            }, cancellationTokenSource.Token);
+                await Task.Run(() =>
+                {
+                    listScreenViewModel.SetFilterView(filterView);
+                    ReloadListViewOrCompactViewData();
+                }, cancellationTokenSource.Token);
 
-            // Changing the filter drops any bulk selection, since the selected ids may no longer
-            // be in the list.
-            ClearBulkSelectionIds();
-            UpdateActionModeToolbarItems();
-            UpdateFilterBar();
-            UpdateListViewOrCompactView();
-            HideOverlayBusyIndicator();
+                // Changing the filter drops any bulk selection, since the selected ids may no longer
+                // be in the list.
+                ClearBulkSelectionIds();
+                UpdateActionModeToolbarItems();
+                UpdateFilterBar();
+                UpdateListViewOrCompactView();
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+                HideOverlayBusyIndicator();
+            }
         }
 
         async void OnSortTapped()
@@ -1647,11 +1656,13 @@ namespace NorvoNo
                     var list = listView.EntityIdsViewedInRealTime;
 
                     // The id is added only when someone is viewing and the id is not yet in the
-                    // list. Every other case goes to the remove branch, so an empty viewer list
-                    // clears the id.
-                    if (socketMessage.RealTimeEntityViewUsers.Count > 0 && !list.Contains(socketMessage.EntityId))
+                    // list. An empty viewer list clears the id.
+                    if (socketMessage.RealTimeEntityViewUsers.Count > 0)
                     {
-                        list.Add(socketMessage.EntityId);
+                        if (!list.Contains(socketMessage.EntityId))
+                        {
+                            list.Add(socketMessage.EntityId);
+                        }
                     }
                     else
                     {
