@@ -41,8 +41,8 @@ namespace NorvoNo
                 {
                     new BoxView
                     {
-                        // Setting IsVisible here would not survive, because the IsSelected setter
-                        // drives it.
+                        // Hidden by default; the IsSelected setter drives it afterwards.
+                        IsVisible = false,
                         Color = PresentationTheme.CustomAppTheme.BulkSelectionHighlightColor,
                         CornerRadius = 5,
                         Margin = 5
