@@ -75,8 +75,9 @@ namespace NorvoNo
             if (!string.IsNullOrEmpty(viewModel.LinkedFrom))
                 stackLayout.Children.Add(new TitleValueView { Title = ResourceName.LINKED_FROM.ToLocalized(), Value = viewModel.LinkedFrom, AutomationId = AutomationIds.FileDetails_LinkedFrom });
 
-            // Toolbar items are added on every successful load and never removed here, so each
-            // refresh of a deletable or shareable file adds another Delete and Share item.
+            // Toolbar items are cleared and added again on every successful load, so a refresh
+            // of a deletable or shareable file keeps a single Delete and Share item.
+            ToolbarItems.Clear();
             if (viewModel.IsDeletable)
                 ToolbarItems.Add(
                         new ToolbarItem()
@@ -226,8 +227,8 @@ namespace NorvoNo
 
             if (success)
             {
-                // Clearing first keeps a refresh from stacking a second copy of every row. The
-                // toolbar items added by RenderContents are not cleared this way.
+                // Clearing first keeps a refresh from stacking a second copy of every row.
+                // RenderContents replaces its toolbar items itself.
                 stackLayout.Children.Clear();
 
                 RenderContents();
