@@ -238,10 +238,9 @@ namespace NorvoNo
                     }
                     else
                     {
-                        // The static client is replaced on every download and disposed afterwards.
-                        // Overlapping calls share the field, so one call can dispose a client
-                        // another is still using. The timeout is 180000 ms, which is 3 minutes.
-                        client = new HttpClient
+                        // Each download creates its own client and disposes it afterwards.
+                        // Overlapping calls do not share it. The timeout is 180000 ms, which is 3 minutes.
+                        var client = new HttpClient
                         {
                             Timeout = TimeSpan.FromMilliseconds(180000)
                         };
@@ -261,8 +260,7 @@ namespace NorvoNo
                         }
                         finally
                         {
-                            // The client is nulled so the static field does not keep a disposed
-                            // instance.
+                            // The local client is disposed and nulled once the download ends.
                             client.Dispose();
                             client = null;
                         }
