@@ -220,7 +220,9 @@ namespace NorvoNo
                 case DateUnit.Quarter:
                     localizationTag += "Quarter";
                     break;
-                // Year is not handled here and throws.
+                case DateUnit.Year:
+                    localizationTag += "Year";
+                    break;
                 default:
                     throw new ArgumentException(String.Format("No localization rules for {0}", offset.Unit));
             }
