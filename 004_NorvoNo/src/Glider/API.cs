@@ -1908,10 +1908,17 @@ namespace NorvoNo.Glider
             List<string> parameters = collectionParameters.ToValuesList();
             parameters.Add(string.Format("utc_offset={0}", utcOffset));
             requestUrl = AppendParameters(requestUrl, parameters);
-            return APIRequestGet<List<ListHeader>>(
+            var response = APIRequestGet<List<ListHeader>>(
                 apiKey,
                 requestUrl,
-                httpParameters)?.Object;
+                httpParameters);
+            if (responseHeaders != null && response != null)
+            {
+                responseHeaders.TotalCount = response.TotalCount;
+                responseHeaders.Date = response.Date;
+                responseHeaders.IsFullResync = response.IsFullResync;
+            }
+            return response?.Object;
         }
 
         /// <summary>
@@ -2060,11 +2067,10 @@ namespace NorvoNo.Glider
             where T : class, IFullSyncableEntity
         {
             // The /Full form always needs a non-zero id and throws otherwise. GetRecordInternal
-            // can return null on a non-OK status, in which case the next line throws a
-            // NullReferenceException.
+            // can return null on a non-OK status, in which case null is returned.
             string requestUrl = GetFullRecordUrlForId(GetRecordBaseUrl<T>(apiParameters?.ObjectName), id);
             T result = GetRecordInternal<T>(apiKey, requestUrl, parameters);
-            result.SetLastFullSyncDate();
+            result?.SetLastFullSyncDate();
             return result;
         }
 
