@@ -46,7 +46,7 @@ namespace NorvoNo.Glider
 		{
 			// Only the value is escaped and the key goes out as it stands, so keys must already be
 			// safe for a URL. The order of the pairs follows the dictionary's own enumeration.
-			return Map.Select(pair => pair.Key + "=" + Uri.EscapeUriString(ValueToString(pair.Value))).ToList();
+			return Map.Select(pair => pair.Key + "=" + Uri.EscapeDataString(ValueToString(pair.Value))).ToList();
 		}
 
 		private string ValueToString(object value)
