@@ -56,6 +56,9 @@ namespace NorvoNo.Glider
 				return GroupedListItemKind.LoadMore;
 			}
 
+			if (position >= 0 && sectionOffsets.Contains (position))
+				return GroupedListItemKind.Section;
+
 			T item = Get (position);
 			if (item == null) {
 				placeholderPositions.Add (position);
