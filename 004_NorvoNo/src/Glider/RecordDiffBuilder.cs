@@ -38,8 +38,7 @@ namespace NorvoNo.Glider
     }
 
     /// <summary>
-    /// Keyed by the short type name, so two types with the same Name in different namespaces share
-    /// one cache entry.
+    /// Keyed by the assembly-qualified type name, so each type has its own cache entry.
     /// </summary>
     private static Dictionary<string, RecordTypeCache> typeCache = new Dictionary<string, RecordTypeCache>();
 
@@ -235,9 +234,9 @@ namespace NorvoNo.Glider
 
         IList list = null;
         Type listType = null;
-        // A child key marks the item as targeting a list; a null list is created on demand so Add
-        // can insert into it.
-        if (recordDiff.ChildMasterKey != null || recordDiff.ChildMasterTextKey != null)
+        // A child key or a child addition marks the item as targeting a list; a null list is created
+        // on demand so Add can insert into it.
+        if (recordDiff.ChildMasterKey != null || recordDiff.ChildMasterTextKey != null || (recordDiff.Kind == DiffKind.Add && !skipChildAdditions))
         {
           list = (IList)property.GetValue(record);
           listType = property.PropertyType;
@@ -298,8 +297,8 @@ namespace NorvoNo.Glider
     }
 
     /// <summary>
-    /// Stored long values are narrowed to int, short or short? and widened to double or double?
-    /// here; a long into an int? property is not converted and SetValue receives a long. Example:
+    /// Stored long values are narrowed to int, int?, short or short? and widened to double or double?
+    /// here. Example:
     /// 5L into a short property becomes (short)5.
     /// </summary>
     private static void CopyDiffValue(PropertyInfo property, object item, object diffValue)
@@ -311,7 +310,7 @@ namespace NorvoNo.Glider
       }
 
       Type propertyType = property.PropertyType;
-      if (propertyType == typeof(int) && diffValue.GetType() == typeof(long))
+      if ((propertyType == typeof(int) || propertyType == typeof(int?)) && diffValue.GetType() == typeof(long))
       {
         // Unchecked cast: a long outside int range wraps instead of throwing.
         property.SetValue(item, (int)(long)diffValue);
@@ -341,7 +340,7 @@ namespace NorvoNo.Glider
 
     /// <summary>
     /// Folds source into target: a matching Change only overwrites the value, an Add is appended as
-    /// is, and a Remove drops every target item for that child key before being appended.
+    /// is, and a Remove drops every target item for that list and child key before being appended.
     /// </summary>
     public static void Apply(RecordDiff target, RecordDiff source)
     {
@@ -367,9 +366,9 @@ namespace NorvoNo.Glider
             break;
 
           case DiffKind.Remove:
-            // Matches on child keys only, not property name, so items for the same key under
-            // another list property are dropped too.
-            target.Items.RemoveAll(item => item.ChildMasterKey == sourcePropertyDiff.ChildMasterKey && item.ChildMasterTextKey == sourcePropertyDiff.ChildMasterTextKey);
+            // Matches on property name and child keys, so items for the same key under another
+            // list property are kept.
+            target.Items.RemoveAll(item => item.PropertyName == sourcePropertyDiff.PropertyName && item.ChildMasterKey == sourcePropertyDiff.ChildMasterKey && item.ChildMasterTextKey == sourcePropertyDiff.ChildMasterTextKey);
             target.Items.Add(sourcePropertyDiff);
             break;
         }
@@ -411,7 +410,7 @@ namespace NorvoNo.Glider
     {
       lock (typeCache)
       {
-        if (typeCache.TryGetValue(recordType.Name, out var cache) == false)
+        if (typeCache.TryGetValue(recordType.AssemblyQualifiedName, out var cache) == false)
         {
           cache = new RecordTypeCache();
           foreach (var property in recordType.GetProperties())
@@ -428,7 +427,7 @@ namespace NorvoNo.Glider
             }
             cache.RegularProperties.Add(property);
           }
-          typeCache[recordType.Name] = cache;
+          typeCache[recordType.AssemblyQualifiedName] = cache;
         }
         return cache;
       }
