@@ -57,10 +57,10 @@ namespace NorvoNo
         {
             lock (updateLock)
             {
-                // The completed attachment replaces the one passed to the constructor, and it can
-                // become null once the registry reports a change.
+                // The completed attachment, when the registry has one, replaces the one passed to
+                // the constructor.
                 pendingFileAttachmentViewModel = AlrivanServices.PendingFileAttachmentsRegistry.GetPendingFileAttachment(parentFullObjectType.ObjectName, parentObjectId, fieldId);
-                fileAttachment = AlrivanServices.PendingFileAttachmentsRegistry.GetCompletedFileAttachment(parentFullObjectType.ObjectName, parentObjectId, fieldId);
+                fileAttachment = AlrivanServices.PendingFileAttachmentsRegistry.GetCompletedFileAttachment(parentFullObjectType.ObjectName, parentObjectId, fieldId) ?? fileAttachment;
             }
 
             // The registry lookup runs on the raising thread, while Content changes are marshalled
