@@ -245,7 +245,7 @@ namespace NorvoNo
         {
             // With no image, a tap picks a new one, and with a completed image, a tap opens it. A
             // tap does nothing while an upload is pending.
-            if (fileAttachment == null)
+            if (fileAttachment == null && pendingFileAttachment == null)
             {
                 try
                 {
