@@ -176,6 +176,7 @@ namespace NorvoNo
                     RawAvatarBytes = x.RawAvatarBytes
                 }).ToList ();
             listView.ItemsSource = allContacts;
+            listView.IsRefreshing = false;
         }
 
         /// <summary>
