@@ -422,7 +422,7 @@ namespace NorvoNo.JSON
 
         /// <summary>
         /// Writes one task in a fixed order. TASKLINKS and CUSTOMFIELDS are left out when null.
-        /// CUSTOMFIELDS is the only property written with last: true.
+        /// CUSTOMFIELDS closes the object when present; otherwise EMAIL_ID is the closing property.
         /// </summary>
         private void WriteSingleTask(Task item)
         {
@@ -463,7 +463,7 @@ namespace NorvoNo.JSON
             this.StartProperty("FOLLOW_ID").WriteValueLongNullable(item.FOLLOW_ID).EndProperty();
             this.StartProperty("RECURRENCE").WriteValueText(item.RECURRENCE).EndProperty();
             this.StartProperty("CREATE_TASK_FOR_EACH_TEAM_MEMBER").WriteValueBoolean(item.CREATE_TASK_FOR_EACH_TEAM_MEMBER).EndProperty();
-            this.StartProperty("EMAIL_ID").WriteValueLongNullable(item.EMAIL_ID).EndProperty();
+            this.StartProperty("EMAIL_ID").WriteValueLongNullable(item.EMAIL_ID).EndProperty(last: item.CUSTOMFIELDS == null);
             if (item.CUSTOMFIELDS != null)
             {
                 this.StartProperty("CUSTOMFIELDS").WriteList(item.CUSTOMFIELDS, this.WriteSingleField).EndProperty(last: true);
@@ -515,7 +515,7 @@ namespace NorvoNo.JSON
         private void WriteSingleUserAnalyticsEvent(UserAnalyticsEvent item)
         {
             this.StartProperty("EVENT_NAME").WriteValueText(item.EVENT_NAME).EndProperty();
-            this.StartProperty("TIMESTAMP_UTC").WriteValueDate(item.TIMESTAMP_UTC).EndProperty();
+            this.StartProperty("TIMESTAMP_UTC").WriteValueDate(item.TIMESTAMP_UTC).EndProperty(last: item.EVENT_PROPERTIES == null);
             if (item.EVENT_PROPERTIES != null)
             {
                 this.StartProperty("EVENT_PROPERTIES").WriteList(item.EVENT_PROPERTIES, this.WriteSingleKeyValue).EndProperty(last: true);
@@ -540,7 +540,7 @@ namespace NorvoNo.JSON
         /// </summary>
         private void WriteSingleUserAnalyticsEventBatch(UserAnalyticsEventBatch item)
         {
-            this.StartProperty("BATCH_ID").WriteValueGuid(item.BATCH_ID).EndProperty();
+            this.StartProperty("BATCH_ID").WriteValueGuid(item.BATCH_ID).EndProperty(last: item.EVENTS == null);
             if (item.EVENTS != null)
             {
                 this.StartProperty("EVENTS").WriteList(item.EVENTS, this.WriteSingleUserAnalyticsEvent).EndProperty(last: true);
