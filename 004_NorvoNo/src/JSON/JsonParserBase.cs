@@ -98,6 +98,11 @@ namespace NorvoNo.JSON
       while (!data.IsComplete)
       {
         SkipWhitespace();
+        if (data.Current == ']')
+        {
+          data.Next();
+          break;
+        }
 
         list.Add(valueReader());
 
