@@ -54,6 +54,7 @@ namespace NorvoNo.JSON
 
       if (this.stream.EndOfStream)
       {
+        this.len = this.inputOffset + this.inputLength;
         this.stream.Close();
         this.stream.Dispose();
         this.stream = null;
@@ -123,6 +124,8 @@ namespace NorvoNo.JSON
         {
           ReadBuffer();
           pos = index - this.inputOffset;
+          if (pos >= this.inputLength)
+            return Zero;
         }
         else if (pos < 0 && (this.behind.Length + pos) >= 0)
           return this.behind[this.behind.Length + pos];
