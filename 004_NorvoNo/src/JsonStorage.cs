@@ -75,9 +75,9 @@ namespace NorvoNo {
                     }
                     else {
                         if (isNew) {
-                            // The first new item gets the highest stored ID plus one; later ones
-                            // count from this call's additions, e.g. stored max 5 gives 6, then 7.
-                            item.ID = newItems.Count > 0 ? GetNextId(newItems) : GetNextId(existing);
+                            // Each new item gets the highest ID among stored items and this call's
+                            // additions plus one, e.g. stored max 5 gives 6, then 7.
+                            item.ID = Math.Max(GetNextId(newItems), GetNextId(existing));
                         }
 
                         newItems.Add(item);
