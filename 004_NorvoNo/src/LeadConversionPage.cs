@@ -149,12 +149,12 @@ namespace NorvoNo
                         null),
                     DateEditRenderItemView.CreateDate(
                         ResourceName.FieldTaskDueDate.ToLocalized(), ViewModel.Object.TASK_DUE_DATE, 
-                        (value) => ViewModel.Object.TASK_DUE_DATE = value.HasValue ? (DateTime?)value.Value.Date : null,
+                        (value) => ViewModel.Object.TASK_DUE_DATE = value.HasValue ? (DateTime?)value.Value : null,
                         allowNullDate: true, isTimeEditable: true, 
                         automationId: AutomationIds.LeadConvert_TaskDueDate),
                     DateEditRenderItemView.CreateDate(
                         ResourceName.FieldTaskStartDate.ToLocalized(), ViewModel.Object.TASK_START_DATE, 
-                        (value) => ViewModel.Object.TASK_START_DATE = value.HasValue ? (DateTime?)value.Value.Date : null,
+                        (value) => ViewModel.Object.TASK_START_DATE = value.HasValue ? (DateTime?)value.Value : null,
                         allowNullDate: true, isTimeEditable: true,
                         automationId: AutomationIds.LeadConvert_TaskStartDate),
                     DateEditRenderItemView.CreateDate(
