@@ -17,7 +17,7 @@ namespace NorvoNo
 
 		FormattedString ConvertText(ListHeader listHeader)
 		{
-			return listHeader?.TITLE.STRING_VALUE;
+			return listHeader?.TITLE?.STRING_VALUE;
 		}
 
 		ImageSource ConvertIcon(ListHeader listHeader)
