@@ -164,7 +164,7 @@ namespace NorvoNo
             var loadTemplatesResult = await Task.Run(() => AlrivanServices.DataRing.GetAll<DocumentTemplate>(false).GetAwaiter().GetResult());
             // Hidden before the result is checked, so a failed load does not leave the overlay up.
             this.HideOverlayBusyIndiator();
-            if (!loadTemplatesResult.Success)
+            if (!loadTemplatesResult.Success || this.isCleaningUp)
                 return;
 
             // Only templates whose related object name matches the record's type, ignoring case,
