@@ -130,7 +130,15 @@ namespace NorvoNo.Notifications
             ServiceContainer.Resolve<IPushNotificationPresenter>(true).Present(undoNotification);
             // After five seconds the undo notification is hidden, which also queues Complete if
             // the user has not undone or started another action meanwhile.
-            Task.Delay(UndoTimeout).ContinueWith(task => HideUndoNotification());
+            var shownNotification = undoNotification;
+            Task.Delay(UndoTimeout).ContinueWith(task =>
+            {
+                lock (pendingActions)
+                {
+                    if (undoNotification == shownNotification)
+                        HideUndoNotification();
+                }
+            });
         }
 
         private static void HideUndoNotification()
@@ -184,19 +192,26 @@ namespace NorvoNo.Notifications
                 }
 
                 var performer = nextJob.Item2;
-                switch (nextJob.Item1)
+                try
                 {
-                    case Operation.Perform:
-                        // Jobs run outside the lock so Perform and Undo calls can keep queuing
-                        // while a slow job runs.
-                        performer.Perform();
-                        break;
-                    case Operation.Undo:
-                        performer.PerformUndo();
-                        break;
-                    case Operation.Complete:
-                        performer.Complete();
-                        break;
+                    switch (nextJob.Item1)
+                    {
+                        case Operation.Perform:
+                            // Jobs run outside the lock so Perform and Undo calls can keep queuing
+                            // while a slow job runs.
+                            performer.Perform();
+                            break;
+                        case Operation.Undo:
+                            performer.PerformUndo();
+                            break;
+                        case Operation.Complete:
+                            performer.Complete();
+                            break;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Debug.WriteLine(ex);
                 }
             }
         }
