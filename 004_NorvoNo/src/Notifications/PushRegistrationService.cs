@@ -185,7 +185,8 @@ namespace NorvoNo.Notifications
             }
             catch( RecordNotFoundException )
             {
-                //pushRegistration was not found. OnRegistrationComplete will finish flow
+                //pushRegistration was not found. The stored id is cleared so the next save creates a new record. OnRegistrationComplete will finish flow
+                RegistrationId = null;
             }
             catch
             {
