@@ -19,9 +19,10 @@ namespace NorvoNo.Notifications.Schedulers
                 if (item.IsScheduled)
                     continue;
 
-                // The payload is used without a null check, so a mention with a missing or
-                // unreadable payload would fail on the next line.
+                // A mention with a missing or unreadable payload is skipped.
                 RecordCommentMentionNotificationPayload payload = GetNotificationPayload<RecordCommentMentionNotificationPayload>(item.Notification);
+                if (payload == null)
+                    continue;
                 
                 var notification = new PushNotification
                 {
