@@ -42,10 +42,12 @@ namespace NorvoNo.Notifications.Schedulers
             {
                 if (!item.IsScheduled)
                 {
-                    // Indexing assumes every remaining unscheduled item's task was found. An item
-                    // with an earlier fire date but no stored task would throw
-                    // KeyNotFoundException.
-                    TaskReminderHeader task = tasks[item.Notification.SUBJECT_ID.Value];
+                    // An item with an earlier fire date but no stored task cannot be built, so it
+                    // is skipped and the remaining reminders are still scheduled.
+                    if (!tasks.TryGetValue(item.Notification.SUBJECT_ID.Value, out TaskReminderHeader task))
+                    {
+                        continue;
+                    }
                     registry.Register(item, BuildNotification(item.Notification, task), IsPushEnabled);
                 }
                 else
