@@ -19,8 +19,8 @@ namespace NorvoNo.Notifications.Schedulers
 
         protected override PushNotification CreatePushNotification(Notification notification)
         {
-            // Edit and tag alerts pass true to GetSubjectRecordText; lead conversions and status
-            // changes pass false.
+            // Edit and tag alerts pass false to GetSubjectRecordText, as their text starts with the
+            // record type; lead conversions and status changes pass true.
             var isUpdated = notification.NotificationType == NotificationType.RECORD_UPDATED || notification.NotificationType == NotificationType.RECORD_TAGGED || notification.NotificationType == NotificationType.RECORD_TAG_REMOVED;
             // A null subject means the record cannot be described, so no push is built for this
             // alert.
@@ -156,7 +156,10 @@ namespace NorvoNo.Notifications.Schedulers
             }
 
             // The raw value is title-cased to match the dictionary keys. A null value, when the
-            // record or field is missing, reaches ToTitleCase unchecked.
+            // record or field is missing, resolves no status.
+            if (value == null)
+                return false;
+
             return values.TryGetValue(value.ToTitleCase(), out status);
         }
 
