@@ -124,7 +124,7 @@ namespace NorvoNo
 
                     // Rows are flagged locally instead of reloading, so the visible list updates
                     // without another storage refresh.
-                    foreach (var obj in listView.ItemsSource)
+                    foreach (var obj in listView.ItemsSource ?? Enumerable.Empty<object>())
                     {
                         if (obj is NotificationListHeaderViewModel not && not != null)
                         {
