@@ -43,9 +43,9 @@ namespace NorvoNo {
         /// </summary>
         public static string LoginGoogleAppsUrl => $"{APILoginMobileEndpoint}/externalauth/authenticategoogleapps?platform={Platform}&appId={AppId}";
         /// <summary>
-        /// The email is inserted into the query string as given, with no encoding.
+        /// The email is escaped before it is inserted into the query string.
         /// </summary>
-        public static string GetLoginGoogleAppsUrlByEmail(string email) => $"{APILoginMobileEndpoint}/externalauth/authenticategoogleapps?platform={Platform}&email={email}&appId={AppId}";
+        public static string GetLoginGoogleAppsUrlByEmail(string email) => $"{APILoginMobileEndpoint}/externalauth/authenticategoogleapps?platform={Platform}&email={Uri.EscapeDataString(email)}&appId={AppId}";
 
         public static string LoginOffice365Url => $"{APILoginMobileEndpoint}/externalauth/authenticateoffice365?platform={Platform}&appId={AppId}";
 
