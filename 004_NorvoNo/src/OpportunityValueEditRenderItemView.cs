@@ -267,6 +267,10 @@ namespace NorvoNo
             {
                 currencies = result.Data.ToList();
             }
+            else
+            {
+                Device.BeginInvokeOnMainThread(() => errorView.IsVisible = true);
+            }
         }
 
         /// <summary>
