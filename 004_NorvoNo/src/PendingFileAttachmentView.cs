@@ -103,7 +103,7 @@ namespace NorvoNo
             ViewModel = viewModel;
          
             // This runs while retryTapArea is still null. It works only because a false value
-            // short-circuits before retryTapArea.Parent is read.
+            // never reads retryTapArea.Parent.
             EnableRetry = false;
             Status = PendingFileAttachmentStatus.Normal;
 
@@ -193,11 +193,14 @@ namespace NorvoNo
             {
                 enableRetry = value;
 
-                // The badge is attached only when it has no parent yet; otherwise the container is
-                // emptied.
-                if (value && retryTapArea.Parent == null)
+                // When enabled, the badge is attached only if it has no parent yet; when disabled,
+                // the container is emptied.
+                if (value)
                 {
-                    retryTapContainer.Content = retryTapArea;
+                    if (retryTapArea.Parent == null)
+                    {
+                        retryTapContainer.Content = retryTapArea;
+                    }
                 }
                 else
                 {
