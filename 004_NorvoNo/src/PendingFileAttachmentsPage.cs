@@ -58,6 +58,8 @@ namespace NorvoNo
 		{
 			// The list is rebuilt from scratch each time; with no pending attachments the
 			// container stays empty.
+			foreach (var child in pendingFileAttachmentViewContainer.Children)
+				(child as PendingFileAttachmentView)?.Cleanup();
 			pendingFileAttachmentViewContainer.Children.Clear();
 
 			foreach (var pendingFileAttachment in viewModel.GetPendingFileAttachments())
