@@ -643,7 +643,7 @@ namespace NorvoNo.Presentation
                         {
                             var inputDate = ParseInputDateValue(inputValue);
 
-                            if (inputDate == DateTime.MinValue && (inputDate.Date < range.Start.Date || inputDate.Date > range.End.Date))
+                            if (inputDate != DateTime.MinValue && inputDate.Date >= range.Start.Date && inputDate.Date < range.End.Date)
                             {
                                 return false;
                             }
@@ -680,7 +680,7 @@ namespace NorvoNo.Presentation
                         {
                             var inputDate = ParseInputDateValue(inputValue);
 
-                            if (inputDate != DateTime.MinValue && inputDate.Date <= range.Start.Date)
+                            if (inputDate != DateTime.MinValue && inputDate.Date < range.End.Date)
                             {
                                 return true;
                             }
@@ -716,7 +716,7 @@ namespace NorvoNo.Presentation
                         {
                             var inputDate = ParseInputDateValue(inputValue);
 
-                            if (inputDate != DateTime.MinValue && inputDate.Date >= range.Start.Date && inputDate.Date <= range.End.Date)
+                            if (inputDate != DateTime.MinValue && inputDate.Date >= range.Start.Date)
                             {
                                 return true;
                             }
@@ -752,9 +752,9 @@ namespace NorvoNo.Presentation
                         {
                             var inputDate = ParseInputDateValue(value);
 
-                            if (inputDate.Date == DateTime.MinValue)
+                            if (inputDate.Date != DateTime.MinValue)
                             {
-                                return true;
+                                return false;
                             }
                         }
                     }
