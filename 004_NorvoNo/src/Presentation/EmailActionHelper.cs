@@ -35,9 +35,8 @@ namespace NorvoNo.Presentation
         public static async void SelectEmailAction(INavigation navigation, IDialogPresenter dialogPresenter,
             UserActionProvider userActionProvider, List<string> emailAddresses, string subject = null, string bccEmail = null, EmailRecipient emailRecipient = null)
         {
-            var dataSource = new ElementListDataSource<EmailActionType?, string>(
-                GetEmailActions(emailRecipient != null).Select(
-                        x => new KeyValuePair<EmailActionType?, string>(x.Key, x.Value.ToLocalized())).ToList());
+            var actions = GetEmailActions(emailRecipient != null).Select(
+                        x => new KeyValuePair<EmailActionType?, string>(x.Key, x.Value.ToLocalized())).ToList();
             ProcessForActionPrompt(emailAddresses, bccEmail, EmailActionContext.ElementDialog,
                 out string emailAddressesCSV, out string coalescedEmailAddresses, out string title);
             await dialogPresenter.ShowFormsPageDialogAsync(new SelectorPage<KeyValuePair<EmailActionType?, string>>(title,
@@ -63,7 +62,7 @@ namespace NorvoNo.Presentation
                             }
                             break;
                     }
-                }));
+                }) { ItemsSource = actions, ItemTemplate = new DataTemplate(typeof(SelectorViewCell)) });
         }
 
         /// <summary>
