@@ -68,8 +68,7 @@ namespace NorvoNo.Presentation
         }
 
         /// <summary>
-        /// The returned task completes only when the close button sets tcs; the other buttons
-        /// dismiss without completing it.
+        /// The returned task completes once a button dismisses the dialog, which sets tcs.
         /// </summary>
         public async Task Show()
         {
@@ -124,6 +123,7 @@ namespace NorvoNo.Presentation
                         FormThemes.CreateBorderedDialogButton(LocalizationExtensions.ToLocalized(ResourceName.No), FormThemes.GrayDark, Color.Transparent, Color.Transparent).Row(6).Col(0, 2).Tap(new Command(async () =>
                         {
                             await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
+                            tcs.TrySetResult(null);
                         }))
                     }
                 }
@@ -143,6 +143,7 @@ namespace NorvoNo.Presentation
         private async void OnReferViaText()
         {
             await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
+            tcs.TrySetResult(null);
 
             try
             {
@@ -161,6 +162,7 @@ namespace NorvoNo.Presentation
         private async void OnReferViaEmail()
         {
             await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
+            tcs.TrySetResult(null);
 
             try
             {
@@ -181,6 +183,7 @@ namespace NorvoNo.Presentation
             if (closeWhenShareViaOther)
             {
                 await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
+                tcs.TrySetResult(null);
             }
 
             await Share.RequestAsync(this.MessageContent);
