@@ -359,8 +359,8 @@ namespace NorvoNo
 		}
 
 		/// <summary>
-		/// After reloading the search model, this only re-binds the main list. The search list
-		/// redraws in other paths.
+		/// After reloading the search model, this redraws the search list and updates the empty
+		/// view.
 		/// </summary>
 		async void OnPullToRefreshSearchResults()
 		{
@@ -373,7 +373,8 @@ namespace NorvoNo
 			}
 			finally
 			{
-				UpdateListView();
+				searchResultListView.ReloadData();
+				UpdateEmptyViewVisibility();
 				searchResultListView.IsRefreshing = false;
 				listView.IsRefreshing = false;
 			}
