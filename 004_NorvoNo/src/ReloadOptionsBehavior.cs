@@ -29,7 +29,7 @@ namespace NorvoNo
             // pop brings them back to the top.
             foreach (var item in bindable.Navigation.NavigationStack.Where(x => x is IReloadable).Cast<IReloadable>())
             {
-                item.NeedsReload = item.ShouldReload(reloadOptions);
+                item.NeedsReload |= item.ShouldReload(reloadOptions);
 
 			}
 
