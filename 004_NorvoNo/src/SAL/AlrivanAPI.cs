@@ -355,7 +355,7 @@ namespace NorvoNo.SAL
 
         /// <summary>
         /// The brief value goes into the query string as "True" or "False". A null return means the
-        /// server sent no body.
+        /// request failed or the server sent no body.
         /// </summary>
         public static async Task<Task> UpdateTaskAsync(Guid apiKey, Task item, bool brief)
         {
@@ -365,7 +365,7 @@ namespace NorvoNo.SAL
                 requestContent = new AlrivanJsonWriters().WriteTask(item);
             var apiResponse = await AlrivanServices.AsyncAPI.APIRequestAsync<string>(apiKey, restAPIURL, HttpMethod.Put, requestContent);
             Task record = null;
-            if (! string.IsNullOrEmpty(apiResponse.Data))
+            if (apiResponse != null && apiResponse.StatusCode == HttpStatusCode.OK && ! string.IsNullOrEmpty(apiResponse.Data))
             {
                 record = Serializer.JsonToRecord<Task>(apiResponse.Data);
             }
