@@ -90,7 +90,7 @@ namespace NorvoNo.Screens
 		/// </summary>
 		public FlatListViewModel<T> DefaultListModel { get; set; } = null!;
 
-		public IListViewModel<T> ListModel => DefaultListModel;
+		public IListViewModel<T> ListModel => UseSearchListModel ? (IListViewModel<T>)SearchListModel! : DefaultListModel;
 
 	    /// <summary>
 		/// This model is to be used for recently viewed items
