@@ -84,6 +84,12 @@ namespace NorvoNo
                 return items;
             });
 
+            // A newer query was typed while this search ran; its own call fills the list.
+            if (currentQuery != query)
+            {
+                return;
+            }
+
             // CanAddNew is read again after the await, so a change made while searching decides
             // the final list.
             if (CanAddNew)
