@@ -94,7 +94,7 @@ namespace NorvoNo
                     {
                         // Sorted by the record's ToString, so the entity's ToString decides the
                         // order shown.
-                        result2 = items?.OrderBy(x => x.Value.ToString()).ToList() ?? new List<KeyValuePair<long?, TValue1>>();
+                        result2 = items?.OrderBy(x => x.Value.ToString()).ToList() ?? throw new InvalidOperationException("Records could not be loaded");
                     }
 
                     if (wherePredicate != null)
@@ -180,7 +180,7 @@ namespace NorvoNo
 
                     if (orderByValue)
                     {
-                        result2 = items?.OrderBy(x => x.Value.ToString()).ToList() ?? new List<KeyValuePair<TKey1, TValue1>>();
+                        result2 = items?.OrderBy(x => x.Value.ToString()).ToList() ?? throw new InvalidOperationException("Records could not be loaded");
                     }
 
                     if (wherePredicate != null)
