@@ -49,9 +49,9 @@ namespace NorvoNo
                 {
                     selectedEmailTemplate = value;
                     // Switching templates drops every earlier selection, and a template with no
-                    // attachments leaves the list empty rather than restoring
+                    // attachments leaves only a copy of
                     // InitialFileAttachments.
-                    SelectedFileAttachments = new List<EmailFileAttachment>();
+                    SelectedFileAttachments = new List<EmailFileAttachment>(InitialFileAttachments);
                     if (selectedEmailTemplate?.TEMPLATE_FILE_ATTACHMENTS?.Any() == true)
                     {
                         // Initial attachments come first, followed by one wrapper per template
