@@ -32,7 +32,8 @@ namespace NorvoNo
             fileName = GetFilePath(fileName);
             // Paths outside the cache folder are reported as not cached, so read and remove never
             // reach them.
-            if (!Path.GetDirectoryName(fileName).StartsWith(cacheFolder, StringComparison.OrdinalIgnoreCase))
+            var fullCacheFolder = Path.GetFullPath(cacheFolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            if (!Path.GetFullPath(fileName).StartsWith(fullCacheFolder, StringComparison.OrdinalIgnoreCase))
             {
                 return false;
             }
@@ -70,7 +71,7 @@ namespace NorvoNo
 
                 Directory.CreateDirectory(uniqueCacheFolder);
 
-                filePath = Path.Combine(uniqueCacheFolder, originalFileName);
+                filePath = Path.Combine(uniqueCacheFolder, Path.GetFileName(originalFileName));
 
                 writeFile(filePath);
             }
