@@ -19,12 +19,12 @@ namespace NorvoNo
 
         private StackLayout contentLayout;
 
-        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(StagesView), default(IEnumerable));
+        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(StagesView), default(IEnumerable), propertyChanged: (b, o, n) => ((StagesView)b).UpdateItems());
         public static readonly BindableProperty ItemTemplateProperty = BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(StagesView), default(DataTemplate));
         public static readonly BindableProperty LeftOfCurrentTemplateProperty = BindableProperty.Create(nameof(LeftOfCurrentTemplate), typeof(DataTemplate), typeof(StagesView), default(DataTemplate));
         public static readonly BindableProperty RightOfCurrentTemplateProperty = BindableProperty.Create(nameof(RightOfCurrentTemplate), typeof(DataTemplate), typeof(StagesView), default(DataTemplate));
         public static readonly BindableProperty LastItemTemplateProperty = BindableProperty.Create(nameof(LastItemTemplate), typeof(DataTemplate), typeof(StagesView), default(DataTemplate));
-        public static readonly BindableProperty CurrentItemProperty = BindableProperty.Create(nameof(CurrentItem), typeof(object), typeof(StagesView), default(object));
+        public static readonly BindableProperty CurrentItemProperty = BindableProperty.Create(nameof(CurrentItem), typeof(object), typeof(StagesView), default(object), propertyChanged: (b, o, n) => ((StagesView)b).UpdateItems());
 
         public IEnumerable ItemsSource
         {
@@ -106,7 +106,7 @@ namespace NorvoNo
 
         public View CurrentItemView
         {
-            get => contentLayout?.Children.FirstOrDefault(x => x.BindingContext == CurrentItem);
+            get => contentLayout?.Children.OfType<ContentView>().FirstOrDefault(x => x.Content != null && x.Content.BindingContext == CurrentItem);
         }
 
         public StagesView()
