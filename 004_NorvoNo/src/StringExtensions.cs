@@ -419,7 +419,7 @@ namespace NorvoNo
 
         public static bool IsNumeric(this string data)
         {
-            var regex = new Regex("/d");
+            var regex = new Regex("\\d");
             return regex.Match(data).Success;
         }
 
