@@ -160,12 +160,11 @@ namespace NorvoNo.Testing
 						FIELD_ID = "OPPORTUNITY_NAME",
 						STRING_VALUE = newEntityParameters?.Name ?? $"Opp {Guid.NewGuid()}"
 					});
-					// This second pass adds name, pipeline, stage and responsible user again, each
-					// present one getting a second field with the same id, and pipeline or stage
-					// now going in alone.
+					// This second pass adds name, pipeline, stage and responsible user only when
+					// the first pass left them out, and pipeline and stage only as a pair.
 					if (newEntityParameters is NewOpportunityParameters defaults)
 					{
-						if (!string.IsNullOrEmpty(defaults.Name))
+						if (!string.IsNullOrEmpty(defaults.Name) && !editFields.Any(f => f.FIELD_ID == "OPPORTUNITY_NAME"))
 						{
 							editFields.Add(new EditField
 							{
@@ -173,7 +172,7 @@ namespace NorvoNo.Testing
 								STRING_VALUE = defaults.Name
 							});
 						}
-						if (defaults.PipelineId != null)
+						if (defaults.PipelineId != null && defaults.StageId != null && !editFields.Any(f => f.FIELD_ID == "PIPELINE_ID"))
 						{
 							editFields.Add(new EditField
 							{
@@ -181,7 +180,7 @@ namespace NorvoNo.Testing
 								DECIMAL_VALUE = defaults.PipelineId
 							});
 						}
-						if (defaults.StageId != null)
+						if (defaults.PipelineId != null && defaults.StageId != null && !editFields.Any(f => f.FIELD_ID == "STAGE_ID"))
 						{
 							editFields.Add(new EditField
 							{
@@ -189,7 +188,7 @@ namespace NorvoNo.Testing
 								DECIMAL_VALUE = defaults.StageId
 							});
 						}
-						if (defaults.ResponsibleUserId != null)
+						if (defaults.ResponsibleUserId != null && !editFields.Any(f => f.FIELD_ID == "RESPONSIBLE_USER_ID"))
 						{
 							editFields.Add(new EditField
 							{
