@@ -42,10 +42,14 @@ namespace NorvoNo
         protected override void OnChildAdded(Element child)
         {
             base.OnChildAdded(child);
-            children.Add(child);
-            // The bar takes the colours of the page just pushed; a non-page child gets the
+            int index = child is Page page ? Navigation.NavigationStack.ToList().IndexOf(page) : -1;
+            if (index >= 0 && index < children.Count)
+                children.Insert(index, child);
+            else
+                children.Add(child);
+            // The bar takes the colours of the top page; a non-page child on top gets the
             // standard toolbar colours.
-            UpdateColors(child as Page);
+            UpdateColors(children.LastOrDefault() as Page);
         }
 
         protected override void OnChildRemoved(Element child, int oldLogicalIndex)
