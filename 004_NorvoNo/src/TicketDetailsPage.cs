@@ -1271,13 +1271,9 @@ namespace NorvoNo
 					replyContainer.Padding = 10;
 					replyContainer.Content = CreateExpandedReplyView();
 
-					// The toolbar is kept while the reply stays open and is cleared when the reply
-					// collapses. The next expansion then builds a toolbar for the editor that
-					// exists at that point.
-					if (froalaEditorToolbarView is null)
-					{
-						froalaEditorToolbarView = new FroalaEditorToolbarView(replyEditor);
-					}
+					// A toolbar is built for each rendered editor, so it always controls the
+					// editor that exists at that point. It is cleared when the reply collapses.
+					froalaEditorToolbarView = new FroalaEditorToolbarView(replyEditor);
 
 					editorToolbarContainer.Content = froalaEditorToolbarView;
 				}
@@ -2189,6 +2185,9 @@ namespace NorvoNo
 			{
 				AlrivanServices.WebSocket.NotifyClient += WebSocket_NotifyClient;
 				await PostUserIsViewing();
+				// OnDisappearing cancels the keep-alive for good, so each appearance starts a new one.
+				if (keepAliveWhoIsViewingDelayAction != null)
+					keepAliveWhoIsViewingDelayAction = new DelayedAction(KeepAliveWhoIsViewing, 60 * 1000);
 				keepAliveWhoIsViewingDelayAction?.ExecuteWithDelay();
 			}
 		}
@@ -2196,6 +2195,8 @@ namespace NorvoNo
 		protected override async void OnDisappearing()
 		{
 			base.OnDisappearing();
+
+			keepAliveWhoIsViewingDelayAction?.Cancel();
 
 			if (AlrivanServices.WebSocket != null)
 			{
