@@ -67,7 +67,7 @@ namespace NorvoNo
                 RowDefinitions = DictRowHelpers.ToRowDefinitions(new Dictionary<int, GridLength> { { 0, GridLength.Star } }),
                 Children =
                 {
-                    new BoxView { CornerRadius = 5, Margin = 5, Color = PresentationTheme.CustomAppTheme.BulkSelectionHighlightColor }
+                    new BoxView { IsVisible = false, CornerRadius = 5, Margin = 5, Color = PresentationTheme.CustomAppTheme.BulkSelectionHighlightColor }
                         .RowCol(0, 0)
                         .Assign(out isSelectedBackgroundIndicator),
 
@@ -149,7 +149,7 @@ namespace NorvoNo
                             Content = new Label { FontSize = 10, VerticalOptions = LayoutOptions.FillAndExpand, HorizontalOptions = LayoutOptions.FillAndExpand, FontAttributes = FontAttributes.Bold, VerticalTextAlignment = TextAlignment.Center, HorizontalTextAlignment = TextAlignment.Center, TextColor = Color.White }
                                       .Bind(Label.TextProperty, "ENTITY_FIELDS", convert: (List<EntityField> entityFields) => ConvertEntityFieldsToTicketStatus(entityFields))
                                       .Bind(Label.TextColorProperty, "ENTITY_FIELDS", convert: (List<EntityField> entityFields) => ConvertEntityFieldsToTicketStatusTextColor(entityFields))
-                                      .Bind(VisualElement.BackgroundColorProperty, "ENTITY_FIELDS", convert: (List<EntityField> x) => FormThemes.TicketStatusColor(x?.FirstOrDefault()?.STRING_VALUE))
+                                      .Bind(VisualElement.BackgroundColorProperty, "ENTITY_FIELDS", convert: (List<EntityField> x) => FormThemes.TicketStatusColor(x?.FirstOrDefault(f => string.Equals(f.FIELD_ID, "TICKET_STATUS", StringComparison.OrdinalIgnoreCase))?.STRING_VALUE))
                         }
                         .Assign(out ticketStatusView),
                             Constraint.RelativeToParent((p) => p.Width - statusSize),
