@@ -32,6 +32,7 @@ namespace NorvoNo
         DetailTabInfoProcessor detailTabInfoProcessor;
         bool isCleaningUp;
         bool loaded;
+        bool isViewing;
         ToggleStateView whoIsViewingSection;
         WhoIsViewingView whoIsViewingView;
         DelayedAction keepAliveWhoIsViewingDelayAction;
@@ -188,7 +189,7 @@ namespace NorvoNo
 
         public void RenderContents()
         {
-            if(Model != null)
+            if(Model != null && detailTabInfoProcessor != null)
             {
                 detailTabInfoProcessor.CanEdit = Model.HEADER_INFO.CAN_EDIT;
                 var sl = detailTabInfoProcessor.CreateView(Model.DETAIL_TAB_INFO);
@@ -270,6 +271,7 @@ namespace NorvoNo
                 // Subscribed on each appearance and removed in OnDisappearing, so handlers do not
                 // pile up across navigation.
                 AlrivanServices.WebSocket.NotifyClient += WebSocket_NotifyClient;
+                isViewing = true;
                 await PostUserIsViewing();
                 // The first keep-alive is scheduled only after the initial presence post has
                 // finished.
@@ -280,6 +282,7 @@ namespace NorvoNo
         protected override async void OnDisappearing()
         {
             base.OnDisappearing();
+            isViewing = false;
 
             if(AlrivanServices.WebSocket != null)
             {
@@ -315,6 +318,7 @@ namespace NorvoNo
         /// </summary>
         async void KeepAliveWhoIsViewing()
         {
+            if(!isViewing || isCleaningUp) return;
             await PostUserIsViewing();
             keepAliveWhoIsViewingDelayAction?.ExecuteWithDelay();
         }
