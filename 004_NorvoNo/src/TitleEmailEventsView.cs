@@ -69,11 +69,12 @@ namespace NorvoNo
                 }
             }
 
-            // The placeholder takes a row index without advancing it or adding a row height; if
-            // error events follow, the first one is placed in the same row.
+            // The placeholder takes its own row and advances the row index, so any error events
+            // follow it.
             if (!hasOpenedEmailEvents && !hasClickedEmailEvents)
             {
-                ((Grid)Content).Children.Add(new Label { FontSize = 14, TextColor = PresentationTheme.CustomAppTheme.TextColorPrimary, Text = "No Email Events".ToLocalized() }.RowCol(rowPosition, 0, 1, 2));
+                rowHeightsDictionary[rowPosition] = GridLength.Auto;
+                ((Grid)Content).Children.Add(new Label { FontSize = 14, TextColor = PresentationTheme.CustomAppTheme.TextColorPrimary, Text = "No Email Events".ToLocalized() }.RowCol(rowPosition++, 0, 1, 2));
             }
 
 
