@@ -41,9 +41,9 @@ namespace NorvoNo
                         {
                                 new FlexLayout
                                 {
-                                    // Column direction with wrapping lays tags out into wrapped
+                                    // Row direction with wrapping lays tags out into wrapped
                                     // lines inside the clipping grid.
-                                    Direction = FlexDirection.Column,
+                                    Direction = FlexDirection.Row,
                                     FlowDirection = FlowDirection.LeftToRight,
                                     Wrap= FlexWrap.Wrap,
                                     AlignContent= FlexAlignContent.Start,
@@ -117,7 +117,7 @@ namespace NorvoNo
                 toggleState = value;
                 UpdateTagViews();
 
-                if (toggleState == ToggleState.Collapsed)
+                if (toggleState == ToggleState.Expanded)
                 {
                     // -1 clears the height request and any adjusted tag width, restoring automatic
                     // sizing.
