@@ -128,7 +128,7 @@ namespace NorvoNo
 				animation.Add(0, 1, new Animation(i => toggleArrowImage.Rotation = i, 0, 180));
 				// Hidden only when the collapse finishes, so it stays visible while it slides
 				// away.
-				animation.Commit(contentView, "ToggleState", 16, (uint)(animate ? 250 : 0), null, (i,fin) => contentView.IsVisible = false, null);
+				animation.Commit(contentView, "ToggleState", 16, (uint)(animate ? 250 : 0), null, (i,fin) => { if (toggleState == ToggleState.Collapsed) contentView.IsVisible = false; }, null);
 			}
 		}
 	}
