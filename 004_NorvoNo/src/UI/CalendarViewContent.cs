@@ -218,14 +218,14 @@ namespace  NorvoNo.UI
             else
             {
                 // Figure out where the month ends
-                var month = VisibleRangeDate.Month;
+                var month = VisibleRangeDate.Year * 12 + VisibleRangeDate.Month;
                 var start = GetStartDateForRange(VisibleRangeDate).AddDays(6);
                 // Count the first row as 1
                 weekCount = 1;
                 // Counts each further week whose last day is still in or before the visible month.
-                // The <= comparison depends on the month number, so December followed by January
+                // The <= comparison includes the year, so December followed by January
                 // stops at once.
-                while (start.Month <= month)
+                while (start.Year * 12 + start.Month <= month)
                 {
                     weekCount += 1;
                     start = start.AddDays(7);
@@ -511,11 +511,16 @@ namespace  NorvoNo.UI
 				row.Build();
 
                 // The pivot is the week that contains VisibleRangeDate, used when collapsing rows.
-                // It stays -1 if every row starts on or before that date.
+                // It falls back to the last row if every row starts on or before that date.
                 if (pivotWeekIndex < 0 && weekStart > VisibleRangeDate)
                 {
                     pivotWeekIndex = idx - 1;
                 }
+            }
+
+            if (pivotWeekIndex < 0)
+            {
+                pivotWeekIndex = datesRowList.Count - 1;
             }
 
             if (IsSelectedDateVisible)
