@@ -39,9 +39,10 @@ namespace NorvoNo
 
             MaxQueueSize = maxQueueSize;
             shouldContinue = true;
-            // The constructor starts a foreground thread that runs for as long as shouldContinue
+            // The constructor starts a background thread that runs for as long as shouldContinue
             // stays true.
             flushingThread = new Thread(Loop);
+            flushingThread.IsBackground = true;
             flushingThread.Start();
         }
 
