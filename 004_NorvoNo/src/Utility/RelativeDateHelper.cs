@@ -205,7 +205,7 @@ namespace NorvoNo.Utility
             {
                 var weekStart = now.StartOfWeek((DayOfWeek)(startOfWeek - 1));
                 start = weekStart.Date.AddDays(-(value * 7));
-                end = start.AddDays(8);
+                end = start.AddDays(7);
             }
             else if (Regex.IsMatch(range, @"(last(\d+)month)"))
             {
