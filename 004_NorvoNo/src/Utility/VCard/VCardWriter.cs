@@ -43,7 +43,7 @@ namespace NorvoNo.Utility.VCard
                 // Department is added as a second ORG component only when non-empty, so "Acme"
                 // alone gives ORG:Acme with no trailing semicolon.
                 if (NeedQuotedPrintable(v.Org) || NeedQuotedPrintable(v.Department))
-                    sb.AppendLine("ORG;CHARSET=UTF-8;ENCODING=QUOTED-PRINTABLE:" + QuotedPrintable.Encode(v.Org) + (string.IsNullOrEmpty(v.Department) ? "" : (";" + QuotedPrintable.Encode(v.Department))));
+                    sb.AppendLine("ORG;CHARSET=UTF-8;ENCODING=QUOTED-PRINTABLE:" + QuotedPrintable.Encode(v.Org ?? "") + (string.IsNullOrEmpty(v.Department) ? "" : (";" + QuotedPrintable.Encode(v.Department))));
                 else
                     sb.AppendLine("ORG:" + v.Org + (string.IsNullOrEmpty(v.Department) ? "" : (";" + v.Department)));
             }
@@ -97,7 +97,7 @@ namespace NorvoNo.Utility.VCard
         static bool NeedQuotedPrintable(string s)
         {
             var utf8 = new UTF8Encoding();
-            var bytes = utf8.GetBytes(s);
+            var bytes = utf8.GetBytes(s ?? "");
 
             foreach (var b in bytes)
             {
@@ -114,7 +114,7 @@ namespace NorvoNo.Utility.VCard
 
             // Flags enum names come out comma-separated, so a two-flag value becomes ";A;B" with
             // one parameter per flag.
-            return ";" + phoneTypes.ToString("G").Replace(',', ';');
+            return ";" + phoneTypes.ToString("G").Replace(", ", ";");
         }
 
         static string HomeWorkTypeToString(HomeWorkTypes homeWorkType)
