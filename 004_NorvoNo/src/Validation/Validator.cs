@@ -187,7 +187,7 @@ namespace NorvoNo.Validation
 			//0 means no limit
 			if (maxLength == 0)
 				return true;
-			return (maxLength > 0 && value.Length < maxLength);
+			return (maxLength > 0 && value.Length <= maxLength);
 		}
 
 
