@@ -104,13 +104,11 @@ namespace NorvoNo.ViewModels
 
         public void Save()
         {
-            // Builds new settings with only the calendar selections, so any other stored values,
-            // including user highlight colours, fall back to defaults.
-            var settings = new CalendarSettings
-            {
-                VisibleDeviceCalendars = visibleCalendars,
-                VisibleUserCalendars = UserCalendarSelection,
-            };
+            // Updates only the calendar selections on the stored settings, so any other stored
+            // values, including user highlight colours, are kept.
+            var settings = CurrentSettings;
+            settings.VisibleDeviceCalendars = visibleCalendars;
+            settings.VisibleUserCalendars = UserCalendarSelection;
             CurrentSettings = settings;
         }
 
