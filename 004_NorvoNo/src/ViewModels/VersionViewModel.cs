@@ -62,13 +62,15 @@ namespace NorvoNo.ViewModels
 
         public static int CompareVersions(int[] version, int[] other)
         {
-            for (int i = 0; i < version.Length && i < other.Length; i++)
+            for (int i = 0; i < version.Length || i < other.Length; i++)
             {
-                if (version[i] > other[i])
+                int a = i < version.Length ? version[i] : 0;
+                int b = i < other.Length ? other[i] : 0;
+                if (a > b)
                 {
                     return 1;
                 }
-                else if (version[i] < other[i])
+                else if (a < b)
                 {
                     return -1;
                 }
