@@ -28,8 +28,8 @@ namespace NorvoNo
 
         public T Get(int groupIndex, int index)
         {
-            if (groupDataSources == null)
-                groupDataSources = new VirtualListDataSource<T>[GroupCount];
+            if (groupDataSources == null || groupDataSources.Length < GroupCount)
+                Array.Resize(ref groupDataSources, GroupCount);
             // An out-of-range group gives default(T) rather than throwing.
             if (groupIndex >= GroupCount)
             {
