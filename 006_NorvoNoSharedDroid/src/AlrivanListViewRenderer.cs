@@ -123,6 +123,12 @@ namespace NorvoNo.Shared.Droid
                     listView.FastScrollEnabled = true;
                     SetNativeControl(swipeRefreshLayout);
                 }
+                else
+                {
+                    swipeRefreshLayout.Refresh += SwipeRefreshLayout_Refresh;
+                    listView.ItemClick += ListView_ItemClick;
+                    listView.ScrollChange += ListView_ScrollChange;
+                }
 
                 UpdateAdapter();
                 UpdatePullToRefreshEnabled();
