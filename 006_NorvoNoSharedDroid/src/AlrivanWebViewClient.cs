@@ -38,7 +38,7 @@ namespace NorvoNo.Shared.Droid
                 view.LoadUrl(request.Url.ToString(), request.RequestHeaders);
             }
 
-            return false;
+            return true;
         }
 
         private bool IsAjaxRequest(IWebResourceRequest request)
@@ -53,7 +53,8 @@ namespace NorvoNo.Shared.Droid
             string url = request.Url.ToString();
             bool isCDN = url.Contains("cloudfront.net");
 
-            if (!IsAjaxRequest(request) && headers?.Any() == true && !isCDN)
+            if (!IsAjaxRequest(request) && headers?.Any() == true && !isCDN
+                && string.Equals(request.Method, "GET", System.StringComparison.OrdinalIgnoreCase))
             {
                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(new System.Uri(url));
 
@@ -110,7 +111,8 @@ namespace NorvoNo.Shared.Droid
         public override void OnLoadResource(Android.Webkit.WebView view, string url)
         {
             base.OnLoadResource(view, url);
-            SendNavigated(url);
+            if (url == view?.Url)
+                SendNavigated(url);
         }
 
         public override void OnPageFinished(Android.Webkit.WebView view, string url)
