@@ -228,6 +228,9 @@ namespace NorvoNo.Shared.Droid
 		private bool StartRecorder()
 		{
 			bool started = true;
+			// Before the service connects, OnServiceConnected starts the recorder instead.
+			if (recordingService == null)
+				return started;
 			// The service is only started and moved to foreground when it is not already
 			// recording. Otherwise success is reported.
 			if (!recordingService.IsRecording)
@@ -449,10 +452,13 @@ namespace NorvoNo.Shared.Droid
 				movie.AddTrack(new Com.Googlecode.Mp4parser.Authoring.Tracks.AppendTrack(audioTracks.ToArray()));
 
 				Com.Coremedia.Iso.Boxes.Container outBox = new Com.Googlecode.Mp4parser.Authoring.Builder.DefaultMp4Builder().Build(movie);
-				Java.IO.RandomAccessFile output = new Java.IO.RandomAccessFile(new Java.IO.File(mergedFileName), "rw");
+				string tempFileName = mergedFileName + ".tmp";
+				Java.IO.RandomAccessFile output = new Java.IO.RandomAccessFile(new Java.IO.File(tempFileName), "rw");
 				Java.Nio.Channels.FileChannel fOut = output.Channel;
 				outBox.WriteContainer(fOut);
 				fOut.Close();
+				System.IO.File.Delete(mergedFileName);
+				System.IO.File.Move(tempFileName, mergedFileName);
 				return new AudioRecordingChunk(mergedFileName, totalDuration);
 			}
 			catch (Exception)
