@@ -56,19 +56,25 @@ namespace NorvoNo.Shared.Droid
 			using (var original = SKBitmap.Decode(fileName))
 			{
                 var info = original.Info;
-				// Width and height swap because the rotation is assumed to be a quarter turn.
-				info.Width = original.Height;
-				info.Height = original.Width;
+				var quarter = (((int)degrees % 360) + 360) % 360;
+				// Width and height swap for a quarter or three-quarter turn.
+				if (quarter == 90 || quarter == 270)
+				{
+					info.Width = original.Height;
+					info.Height = original.Width;
+				}
 
 				using (var surface = SKSurface.Create(info))
 				{
 					surface.Canvas.Clear();
 					var matrix = surface.Canvas.TotalMatrix;
 					matrix = matrix.PostConcat(SKMatrix.CreateRotationDegrees(degrees));
-					// After rotating, translate by the original height to bring the image back
+					// After rotating, translate to bring the image back
 					// into the surface, e.g. a 90° turn of a 400x300 image lands at x from -300 to
 					// 0, shifted to 0..300.
-					matrix = matrix.PostConcat(SKMatrix.CreateTranslation(original.Height, 0f));
+					float tx = quarter == 90 ? original.Height : quarter == 180 ? original.Width : quarter == 270 ? original.Height - original.Width : 0f;
+					float ty = (quarter == 180 || quarter == 270) ? original.Height : 0f;
+					matrix = matrix.PostConcat(SKMatrix.CreateTranslation(tx, ty));
 
 					// scale from orientation matrix
 					var sx = (float)original.Height / info.Height;
