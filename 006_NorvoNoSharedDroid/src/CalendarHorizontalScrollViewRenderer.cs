@@ -106,6 +106,8 @@ namespace NorvoNo.Shared.Droid
 				dayBeforeListViewRenderer.SetElement(null);
 				daySelectListViewRenderer.SetElement(null);
 				dayAfterListViewRenderer.SetElement(null);
+
+				RemoveAllViews();
 			}
 
 			if (e.NewElement != null)
@@ -408,7 +410,7 @@ namespace NorvoNo.Shared.Droid
             float selectedListViewStart = daySelectListViewRenderer.GetX();
             // A drag that ends with the selected list exactly at its resting position needs no
             // settle animation, so nothing moves and no date changes.
-            if (decimal.Parse(selectedListViewStart.ToString()) == decimal.Zero)
+            if (selectedListViewStart == 0.0f)
             {
                 return;
             }
@@ -481,8 +483,9 @@ namespace NorvoNo.Shared.Droid
             ValueAnimator animation = (ValueAnimator)sender;
             animation.Update -= OnCalendarListScrollAnimationUpdate;
             animation.AnimationEnd -= OnCalendarListScrollAnimationEnd;
+            DateTime? targetDate = postAnimationDate;
 
-            if (postAnimationDate.HasValue)
+            if (targetDate.HasValue)
             {
                 // All three lists are first set to the destination day, so whichever list is on
                 // screen after the jump back to 0 already shows that day.
@@ -496,7 +499,7 @@ namespace NorvoNo.Shared.Droid
                 // previous, selected and next day and reloads again so the side lists show the
                 // neighbouring days.
                 SetInitialListViewLocations(true);
-				SetModelDates(postAnimationDate.Value);
+				SetModelDates(targetDate.Value);
 
 				await Task.Run(() => Element?.InvokeReloadData());
                 Element?.InvokeReloadUI();

@@ -300,6 +300,7 @@ namespace Android.Views
 			if (view.IsAttachedToWindow) view.DispatchAttached (false);
 		}
 		public virtual void RemoveViewAt (int index) => RemoveView (GetChildAt (index));
+		public virtual void RemoveAllViews () { while (children.Count > 0) RemoveView (children [children.Count - 1]); }
 		public virtual void UpdateViewLayout (View view, LayoutParams @params) => view.LayoutParameters = @params;
 		public void RequestDisallowInterceptTouchEvent (bool disallowIntercept) { }
 		public override View FindViewById (int id)
