@@ -179,7 +179,7 @@ namespace NorvoNo.Shared.Droid
             {
                 // Up is checked before the event is handled, so the refresher is turned back on
                 // even if the detector throws.
-                var isUp = e.ActionMasked == MotionEventActions.Up;
+                var isUp = e.ActionMasked == MotionEventActions.Up || e.ActionMasked == MotionEventActions.Cancel;
 
                 if (isUp)
                 {
