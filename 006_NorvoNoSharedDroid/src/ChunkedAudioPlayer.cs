@@ -120,8 +120,8 @@ public class ChunkedAudioPlayer
         catch
         {
             this.ReleasePlayer();
-            // A failed chunk leaves the timer running and Complete unraised; the caller only sees
-            // the false return.
+            // A failed chunk only returns false; for a later chunk OnPlayerComplete then completes
+            // the playback.
             return false;
         }
         return true;
@@ -134,8 +134,14 @@ public class ChunkedAudioPlayer
             // The finished chunk's stored duration is added before the next player starts, so
             // TotalPlayed does not double count its position.
             this.totalPlayed += this.chunks[this.currentIndex].Duration;
-            this.PlayChunk(this.currentIndex + 1);
-            this.ReportProgress();
+            if (this.PlayChunk(this.currentIndex + 1))
+            {
+                this.ReportProgress();
+            }
+            else
+            {
+                this.OnComplete();
+            }
         }
         else
         {
