@@ -82,6 +82,15 @@ namespace NorvoNo.Shared.Droid
                 DeviceEventDetailsPage element = Element as DeviceEventDetailsPage;
                 if (element != null)
                     element.NavigateToDeviceEventClicked -= NavigateToDeviceEventClicked;
+
+                FormsAppCompatActivity activity = Context as FormsAppCompatActivity;
+                if (activity != null)
+                    activity.Lifecycle.RemoveObserver(this);
+                if (activityResultLauncher != null)
+                {
+                    activityResultLauncher.Unregister();
+                    activityResultLauncher = null;
+                }
             }
 
             base.Dispose(disposing);
