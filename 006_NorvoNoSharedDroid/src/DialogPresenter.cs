@@ -71,7 +71,11 @@ namespace NorvoNo.Shared.Droid
 		/// </summary>
 		public override async void ShowActionPicker(string title, Func<Task<ToolbarItem[]>> createOptions)
 		{
-			var options = await createOptions?.Invoke();
+			if (createOptions == null)
+			{
+				return;
+			}
+			var options = await createOptions();
 			ShowActionPicker(title, options);
 		}
 
