@@ -1076,8 +1076,8 @@ namespace NorvoNo.Shared.Droid
 			int[] location = new int[2];
 			view.GetLocationInWindow(location);
 
-			float widthDifference = width / 2;
-			float heightDifference = height / 2;
+			float widthDifference = (width - view.Width) / 2;
+			float heightDifference = (height - view.Height) / 2;
 
 			return rawX >= location[0] - widthDifference && rawX <= location[0] + view.Width + widthDifference
 			  && rawY >= location[1] - heightDifference && rawY <= location[1] + view.Height + heightDifference;
