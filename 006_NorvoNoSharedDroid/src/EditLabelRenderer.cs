@@ -41,13 +41,12 @@ namespace NorvoNo.Shared.Droid
         {
             base.OnElementChanged(e);
 
-            // Because of the else, an element swap unsubscribes but does not subscribe again for
-            // the new element.
+            // An element swap unsubscribes, then subscribes again for the new element.
             if (e.OldElement != null && Control != null)
             {
                 Control.Click -= Control_Click;
             }
-            else if (e.NewElement != null)
+            if (e.NewElement != null)
             {
                 UpdateCommand();
                 UpdateBreaklineIsVisibleProperty();
@@ -59,8 +58,8 @@ namespace NorvoNo.Shared.Droid
         {
             base.OnElementPropertyChanged(sender, e);
 
-            // The click handler is added again on each placeholder color change, so repeated
-            // changes can run the Command more than once per tap.
+            // The click handler is refreshed on each placeholder color change; it stays
+            // subscribed once, so a tap runs the Command once.
             if (e.PropertyName == Xamarin.Forms.Entry.PlaceholderColorProperty.PropertyName)
             {
                 UpdateCommand();
@@ -79,6 +78,7 @@ namespace NorvoNo.Shared.Droid
         {
             if (Control != null)
             {
+                Control.Click -= Control_Click;
                 Control.Click += Control_Click;
             }
         }
