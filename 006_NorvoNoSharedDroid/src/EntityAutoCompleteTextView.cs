@@ -122,7 +122,8 @@ namespace NorvoNo.Shared.Droid
 				if (acValue != null)
 				{
 					acValue.Text = value;
-					ShowLabel = ShouldShowFloatingLabel;
+					if (showFloatingLabel)
+						ShowLabel = ShouldShowFloatingLabel;
 				}
 			}
 		}
@@ -197,10 +198,11 @@ namespace NorvoNo.Shared.Droid
 		bool showFloatingLabel;
 		bool alwaysShowFloatingLabel;
 		/// <summary>
-		/// This field is public and is cleared on detach, so a view that is reattached no longer
-		/// reports changes until a caller assigns it again.
+		/// This field is public and is set aside on detach, then put back on reattach unless a
+		/// caller assigned another one in the meantime.
 		/// </summary>
 		public Action<string, long?> onSelectionChanged;
+		Action<string, long?> detachedSelectionChanged;
 
 		public AutoCompleteTextView AutoCompleteTextView => acValue;
 
@@ -226,6 +228,9 @@ namespace NorvoNo.Shared.Droid
 		protected override void OnAttachedToWindow()
 		{
 			base.OnAttachedToWindow();
+			if (onSelectionChanged == null)
+				onSelectionChanged = detachedSelectionChanged;
+			detachedSelectionChanged = null;
 			if (acValue != null)
 			{
 				acValue.TextChanged += TextChangedHandler;
@@ -252,8 +257,9 @@ namespace NorvoNo.Shared.Droid
                 acValue.TextChanged -= TextChangedHandler;
                 acValue.ItemClick -= ItemClickHandler;
             }
-            // Dropping the callback on detach releases the owner's closure, and it stops the
-            // text-change events from detaching from reaching the owner.
+            // Setting the callback aside on detach stops the owner being called while detached;
+            // it is put back on reattach.
+            detachedSelectionChanged = onSelectionChanged;
             onSelectionChanged = null;
         }
 
