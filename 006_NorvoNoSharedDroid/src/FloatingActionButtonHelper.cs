@@ -314,6 +314,8 @@ namespace NorvoNo.Shared.Droid
 
                         // Handlers are attached here and detached in HideMenuButtons, so clicks
                         // only count while the fragment is resumed.
+                        menuItems[i].Click -= OnFloatingActionButtonClick;
+                        titleTextViews[i].Click -= OnFloatingActionButtonClick;
                         menuItems[i].Click += OnFloatingActionButtonClick;
                         titleTextViews[i].Click += OnFloatingActionButtonClick;
                     }
