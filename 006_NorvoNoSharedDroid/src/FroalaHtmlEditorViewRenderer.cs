@@ -175,10 +175,10 @@ namespace NorvoNo.Shared.Droid
 
         protected override void Dispose(bool disposing)
         {
-            // Base disposal is posted to the main thread; the disposing flag is not passed on.
+            // Base disposal is posted to the main thread; the disposing flag is passed on.
             Device.BeginInvokeOnMainThread(() => 
             {
-                base.Dispose();
+                base.Dispose(disposing);
             });
         }
 
