@@ -47,8 +47,8 @@ namespace NorvoNo.Shared.Droid
 		        return;
 	        }
 
-	        // Unlike the resource-id overload, this one starts the load from a thread-pool task.
-	        Task.Run(() =>
+	        // Unlike the resource-id overload, this one starts the load from a posted main-thread action.
+	        Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
 	        {
 		        UrlImageViewHelper.SetUrlDrawable(imageView, imageUrl, placeholderDrawable, ImageCacheTimeout,
 			        completeHandler != null ? new ImageLoaderCallback(completeHandler) : defaultCallback);
