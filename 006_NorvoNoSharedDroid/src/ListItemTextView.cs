@@ -76,6 +76,7 @@ namespace NorvoNo.Shared.Droid
 		int? highlightEnd;
 		Color? highlightColor;
 		int? highlightedWidth;
+		string highlightText;
 
 		const string TruncatedMatchPrefix = "...";
 		const int MatchPrefixMinLength = 24;
@@ -90,6 +91,7 @@ namespace NorvoNo.Shared.Droid
 			highlightEnd = end;
 			highlightColor = backgroundColor;
 			highlightedWidth = null;
+			highlightText = text;
 			TruncateTextWithHighlight(text);
 		}
 
@@ -98,7 +100,7 @@ namespace NorvoNo.Shared.Droid
 			base.OnLayout(changed, left, top, right, bottom);
 			// Truncation needs the real Width, so the highlight is applied again after each
 			// layout. Before the first layout Width is 0 and the text is not truncated.
-			TruncateTextWithHighlight(text);
+			TruncateTextWithHighlight(highlightText);
 		}
 
 		public void SetSpannedText(ICharSequence label, BufferType type)
@@ -137,8 +139,8 @@ namespace NorvoNo.Shared.Droid
 			if (textWidth > Width && Width > 0)
 			{
 				UtilityFunctions.TruncateMatchAtHead(ref text, ref start, ref end, MatchPrefixMinLength);
-				highlightedWidth = Width;
 			}
+			highlightedWidth = Width;
 
 			var spannable = new SpannableString(text);
 			spannable.SetSpan(new BackgroundColorSpan(highlightColor.Value), start, end + 1, SpanTypes.ExclusiveExclusive);
