@@ -73,6 +73,7 @@ namespace NorvoNo.Shared.Droid
 			}
 			catch (Exception)
 			{
+				result = false;
 			}
 			finally
 			{
