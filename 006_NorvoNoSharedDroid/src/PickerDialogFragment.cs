@@ -18,6 +18,7 @@ namespace NorvoNo.Shared.Droid
     {
         private PickerDialogConfig<TKey, TValue> config;
         private List<KeyValuePair<TKey, TValue>> orderedItems;
+        private bool optionSelected;
 
         public PickerDialogFragment()
         {
@@ -122,6 +123,7 @@ namespace NorvoNo.Shared.Droid
                 config.OnOptionSelected(selectedOption);
             }
 
+            optionSelected = true;
             Cancel();
         }
 
@@ -131,7 +133,7 @@ namespace NorvoNo.Shared.Droid
             // be saved.
             DismissAllowingStateLoss();
 
-            if (config.OnCancelled != null)
+            if (!optionSelected && config.OnCancelled != null)
             {
                 config.OnCancelled();
             }
