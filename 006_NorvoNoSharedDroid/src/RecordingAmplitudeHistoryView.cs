@@ -146,7 +146,7 @@ namespace NorvoNo.Shared.Droid
             try
             {
                 lineWidth = (int)typedArray.GetDimension(Resource.Styleable.RecordingAmplitudeHistoryView_line_width, lineWidth);
-                lineColor = typedArray.GetColor(Resource.Styleable.RecordingAmplitudeHistoryView_line_color, 0);
+                lineColor = typedArray.GetColor(Resource.Styleable.RecordingAmplitudeHistoryView_line_color, lineColor.ToArgb());
                 lineGap = (int)typedArray.GetDimension(Resource.Styleable.RecordingAmplitudeHistoryView_line_gap, lineGap);
                 linePadding = (int)typedArray.GetDimension(Resource.Styleable.RecordingAmplitudeHistoryView_line_padding, linePadding);
             }
