@@ -34,7 +34,7 @@ namespace NorvoNo.Shared.Droid
 		{
             // Disposal is posted to the main thread because JavaScript callbacks arrive on a
             // WebView background thread.
-            Device.BeginInvokeOnMainThread(base.Dispose);
+            Device.BeginInvokeOnMainThread(() => base.Dispose(disposing));
         }
 
 		/// <summary>
