@@ -342,11 +342,11 @@ namespace NorvoNo.Shared.Droid
 
         private Task ShowPopup(string title, string message, bool closeActivityOnCancel, bool allowRetry)
         {
-            // When the activity is inactive, the task completes at once with no dialog. The caller
-            // then treats this as retry and loops straight away.
+            // When the activity is inactive, the task is cancelled at once with no dialog. The caller
+            // then ends the loop without retrying.
             if (!activity.IsActive())
             {
-                return Task.CompletedTask;
+                return Task.FromCanceled(new CancellationToken(true));
             }
 
             var retryTcs = new TaskCompletionSource<bool>();
