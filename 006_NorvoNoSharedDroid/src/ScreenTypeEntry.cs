@@ -61,10 +61,13 @@ namespace NorvoNo.Shared.Droid
 
 		public override int GetHashCode()
 		{
-			// The hash includes ObjectName even for types where Equals ignores it, so equal
-			// entries can hash differently.
+			// The hash includes ObjectName only for entity screen types, matching Equals.
 			int hash = 13 * 7;
 			hash = (hash + Type.ToString().GetHashCode()) * 7;
+			if (!entityScreenTypes.Contains(Type))
+			{
+				return hash;
+			}
 			// A null ObjectName makes the whole sum null, so the hash falls back to 0.
 			return (hash + ObjectName?.GetHashCode()) ?? 0;
 		}
