@@ -336,7 +336,10 @@ namespace NorvoNo.Shared.Droid
 			ColorizeToolbarIcons();
 			if (Element is SearchContentPage contentPage)
 			{
-				contentPage.ActionModeToolbar.PropertyChanged -= ActionModeToolbar_PropertyChanged;
+				if (contentPage.ActionModeToolbar != null)
+				{
+					contentPage.ActionModeToolbar.PropertyChanged -= ActionModeToolbar_PropertyChanged;
+				}
 
 				if (!skipInvokingDismissActionMode)
 				{
