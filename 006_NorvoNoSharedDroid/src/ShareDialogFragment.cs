@@ -182,7 +182,7 @@ namespace NorvoNo.Shared.Droid
 		void HideProgress()
 		{
 			progressView.Visibility = ViewStates.Gone;
-			dialog.SetCancelable(true);
+			dialog?.SetCancelable(true);
 		}
 
 		void ShowRecordView()
@@ -243,7 +243,7 @@ namespace NorvoNo.Shared.Droid
 			var validationErrorMessage = DeviceContactValidator.Validate(contactToImport, objectType);
 			if (!String.IsNullOrEmpty(validationErrorMessage))
 			{
-				SharingFailed?.Invoke(defaultErrorMessageTitle, validationErrorMessage);
+				OnSharingFailed(defaultErrorMessageTitle, validationErrorMessage);
 				return;
 			}
 
@@ -265,7 +265,8 @@ namespace NorvoNo.Shared.Droid
 			}
 			catch (Exception)
 			{
-				SharingFailed?.Invoke(defaultErrorMessageTitle, defaultErrorMessage);
+				if (dialog != null)
+					OnSharingFailed(defaultErrorMessageTitle, defaultErrorMessage);
 				return;
 			}
 			finally
