@@ -33,7 +33,7 @@ namespace NorvoNo.Shared.Droid
 			{
 				var lastPartIndex = result.Length();
 
-				if (range.Attributes.Image != null && textView != null)
+				if (range.Attributes?.Image != null && textView != null)
 				{
 					result.Append(ImagePlaceholder);
 					result.SetSpan(GetImageSpan(range.Attributes, textView, context), lastPartIndex, lastPartIndex + ImagePlaceholder.Length, Android.Text.SpanTypes.ExclusiveExclusive);
