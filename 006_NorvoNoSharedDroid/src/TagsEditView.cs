@@ -142,8 +142,8 @@ namespace NorvoNo.Shared.Droid
                 if (input == null)
                 {
                     input = FindViewById<TagTextView>(Resource.Id.input);
-                    input.SetAutomationId(Reference.AutomationIds.TagsEdit_Input);
-                    input.SetHintTextColor(new Color(ContextCompat.GetColor(Context, Resource.Color.standard_light_gray)));
+                    input?.SetAutomationId(Reference.AutomationIds.TagsEdit_Input);
+                    input?.SetHintTextColor(new Color(ContextCompat.GetColor(Context, Resource.Color.standard_light_gray)));
                 }
                 return input;
             }
@@ -458,6 +458,7 @@ namespace NorvoNo.Shared.Droid
                         if (!string.IsNullOrWhiteSpace(theTag) && tags.IndexOf(theTag) < 0)
                         {
                             tags.Add(theTag);
+                            AddTagKey(theTag);
                             isTagAdded = true;
                         }
                     }
@@ -466,8 +467,8 @@ namespace NorvoNo.Shared.Droid
                     input.Text = "";
                     if (isTagAdded)
                     {
-                        // Replacing Tags rebuilds every label, and TagKeys is not updated for the
-                        // pasted tags.
+                        // Replacing Tags rebuilds every label; each pasted tag's key was appended
+                        // to TagKeys above.
                         Tags = tags;
                         OnTagsChanged();
                         RequestLayout();
