@@ -18,6 +18,8 @@ namespace NorvoNo.Shared.Droid
     /// </summary>
     public class TagsInputViewRenderer : ViewRenderer<TagsInputView, TagsAutoCompleteTextView>
     {
+        private bool _tagsFromControl;
+
         public TagsInputViewRenderer(Context context) : base(context)
         {
         }
@@ -46,7 +48,15 @@ namespace NorvoNo.Shared.Droid
             // Tag keys are copied from the control before the tags, so a handler on Tags sees
             // matching keys.
             Element.TagKeys = Control.TagKeys;
-            Element.Tags = newTags;
+            _tagsFromControl = true;
+            try
+            {
+                Element.Tags = newTags;
+            }
+            finally
+            {
+                _tagsFromControl = false;
+            }
         }
 
         protected override void OnElementChanged(ElementChangedEventArgs<TagsInputView> e)
@@ -64,8 +74,7 @@ namespace NorvoNo.Shared.Droid
                 UpdateMaxTagLength();
                 UpdatePlaceholder();
                 UpdateTagKeys();
-                // Tags sync only on element change; a later change to Tags alone is not pushed to
-                // the control.
+                // Tags sync on element change and on later changes to Tags.
                 UpdateTags();
                 UpdateValidateTag();
             }
@@ -87,6 +96,8 @@ namespace NorvoNo.Shared.Droid
                 UpdateTagKeys();
             else if (e.PropertyName == TagsInputView.ValidateTagProperty.PropertyName)
                 UpdateValidateTag();
+            else if (e.PropertyName == TagsInputView.TagsProperty.PropertyName && !_tagsFromControl)
+                UpdateTags();
         }
 
         private void UpdateValidateTag()
