@@ -47,6 +47,10 @@ namespace NorvoNo.Shared.Droid
 		/// first ends drops the first one's completion.
 		/// </summary>
 		void StartWithAnimator(Action<T> updateAction, Action completeAction, ValueAnimator animator) {
+			if (this.animator != null) {
+				this.animator.Update -= OnAnimationUpdate;
+				this.animator.AnimationEnd -= OnAnimationEnd;
+			}
 			this.updateAction = updateAction;
 			this.completeAction = completeAction;
 			this.animator = animator;
