@@ -258,14 +258,18 @@ namespace NorvoNo.Shared.Droid
 			}
 
 			/// <summary>
-			/// Runs the action once; the listener is removed before the action so a layout the
-			/// action triggers does not run it again.
+			/// Runs the action once; the listener is removed from a live observer before the action,
+			/// and the action is cleared, so a layout the action triggers does not run it again.
 			/// </summary>
 			protected void Execute()
 			{
-				if (viewTree != null && viewTree.IsAlive) {
-					RemoveListener(viewTree);
-					action();
+				if (action != null) {
+					if (viewTree != null && viewTree.IsAlive) {
+						RemoveListener(viewTree);
+					}
+					var pendingAction = action;
+					action = null;
+					pendingAction();
 					viewTree = null;
 					action = null;
 				}
