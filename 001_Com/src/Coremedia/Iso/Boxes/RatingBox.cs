@@ -135,7 +135,10 @@ namespace Com.Coremedia.Iso.Boxes
 				// The local reference is deleted once the call returns, so a loop of sets does not
 				// fill the JNI local reference table. Passing null sends a null Java string.
 				IntPtr native_p0 = JNIEnv.NewString (value);
-				JNIEnv.CallVoidMethod (Handle, id_setLanguage_Ljava_lang_String_, new JValue (native_p0));
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setLanguage_Ljava_lang_String_, new JValue (native_p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLanguage", "(Ljava/lang/String;)V"), new JValue (native_p0));
 				JNIEnv.DeleteLocalRef (native_p0);
 			}
 		}
@@ -197,7 +200,10 @@ namespace Com.Coremedia.Iso.Boxes
 				// Same pattern as Language: create the local string, call, then free the
 				// reference.
 				IntPtr native_p0 = JNIEnv.NewString (value);
-				JNIEnv.CallVoidMethod (Handle, id_setRatingCriteria_Ljava_lang_String_, new JValue (native_p0));
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setRatingCriteria_Ljava_lang_String_, new JValue (native_p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRatingCriteria", "(Ljava/lang/String;)V"), new JValue (native_p0));
 				JNIEnv.DeleteLocalRef (native_p0);
 			}
 		}
@@ -255,7 +261,10 @@ namespace Com.Coremedia.Iso.Boxes
 				// Same pattern as Language: create the local string, call, then free the
 				// reference.
 				IntPtr native_p0 = JNIEnv.NewString (value);
-				JNIEnv.CallVoidMethod (Handle, id_setRatingEntity_Ljava_lang_String_, new JValue (native_p0));
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setRatingEntity_Ljava_lang_String_, new JValue (native_p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRatingEntity", "(Ljava/lang/String;)V"), new JValue (native_p0));
 				JNIEnv.DeleteLocalRef (native_p0);
 			}
 		}
@@ -313,7 +322,10 @@ namespace Com.Coremedia.Iso.Boxes
 				// Same pattern as Language: create the local string, call, then free the
 				// reference.
 				IntPtr native_p0 = JNIEnv.NewString (value);
-				JNIEnv.CallVoidMethod (Handle, id_setRatingInfo_Ljava_lang_String_, new JValue (native_p0));
+				if (GetType () == ThresholdType)
+					JNIEnv.CallVoidMethod (Handle, id_setRatingInfo_Ljava_lang_String_, new JValue (native_p0));
+				else
+					JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setRatingInfo", "(Ljava/lang/String;)V"), new JValue (native_p0));
 				JNIEnv.DeleteLocalRef (native_p0);
 			}
 		}
