@@ -426,7 +426,10 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks
 					id_getNamespaceURI_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "getNamespaceURI", "(Ljava/lang/String;)Ljava/lang/String;");
 				IntPtr native_p0 = JNIEnv.NewString (p0);
 				try {
-					return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getNamespaceURI_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+					if (GetType () == ThresholdType)
+						return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getNamespaceURI_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+					else
+						return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getNamespaceURI", "(Ljava/lang/String;)Ljava/lang/String;"), new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
 				} finally {
 					JNIEnv.DeleteLocalRef (native_p0);
 				}
@@ -439,7 +442,10 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks
 					id_getPrefix_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "getPrefix", "(Ljava/lang/String;)Ljava/lang/String;");
 				IntPtr native_p0 = JNIEnv.NewString (p0);
 				try {
-					return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getPrefix_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+					if (GetType () == ThresholdType)
+						return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getPrefix_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+					else
+						return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getPrefix", "(Ljava/lang/String;)Ljava/lang/String;"), new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
 				} finally {
 					JNIEnv.DeleteLocalRef (native_p0);
 				}
@@ -452,7 +458,10 @@ namespace Com.Googlecode.Mp4parser.Authoring.Tracks
 					id_getPrefixes_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "getPrefixes", "(Ljava/lang/String;)Ljava/util/Iterator;");
 				IntPtr native_p0 = JNIEnv.NewString (p0);
 				try {
-					return global::Java.Lang.Object.GetObject<global::Java.Util.IIterator> (JNIEnv.CallObjectMethod (Handle, id_getPrefixes_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+					if (GetType () == ThresholdType)
+						return global::Java.Lang.Object.GetObject<global::Java.Util.IIterator> (JNIEnv.CallObjectMethod (Handle, id_getPrefixes_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+					else
+						return global::Java.Lang.Object.GetObject<global::Java.Util.IIterator> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getPrefixes", "(Ljava/lang/String;)Ljava/util/Iterator;"), new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
 				} finally {
 					JNIEnv.DeleteLocalRef (native_p0);
 				}
