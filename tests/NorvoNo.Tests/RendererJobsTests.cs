@@ -42,6 +42,16 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void EndingASearchOnTheCalendarShowsTheDayWithoutTheResults()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Calendar", "tap search", "type search review", "back");
+
+			Assert.Contains("Quarterly review with Nordwind", screens[3]);
+			Assert.Contains("Calendar \"" + DateTime.Today.ToString("yyyy-MM-dd") + "\"", screens[4]);
+			Assert.DoesNotContain("Quarterly review with Nordwind", screens[4]); // three days ahead, not on today's list
+		}
+
+		[Fact]
 		public void ATaskAddedFromTheCalendarOnADayIsListedOnTheDayItStarts()
 		{
 			while (DateTime.Now.Minute == 59 && DateTime.Now.Hour is 22 or 23) // the task is added within the minute, so its day doesn't turn meanwhile
