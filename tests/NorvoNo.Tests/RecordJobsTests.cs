@@ -274,6 +274,19 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void AContactWithFourDatesToRememberIsNotOfferedAFifthWhenEditedAgain()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap Clara Jensen", "tap AutomationId_Details_EditButton",
+				"tap Add new date", "type Occasion name Birthday", "tap Add new date", "type 2nd Occasion name Anniversary", "tap Add new date",
+				"type 3rd Occasion name Name day", "tap Add new date", "type 4th Occasion name Founding day", "tap AutomationId_NavigationBar_Done",
+				"tap AutomationId_Details_EditButton");
+
+			Assert.Contains("Label #AutomationId_TextElement_Title \"Founding day\"", screens[12]);
+			Assert.Contains("Entry \"Founding day\" (Occasion name)", screens[13]);
+			Assert.DoesNotContain("Button \"Add new date\"", screens[13]);
+		}
+
+		[Fact]
 		public void AContactAliceMakesVisibleToOnlyHerIsNotListedForBruno()
 		{
 			var port = Programs.FreePort();
