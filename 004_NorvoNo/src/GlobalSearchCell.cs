@@ -23,9 +23,8 @@ namespace NorvoNo
 
         FormattedString ConvertText(GlobalSearchListHeader globalSearchListHeader) 
         {
-            // A null header returns null. TITLE itself is not null-checked, so a header with a
-            // null TITLE throws here.
-            if (!string.IsNullOrEmpty(globalSearchListHeader?.TITLE.STRING_VALUE))
+            // A null header, or one with no TITLE, returns null.
+            if (!string.IsNullOrEmpty(globalSearchListHeader?.TITLE?.STRING_VALUE))
             {
                 var text = globalSearchListHeader.TITLE.STRING_VALUE;
                 // Highlighting is skipped for an empty query or one with no text; the plain title
