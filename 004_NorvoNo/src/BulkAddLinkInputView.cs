@@ -134,7 +134,7 @@ namespace NorvoNo
         {
             await AlrivanServices.DialogPresenter.ShowFormsPageDialogAsync(new SearchLinksSelectorPage(fullObjectType, ResourceName.LinkedTitle.ToLocalized(), async x =>
             {
-                addNewLinkValueEntry.Text = x.TITLE.STRING_VALUE;
+                addNewLinkValueEntry.Text = x.TITLE?.STRING_VALUE;
                 SelectedId = x.ID;
 
                 await AlrivanServices.DialogPresenter.DismissFormsPageDialogAsync();
