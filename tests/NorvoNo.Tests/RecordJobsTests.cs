@@ -69,6 +69,16 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void AListSearchWithAnAmpersandFindsOnlyTheOrganisationWhoseNameHasIt()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Organisations", "tap AutomationId_MainAddNewButton",
+				"type AutomationId_Edit_ORGANISATION_NAME Hansen & Berg", "tap AutomationId_NavigationBar_Done", "back", "tap search", "type search & Berg");
+
+			Assert.Contains("row \"H | Hansen & Berg\"", screens[7]);
+			Assert.DoesNotContain("Nordwind Trading", screens[7]);
+		}
+
+		[Fact]
 		public void AFilterViewNarrowsTheContactsASortOrderChangesTheFirstRowAndGroupingShowsHeaders()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap All contacts", "tap My contacts",
