@@ -71,6 +71,10 @@ namespace NorvoNo
             lock (reloadLock)
             {
                 cleanables.ForEach(x => { Cleanup(); });
+                foreach (var child in stackLayout.Children)
+                {
+                    (child as PendingFileAttachmentView)?.Cleanup();
+                }
                 stackLayout.Children.Clear();
 
                 if (pendingFileAttachments?.Any() == true)
