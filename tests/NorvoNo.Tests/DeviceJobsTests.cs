@@ -27,6 +27,18 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void AfterAReminderActionFailsOfflineTheNextReminderStillMarksItsTaskDone()
+		{
+			var (screens, task) = Programs.SignedInThenRead("/Entities/TASK/1/Detail", "push silent=1", "offline", "notification Mark task done", "online",
+				"tap menu", "tap Tasks", "tap Call Clara about the renewal", "tap AutomationId_Details_EditButton", "tap AutomationId_Edit_REMINDER_DATE_UTC",
+				"type 2000-01-01", "tap OK", "tap 2nd AutomationId_Edit_REMINDER_DATE_UTC", "type 00:00", "tap OK", "tap AutomationId_NavigationBar_Done",
+				"push silent=1", "notification Mark task done");
+
+			Assert.Contains("task Call Clara about the renewal due", screens[15]);
+			Assert.Contains("\"FIELD_ID\":\"STATUS\",\"FIELD_TYPE\":\"DROPDOWN\",\"STRING_VALUE\":\"COMPLETED\"", task);
+		}
+
+		[Fact]
 		public void TheWidgetListsTheOpenTasks()
 		{
 			var widget = Programs.SignedIn("push silent=1", "notification Mark task done", "widget")[2].Split("\n==")[0]; // the rows, not the page behind
