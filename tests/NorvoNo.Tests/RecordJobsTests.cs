@@ -206,6 +206,19 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void ATaskMarkedCompletedOnItsContactShowsCompletedOnReturnAfterTheContactGetsANewOwner()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Tasks", "tap Call Clara about the renewal", "tap AutomationId_Details_Tab_Related",
+				"tap Clara Jensen", "tap AutomationId_Details_Tab_Activities", "tap more_vert_black_24dp.svg", "tap Mark Task completed",
+				"tap Change owner", "tap Bruno Sales", "back", "tap AutomationId_Details_Tab_Details");
+
+			Assert.Contains("Label #AutomationId_TextElement_Value \"In progress\"", screens[2]);
+			Assert.Contains("Owner: Bruno Sales", screens[9]);
+			Assert.Contains("DetailsPage \"Call Clara about the renewal\"", screens[11]);
+			Assert.Contains("Label #AutomationId_TextElement_Value \"Completed\"", screens[11]);
+		}
+
+		[Fact]
 		public void AStageChosenOnTheStageBarIsSavedAndLostWithAReasonReadsBack()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Opportunities", "tap Cedar Works showroom", "tap Negotiate",
