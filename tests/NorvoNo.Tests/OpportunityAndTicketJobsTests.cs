@@ -18,6 +18,16 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void ALeadConvertedWithAnOpportunityNameOfTheFullAllowedLengthGetsItsOpportunity()
+		{
+			var name = new string('N', 255);
+			var screens = Programs.SignedIn("tap menu", "tap Leads", "tap Greta Holm", "tap Convert lead",
+				"type Task name Call Greta", "type Opportunity name " + name, "tap AutomationId_NavigationBar_Done");
+
+			Assert.Contains("DetailsPage \"" + name + "\"", screens[6]);
+		}
+
+		[Fact]
 		public void AnOpportunityAtAStageWithNoActivitySetIsClonedAndOpened()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Opportunities", "tap Nordwind fleet renewal", "tap Clone Opportunity",
