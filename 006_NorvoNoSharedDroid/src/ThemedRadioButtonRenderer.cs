@@ -52,11 +52,10 @@ namespace NorvoNo.Shared.Droid
             {
                 if (Control == null)
                 {
-                    // The click handler is attached only when the control is created, so a reused
-                    // control keeps one subscription.
                     SetNativeControl(CreateNativeControl());
-                    Control.Click += Control_Click;
                 }
+                // A reused control had its handler removed above, so it is attached again here.
+                Control.Click += Control_Click;
 
                 UpdateColors();
                 UpdateIsChecked();
