@@ -104,6 +104,7 @@ namespace NorvoNo.Tests
 			var screens = Programs.SignedIn("share " + card, "tap Add as Lead", "tap Continue");
 
 			Assert.Contains("[dialog] \"Add Lead failed\"", screens[1]);
+			Assert.Single(screens[1].Split('\n'), line => line.StartsWith("[dialog]")); // the share dialog went, not left behind its alert
 			Assert.Contains("DashboardPage", screens[2]);
 			Assert.DoesNotContain("[dialog]", screens[2]);
 		}
