@@ -369,7 +369,7 @@ namespace NorvoNo.Shared.Droid
 		{
 			try
 			{
-				var geoUri = Android.Net.Uri.Parse("geo:0,0?q=" + System.Uri.EscapeUriString(address));
+				var geoUri = Android.Net.Uri.Parse("geo:0,0?q=" + System.Uri.EscapeDataString(address));
 
 				AlrivanServices.UserAnalytics.PostAction(userActionProvider.MapAddress);
 
