@@ -199,7 +199,7 @@ namespace NorvoNo.Shared.Droid
 
                 // The placeholder reaches the page as a query parameter; a null placeholder is
                 // sent as an empty value.
-                Control.LoadUrl("file:///android_asset/froala/froala-editor.html?placeholderText=" + System.Uri.EscapeUriString(element.Placeholder ?? string.Empty));
+                Control.LoadUrl("file:///android_asset/froala/froala-editor.html?placeholderText=" + System.Uri.EscapeDataString(element.Placeholder ?? string.Empty));
             }
         }
 
