@@ -195,7 +195,7 @@ namespace NorvoNo.Shared.Droid
                 // initialization.
                 redactorInitTaskCompletionSource = new TaskCompletionSource<bool>();
                 // The placeholder is URI-escaped; an empty one is passed when it is null.
-                Control.LoadUrl(string.Format("file:///android_asset/redactor/editor.html?placeholder={0}&shouldCleanHtml={1}", Uri.EscapeUriString(element.Placeholder ?? String.Empty), element.ShouldCleanHtml));
+                Control.LoadUrl(string.Format("file:///android_asset/redactor/editor.html?placeholder={0}&shouldCleanHtml={1}", Uri.EscapeDataString(element.Placeholder ?? String.Empty), element.ShouldCleanHtml));
             }
         }
 
