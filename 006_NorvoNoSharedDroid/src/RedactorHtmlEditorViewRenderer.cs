@@ -34,7 +34,7 @@ namespace NorvoNo.Shared.Droid
 		{
             // Disposal is posted to the main thread because JavaScript callbacks arrive on a
             // WebView background thread.
-            Device.BeginInvokeOnMainThread(base.Dispose);
+            Device.BeginInvokeOnMainThread(() => base.Dispose(disposing));
         }
 
 		/// <summary>
@@ -195,7 +195,7 @@ namespace NorvoNo.Shared.Droid
                 // initialization.
                 redactorInitTaskCompletionSource = new TaskCompletionSource<bool>();
                 // The placeholder is URI-escaped; an empty one is passed when it is null.
-                Control.LoadUrl(string.Format("file:///android_asset/redactor/editor.html?placeholder={0}&shouldCleanHtml={1}", Uri.EscapeUriString(element.Placeholder ?? String.Empty), element.ShouldCleanHtml));
+                Control.LoadUrl(string.Format("file:///android_asset/redactor/editor.html?placeholder={0}&shouldCleanHtml={1}", Uri.EscapeDataString(element.Placeholder ?? String.Empty), element.ShouldCleanHtml));
             }
         }
 

@@ -69,6 +69,16 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void AListSearchWithAnAmpersandFindsOnlyTheOrganisationWhoseNameHasIt()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Organisations", "tap AutomationId_MainAddNewButton",
+				"type AutomationId_Edit_ORGANISATION_NAME Hansen & Berg", "tap AutomationId_NavigationBar_Done", "back", "tap search", "type search & Berg");
+
+			Assert.Contains("row \"H | Hansen & Berg\"", screens[7]);
+			Assert.DoesNotContain("Nordwind Trading", screens[7]);
+		}
+
+		[Fact]
 		public void AFilterViewNarrowsTheContactsASortOrderChangesTheFirstRowAndGroupingShowsHeaders()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap All contacts", "tap My contacts",
@@ -196,6 +206,19 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void ATaskMarkedCompletedOnItsContactShowsCompletedOnReturnAfterTheContactGetsANewOwner()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Tasks", "tap Call Clara about the renewal", "tap AutomationId_Details_Tab_Related",
+				"tap Clara Jensen", "tap AutomationId_Details_Tab_Activities", "tap more_vert_black_24dp.svg", "tap Mark Task completed",
+				"tap Change owner", "tap Bruno Sales", "back", "tap AutomationId_Details_Tab_Details");
+
+			Assert.Contains("Label #AutomationId_TextElement_Value \"In progress\"", screens[2]);
+			Assert.Contains("Owner: Bruno Sales", screens[9]);
+			Assert.Contains("DetailsPage \"Call Clara about the renewal\"", screens[11]);
+			Assert.Contains("Label #AutomationId_TextElement_Value \"Completed\"", screens[11]);
+		}
+
+		[Fact]
 		public void AStageChosenOnTheStageBarIsSavedAndLostWithAReasonReadsBack()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Opportunities", "tap Cedar Works showroom", "tap Negotiate",
@@ -271,6 +294,19 @@ namespace NorvoNo.Tests
 			Assert.Matches("\"RENDER_ITEM_TYPE\":\"DATE_TO_REMEMBER\",\"FIELDS\":\\[\\{[^}]*\"STRING_VALUE\":\"Birthday\".*\"SUBVALUE_NAME\":\"REPEAT_YEARLY\",\"BOOLEAN_VALUE\":true", contact);
 			Assert.Matches("\"FIELD_ID\":\"ADDRESS_STREET\",\"FIELD_TYPE\":\"TEXT\",\"STRING_VALUE\":\"Strandgata 12\"", organisation);
 			Assert.Matches("\"FIELD_ID\":\"ADDRESS_COUNTRY\",\"FIELD_TYPE\":\"TEXT\",\"STRING_VALUE\":\"Norway\"", organisation);
+		}
+
+		[Fact]
+		public void AContactWithFourDatesToRememberIsNotOfferedAFifthWhenEditedAgain()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Contacts", "tap Clara Jensen", "tap AutomationId_Details_EditButton",
+				"tap Add new date", "type Occasion name Birthday", "tap Add new date", "type 2nd Occasion name Anniversary", "tap Add new date",
+				"type 3rd Occasion name Name day", "tap Add new date", "type 4th Occasion name Founding day", "tap AutomationId_NavigationBar_Done",
+				"tap AutomationId_Details_EditButton");
+
+			Assert.Contains("Label #AutomationId_TextElement_Title \"Founding day\"", screens[12]);
+			Assert.Contains("Entry \"Founding day\" (Occasion name)", screens[13]);
+			Assert.DoesNotContain("Button \"Add new date\"", screens[13]);
 		}
 
 		[Fact]
