@@ -6,7 +6,6 @@ using Xamarin.Forms;
 using static CSharpForMarkup.XamarinFormsMarkupExtensions;
 using Xamarin.CommunityToolkit.Effects;
 using Xamarin.Forms.Shapes;
-using point = Xamarin.Forms.Point;
 
 namespace NorvoNo
 {
@@ -295,11 +294,11 @@ namespace NorvoNo
                             new PathFigure
                             {
                                 IsClosed = true,
-                                StartPoint = new point(0, 0),
+                                StartPoint = new Point(0, 0),
                                 Segments = new PathSegmentCollection
                                 {
-                                    new LineSegment(new point(ShapeWidth, ShapeWidth)),
-                                    new LineSegment(new point(0, ShapeHeight))
+                                    new LineSegment(new Point(ShapeWidth, ShapeWidth)),
+                                    new LineSegment(new Point(0, ShapeHeight))
                                 }
                             }
                         }
@@ -314,9 +313,9 @@ namespace NorvoNo
                     Stroke = new SolidColorBrush(PresentationTheme.CustomAppTheme.ContentBackgroundColor),
                     Points = new PointCollection
                     {
-                        new point(0, 0),
-                        new point(ShapeWidth, ShapeWidth),
-                        new point(0, ShapeHeight)
+                        new Point(0, 0),
+                        new Point(ShapeWidth, ShapeWidth),
+                        new Point(0, ShapeHeight)
                     }
                 });
             }
