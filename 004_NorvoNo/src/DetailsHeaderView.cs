@@ -584,17 +584,17 @@ namespace NorvoNo
                     // This compares the localized singular label set into ObjectName earlier in
                     // RenderDetailHeaderInfo, so that assignment must come before
                     // UpdateStagesView. The match ignores case.
-                    var quoteStateField = string.Equals(this.ObjectName, "Opportunity", StringComparison.OrdinalIgnoreCase) ? detailHeaderInfo.FIELDS?.FirstOrDefault(x => string.Equals(x.FIELD_ID, "OPPORTUNITY_STATE")) : null;
+                    var opportunityStateField = string.Equals(this.ObjectName, "Opportunity", StringComparison.OrdinalIgnoreCase) ? detailHeaderInfo.FIELDS?.FirstOrDefault(x => string.Equals(x.FIELD_ID, "OPPORTUNITY_STATE")) : null;
 
                     // The record's closed state is added as an extra final stage, after the
                     // ordered pipeline stages.
-                    if (quoteStateField?.DROPDOWN_OPTION_VALUE != null)
+                    if (opportunityStateField?.DROPDOWN_OPTION_VALUE != null)
                     {
-                        var value = quoteStateField.DROPDOWN_OPTION_VALUE.OPTION_VALUE;
+                        var value = opportunityStateField.DROPDOWN_OPTION_VALUE.OPTION_VALUE;
                         stages.Add(new PipelineStageDetailViewModel
                         {
                             StageName = value,
-                            StageLabel = quoteStateField.DROPDOWN_OPTION_VALUE.OPTION_DISPLAY,
+                            StageLabel = opportunityStateField.DROPDOWN_OPTION_VALUE.OPTION_DISPLAY,
                             IsClose = true,
                             ParentId = this.objectId
                         });
