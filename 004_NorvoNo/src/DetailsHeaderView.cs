@@ -432,13 +432,13 @@ namespace NorvoNo
                         // is kept, and it is moved to the end. For example, A(order 0), B(1, type
                         // 1), C(2), D(3, type 1) gives A, C, D, and B is dropped.
                         var statuses = leadStatusesById.Values.OrderBy(x => x.FIELD_ORDER);
-                        var lastItem = statuses.LastOrDefault(x => x.STATUS_TYPE == 1);
+                        var lastItem = statuses.LastOrDefault(x => x.STATUS_TYPE == (short)LeadStatusType.Closed);
 
                         // With no STATUS_TYPE 1 status, nothing here changes, so whatever the
                         // pipeline or quote update set stays in place.
                         if (lastItem != null)
                         {
-                            var items = statuses.Where(x => x.STATUS_TYPE != 1).ToList();
+                            var items = statuses.Where(x => x.STATUS_TYPE != (short)LeadStatusType.Closed).ToList();
                             items.Add(lastItem);
 
                             this.stagesView.CurrentItem = currentLeadStatus;
