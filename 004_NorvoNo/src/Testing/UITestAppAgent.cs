@@ -295,11 +295,11 @@ namespace NorvoNo.Testing
 			try
 			{
 				var metadata = JsonConvert.DeserializeObject<UITestEntityMetadata>(metadataString);
-				var odataType = new FullObjectType(metadata.ObjectType);
-				var res = SaveRecord(odataType, metadata.Parameters);
+				var fullObjectType = new FullObjectType(metadata.ObjectType);
+				var res = SaveRecord(fullObjectType, metadata.Parameters);
 				// Tracking happens only after a successful save, so a failed create leaves nothing
 				// to delete.
-				AddEntityForCleanup(odataType, res.RECORD_ID);
+				AddEntityForCleanup(fullObjectType, res.RECORD_ID);
 
 				result = new UITestBackdoorResult(res.RECORD_ID.ToString());
 			}
