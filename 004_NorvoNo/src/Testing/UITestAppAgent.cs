@@ -296,12 +296,12 @@ namespace NorvoNo.Testing
 			{
 				var metadata = JsonConvert.DeserializeObject<UITestEntityMetadata>(metadataString);
 				var fullObjectType = new FullObjectType(metadata.ObjectType);
-				var res = SaveRecord(fullObjectType, metadata.Parameters);
+				var savedRecord = SaveRecord(fullObjectType, metadata.Parameters);
 				// Tracking happens only after a successful save, so a failed create leaves nothing
 				// to delete.
-				AddEntityForCleanup(fullObjectType, res.RECORD_ID);
+				AddEntityForCleanup(fullObjectType, savedRecord.RECORD_ID);
 
-				result = new UITestBackdoorResult(res.RECORD_ID.ToString());
+				result = new UITestBackdoorResult(savedRecord.RECORD_ID.ToString());
 			}
 			catch (Exception ex)
 			{
@@ -424,9 +424,9 @@ namespace NorvoNo.Testing
 				var related = JsonConvert.DeserializeObject<RelatedObject>(relatedObjectString);
 				related.ObjectType.ObjectTypeToTable();
 
-				var res = DeleteRecord(related.ObjectId, related.ObjectName);
+				var deleted = DeleteRecord(related.ObjectId, related.ObjectName);
 
-				result = new UITestBackdoorResult(res.ToString());
+				result = new UITestBackdoorResult(deleted.ToString());
 			}
 			catch (Exception)
 			{
