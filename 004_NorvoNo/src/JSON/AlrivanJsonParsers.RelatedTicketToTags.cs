@@ -51,9 +51,9 @@ namespace NorvoNo.JSON
 		/// </summary>
 		public RelatedTicket ReadSingleRelatedTicket()
 		{
-			var obj = new RelatedTicket();
-			ReadAllFields(obj, ReadFieldOfRelatedTicket);
-			return obj;
+			var result = new RelatedTicket();
+			ReadAllFields(result, ReadFieldOfRelatedTicket);
+			return result;
 		}
 
 		public List<RelatedTicket> ReadListOfRelatedTicket()
@@ -99,9 +99,9 @@ namespace NorvoNo.JSON
 
 		public Relationship ReadSingleRelationship()
 		{
-			var obj = new Relationship();
-			ReadAllFields(obj, ReadFieldOfRelationship);
-			return obj;
+			var result = new Relationship();
+			ReadAllFields(result, ReadFieldOfRelationship);
+			return result;
 		}
 
 		public List<Relationship> ReadListOfRelationship()
@@ -128,9 +128,9 @@ namespace NorvoNo.JSON
 
 		public RequestResult ReadSingleRequestResult()
 		{
-			var obj = new RequestResult();
-			ReadAllFields(obj, ReadFieldOfRequestResult);
-			return obj;
+			var result = new RequestResult();
+			ReadAllFields(result, ReadFieldOfRequestResult);
+			return result;
 		}
 
 		public List<RequestResult> ReadListOfRequestResult()
@@ -167,12 +167,12 @@ namespace NorvoNo.JSON
 
 		public RestoreDelete ReadSingleRestoreDelete()
 		{
-			var obj = new RestoreDelete();
-			ReadAllFields(obj, ReadFieldOfRestoreDelete);
+			var result = new RestoreDelete();
+			ReadAllFields(result, ReadFieldOfRestoreDelete);
 			// Setup must follow ReadAllFields, since ITEMS is only filled once its field has been
 			// read.
-			InitializeApiResponse(obj);
-			return obj;
+			InitializeApiResponse(result);
+			return result;
 		}
 
 		public List<RestoreDelete> ReadListOfRestoreDelete()
@@ -222,9 +222,9 @@ namespace NorvoNo.JSON
 
 		public RichTextAdvancedMenuItem ReadSingleRichTextAdvancedMenuItem()
 		{
-			var obj = new RichTextAdvancedMenuItem();
-			ReadAllFields(obj, ReadFieldOfRichTextAdvancedMenuItem);
-			return obj;
+			var result = new RichTextAdvancedMenuItem();
+			ReadAllFields(result, ReadFieldOfRichTextAdvancedMenuItem);
+			return result;
 		}
 
 		public List<RichTextAdvancedMenuItem> ReadListOfRichTextAdvancedMenuItem()
@@ -254,9 +254,9 @@ namespace NorvoNo.JSON
 
 		public S3Url ReadSingleS3Url()
 		{
-			var obj = new S3Url();
-			ReadAllFields(obj, ReadFieldOfS3Url);
-			return obj;
+			var result = new S3Url();
+			ReadAllFields(result, ReadFieldOfS3Url);
+			return result;
 		}
 
 		public List<S3Url> ReadListOfS3Url()
@@ -293,12 +293,12 @@ namespace NorvoNo.JSON
 
 		public ScreenLayoutMetadata ReadSingleScreenLayoutMetadata()
 		{
-			var obj = new ScreenLayoutMetadata();
-			ReadAllFields(obj, ReadFieldOfScreenLayoutMetadata);
+			var result = new ScreenLayoutMetadata();
+			ReadAllFields(result, ReadFieldOfScreenLayoutMetadata);
 			// Runs after every field is read, because SECTIONS and LAYOUT_RULES may appear in any
 			// order in the payload.
-			InitializeApiResponse(obj);
-			return obj;
+			InitializeApiResponse(result);
+			return result;
 		}
 
 		public List<ScreenLayoutMetadata> ReadListOfScreenLayoutMetadata()
@@ -359,10 +359,10 @@ namespace NorvoNo.JSON
 
 		public ScreenLayoutRule ReadSingleScreenLayoutRule()
 		{
-			var obj = new ScreenLayoutRule();
-			ReadAllFields(obj, ReadFieldOfScreenLayoutRule);
-			InitializeApiResponse(obj);
-			return obj;
+			var result = new ScreenLayoutRule();
+			ReadAllFields(result, ReadFieldOfScreenLayoutRule);
+			InitializeApiResponse(result);
+			return result;
 		}
 
 		public List<ScreenLayoutRule> ReadListOfScreenLayoutRule()
@@ -400,9 +400,9 @@ namespace NorvoNo.JSON
 
 		public ScreenLayoutRulePageAction ReadSingleScreenLayoutRulePageAction()
 		{
-			var obj = new ScreenLayoutRulePageAction();
-			ReadAllFields(obj, ReadFieldOfScreenLayoutRulePageAction);
-			return obj;
+			var result = new ScreenLayoutRulePageAction();
+			ReadAllFields(result, ReadFieldOfScreenLayoutRulePageAction);
+			return result;
 		}
 
 		public List<ScreenLayoutRulePageAction> ReadListOfScreenLayoutRulePageAction()
@@ -435,9 +435,9 @@ namespace NorvoNo.JSON
 
 		public ScreenRelatedSectionLayoutMetadata ReadSingleScreenRelatedSectionLayoutMetadata()
 		{
-			var obj = new ScreenRelatedSectionLayoutMetadata();
-			ReadAllFields(obj, ReadFieldOfScreenRelatedSectionLayoutMetadata);
-			return obj;
+			var result = new ScreenRelatedSectionLayoutMetadata();
+			ReadAllFields(result, ReadFieldOfScreenRelatedSectionLayoutMetadata);
+			return result;
 		}
 
 		public List<ScreenRelatedSectionLayoutMetadata> ReadListOfScreenRelatedSectionLayoutMetadata()
@@ -476,10 +476,10 @@ namespace NorvoNo.JSON
 
 		public ScreenSectionLayoutMetadata ReadSingleScreenSectionLayoutMetadata()
 		{
-			var obj = new ScreenSectionLayoutMetadata();
-			ReadAllFields(obj, ReadFieldOfScreenSectionLayoutMetadata);
-			InitializeApiResponse(obj);
-			return obj;
+			var result = new ScreenSectionLayoutMetadata();
+			ReadAllFields(result, ReadFieldOfScreenSectionLayoutMetadata);
+			InitializeApiResponse(result);
+			return result;
 		}
 
 		public List<ScreenSectionLayoutMetadata> ReadListOfScreenSectionLayoutMetadata()
@@ -520,9 +520,9 @@ namespace NorvoNo.JSON
 
 		public SecurityLog ReadSingleSecurityLog()
 		{
-			var obj = new SecurityLog();
-			ReadAllFields(obj, ReadFieldOfSecurityLog);
-			return obj;
+			var result = new SecurityLog();
+			ReadAllFields(result, ReadFieldOfSecurityLog);
+			return result;
 		}
 
 		public List<SecurityLog> ReadListOfSecurityLog()
@@ -549,9 +549,9 @@ namespace NorvoNo.JSON
 
 		public SortField ReadSingleSortField()
 		{
-			var obj = new SortField();
-			ReadAllFields(obj, ReadFieldOfSortField);
-			return obj;
+			var result = new SortField();
+			ReadAllFields(result, ReadFieldOfSortField);
+			return result;
 		}
 
 		public List<SortField> ReadListOfSortField()
@@ -587,9 +587,9 @@ namespace NorvoNo.JSON
 
 		public SupportMacro ReadSingleSupportMacro()
 		{
-			var obj = new SupportMacro();
-			ReadAllFields(obj, ReadFieldOfSupportMacro);
-			return obj;
+			var result = new SupportMacro();
+			ReadAllFields(result, ReadFieldOfSupportMacro);
+			return result;
 		}
 
 		public List<SupportMacro> ReadListOfSupportMacro()
@@ -640,10 +640,10 @@ namespace NorvoNo.JSON
 
 		public SystemAuditLogDetail ReadSingleSystemAuditLogDetail()
 		{
-			var obj = new SystemAuditLogDetail();
-			ReadAllFields(obj, ReadFieldOfSystemAuditLogDetail);
-			InitializeApiResponse(obj);
-			return obj;
+			var result = new SystemAuditLogDetail();
+			ReadAllFields(result, ReadFieldOfSystemAuditLogDetail);
+			InitializeApiResponse(result);
+			return result;
 		}
 
 		public List<SystemAuditLogDetail> ReadListOfSystemAuditLogDetail()
@@ -689,10 +689,10 @@ namespace NorvoNo.JSON
 
 		public SystemAuditLogField ReadSingleSystemAuditLogField()
 		{
-			var obj = new SystemAuditLogField();
-			ReadAllFields(obj, ReadFieldOfSystemAuditLogField);
-			InitializeApiResponse(obj);
-			return obj;
+			var result = new SystemAuditLogField();
+			ReadAllFields(result, ReadFieldOfSystemAuditLogField);
+			InitializeApiResponse(result);
+			return result;
 		}
 
 		public List<SystemAuditLogField> ReadListOfSystemAuditLogField()
@@ -739,9 +739,9 @@ namespace NorvoNo.JSON
 
 		public SystemAuditLogFieldValue ReadSingleSystemAuditLogFieldValue()
 		{
-			var obj = new SystemAuditLogFieldValue();
-			ReadAllFields(obj, ReadFieldOfSystemAuditLogFieldValue);
-			return obj;
+			var result = new SystemAuditLogFieldValue();
+			ReadAllFields(result, ReadFieldOfSystemAuditLogFieldValue);
+			return result;
 		}
 
 		public List<SystemAuditLogFieldValue> ReadListOfSystemAuditLogFieldValue()
@@ -765,9 +765,9 @@ namespace NorvoNo.JSON
 
 		public Tags ReadSingleTags()
 		{
-			var obj = new Tags();
-			ReadAllFields(obj, ReadFieldOfTags);
-			return obj;
+			var result = new Tags();
+			ReadAllFields(result, ReadFieldOfTags);
+			return result;
 		}
 
 		public List<Tags> ReadListOfTags()
