@@ -55,9 +55,9 @@ namespace NorvoNo.JSON
 		{
 			// A fresh object is made for every read, so values from an earlier reply never carry
 			// over. Members absent from the JSON keep their constructor defaults.
-			NorvoNo.BL.NoteLink temp = new NorvoNo.BL.NoteLink();
-			this.ReadAllFields<NorvoNo.BL.NoteLink>(temp, ReadFieldOfNoteLink);
-			return temp;
+			NorvoNo.BL.NoteLink result = new NorvoNo.BL.NoteLink();
+			this.ReadAllFields<NorvoNo.BL.NoteLink>(result, ReadFieldOfNoteLink);
+			return result;
 		}
 		public System.Collections.Generic.List<NorvoNo.BL.NoteLink> ReadListOfNoteLink()
 		{
@@ -99,9 +99,9 @@ namespace NorvoNo.JSON
 		/// </summary>
 		public NorvoNo.BL.Notification ReadSingleNotification()
 		{
-			NorvoNo.BL.Notification temp = new NorvoNo.BL.Notification();
-			this.ReadAllFields<NorvoNo.BL.Notification>(temp, ReadFieldOfNotification);
-			return temp;
+			NorvoNo.BL.Notification result = new NorvoNo.BL.Notification();
+			this.ReadAllFields<NorvoNo.BL.Notification>(result, ReadFieldOfNotification);
+			return result;
 		}
 		public System.Collections.Generic.List<NorvoNo.BL.Notification> ReadListOfNotification()
 		{
@@ -124,9 +124,9 @@ namespace NorvoNo.JSON
 
 		public NorvoNo.BL.NumericRange ReadSingleNumericRange()
 		{
-			NorvoNo.BL.NumericRange temp = new NorvoNo.BL.NumericRange();
-			this.ReadAllFields<NorvoNo.BL.NumericRange>(temp, ReadFieldOfNumericRange);
-			return temp;
+			NorvoNo.BL.NumericRange result = new NorvoNo.BL.NumericRange();
+			this.ReadAllFields<NorvoNo.BL.NumericRange>(result, ReadFieldOfNumericRange);
+			return result;
 		}
 		public System.Collections.Generic.List<NorvoNo.BL.NumericRange> ReadListOfNumericRange()
 		{
@@ -153,9 +153,9 @@ namespace NorvoNo.JSON
 
 		public NorvoNo.BL.ObjectPermissions ReadSingleObjectPermissions()
 		{
-			NorvoNo.BL.ObjectPermissions temp = new NorvoNo.BL.ObjectPermissions();
-			this.ReadAllFields<NorvoNo.BL.ObjectPermissions>(temp, ReadFieldOfObjectPermissions);
-			return temp;
+			NorvoNo.BL.ObjectPermissions result = new NorvoNo.BL.ObjectPermissions();
+			this.ReadAllFields<NorvoNo.BL.ObjectPermissions>(result, ReadFieldOfObjectPermissions);
+			return result;
 		}
 		public System.Collections.Generic.List<NorvoNo.BL.ObjectPermissions> ReadListOfObjectPermissions()
 		{
@@ -236,28 +236,28 @@ namespace NorvoNo.JSON
 
 		public NorvoNo.BL.Opportunity ReadSingleOpportunity()
 		{
-			NorvoNo.BL.Opportunity temp = new NorvoNo.BL.Opportunity();
-			this.ReadAllFields<NorvoNo.BL.Opportunity>(temp, ReadFieldOfOpportunity);
+			NorvoNo.BL.Opportunity result = new NorvoNo.BL.Opportunity();
+			this.ReadAllFields<NorvoNo.BL.Opportunity>(result, ReadFieldOfOpportunity);
 			// This must come after ReadAllFields. Before that, OPPORTUNITY_ID and the child lists
 			// may still be unset, and the tags would get a default parent identifier.
-			InitializeApiResponse(temp);
-			return temp;
+			InitializeApiResponse(result);
+			return result;
 		}
 		public System.Collections.Generic.List<NorvoNo.BL.Opportunity> ReadListOfOpportunity()
 		{
 			// ReadList is given only the field reader, so it does no post-read work itself. Each
 			// element is initialised in the loop below.
-			System.Collections.Generic.List<NorvoNo.BL.Opportunity> temp = this.ReadList<NorvoNo.BL.Opportunity>(ReadFieldOfOpportunity);
+			System.Collections.Generic.List<NorvoNo.BL.Opportunity> result = this.ReadList<NorvoNo.BL.Opportunity>(ReadFieldOfOpportunity);
 			// ReadList may return null, for example for a JSON null. The null is passed through
 			// unchanged rather than replaced by an empty list.
-			if(temp != null)
+			if(result != null)
 			{
-				foreach(NorvoNo.BL.Opportunity x in temp)
+				foreach(NorvoNo.BL.Opportunity x in result)
 				{
 					InitializeApiResponse(x);
 				}
 			}
-			return temp;
+			return result;
 		}
 
 		/// <summary>
@@ -328,9 +328,9 @@ namespace NorvoNo.JSON
 
 		public NorvoNo.BL.OpportunityCategory ReadSingleOpportunityCategory()
 		{
-			NorvoNo.BL.OpportunityCategory temp = new NorvoNo.BL.OpportunityCategory();
-			this.ReadAllFields<NorvoNo.BL.OpportunityCategory>(temp, ReadFieldOfOpportunityCategory);
-			return temp;
+			NorvoNo.BL.OpportunityCategory result = new NorvoNo.BL.OpportunityCategory();
+			this.ReadAllFields<NorvoNo.BL.OpportunityCategory>(result, ReadFieldOfOpportunityCategory);
+			return result;
 		}
 		/// <summary>
 		/// Categories have no nested objects, so the list is returned straight from ReadList.
@@ -357,9 +357,9 @@ namespace NorvoNo.JSON
 
 		public NorvoNo.BL.OpportunityConversion ReadSingleOpportunityConversion()
 		{
-			NorvoNo.BL.OpportunityConversion temp = new NorvoNo.BL.OpportunityConversion();
-			this.ReadAllFields<NorvoNo.BL.OpportunityConversion>(temp, ReadFieldOfOpportunityConversion);
-			return temp;
+			NorvoNo.BL.OpportunityConversion result = new NorvoNo.BL.OpportunityConversion();
+			this.ReadAllFields<NorvoNo.BL.OpportunityConversion>(result, ReadFieldOfOpportunityConversion);
+			return result;
 		}
 		public System.Collections.Generic.List<NorvoNo.BL.OpportunityConversion> ReadListOfOpportunityConversion()
 		{
@@ -388,25 +388,25 @@ namespace NorvoNo.JSON
 
 		public NorvoNo.BL.OpportunityConversionResult ReadSingleOpportunityConversionResult()
 		{
-			NorvoNo.BL.OpportunityConversionResult temp = new NorvoNo.BL.OpportunityConversionResult();
-			this.ReadAllFields<NorvoNo.BL.OpportunityConversionResult>(temp, ReadFieldOfOpportunityConversionResult);
+			NorvoNo.BL.OpportunityConversionResult result = new NorvoNo.BL.OpportunityConversionResult();
+			this.ReadAllFields<NorvoNo.BL.OpportunityConversionResult>(result, ReadFieldOfOpportunityConversionResult);
 			// The result's own fields must be fully read before this call so that both nested
 			// objects are present. The nested opportunity is initialised here again, after
 			// ReadSingleOpportunity already did so.
-			InitializeApiResponse(temp);
-			return temp;
+			InitializeApiResponse(result);
+			return result;
 		}
 		public System.Collections.Generic.List<NorvoNo.BL.OpportunityConversionResult> ReadListOfOpportunityConversionResult()
 		{
-			System.Collections.Generic.List<NorvoNo.BL.OpportunityConversionResult> temp = this.ReadList<NorvoNo.BL.OpportunityConversionResult>(ReadFieldOfOpportunityConversionResult);
-			if(temp != null)
+			System.Collections.Generic.List<NorvoNo.BL.OpportunityConversionResult> result = this.ReadList<NorvoNo.BL.OpportunityConversionResult>(ReadFieldOfOpportunityConversionResult);
+			if(result != null)
 			{
-				foreach(NorvoNo.BL.OpportunityConversionResult x in temp)
+				foreach(NorvoNo.BL.OpportunityConversionResult x in result)
 				{
 					InitializeApiResponse(x);
 				}
 			}
-			return temp;
+			return result;
 		}
 
 		/// <summary>
@@ -451,9 +451,9 @@ namespace NorvoNo.JSON
 
 		public NorvoNo.BL.OpportunityStateReason ReadSingleOpportunityStateReason()
 		{
-			NorvoNo.BL.OpportunityStateReason temp = new NorvoNo.BL.OpportunityStateReason();
-			this.ReadAllFields<NorvoNo.BL.OpportunityStateReason>(temp, ReadFieldOfOpportunityStateReason);
-			return temp;
+			NorvoNo.BL.OpportunityStateReason result = new NorvoNo.BL.OpportunityStateReason();
+			this.ReadAllFields<NorvoNo.BL.OpportunityStateReason>(result, ReadFieldOfOpportunityStateReason);
+			return result;
 		}
 		public System.Collections.Generic.List<NorvoNo.BL.OpportunityStateReason> ReadListOfOpportunityStateReason()
 		{
@@ -473,9 +473,9 @@ namespace NorvoNo.JSON
 
 		public NorvoNo.BL.OpportunityTag ReadSingleOpportunityTag()
 		{
-			NorvoNo.BL.OpportunityTag temp = new NorvoNo.BL.OpportunityTag();
-			this.ReadAllFields<NorvoNo.BL.OpportunityTag>(temp, ReadFieldOfOpportunityTag);
-			return temp;
+			NorvoNo.BL.OpportunityTag result = new NorvoNo.BL.OpportunityTag();
+			this.ReadAllFields<NorvoNo.BL.OpportunityTag>(result, ReadFieldOfOpportunityTag);
+			return result;
 		}
 		/// <summary>
 		/// Called on its own, this leaves OPPORTUNITY_ID on each tag unset. Only tags reached
@@ -506,24 +506,24 @@ namespace NorvoNo.JSON
 
 		public NorvoNo.BL.OpportunityWithBulkObject ReadSingleOpportunityWithBulkObject()
 		{
-			NorvoNo.BL.OpportunityWithBulkObject temp = new NorvoNo.BL.OpportunityWithBulkObject();
-			this.ReadAllFields<NorvoNo.BL.OpportunityWithBulkObject>(temp, ReadFieldOfOpportunityWithBulkObject);
+			NorvoNo.BL.OpportunityWithBulkObject result = new NorvoNo.BL.OpportunityWithBulkObject();
+			this.ReadAllFields<NorvoNo.BL.OpportunityWithBulkObject>(result, ReadFieldOfOpportunityWithBulkObject);
 			// Must follow ReadAllFields, because the nested opportunity and bulk object only exist
 			// once their members have been read.
-			InitializeApiResponse(temp);
-			return temp;
+			InitializeApiResponse(result);
+			return result;
 		}
 		public System.Collections.Generic.List<NorvoNo.BL.OpportunityWithBulkObject> ReadListOfOpportunityWithBulkObject()
 		{
-			System.Collections.Generic.List<NorvoNo.BL.OpportunityWithBulkObject> temp = this.ReadList<NorvoNo.BL.OpportunityWithBulkObject>(ReadFieldOfOpportunityWithBulkObject);
-			if(temp != null)
+			System.Collections.Generic.List<NorvoNo.BL.OpportunityWithBulkObject> result = this.ReadList<NorvoNo.BL.OpportunityWithBulkObject>(ReadFieldOfOpportunityWithBulkObject);
+			if(result != null)
 			{
-				foreach(NorvoNo.BL.OpportunityWithBulkObject x in temp)
+				foreach(NorvoNo.BL.OpportunityWithBulkObject x in result)
 				{
 					InitializeApiResponse(x);
 				}
 			}
-			return temp;
+			return result;
 		}
 
 		private static void InitializeApiResponse(NorvoNo.BL.OpportunityWithBulkObject x)
@@ -616,26 +616,26 @@ namespace NorvoNo.JSON
 
 		public NorvoNo.BL.Organisation ReadSingleOrganisation()
 		{
-			NorvoNo.BL.Organisation temp = new NorvoNo.BL.Organisation();
-			this.ReadAllFields<NorvoNo.BL.Organisation>(temp, ReadFieldOfOrganisation);
+			NorvoNo.BL.Organisation result = new NorvoNo.BL.Organisation();
+			this.ReadAllFields<NorvoNo.BL.Organisation>(result, ReadFieldOfOrganisation);
 			// Must follow ReadAllFields so that ORGANISATION_ID is known before it is copied into
 			// the dates, tags and email domains.
-			InitializeApiResponse(temp);
-			return temp;
+			InitializeApiResponse(result);
+			return result;
 		}
 		public System.Collections.Generic.List<NorvoNo.BL.Organisation> ReadListOfOrganisation()
 		{
 			// A null list from ReadList is returned as null. Each non-null element gets the same
 			// post-read step as a single organisation.
-			System.Collections.Generic.List<NorvoNo.BL.Organisation> temp = this.ReadList<NorvoNo.BL.Organisation>(ReadFieldOfOrganisation);
-			if(temp != null)
+			System.Collections.Generic.List<NorvoNo.BL.Organisation> result = this.ReadList<NorvoNo.BL.Organisation>(ReadFieldOfOrganisation);
+			if(result != null)
 			{
-				foreach(NorvoNo.BL.Organisation x in temp)
+				foreach(NorvoNo.BL.Organisation x in result)
 				{
 					InitializeApiResponse(x);
 				}
 			}
-			return temp;
+			return result;
 		}
 
 		/// <summary>
@@ -716,9 +716,9 @@ namespace NorvoNo.JSON
 
 		public NorvoNo.BL.OrganisationDate ReadSingleOrganisationDate()
 		{
-			NorvoNo.BL.OrganisationDate temp = new NorvoNo.BL.OrganisationDate();
-			this.ReadAllFields<NorvoNo.BL.OrganisationDate>(temp, ReadFieldOfOrganisationDate);
-			return temp;
+			NorvoNo.BL.OrganisationDate result = new NorvoNo.BL.OrganisationDate();
+			this.ReadAllFields<NorvoNo.BL.OrganisationDate>(result, ReadFieldOfOrganisationDate);
+			return result;
 		}
 		/// <summary>
 		/// No parent identifier is assigned here. Only a list read through an Organisation gets
