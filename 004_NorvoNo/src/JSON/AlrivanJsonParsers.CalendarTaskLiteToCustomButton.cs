@@ -470,14 +470,14 @@ namespace NorvoNo.JSON
             // the field pass.
             if (x.DATES != null)
             {
-                foreach (ContactDate obj in x.DATES)
-                { obj.CONTACT_ID = x.CONTACT_ID; }
+                foreach (ContactDate date in x.DATES)
+                { date.CONTACT_ID = x.CONTACT_ID; }
             }
 
             if (x.TAGS != null)
             {
-                foreach (ContactTag obj in x.TAGS)
-                { obj.CONTACT_ID = x.CONTACT_ID; }
+                foreach (ContactTag tag in x.TAGS)
+                { tag.CONTACT_ID = x.CONTACT_ID; }
             }
 
             // RELATED, metadata and layouts are each optional in the reply and are prepared only
@@ -815,8 +815,8 @@ namespace NorvoNo.JSON
                 // Objects inside a custom app get the app's id from the parent, for the same
                 // reason as contact dates. It runs after all fields are read, so the order of
                 // OBJECTS and CUSTOM_APP_ID in the JSON does not matter.
-                foreach (CustomAppEntityDefinition obj in x.OBJECTS)
-                { obj.CUSTOM_APP_ID = x.CUSTOM_APP_ID; }
+                foreach (CustomAppEntityDefinition entityDefinition in x.OBJECTS)
+                { entityDefinition.CUSTOM_APP_ID = x.CUSTOM_APP_ID; }
             }
         }
 
