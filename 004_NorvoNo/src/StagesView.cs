@@ -94,7 +94,7 @@ namespace NorvoNo
         {
             get
             {
-                return (object)GetValue(CurrentItemProperty);
+                return GetValue(CurrentItemProperty);
             }
             set
             {
