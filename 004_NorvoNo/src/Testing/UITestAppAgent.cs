@@ -222,12 +222,12 @@ namespace NorvoNo.Testing
 					editFields.Add(new EditField
 					{
 						FIELD_ID = "OWNER_USER_ID",
-						DECIMAL_VALUE = (decimal)AlrivanServices.UserSettings.UserID
+						DECIMAL_VALUE = AlrivanServices.UserSettings.UserID
 					});
 					editFields.Add(new EditField
 					{
 						FIELD_ID = "RESPONSIBLE_USER_ID",
-						DECIMAL_VALUE = (decimal)AlrivanServices.UserSettings.UserID
+						DECIMAL_VALUE = AlrivanServices.UserSettings.UserID
 					});
 					editFields.Add(new EditField
 					{
