@@ -132,18 +132,18 @@ namespace NorvoNo.JSON
 
 		public List<Permissions> ReadListOfPermissions()
 		{
-			var x = ReadList<Permissions>(ReadFieldOfPermissions);
+			var result = ReadList<Permissions>(ReadFieldOfPermissions);
 			// ReadList may return null, as the check shows, so the null case is passed straight
 			// back to the caller.
-			if (x != null)
+			if (result != null)
 			{
-				foreach (var itemOfX in x)
+				foreach (var item in result)
 				{
-					InitializeApiResponse(itemOfX);
+					InitializeApiResponse(item);
 				}
 			}
 
-			return x;
+			return result;
 		}
 
 		/// <summary>
@@ -364,16 +364,16 @@ namespace NorvoNo.JSON
 
 		public List<Project> ReadListOfProject()
 		{
-			var x = ReadList<Project>(ReadFieldOfProject);
-			if (x != null)
+			var result = ReadList<Project>(ReadFieldOfProject);
+			if (result != null)
 			{
-				foreach (var itemOfX in x)
+				foreach (var item in result)
 				{
-					InitializeApiResponse(itemOfX);
+					InitializeApiResponse(item);
 				}
 			}
 
-			return x;
+			return result;
 		}
 
 		/// <summary>
@@ -511,16 +511,16 @@ namespace NorvoNo.JSON
 
 		public List<ProjectWithBulkObject> ReadListOfProjectWithBulkObject()
 		{
-			var x = ReadList<ProjectWithBulkObject>(ReadFieldOfProjectWithBulkObject);
-			if (x != null)
+			var result = ReadList<ProjectWithBulkObject>(ReadFieldOfProjectWithBulkObject);
+			if (result != null)
 			{
-				foreach (var itemOfX in x)
+				foreach (var item in result)
 				{
-					InitializeApiResponse(itemOfX);
+					InitializeApiResponse(item);
 				}
 			}
 
-			return x;
+			return result;
 		}
 
 		/// <summary>
@@ -639,16 +639,16 @@ namespace NorvoNo.JSON
 
 		public List<PushNotificationSettings> ReadListOfPushNotificationSettings()
 		{
-			var x = ReadList<PushNotificationSettings>(ReadFieldOfPushNotificationSettings);
-			if (x != null)
+			var result = ReadList<PushNotificationSettings>(ReadFieldOfPushNotificationSettings);
+			if (result != null)
 			{
-				foreach (var itemOfX in x)
+				foreach (var item in result)
 				{
-					InitializeApiResponse(itemOfX);
+					InitializeApiResponse(item);
 				}
 			}
 
-			return x;
+			return result;
 		}
 
 		private static void InitializeApiResponse(PushNotificationSettings x)
@@ -689,16 +689,16 @@ namespace NorvoNo.JSON
 
 		public List<PushRegistration> ReadListOfPushRegistration()
 		{
-			var x = ReadList<PushRegistration>(ReadFieldOfPushRegistration);
-			if (x != null)
+			var result = ReadList<PushRegistration>(ReadFieldOfPushRegistration);
+			if (result != null)
 			{
-				foreach (var itemOfX in x)
+				foreach (var item in result)
 				{
-					InitializeApiResponse(itemOfX);
+					InitializeApiResponse(item);
 				}
 			}
 
-			return x;
+			return result;
 		}
 
 		/// <summary>
