@@ -174,8 +174,8 @@ namespace NorvoNo.JSON
 		private static void InitializeApiResponse(NorvoNo.BL.Task x)
 		{
 			if (x.TASKLINKS != null)
-				foreach (var l in x.TASKLINKS)
-					l.TASK_ID = x.TASK_ID;
+				foreach (var link in x.TASKLINKS)
+					link.TASK_ID = x.TASK_ID;
 			if (x.RELATED != null)
 				InitializeApiResponse(x.RELATED);
 			if (x.EDIT_LAYOUT != null)
@@ -327,8 +327,8 @@ namespace NorvoNo.JSON
 		private static void InitializeApiResponse(NorvoNo.BL.Team x)
 		{
 			if (x.TEAMMEMBERS != null)
-				foreach (var l in x.TEAMMEMBERS)
-					l.TEAM_ID = x.TEAM_ID;
+				foreach (var member in x.TEAMMEMBERS)
+					member.TEAM_ID = x.TEAM_ID;
 		}
 
 		/// <summary>
@@ -441,8 +441,8 @@ namespace NorvoNo.JSON
 		private static void InitializeApiResponse(NorvoNo.BL.TicketComment x)
 		{
 			if (x.FILE_ATTACHMENTS != null)
-				foreach (var l in x.FILE_ATTACHMENTS)
-					InitializeApiResponse(l);
+				foreach (var attachment in x.FILE_ATTACHMENTS)
+					InitializeApiResponse(attachment);
 		}
 
 		/// <summary>
