@@ -8,14 +8,14 @@ namespace NorvoNo.BL
         /// </summary>
         public static bool IsLeadsFeatureEnabled(this AccountInfo accountInfo)
         {
-            var flag = false;
+            var leadsEnabled = false;
 
             if (accountInfo != null && accountInfo.FEATURES != null)
             {
-                flag = accountInfo.FEATURES.LEADS;
+                leadsEnabled = accountInfo.FEATURES.LEADS;
             }
 
-            return flag;
+            return leadsEnabled;
         }
     }
 }
