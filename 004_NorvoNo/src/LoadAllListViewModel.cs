@@ -31,11 +31,11 @@ namespace NorvoNo
 
         protected override IList<ListHeader> GetItems(APICollectionParameters collectionParameters, APIResponseHeaders responseHeaders)
         {
-            // The name says minutes, but this value holds the UTC offset in ticks. For example, a
+            // The UTC offset is given in ticks. For example, a
             // +01:00 offset gives 36000000000.
-            var offsetMinutes = (long)TimeZoneInfo.Local.GetUtcOffset((DateTime.Now)).Ticks;
+            var utcOffset = (long)TimeZoneInfo.Local.GetUtcOffset((DateTime.Now)).Ticks;
             collectionParameters.GroupId = loadAllOptions.GroupId;
-            return API.GetLoadAllList(AlrivanServices.UserSettings.ApiKey, loadAllOptions.FullObjectType, offsetMinutes, collectionParameters, responseHeaders, fetchDataRequestParameters);
+            return API.GetLoadAllList(AlrivanServices.UserSettings.ApiKey, loadAllOptions.FullObjectType, utcOffset, collectionParameters, responseHeaders, fetchDataRequestParameters);
         }
 
         protected override bool FilterRequired
