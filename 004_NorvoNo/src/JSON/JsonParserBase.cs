@@ -264,11 +264,11 @@ namespace NorvoNo.JSON
         ch = data.Next();
         // Each fractional digit is scaled by a shrinking power of ten, e.g. "3.25" gives 3 + 0.2 +
         // 0.05.
-        double kind = 1d / 10d;
+        double placeValue = 1d / 10d;
         while (ch >= '0' && ch <= '9')
         {
-          value += (ch - '0') * kind;
-          kind *= 0.1;
+          value += (ch - '0') * placeValue;
+          placeValue *= 0.1;
           ch = data.Next();
         }
       }
