@@ -78,7 +78,7 @@ namespace NorvoNo
 				{
 					Source = SvgImageSource.FromSvgFile("chevron_right_black_24dp.svg",
 						renderSize: new Size(24, 24),
-						tint: (Color)PresentationTheme.CustomAppTheme.TextColorSecondary),
+						tint: PresentationTheme.CustomAppTheme.TextColorSecondary),
 					VerticalOptions = LayoutOptions.Center,
 					Margin = 10
 				}.RowCol(row: 0, column: 2, rowSpan: 3));
@@ -135,7 +135,7 @@ namespace NorvoNo
 				Padding = FormThemes.DetailViewThickness;
 				removeButton.WidthRequest = 30;
 				removeButton.HeightRequest = 30;
-				removeButton.Source = Device.RuntimePlatform == Device.iOS ? ImageSource.FromFile("deleteCircle.png") : SvgImageSource.FromSvgIcon("close", new Size(24, 24), tint: (Color)PresentationTheme.CustomAppTheme.TextColorSecondary);
+				removeButton.Source = Device.RuntimePlatform == Device.iOS ? ImageSource.FromFile("deleteCircle.png") : SvgImageSource.FromSvgIcon("close", new Size(24, 24), tint: PresentationTheme.CustomAppTheme.TextColorSecondary);
 				// Content rows alternate with fixed-height rows that hold separator lines.
 				RowDefinitions = new Dictionary<int, GridLength>
 				{

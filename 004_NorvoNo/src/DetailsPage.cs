@@ -276,7 +276,7 @@ namespace NorvoNo
                         detailTabInfoProcessor.CanEdit = Model.HEADER_INFO.CAN_EDIT;
                         detailTabInfoProcessor.CanSendEmail = CanSendEmail;
                         detailTabInfoProcessor.RecordTitle = Title;
-						contentView.Content = (View) detailTabInfoProcessor.CreateView(Model.DETAIL_TAB_INFO);
+						contentView.Content = detailTabInfoProcessor.CreateView(Model.DETAIL_TAB_INFO);
 						RenderDetailTabToolbarItems();
 					}
 					else

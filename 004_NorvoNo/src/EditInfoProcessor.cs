@@ -503,7 +503,7 @@ namespace NorvoNo
 
                 // A stage or milestone id of zero or less counts as no selection and clears the
                 // field.
-                if ((long?)renderItemView.SelectedPipelineStageId > 0)
+                if (renderItemView.SelectedPipelineStageId > 0)
                 {
                     stageIdField.STRING_VALUE = renderItemView.SelectedPipelineStageDisplayValue;
                     stageIdField.RECORD_VALUE = new CompositeRecordKey
@@ -515,7 +515,7 @@ namespace NorvoNo
                     stageIdField.RECORD_VALUE = null;
                 }
 
-                if ((long?)renderItemView.SelectedMilestoneId > 0)
+                if (renderItemView.SelectedMilestoneId > 0)
                 {
                     milestoneIdField.STRING_VALUE = renderItemView.SelectedMilestoneDisplayValue;
                     milestoneIdField.RECORD_VALUE = new CompositeRecordKey

@@ -33,7 +33,7 @@ namespace NorvoNo
         {
             // The UTC offset is given in ticks. For example, a
             // +01:00 offset gives 36000000000.
-            var utcOffset = (long)TimeZoneInfo.Local.GetUtcOffset((DateTime.Now)).Ticks;
+            var utcOffset = TimeZoneInfo.Local.GetUtcOffset((DateTime.Now)).Ticks;
             collectionParameters.GroupId = loadAllOptions.GroupId;
             return API.GetLoadAllList(AlrivanServices.UserSettings.ApiKey, loadAllOptions.FullObjectType, utcOffset, collectionParameters, responseHeaders, fetchDataRequestParameters);
         }

@@ -76,7 +76,7 @@ namespace NorvoNo.Glider
         {
             try
             {
-                API.DeleteRecord<T>(apiKey, recordId, (string)null);
+                API.DeleteRecord<T>(apiKey, recordId, null);
 
                 completion(completionParameters, new APIResponseHeaders());
             }
