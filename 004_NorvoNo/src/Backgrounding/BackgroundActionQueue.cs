@@ -518,12 +518,12 @@ namespace NorvoNo.Backgrounding
                     // maximum, so it is never retried.
                     if (unwrapped is LimitReachedException)
                     {
-                        action.ErrorCode = 1;
+                        action.ErrorCode = BackgroundActionErrorCode.Limit;
                         action.CurrentNumberOfRetries = action.MaxNumberOfRetries + 1;
                     }
                     else
                     {
-                        action.ErrorCode = 0;
+                        action.ErrorCode = BackgroundActionErrorCode.Unknown;
                         action.CurrentNumberOfRetries++;
                     }
 
