@@ -164,7 +164,7 @@ namespace NorvoNo
                         allowNullDate: true, minimumToToday: true, isTimeEditable: true,
                         automationId: AutomationIds.LeadConvert_TaskReminderDate),
                     percentCompleteElement,
-                    SelectionInputEditRenderItemView<short, string>.Create<short, string>(ResourceName.FieldTaskPriority.ToLocalized(), ViewModel.Object.PRIORITY ?? (short)2, ViewModel.TaskPriority,
+                    SelectionInputEditRenderItemView<short, string>.Create<short, string>(ResourceName.FieldTaskPriority.ToLocalized(), ViewModel.Object.PRIORITY ?? (short)TaskPriority.Normal, ViewModel.TaskPriority,
                         value => ViewModel.Object.PRIORITY = value,
                         AutomationIds.LeadConvert_TaskPriority,
                         null),                    
