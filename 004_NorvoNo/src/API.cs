@@ -47,7 +47,7 @@ namespace NorvoNo
                     // Without an explicit timeout the request is cancelled after 120000 ms (two
                     // minutes). That cancellation surfaces as TaskCanceledException and is mapped
                     // to ConnectionTimeoutException below.
-                    cancellationTokenSource.CancelAfter(TimeSpan.FromMilliseconds(httpParameters?.Timeout ?? 120000));
+                    cancellationTokenSource.CancelAfter(TimeSpan.FromMilliseconds(httpParameters?.Timeout ?? Constants.RequestTimeout));
                     
                     foreach (var header in API.GetAuthHeaders(apiKey, httpParameters))
                     {

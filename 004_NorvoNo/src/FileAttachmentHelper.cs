@@ -242,7 +242,7 @@ namespace NorvoNo
                         // Overlapping calls do not share it. The timeout is 180000 ms, which is 3 minutes.
                         var client = new HttpClient
                         {
-                            Timeout = TimeSpan.FromMilliseconds(180000)
+                            Timeout = TimeSpan.FromMilliseconds(Constants.FileAttachmentTimeout)
                         };
                         try
                         {

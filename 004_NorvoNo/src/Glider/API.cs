@@ -3201,7 +3201,7 @@ namespace NorvoNo.Glider
         {
             HttpClient httpClient = new HttpClient();
             // The timeout is 120000 ms, which is two minutes.
-            httpClient.Timeout = TimeSpan.FromMilliseconds(120000);
+            httpClient.Timeout = TimeSpan.FromMilliseconds(Constants.RequestTimeout);
             httpClient.DefaultRequestHeaders.Add(UserAgentHeader, ApiUserAgent);
             // The auth headers are fixed on the client at creation, so a client made for one key
             // must not be reused for another.

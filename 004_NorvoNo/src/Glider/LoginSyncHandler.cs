@@ -38,9 +38,9 @@ namespace NorvoNo.Glider
             SetProgress(ResourceName.SynchronizingSystemTables.ToLocalized(), null, 0);
             if (this.callback != null)
             {
-                // Only applies when a callback is present; 60 * 10000 is 600000, and CompleteSync
+                // Only applies when a callback is present; LoginRequestTimeout is 600000, and CompleteSync
                 // always sets the timeout back to 120000.
-                ServiceContainer.Resolve<IAPICallScheduler>(true).DefaultRequestTimeout = 60 * 10000;
+                ServiceContainer.Resolve<IAPICallScheduler>(true).DefaultRequestTimeout = Constants.LoginRequestTimeout;
             }
             // Recorded before the request so the reported duration covers the whole fetch.
             this.loginSyncStartedUtc = DateTime.UtcNow;
@@ -82,7 +82,7 @@ namespace NorvoNo.Glider
                     slowNetworkTimer.Start();
                 } else {
                     // 180000 ms is three minutes; AutoReset false makes it fire once per reset.
-                    slowNetworkTimer = new System.Timers.Timer(180000);
+                    slowNetworkTimer = new System.Timers.Timer(Constants.SlowNetworkTimeout);
                     slowNetworkTimer.Elapsed += OnSlowNetworkTimer;
                     slowNetworkTimer.AutoReset = false;
                     slowNetworkTimer.Start();
@@ -148,7 +148,7 @@ namespace NorvoNo.Glider
         {
             // Runs before the callback is cleared so every ending, success or failure, restores
             // the normal timeout.
-            ServiceContainer.Resolve<IAPICallScheduler>(true).DefaultRequestTimeout = 120000;
+            ServiceContainer.Resolve<IAPICallScheduler>(true).DefaultRequestTimeout = Constants.RequestTimeout;
 
             StopSlowNetworkTimer();
             // Cleared before SetProgress below so the final progress report does not restart the
