@@ -252,11 +252,11 @@ namespace NorvoNo
                     var (result, fileBytes) = await FileAttachmentHelper.GetFileAttachment();
 
                     //no point trying to use the file attachment uploder if the image is over the default server max size of 5MB. this will throw a caught exception in the imagemanipulator if the bytes are too big
-                    if(fileBytes.Length > 1024 * 1024 * 5L)
+                    if(fileBytes.Length > Constants.MAX_IMAGE_FIELD_SIZE_BYTES)
                     {
                         // The bytes are shrunk below 5MB, and if they cannot be, the user is told
                         // the limit and nothing is added.
-                        try { fileBytes = AlrivanServices.ImageManipulator.AdjustFileBytesForMaxSize(fileBytes, 1024 * 1024 * 5L); }
+                        try { fileBytes = AlrivanServices.ImageManipulator.AdjustFileBytesForMaxSize(fileBytes, Constants.MAX_IMAGE_FIELD_SIZE_BYTES); }
                         catch(ImageResizeException)
                         {
                             var toastMsg = string.Format(ResourceName.ImageExceedsMaximumFileSizeWithMaxSize.ToLocalized(), $"{5}MB");
