@@ -84,7 +84,7 @@ namespace NorvoNo
                                     TextColor = PresentationTheme.CustomAppTheme.SectionHeaderTextColor,
                                     HorizontalTextAlignment = TextAlignment.Center,
                                     LineBreakMode = LineBreakMode.WordWrap,
-                                    Text = string.Format(ResourceName.AudioRecordingPageMaxLengthFormat.ToLocalized(), 60)
+                                    Text = string.Format(ResourceName.AudioRecordingPageMaxLengthFormat.ToLocalized(), Constants.AudioRecordingMaximumLength)
                                 }
                             }
                         }
