@@ -58,7 +58,7 @@ namespace NorvoNo
         /// <summary>
         /// At most 4 date views. Every view counts toward the limit, including empty ones.
         /// </summary>
-        bool CanAddMore => dateToRememberInputViews.Count < 4;
+        bool CanAddMore => dateToRememberInputViews.Count < Constants.MAXIMUM_DATES_TO_REMEMBER;
 
         void OnAddNewClicked()
         {
