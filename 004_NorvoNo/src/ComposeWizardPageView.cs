@@ -143,7 +143,7 @@ namespace NorvoNo
             // An empty separator array means typing never splits the input into tags; tags come
             // only from what the recipient editor adds.
             recipientEditor.TagsInputView.TagSeparators = new char[] { };
-            recipientEditor.TagsInputView.MaximumTagLength = 255;
+            recipientEditor.TagsInputView.MaximumTagLength = Constants.MAXIMUM_EMAIL_TAG_LENGTH;
             recipientEditor.TagsInputView.Placeholder = "SendEmail_Compose_ToPlaceholder".ToLocalized();
             SetTagsAndTagKeys(recipientEditor);
             contentView.Add(recipientEditor);

@@ -2271,7 +2271,7 @@ namespace NorvoNo
             renderItemView.TagsInputView.TagSeparators = new char[] { }; // no comma as its an email format
             renderItemView.TagsInputView.TagKeys = emailRecipients.Select(x => x.ObjectToJson()).ToList();
             renderItemView.TagsInputView.Tags = emailRecipients.Select(x => x.ToString()).ToList();
-			renderItemView.TagsInputView.MaximumTagLength = 255;
+			renderItemView.TagsInputView.MaximumTagLength = Constants.MAXIMUM_EMAIL_TAG_LENGTH;
 
             renderItemView.TagsInputView.TagsChanged += (tags) =>
 			{
