@@ -1084,7 +1084,7 @@ namespace NorvoNo
                             Placeholder = ResourceName.Salutation.ToLocalized(),
 							Value = salutationField.STRING_VALUE,
 							IsEnabled = salutationField.FIELD_DEFINITION.EDITABLE,
-							MaxLength = 50,
+							MaxLength = Constants.PrefixCharacterLimit,
 						}.Row(0).Col(0).Assign(out var salutationEditItemRenderView),
 
 						new TextEditRenderItemView
@@ -1093,7 +1093,7 @@ namespace NorvoNo
 							Placeholder = ResourceName.FirstName.ToLocalized(),
 							Value = firstNameField.STRING_VALUE,
 							IsEnabled = firstNameField.FIELD_DEFINITION.EDITABLE,
-                            MaxLength = 255,
+                            MaxLength = Constants.NameCharacterLimit,
 						}.Row(0).Col(1).Assign(out var firstNameEditItemRenderView),
 
 						new TextEditRenderItemView
@@ -1102,7 +1102,7 @@ namespace NorvoNo
 							Placeholder = ResourceName.LastName.ToLocalized(),
 							Value = lastNameField.STRING_VALUE,
 							IsEnabled = lastNameField.FIELD_DEFINITION.EDITABLE,
-                            MaxLength = 255,
+                            MaxLength = Constants.NameCharacterLimit,
 						}.Row(1).Col(0, 2).Assign(out var lastNameEditItemRenderView),
 					},
 				}
