@@ -19,7 +19,7 @@ namespace NorvoNo.Glider
 		private int maxGroupLength;
 		private List<Section> sections;
 
-		public GroupedListDataSource(IListDataSource<T> dataSource, int maxGroupLength = 25)
+		public GroupedListDataSource(IListDataSource<T> dataSource, int maxGroupLength = Constants.DefaultMaxGroupLength)
 		{
 			this.dataSource = dataSource;
 			this.maxGroupLength = maxGroupLength;

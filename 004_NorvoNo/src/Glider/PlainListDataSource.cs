@@ -17,7 +17,7 @@ namespace NorvoNo.Glider
 		int loadMoreItemPosition = -1;
 		HashSet<int> placeholderPositions = new HashSet<int> ();
 
-		public PlainListDataSource(IListDataSource<T> dataSource, int maxGroupLength = 25)
+		public PlainListDataSource(IListDataSource<T> dataSource, int maxGroupLength = Constants.DefaultMaxGroupLength)
 		{
 			this.dataSource = dataSource;
 			this.maxGroupLength = maxGroupLength;			
