@@ -10,7 +10,7 @@ namespace NorvoNo
     {
         private T previousCriterion;
 
-        public void Throttle(Action action, T criterion, double interval = 400d)
+        public void Throttle(Action action, T criterion, double interval = DefaultThrottleInterval)
         {
             if (!criterion.Equals(previousCriterion))
             {
