@@ -144,7 +144,7 @@ namespace NorvoNo
 			Int64 newBatchId = AlrivanServices.BackgroundActionQueue.StartBatch(
 					context: context, 
 					kind: BackgroundActionBatchKind.FileAttachments,
-					priority: Int32.MaxValue
+					priority: BackgroundActionBatch.Priority_UI
 				);
 
 			var parameters = new FieldImageParameters

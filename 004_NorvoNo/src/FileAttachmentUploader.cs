@@ -26,7 +26,7 @@ namespace NorvoNo
                     LimitErrorMessage = LocalizationExtensions.ToLocalized(ResourceName.AccountUploadAttachmentLimitError),
                     ShouldShowTotal = true,
                     ShouldShowProgress = true
-                }, 3, int.MaxValue, true, false);
+                }, BackgroundActionBatchKind.FileAttachments, BackgroundActionBatch.Priority_UI, true, false);
 
             var parameters = new AttachmentParameters
                 {
