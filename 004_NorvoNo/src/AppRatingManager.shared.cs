@@ -45,7 +45,7 @@ namespace NorvoNo
 
         public static bool CheckCanShowRatingPrompt()
         {
-            if (AlrivanServices.UserSettings.InstanceID == 496602
+            if (AlrivanServices.UserSettings.InstanceID == Constants.AlrivanTestInstanceId
                 && !AlrivanServices.PlatformResolver.IsUITest)
             {
                 if ((DateTime.Now - AppRatingProvider.LastTimePrompted.Value).TotalMinutes > 5)
