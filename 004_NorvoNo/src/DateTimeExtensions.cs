@@ -105,7 +105,7 @@ namespace NorvoNo
             var diff = dt.DayOfWeek - startWeek;
             if (diff < 0)
             {
-                diff += 7;
+                diff += DateTools.WeekLength;
             }
 
             return dt.AddDays(-1 * diff).Date;
