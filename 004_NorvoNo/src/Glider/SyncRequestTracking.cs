@@ -37,7 +37,7 @@ namespace NorvoNo.Glider
                     {
                         // Throttle reporting so only report this type of issue every 30 min
                         TimeSpan timeSpan = new TimeSpan(DateTime.Now.Ticks - statusObject.Item2.LastReportedTime.Value.Ticks);
-                        if(timeSpan.TotalMinutes < 30)
+                        if(timeSpan.TotalMinutes < WarningReportingIntervalMinutes)
                         {
                             return result;
                         }
@@ -162,7 +162,7 @@ namespace NorvoNo.Glider
         public const int MaxTrackingRequests = 10;
         public const double MaxRequestPerSecond = 3;
         /// <summary>
-        /// Matches the 30-minute throttle written out in CheckAndReportVelocity.
+        /// The 30-minute throttle of CheckAndReportVelocity.
         /// </summary>
         public const int WarningReportingIntervalMinutes = 30;
     }
