@@ -756,7 +756,7 @@ namespace NorvoNo
 				{
 					searchListModel.SearchQuery = query;
 					searchListModel.Reload(cancellationTokenSource.Token);
-				}, 400);
+				}, ActionThrottler.DefaultThrottleInterval);
             }
         }
 

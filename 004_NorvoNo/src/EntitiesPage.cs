@@ -1316,7 +1316,7 @@ namespace NorvoNo
             {
                 listScreenViewModel.SearchListModel.SearchQuery = query;
                 listScreenViewModel.SearchListModel.Reload(cancellationTokenSource.Token);
-            }, 400);
+            }, ActionThrottler.DefaultThrottleInterval);
         }
         #endregion
 

@@ -427,7 +427,7 @@ namespace NorvoNo
                 {
                     globalSearchListScreenViewModel.SearchListModel.SearchQuery = query;
                     globalSearchListScreenViewModel.SearchListModel.Reload(cancellationTokenSource.Token);
-                }, 400);
+                }, ActionThrottler.DefaultThrottleInterval);
             }
         }
 

@@ -63,7 +63,7 @@ namespace NorvoNo
     {
       // Bursts of edits collapse into one ValidateLayout run after a 400 ms quiet period; fieldId
       // does not affect which rules run.
-      throttler.Throttle(ValidateLayout, 400);
+      throttler.Throttle(ValidateLayout, ActionThrottler.DefaultThrottleInterval);
     }
 
     public void ValidateLayout()

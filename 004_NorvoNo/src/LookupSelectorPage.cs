@@ -133,7 +133,7 @@ namespace NorvoNo
 			{
 				this.listScreenViewModel.SearchListModel.SearchQuery = query;
 				this.listScreenViewModel.SearchListModel.Reload(this.cancellationTokenSource.Token);
-			}, 400);
+			}, ActionThrottler.DefaultThrottleInterval);
 		}
 
 		private void ShowOverlayBusyIndicator()
