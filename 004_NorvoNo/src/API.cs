@@ -518,8 +518,7 @@ namespace NorvoNo
         {
             var ha1 = (UserName + ":" + Realm + ":" + OperatingEnvironment.DigestAuthPassword).ToMD5HashString();
             var ha2 = (Method + ":" + Uri).ToMD5HashString();
-            var reponse = (ha1 + ":" + Nonce + ":" + NonceCounter + ":" + Cnonce + ":" + Qop + ":" + ha2).ToMD5HashString();
-            return reponse;
+            return (ha1 + ":" + Nonce + ":" + NonceCounter + ":" + Cnonce + ":" + Qop + ":" + ha2).ToMD5HashString();
         }
 
     }

@@ -133,8 +133,7 @@ namespace NorvoNo
             }
 			get
 			{
-				var viewableEndDate = GetViewableEndDate(END_DATE_UTC, ALL_DAY);
-				return viewableEndDate;
+				return GetViewableEndDate(END_DATE_UTC, ALL_DAY);
 			}
 		}
 

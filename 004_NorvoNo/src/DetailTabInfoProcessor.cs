@@ -451,8 +451,7 @@ namespace NorvoNo
 
         private EntityRenderItemView CreateEmailEventsRenderType(EntityRenderItem entityRenderItem)
         {
-            var result = new TitleEmailEventsView(entityRenderItem);
-            return result;
+            return new TitleEmailEventsView(entityRenderItem);
         }
 
         private List<EntityRenderItemView> CreateEmailDomainsRenderType(EntityRenderItem entityRenderItem)

@@ -33,9 +33,7 @@ namespace NorvoNo.Backgrounding
 			get {
 				if (!string.IsNullOrEmpty (ParametersJson) && !string.IsNullOrEmpty(ParametersTypeName)) {
 					var type = Type.GetType (ParametersTypeName, true);
-					var result = JsonConvert.DeserializeObject (ParametersJson, type);
-
-					return result;
+					return JsonConvert.DeserializeObject (ParametersJson, type);
 				} else {
 					return null;
 				}

@@ -25,8 +25,7 @@ namespace NorvoNo.Backgrounding
 		public BackgroundActionContext Context {
 			get {
 				if (!string.IsNullOrEmpty (ContextJson)) {
-					var result = JsonConvert.DeserializeObject<BackgroundActionContext> (ContextJson);
-					return result;
+					return JsonConvert.DeserializeObject<BackgroundActionContext> (ContextJson);
 				}
 				return null;
 			}
