@@ -27,9 +27,9 @@ namespace NorvoNo.ProtocolBuffers {
                     // IDs are 1-based in list order, e.g. three rows get 1, 2, 3; any ID read from
                     // the stream is overwritten.
                     long id = 1;
-                    foreach(IBusinessEntity obj in resultList)
+                    foreach(IBusinessEntity entity in resultList)
                     {
-                        obj.ID = id++;
+                        entity.ID = id++;
                     }
                 }
             }
@@ -56,11 +56,11 @@ namespace NorvoNo.ProtocolBuffers {
             return -1;
         }
 
-        protected override object Deserialize(int num, object obj, ProtoReader protoReader)
+        protected override object Deserialize(int key, object value, ProtoReader protoReader)
         {
-            if (num >= 0) {
+            if (key >= 0) {
                 protoReader.InternStrings = false;
-                return AlrivanProtoBufParsers.ReadModelDelegateList[num](protoReader);
+                return AlrivanProtoBufParsers.ReadModelDelegateList[key](protoReader);
             }
             return null;
 		}
@@ -84,10 +84,10 @@ namespace NorvoNo.ProtocolBuffers {
             // requires for reference tracking.
             ProtoReader.NoteObject(item, protoReader);
             var alrivanProtoBufReader = new AlrivanProtoBufReader(protoReader);
-            var write = readerDelegates.Length;
+            var delegateCount = readerDelegates.Length;
             int fieldNumber;
             while ((fieldNumber = protoReader.ReadFieldHeader()) > 0) {
-                var handler = fieldNumber < write ? readerDelegates[fieldNumber] : null;
+                var handler = fieldNumber < delegateCount ? readerDelegates[fieldNumber] : null;
                 if (handler != null)
                 {
                     handler(alrivanProtoBufReader, item);
