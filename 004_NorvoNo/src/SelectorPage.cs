@@ -202,14 +202,14 @@ namespace NorvoNo
             // is shown unchanged.
             if (CanSearch && !String.IsNullOrEmpty(query))
             {
-                var IEEnumerable = itemsSource.Cast<object>();
+                var sourceItems = itemsSource.Cast<object>();
                 // With grouping, only ItemsHolder entries are kept, each rebuilt with its matching
                 // items; anything else at the top level is dropped.
                 if (listView.IsGroupingEnabled)
                 {
                     var newItems = new List<ItemsHolder>();
 
-                    foreach (var groupOrItem in IEEnumerable)
+                    foreach (var groupOrItem in sourceItems)
                     {
                         var group = groupOrItem as ItemsHolder;
                         if (group != null)
@@ -222,7 +222,7 @@ namespace NorvoNo
                 }
                 else
                 {
-                    itemsSource = IEEnumerable.Where(FilterWhereClause);
+                    itemsSource = sourceItems.Where(FilterWhereClause);
                 }
             }
 
