@@ -833,12 +833,12 @@ namespace NorvoNo
                 // holding the previous apps.
                 this.customAppMetadataList = new List<AppMetadata>();
 
-                var glider = Glider.API.GetAppMetadataList(AlrivanServices.UserSettings.ApiKey);
+                var appMetadataList = Glider.API.GetAppMetadataList(AlrivanServices.UserSettings.ApiKey);
 
                 // A null or empty result still counts as success and shows an empty picker.
-                if (glider != null && glider.Any())
+                if (appMetadataList != null && appMetadataList.Any())
                 {
-                    this.customAppMetadataList.AddRange(glider);
+                    this.customAppMetadataList.AddRange(appMetadataList);
                 }
 
                 return true;
