@@ -88,27 +88,27 @@ namespace NorvoNo
 
                     // Null when loading failed; with orderByValue off, the Where and Insert below
                     // then throw, which the retry wrapper sees as a failed attempt.
-                    var result2 = items?.ToList();
+                    var entries = items?.ToList();
 
                     if (orderByValue)
                     {
                         // Sorted by the record's ToString, so the entity's ToString decides the
                         // order shown.
-                        result2 = items?.OrderBy(x => x.Value.ToString()).ToList() ?? throw new InvalidOperationException("Records could not be loaded");
+                        entries = items?.OrderBy(x => x.Value.ToString()).ToList() ?? throw new InvalidOperationException("Records could not be loaded");
                     }
 
                     if (wherePredicate != null)
                     {
                         // Filtering runs after ordering, so the predicate never sees the empty
                         // entry added next.
-                        result2 = result2.Where(wherePredicate).ToList();
+                        entries = entries.Where(wherePredicate).ToList();
                     }
 
                     // A (null, null) entry at index 0 lets the user clear the selection; it is
                     // added after filtering so it is never removed.
-                    result2.Insert(0, new KeyValuePair<long?, TValue1>(null, null));
+                    entries.Insert(0, new KeyValuePair<long?, TValue1>(null, null));
 
-                    return result2;
+                    return entries;
                 },
                 AutomationId = automationId
             };
@@ -176,23 +176,23 @@ namespace NorvoNo
                         }
                     }
 
-                    var result2 = items?.ToList();
+                    var entries = items?.ToList();
 
                     if (orderByValue)
                     {
-                        result2 = items?.OrderBy(x => x.Value.ToString()).ToList() ?? throw new InvalidOperationException("Records could not be loaded");
+                        entries = items?.OrderBy(x => x.Value.ToString()).ToList() ?? throw new InvalidOperationException("Records could not be loaded");
                     }
 
                     if (wherePredicate != null)
                     {
-                        result2 = result2.Where(wherePredicate).ToList();
+                        entries = entries.Where(wherePredicate).ToList();
                     }
 
                     // default key is null for both supported key types, so this entry clears the
                     // selection.
-                    result2.Insert(0, new KeyValuePair<TKey1, TValue1>(default, default));
+                    entries.Insert(0, new KeyValuePair<TKey1, TValue1>(default, default));
 
-                    return result2;
+                    return entries;
                 },
                 AutomationId = automationId
             };
