@@ -128,9 +128,9 @@ namespace NorvoNo
 					}
 					else
 					{
-						if (fieldIdToErrorMessageViews.TryGetValue(vr.FIELD_NAME, out var view2))
+						if (fieldIdToErrorMessageViews.TryGetValue(vr.FIELD_NAME, out var fieldView))
 						{
-							view2.ErrorMessage = vr.MESSAGE;
+							fieldView.ErrorMessage = vr.MESSAGE;
 						}
 						else if (renderIdToFieldId.TryGetValue(vr.FIELD_NAME, out var fieldId) && fieldIdToErrorMessageViews.TryGetValue(fieldId, out var renderView))
 						{
