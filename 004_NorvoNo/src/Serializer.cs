@@ -117,8 +117,8 @@ namespace NorvoNo
         /// </summary>
         private static bool CompareObjects<T>(T row1, T row2)
         {
-            var json2 = JsonConvert.SerializeObject(row1);
-            var json1 = JsonConvert.SerializeObject(row2);
+            var json1 = JsonConvert.SerializeObject(row1);
+            var json2 = JsonConvert.SerializeObject(row2);
             if (json1 != json2)
             {
                 return false;
@@ -140,8 +140,8 @@ namespace NorvoNo
 
             for (int i = 0; i < list1.Count; i++)
             {
-                var json2 = JsonConvert.SerializeObject(list1[i]);
-                var json1 = JsonConvert.SerializeObject(list2[i]);
+                var json1 = JsonConvert.SerializeObject(list1[i]);
+                var json2 = JsonConvert.SerializeObject(list2[i]);
                 if (json1 != json2)
                 {
                     return false;
