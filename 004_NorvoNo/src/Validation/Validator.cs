@@ -120,23 +120,23 @@ namespace NorvoNo.Validation
 			}
 
 			var checkDictionary = new Dictionary<string, bool>();
-			var set = new List<string>();
+			var duplicates = new List<string>();
 			foreach (var value in toValidate) {
 				if (!string.IsNullOrEmpty(value)) {
 					var reference = ignoreCase ? value.ToLower () : value;
 					var isDuplicate = checkDictionary.ContainsKey (reference);
 					if (isDuplicate && !checkDictionary [reference]) {
-						set.Add (value);
+						duplicates.Add (value);
 					}
 					checkDictionary [reference] = isDuplicate;
 				}
 			}
 
-			if (set.Count > 0) {
+			if (duplicates.Count > 0) {
 				return new ValidationError {
 					ErrorType = ValidationErrorType.DuplicatesNotAllowed,
 					PropertyName = propertyResourceName.ToLocalized(),
-					PropertyValue = string.Join (",", set)
+					PropertyValue = string.Join (",", duplicates)
 				};
 			}
 
