@@ -88,7 +88,7 @@ namespace NorvoNo
 			var result = await Done();
 			// On failure the page stays open and the task stays pending, so the user can try again
 			// or cancel.
-			if (result.Item1)
+			if (result.success)
 			{
                 // Remove the TCS and dereference so it can be GC'd.
                 var tcs = this.mergeDocumentTcs;
@@ -97,13 +97,13 @@ namespace NorvoNo
                 this.mergeDocumentTcs = null;
 
                 if (this.viewModel.NavigateToAttachmentOnSuccess)
-                    await this.Navigation.DismissAndNavigateMergeDocument(this, result.Item2.FILE_ID);
+                    await this.Navigation.DismissAndNavigateMergeDocument(this, result.file.FILE_ID);
                 else
                     await this.Navigation.DismissEditorPage();
 
                 // Completed only after navigation has finished, so callers continue once the page
                 // is gone.
-                tcs?.TrySetResult(result.Item2);
+                tcs?.TrySetResult(result.file);
 			}
 		}
 		
