@@ -16,7 +16,7 @@ namespace NorvoNo
 	{
         public RelatedOpportunityLineItemView()
         {
-            HeightRequest = (double)FormThemes.TitleCardHeight;
+            HeightRequest = FormThemes.TitleCardHeight;
 
             // The layout is exposed as TapArea, so tap handling added by callers covers the whole
             // row, labels and menu included.

@@ -16,7 +16,7 @@ namespace NorvoNo
 	{
         public RelatedQuotationLineItemView()
         {
-            HeightRequest = (double)FormThemes.TitleCardHeightTall;
+            HeightRequest = FormThemes.TitleCardHeightTall;
 
             // Same layout as the opportunity row: the RelativeLayout is the tap target, and the
             // menu sits 10 units from the right, centred vertically.

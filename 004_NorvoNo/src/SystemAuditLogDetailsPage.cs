@@ -156,7 +156,7 @@ namespace NorvoNo
         {
             return new AuditLogItemView()
             {
-                HeightRequest = (double)FormThemes.DetailFieldHeightAuditLog,
+                HeightRequest = FormThemes.DetailFieldHeightAuditLog,
                 Data = fieldData
             };
         }
