@@ -48,7 +48,7 @@ namespace NorvoNo
             dueDateEditRenderItemView.IsRequired = false;
 
             responsibleUserElement = SelectionInputEditRenderItemView<long?, NorvoNo.BL.UserLite>
-                .CreateDataRing<NorvoNo.BL.UserLite>("OWNER_USER_TITLE".ToLocalized(), (long?)viewModel.UserId, (items, x) =>
+                .CreateDataRing<NorvoNo.BL.UserLite>("OWNER_USER_TITLE".ToLocalized(), viewModel.UserId, (items, x) =>
                     {
                         viewModel.User = items[x].NAME;
                         // x is the selected key; it must be non-null here because .Value is read,

@@ -27,7 +27,7 @@ namespace NorvoNo {
                 CONTACT_ID = user.CONTACT_ID,
                 EMAIL_ADDRESS = user.EMAIL_ADDRESS,
                 NAME = user.FullName(),
-                USER_ID = (long)user.USER_ID
+                USER_ID = user.USER_ID
             };
         }
 
