@@ -85,7 +85,7 @@ namespace NorvoNo.Notifications
         private static void MarkRead(int presenterId)
         {
             // Presenter 11 marks every notification read instead of looking up a single one.
-            if (presenterId == 11)
+            if (presenterId == NotificationId.Summary)
             {
                 PushNotificationCenter.MarkReadAll(false);
                 return;
@@ -125,7 +125,7 @@ namespace NorvoNo.Notifications
             {
                 Text = performer.UndoText,
                 Style = NotificationStyle.Undo,
-                PresenterId = 3
+                PresenterId = NotificationId.UndoNotificationAction
             };
             ServiceContainer.Resolve<IPushNotificationPresenter>(true).Present(undoNotification);
             // After five seconds the undo notification is hidden, which also queues Complete if

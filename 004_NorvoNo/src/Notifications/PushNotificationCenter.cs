@@ -122,7 +122,7 @@ namespace NorvoNo.Notifications
         public static void TrackNotification(PushNotification pushNotification)
         {
             // Presenter ids below 1000 are skipped and nothing is posted for them.
-            if(pushNotification.PresenterId < 1000)
+            if(pushNotification.PresenterId < NotificationId.FirstPushNotificationId)
                 return;
 
             var userAction = new Dictionary<UserActionPropertyKey, string>();
