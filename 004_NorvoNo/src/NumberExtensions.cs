@@ -45,15 +45,15 @@ namespace NorvoNo
 			// bytes branch.
 			if(size == 0){
 				formatStringRes = ResourceName.ZeroBytes;
-			}else if (size < 1024){
+			}else if (size < Constants.KB){
 				formatStringRes = ResourceName.SizeBytes;
 				formatString = "{0:D}";
-			} else if (size >= 1024 && size < 1048576){
+			} else if (size >= Constants.KB && size < Constants.MB){
 				formatStringRes = ResourceName.SizeKiloBytes;
-				size /= 1024;
+				size /= Constants.KB;
 			}else{ 
 				formatStringRes = ResourceName.SizeMegaBytes;
-				size /= 1048576;
+				size /= Constants.MB;
 			}
 			return string.Format(formatStringRes.ToLocalized(), string.Format(formatString, size));
 		}
