@@ -23,7 +23,7 @@ namespace NorvoNo
         /// <summary>
         /// Defaults to 32 characters per tag.
         /// </summary>
-        public static readonly BindableProperty MaximumTagLengthProperty = BindableProperty.Create(nameof(MaximumTagLength), typeof(int), typeof(TagsInputView), 32);
+        public static readonly BindableProperty MaximumTagLengthProperty = BindableProperty.Create(nameof(MaximumTagLength), typeof(int), typeof(TagsInputView), Constants.DEFAULT_TAG_LENGTH);
         public static readonly BindableProperty ErrorMessageProperty = BindableProperty.Create(nameof(ErrorMessage), typeof(string), typeof(TagsInputView));
         /// <summary>
         /// The default separator array is one shared instance for every view, so changing its
