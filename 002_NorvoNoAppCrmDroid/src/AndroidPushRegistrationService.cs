@@ -55,12 +55,12 @@ namespace NorvoNo.App.Crm.Droid
 			{
 				var googleApiAvailability = GoogleApiAvailability.Instance;
 				// Zero means Play Services are available. Any other code is an error status.
-				int num = googleApiAvailability.IsGooglePlayServicesAvailable(this.context);
-				if (num != 0)
+				int resultCode = googleApiAvailability.IsGooglePlayServicesAvailable(this.context);
+				if (resultCode != 0)
 				{
-					if (googleApiAvailability.IsUserResolvableError(num))
+					if (googleApiAvailability.IsUserResolvableError(resultCode))
 					{
-						ErrorMessage = googleApiAvailability.GetErrorString(num);
+						ErrorMessage = googleApiAvailability.GetErrorString(resultCode);
 					}
 					return false;
 				}
