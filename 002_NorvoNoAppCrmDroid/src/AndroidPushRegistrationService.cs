@@ -56,7 +56,7 @@ namespace NorvoNo.App.Crm.Droid
 				var googleApiAvailability = GoogleApiAvailability.Instance;
 				// Zero means Play Services are available. Any other code is an error status.
 				int resultCode = googleApiAvailability.IsGooglePlayServicesAvailable(this.context);
-				if (resultCode != 0)
+				if (resultCode != ConnectionResult.Success)
 				{
 					if (googleApiAvailability.IsUserResolvableError(resultCode))
 					{
