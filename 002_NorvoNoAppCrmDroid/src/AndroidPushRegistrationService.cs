@@ -10,7 +10,6 @@ using Java.Lang;
 using Java.Interop;
 using Xamarin.Essentials;
 using Object = Java.Lang.Object;
-using IDisposableObject = System.IDisposable;
 
 namespace NorvoNo.App.Crm.Droid
 {
@@ -96,7 +95,7 @@ namespace NorvoNo.App.Crm.Droid
 			}
 		}
 
-		public class TokenOnSuccess : Object, IOnSuccessListener, IJavaObject, IDisposableObject, IJavaPeerable
+		public class TokenOnSuccess : Object, IOnSuccessListener, IJavaObject, System.IDisposable, IJavaPeerable
 		{
 			private Context context;
 
