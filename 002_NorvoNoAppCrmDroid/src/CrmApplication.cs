@@ -59,7 +59,7 @@ namespace NorvoNo.App.Crm.Droid
         {
             // Notification channels exist only from API 26; older versions post notifications
             // without them.
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 var notificationChannels = new List<NotificationChannel>();
                 // Each channel id is the simple type name of the component that posts to it, so
