@@ -167,11 +167,11 @@ namespace NorvoNo.App.Crm.Droid
         {
             var builder = GetDefaultNotificationBuilder(ResourceName.DisabledNotificationsAlert.ToLocalized(), null);
             builder.SetPriority(NotificationCompat.PriorityHigh);
-            var str1 = ResourceName.DisabledNotificationsAlertMessage1.ToLocalized();
-            var str2 = ResourceName.DisabledNotificationsAlertMessage2.ToLocalized();
+            var expandedMessage = ResourceName.DisabledNotificationsAlertMessage1.ToLocalized();
+            var collapsedMessage = ResourceName.DisabledNotificationsAlertMessage2.ToLocalized();
             // The expanded view shows message 1, and the collapsed line shows message 2.
-            builder.SetStyle(new NotificationCompat.BigTextStyle(builder).BigText(str1));
-            builder.SetContentText(str2);
+            builder.SetStyle(new NotificationCompat.BigTextStyle(builder).BigText(expandedMessage));
+            builder.SetContentText(collapsedMessage);
 
             var settings = AlrivanServices.PushRegistrationService.DeviceSettings;
             ConfigureBuilderSoundAndVibration(builder, settings.PLAY_SOUND, settings.VIBRATE);
