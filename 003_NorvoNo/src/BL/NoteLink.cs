@@ -89,7 +89,7 @@ namespace NorvoNo.BL
 			if (!(genericLink is NoteLink))
 				throw new ArgumentException(string.Format("{0} must be an {1} here.", "genericLink", this.GetType()));
 			NoteLink c = genericLink as NoteLink;
-			return (this as ILink).IsDuplicateLink(genericLink as ILink) &&
+			return this.IsDuplicateLink(genericLink as ILink) &&
 				this.NOTE_ID == c.NOTE_ID;
 		}
 
