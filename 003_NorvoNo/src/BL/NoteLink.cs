@@ -88,9 +88,9 @@ namespace NorvoNo.BL
 		{
 			if (!(genericLink is NoteLink))
 				throw new ArgumentException(string.Format("{0} must be an {1} here.", "genericLink", this.GetType()));
-			NoteLink c = genericLink as NoteLink;
+			NoteLink noteLink = genericLink as NoteLink;
 			return this.IsDuplicateLink(genericLink as ILink) &&
-				this.NOTE_ID == c.NOTE_ID;
+				this.NOTE_ID == noteLink.NOTE_ID;
 		}
 
 		/// <summary>
