@@ -28,11 +28,11 @@ namespace NorvoNo
 
         public override bool Equals(object obj)
         {
-            var o = obj as FieldDropdownOptionWrapper;
+            var other = obj as FieldDropdownOptionWrapper;
 
             // Comparison of Option is ordinal and case-sensitive.
-            return o != null   // Can't equal a null value
-                && String.Equals(Option, o.Option);
+            return other != null   // Can't equal a null value
+                && String.Equals(Option, other.Option);
         }
     }
 }
