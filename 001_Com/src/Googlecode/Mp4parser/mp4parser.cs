@@ -239,8 +239,8 @@ namespace Com.Googlecode.Mp4parser
         {
             // DoNotTransfer because the this reference belongs to the Java caller; taking
             // ownership would release a handle that is not ours.
-            AbstractBox obj = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            return obj.ContentSize;
+            AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            return __this.ContentSize;
         }
 
         private static Delegate GetIsParsedHandler()
@@ -255,8 +255,8 @@ namespace Com.Googlecode.Mp4parser
 
         private static bool n_IsParsed(IntPtr jnienv, IntPtr native__this)
         {
-            AbstractBox obj = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            return obj.IsParsed;
+            AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            return __this.IsParsed;
         }
 
         public virtual bool IsParsed
@@ -305,8 +305,8 @@ namespace Com.Googlecode.Mp4parser
 
         private static long n_GetOffset(IntPtr jnienv, IntPtr native__this)
         {
-            AbstractBox obj = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            return obj.Offset;
+            AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            return __this.Offset;
         }
 
         public virtual long Offset
@@ -346,10 +346,10 @@ namespace Com.Googlecode.Mp4parser
 
         private static IntPtr n_GetParent(IntPtr jnienv, IntPtr native__this)
         {
-            AbstractBox obj = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             // The returned local reference goes to Java, which takes ownership of it; a null
             // Parent becomes a null handle.
-            return JNIEnv.ToLocalJniHandle(obj.Parent);
+            return JNIEnv.ToLocalJniHandle(__this.Parent);
         }
 
         private static Delegate GetSetParent_Lcom_coremedia_iso_boxes_Container_Handler()
@@ -364,11 +364,11 @@ namespace Com.Googlecode.Mp4parser
 
         private static void n_SetParent_Lcom_coremedia_iso_boxes_Container_(IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
         {
-            AbstractBox obj = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             // A null native_p0 yields a null Parent, so clearing the parent from Java reaches the
             // managed setter too.
             Com.Coremedia.Iso.Boxes.Container p = GetObject<Com.Coremedia.Iso.Boxes.Container>(native_p0, JniHandleOwnership.DoNotTransfer);
-            obj.Parent = p;
+            __this.Parent = p;
         }
 
         public virtual Com.Coremedia.Iso.Boxes.Container Parent
@@ -465,10 +465,10 @@ namespace Com.Googlecode.Mp4parser
 
         private static IntPtr n_GetPath(IntPtr jnienv, IntPtr native__this)
         {
-            AbstractBox obj = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             // A fresh Java string is made on every call; a null Path is passed to Java as a null
             // reference.
-            return JNIEnv.NewString(obj.Path);
+            return JNIEnv.NewString(__this.Path);
         }
 
         public virtual string Path
@@ -510,8 +510,8 @@ namespace Com.Googlecode.Mp4parser
 
         private static long n_GetSize(IntPtr jnienv, IntPtr native__this)
         {
-            AbstractBox obj = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            return obj.Size;
+            AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            return __this.Size;
         }
 
         public virtual long Size
@@ -551,8 +551,8 @@ namespace Com.Googlecode.Mp4parser
 
         private static IntPtr n_GetType(IntPtr jnienv, IntPtr native__this)
         {
-            AbstractBox obj = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            return JNIEnv.NewString(obj.Type);
+            AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            return JNIEnv.NewString(__this.Type);
         }
 
         public virtual string Type
@@ -592,9 +592,9 @@ namespace Com.Googlecode.Mp4parser
 
         private static void n__parseDetails_Ljava_nio_ByteBuffer_(IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
         {
-            AbstractBox obj = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             ByteBuffer p = GetObject<ByteBuffer>(native_p0, JniHandleOwnership.DoNotTransfer);
-            obj._parseDetails(p);
+            __this._parseDetails(p);
         }
 
         private static Delegate GetGetBox_Ljava_nio_channels_WritableByteChannel_Handler()
@@ -609,9 +609,9 @@ namespace Com.Googlecode.Mp4parser
 
         private static void n_GetBox_Ljava_nio_channels_WritableByteChannel_(IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
         {
-            AbstractBox obj = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             IWritableByteChannel p = GetObject<IWritableByteChannel>(native_p0, JniHandleOwnership.DoNotTransfer);
-            obj.GetBox(p);
+            __this.GetBox(p);
         }
 
         private static Delegate GetGetContent_Ljava_nio_ByteBuffer_Handler()
@@ -626,9 +626,9 @@ namespace Com.Googlecode.Mp4parser
 
         private static void n_GetContent_Ljava_nio_ByteBuffer_(IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
         {
-            AbstractBox obj = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             ByteBuffer p = GetObject<ByteBuffer>(native_p0, JniHandleOwnership.DoNotTransfer);
-            obj.GetContent(p);
+            __this.GetContent(p);
         }
 
         private static Delegate GetGetUserTypeHandler()
@@ -643,10 +643,10 @@ namespace Com.Googlecode.Mp4parser
 
         private static IntPtr n_GetUserType(IntPtr jnienv, IntPtr native__this)
         {
-            AbstractBox obj = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             // The managed array is copied into a new Java byte array on every callback; nothing is
             // shared, so changes on the Java side do not reach the managed array.
-            return JNIEnv.NewArray(obj.GetUserType());
+            return JNIEnv.NewArray(__this.GetUserType());
         }
 
         [Register("getUserType", "()[B", "GetGetUserTypeHandler")]
@@ -689,13 +689,13 @@ namespace Com.Googlecode.Mp4parser
         /// </summary>
         private static void n_Parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_(IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1, long p2, IntPtr native_p3)
         {
-            AbstractBox obj = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             DataSource p = GetObject<DataSource>(native_p0, JniHandleOwnership.DoNotTransfer);
             // Named p2_ so it does not collide with the long parameter p2; argument order is still
             // data source, header buffer, offset, parser.
             ByteBuffer p2_ = GetObject<ByteBuffer>(native_p1, JniHandleOwnership.DoNotTransfer);
             Com.Coremedia.Iso.BoxParser p3 = GetObject<Com.Coremedia.Iso.BoxParser>(native_p3, JniHandleOwnership.DoNotTransfer);
-            obj.Parse(p, p2_, p2, p3);
+            __this.Parse(p, p2_, p2, p3);
         }
 
         /// <summary>
@@ -733,9 +733,9 @@ namespace Com.Googlecode.Mp4parser
 
         private static void n_SetDeadBytes_Ljava_nio_ByteBuffer_(IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
         {
-            AbstractBox obj = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+            AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             ByteBuffer p = GetObject<ByteBuffer>(native_p0, JniHandleOwnership.DoNotTransfer);
-            obj.SetDeadBytes(p);
+            __this.SetDeadBytes(p);
         }
 
         [Register("setDeadBytes", "(Ljava/nio/ByteBuffer;)V", "GetSetDeadBytes_Ljava_nio_ByteBuffer_Handler")]
