@@ -367,8 +367,8 @@ namespace Com.Googlecode.Mp4parser
             AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
             // A null native_p0 yields a null Parent, so clearing the parent from Java reaches the
             // managed setter too.
-            Com.Coremedia.Iso.Boxes.Container p = GetObject<Com.Coremedia.Iso.Boxes.Container>(native_p0, JniHandleOwnership.DoNotTransfer);
-            __this.Parent = p;
+            Com.Coremedia.Iso.Boxes.Container p0 = GetObject<Com.Coremedia.Iso.Boxes.Container>(native_p0, JniHandleOwnership.DoNotTransfer);
+            __this.Parent = p0;
         }
 
         public virtual Com.Coremedia.Iso.Boxes.Container Parent
@@ -593,8 +593,8 @@ namespace Com.Googlecode.Mp4parser
         private static void n__parseDetails_Ljava_nio_ByteBuffer_(IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
         {
             AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            ByteBuffer p = GetObject<ByteBuffer>(native_p0, JniHandleOwnership.DoNotTransfer);
-            __this._parseDetails(p);
+            ByteBuffer p0 = GetObject<ByteBuffer>(native_p0, JniHandleOwnership.DoNotTransfer);
+            __this._parseDetails(p0);
         }
 
         private static Delegate GetGetBox_Ljava_nio_channels_WritableByteChannel_Handler()
@@ -610,8 +610,8 @@ namespace Com.Googlecode.Mp4parser
         private static void n_GetBox_Ljava_nio_channels_WritableByteChannel_(IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
         {
             AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            IWritableByteChannel p = GetObject<IWritableByteChannel>(native_p0, JniHandleOwnership.DoNotTransfer);
-            __this.GetBox(p);
+            IWritableByteChannel p0 = GetObject<IWritableByteChannel>(native_p0, JniHandleOwnership.DoNotTransfer);
+            __this.GetBox(p0);
         }
 
         private static Delegate GetGetContent_Ljava_nio_ByteBuffer_Handler()
@@ -627,8 +627,8 @@ namespace Com.Googlecode.Mp4parser
         private static void n_GetContent_Ljava_nio_ByteBuffer_(IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
         {
             AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            ByteBuffer p = GetObject<ByteBuffer>(native_p0, JniHandleOwnership.DoNotTransfer);
-            __this.GetContent(p);
+            ByteBuffer p0 = GetObject<ByteBuffer>(native_p0, JniHandleOwnership.DoNotTransfer);
+            __this.GetContent(p0);
         }
 
         private static Delegate GetGetUserTypeHandler()
@@ -690,12 +690,10 @@ namespace Com.Googlecode.Mp4parser
         private static void n_Parse_Lcom_googlecode_mp4parser_DataSource_Ljava_nio_ByteBuffer_JLcom_coremedia_iso_BoxParser_(IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1, long p2, IntPtr native_p3)
         {
             AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            DataSource p = GetObject<DataSource>(native_p0, JniHandleOwnership.DoNotTransfer);
-            // Named p2_ so it does not collide with the long parameter p2; argument order is still
-            // data source, header buffer, offset, parser.
-            ByteBuffer p2_ = GetObject<ByteBuffer>(native_p1, JniHandleOwnership.DoNotTransfer);
+            DataSource p0 = GetObject<DataSource>(native_p0, JniHandleOwnership.DoNotTransfer);
+            ByteBuffer p1 = GetObject<ByteBuffer>(native_p1, JniHandleOwnership.DoNotTransfer);
             Com.Coremedia.Iso.BoxParser p3 = GetObject<Com.Coremedia.Iso.BoxParser>(native_p3, JniHandleOwnership.DoNotTransfer);
-            __this.Parse(p, p2_, p2, p3);
+            __this.Parse(p0, p1, p2, p3);
         }
 
         /// <summary>
@@ -734,8 +732,8 @@ namespace Com.Googlecode.Mp4parser
         private static void n_SetDeadBytes_Ljava_nio_ByteBuffer_(IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
         {
             AbstractBox __this = GetObject<AbstractBox>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-            ByteBuffer p = GetObject<ByteBuffer>(native_p0, JniHandleOwnership.DoNotTransfer);
-            __this.SetDeadBytes(p);
+            ByteBuffer p0 = GetObject<ByteBuffer>(native_p0, JniHandleOwnership.DoNotTransfer);
+            __this.SetDeadBytes(p0);
         }
 
         [Register("setDeadBytes", "(Ljava/nio/ByteBuffer;)V", "GetSetDeadBytes_Ljava_nio_ByteBuffer_Handler")]
