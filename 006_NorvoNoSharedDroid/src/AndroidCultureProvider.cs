@@ -15,7 +15,7 @@ namespace NorvoNo.Shared.Droid
 		public string GetCultureName()
 		{
 			// API 24 brought the locale list; older versions expose only one Locale.
-			if ((int)Android.OS.Build.VERSION.SdkInt >= 24)
+			if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.N)
 			{
 				if ((context.Resources.Configuration.Locales?.Size() ?? 0) > 0)
 				{

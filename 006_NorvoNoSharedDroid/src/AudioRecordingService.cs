@@ -254,7 +254,7 @@ namespace NorvoNo.Shared.Droid
 		private void StopForeground()
 		{
 			// API 33 and later use the flags overload; older versions use the boolean one.
-			if ((int)Build.VERSION.SdkInt >= 33)
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.Tiramisu)
 			{
 				//!NoteЗАМЕТКА: https://developer.android.com/develop/background-work/services/foreground-services
 				StopForeground(StopForegroundFlags.Remove);

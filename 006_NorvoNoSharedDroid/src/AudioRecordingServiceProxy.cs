@@ -245,7 +245,7 @@ namespace NorvoNo.Shared.Droid
 		{
 			// From API 26 a service started from the app must use StartForegroundService.
 			// StartRecorder then calls StartForeground.
-			if ((int)Android.OS.Build.VERSION.SdkInt < 26)
+			if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.O)
 			{
 				Activity.StartService(new Android.Content.Intent(Activity, typeof(AudioRecordingService)));
 			}

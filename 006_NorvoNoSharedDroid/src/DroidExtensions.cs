@@ -957,7 +957,7 @@ namespace NorvoNo.Shared.Droid
 		public static void SetAlrivanStatusBarTextColor(this Window window, bool statusBarTextIsLight)
 		{
 			// SetSystemBarsAppearance works only for SDK >=30
-			if ((int)Android.OS.Build.VERSION.SdkInt >= 30)
+			if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.R)
 			{
 				int light = statusBarTextIsLight ? 0 : (int)WindowInsetsControllerAppearance.LightStatusBars;
 				window.InsetsController?.SetSystemBarsAppearance(
@@ -1182,7 +1182,7 @@ namespace NorvoNo.Shared.Droid
 
 		public static void SetTextFormattedSafe(this TextView textView, string formattedText)
 		{
-			if ((int)Android.OS.Build.VERSION.SdkInt >= 24) // TargetApi.N
+			if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.N)
 			{
 				textView.TextFormatted = Android.Text.Html.FromHtml(formattedText, FromHtmlOptions.ModeLegacy);
 			}
@@ -1309,7 +1309,7 @@ namespace NorvoNo.Shared.Droid
 		{
 			floatingActionButton.BackgroundTintList = Android.Content.Res.ColorStateList.ValueOf(PresentationTheme.CustomAppTheme.ToolbarBackgroundColor.ToAndroid());
 			floatingActionButton.ImageTintList = Android.Content.Res.ColorStateList.ValueOf(PresentationTheme.CustomAppTheme.ToolbarItemColor.ToAndroid());
-			if ((int)Android.OS.Build.VERSION.SdkInt >= 23)
+			if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.M)
 			{
 				try
 				{

@@ -181,7 +181,7 @@ namespace NorvoNo.Shared.Droid
 
 			// Window bounds replace DefaultDisplay size from API 30; older versions still need the
 			// display size.
-			if ((int)Android.OS.Build.VERSION.SdkInt >= 30)
+			if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.R)
 			{
 				widthMeasureSpec = Android.Views.View.MeasureSpec.MakeMeasureSpec(windowManager.CurrentWindowMetrics.Bounds.Width(), MeasureSpecMode.AtMost);
 			}

@@ -17,7 +17,7 @@ namespace NorvoNo.Shared.Droid
 			{
 				Point size;
 				// API 30+ reads window bounds; older versions use the deprecated display size.
-				if ((int)Build.VERSION.SdkInt >= 30)
+				if (Build.VERSION.SdkInt >= BuildVersionCodes.R)
 				{
 					var bounds = windowManager.CurrentWindowMetrics.Bounds;
 					size = new Point(bounds.Width(), bounds.Height());
@@ -75,7 +75,7 @@ namespace NorvoNo.Shared.Droid
         /// </summary>
         public static int GetScreenHeight(Android.App.Activity context)
         {
-            if ((int)Build.VERSION.SdkInt >= 30)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.R)
             {
                 return context.WindowManager.CurrentWindowMetrics.Bounds.Height();
             }
