@@ -102,8 +102,8 @@ namespace NorvoNo.Shared.Droid
         public ITextLabel CreateLabel()
         {
             // Labels need MarginLayoutParams because CalendarView measures children with
-            // MeasureChildWithMargins. -2 is WRAP_CONTENT.
-            return new CoreTextLabel(new global::Android.Widget.TextView(view.Context) { LayoutParameters = new global::Android.Views.ViewGroup.MarginLayoutParams(-2, -2) });
+            // MeasureChildWithMargins.
+            return new CoreTextLabel(new global::Android.Widget.TextView(view.Context) { LayoutParameters = new global::Android.Views.ViewGroup.MarginLayoutParams(global::Android.Views.ViewGroup.LayoutParams.WrapContent, global::Android.Views.ViewGroup.LayoutParams.WrapContent) });
         }
 
         public IValueAnimator<T> CreateAnimator<T>()

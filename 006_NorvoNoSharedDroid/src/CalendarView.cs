@@ -232,8 +232,7 @@ namespace NorvoNo.Shared.Droid
 
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams()
         {
-            // -1 is MATCH_PARENT in both directions.
-            return new ViewGroup.MarginLayoutParams(-1, -1);
+            return new ViewGroup.MarginLayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
         }
 
         protected override bool CheckLayoutParams(ViewGroup.LayoutParams p)

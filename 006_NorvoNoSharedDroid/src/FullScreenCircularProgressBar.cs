@@ -43,9 +43,9 @@ namespace NorvoNo.Shared.Droid
             // overlay while leaving it visible.
             SetBackgroundColor(FormThemes.WithTransparency(PresentationTheme.CustomAppTheme.ContentBackgroundColor, 128).ToAndroid());
             SetGravity(GravityFlags.Center);
-            // -2 means WrapContent in both directions, so the spinner keeps its natural size,
+            // WrapContent in both directions, so the spinner keeps its natural size,
             // centered by the gravity set above.
-            AddView(progressBar, new ViewGroup.LayoutParams(-2, -2));
+            AddView(progressBar, new ViewGroup.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent));
             // Clickable makes the overlay take the touches, so controls underneath cannot be used
             // while it is shown.
             Clickable = true;

@@ -10,7 +10,7 @@ namespace NorvoNo.Shared.Droid
 		/// <summary>
 		/// Used only if the page detaches without having attached to an activity.
 		/// </summary>
-		private global::Android.Content.PM.ScreenOrientation previousRequestedOrientation = (global::Android.Content.PM.ScreenOrientation)(-1);
+		private global::Android.Content.PM.ScreenOrientation previousRequestedOrientation = global::Android.Content.PM.ScreenOrientation.Unspecified;
 
 		public LandscapeContentPageRenderer(global::Android.Content.Context context) : base(context)
 		{
