@@ -353,7 +353,7 @@ namespace NorvoNo.Shared.Droid
 
 				NorvoNo.BL.FileAttachment attachment = new NorvoNo.BL.FileAttachment();
 				attachment.CachedFilePath = file.FileName;
-				attachment.CONTENT_TYPE = "audio/3gpp";
+				attachment.CONTENT_TYPE = AudioRecordingService.AudioMIMEType;
 				// attachments.Count is read before Add, so it gives the zero-based index of this
 				// part.
 				attachment.FILE_NAME = GetAttachmentPartName(attachments.Count, recordings.Count);
@@ -416,7 +416,7 @@ namespace NorvoNo.Shared.Droid
 				result = string.Format(ResourceName.AudioRecordingPartOfPatternFullLabelPlural.ToLocalized(), result, (index + 1));
 			}
 
-			result = System.IO.Path.ChangeExtension(result, "3g2");
+			result = System.IO.Path.ChangeExtension(result, AudioRecordingService.FileExtension);
 
 			return result;
 		}

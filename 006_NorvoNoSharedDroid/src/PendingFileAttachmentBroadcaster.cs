@@ -38,7 +38,7 @@ namespace NorvoNo.Shared.Droid
                 .SetContentText(message)
                 .SetContentIntent(pendingIntent);
 
-            var notificationManager = (NotificationManager)applicationContext.GetSystemService("notification");
+            var notificationManager = (NotificationManager)applicationContext.GetSystemService(Context.NotificationService);
             // It uses the same id as Clear, so there is only ever one pending-attachment
             // notification.
             notificationManager.Notify(Resource.Id.background_action_notification, builder.Build());
@@ -46,7 +46,7 @@ namespace NorvoNo.Shared.Droid
 
         public void Clear()
         {
-            var notificationManager = (NotificationManager)applicationContext.GetSystemService("notification");
+            var notificationManager = (NotificationManager)applicationContext.GetSystemService(Context.NotificationService);
             notificationManager.Cancel(Resource.Id.background_action_notification);
         }
     }
