@@ -155,13 +155,13 @@ namespace NorvoNo.Shared.Droid
 			var dialog = dialogInterface.JavaCast<AndroidX.AppCompat.App.AlertDialog>();
 			if (NegativeButtonColorResourceId.HasValue)
 			{
-				var negativeButton = (Android.Widget.TextView)dialog.GetButton((int)DialogButtonType.Negative);
+				var negativeButton = dialog.GetButton((int)DialogButtonType.Negative);
 				negativeButton.SetTextColor(new Android.Graphics.Color(ContextCompat.GetColor(this.Context, NegativeButtonColorResourceId.Value)));
 			}
 
 			if (PositiveButtonColorResourceId.HasValue)
 			{
-				var positiveButton = (Android.Widget.TextView)dialog.GetButton((int)DialogButtonType.Positive);
+				var positiveButton = dialog.GetButton((int)DialogButtonType.Positive);
 				positiveButton.SetTextColor(new Android.Graphics.Color(ContextCompat.GetColor(this.Context, PositiveButtonColorResourceId.Value)));
 			}
 

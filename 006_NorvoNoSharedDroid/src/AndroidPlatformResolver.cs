@@ -67,7 +67,7 @@ namespace NorvoNo.Shared.Droid
 #pragma warning disable CA1422 // Validate platform compatibility
 					// LongVersionCode exists only from Android P (API 28); older releases fall
 					// back to the int VersionCode.
-					long versionNumber = Build.VERSION.SdkInt < BuildVersionCodes.P ? (int)packageInfo.VersionCode : packageInfo.LongVersionCode;
+					long versionNumber = Build.VERSION.SdkInt < BuildVersionCodes.P ? packageInfo.VersionCode : packageInfo.LongVersionCode;
 #pragma warning restore CA1422 // Validate platform compatibility
 					versionInfo = new VersionInformation(versionNumber);
 				}

@@ -266,7 +266,7 @@ namespace NorvoNo.Shared.Droid
 
             // If MeasureSpec mode is AT_MOST, we must not be likely bigger than width/height available, so only
             // expand to take whole height if mode is EXACTLY
-            if ((int)(MeasureSpec.GetMode(heightMeasureSpec)) == ((int)MeasureSpecMode.Exactly))
+            if (MeasureSpec.GetMode(heightMeasureSpec) == MeasureSpecMode.Exactly)
             {
                 neededHeight = height;
             }

@@ -14,7 +14,7 @@ namespace NorvoNo.Shared.Droid
     {
         public static void SetIconTintColor(this Toolbar toolbar, Android.Graphics.Color color, IList<ToolbarItem> toolbarItems)
         {
-            toolbar.OverflowIcon?.SetColorFilter(BlendModeColorFilterCompat.CreateBlendModeColorFilterCompat((Android.Graphics.Color)color, BlendModeCompat.SrcAtop));
+            toolbar.OverflowIcon?.SetColorFilter(BlendModeColorFilterCompat.CreateBlendModeColorFilterCompat(color, BlendModeCompat.SrcAtop));
 
             var mainItems = toolbarItems.Where(x => x.Order == ToolbarItemOrder.Default).ToList();
             // Tints by index, so it runs only when the action items match the default-order
