@@ -70,7 +70,7 @@ namespace NorvoNo.Shared.Droid
             var drawable = this.view.Context.GetDrawable(style.EventDrawable);
             // The indicator drawable is tinted with the primary text colour on each call, so
             // markers follow the active theme.
-            drawable.SetColorFilter(BlendModeColorFilterCompat.CreateBlendModeColorFilterCompat(new global::Android.Graphics.Color(PresentationTheme.CustomAppTheme.TextColorPrimary.ToAndroid()), BlendModeCompat.SrcAtop));
+            drawable.SetColorFilter(BlendModeColorFilterCompat.CreateBlendModeColorFilterCompat(PresentationTheme.CustomAppTheme.TextColorPrimary.ToAndroid(), BlendModeCompat.SrcAtop));
             view.SetBackground(drawable);
 
             return new CoreGenericView(view);
@@ -95,7 +95,7 @@ namespace NorvoNo.Shared.Droid
             var drawable = view.Context.GetDrawable(selectionIndicatorAppearance);
             // Every selection drawable is tinted with the accent colour, whatever its own colour
             // is.
-            drawable.SetColorFilter(BlendModeColorFilterCompat.CreateBlendModeColorFilterCompat(new global::Android.Graphics.Color(PresentationTheme.CustomAppTheme.AccentColor.ToAndroid()), BlendModeCompat.SrcAtop));
+            drawable.SetColorFilter(BlendModeColorFilterCompat.CreateBlendModeColorFilterCompat(PresentationTheme.CustomAppTheme.AccentColor.ToAndroid(), BlendModeCompat.SrcAtop));
             view.SetBackground(drawable);
         }
 

@@ -65,7 +65,7 @@ namespace NorvoNo.Shared.Droid
                 // The handler removes itself so that the theming runs once only.
                 dialog.ShowEvent -= onShow;
 
-                dialog.Window.SetBackgroundDrawable(new ColorDrawable(new Color(PresentationTheme.CustomAppTheme.DialogBackgroundColor.ToAndroid().ToArgb())));
+                dialog.Window.SetBackgroundDrawable(new ColorDrawable(PresentationTheme.CustomAppTheme.DialogBackgroundColor.ToAndroid()));
 
                 // Buttons exist only after the dialog is shown, which is why they are coloured
                 // here and null-checked.

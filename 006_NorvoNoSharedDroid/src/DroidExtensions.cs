@@ -973,7 +973,7 @@ namespace NorvoNo.Shared.Droid
 		public static void ColorizeDrawable(this Drawable drawable, Context context, int colorResourceId)
 		{
 			drawable.SetColorFilter(BlendModeColorFilterCompat.CreateBlendModeColorFilterCompat(
-					new Android.Graphics.Color(ContextCompat.GetColor(context, colorResourceId)),
+					ContextCompat.GetColor(context, colorResourceId),
 					BlendModeCompat.SrcAtop));
 		}
 
@@ -1334,7 +1334,7 @@ namespace NorvoNo.Shared.Droid
 
 		public static void UpdateTextColor(this TextView textView, Xamarin.Forms.Color color)
 		{
-			textView.SetTextColor(Android.Content.Res.ColorStateList.ValueOf(new Android.Graphics.Color(color.ToAndroid().ToArgb())));
+			textView.SetTextColor(Android.Content.Res.ColorStateList.ValueOf(color.ToAndroid()));
 		}
 
 		#endregion

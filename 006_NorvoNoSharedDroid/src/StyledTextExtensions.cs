@@ -81,7 +81,7 @@ namespace NorvoNo.Shared.Droid
 			var image = textView.GetVerticallyAlignedDrawable(context.GetDrawable(((ImageResourceId)attributes.Image).Id));
 			// Multiply tints the icon with the current text colour so it follows the surrounding
 			// text.
-			image.SetColorFilter(BlendModeColorFilterCompat.CreateBlendModeColorFilterCompat((int)new Android.Graphics.Color(textView.CurrentTextColor), BlendModeCompat.Multiply));
+			image.SetColorFilter(BlendModeColorFilterCompat.CreateBlendModeColorFilterCompat(textView.CurrentTextColor, BlendModeCompat.Multiply));
 
 			return new ImageSpan(image, Android.Text.Style.SpanAlign.Bottom);
 		}

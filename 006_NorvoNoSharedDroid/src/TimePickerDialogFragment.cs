@@ -43,7 +43,7 @@ namespace NorvoNo.Shared.Droid
             onShow = (sender, e) =>
             {
                 dialog.ShowEvent -= onShow;
-                dialog.Window.SetBackgroundDrawable(new ColorDrawable(new Color(PresentationTheme.CustomAppTheme.DialogBackgroundColor.ToAndroid().ToArgb())));
+                dialog.Window.SetBackgroundDrawable(new ColorDrawable(PresentationTheme.CustomAppTheme.DialogBackgroundColor.ToAndroid()));
 
                 dialog.GetButton((int)DialogButtonType.Positive)?.UpdateTextColor(PresentationTheme.CustomAppTheme.AccentColor);
                 dialog.GetButton((int)DialogButtonType.Negative)?.UpdateTextColor(PresentationTheme.CustomAppTheme.AccentColor);
