@@ -30,8 +30,7 @@ namespace NorvoNo.Shared.Droid
 					{
 						// A missing key reads as an empty string, the same value a failed read
 						// returns.
-						var str = preference.GetString(key, string.Empty);
-						return str;
+						return preference.GetString(key, string.Empty);
 					}
 				}
 				catch (Exception ex)
