@@ -603,7 +603,7 @@ namespace NorvoNo.Shared.Droid
 
 		public static T GetObject<T>(this Bundle bundle, string name, T defaultValue = default(T), bool removeAfterRetrieval = false) where T : class
 		{
-			T obj = defaultValue;
+			T result = defaultValue;
 			string json = bundle.GetString(name);
 			if (!string.IsNullOrEmpty(json))
 			{
@@ -613,11 +613,11 @@ namespace NorvoNo.Shared.Droid
 					isCached = FileCache.IsCached(json);
 					if (isCached)
 					{
-						obj = FileCache.ReadAll<T>(json);
+						result = FileCache.ReadAll<T>(json);
 					}
 					else
 					{
-						obj = JsonConvert.DeserializeObject<T>(json, objectSerializationSettings);
+						result = JsonConvert.DeserializeObject<T>(json, objectSerializationSettings);
 					}
 				}
 				catch (System.Exception ex)
@@ -641,7 +641,7 @@ namespace NorvoNo.Shared.Droid
 					}
 				}
 			}
-			return obj;
+			return result;
 		}
 
 		public static void PutObject<T>(this Intent intent, T item)
@@ -672,7 +672,7 @@ namespace NorvoNo.Shared.Droid
 
 		public static T GetObject<T>(this Intent intent, string name, T defaultValue = default(T), bool removeAfterRetrieval = false) where T : class
 		{
-			T obj = defaultValue;
+			T result = defaultValue;
 			string json = intent.GetStringExtra(name);
 			if (!string.IsNullOrEmpty(json))
 			{
@@ -682,11 +682,11 @@ namespace NorvoNo.Shared.Droid
 					isCached = FileCache.IsCached(json);
 					if (isCached)
 					{
-						obj = FileCache.ReadAll<T>(json);
+						result = FileCache.ReadAll<T>(json);
 					}
 					else
 					{
-						obj = JsonConvert.DeserializeObject<T>(json, objectSerializationSettings);
+						result = JsonConvert.DeserializeObject<T>(json, objectSerializationSettings);
 					}
 				}
 				catch (System.Exception ex)
@@ -710,7 +710,7 @@ namespace NorvoNo.Shared.Droid
 					}
 				}
 			}
-			return obj;
+			return result;
 		}
 
 		#endregion
