@@ -69,8 +69,8 @@ namespace NorvoNo.Shared.Droid
         {
             if (Element is RedactorView redactorView)
             {
-                var temp = Convert.ToBase64String(Encoding.UTF8.GetBytes(WrapWithBodyTag(redactorView.Html)));
-                Control.LoadData(temp, "text/html", "base64");
+                var base64Html = Convert.ToBase64String(Encoding.UTF8.GetBytes(WrapWithBodyTag(redactorView.Html)));
+                Control.LoadData(base64Html, "text/html", "base64");
                 Control.SetBackgroundColor(Android.Graphics.Color.Transparent);
             }
         }
