@@ -191,11 +191,11 @@ public class ContactProvider : IContactProvider
                 {
                     // Splits on the last space: "Mary Ann Smith" gives first name "Mary Ann" and
                     // last name "Smith"; a single word becomes the first name only.
-                    var nameParts = name.LastIndexOf(' ');
-                    if (nameParts > 0)
+                    var lastSpaceIndex = name.LastIndexOf(' ');
+                    if (lastSpaceIndex > 0)
                     {
-                        contact.FirstName = name.Substring(0, nameParts);
-                        contact.LastName = name.Substring(nameParts + 1);
+                        contact.FirstName = name.Substring(0, lastSpaceIndex);
+                        contact.LastName = name.Substring(lastSpaceIndex + 1);
                     }
                     else
                     {
