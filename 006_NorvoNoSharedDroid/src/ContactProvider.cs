@@ -8,7 +8,7 @@ using AndroidX.Core.Content;
 using NorvoNo.DeviceContact;
 using Color = Android.Graphics.Color;
 using ContactsPerms = Android.Manifest.Permission;
-using PackageManager = Android.Content.PM.Permission;
+using Permission = Android.Content.PM.Permission;
 
 namespace NorvoNo.Shared.Droid;
 
@@ -32,7 +32,7 @@ public class ContactProvider : IContactProvider
 
     public bool HasPermission()
     {
-        return ContextCompat.CheckSelfPermission(this.context, ContactsPerms.ReadContacts) == PackageManager.Granted;
+        return ContextCompat.CheckSelfPermission(this.context, ContactsPerms.ReadContacts) == Permission.Granted;
     }
 
     /// <summary>
