@@ -180,11 +180,11 @@ namespace NorvoNo.Shared.Droid
                 line.MeasuredHeight = height;
             }
 
-            var height2 = MeasureSpec.GetSize(heightMeasureSpec);
+            var specHeight = MeasureSpec.GetSize(heightMeasureSpec);
 
             // Takes the size of the measure spec as given. The row never sizes itself to its
             // lines, so its height must come from the parent or the layout.
-            SetMeasuredDimension(width, height2);
+            SetMeasuredDimension(width, specHeight);
         }
 
         protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
