@@ -114,7 +114,7 @@ namespace NorvoNo.Shared.Droid
                 float y = 0f;
                 float value;
                 // Starts at the default so the scale never drops below 3000 after a redraw.
-                float m = DefaultMaxAmplitude;
+                float drawnMaximum = DefaultMaxAmplitude;
                 for (int i = values.Count - 1; i >= 0; i--)
                 {
                     value = values[i];
@@ -125,9 +125,9 @@ namespace NorvoNo.Shared.Droid
                     canvas.DrawLine(x, centerVertically - y / 2, x, centerVertically + y / 2, paint);
 
                     x -= lineGap;
-                    if (value > m)
+                    if (value > drawnMaximum)
                     {
-                        m = value;
+                        drawnMaximum = value;
                     }
                     // Stops once bars reach the left edge; older values stay stored but are not
                     // drawn.
@@ -136,7 +136,7 @@ namespace NorvoNo.Shared.Droid
                         break;
                     }
                 }
-                maximum = m;
+                maximum = drawnMaximum;
             }
         }
 
