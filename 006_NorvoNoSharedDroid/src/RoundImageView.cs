@@ -127,9 +127,9 @@ namespace NorvoNo.Shared.Droid
                 bmp = bitmap;
             }
 
-            var channel = Bitmap.CreateBitmap(bmp.Width, bmp.Height, Bitmap.Config.Argb8888);
+            var croppedBitmap = Bitmap.CreateBitmap(bmp.Width, bmp.Height, Bitmap.Config.Argb8888);
 
-            using (var canvas = new Canvas(channel))
+            using (var canvas = new Canvas(croppedBitmap))
             {
                 var paint = new Paint();
                 var rect = new Rect(0, 0, bmp.Width, bmp.Height);
@@ -158,7 +158,7 @@ namespace NorvoNo.Shared.Droid
                 bmp.Recycle();
                 bmp.Dispose();
             }
-            return channel;
+            return croppedBitmap;
         }
 
         private void LoadAttributes(Context context, IAttributeSet attrs)
