@@ -89,8 +89,8 @@ namespace NorvoNo.Shared.Droid
 					// FileMode.Create truncates the source file only after it has been decoded.
 					using (var stream = new FileStream(fileName, FileMode.Create))
 					{
-						var bitmap = surface.Snapshot();
-						var encoded = bitmap.Encode(SKEncodedImageFormat.Jpeg, Constants.JpegCompressionQuality);
+						var image = surface.Snapshot();
+						var encoded = image.Encode(SKEncodedImageFormat.Jpeg, Constants.JpegCompressionQuality);
 						encoded.SaveTo(stream);
 					}
 				}
@@ -144,8 +144,8 @@ namespace NorvoNo.Shared.Droid
 				{
 					using (var stream = new FileStream(fileName, FileMode.Create))
 					{
-						var bitmap = SKImage.FromBitmap(scaled);
-						var encoded = bitmap.Encode(SKEncodedImageFormat.Jpeg, Constants.JpegCompressionQuality);
+						var image = SKImage.FromBitmap(scaled);
+						var encoded = image.Encode(SKEncodedImageFormat.Jpeg, Constants.JpegCompressionQuality);
 						encoded.SaveTo(stream);
 					}
 				}
