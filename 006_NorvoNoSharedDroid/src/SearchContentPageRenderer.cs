@@ -52,15 +52,15 @@ namespace NorvoNo.Shared.Droid
 
 			searchView.ImeOptions = (int)Android.Views.InputMethods.ImeAction.Search;
 			searchView.InputType = (int)Android.Text.InputTypes.TextVariationFilter;
-			EditText searchFiled = searchView.FindViewById<EditText>(Resource.Id.search_src_text);
-			if (searchFiled != null)
+			EditText searchField = searchView.FindViewById<EditText>(Resource.Id.search_src_text);
+			if (searchField != null)
 			{
 				var searchTextSize = Context.Resources.GetDimension(Resource.Dimension.toolbar_text_size);
-				searchFiled.SetTextSize(ComplexUnitType.Px, searchTextSize);
-				searchFiled.SetTextColor(PresentationTheme.CustomAppTheme.ToolbarItemColor.ToAndroid());
-				searchFiled.SetHintTextColor(PresentationTheme.CustomAppTheme.ToolbarItemColor.WithTransparency(128).ToAndroid());
-				searchFiled.Hint = ResourceName.SearchTitle.ToLocalized();
-				searchFiled.SetPadding(0, 0, 0, 0);
+				searchField.SetTextSize(ComplexUnitType.Px, searchTextSize);
+				searchField.SetTextColor(PresentationTheme.CustomAppTheme.ToolbarItemColor.ToAndroid());
+				searchField.SetHintTextColor(PresentationTheme.CustomAppTheme.ToolbarItemColor.WithTransparency(128).ToAndroid());
+				searchField.Hint = ResourceName.SearchTitle.ToLocalized();
+				searchField.SetPadding(0, 0, 0, 0);
 			}
 			ViewGroup frame = searchView.FindViewById<ViewGroup>(Resource.Id.search_edit_frame);
 			if (frame != null)
@@ -364,9 +364,9 @@ namespace NorvoNo.Shared.Droid
 
 		private Toolbar GetToolbar()
 		{
-			if (Context is FormsAppCompatActivity fa)
+			if (Context is FormsAppCompatActivity activity)
 			{
-				return fa.FindViewById<Toolbar>(Resource.Id.toolbar);
+				return activity.FindViewById<Toolbar>(Resource.Id.toolbar);
 			}
 			return null;
 		}
