@@ -57,7 +57,7 @@ namespace NorvoNo.Shared.Droid
         /// Runs when the calendar app returns; if the event was deleted there, the page pops and
         /// other screens are told to reload events, otherwise the page refreshes.
         /// </summary>
-        public async void OnActivityResult(Java.Lang.Object obj)
+        public async void OnActivityResult(Java.Lang.Object result)
         {
             DeviceEventDetailsPage element = Element as DeviceEventDetailsPage;
             if (element != null)
