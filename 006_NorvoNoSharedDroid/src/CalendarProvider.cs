@@ -404,9 +404,9 @@ namespace NorvoNo.Shared.Droid
 
 		DateTime? GetColumnValueDateTime(ICursor cursor, string columnName)
 		{
-			var val = GetColumnValueLong(cursor, columnName);
+			var milliseconds = GetColumnValueLong(cursor, columnName);
 			// A zero timestamp, also returned for a missing column, is read as no value.
-			return val == 0 ? null : (DateTime?)GetDateTime(val);
+			return milliseconds == 0 ? null : (DateTime?)GetDateTime(milliseconds);
 		}
 
 		long GetColumnValueLong(ICursor cursor, string columnName)
