@@ -306,11 +306,11 @@ namespace NorvoNo.Shared.Droid
                         menuItemAnimation.StartOffset = 50 * i;
                         menuItems[i].StartAnimation(menuItemAnimation);
 
-                        var titleTextViewAnimationSet = new Android.Views.Animations.AlphaAnimation(0, 1);
-                        titleTextViewAnimationSet.Duration = animationDuration;
-                        titleTextViewAnimationSet.StartOffset = 50 * i;
+                        var titleTextViewAnimation = new Android.Views.Animations.AlphaAnimation(0, 1);
+                        titleTextViewAnimation.Duration = animationDuration;
+                        titleTextViewAnimation.StartOffset = 50 * i;
 
-                        titleTextViews[i].StartAnimation(titleTextViewAnimationSet);
+                        titleTextViews[i].StartAnimation(titleTextViewAnimation);
 
                         // Handlers are attached here and detached in HideMenuButtons, so clicks
                         // only count while the fragment is resumed.
