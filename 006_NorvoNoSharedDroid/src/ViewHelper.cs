@@ -51,15 +51,15 @@ namespace NorvoNo.Shared.Droid
 		/// </summary>
 		public static RelativeLayout GetListItemSeparator<TLayoutParams> (Context context, int marginLeft, int marginRight) where TLayoutParams : ViewGroup.MarginLayoutParams
 		{
-			var inflatedView = new RelativeLayout (context);
-			inflatedView.LayoutParameters = new RelativeLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, 2);
-			inflatedView.SetBackgroundResource (Resource.Color.gray_light);
+			var separator = new RelativeLayout (context);
+			separator.LayoutParameters = new RelativeLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, 2);
+			separator.SetBackgroundResource (Resource.Color.gray_light);
 			// This replaces the RelativeLayout params set above, so only these margins and sizes
 			// take effect.
 			var layoutParams = (TLayoutParams)Activator.CreateInstance(typeof(TLayoutParams),ViewGroup.LayoutParams.MatchParent, 2);
             layoutParams.SetMargins (marginLeft, 0, marginRight, 0);
-			inflatedView.LayoutParameters = layoutParams;
-			return inflatedView;
+			separator.LayoutParameters = layoutParams;
+			return separator;
 		}
 
 		/// <summary>
