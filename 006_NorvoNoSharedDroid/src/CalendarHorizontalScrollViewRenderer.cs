@@ -429,7 +429,7 @@ namespace NorvoNo.Shared.Droid
 				// one width to the right, lands at 0; e.g. width 1000 and release at -200 gives
 				// -800.
 				moveDistance = ((daySelectListViewRenderer.Width * -1) - selectedListViewStart);
-				postAnimationDate = DayAftereModelDate;
+				postAnimationDate = DayAfterModelDate;
 			}
 			else if (swipedRightEnough)
 			{
@@ -491,7 +491,7 @@ namespace NorvoNo.Shared.Droid
                 // screen after the jump back to 0 already shows that day.
                 DayBeforeModelDate = postAnimationDate;
                 DaySelectedModelDate = postAnimationDate;
-                DayAftereModelDate = postAnimationDate;
+                DayAfterModelDate = postAnimationDate;
 
 				await Task.Run(() => Element?.InvokeReloadData());
 				Element?.InvokeReloadUI();
@@ -518,7 +518,7 @@ namespace NorvoNo.Shared.Droid
             set { SetModelDate(daySelectListViewRenderer?.Element?.ListViewModel, value); }
         }
 
-		private DateTime? DayAftereModelDate
+		private DateTime? DayAfterModelDate
         {
             get { return GetModelDate(dayAfterListViewRenderer?.Element?.ListViewModel); }
             set { SetModelDate(dayAfterListViewRenderer?.Element?.ListViewModel, value); }
@@ -562,7 +562,7 @@ namespace NorvoNo.Shared.Droid
         {
             DayBeforeModelDate = selectedDate.AddDays(-1);
             DaySelectedModelDate = selectedDate;
-            DayAftereModelDate = selectedDate.AddDays(1);
+            DayAfterModelDate = selectedDate.AddDays(1);
         }
 
 		public void OnGlobalLayout()
