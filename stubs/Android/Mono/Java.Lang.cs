@@ -263,9 +263,9 @@ namespace Java.Lang
 			for (int i = 0; i < format.Length; i++) {
 				char c = format [i];
 				if (c != '%' || i + 1 >= format.Length) { sb.Append (c); continue; }
-				int j = i + 1, index = -1, num = 0; bool digits = false;
-				while (j < format.Length && char.IsDigit (format [j])) { num = num * 10 + (format [j] - '0'); j++; digits = true; }
-				if (digits && j < format.Length && format [j] == '$') { index = num - 1; j++; } else j = i + 1;
+				int j = i + 1, index = -1, argumentNumber = 0; bool digits = false;
+				while (j < format.Length && char.IsDigit (format [j])) { argumentNumber = argumentNumber * 10 + (format [j] - '0'); j++; digits = true; }
+				if (digits && j < format.Length && format [j] == '$') { index = argumentNumber - 1; j++; } else j = i + 1;
 				while (j < format.Length && ".0123456789-+, ".IndexOf (format [j]) >= 0) j++;
 				if (j >= format.Length) { sb.Append (format, i, format.Length - i); break; }
 				char conv = format [j];
