@@ -34,9 +34,9 @@ namespace NorvoNo.Tests
 			Assert.True(authorized);
 			Assert.Equal("alice@example.com", account.USER.EMAIL_ADDRESS);
 
-			var refused = true;
-			AlrivanAPI.GetAccountInfo(Guid.NewGuid(), ref refused);
-			Assert.False(refused);
+			var unknownKeyAuthorized = true;
+			AlrivanAPI.GetAccountInfo(Guid.NewGuid(), ref unknownKeyAuthorized);
+			Assert.False(unknownKeyAuthorized);
 		}
 
 		[Fact]
