@@ -153,8 +153,8 @@ namespace NorvoNo.Shared.Droid
             {
                 int totalCount = queue.GetBatchActionsCount(currentBatchID);
                 int failedCount = queue.GetBatchFailedCount(currentBatchID);
-                // Counts failures with error code 1, which pick LimitErrorMessage.
-                int failedCountErrorDetection = queue.GetBatchFailedCountWithErrorCode(currentBatchID, 1);
+                // Counts failures with the Limit error code, which pick LimitErrorMessage.
+                int failedCountErrorDetection = queue.GetBatchFailedCountWithErrorCode(currentBatchID, BackgroundActionErrorCode.Limit);
                 
                 string message = null;
 
