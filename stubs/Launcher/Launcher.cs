@@ -53,7 +53,7 @@ namespace NorvoNo.Start
 			Environment.SetEnvironmentVariable ("NORVONO_DEVICE_DATA", DeviceData);
 			// As on Android, the app's Personal folder is its files folder (.NET on Linux reads it from XDG_DOCUMENTS_DIR).
 			Environment.SetEnvironmentVariable ("XDG_DOCUMENTS_DIR", Directory.CreateDirectory (Path.Combine (DeviceData, "files")).FullName);
-			Android.Content.Res.Resources.ResourcesDirectory = string.Join (Path.PathSeparator, new[] { "006", "002" }.Select (p => Path.Combine (AppContext.BaseDirectory, "Resources", p)));
+			Android.Content.Res.Resources.ResourcesDirectory = string.Join (Path.PathSeparator, new[] { "NorvoNo.Shared.Droid", "NorvoNo.App.Crm.Droid" }.Select (p => Path.Combine (AppContext.BaseDirectory, "Resources", p)));
 			Toast.Shown += text => Note ("toast: " + text);
 			Android.App.NotificationManager.Posted += (id, n) => {
 				lock (posted) posted.Add (n);
@@ -157,7 +157,7 @@ namespace NorvoNo.Start
 						goto case "sync";
 					break;
 				case "sync": // the sync framework: binds the app's sync service for each account of its adapter's type with sync on, and syncs it
-					var adapter = System.Xml.Linq.XElement.Load (Path.Combine (AppContext.BaseDirectory, "Resources", "002", "xml", "syncadapter.xml"));
+					var adapter = System.Xml.Linq.XElement.Load (Path.Combine (AppContext.BaseDirectory, "Resources", "NorvoNo.App.Crm.Droid", "xml", "syncadapter.xml"));
 					System.Xml.Linq.XNamespace android = "http://schemas.android.com/apk/res/android";
 					string authority = (string) adapter.Attribute (android + "contentAuthority"), accountType = (string) adapter.Attribute (android + "accountType");
 					var synced = new List<string> ();

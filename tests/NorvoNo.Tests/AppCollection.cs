@@ -25,8 +25,8 @@ namespace NorvoNo.Tests
 			Environment.SetEnvironmentVariable("APIEndpoint", "http://127.0.0.1:" + Port);
 			Environment.SetEnvironmentVariable("APILoginMobileEndpoint", "http://127.0.0.1:" + Port + "/mobile");
 			server = Programs.Server(Port);
-			Android.Content.Res.Resources.ResourcesDirectory = System.IO.Path.Combine(Programs.Root, "006_NorvoNoSharedDroid", "Resources")
-				+ System.IO.Path.PathSeparator + System.IO.Path.Combine(Programs.Root, "002_NorvoNoAppCrmDroid", "Resources");
+			Android.Content.Res.Resources.ResourcesDirectory = System.IO.Path.Combine(Programs.Root, "NorvoNo.Shared.Droid", "Resources")
+				+ System.IO.Path.PathSeparator + System.IO.Path.Combine(Programs.Root, "NorvoNo.App.Crm.Droid", "Resources");
 			new CrmApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer).OnCreate();
 		}
 
