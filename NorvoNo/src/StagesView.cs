@@ -34,7 +34,6 @@ namespace NorvoNo
             set
             {
                 SetValue(ItemsSourceProperty, value);
-                UpdateItems();
             }
         }
 
@@ -99,7 +98,6 @@ namespace NorvoNo
             set
             {
                 SetValue(CurrentItemProperty, value);
-                UpdateItems();
             }
         }
 
