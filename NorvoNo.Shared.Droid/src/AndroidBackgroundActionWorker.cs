@@ -64,7 +64,7 @@ namespace NorvoNo.Shared.Droid
             while (!isBatchCompleted)
             {
                 // Create another notification if the previous batch was completed or if this worker was interrupted.
-                if (builder == null)
+                if (builder == null && currentContext?.ShouldShowNotification == true)
                     CreateProgressNotification(batch.ID);
 
                 // Run the batch with saving failed actions.

@@ -32,6 +32,20 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void ANotificationSettingChangedAfterAnUploadLeavesTheUploadsCompleteNotification()
+		{
+			var path = System.IO.Path.Combine(Programs.NewFolder(), "receipt.png");
+			System.IO.File.WriteAllBytes(path, FileJobsTests.Png);
+
+			var screens = Programs.SignedIn(new[] { "pick " + path }.Concat(DavidOkafor).Concat(new[] { "tap AutomationId_Details_Tab_Related",
+				"tap add_black_24dp.svg", "tap File", "tap Choose file" }).Concat(NotificationSettings).Concat(new[] { "tap on",
+				"notification Upload attachment complete" }).ToArray());
+
+			Assert.Contains("notification: Attachments | Upload attachment complete", screens[7]);
+			Assert.DoesNotContain("no notification", screens.Last()); // the setting's batch shows no notification, nor takes the upload's
+		}
+
+		[Fact]
 		public void AContactSavedOfflineMeetsTheConnectionErrorAndReachesTheServerOnRetryOnceOnline()
 		{
 			using (var server = new SharedServer())
