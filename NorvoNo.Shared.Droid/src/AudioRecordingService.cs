@@ -242,11 +242,11 @@ namespace NorvoNo.Shared.Droid
 
 		public void StopRecording()
 		{
-			// The length is reset before PauseRecording, which adds the last chunk's time back, so
-			// totalRecordedLength is not zero afterwards.
+			// The length is reset after PauseRecording, which adds the last chunk's time, so the
+			// next StartRecording begins a new chunk list.
 			this.AmplitudeHistory = new List<int>();
-			this.totalRecordedLength = 0;
 			PauseRecording();
+			this.totalRecordedLength = 0;
 			StopForeground();
 			StopSelf();
 		}
