@@ -70,7 +70,7 @@ namespace NorvoNo.Shared.Droid
                     }
                     var fabId = savedInstanceState.GetInt(FloatingActionButtonIdKey);
                     floatingActionButton = Activity.FindViewById<FloatingActionButton>(fabId);
-                    floatingActionButton.UpdateColorWithTheme();
+                    floatingActionButton?.UpdateColorWithTheme();
                 }
 
                 if (options.Count > 0)
@@ -91,7 +91,9 @@ namespace NorvoNo.Shared.Droid
                         var fabId = i + 1;
                         fab.Id = fabId;
                         fab.Click += OnFloatingActionButtonClick;
-                        fab.SetImageDrawable(optionDrawables[i]);
+                        // A fragment restored from its saved state has no drawables, as they are not
+                        // saved, so its buttons show no icon.
+                        fab.SetImageDrawable(optionDrawables?[i]);
                         fab.SetAutomationId($"{options[i].AutomationId ?? AutomationIds.Popup_MenuOption_Icon}_{i}");
 
                         Android.Widget.RelativeLayout.LayoutParams fabLayoutParams;
@@ -213,7 +215,7 @@ namespace NorvoNo.Shared.Droid
 
             private void UpdateColors(Android.Views.View view)
             {
-                floatingActionButton.UpdateColorWithTheme();
+                floatingActionButton?.UpdateColorWithTheme();
                 menuItems.ForEach(x => x.UpdateColorWithTheme());
 
                 // A translucent content-coloured scrim dims the screen behind the menu.
@@ -373,7 +375,7 @@ namespace NorvoNo.Shared.Droid
             {
                 base.OnSaveInstanceState (outState);
                 outState.PutObject (options, OptionsKey);
-                outState.PutInt (FloatingActionButtonIdKey, floatingActionButton.Id);
+                outState.PutInt (FloatingActionButtonIdKey, floatingActionButton?.Id ?? Android.Views.View.NoId);
             }
         }
     }
