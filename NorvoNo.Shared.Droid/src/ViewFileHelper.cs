@@ -6,6 +6,7 @@ using Java.IO;
 using Android.Runtime;
 using Android.Content;
 using Android.OS;
+using AndroidX.Core.Content;
 using AndroidX.Fragment.App;
 using System.Collections.Generic;
 
@@ -78,7 +79,9 @@ namespace NorvoNo.Shared.Droid
         public void ViewFileWithAction(string filePath, string contentType, string action)
         {
             var intent = new Intent(action);
-            var uri = Android.Net.Uri.FromFile(new Java.IO.File(filePath));
+            // Another app reads the file through the app's FileProvider, which serves the
+            // attachments folder of the external cache.
+            var uri = FileProvider.GetUriForFile(context, AndroidStandardAppExtensions.ToFileProviderIdentifier(AlrivanServices.PlatformResolver.StandardApp), new Java.IO.File(filePath));
             // View sets data and type together, since setting one alone clears the other; share
             // passes the file as the stream extra.
             if (action == Intent.ActionView)
@@ -91,8 +94,8 @@ namespace NorvoNo.Shared.Droid
                 intent.PutExtra(Intent.ExtraStream, uri);
             }
             // NewTask is set so the intent can also start when the context is not an activity
-            // task.
-            intent.AddFlags(ActivityFlags.NewTask);
+            // task; the read grant lets the receiving app open the content URI.
+            intent.AddFlags(ActivityFlags.NewTask | ActivityFlags.GrantReadUriPermission);
             context.StartActivity(intent);
         }
 
