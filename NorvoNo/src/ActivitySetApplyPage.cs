@@ -34,7 +34,7 @@ namespace NorvoNo
         DateEditRenderItemView endDateEditRenderItemView;
         Label taskAndEventsHeaderElement;
 
-        ValidationCoordinator validationCoordinator;
+        ValidationCoordinator validationCoordinator = new ValidationCoordinator();
 
         // TCS that resolves when the user has tapped "Done" in pipeline mode.
         TaskCompletionSource<ActivitySetApplyViewModel> pipelineTcs;
