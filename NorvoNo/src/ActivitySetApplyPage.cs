@@ -384,7 +384,7 @@ namespace NorvoNo
             {
                 foreach (var task in ViewModel.ActivitySetTasks)
                 {
-                    scrollViewStackLayout.Add(new ActivitySetTaskView(task));
+                    scrollViewStackLayout.Add(activitySetTaskViewMap[task]);
                 }
             }
 

@@ -165,8 +165,9 @@ namespace NorvoNo
 				this.ViewModel.RESPONSIBLE_USER_ID = AlrivanServices.UserSettings.User.USER_ID;
 			}
 			this.userOrTeamListDataSource = DataRing.CreateUserOrTeamDataRingListDataSourceFactory();
-			// The key is built after the source so that the setter can resolve its display text.
-			this.SelectedKey = new UserOrTeamId(this.ViewModel.RESPONSIBLE_USER_ID, this.ViewModel.ASSIGNED_TEAM_ID, null);
+			// The key is built after the source so that the setter can resolve its display text; a
+			// task given to a team is keyed by the team alone, as the list keys it.
+			this.SelectedKey = new UserOrTeamId(this.ViewModel.ASSIGNED_TEAM_ID.HasValue ? null : this.ViewModel.RESPONSIBLE_USER_ID, this.ViewModel.ASSIGNED_TEAM_ID, null);
 		}
 
 		public ActivitySetTask ViewModel { get; private set; }

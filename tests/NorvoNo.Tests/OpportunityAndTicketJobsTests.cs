@@ -79,6 +79,16 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void AnActivitySetsTasksShowTheirLoadedAssignments()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Projects", "tap Bluepeak onboarding", "tap Activities", "tap add_black_24dp.svg",
+				"tap Activity set", "tap AutomationId_ActivitySetApply_ActivitySet", "tap Project kick-off");
+
+			Assert.Contains("Label \"Assigned to\"\nPick #AutomationId_ActivitySetApply_Task \"Me\"", screens[7]);
+			Assert.Contains("Label \"Assigned to\"\nEntry \"Sales team\"", screens[7]);
+		}
+
+		[Fact]
 		public void AMacroAppliedInBulkSolvesTwoTicketsWithItsReplyAndABulkEditMakesThemUrgent()
 		{
 			var screens = Programs.SignedIn("tap menu", "tap Tickets", "tap D", "tap E", "tap flash-auto", "tap Macro", "tap Solved, thank you",
