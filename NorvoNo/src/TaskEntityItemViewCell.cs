@@ -103,18 +103,14 @@ namespace NorvoNo
 			if (listHeader != null) 
 			{
 				// A null ACTIVITY_COMPLETED counts as open, so the first tap marks the task done.
-				var completed = listHeader.ICON.ACTIVITY_COMPLETED == true;
+				var completed = listHeader.ICON.ACTIVITY_COMPLETED != true;
 				var success = false;
 
-				// The delegate may run more than once on retry; each run flips completed again, so
-				// the value sent alternates between attempts rather than staying the inverse of
+				// The delegate may run more than once on retry; each run sends the same inverse of
 				// the original state.
 				await AlrivanServices.DialogPresenter.ExecuteWithRetry(null, delegate
 				{
-					// Change locally first
-					completed = !completed;
-
-					// Then change online
+					// Change online
 					success = TaskRecordEditor.SetTaskCompletedOnline(listHeader.ID, completed);
 				});
 
