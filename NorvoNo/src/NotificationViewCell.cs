@@ -63,7 +63,7 @@ namespace NorvoNo
                         FontAttributes = FontAttributes.Italic,
                     }
                         .RowCol(row: 1, column: 1, rowSpan: 1)
-                        .Bind<Label, StyledText, FormattedString>(Label.TextProperty, nameof(NotificationListHeaderViewModel.Details),
+                        .Bind<Label, StyledText, FormattedString>(Label.FormattedTextProperty, nameof(NotificationListHeaderViewModel.Details),
                             BindingMode.Default, convert: (StyledText x) => ConvertStyledText(x)) 
                         .Bind(VisualElement.IsVisibleProperty, nameof(NotificationListHeaderViewModel.Details), BindingMode.Default, 
                             convert: (StyledText x)=> !string.IsNullOrEmpty(x?.Text)),
