@@ -31,6 +31,16 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void TheAuthLinkKeepsTheAppOnItsServerWhenItsPodHostIsOutsideTheApiDomain()
+		{
+			var screens = Programs.Launch(Programs.FreePort(), Programs.NewFolder(), "tap Login",
+				"open alrivancrm://authcomplete/ USER_API_GUID=6f1c2a7e-3b1d-4c55-9e0a-1a2b3c4d5e02 USER_ID=2 INSTANCE_ID=1 POD_HOST=pod7.elsewhere.example.net",
+				"quit").Split("\n> ");
+
+			Assert.Contains("== WhatsNewPage", screens[2]);
+		}
+
+		[Fact]
 		public void ARecordsLinkOpenedInAnotherAppOpensThatRecordsDetails()
 		{
 			var screens = Programs.SignedIn("open https://crm.crmhost.example/details/contact/2");

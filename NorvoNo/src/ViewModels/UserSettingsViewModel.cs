@@ -623,7 +623,14 @@ namespace NorvoNo.ViewModels
             if (!string.IsNullOrWhiteSpace(podHost))
             {
                 var decodedPodHost = System.Net.WebUtility.UrlDecode(podHost);
-                AlrivanServices.UserSettings.UpdateEnvironmentFromPodHost(decodedPodHost);
+                // A link may only move the app to a pod within the API's own domain.
+                var apiUri = new Uri(OperatingEnvironment.APIEndpoint);
+                var apiDomain = apiUri.HostNameType == UriHostNameType.Dns ? string.Join(".", apiUri.Host.Split('.').TakeLast(2)) : apiUri.Host;
+                if (Uri.TryCreate($"https://{decodedPodHost}", UriKind.Absolute, out var podUri)
+                    && (podUri.Host == apiDomain || podUri.Host.EndsWith("." + apiDomain, StringComparison.OrdinalIgnoreCase)))
+                {
+                    AlrivanServices.UserSettings.UpdateEnvironmentFromPodHost(decodedPodHost);
+                }
             }
 
             return true;
