@@ -41,6 +41,16 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void TheOffice365FailureLinkShowsTheSignInErrorWithItsProvider()
+		{
+			var screens = Programs.Launch(Programs.FreePort(), Programs.NewFolder(), "tap Login",
+				"open alrivancrm://loginoffice365failed/ Status=Failed Data=Denied AuthProvider=Office365", "quit").Split("\n> ");
+
+			Assert.Contains("== ExternalAuthErrorPage", screens[2]);
+			Assert.Contains("Log in with Office 365", screens[2]);
+		}
+
+		[Fact]
 		public void ARecordsLinkOpenedInAnotherAppOpensThatRecordsDetails()
 		{
 			var screens = Programs.SignedIn("open https://crm.crmhost.example/details/contact/2");
