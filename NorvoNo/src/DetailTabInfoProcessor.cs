@@ -456,11 +456,11 @@ namespace NorvoNo
 
         private List<EntityRenderItemView> CreateEmailDomainsRenderType(EntityRenderItem entityRenderItem)
         {
-            // One view is produced per address, each with the same generic label. A null
-            // STRING_VALUES produces no views at all.
+            // One view is produced per address, each with the same generic label. No email-link
+            // field, or a null STRING_VALUES, produces no views at all.
             var emailDomainField = entityRenderItem.FIELDS.FirstOrDefault(x => x.FIELD_TYPE.ToFieldType() == FieldType.LINK_EMAIL);
             var result = new List<EntityRenderItemView>();
-            foreach (var item in emailDomainField.STRING_VALUES ?? Enumerable.Empty<string>())
+            foreach (var item in emailDomainField?.STRING_VALUES ?? Enumerable.Empty<string>())
             {
                 result.Add(new TitleValueView { Title = ResourceName.MSG_LBL_EMAIL_ADDRESS.ToLocalized(), Value = item });
             }

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
+using NorvoNo.BL;
 using NorvoNo.Glider;
 using System.Linq;
+using NorvoNo.Reference;
 using NorvoNo.Utility;
 using NorvoNo.Validation;
 using Xunit;
@@ -52,6 +55,16 @@ namespace NorvoNo.Tests
 			Assert.Equal(new[] { ValidationErrorType.InvalidEmail, ValidationErrorType.FieldLengthExceeded }, Errors("clara at nordwind", ValidationType.Email, true, 5));
 			Assert.Empty(Errors("www.nordwind.example", ValidationType.Website, false));
 			Assert.Equal(new[] { ValidationErrorType.InvalidWebsite }, Errors("ftp://nordwind", ValidationType.Website, false));
+		}
+
+		[Fact]
+		public void EmailDomainsWithNoEmailLinkFieldShowNoAddresses()
+		{
+			var processor = new DetailTabInfoProcessor(new FullObjectType(ObjectType.Organisation), 1, null);
+			var item = new EntityRenderItem { RENDER_ITEM_ID = "EMAIL_DOMAINS", RENDER_ITEM_TYPE = "EMAIL_DOMAINS",
+				FIELDS = new List<EntityField> { new EntityField { FIELD_ID = "EMAIL_DOMAINS", FIELD_TYPE = "TEXT" } } };
+
+			Assert.Empty(processor.CreateRenderTypeView(item));
 		}
 	}
 }
