@@ -374,9 +374,9 @@ namespace NorvoNo
                 Value = emailAddress
             };
 
-            // A non-null avatar value must be an absolute URI, because new Uri throws otherwise. A
-            // missing avatar falls back to the tinted contact icon.
-            if (imageUrl == null)
+            // A non-empty avatar value must be an absolute URI, because new Uri throws otherwise. A
+            // missing or empty avatar falls back to the tinted contact icon.
+            if (string.IsNullOrEmpty(imageUrl))
             {
                 result.ImageSource = new FullObjectType(ObjectType.Contact).ToIconImageSource(PresentationTheme.CustomAppTheme.TextColorSecondary);
             }

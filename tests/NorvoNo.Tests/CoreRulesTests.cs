@@ -66,5 +66,17 @@ namespace NorvoNo.Tests
 
 			Assert.Empty(processor.CreateRenderTypeView(item));
 		}
+
+		[Fact]
+		public void AContactEmailLinkWithAnEmptyAvatarShowsTheContactIcon()
+		{
+			Xamarin.Forms.Forms.Init(Android.App.Application.Context, null);
+			var processor = new DetailTabInfoProcessor(new FullObjectType(ObjectType.Email), 1, null);
+			var item = new EntityRenderItem { RENDER_ITEM_ID = "FROM", RENDER_ITEM_TYPE = "CONTACT_EMAIL_LINK", FIELDS = new List<EntityField> {
+				new EntityField { FIELD_ID = "FROM_EMAIL", FIELD_TYPE = "LINK_EMAIL", STRING_VALUE = "clara@nordwind.example" },
+				new EntityField { FIELD_ID = "FROM_AVATAR", FIELD_TYPE = "AVATAR", STRING_VALUE = "" } } };
+
+			Assert.Equal("clara@nordwind.example", Assert.IsType<TitleValueImageView>(Assert.Single(processor.CreateRenderTypeView(item))).Value);
+		}
 	}
 }
