@@ -110,14 +110,15 @@ namespace NorvoNo
 
 		public static string CreateDetailValue(EntityField field)
 		{
+			var dateValue = field.DATE_VALUE;
 			if (field.FIELD_ID == "END_DATE_UTC")
 			{
-				// This mutates the field itself, so calling it twice shifts the date back two
-				// days. A stored end of the 11th displays as the 10th.
-				field.DATE_VALUE = field.DATE_VALUE?.AddDays(-1);
+				// Only the shown date moves; the field keeps its stored value, so each display
+				// gives the same date. A stored end of the 11th displays as the 10th.
+				dateValue = dateValue?.AddDays(-1);
 			}
 
-			return field.DATE_VALUE.HasValue ? field.DATE_VALUE.Value.ToDetailDateString() + "(" + ResourceName.ALL_DAY.ToLocalized() + ")" : string.Empty;
+			return dateValue.HasValue ? dateValue.Value.ToDetailDateString() + "(" + ResourceName.ALL_DAY.ToLocalized() + ")" : string.Empty;
 		}
 
 

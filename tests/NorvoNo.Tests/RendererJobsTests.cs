@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -16,6 +17,18 @@ namespace NorvoNo.Tests
 			Assert.Contains("[dialog] date \"2027-03-05\"", screens[5]);
 			Assert.Contains("DetailsPage \"Board lunch\"", screens[8]);
 			Assert.Contains("03/05/2027", screens[8]);
+		}
+
+		[Fact]
+		public void AnAllDayEventShowsTheSameEndDateEachTimeItsDetailsAreShown()
+		{
+			var screens = Programs.SignedIn("tap menu", "tap Events", "tap AutomationId_MainAddNewButton", "type AutomationId_Edit_TITLE Trade fair", "tap unchecked",
+				"tap AutomationId_Edit_START_DATE_UTC", "type 2027-03-05", "tap OK", "tap AutomationId_Edit_END_DATE_UTC", "type 2027-03-07", "tap OK",
+				"tap AutomationId_NavigationBar_Done", "tap AutomationId_Details_Tab_Related", "tap AutomationId_Details_Tab_Details");
+
+			var ends = Regex.Match(screens[11], "\"Ends\"\nLabel #AutomationId_TextElement_Value \".*\"").Value;
+			Assert.Contains("(All day)", ends);
+			Assert.Contains(ends, screens[13]);
 		}
 
 		[Fact]
