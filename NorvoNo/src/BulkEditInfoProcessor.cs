@@ -532,17 +532,17 @@ namespace NorvoNo
                 } :
                 JsonConvert.DeserializeObject<BulkEditFieldUpdateValue>(entityField.JSON);
 
-            // Unlike the dropdown editor, this expects DROPDOWN_OPTIONS to be non-null and adds no
-            // blank entry. An empty selection list stands for "no value".
+            // As in the dropdown editor, a missing options list becomes an empty list, but no
+            // blank entry is added. An empty selection list stands for "no value".
             var dropdownOptions = entityField.FIELD_DEFINITION
                                      .DROPDOWN_OPTIONS
-                                     .ToList()
+                                     ?.ToList()
                                      .Select(x => new KeyValuePair<FieldDropdownOptionWrapper, string>(
                                          new FieldDropdownOptionWrapper
                                          {
                                              Option = x.OPTION_VALUE
                                          }, x.OPTION_DISPLAY ?? x.OPTION_VALUE))
-                                     .ToList();
+                                     .ToList() ?? new List<KeyValuePair<FieldDropdownOptionWrapper, string>>();
 
             var view = new MultiSelectionEditRenderItemView<FieldDropdownOptionWrapper, string>()
             {

@@ -78,5 +78,14 @@ namespace NorvoNo.Tests
 
 			Assert.Equal("clara@nordwind.example", Assert.IsType<TitleValueImageView>(Assert.Single(processor.CreateRenderTypeView(item))).Value);
 		}
+
+		[Fact]
+		public void BulkEditBuildsAMultiselectEditorForAFieldWithNoOptionsList()
+		{
+			Xamarin.Forms.Forms.Init(Android.App.Application.Context, null);
+			var field = new EntityField { FIELD_ID = "EQUIPMENT", FIELD_TYPE = "MULTISELECT", FIELD_DEFINITION = new EntityFieldDefinition() };
+
+			Assert.NotNull(new BulkEditInfoProcessor(new FullObjectType(ObjectType.Contact)).CreateView(field));
+		}
 	}
 }
