@@ -227,7 +227,7 @@ namespace NorvoNo
             {
               if (sectionViewsBySectionId.TryGetValue(pageAction.TARGET, out var sectionView))
               {
-                sectionView.IsVisible = true;
+                sectionView.ToggleState = ToggleState.Collapsed;
               }
             });
             break;
@@ -236,7 +236,7 @@ namespace NorvoNo
             {
               if (sectionViewsBySectionId.TryGetValue(pageAction.TARGET, out var sectionView))
               {
-                sectionView.IsVisible = false;
+                sectionView.ToggleState = ToggleState.Expanded;
               }
             });
             break;

@@ -7,6 +7,7 @@ using System.Linq;
 using NorvoNo.Reference;
 using NorvoNo.Utility;
 using NorvoNo.Validation;
+using Xamarin.Forms.Platform.Android;
 using Xunit;
 
 namespace NorvoNo.Tests
@@ -86,6 +87,25 @@ namespace NorvoNo.Tests
 			var field = new EntityField { FIELD_ID = "EQUIPMENT", FIELD_TYPE = "MULTISELECT", FIELD_DEFINITION = new EntityFieldDefinition() };
 
 			Assert.NotNull(new BulkEditInfoProcessor(new FullObjectType(ObjectType.Contact)).CreateView(field));
+		}
+
+		[Fact]
+		public void ALayoutRuleThatCollapsesASectionOnTheDetailTabCollapsesIt()
+		{
+			Xamarin.Forms.Forms.Init(Android.App.Application.Context, null);
+			var tab = new DetailTabInfo
+			{
+				SECTIONS = new List<EntitySection> { new EntitySection { SECTION_ID = "MORE", SECTION_LABEL = "More", RENDER_ITEMS = new List<EntityRenderItem> { new EntityRenderItem {
+					RENDER_ITEM_ID = "TITLE", RENDER_ITEM_TYPE = "TEXT", FIELDS = new List<EntityField> { new EntityField { FIELD_ID = "TITLE", FIELD_TYPE = "TEXT", STRING_VALUE = "Stand-up" } } } } } },
+				LAYOUT_RULES = new List<ScreenLayoutRule> { new ScreenLayoutRule { FILTER = new Filter { FILTER_FIELDS = new List<FilterField>() },
+					PAGE_ACTIONS = new List<ScreenLayoutRulePageAction> { new ScreenLayoutRulePageAction { TARGET = "MORE", ACTION_TYPE = "COLLAPSE_SECTION" } } } }
+			};
+
+			var section = (ToggleStateView)UiThread.Invoke(() => new DetailTabInfoProcessor(new FullObjectType(ObjectType.Event), 1, null).CreateView(tab)).Children.Single();
+			UiThread.WaitForIdle(TimeSpan.FromMilliseconds(100), TimeSpan.FromSeconds(10));
+
+			Assert.True(section.IsVisible);
+			Assert.Equal(ToggleState.Collapsed, section.ToggleState);
 		}
 	}
 }
