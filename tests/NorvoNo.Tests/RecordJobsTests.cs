@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using Xunit;
 
 namespace NorvoNo.Tests
@@ -54,6 +56,27 @@ namespace NorvoNo.Tests
 			Assert.Contains("more rows below", screens[1]);
 			Assert.DoesNotContain("Sample Person 51", screens[1]);
 			Assert.Contains("Sample Person 51", screens[2]);
+		}
+
+		[Fact]
+		public void AfterALoadMoreFailsOfflineTheRelatedListLoadsItsLastRowsOnceOnline()
+		{
+			int port = Programs.FreePort();
+			string online;
+			using (var server = Programs.Server(port))
+			{
+				// 103 new contacts join Clara and Emma at Nordwind Trading: its related list has two full pages and five rows more.
+				using (var http = Programs.AsAlice(port))
+					for (var i = 1; i <= 103; i++)
+						http.PostAsync("/Entities/CONTACT/Edit", new StringContent("[{\"FIELD_ID\":\"LAST_NAME\",\"STRING_VALUE\":\"Person " + i
+							+ "\"},{\"FIELD_ID\":\"ORGANISATION_ID\",\"DECIMAL_VALUE\":1}]", Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
+				online = Programs.Launch(port, Programs.NewFolder(), Programs.SignIn().Concat(new[] { "tap menu", "tap Organisations", "tap Nordwind Trading",
+					"tap AutomationId_Details_Tab_Related", "tap AutomationId_TitleCard_LoadAll", "offline", "scroll", "online", "quit" }).ToArray())
+					.Split("\n> ").Single(s => s.StartsWith("online"));
+				server.Kill(true);
+			}
+
+			Assert.Contains("(5 more rows below)", online);
 		}
 
 		[Fact]

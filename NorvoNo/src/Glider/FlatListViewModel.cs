@@ -306,12 +306,11 @@ namespace NorvoNo.Glider
 				FetchDataFromApi (cachedPage, token, false);
 
 				lock (cacheLock) {
-					CalculatedItemCount += cachedPage.PageRange.Limit;
-
 					var previousPage = cacheHeadIndex > 0 ? cachedPages [cacheHeadIndex - 1] : null;
 					CachePage (cachedPage);
 
 					if (cachedPage.Items != null) {
+						CalculatedItemCount += cachedPage.PageRange.Limit;
 						if (previousPage != null && previousPage.Items?.Count > 0)
 							((IUsedWithLoadMoreStrategy)previousPage.Items [previousPage.Items.Count - 1]).IsLoadMore = false;
 					} else {
