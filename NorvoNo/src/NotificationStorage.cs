@@ -114,12 +114,9 @@ namespace NorvoNo
 
         public void Sync(long? pushRegistrationId = null)
         {
+            var syncStartedUtc = DateTime.UtcNow;
             // Passes the previous sync time so only changes since then are returned.
             GetNotificationsResponse response = GetNotificationsFromApi(pushRegistrationId, NotificationsLastSyncDate);
-
-            // The time is stored before the response is saved, so if saving throws, the next sync
-            // still starts from now.
-            NotificationsLastSyncDate = DateTime.UtcNow;
 
             if (response.NOTIFICATIONS != null)
                 Notifications.Save(response.NOTIFICATIONS);
@@ -149,6 +146,10 @@ namespace NorvoNo
                 // replaces the store.
                 Entities.Save(response.RELATED.Concat(notInResponse).ToList(), overwriteExisting: true);
             }
+
+            // The time the request started is stored once the response is saved, so changes made
+            // while the request ran, or a response whose save threw, are fetched by the next sync.
+            NotificationsLastSyncDate = syncStartedUtc;
         }
 
         public void Refresh(long? pushRegistrationId = null)

@@ -5,6 +5,7 @@ using NorvoNo.BL;
 using NorvoNo.Glider;
 using System.Linq;
 using NorvoNo.Reference;
+using System.Threading;
 using NorvoNo.Utility;
 using NorvoNo.Validation;
 using Xamarin.Forms.Platform.Android;
@@ -106,6 +107,33 @@ namespace NorvoNo.Tests
 
 			Assert.True(section.IsVisible);
 			Assert.Equal(ToggleState.Collapsed, section.ToggleState);
+		}
+
+		[Fact]
+		public void TheNextNotificationSyncAsksForWhatChangedSinceTheLastRequestStarted()
+		{
+			var storage = new SlowNotificationStorage();
+			storage.Sync();
+			var firstRequestStarted = storage.RequestStarted;
+			storage.Sync();
+
+			Assert.True(storage.UpdatedAfterUtc <= firstRequestStarted);
+		}
+
+		/// <summary>Answers each request with no changes after 50 ms, as a slow server does, and keeps when the request started
+		/// and the time it asked for changes after.</summary>
+		class SlowNotificationStorage : NotificationStorage
+		{
+			public DateTime RequestStarted;
+			public DateTime? UpdatedAfterUtc;
+
+			public override GetNotificationsResponse GetNotificationsFromApi(long? pushRegistrationId = null, DateTime? updatedAfterUtc = null)
+			{
+				RequestStarted = DateTime.UtcNow;
+				UpdatedAfterUtc = updatedAfterUtc;
+				Thread.Sleep(50);
+				return new GetNotificationsResponse();
+			}
 		}
 	}
 }
