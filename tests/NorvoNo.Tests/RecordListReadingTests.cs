@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using NorvoNo;
 using NorvoNo.BL;
+using NorvoNo.JSON;
 using NorvoNo.ProtocolBuffers;
 using Xunit;
 
@@ -47,6 +48,14 @@ namespace NorvoNo.Tests
 			Assert.Equal(new DateTime(2026, 3, 4, 5, 6, 7), rows[0].SIDE_DETAIL.DATE_VALUE);
 			Assert.Equal(9, rows[1].ID);
 			Assert.Null(Serializer.JsonToRecordList<ListHeader>("  "));
+		}
+
+		[Fact]
+		public void ATaskWrittenAsJsonWithAnApostropheInItsTitleReadsBackWithAStrictReader()
+		{
+			var json = new AlrivanJsonWriters().WriteTask(new Task { TITLE = "Call Clara's office" });
+
+			Assert.Equal("Call Clara's office", System.Text.Json.JsonDocument.Parse(json).RootElement.GetProperty("TITLE").GetString());
 		}
 	}
 }

@@ -58,7 +58,7 @@ namespace NorvoNo.JSON
     }
 
     /// <summary>
-    /// Escapes single quotes too, which strict JSON readers do not accept as an escape.
+    /// Single quotes are written as \u0027, an escape every JSON reader accepts.
     /// </summary>
     static readonly Dictionary<char, string> EscapedCharacters
       = new Dictionary<char, string>()
@@ -67,7 +67,7 @@ namespace NorvoNo.JSON
                 {'\r', @"\r"},
                 {'\t', @"\t"},
                 {'\"', @"\"""},
-                {'\'', @"\'"},
+                {'\'', @"\u0027"},
                 {'\\', @"\\"},
             };
 
