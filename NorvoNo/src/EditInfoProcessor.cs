@@ -1764,7 +1764,7 @@ namespace NorvoNo
 				return null;
 			}
 
-			var fieldDropdownOptions = field.FIELD_DEFINITION.DROPDOWN_OPTIONS.ToList().Select(x => new KeyValuePair<FieldDropdownOptionWrapper, string>(new FieldDropdownOptionWrapper { Option = x.OPTION_VALUE }, x.OPTION_DISPLAY ?? x.OPTION_VALUE)).ToList();
+			var fieldDropdownOptions = field.FIELD_DEFINITION.DROPDOWN_OPTIONS?.ToList().Select(x => new KeyValuePair<FieldDropdownOptionWrapper, string>(new FieldDropdownOptionWrapper { Option = x.OPTION_VALUE }, x.OPTION_DISPLAY ?? x.OPTION_VALUE)).ToList() ?? new List<KeyValuePair<FieldDropdownOptionWrapper, string>>();
 
             var renderView = new MultiSelectionEditRenderItemView<FieldDropdownOptionWrapper, string>
             {

@@ -91,6 +91,16 @@ namespace NorvoNo.Tests
 		}
 
 		[Fact]
+		public void AnEditFormBuildsAMultiselectEditorForAFieldWithNoOptionsList()
+		{
+			Xamarin.Forms.Forms.Init(Android.App.Application.Context, null);
+			var item = new EntityRenderItem { RENDER_ITEM_ID = "EQUIPMENT", RENDER_ITEM_TYPE = "MULTISELECT", RENDER_ITEM_DEFINITION = new EntityRenderItemDefinition(), FIELDS = new List<EntityField> {
+				new EntityField { FIELD_ID = "EQUIPMENT", FIELD_TYPE = "MULTISELECT", FIELD_DEFINITION = new EntityFieldDefinition() } } };
+
+			Assert.Single(new EditInfoProcessor(new FullObjectType(ObjectType.Contact), 1, null).CreateRenderTypeView(item));
+		}
+
+		[Fact]
 		public void ALayoutRuleThatCollapsesASectionOnTheDetailTabCollapsesIt()
 		{
 			Xamarin.Forms.Forms.Init(Android.App.Application.Context, null);
