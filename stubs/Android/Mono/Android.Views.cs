@@ -39,7 +39,7 @@ namespace Android.Views
 		public Context Context { get; }
 		public Resources Resources => Context?.Resources ?? Resources.Shared;
 		public const int NoId = -1;
-		public virtual int Id { get; set; } = -1;
+		public virtual int Id { get; set; } = NoId;
 		public virtual ViewStates Visibility { get; set; }
 		public virtual bool Enabled { get; set; } = true;
 		public virtual bool Clickable { get; set; }
