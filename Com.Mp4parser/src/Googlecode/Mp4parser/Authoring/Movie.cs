@@ -113,8 +113,7 @@ namespace Com.Googlecode.Mp4parser.Authoring {
         }
         
         /// <summary>
-        /// Bridges a Java setMatrix call into the managed Matrix property. The setter is expected
-        /// to come from another partial part of this class.
+        /// Bridges a Java setMatrix call into the managed Matrix property's setter.
         /// </summary>
         static void n_SetMatrix_Lcom_googlecode_mp4parser_util_Matrix_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
         {
